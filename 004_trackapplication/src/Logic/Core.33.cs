@@ -1,0 +1,6 @@
+namespace track.application.Logic
+{
+    public partial class Core
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using System.Threading.Tasks;
+using track.application.Interfaces;
+using track.application.ViewModels.Reporting.Advanced.EmployeeFile;
+
+namespace track.application.Reporting.Advanced.EmployeeFile
+{
+    /// <summary>Provider: parametrização de escalas IA permitidas por colaborador (1 linha por colaborador × parametrização).</summary>
+    public sealed class AdvancedEmployeeAiScheduleAllowedDataProvider : IAdvancedReportDataProvider
+    {
+        /// <summary>
+        /// Key that identifies this report kind; changing it breaks any selection stored under the
+        /// old value.
+        /// </summary>
+        public string ReportKindKey => "employee-ai-schedule-allowed";
+
+        public string DisplayName => "Ficha — Escalas automáticas — Horários";
+
+        public System.Type ViewModelType => typeof(AiScheduleAllowedRowViewModel);
+
+        /// <summary>
+        /// Runs synchronously and wraps the result in a completed task, so nothing is awaited.
+        /// </summary>
+        public Task<object> GetDataAsync(AdvancedReportFilterContext filters, ILogicContext logic)
+        {
+            var employeeIds = AdvancedEmployeeReportMapperHelper.ResolveEmployeeIds(filters, logic);
+            return Task.FromResult<object>(AdvancedEmployeeAiScheduleAllowedReportMapper.Map(logic, employeeIds));
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace track.application.ViewModels.Access
+{
+	/// <summary>
+	/// ViewModel para relatório de evacuação simples
+	/// </summary>
+	public sealed class SimpleEvacuationReportViewModel
+	{
+	}
+}

@@ -1,0 +1,28 @@
+public partial class AllMovements
+{
+    protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+
+    protected global::DevExpress.Web.ASPxImage PageHeaderImage;
+
+    protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+
+    protected global::DevExpress.Web.ASPxButton ASPxButtonConsult;
+
+    protected global::DevExpress.Web.ASPxLabel ASPxLabelEmployees;
+
+    protected global::SelectionTree SelectionTree;
+
+    protected global::DevExpress.Web.ASPxLabel ASPxLabelStartDate;
+
+    protected global::DevExpress.Web.ASPxDateEdit ASPxDateEditStartDate;
+
+    protected global::DevExpress.Web.ASPxLabel ASPxLabelEndDate;
+
+    protected global::DevExpress.Web.ASPxDateEdit ASPxDateEditEndDate;
+
+    protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+
+    protected global::DevExpress.Web.GridViewCommandColumnCustomButton deleteButton;
+
+    protected global::GenericExport btnExport;
+}

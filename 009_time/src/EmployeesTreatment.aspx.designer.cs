@@ -1,0 +1,26 @@
+public partial class EmployeesTreatment
+{
+    protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+
+    protected global::DevExpress.Web.ASPxImage PageHeaderImage;
+
+    protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+
+    protected global::DevExpress.Web.ASPxButton ASPxButtonConsult;
+
+    protected global::DevExpress.Web.ASPxLabel ASPxLabel1;
+
+    protected global::SelectionTree SelectionTree;
+
+    protected global::DevExpress.Web.ASPxLabel ASPxLabel3;
+
+    protected global::DevExpress.Web.ASPxDateEdit ASPxDateEdit1;
+
+    protected global::DevExpress.Web.ASPxLabel ASPxLabel2;
+
+    protected global::DevExpress.Web.ASPxDateEdit ASPxDateEdit2;
+
+    protected global::DevExpress.Web.ASPxGridView gridExceptionList;
+
+    protected global::DevExpress.Web.ASPxButton ASPxButtonRecalc;
+}

@@ -1,0 +1,123 @@
+using System;
+using DevExpress.Web;
+using TimeTrackLogic.Logic;
+using track.resources.Resources.Localization;
+using track.domain;
+using System.Web.UI;
+using System.Collections.Generic;
+using track.application.Helpers;
+using track.application.ReportViewModel;
+using track.domain.Constants;
+using track.infrastructure.reporting.XtraReports;
+using DevExpress.XtraReports.Web;
+
+public partial class ReportEmployeesChanges : BasePageExtended
+{
+    protected UpdatePanel UpdatePanel1;
+    protected ASPxImage PageHeaderImage;
+    protected ASPxLabel PageHeaderLabel;
+    protected ASPxButton ASPxButtonReport;
+    protected ASPxLabel ASPxLabelEmployees;
+    protected SelectionTree SelectionTree;
+    protected ASPxLabel ASPxLabelStartDate;
+    protected ASPxDateEdit ASPxDateEditStartDate;
+    protected ASPxLabel ASPxLabelEndDate;
+    protected ASPxDateEdit ASPxDateEditEndDate;
+    protected ASPxWebDocumentViewer ASPxWebDocumentViewer1;
+
+    public List<ScheduleChangesReportViewModel> ReportEmployeesChangesList
+    {
+        // Session-backed; overwritten on each click, even when the result is empty.
+        get { return GetSessionValue<List<ScheduleChangesReportViewModel>>("ReportEmployeesChangesList"); }
+        set { SetSessionValue("ReportEmployeesChangesList", value); }
+    }
+
+    private void Page_Load(object sender, EventArgs e)
+    {
+        // Checked without a function identifier, unlike the salary and detail pages, on every
+        // request.
+        if (!ValidateUserAccess()) return;
+        // Labels are only set on the first load, so they must keep their text across postbacks
+        // through view state.
+        if (!IsCallback && !IsPostBack)
+        {
+            loadLanguageResources();
+            AddViewPageAudit("Changes", "");
+            InitData();
+        }
+    }
+
+    private void loadLanguageResources()
+    {
+        UpdateBreadcrumbText(Resources.Localization.Resx.Schedules, Resources.Localization.Resx.Changes);
+        SetActiveMenuItems("ParentSchedules", "Changes");
+
+        PageHeaderLabel.Text = Resources.Localization.Resx.Changes;
+
+        ASPxLabelEmployees.Text = Resources.Localization.Resx.Employees + ":";
+        ASPxLabelStartDate.Text = Resources.Localization.Resx.StartDate + ":";
+        ASPxLabelEndDate.Text = Resources.Localization.Resx.EndDate + ":";
+
+        ASPxButtonReport.Text = Resources.Localization.Resx.SeeReport;
+    }
+
+    private void InitData()
+    {
+        if (Logic.EmployeeDetails.Role.OnlyIsDataBool)
+        {
+            SelectionTree.TreeDeps.Enabled = false;
+            SelectionTree.TreeDeps.Visible = false;
+            SelectionTree.DdNodes.Visible = false;
+            ASPxLabelEmployees.Visible = false;
+        }
+
+        // Prefills from the filter dates shared across report pages.
+        ASPxDateEditStartDate.Date = Logic.EmployeeDetails.StartDateFilters;
+        ASPxDateEditEndDate.Date = Logic.EmployeeDetails.EndDateFilters;
+    }
+
+    protected void ButtonGenerateReport_Click(object sender, EventArgs e)
+    {
+        // Compared with full date and time; equal dates pass.
+        if (ASPxDateEditStartDate.Date > ASPxDateEditEndDate.Date)
+        {
+            ShowAlertBox(Resources.Localization.Resx.TheStartDateMayNotExceedTheEndDate, "Error", "");
+            return;
+        }
+
+        // Always reads the tree, even for users limited to their own data whose tree is hidden.
+        List<Guid> idEmployeeList = SelectionTree.GetSelectedEmployees();
+
+        if (idEmployeeList.Count == 0)
+        {
+            ShowAlertBox(Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning", "");
+            return;
+        }
+
+        // The range is widened to whole days: start at midnight, end through the end of the end
+        // day, so a single-day range such as 3 to 3 still covers that whole day.
+        Logic.EmployeeDetails.StartDateFilters = ASPxDateEditStartDate.Date.Date;
+        Logic.EmployeeDetails.EndDateFilters = AppConstants.GetEndDay(ASPxDateEditEndDate.Date);
+
+        // Queries with the widened stored filters, not the raw control values.
+        this.ReportEmployeesChangesList = Logic.ReportRepository.GetScheduleChangesReportViewModelList(idEmployeeList, EmployeeDetails.StartDateFilters, EmployeeDetails.EndDateFilters);
+
+        if (this.ReportEmployeesChangesList == null || this.ReportEmployeesChangesList.Count == 0)
+        {
+            ASPxWebDocumentViewer1.Visible = false;
+            ShowAlertBox(Resources.Localization.Resx.ThereArentDataToGenerateTheReport, "Info", "");
+            return;
+        }
+
+        // The period label shows the raw control dates, not the widened filter values.
+        var strPeriod = DateTimeHelper.DateTimeToStringToShowToUser(ASPxDateEditStartDate.Date) + " - " + DateTimeHelper.DateTimeToStringToShowToUser(ASPxDateEditEndDate.Date);
+        var report = new EmployeesChangesXtraReport(Logic);
+        report.AddReportData(ReportEmployeesChangesList, strPeriod, Resources.Localization.Resx.Scales, Logic.BrandConfig);
+
+        ASPxWebDocumentViewer1.Visible = true;
+
+        var cachedReport = new CachedReportSourceWeb(report);
+        ASPxWebDocumentViewer1.OpenReport(cachedReport);
+    }
+
+}

@@ -1,0 +1,26 @@
+public partial class ReportVacacions
+{
+    protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+
+    protected global::DevExpress.Web.ASPxImage PageHeaderImage;
+
+    protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+
+    protected global::DevExpress.Web.ASPxButton ASPxButtonReport;
+
+    protected global::DevExpress.Web.ASPxLabel ASPxLabel1;
+
+    protected global::SelectionTree SelectionTree;
+
+    protected global::DevExpress.Web.ASPxLabel ASPxLabelYear;
+
+    protected global::DevExpress.Web.ASPxComboBox ASPxComboBoxYear;
+
+    protected global::DevExpress.Web.ASPxCheckBox ASPxCheckBoxShowPeriodTotal;
+
+    protected global::DevExpress.Web.ASPxCheckBox ASPxCheckBoxGroupConsecutivePeriods;
+
+    protected global::DevExpress.Web.ASPxCheckBox ASPxCheckBoxGroupByDepartment;
+
+    protected global::DevExpress.XtraReports.Web.ASPxWebDocumentViewer ASPxWebDocumentViewer1;
+}

@@ -1,0 +1,29 @@
+using time.track.WebApplicationBase;
+using time.track.PortalBase;
+using track.infrastructure.export.Export;
+
+namespace time.track.Portal
+{
+    public partial class TaskManagementMovementsWeekView
+    {
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+
+        protected global::DevExpress.Web.ASPxImage PageHeaderImage;
+
+        protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+
+        protected global::DevExpress.Web.ASPxButton ASPxButton2;
+
+        protected global::DevExpress.Web.ASPxLabel ASPxLabelDepartamento;
+
+        protected SelectionTree SelectionTree;
+
+        protected global::DevExpress.Web.ASPxLabel ASPxLabel3;
+
+        protected global::DevExpress.Web.ASPxDateEdit ASPxDateEditWeek;
+
+        protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+
+        protected GenericExport btnExport;
+    }
+}

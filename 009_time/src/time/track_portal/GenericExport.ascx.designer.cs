@@ -1,0 +1,11 @@
+namespace time.track_portal
+{
+    using System.Web.UI.WebControls;
+
+    public partial class GenericExport
+    {
+        protected ImageButton ImageButtonPDF;
+
+        protected ImageButton ImageButtonXLS;
+    }
+}

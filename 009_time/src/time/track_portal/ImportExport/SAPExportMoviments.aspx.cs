@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Web.UI;
+using time.track_portal.Components;
+using track.application.ViewModels.SapViewModel;
+using track.infrastructure.logging;
+using track.resources.Resources.Localization;
+
+namespace time.track_portal.ImportExport
+{
+    public partial class SAPExportMoviments : BasePageExtended
+    {
+        // add SAP attribute
+        private track.application.Logic.ImportExport.SAP sap;
+
+        /// <summary>
+        /// The list lives in session under a fixed key, so it survives postbacks and callbacks.
+        /// Every tab of the same session shares it.
+        /// </summary>
+        public List<track.application.ViewModels.SapViewModel.SapMovement> SapMovementList
+        {
+            get { return GetSessionValue<List<track.application.ViewModels.SapViewModel.SapMovement>>("SapMovementList"); }
+            set { SetSessionValue("SapMovementList", value); }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // In cloud mode access is granted without the export licence. Otherwise the
+            // ModuleExportation flag decides, and a missing licence counts as false.
+            if (!ValidateUserAccess(null, TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true)) return;
+
+            //Load resources
+            loadLanguageResources();
+
+            //init sap logic
+            sap = new track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
+
+            if (!IsCallback && !IsPostBack)
+            {
+                //Load data
+                LoadInitialData();
+
+                //date
+                ASPxDateEdit1.Date = TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters;
+                // The dates are seeded from the shared employee filter only on first load, so
+                // later postbacks keep what the user picked.
+                ASPxDateEdit2.Date = TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters;
+
+            }
+            else
+            {
+                // The grid is rebound on every postback and callback from the session list, so
+                // grid operations still have data.
+                if (this.SapMovementList != null)
+                {
+                    //SETUP GRID
+                    ASPxGridView1.DataSource = this.SapMovementList;
+                    ASPxGridView1.DataBind();
+                }
+            }
+        }
+
+        private void loadLanguageResources()
+        {
+            //Titles
+            UpdateBreadcrumbText(Resx.ImportExport, "");
+            SetActiveMenuItems("ParentImportExport", "");
+            PageHeaderLabel.Text = Resx.SAPExportMoviments;
+            ASPxLabel2.Text = Resx.Employees + ":";
+            ASPxLabel5.Text = Resx.StartDate + ":";
+            ASPxLabel1.Text = Resx.EndDate + ":";
+            ButtonImport.Text = Resx.Consult;
+            ButtonCreate.Text = Resx.CreateFile;
+            ConfigureGridResources(ASPxGridView1);
+        }
+
+        private void LoadInitialData()
+        {
+            
+        }
+
+        protected void ButtonImport_Click(object sender, EventArgs e)
+        {
+            // Equal dates are allowed, which gives a single-day range.
+            if (ASPxDateEdit2.Date < ASPxDateEdit1.Date)
+            {
+                ShowAlertBox(Resx.TheStartDateMayNotExceedTheEndDate , "Error", "");
+            }
+            else
+            {
+                // Each consult starts from an empty list, so earlier results are dropped.
+                this.SapMovementList = new List<SapMovement>();
+                loadData();
+
+                //SETUP GRID
+                ASPxGridView1.DataSource = this.SapMovementList;
+                ASPxGridView1.DataBind();
+            }
+        }
+
+        private void loadData()
+        {
+            var nodesSelected = this.SelectionTree.GetSelectedNodesReport();
+
+            foreach (var node in nodesSelected)
+            {
+                doSomething(node.IdEmployees.ToString());
+            }
+        }
+
+        private void doSomething(string idEmployee)
+        {
+            // The range is widened to whole days, from 00:00:00 on the start day to 23:59:59 on
+            // the end day. For example, 1 to 3 March covers 1 March 00:00:00 through 3 March
+            // 23:59:59, whatever time the editors hold.
+            DateTime startDate = new DateTime(ASPxDateEdit1.Date.Year, ASPxDateEdit1.Date.Month, ASPxDateEdit1.Date.Day, 0, 0, 0);
+            DateTime endDate = new DateTime(ASPxDateEdit2.Date.Year, ASPxDateEdit2.Date.Month, ASPxDateEdit2.Date.Day, 23, 59, 59);
+
+            var result = sap.getMoviments(idEmployee, startDate, endDate);
+
+            if (result != null && result.Count > 0)
+            {
+                //Add
+                List<track.application.ViewModels.SapViewModel.SapMovement> tmpList;
+                // The null branch covers a session value that is missing or has expired. Writing
+                // the list back keeps the session entry pointing at it.
+                if (this.SapMovementList == null)
+                {
+                    tmpList = new List<track.application.ViewModels.SapViewModel.SapMovement>();
+                }
+                else
+                {
+                    tmpList = this.SapMovementList;
+                }
+                tmpList.AddRange(result);
+                this.SapMovementList = tmpList;
+            }
+        }
+
+        protected void ButtonCreate_Click(object sender, EventArgs e)
+        {
+            // The file is only built from a consulted, non-empty list.
+            if (this.SapMovementList == null || this.SapMovementList.Count == 0)
+            {
+                ShowAlertBox(Resx.TheTableHasNoData , "Error", "");
+            }
+            else
+            {
+                BuildConfFile1();
+            }
+        }
+
+        private void BuildConfFile1()
+        {
+            try
+            {
+                string tempDownloadsPath = TimeTrackLogic.DownloadsPath;
+                //Create downloads folder
+                try
+                {
+                    // A failure here is only logged. If the folder is really missing, the file
+                    // write below fails and the outer handler reports it.
+                    System.IO.Directory.CreateDirectory(tempDownloadsPath);
+                }
+                catch (Exception ex)
+                {
+                    AppLog.Log.Error("", ex);
+                }
+           
+                // The name is fixed, so each export overwrites the previous file in the shared
+                // downloads folder.
+                string filename = "8_marcacoes.txt";
+
+                //Create file
+                sap.generateFileMoviments(tempDownloadsPath + filename, this.SapMovementList);
+
+                FileInfo file = new FileInfo(tempDownloadsPath + filename);
+
+                // The file is opened only if it exists on disk. The success alert is still shown
+                // when it does not.
+                if (file.Exists)
+                {
+                    //open file       
+                    var tempFile = TimeTrackLogic.DownloadsUrl + file.Name;
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + tempFile + "','_blank');", true);
+                }
+
+                //End Message
+                ShowAlertBox(Resx.FileCreatedSuccess, "Success", "");
+            }
+            catch (Exception ex )
+            {
+                AppLog.Log.Error("Error exporting absences to SAP!", ex);
+                ShowAlertBox(Resx.ErrorCreatingFile + "!", "Error", "");
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace time.track_portal
+{
+    public partial class ProofOfLifeReportStatistics
+    {
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+        protected global::DevExpress.Web.ASPxImage PageHeaderImage;
+        protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+        protected global::DevExpress.Web.ASPxButton ASPxButtonReport;
+        protected global::DevExpress.Web.ASPxLabel ASPxLabelStartDate;
+        protected global::DevExpress.Web.ASPxDateEdit ASPxDateEditStartDate;
+        protected global::DevExpress.Web.ASPxLabel ASPxLabelEndDate;
+        protected global::DevExpress.Web.ASPxDateEdit ASPxDateEditEndDate;
+        protected global::DevExpress.Web.ASPxCheckBox ASPxCheckBoxGroupByDay;
+        protected global::DevExpress.XtraReports.Web.ASPxWebDocumentViewer ASPxWebDocumentViewer1;
+    }
+}

@@ -1,0 +1,29 @@
+namespace time.track_portal
+{
+    using time.track_portal.UI.WebForms.UserControls;
+
+    public partial class ReportMonthlyTimeSheet
+    {
+        protected System.Web.UI.UpdatePanel UpdatePanel1;
+
+        protected DevExpress.Web.ASPxImage PageHeaderImage;
+
+        protected DevExpress.Web.ASPxLabel PageHeaderLabel;
+
+        protected DevExpress.Web.ASPxButton ASPxButtonReport;
+
+        protected DevExpress.Web.ASPxLabel ASPxLabel1;
+
+        protected SelectionTree SelectionTree;
+
+        protected DevExpress.Web.ASPxLabel ASPxLabel3;
+
+        protected DevExpress.Web.ASPxDateEdit ASPxDateEdit1;
+
+        protected DevExpress.Web.ASPxLabel ASPxLabel2;
+
+        protected DevExpress.Web.ASPxDateEdit ASPxDateEdit2;
+
+        protected DevExpress.XtraReports.Web.ASPxWebDocumentViewer ASPxWebDocumentViewer1;
+    }
+}

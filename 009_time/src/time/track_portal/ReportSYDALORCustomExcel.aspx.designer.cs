@@ -1,0 +1,27 @@
+namespace time.track_portal
+{
+    public partial class ReportSYDALORCustomExcel
+    {
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+
+        protected global::DevExpress.Web.ASPxImage PageHeaderImage;
+
+        protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+
+        protected global::DevExpress.Web.ASPxButton ASPxButtonGenerate;
+
+        protected global::DevExpress.Web.ASPxLabel ASPxLabel1;
+
+        protected SelectionTree SelectionTree;
+
+        protected global::DevExpress.Web.ASPxLabel ASPxLabel3;
+
+        protected global::DevExpress.Web.ASPxDateEdit ASPxDateEdit1;
+
+        protected global::DevExpress.Web.ASPxLabel ASPxLabel2;
+
+        protected global::DevExpress.Web.ASPxDateEdit ASPxDateEdit2;
+
+        protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+    }
+}
