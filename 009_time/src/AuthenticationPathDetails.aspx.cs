@@ -10,7 +10,7 @@ using track.application.Dtos.Helpers;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.resources.Resources.Localization;
 using TimeTrackLogic.Logic;
 

@@ -13,7 +13,7 @@ using System.Web.UI.WebControls;
 using track.application.Helpers;
 using track.domain.Entities;
 using track.infrastructure.export.Helpers;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.resources.Resources.Localization;
 using DevExpress.Web.Internal;
 

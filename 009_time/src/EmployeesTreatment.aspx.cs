@@ -10,7 +10,7 @@ using track.domain.Enums;
 using track.resources.Resources.Localization;
 using TimeTrackLogic;
 using System.Diagnostics;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.application.Dtos.Helpers;
 using track.domain;
 using System.Drawing;

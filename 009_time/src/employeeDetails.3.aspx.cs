@@ -10,7 +10,7 @@ using System.Web.UI;
 using System.Web;
 using track.infrastructure.reporting.Models;
 using track.infrastructure.migration;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.infrastructure.integration;
 using track.composition.DI;
 using track.application.ServicesApp;

@@ -6,7 +6,7 @@ using track.application.Dtos.Access;
 using track.application.Interfaces;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 
 namespace track.infrastructure.data.Repositories;
 

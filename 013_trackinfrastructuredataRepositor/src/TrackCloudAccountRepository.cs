@@ -4,7 +4,7 @@ using System.Linq;
 
 using track.application.Interfaces;
 using track.domain.CloudEntities;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 
 namespace track.infrastructure.data.Repositories
 {

@@ -8,7 +8,7 @@ using track.application.Logic.BASE;
 using System.Data;
 using static track.domain.GenericCsv.ImportDataFile;
 using track.domain.Enums;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using System.Linq;
 using track.application.ApiIntegration;
 using System.Net.Http;

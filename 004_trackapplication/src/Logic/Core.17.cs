@@ -23,7 +23,7 @@ using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.licensing;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 
 #endregion
 

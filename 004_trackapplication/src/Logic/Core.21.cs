@@ -10,7 +10,7 @@ using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Enums;
 using track.domain.Extensions;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.infrastructure.licensing;
 
 namespace track.application.Logic

@@ -23,7 +23,7 @@ using track.domain;
 using track.domain.Entities;
 using track.domain.Enums;
 using track.domain.Sql_Connection;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.resources.Strings;
 
 namespace track.application.Logic

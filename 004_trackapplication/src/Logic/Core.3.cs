@@ -6,7 +6,7 @@ using track.application.Models;
 using track.application.Dtos.Aggregates;
 using track.domain;
 using track.domain.Entities;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.application.Interfaces;
 using System.Collections.Concurrent;
 

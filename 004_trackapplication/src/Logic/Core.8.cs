@@ -9,7 +9,7 @@ using track.application.Interfaces;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.resources;
 
 namespace track.application.Logic

@@ -5,7 +5,7 @@ using track.application.Interfaces;
 using track.domain.Entities;
 using track.infrastructure.licensing;
 using track.resources;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.application.Helpers;
 using track.application.Models;
 using Newtonsoft.Json;

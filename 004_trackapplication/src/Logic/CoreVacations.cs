@@ -9,7 +9,7 @@ using track.application.Models;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 
 namespace track.application.Logic
 {

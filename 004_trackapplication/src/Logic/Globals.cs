@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 
 namespace track.application.Logic
 {

@@ -8,7 +8,7 @@ using track.application.Dtos.Aggregates;
 using track.domain.Entities;
 using track.domain;
 using track.application.Interfaces;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 
 namespace track.application.Reporting
 {

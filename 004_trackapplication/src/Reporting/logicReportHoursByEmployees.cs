@@ -8,7 +8,7 @@ using track.domain.Entities;
 using track.application.Helpers;
 using track.application.Models;
 using track.application.Dtos.Aggregates;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using System.Linq;
 using track.application.Interfaces;
 

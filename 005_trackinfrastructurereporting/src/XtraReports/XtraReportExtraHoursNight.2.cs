@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using DevExpress.XtraReports.UI;
 using track.application.Helpers;
-using track.infrastructure.logging.AppLog;
-using Log = track.infrastructure.logging.AppLog.Log;
+using static track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 
 namespace track.infrastructure.reporting.XtraReports
 {

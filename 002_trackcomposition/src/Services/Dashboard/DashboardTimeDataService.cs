@@ -16,7 +16,7 @@ using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Enums;
 using track.domain.Helpers;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.resources.Resources.Localization;
 
 namespace track.composition.Services.Dashboard

@@ -11,7 +11,7 @@ using track.domain.Entities;
 using track.application.ViewModels;
 using track.application.Extensions;
 using track.application.Interfaces;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 using track.application.Models;
 
 using System.Net;

@@ -3,7 +3,7 @@ using System;
 using System.Data.SqlClient;
 using track.application.Helpers;
 using track.domain.Helpers;
-using track.infrastructure.logging.AppLog;
+using static track.infrastructure.logging.AppLog;
 
 namespace track.infrastructure.data.Services
 {
