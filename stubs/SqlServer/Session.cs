@@ -381,11 +381,11 @@ public sealed class Session : IDisposable
         Match x;
         if (e.SqliteErrorCode is 5 or 6)
             return new SqlError(1205, "Transaction (Process ID 51) was deadlocked on lock resources with another process and has been chosen as the deadlock victim. Rerun the transaction.", 13, 51);
-        if ((x = Regex.Match(m, @"no such table: (?:\w+\.)?(\S+)")).Success)
+        if ((x = Regex.Match(m, @"no such table: (?:\w+\.)?([^\s']+)")).Success)
             return new SqlError(208, $"Invalid object name '{x.Groups[1].Value.Trim('\'', '"')}'.");
-        if ((x = Regex.Match(m, @"no such column: (\S+)")).Success)
+        if ((x = Regex.Match(m, @"no such column: ([^\s']+)")).Success)
             return new SqlError(207, $"Invalid column name '{x.Groups[1].Value.Split('.').Last().Trim('\'', '"')}'.");
-        if ((x = Regex.Match(m, @"ambiguous column name: (\S+)")).Success)
+        if ((x = Regex.Match(m, @"ambiguous column name: ([^\s']+)")).Success)
             return new SqlError(209, $"Ambiguous column name '{x.Groups[1].Value.Split('.').Last().Trim('\'', '"')}'.");
         if ((x = Regex.Match(m, @"UNIQUE constraint failed: ([^.\s]+)\.")).Success)
             return new SqlError(2627, $"Violation of PRIMARY KEY constraint 'PK_{x.Groups[1].Value}'. Cannot insert duplicate key in object 'dbo.{x.Groups[1].Value}'.", 14);

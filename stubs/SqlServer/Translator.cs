@@ -843,6 +843,10 @@ public sealed class Translator
                 }
             case FunctionCall f:
                 return Function(f, scope, out type);
+            case ParameterlessCall pc when pc.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp:
+                type = SqlType.DateTime; return "ss_getdate()";
+            case ParameterlessCall:
+                type = SqlType.NVarChar; return Lit("dbo");
             default:
                 throw Unsupported(e, e.GetType().Name);
         }
@@ -1009,7 +1013,7 @@ public sealed class Translator
     static string DatePart(ScalarExpression e) => e switch
     {
         ColumnReferenceExpression c => c.MultiPartIdentifier.Identifiers[^1].Value.ToLowerInvariant(),
-        StringLiteral s => s.Value.ToLowerInvariant(),
+        Literal s => s.Value.ToLowerInvariant(),
         _ => throw new SqlError(155, "Invalid date part.")
     };
 
