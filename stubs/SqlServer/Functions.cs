@@ -37,8 +37,8 @@ static class Functions
         F("ss_getdate", 0, _ => DateTime.Now.ToString(Values.DateTimeFormat, Inv), false);
         F("ss_getutcdate", 0, _ => DateTime.UtcNow.ToString(Values.DateTimeFormat, Inv), false);
         F("ss_newid", 0, _ => Guid.NewGuid().ToString("D").ToUpperInvariant(), false);
-        F("ss_convert", 4, a => Convert(s, a, false));
-        F("ss_tryconvert", 4, a => Convert(s, a, true));
+        F("ss_convert", 4, a => Convert(s, a, false), false);
+        F("ss_tryconvert", 4, a => Convert(s, a, true), false);
         F("ss_len", 1, a => a[0] == null ? null : (long)Text(a[0]).TrimEnd(' ').Length);
         F("ss_datalength", 2, a => a[0] switch
         {

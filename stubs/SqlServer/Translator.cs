@@ -58,7 +58,7 @@ public sealed class Translator
 {
     readonly Session _s;
     public readonly HashSet<string> Parameters = new(StringComparer.OrdinalIgnoreCase);
-    int _applyCount;
+    bool _xmlText; // inside (SELECT ... FOR XML PATH, TYPE).value(...): the text, not the XML
 
     public Translator(Session session) { _s = session; }
 
@@ -163,7 +163,7 @@ public sealed class Translator
         if (path == null || parts.Items.Count == 0) throw Unsupported(xml, "FOR XML other than PATH");
         string row = path.Value is StringLiteral s ? s.Value : "row";
         var pieces = parts.Items.Select(i =>
-            string.IsNullOrEmpty(i.Name) || i.Name == "text()" ? $"ss_xml({i.Sql})" : $"'<{i.Name}>' || ss_xml({i.Sql}) || '</{i.Name}>'");
+            string.IsNullOrEmpty(i.Name) || i.Name == "text()" ? (_xmlText ? i.Sql : $"ss_xml({i.Sql})") : $"'<{i.Name}>' || ss_xml({i.Sql}) || '</{i.Name}>'");
         string value = string.Join(" || ", pieces.Select(p => "ifnull(" + p + ", '')"));
         if (row.Length > 0) value = $"'<{row}>' || {value} || '</{row}>'";
         return $"SELECT group_concat(v, '') FROM (SELECT {value} AS v{parts.Tail}{parts.OrderLimit})";
@@ -388,7 +388,6 @@ public sealed class Translator
         string tail = inner.Tail + inner.OrderLimit;
         if (cross && !(spec.GroupByClause == null && spec.SelectElements.OfType<SelectScalarExpression>().All(e => IsAggregate(e.Expression))))
             scope.ExtraWhere.Add("EXISTS (SELECT 1" + tail + ")");
-        _applyCount++;
         scope.Sources.Add(new Source
         {
             Alias = alias,
@@ -619,7 +618,7 @@ public sealed class Translator
                     string lo = Scalar(t.SecondExpression, scope, out var lot);
                     string hi = Scalar(t.ThirdExpression, scope, out var hit);
                     if (Special(vt)) { lo = CoerceIfNeeded(lo, lot, vt, t.SecondExpression); hi = CoerceIfNeeded(hi, hit, vt, t.ThirdExpression); }
-                    else if (vt == null && Special(lot)) v = CoerceSql(v, vt, lot, t.FirstExpression);
+                    else if ((vt == null || vt.IsString) && (Special(lot) || Special(hit))) v = CoerceSql(v, vt, Special(lot) ? lot : hit, t.FirstExpression);
                     string collate = vt?.IsString == true ? " COLLATE NOCASE" : "";
                     return v + collate + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ") + lo + " AND " + hi;
                 }
@@ -680,8 +679,9 @@ public sealed class Translator
             return sql;
         if (node is Literal lit && node is not NullLiteral)
         {
-            object raw = LiteralValue(lit);
-            return StorageLiteral(Values.Coerce(raw, to, 0, _s.DateFormat));
+            // converted now; a value that does not convert fails only when a row needs it, as in SQL Server
+            try { return StorageLiteral(Values.Coerce(LiteralValue(lit), to, 0, _s.DateFormat)); }
+            catch (SqlError) { }
         }
         if (node is NullLiteral) return "NULL";
         if (to.Kind == Kind.String && (from == null || from.IsString)) return sql;
@@ -1005,7 +1005,8 @@ public sealed class Translator
         if (value is Literal lit && style == null && !tryConvert)
         {
             if (value is NullLiteral) return "NULL";
-            return StorageLiteral(Values.Coerce(LiteralValue(lit), type, 0, _s.DateFormat));
+            try { return StorageLiteral(Values.Coerce(LiteralValue(lit), type, 0, _s.DateFormat)); }
+            catch (SqlError) { }
         }
         return $"{(tryConvert ? "ss_tryconvert" : "ss_convert")}({sql}, {Lit(type.Declaration)}, {styleSql}, {Lit(from?.Name ?? "")})";
     }
@@ -1025,6 +1026,15 @@ public sealed class Translator
         List<string> Args(int skip = 0) => ps.Skip(skip).Select(p => { string s = Scalar(p, scope, out var t); argTypes.Add(t); return s; }).ToList();
         string A(int i) => Scalar(ps[i], scope, out _);
         string AT(int i, out SqlType t) => Scalar(ps[i], scope, out t);
+        if (f.CallTarget is ExpressionCallTarget { Expression: var target } && name == "VALUE")
+        {
+            // (SELECT ... FOR XML PATH(''), TYPE).value('.', 'nvarchar(max)'): the concatenated text
+            bool was = _xmlText;
+            _xmlText = true;
+            try { string inner = Scalar(target, scope, out _); type = SqlType.NVarCharMax; return inner; }
+            finally { _xmlText = was; }
+        }
+        if (f.CallTarget != null) throw Unsupported(f, "method calls on values");
         string over = f.OverClause != null ? Over(f.OverClause, scope) : "";
         string distinct = f.UniqueRowFilter == UniqueRowFilter.Distinct ? "DISTINCT " : "";
         switch (name)
