@@ -57,6 +57,7 @@ public sealed class Session : IDisposable
     /// <summary>A pooled connection reused: back to the login's database and defaults.</summary>
     public void Reset()
     {
+        if (_transactions > 0) { _transactions = 0; Run("ROLLBACK"); }
         if (!Database.Equals(_loginDatabase, StringComparison.OrdinalIgnoreCase)) Open(_loginDatabase);
         DateFormat = "mdy";
         _noCount = false;
@@ -64,6 +65,25 @@ public sealed class Session : IDisposable
     }
 
     public void Dispose() => _conn?.Dispose();
+
+    // BEGIN/COMMIT/ROLLBACK TRAN, and SqlTransaction's transaction manager requests
+    public void BeginTransaction()
+    {
+        if (_transactions++ == 0) Run("BEGIN");
+    }
+
+    public void CommitTransaction()
+    {
+        if (_transactions == 0) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
+        if (--_transactions == 0) Run("COMMIT");
+    }
+
+    public void RollbackTransaction()
+    {
+        if (_transactions == 0) throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
+        _transactions = 0;
+        Run("ROLLBACK");
+    }
 
     // ---------------------------------------------------------------- batches
 
@@ -268,13 +288,13 @@ public sealed class Session : IDisposable
                 }
                 break;
             case BeginTransactionStatement:
-                if (_transactions++ == 0) Run("BEGIN");
+                BeginTransaction();
                 break;
             case CommitTransactionStatement:
-                if (_transactions > 0 && --_transactions == 0) Run("COMMIT");
+                CommitTransaction();
                 break;
             case RollbackTransactionStatement:
-                if (_transactions > 0) { _transactions = 0; Run("ROLLBACK"); }
+                RollbackTransaction();
                 break;
             case ExecuteStatement ex:
                 throw new SqlError(2812, $"Could not find stored procedure '{ScriptText(ex.ExecuteSpecification.ExecutableEntity)}'.");

@@ -293,10 +293,22 @@ public sealed class TdsConnection : IResultSink
     {
         var r = new TdsReader(data, SkipHeaders(data));
         int request = r.UInt16();
-        // 5 begin, 7 commit, 8 rollback: each statement already commits on its own here.
-        if (request == 5) _out.EnvChangeTransaction(8, 1);
-        else if (request == 7 || request == 8) _out.EnvChangeTransaction(request == 7 ? (byte)9 : (byte)10, 0);
-        _out.Done(0xFD, 0, 0, 0);
+        try
+        {
+            switch (request)
+            {
+                case 5: _session.BeginTransaction(); _out.EnvChangeTransaction(8, 1); break;
+                case 7: _session.CommitTransaction(); _out.EnvChangeTransaction(9, 0); break;
+                case 8: _session.RollbackTransaction(); _out.EnvChangeTransaction(10, 0); break;
+                default: throw new SqlError(628, "Savepoints and distributed transactions are not supported by the SQL Server stand-in.");
+            }
+            _out.Done(0xFD, 0, 0, 0);
+        }
+        catch (SqlError e)
+        {
+            _out.Error(e.Number, e.State, e.Class, e.Message, _server.Name, 1, info: false);
+            _out.Done(0xFD, DoneError, 0, 0);
+        }
     }
 
     // IResultSink
