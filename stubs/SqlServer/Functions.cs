@@ -215,7 +215,7 @@ static class Functions
             var culture = a[2] == null ? CultureInfo.GetCultureInfo("en-US") : CultureInfo.GetCultureInfo(Text(a[2]));
             var source = TypeOf(a[3]);
             string fmt = Text(a[1]);
-            if (source?.IsDateLike == true || source?.Kind == Kind.Time || a[0] is string && source == null && Values.ToDateTime(a[0], "ymd", SqlType.DateTime) is var _)
+            if (source?.IsDateLike == true || source?.Kind == Kind.Time || source == null && a[0] is string)
             {
                 var d = Date(s, a[0]);
                 return source?.Kind == Kind.Time ? d.TimeOfDay.ToString(fmt, culture) : d.ToString(fmt, culture);

@@ -392,7 +392,7 @@ public static class Values
                 if (sourceType?.Kind == Kind.Time) return d.ToString("HH:mm:ss.fffffff", Inv);
                 if (sourceType?.Kind is Kind.DateTime2) return d.ToString("yyyy-MM-dd HH:mm:ss.fffffff", Inv);
                 // style 0: "mon dd yyyy hh:miAM"
-                return d.ToString("MMM ", Inv) + d.Day.ToString(Inv).PadLeft(2) + d.ToString(" yyyy h:mmtt", Inv).Replace(" ", " ");
+                return d.ToString("MMM ", Inv) + d.Day.ToString(Inv).PadLeft(2) + d.ToString(" yyyy ", Inv) + d.ToString("h:mmtt", Inv).PadLeft(7);
         }
     }
 }

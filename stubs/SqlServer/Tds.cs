@@ -281,7 +281,7 @@ public sealed class TdsConnection : IResultSink
             catch (SqlError e)
             {
                 failed = true;
-                if (!e.Message.Equals("") && !_out.HasError) _out.Error(e.Number, e.State, e.Class, e.Message, _server.Name, 1, info: false);
+                if (!_out.HasError) _out.Error(e.Number, e.State, e.Class, e.Message, _server.Name, 1, info: false);
             }
             _inRpc = false;
             _out.ReturnStatus(failed ? -6 : 0);

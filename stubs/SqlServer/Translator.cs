@@ -48,9 +48,9 @@ sealed class SpecParts
     public string OrderLimit = ""; // ORDER BY ... LIMIT ...
     public bool SingleRow;
     public bool HasUnknownStar;
-    public string Text(bool forXml = false) =>
+    public string Text() =>
         "SELECT " + (Distinct ? "DISTINCT " : "") +
-        string.Join(", ", Items.Select(i => i.Name is { Length: > 0 } && !forXml ? $"{i.Sql} AS {Translator.Q(i.Name)}" : i.Sql)) +
+        string.Join(", ", Items.Select(i => i.Name is { Length: > 0 } ? $"{i.Sql} AS {Translator.Q(i.Name)}" : i.Sql)) +
         Tail + OrderLimit;
 }
 
@@ -330,12 +330,13 @@ public sealed class Translator
                 }
             case QueryDerivedTable d:
                 {
-                    string text = QueryExpr(d.QueryExpression, new Scope(scope), null, out var cols);
-                    cols = Rename(cols, d.Columns.Select(c => c.Value).ToList());
+                    string text = QueryExpr(d.QueryExpression, new Scope(scope), null, out var inner);
+                    var names = d.Columns.Select(c => c.Value).ToList();
+                    var cols = Rename(inner, names);
                     scope.Sources.Add(new Source { Alias = d.Alias.Value, Columns = cols });
-                    string names = d.Columns.Count > 0 && cols != null ? "" : "";
-                    if (d.Columns.Count > 0)
-                        text = "SELECT " + string.Join(", ", cols.Select((c, i) => $"column{i + 1} AS {Q(c.Name)}")) + " FROM (SELECT * FROM (" + text + ") LIMIT -1) AS " + Q("__v") + names;
+                    if (names.Count > 0)
+                        // a derived table's column list, as a CTE column list
+                        text = "WITH \"__d\"(" + string.Join(", ", names.Select(Q)) + ") AS (" + text + ") SELECT * FROM \"__d\"";
                     return "(" + text + ") AS " + Q(d.Alias.Value);
                 }
             case InlineDerivedTable v:
@@ -627,9 +628,10 @@ public sealed class Translator
                     string l = Scalar(sq.Expression, scope, out _);
                     string sub = QueryExpr(sq.Subquery.QueryExpression, new Scope(scope), null, out _);
                     string op = CompareOp(sq.ComparisonType);
+                    // the subquery's one column renamed through a CTE column list
                     return sq.SubqueryComparisonPredicateType == SubqueryComparisonPredicateType.All
-                        ? $"NOT EXISTS (SELECT 1 FROM ({sub}) AS \"__s\"(v) WHERE NOT ({l} {op} \"__s\".v))".Replace("AS \"__s\"(v)", "AS \"__s\"")
-                        : $"EXISTS (SELECT 1 FROM ({sub}) AS \"__s\" WHERE {l} {op} \"__s\".*)";
+                        ? $"NOT EXISTS (WITH \"__s\"(\"__v\") AS ({sub}) SELECT 1 FROM \"__s\" WHERE NOT ({l} {op} \"__s\".\"__v\"))"
+                        : $"EXISTS (WITH \"__s\"(\"__v\") AS ({sub}) SELECT 1 FROM \"__s\" WHERE {l} {op} \"__s\".\"__v\")";
                 }
             default:
                 throw Unsupported(b, b.GetType().Name);
@@ -788,7 +790,7 @@ public sealed class Translator
                     }
                     if (sc.ElseExpression != null) { sb.Append(" ELSE ").Append(Scalar(sc.ElseExpression, scope, out var et)); t = SqlType.Higher(t, et); }
                     type = t;
-                    return CaseCoerce(sb.Append(" END").ToString(), sc, scope, t);
+                    return sb.Append(" END").ToString();
                 }
             case SimpleCaseExpression simple:
                 {
@@ -806,7 +808,7 @@ public sealed class Translator
                     }
                     if (simple.ElseExpression != null) { sb.Append(" ELSE ").Append(Scalar(simple.ElseExpression, scope, out var et)); t = SqlType.Higher(t, et); }
                     type = t;
-                    return CaseCoerce(sb.Append(" END").ToString(), simple, scope, t);
+                    return sb.Append(" END").ToString();
                 }
             case IIfCall iif:
                 {
@@ -851,9 +853,6 @@ public sealed class Translator
                 throw Unsupported(e, e.GetType().Name);
         }
     }
-
-    /// <summary>CASE branches of mixed types: SQL Server converts each to the highest one.</summary>
-    string CaseCoerce(string sql, ScalarExpression node, Scope scope, SqlType t) => sql;
 
     string AsText(string sql, SqlType t) =>
         t == null || t.IsString ? sql : $"ss_convert({sql}, 'nvarchar(4000)', 0, {Lit(t.Name)})";
