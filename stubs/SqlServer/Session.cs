@@ -96,11 +96,9 @@ public sealed class Session : IDisposable
             foreach (var (name, (type, value)) in parameters) _variables[name] = (type, Values.ToStorage(value));
         var parser = new TSql160Parser(true);
         var script = (TSqlScript)parser.Parse(new StringReader(sql), out var errors);
-        if (errors.Count > 0)
-        {
-            var e = errors[0];
-            throw new SqlError(e.Number == 46010 ? 102 : e.Number > 0 && e.Number < 50000 ? 102 : 102, e.Message.TrimEnd('.') + ".", 15);
-        }
+        if (errors.Count > 0) throw new SqlError(102, errors[0].Message.TrimEnd('.') + ".", 15);
+        // GO separates batches for tools; sent to the server it is a syntax error
+        if (script.Batches.Count > 1) throw new SqlError(102, "Incorrect syntax near 'GO'.", 15);
         try
         {
             foreach (var batch in script.Batches)

@@ -443,7 +443,11 @@ public sealed class Translator
                        ?? throw new SqlError(207, $"Invalid column name '{n}'.");
             }).ToList()
             : tableCols.Where(c => !_s.IsIdentity(target.SchemaObject.BaseIdentifier.Value, c.Name)).ToList();
-        string head = prefix + "INSERT INTO " + table + " (" + string.Join(", ", cols.Select(c => Q(c.Name))) + ") ";
+        // defaults that ALTER TABLE added and SQLite could not keep
+        var late = _s.LateDefaults(target.SchemaObject.BaseIdentifier.Value)
+                     .Where(d => !cols.Any(c => c.Name.Equals(d.Column, StringComparison.OrdinalIgnoreCase))).ToList();
+        string lateValues = string.Concat(late.Select(d => ", " + d.Sql));
+        string head = prefix + "INSERT INTO " + table + " (" + string.Join(", ", cols.Select(c => Q(c.Name)).Concat(late.Select(d => Q(d.Column)))) + ") ";
         switch (ins.InsertSource)
         {
             case ValuesInsertSource { IsDefaultValues: true }:
@@ -460,13 +464,16 @@ public sealed class Translator
                             if (x is DefaultLiteral) return Q("__default__");
                             string sql = Scalar(x, scope, out var type);
                             return CoerceSql(sql, type, cols[i].Type, x);
-                        })) + ")");
+                        })) + lateValues + ")");
                     }
                     if (rows.Any(r => r.Contains("\"__default__\""))) throw Unsupported(ins, "DEFAULT in VALUES");
                     return head + "VALUES " + string.Join(", ", rows);
                 }
             case SelectInsertSource s:
-                return head + QueryExpr(s.Select, scope, cols.Select(c => c.Type).ToList(), out _);
+                {
+                    string query = QueryExpr(s.Select, scope, cols.Select(c => c.Type).ToList(), out _);
+                    return head + (late.Count == 0 ? query : "SELECT *" + lateValues + " FROM (" + query + ")");
+                }
             default:
                 throw Unsupported(ins.InsertSource, "this INSERT source");
         }
