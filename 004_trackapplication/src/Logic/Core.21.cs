@@ -17,8 +17,6 @@ namespace track.application.Logic
 {
 	public partial class Core
 	{
-		private readonly ILogicContext _logic;
-
 		#region Vacation
 
 		public VacationResumeDto CalcVacationsResume(Guid idEmployee, int year)

@@ -784,11 +784,11 @@ namespace track.application.Logic
     /// </summary>
     public bool VerifyHolidays(DateTime date, string idEmployee)
     {
-      return VerifyHolidaysWithHalfDay(date, Guid.Parse(idEmployee)).isHalfDay;
+      return VerifyHolidaysWithHalfDay(date, Guid.Parse(idEmployee)).IsHoliday;
     }
     public bool VerifyHolidays(DateTime date, Guid idEmployees)
     {
-      return VerifyHolidaysWithHalfDay(date, idEmployees).isHalfDay;
+      return VerifyHolidaysWithHalfDay(date, idEmployees).IsHoliday;
     }
 
     /// <summary>
@@ -798,7 +798,7 @@ namespace track.application.Logic
     /// the second tells whether that holiday is half-day. Exceptions are logged and read as no
     /// holiday.
     /// </summary>
-    public (bool isHalfDay, bool chkHalfDay) VerifyHolidaysWithHalfDay(DateTime date, Guid idEmployees)
+    public (bool IsHoliday, bool IsHalfDay) VerifyHolidaysWithHalfDay(DateTime date, Guid idEmployees)
     {
       try
       {
@@ -851,12 +851,6 @@ namespace track.application.Logic
       AppIdentifiers.idAlertsTypeUnmarkVacations,
       Guid.Empty
     };
-
-    private class DurationValidationResult
-    {
-      public ErrorType ErrorType { get; set; }
-      public string? ErrorMessage { get; set; }
-    }
 
     private sealed class CalendarDayExtraAllocation
     {

@@ -281,8 +281,8 @@ namespace track.application.Logic
 
             // Only PARTNER and DEMO licenses have a movement limit. Any other type, or missing
             // permissions, never blocks.
-            if (versionInfo.AppVersionType != infrastructure.licensing.Version.VersionType.PARTNER &&
-                versionInfo.AppVersionType != infrastructure.licensing.Version.VersionType.DEMO)
+            if (versionInfo.AppVersionType != Version.VersionType.PARTNER &&
+                versionInfo.AppVersionType != Version.VersionType.DEMO)
             {
                 return false;
             }

@@ -9,7 +9,6 @@ using track.application.ReportViewModel;
 using track.domain.Entities;
 using track.resources.Resources.Localization;
 using track.domain.Constants;
-using pelraNix;
 #endregion [ Usings ]
 
 
@@ -27,7 +26,7 @@ namespace track.application.Reporting
             #region [ Portal Use Demo ]
             // Demo mode ignores the employee list and the given dates and always returns two fixed
             // employees over a fixed 31-day month.
-            if (pelraNix.Parameters.ParametersDto.PortalUseDemo)
+            if (pLogic.Parameters.ParametersDto.PortalUseDemo)
             {
                 var reportList = new List<DaysHoursReportViewModel>();
                 startDate = new DateTime(2025, 01, 01);
@@ -236,7 +235,7 @@ namespace track.application.Reporting
                         #region [Add EfectiveWorkHours to WorkHours]
                         // The global parameter picks which effective value is used. The same value
                         // feeds both the day cell and the total, so they always agree.
-                        if (pelraNix.Parameters.ParametersDto.FullEffectiveHours)
+                        if (pLogic.Parameters.ParametersDto.FullEffectiveHours)
                         {
                             totalWorkHours = totalWorkHours.Add(dayWorkResume.FullEfectiveWorkHoursTimeSpan);
                             day.Value = DateTimeHelper.TimeSpanToHourFormat(dayWorkResume.FullEfectiveWorkHoursTimeSpan);

@@ -146,7 +146,7 @@ public sealed class ParkTicketPaymentService : IParkTicketPaymentService
         status = 400;
         if (ParkAccessTicketPayload.TryParse(payload, out var parsed))
         {
-            ticket = _parkKioskRepository.GetParkTicketByNPedido(parsed.NPedido);
+            ticket = _crudService.GetByColumn<ParkTicketDto>(parsed.NPedido, nameof(ParkTicketDto.NPedido)).FirstOrDefault();
             if (ticket == null)
             {
                 error = "Ticket não encontrado.";

@@ -71,17 +71,13 @@ namespace track.application.ViewModels.Reporting.Advanced
         public byte[] PhotoBytes { get; set; } = Array.Empty<byte>();
     }
 
-    [DisplayName("Resumo de trabalho")]
-    public sealed class AdvancedDailySummaryWorkResumeRowViewModel
+    public sealed partial class AdvancedDailySummaryWorkResumeRowViewModel
     {
         [DisplayName("Identificador do funcionário")]
         public Guid IdEmployee { get; set; }
 
         [DisplayName("Data e dia")]
         public string DateDisplay { get; set; } = string.Empty;
-
-        [DisplayName("Data")]
-        public DateTime Date { get; set; }
 
         [DisplayName("Título")]
         public string Title { get; set; } = string.Empty;
@@ -184,8 +180,7 @@ namespace track.application.ViewModels.Reporting.Advanced
     /// <summary>
     /// Totals of the daily rows. Each numeric total has its own *Display string, defaulting to "-".
     /// </summary>
-    [DisplayName("Totais")]
-    public sealed class AdvancedDailySummaryTotalsViewModel
+    public sealed partial class AdvancedDailySummaryTotalsViewModel
     {
         /// <summary>
         /// Only this total names its unit (minutes) in the property name; nothing here fixes the

@@ -8,7 +8,7 @@ namespace track.application.ViewModels.Reporting.Advanced
     /// read Hours.EffectiveHours and similar paths without null checks on a freshly created row.
     /// </summary>
     [DisplayName("Resumo de trabalho")]
-    public sealed class AdvancedDailySummaryWorkResumeRowViewModel
+    public sealed partial class AdvancedDailySummaryWorkResumeRowViewModel
     {
         [DisplayName("Identificador")]
         public Guid IdWorkResume { get; set; }
@@ -320,7 +320,7 @@ namespace track.application.ViewModels.Reporting.Advanced
     /// zero duration instead of a blank.
     /// </summary>
     [DisplayName("Totais")]
-    public sealed class AdvancedDailySummaryTotalsViewModel
+    public sealed partial class AdvancedDailySummaryTotalsViewModel
     {
         [DisplayName("Horas previstas")]
         public string ExpectedHours { get; set; } = "00:00";

@@ -1,0 +1,6 @@
+namespace track.application.Interfaces
+{
+   public interface ISportRepository
+   {
+   }
+}
