@@ -1,4 +1,3 @@
-using System.Collections;
 using track.application.Enums;
 
 namespace track.application.Models;
@@ -36,7 +35,7 @@ public sealed class CrudFilter
     /// Takes any list (Guids, strings, ints); the values are copied, so later changes to the
     /// caller's list do not reach the filter.
     /// </summary>
-    public static CrudFilter In(string columnName, IEnumerable? values) =>
+    public static CrudFilter In<T>(string columnName, IEnumerable<T>? values) =>
         new() { ColumnName = columnName, Operator = FilterOperator.In, Values = values?.Cast<object>().ToList() };
 
     public static CrudFilter Between(string columnName, object? from, object? to) =>
