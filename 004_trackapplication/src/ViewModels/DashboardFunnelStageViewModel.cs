@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.application.ViewModels
+{
+    public class DashboardFunnelStageViewModel
+    {
+        public string Color { get; set; } = string.Empty;
+        public int Count { get; set; }
+        public string Label { get; set; } = string.Empty;
+        public string SortOrder { get; set; } = string.Empty;
+    }
+}

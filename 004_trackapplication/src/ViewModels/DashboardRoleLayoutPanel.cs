@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.application.ViewModels
+{
+    public class DashboardRoleLayoutPanel
+    {
+        public sbyte Column { get; set; }
+        public string Id { get; set; } = string.Empty;
+        public sbyte Row { get; set; }
+        public int SizeX { get; set; }
+        public int SizeY { get; set; }
+        public bool Visible { get; set; }
+    }
+}

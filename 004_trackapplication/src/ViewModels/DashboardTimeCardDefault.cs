@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.application.ViewModels
+{
+    public class DashboardTimeCardDefault
+    {
+        public int Column { get; set; }
+        public string Id { get; set; } = string.Empty;
+        public int MinSizeY { get; set; }
+        public int Row { get; set; }
+        public int SizeX { get; set; }
+        public int SizeY { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.application.ViewModels
+{
+    public class DashboardWarningDocumentViewModel
+    {
+        public string DocumentEmployeeId { get; set; } = string.Empty;
+        public string FileName { get; set; } = string.Empty;
+        public bool HasReadTracking { get; set; }
+        public Guid IdWarningsDocuments { get; set; }
+        public bool IsRead { get; set; }
+    }
+}

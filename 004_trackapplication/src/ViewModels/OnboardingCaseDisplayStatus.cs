@@ -1,0 +1,10 @@
+namespace track.application.ViewModels
+{
+    public enum OnboardingCaseDisplayStatus
+    {
+        NotStarted,
+        Pending,
+        Delayed,
+        Completed
+    }
+}

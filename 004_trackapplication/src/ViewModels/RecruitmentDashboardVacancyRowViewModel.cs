@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.application.ViewModels
+{
+    public class RecruitmentDashboardVacancyRowViewModel
+    {
+        public int CandidateCount { get; set; }
+        public string DaysOpen { get; set; } = string.Empty;
+        public string DepartmentName { get; set; } = string.Empty;
+        public Guid IdRecruitmentVacancy { get; set; }
+        public string JobTitle { get; set; } = string.Empty;
+    }
+}

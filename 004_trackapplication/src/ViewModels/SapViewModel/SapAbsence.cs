@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.application.ViewModels.SapViewModel
+{
+    public class SapAbsence
+    {
+        public string EmployeeName { get; set; } = string.Empty;
+        public string EndDate { get; set; } = string.Empty;
+        public string EndTime { get; set; } = string.Empty;
+        public string Quantity { get; set; } = string.Empty;
+        public string ReasonCode { get; set; } = string.Empty;
+        public string ReasonName { get; set; } = string.Empty;
+        public string RhEmployeeNumber { get; set; } = string.Empty;
+        public string StartDate { get; set; } = string.Empty;
+        public string StartTime { get; set; } = string.Empty;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.application.ViewModels.SapViewModel
+{
+    public class SapMovement
+    {
+        public string Code { get; set; } = string.Empty;
+        public string CodeSAP { get; set; } = string.Empty;
+        public string Date { get; set; } = string.Empty;
+        public string EndDate { get; set; } = string.Empty;
+        public string MovimentType { get; set; } = string.Empty;
+        public string MovimentTypeSAP { get; set; } = string.Empty;
+        public string Name { get; set; } = string.Empty;
+        public string RhEmployeeNumber { get; set; } = string.Empty;
+        public string StartDate { get; set; } = string.Empty;
+    }
+}

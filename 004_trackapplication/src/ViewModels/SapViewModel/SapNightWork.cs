@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.application.ViewModels.SapViewModel
+{
+    public class SapNightWork
+    {
+        public string Code { get; set; } = string.Empty;
+        public string Date { get; set; } = string.Empty;
+        public string EndDate { get; set; } = string.Empty;
+        public string Hours { get; set; } = string.Empty;
+        public string Name { get; set; } = string.Empty;
+        public string RhEmployeeNumber { get; set; } = string.Empty;
+        public string StartDate { get; set; } = string.Empty;
+    }
+}

@@ -1,0 +1,11 @@
+namespace track.application.ViewModels
+{
+    public enum TrainingMandatoryStatus
+    {
+        NoTraining,
+        UpToDate,
+        ExpiringSoon,
+        Due,
+        Expired
+    }
+}

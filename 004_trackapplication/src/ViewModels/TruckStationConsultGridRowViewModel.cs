@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.application.ViewModels
+{
+    public class TruckStationConsultGridRowViewModel
+    {
+        public Guid IdEmployee { get; set; }
+        public Guid IdTruckStation { get; set; }
+        public int Month { get; set; }
+        public string MonthDisplay { get; set; } = string.Empty;
+        public int Year { get; set; }
+    }
+}
