@@ -1,12 +1,14 @@
-using System;
-using System.Collections.Generic;
+using track.domain.Entities;
 
 namespace track.application.ViewModels
 {
+    /// <summary>
+    /// A schedule change with the schedule it replaced and the one it set.
+    /// </summary>
     public class ScheduleChangeViewModel
     {
-        public string ScheduleAfter { get; set; } = string.Empty;
-        public string ScheduleBefore { get; set; } = string.Empty;
         public ScheduleChangeDto ScheduleChange { get; set; }
+        public ScheduleDto ScheduleBefore { get; set; }
+        public ScheduleDto ScheduleAfter { get; set; }
     }
 }

@@ -1,8 +1,10 @@
 using System;
-using System.Collections.Generic;
 
 namespace track.application.Dtos.Helpers
 {
+    /// <summary>
+    /// A row read by name from the SQL of its repository query.
+    /// </summary>
     public class ProfileScheduleForDateDto
     {
         public Guid IdProfile { get; set; }

@@ -1,35 +1,38 @@
 using System;
-using System.Collections.Generic;
 
 namespace track.application.Dtos.Helpers
 {
+    /// <summary>
+    /// A row read by name from the SQL of its repository query.
+    /// </summary>
     public class ReportCountPeopleDto
     {
+        public string Date { get; set; } = string.Empty;
         public string DeviceName { get; set; } = string.Empty;
-        public string H0 { get; set; } = string.Empty;
-        public string H1 { get; set; } = string.Empty;
-        public string H10 { get; set; } = string.Empty;
-        public string H11 { get; set; } = string.Empty;
-        public string H12 { get; set; } = string.Empty;
-        public string H13 { get; set; } = string.Empty;
-        public string H14 { get; set; } = string.Empty;
-        public string H15 { get; set; } = string.Empty;
-        public string H16 { get; set; } = string.Empty;
-        public string H17 { get; set; } = string.Empty;
-        public string H18 { get; set; } = string.Empty;
-        public string H19 { get; set; } = string.Empty;
-        public string H2 { get; set; } = string.Empty;
-        public string H20 { get; set; } = string.Empty;
-        public string H21 { get; set; } = string.Empty;
-        public string H22 { get; set; } = string.Empty;
-        public string H23 { get; set; } = string.Empty;
-        public string H3 { get; set; } = string.Empty;
-        public string H4 { get; set; } = string.Empty;
-        public string H5 { get; set; } = string.Empty;
-        public string H6 { get; set; } = string.Empty;
-        public string H7 { get; set; } = string.Empty;
-        public string H8 { get; set; } = string.Empty;
-        public string H9 { get; set; } = string.Empty;
-        public string Total { get; set; } = string.Empty;
+        public int H0 { get; set; }
+        public int H1 { get; set; }
+        public int H2 { get; set; }
+        public int H3 { get; set; }
+        public int H4 { get; set; }
+        public int H5 { get; set; }
+        public int H6 { get; set; }
+        public int H7 { get; set; }
+        public int H8 { get; set; }
+        public int H9 { get; set; }
+        public int H10 { get; set; }
+        public int H11 { get; set; }
+        public int H12 { get; set; }
+        public int H13 { get; set; }
+        public int H14 { get; set; }
+        public int H15 { get; set; }
+        public int H16 { get; set; }
+        public int H17 { get; set; }
+        public int H18 { get; set; }
+        public int H19 { get; set; }
+        public int H20 { get; set; }
+        public int H21 { get; set; }
+        public int H22 { get; set; }
+        public int H23 { get; set; }
+        public int Total { get; set; }
     }
 }

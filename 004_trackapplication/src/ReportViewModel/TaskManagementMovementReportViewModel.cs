@@ -1,0 +1,21 @@
+using System;
+
+namespace track.application.ReportViewModel
+{
+    /// <summary>
+    /// A row read by name from the SQL of its repository query.
+    /// </summary>
+    public class TaskManagementMovementReportViewModel
+    {
+        public Guid IdEmployee { get; set; }
+        public int Number { get; set; }
+        public string Name { get; set; } = string.Empty;
+        public string DepName { get; set; } = string.Empty;
+        public string RhEmployeeNumber { get; set; } = string.Empty;
+        public string MtName { get; set; } = string.Empty;
+        public string TaskName { get; set; } = string.Empty;
+        public DateTime Date { get; set; }
+        public string Justification { get; set; } = string.Empty;
+        public string DeviceName { get; set; } = string.Empty;
+    }
+}

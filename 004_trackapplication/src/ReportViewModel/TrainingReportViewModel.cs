@@ -1,0 +1,17 @@
+using System;
+
+namespace track.application.ReportViewModel
+{
+    /// <summary>
+    /// A row read by name from the SQL of its repository query.
+    /// </summary>
+    public class TrainingReportViewModel
+    {
+        public Guid IdEmployee { get; set; }
+        public int Number { get; set; }
+        public string Name { get; set; } = string.Empty;
+        public string DepName { get; set; } = string.Empty;
+        public string RhEmployeeNumber { get; set; } = string.Empty;
+        public string TotalStr { get; set; } = string.Empty;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace track.application.ViewModels
+{
+    /// <summary>
+    /// A row read by name from the SQL of its repository query.
+    /// </summary>
+    public class EmployeViewModel
+    {
+        public Guid IdEmployee { get; set; }
+        public int Number { get; set; }
+        public string Name { get; set; } = string.Empty;
+        public string DepartmentName { get; set; } = string.Empty;
+        public string PhotoUrl { get; set; } = string.Empty;
+    }
+}
