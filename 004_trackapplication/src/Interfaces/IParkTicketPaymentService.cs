@@ -3,6 +3,16 @@ using System;
 namespace track.application.Interfaces;
 
 /// <summary>
+/// Prices a parking ticket read from its payload and marks it paid.
+/// </summary>
+public interface IParkTicketPaymentService
+{
+    ParkTicketQuoteResult Quote(string payload);
+
+    ParkTicketPaidResult MarkPaid(ParkTicketPaidCommand command);
+}
+
+/// <summary>
 /// Defaults make an unset result read as a failed 400 with an empty error.
 /// </summary>
 public sealed class ParkTicketQuoteResult

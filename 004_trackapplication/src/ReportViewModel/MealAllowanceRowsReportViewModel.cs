@@ -1,0 +1,6 @@
+namespace track.application.ReportViewModel
+{
+    public class MealAllowanceRowsReportViewModel
+    {
+    }
+}

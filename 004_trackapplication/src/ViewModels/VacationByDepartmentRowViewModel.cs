@@ -1,0 +1,6 @@
+namespace track.application.ViewModels
+{
+    public class VacationByDepartmentRowViewModel
+    {
+    }
+}
