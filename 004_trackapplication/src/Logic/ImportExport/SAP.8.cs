@@ -378,11 +378,10 @@ namespace track.application.Logic.ImportExport
             DataTable dtBhNormal = new DataTable();
             DataTable dtBhDsr = new DataTable();
             DataTable dtBhHoliday = new DataTable();
-            DataTable dtBhTotal = new DataTable();
 
             logicReportGeneral.ConsultData(_logic, list, startDate, endDate, _logic.Parameters.ParametersDto.ShowAbsencesColor, false, false, true, false, false,
                 ref allData, ref dtWorkNormal, ref dtWorkExtraNormal, ref dtWorkExtraDsr, ref dtWorkExtraHoliday, ref dtWorkAdditionalNormal, ref dtWorkAdditionalHoliday, ref dtWorkAdditionalDSR,
-                ref dtBhNormal, ref dtBhDsr, ref dtBhHoliday, ref dtBhTotal, false);
+                ref dtBhNormal, ref dtBhDsr, ref dtBhHoliday, false);
 
             foreach (DataRow row in allData.Rows)
             {
