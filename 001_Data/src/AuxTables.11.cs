@@ -10,15 +10,6 @@ namespace Data
     public partial class AuxTables : MainObject
     {
         /// <summary>
-        /// Doubles single quotes so the value can sit inside a '...' SQL literal. Null stays null,
-        /// and string.Format or concatenation then inserts it as an empty string, giving ''.
-        /// </summary>
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// Turns a comma-separated list into a SQL IN body, e.g. "a, 'b'" becomes "'a', 'b'". A
         /// list ending in a comma gives an empty '' item, and a null list throws on Split.
         /// </summary>

@@ -9,45 +9,6 @@ namespace Data
     public partial class AuxTables : MainObject
     {
         /// <summary>
-        /// Doubles each single quote so the value can sit inside a '...' SQL literal, e.g. O'Neil
-        /// becomes O''Neil. A null input returns null.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
-        /// Turns a comma-separated id list into a quoted SQL IN list. Each item is trimmed, one
-        /// pair of surrounding quotes is removed, and the item is then escaped and quoted again.
-        /// For example "'a', b" becomes "'a','b'". A null, empty or blank list comes back
-        /// unchanged.
-        /// </summary>
-        private static string QuoteSqlList(string list)
-        {
-            if (string.IsNullOrWhiteSpace(list))
-            {
-                return list;
-            }
-
-            string[] parts = list.Split(',');
-            for (int i = 0; i < parts.Length; i++)
-            {
-                string item = parts[i].Trim();
-                // Removing the existing quotes first lets the lists built by
-                // GetCanteenMenuReservations, which are already quoted, pass through without being
-                // double-quoted.
-                if (item.Length >= 2 && item.StartsWith("'") && item.EndsWith("'"))
-                {
-                    item = item.Substring(1, item.Length - 2);
-                }
-                // An empty item, as from "a,,b", still becomes '' rather than being dropped.
-                parts[i] = "'" + EscapeSqlLiteral(item) + "'";
-            }
-            return string.Join(",", parts);
-        }
-
-        /// <summary>
         /// Returns the menu plates between the two dates, with this employee's active reservations
         /// merged in. When individual plates are not allowed, all plates of one date and submenu
         /// are folded into a single row. Returns null when the plates query returns null, and an

@@ -9,11 +9,6 @@ namespace Data
 {
     public partial class AuxTables : MainObject
     {
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         public DataTable GetUsers(string username)
         {
             string strSql = string.Format(@"SET DATEFORMAT ymd SELECT u.[idUsers], u.[name], u.[email], u.[username], u.[password], u.[active], u.[phone], u.[idEmployees], u.[usernameAD], u.automaticApproval, u.changePasswordNextLogin, u.adminApproval, u.need2FA, e.enable, e.companyMobilePhone, e.companyEmail, e.personalMobilePhone, e.personalEmail, u.allReasonsAvailable, u.allSectorsAvailable, u.allowCloseTasks, u.allScalesAvailable, u.showAllTasks, u.showAllSectorOnSectorsAddMovements, u.notAppearOnSectorsAddMovements FROM Users u, Employees e WHERE u.deletedAt IS NULL AND e.deletedAt IS NULL AND e.idEmployees = u.idEmployees AND (u.usernameAD = '{0}' OR u.username = '{0}') ", EscapeSqlValue(username));

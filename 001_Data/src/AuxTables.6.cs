@@ -10,11 +10,6 @@ namespace Data
     public partial class AuxTables : MainObject
     {
 
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         private static string QuoteSqlList(string list)
         {
             if (string.IsNullOrEmpty(list))

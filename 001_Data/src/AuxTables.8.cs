@@ -8,41 +8,6 @@ namespace Data
     {
 
         /// <summary>
-        /// Doubles each single quote so the value can sit inside a '...' SQL literal. Example:
-        /// O'Neil becomes O''Neil. A null input comes back as null, and string.Format renders that
-        /// as empty text between the quotes.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
-        /// Turns a comma-separated list into quoted SQL literals for an IN (...) clause. Example:
-        /// "a, 'b''c'" becomes "'a', 'b''c'". A null list throws on Split, so callers must pass a
-        /// string.
-        /// </summary>
-        private static string QuoteSqlList(string list)
-        {
-            var items = list.Split(',');
-            for (int i = 0; i < items.Length; i++)
-            {
-                var item = items[i].Trim();
-                // Items that arrive already quoted are unwrapped and unescaped first, so they are
-                // not quoted twice. The length check keeps a lone "'" as content, and it is then
-                // escaped like any other text.
-                if (item.Length >= 2 && item.StartsWith("'") && item.EndsWith("'"))
-                {
-                    item = item.Substring(1, item.Length - 2).Replace("''", "'");
-                }
-                // Every item is re-escaped here, whether or not it arrived quoted. An empty item
-                // such as the one from a trailing comma becomes ''.
-                items[i] = "'" + EscapeSqlLiteral(item) + "'";
-            }
-            return string.Join(", ", items);
-        }
-
-        /// <summary>
         /// Caller text must never reach ORDER BY directly. Only ASC or DESC pass, ignoring case and
         /// surrounding spaces, so " desc " gives "DESC". Anything else, including null, gives "",
         /// which leaves SQL Server's default ascending order.
