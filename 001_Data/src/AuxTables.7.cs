@@ -4,7 +4,6 @@ using System.Data;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using Newtonsoft.Json;
-using static Data.Views;
 
 namespace Data
 {

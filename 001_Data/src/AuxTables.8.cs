@@ -146,7 +146,7 @@ namespace Data
         public int UpdateCommand(string idCommandsDevices, int done, string lastMessage, string logMessage)
         {
             string text = string.Format("SET DATEFORMAT ymd UPDATE CommandsDevices SET done = \'{1}\', lastMessage = \'{2}\', logMessage = \'{3}\', updatedAt = \'{4}\' WHERE idCommandsDevices = '{0}' ", EscapeSqlLiteral(idCommandsDevices), done, EscapeSqlLiteral(lastMessage), EscapeSqlLiteral(logMessage), Conversions.DateTimeToString(DateTime.Now, "yyyy-MM-dd HH:mm:ss"));
-            return ExecuteScalar(text, allowNulls: false);
+            return ExecuteScalar(text);
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace Data
         public int DeleteCommand(string idCommandsDevices, int done, string lastMessage, string logMessage)
         {
             string text = string.Format("SET DATEFORMAT ymd UPDATE CommandsDevices SET done = \'{1}\', lastMessage = \'{2}\', logMessage = \'{3}\', deletedAt = \'{4}\' WHERE idCommandsDevices = '{0}' ", EscapeSqlLiteral(idCommandsDevices), done, EscapeSqlLiteral(lastMessage), EscapeSqlLiteral(logMessage), Conversions.DateTimeToString(DateTime.Now, "yyyy-MM-dd HH:mm:ss"));
-            return ExecuteScalar(text, allowNulls: false);
+            return ExecuteScalar(text);
         }
 
         /// <summary>

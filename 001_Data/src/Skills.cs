@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using track.domain.Helpers;
-using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 
 namespace Data
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using track.domain.Helpers;
-using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 
 namespace Data
 {

@@ -5,7 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Collections.Generic;
 using track.domain.Helpers;
-using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 using track.domain;
 using System.Data.SqlClient;
 using Microsoft.ApplicationBlocks.Data;

@@ -2495,10 +2495,10 @@ namespace DataLayer
             string goals, string preferences, string personalTrainerName, string personalTrainerSchedule, DateTime lastPayment,
             DateTime annuity, DateTime monthlyPayment, bool allowNegativeBalance)
         {
-            return dbEmployees.UpdateVisitor(number, name, company, observations, idDocuments, docNumber, password, template, allowAcess,
+            return dbAuxTables.AddOrUpdateVisitor(number, name, company, observations, idDocuments, docNumber, password, template, allowAcess,
                 insert, idUsers, active, gender, idVisitors, idCardProfile, master, dateBirth, profession, address, fiscalNumber, maritalStatus,
                 phone, cellphone, email, protocol, package, family, dateRegistration, healthObservations, emergencyName, emergencyPhone, weight, 
-                goals, preferences, personalTrainerName, personalTrainerSchedule, lastPayment, annuity, monthlyPayment,  allowNegativeBalance);
+                goals, preferences, personalTrainerName, personalTrainerSchedule, lastPayment, annuity, monthlyPayment, "", allowNegativeBalance);
         }
 
         public DataTable GetMovimentDetailsByID(string idMoviment)
@@ -3068,7 +3068,7 @@ namespace DataLayer
 
         public DataTable GetEmployeesTaskManagement(string idEmployees)
         {
-            return dbEmployees.GetEmployeesTaskManagement(idEmployees);
+            return dbAuxTables.GetEmployeesTaskManagement(idEmployees);
         }
 
         //Delete employee's photofaces with unchecked visible light
@@ -3441,7 +3441,7 @@ namespace DataLayer
         }
         #endregion
 
-        public DataTable GetAllEmployeesToExport(string idUser, bool decrypt) {
+        public DataTable GetAllEmployeesToExport(string idUser, bool decrypt = true) {
             return dbEmployees.GetAllEmployeesToExport(idUser, decrypt);
         }
 

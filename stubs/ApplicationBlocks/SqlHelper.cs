@@ -15,9 +15,9 @@ namespace Microsoft.ApplicationBlocks.Data
             return Run(connection, commandType, commandText, commandParameters, command => command.ExecuteNonQuery());
         }
 
-        public static DataSet ExecuteDataset(SqlConnection connection, CommandType commandType, string commandText)
+        public static DataSet ExecuteDataset(SqlConnection connection, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
         {
-            return Run(connection, commandType, commandText, null, command =>
+            return Run(connection, commandType, commandText, commandParameters, command =>
             {
                 var dataSet = new DataSet();
                 using (var adapter = new SqlDataAdapter(command))
