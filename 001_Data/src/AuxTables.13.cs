@@ -3,9 +3,6 @@ using System;
 using System.Data;
 using track.domain.Helpers;
 using track.domain.Enums;
-using track.domain.Models;
-using track.domain.UIModels;
-using track.domain.DTO.Responses;
 
 namespace Data
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using track.domain;
 using track.domain.Helpers;
-using track.domain.Vars;
 using AppLog = track.infrastructure.logging.AppLog;
 
 namespace Data {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Microsoft.ApplicationBlocks.Data;
-using track.domain.DataModel;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 

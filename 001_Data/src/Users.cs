@@ -1,7 +1,6 @@
 using System;
 using track.domain;
 using track.domain.Helpers;
-using track.domain.Settings;
 
 using System.Security.Cryptography;
 using System.Data;
