@@ -137,6 +137,30 @@ namespace DevExpress.Drawing
         public float Right { get; set; }
         public float Top { get; set; }
         public float Bottom { get; set; }
+
+        public static implicit operator DXMargins(System.Drawing.Printing.Margins margins)
+        {
+            return margins == null ? null : new DXMargins(margins.Left, margins.Right, margins.Top, margins.Bottom);
+        }
+    }
+
+    /// <summary>Font files added for the reports; they are kept by path.</summary>
+    public class DXFontRepository
+    {
+        private readonly List<string> _files = new List<string>();
+
+        public static DXFontRepository Instance { get; } = new DXFontRepository();
+
+        public IReadOnlyList<string> Files => _files;
+
+        public void AddFont(string path)
+        {
+            lock (_files)
+            {
+                if (!_files.Contains(path))
+                    _files.Add(path);
+            }
+        }
     }
 }
 

@@ -460,6 +460,7 @@ namespace DevExpress.XtraReports.UI
 
         public XRTableCellCollection Cells { get; }
         public XRTable Table => Parent as XRTable;
+        public int Index => Table == null ? -1 : Table.Controls.IndexOf(this);
     }
 
     public class XRTable : XRControl, ISupportInitialize
