@@ -139,6 +139,64 @@ namespace DevExpress.DataAccess.Sql
         public string Sql { get; set; }
     }
 
+    /// <summary>A query over one table, written as SQL when the source is filled.</summary>
+    public class SelectQuery : SqlQuery
+    {
+        internal string Table;
+        internal readonly System.Collections.Generic.List<string> Columns = new System.Collections.Generic.List<string>();
+        internal readonly System.Collections.Generic.List<System.Tuple<string, ListSortDirection>> Sorting = new System.Collections.Generic.List<System.Tuple<string, ListSortDirection>>();
+
+        public string ToSql()
+        {
+            string columns = Columns.Count == 0 ? "*" : string.Join(", ", Columns.Select(Quote));
+            string sql = "SELECT " + columns + " FROM " + Quote(Table);
+            if (Sorting.Count > 0)
+                sql += " ORDER BY " + string.Join(", ", Sorting.Select(s => Quote(s.Item1) + (s.Item2 == ListSortDirection.Descending ? " DESC" : " ASC")));
+            return sql;
+        }
+
+        private static string Quote(string name)
+        {
+            return "[" + (name ?? string.Empty).Replace("]", "]]") + "]";
+        }
+    }
+
+    public class SelectQueryFluentBuilder
+    {
+        private readonly SelectQuery _query = new SelectQuery();
+
+        public static SelectQueryFluentBuilder AddTable(string tableName)
+        {
+            SelectQueryFluentBuilder builder = new SelectQueryFluentBuilder();
+            builder._query.Table = tableName;
+            return builder;
+        }
+
+        public SelectQueryFluentBuilder SelectAllColumnsFromTable()
+        {
+            _query.Columns.Clear();
+            return this;
+        }
+
+        public SelectQueryFluentBuilder SelectColumns(params string[] columns)
+        {
+            _query.Columns.AddRange(columns);
+            return this;
+        }
+
+        public SelectQueryFluentBuilder SortBy(string column, ListSortDirection direction)
+        {
+            _query.Sorting.Add(System.Tuple.Create(column, direction));
+            return this;
+        }
+
+        public SelectQuery Build(string queryName)
+        {
+            _query.Name = queryName;
+            return _query;
+        }
+    }
+
     public class SqlQueryCollection : Collection<SqlQuery>
     {
         public SqlQuery this[string name] => this.FirstOrDefault(q => string.Equals(q.Name, name, StringComparison.OrdinalIgnoreCase));
@@ -167,9 +225,10 @@ namespace DevExpress.DataAccess.Sql
             using (SqlConnection connection = new SqlConnection(ConnectionParameters.ToConnectionString()))
             {
                 connection.Open();
-                foreach (CustomSqlQuery query in Queries.OfType<CustomSqlQuery>())
+                foreach (SqlQuery query in Queries)
                 {
-                    using (SqlCommand command = new SqlCommand(query.Sql, connection))
+                    string sql = query is SelectQuery select ? select.ToSql() : ((CustomSqlQuery)query).Sql;
+                    using (SqlCommand command = new SqlCommand(sql, connection))
                     using (SqlDataAdapter adapter = new SqlDataAdapter(command))
                     {
                         DataTable table = new DataTable(query.Name);

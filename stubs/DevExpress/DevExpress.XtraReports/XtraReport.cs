@@ -278,3 +278,28 @@ namespace DevExpress.XtraReports.Parameters
         }
     }
 }
+
+namespace DevExpress.XtraPrinting.Localization
+{
+    public enum PreviewStringId
+    {
+        PageFooter_PageInfo,
+        PageFooter_RunTime,
+        PageHeader_PageInfo
+    }
+
+    /// <summary>The printing texts: page-number and print-time placeholders.</summary>
+    public static class PreviewLocalizer
+    {
+        public static string GetString(PreviewStringId id)
+        {
+            switch (id)
+            {
+                case PreviewStringId.PageFooter_RunTime:
+                    return "[Date Printed] [Time Printed]";
+                default:
+                    return "[Page # of Pages #]";
+            }
+        }
+    }
+}

@@ -1,0 +1,421 @@
+// Stand-in for ASPxTreeList of DevExpress.Web.ASPxTreeList (DevExpress ASP.NET tree list): builds its
+// nodes from a flat DataSource (KeyFieldName and ParentFieldName), renders them as indented table
+// rows with selection check boxes or a focus radio, and takes the selection back from the post.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace DevExpress.Web.ASPxTreeList
+{
+    public enum TreeListRowKind
+    {
+        Data,
+        Header,
+        Footer,
+        EditForm,
+        Preview,
+        GroupFooter
+    }
+
+    public class TreeListNode
+    {
+        private readonly ASPxTreeList _owner;
+
+        internal TreeListNode(ASPxTreeList owner, string key, object dataItem)
+        {
+            _owner = owner;
+            Key = key;
+            DataItem = dataItem;
+        }
+
+        public string Key { get; }
+        public object DataItem { get; internal set; }
+        public TreeListNode ParentNode { get; internal set; }
+        public List<TreeListNode> ChildNodes { get; } = new List<TreeListNode>();
+        public bool HasChildren => ChildNodes.Count > 0;
+        public bool Expanded { get; set; }
+        public int Level => ParentNode == null ? 0 : ParentNode.Level + 1;
+        internal Dictionary<string, object> Values { get; } = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+        public bool Selected
+        {
+            get { return _owner.SelectedKeys.Contains(Key); }
+            set
+            {
+                if (value)
+                    _owner.SelectedKeys.Add(Key);
+                else
+                    _owner.SelectedKeys.Remove(Key);
+            }
+        }
+
+        public bool Focused => _owner.FocusedNode == this;
+
+        public void Focus()
+        {
+            _owner.FocusedNodeKey = Key;
+        }
+
+        public object GetValue(string fieldName)
+        {
+            object value;
+            return Values.TryGetValue(fieldName, out value) ? value : null;
+        }
+
+        public override string ToString()
+        {
+            return Key;
+        }
+    }
+
+    public class TreeListDataColumn
+    {
+        public string FieldName { get; set; }
+        public string Caption { get; set; }
+        public string Name { get; set; }
+        public bool Visible { get; set; } = true;
+        public int VisibleIndex { get; set; } = -1;
+    }
+
+    public class TreeListTextColumn : TreeListDataColumn
+    {
+    }
+
+    public class TreeListCommandColumnCustomButton
+    {
+        public string ID { get; set; }
+        public string Text { get; set; }
+    }
+
+    public class TreeListSettingsSelection
+    {
+        public bool Enabled { get; set; }
+        public bool AllowSelectAll { get; set; }
+        public bool Recursive { get; set; }
+    }
+
+    public class TreeListSettingsBehavior
+    {
+        public bool AllowFocusedNode { get; set; }
+        public bool AutoExpandAllNodes { get; set; }
+        public bool AllowDragDrop { get; set; }
+    }
+
+    public class TreeListHtmlRowEventArgs : EventArgs
+    {
+        internal TreeListHtmlRowEventArgs(TableRow row, TreeListRowKind rowKind, string nodeKey)
+        {
+            Row = row;
+            RowKind = rowKind;
+            NodeKey = nodeKey;
+        }
+
+        public TableRow Row { get; }
+        public TreeListRowKind RowKind { get; }
+        public string NodeKey { get; }
+    }
+
+    public class TreeListNodeDragEventArgs : EventArgs
+    {
+        internal TreeListNodeDragEventArgs(TreeListNode node, TreeListNode newParentNode)
+        {
+            Node = node;
+            NewParentNode = newParentNode;
+        }
+
+        public TreeListNode Node { get; }
+        public TreeListNode NewParentNode { get; }
+        public bool Handled { get; set; }
+    }
+
+    public class TreeListCustomButtonCallbackEventArgs : EventArgs
+    {
+        internal TreeListCustomButtonCallbackEventArgs(string buttonId, string nodeKey)
+        {
+            ButtonID = buttonId;
+            NodeKey = nodeKey;
+        }
+
+        public string ButtonID { get; }
+        public string NodeKey { get; }
+    }
+
+    public delegate void TreeListHtmlRowEventHandler(object sender, TreeListHtmlRowEventArgs e);
+    public delegate void TreeListNodeDragEventHandler(object sender, TreeListNodeDragEventArgs e);
+    public delegate void TreeListCustomButtonCallbackEventHandler(object sender, TreeListCustomButtonCallbackEventArgs e);
+
+    [ParseChildren(true)]
+    [PersistChildren(false)]
+    public class ASPxTreeList : DataBoundControl, IPostBackDataHandler, IPostBackEventHandler
+    {
+        private List<TreeListNode> _all = new List<TreeListNode>();
+        internal readonly HashSet<string> SelectedKeys = new HashSet<string>();
+
+        public string KeyFieldName { get; set; }
+        public string ParentFieldName { get; set; }
+        public string ClientInstanceName { get; set; }
+
+        [PersistenceMode(PersistenceMode.InnerProperty)]
+        public List<TreeListDataColumn> Columns { get; } = new List<TreeListDataColumn>();
+
+        [PersistenceMode(PersistenceMode.InnerProperty)]
+        public List<TreeListCommandColumnCustomButton> CustomButtons { get; } = new List<TreeListCommandColumnCustomButton>();
+        public TreeListSettingsSelection SettingsSelection { get; } = new TreeListSettingsSelection();
+        public TreeListSettingsBehavior SettingsBehavior { get; } = new TreeListSettingsBehavior();
+        public ReadOnlyCollection<TreeListNode> Nodes => _all.Where(n => n.ParentNode == null).ToList().AsReadOnly();
+
+        internal string FocusedNodeKey
+        {
+            get { return (string)ViewState["FocusedNodeKey"]; }
+            set { ViewState["FocusedNodeKey"] = value; }
+        }
+
+        public TreeListNode FocusedNode => FindNodeByKeyValue(FocusedNodeKey);
+
+        public event TreeListHtmlRowEventHandler HtmlRowPrepared;
+        public event TreeListNodeDragEventHandler ProcessDragNode;
+        public event TreeListCustomButtonCallbackEventHandler CustomButtonCallback;
+        public event EventHandler SelectionChanged;
+        public event EventHandler FocusedNodeChanged;
+
+        private IEnumerable<string> Fields =>
+            Columns.Select(c => c.FieldName).Concat(new[] { KeyFieldName, ParentFieldName, "Name" }).Where(f => !string.IsNullOrEmpty(f)).Distinct(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Each row of the data becomes a node under the node its parent field names.</summary>
+        protected override void PerformDataBinding(IEnumerable data)
+        {
+            List<object> items = data == null ? new List<object>() : data.Cast<object>().ToList();
+            _all = new List<TreeListNode>();
+            Dictionary<string, TreeListNode> byKey = new Dictionary<string, TreeListNode>();
+            List<KeyValuePair<TreeListNode, string>> parents = new List<KeyValuePair<TreeListNode, string>>();
+            for (int i = 0; i < items.Count; i++)
+            {
+                string key = string.IsNullOrEmpty(KeyFieldName) ? i.ToString(CultureInfo.InvariantCulture) : Key(Value(items[i], KeyFieldName));
+                TreeListNode node = new TreeListNode(this, key, items[i]) { Expanded = SettingsBehavior.AutoExpandAllNodes };
+                foreach (string field in Fields)
+                    node.Values[field] = Value(items[i], field);
+                _all.Add(node);
+                byKey[key] = node;
+                parents.Add(new KeyValuePair<TreeListNode, string>(node, string.IsNullOrEmpty(ParentFieldName) ? null : Key(Value(items[i], ParentFieldName))));
+            }
+            Link(parents, byKey);
+        }
+
+        private void Link(List<KeyValuePair<TreeListNode, string>> parents, Dictionary<string, TreeListNode> byKey)
+        {
+            foreach (KeyValuePair<TreeListNode, string> pair in parents)
+            {
+                TreeListNode parent;
+                if (pair.Value != null && pair.Value != pair.Key.Key && byKey.TryGetValue(pair.Value, out parent))
+                {
+                    pair.Key.ParentNode = parent;
+                    parent.ChildNodes.Add(pair.Key);
+                }
+            }
+        }
+
+        private static object Value(object item, string field)
+        {
+            try
+            {
+                object value = DataBinder.GetPropertyValue(item, field);
+                return value is DBNull ? null : value;
+            }
+            catch (HttpException)
+            {
+                return null;
+            }
+        }
+
+        private static string Key(object value)
+        {
+            return Convert.ToString(value, CultureInfo.InvariantCulture) ?? string.Empty;
+        }
+
+        public TreeListNode FindNodeByKeyValue(string keyValue)
+        {
+            return keyValue == null ? null : _all.FirstOrDefault(n => n.Key == keyValue);
+        }
+
+        public TreeListNode FindNodeByFieldValue(string fieldName, object value)
+        {
+            return _all.FirstOrDefault(n => Key(n.GetValue(fieldName) ?? Value(n.DataItem, fieldName)) == Key(value));
+        }
+
+        public List<TreeListNode> GetSelectedNodes()
+        {
+            return _all.Where(n => n.Selected).ToList();
+        }
+
+        public List<TreeListNode> GetSelectedNodes(bool visibleOnly)
+        {
+            return GetSelectedNodes();
+        }
+
+        public void UnselectAll()
+        {
+            SelectedKeys.Clear();
+        }
+
+        public void UnselectAll(bool visibleOnly)
+        {
+            UnselectAll();
+        }
+
+        public void SelectAll()
+        {
+            foreach (TreeListNode node in _all)
+                SelectedKeys.Add(node.Key);
+        }
+
+        public void ExpandAll()
+        {
+            foreach (TreeListNode node in _all)
+                node.Expanded = true;
+        }
+
+        public void CollapseAll()
+        {
+            foreach (TreeListNode node in _all)
+                node.Expanded = false;
+        }
+
+        public void CancelEdit()
+        {
+        }
+
+        protected override object SaveViewState()
+        {
+            string[] fields = Fields.ToArray();
+            object[] nodes = _all.Select(n => (object)new object[] { n.Key, n.ParentNode?.Key, n.Expanded, fields.Select(f => (object)Convert.ToString(n.GetValue(f), CultureInfo.InvariantCulture)).ToArray() }).ToArray();
+            return new object[] { base.SaveViewState(), fields, nodes, SelectedKeys.ToArray() };
+        }
+
+        protected override void LoadViewState(object savedState)
+        {
+            object[] state = savedState as object[];
+            if (state == null)
+            {
+                base.LoadViewState(savedState);
+                return;
+            }
+            base.LoadViewState(state[0]);
+            string[] fields = (string[])state[1];
+            _all = new List<TreeListNode>();
+            Dictionary<string, TreeListNode> byKey = new Dictionary<string, TreeListNode>();
+            List<KeyValuePair<TreeListNode, string>> parents = new List<KeyValuePair<TreeListNode, string>>();
+            foreach (object[] saved in ((object[])state[2]).Cast<object[]>())
+            {
+                TreeListNode node = new TreeListNode(this, (string)saved[0], null) { Expanded = (bool)saved[2] };
+                object[] values = (object[])saved[3];
+                for (int i = 0; i < fields.Length; i++)
+                    node.Values[fields[i]] = values[i];
+                _all.Add(node);
+                byKey[node.Key] = node;
+                parents.Add(new KeyValuePair<TreeListNode, string>(node, (string)saved[1]));
+            }
+            Link(parents, byKey);
+            SelectedKeys.Clear();
+            foreach (string key in (string[])state[3])
+                SelectedKeys.Add(key);
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            Page?.RegisterRequiresPostBack(this);
+        }
+
+        bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            if (postCollection[UniqueID + "$posted"] == null)
+                return false;
+            bool changed = false;
+            if (SettingsSelection.Enabled)
+            {
+                HashSet<string> posted = new HashSet<string>(postCollection.GetValues(UniqueID + "$sel") ?? new string[0]);
+                changed = !posted.SetEquals(SelectedKeys);
+                SelectedKeys.Clear();
+                SelectedKeys.UnionWith(posted);
+            }
+            string focused = postCollection[UniqueID + "$focus"];
+            if (focused != null && focused != FocusedNodeKey)
+            {
+                FocusedNodeKey = focused;
+                FocusedNodeChanged?.Invoke(this, EventArgs.Empty);
+            }
+            return changed;
+        }
+
+        void IPostBackDataHandler.RaisePostDataChangedEvent()
+        {
+            SelectionChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>DRAG|key|newParentKey moves a node; CUSTOM|id|key raises CustomButtonCallback.</summary>
+        void IPostBackEventHandler.RaisePostBackEvent(string eventArgument)
+        {
+            string[] parts = (eventArgument ?? string.Empty).Split('|');
+            if (parts[0] == "DRAG" && parts.Length == 3)
+                ProcessDragNode?.Invoke(this, new TreeListNodeDragEventArgs(FindNodeByKeyValue(parts[1]), FindNodeByKeyValue(parts[2])));
+            else if (parts[0] == "CUSTOM" && parts.Length == 3)
+                CustomButtonCallback?.Invoke(this, new TreeListCustomButtonCallbackEventArgs(parts[1], parts[2]));
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            writer.RenderBeginTag(HtmlTextWriterTag.Div);
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID + "$posted");
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, "1");
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+            writer.RenderBeginTag(HtmlTextWriterTag.Table);
+            foreach (TreeListNode node in Nodes)
+                RenderNode(writer, node);
+            writer.RenderEndTag();
+            writer.RenderEndTag();
+        }
+
+        private void RenderNode(HtmlTextWriter writer, TreeListNode node)
+        {
+            TableRow row = new TableRow();
+            TableCell first = new TableCell();
+            first.Style["padding-left"] = (node.Level * 16) + "px";
+            string key = HttpUtility.HtmlAttributeEncode(node.Key);
+            if (SettingsSelection.Enabled)
+                first.Controls.Add(new LiteralControl("<input type=\"checkbox\" name=\"" + UniqueID + "$sel\" value=\"" + key + "\"" + (node.Selected ? " checked=\"checked\"" : string.Empty) + " />"));
+            if (SettingsBehavior.AllowFocusedNode)
+                first.Controls.Add(new LiteralControl("<input type=\"radio\" name=\"" + UniqueID + "$focus\" value=\"" + key + "\"" + (node.Focused ? " checked=\"checked\"" : string.Empty) + " />"));
+            row.Cells.Add(first);
+            List<TreeListDataColumn> columns = Columns.Where(c => c.Visible).ToList();
+            if (columns.Count == 0)
+            {
+                first.Controls.Add(new LiteralControl(HttpUtility.HtmlEncode(Convert.ToString(node.GetValue("Name") ?? node.DataItem, CultureInfo.CurrentCulture))));
+            }
+            else
+            {
+                for (int i = 0; i < columns.Count; i++)
+                {
+                    string text = HttpUtility.HtmlEncode(Convert.ToString(node.GetValue(columns[i].FieldName), CultureInfo.CurrentCulture));
+                    if (i == 0)
+                        first.Controls.Add(new LiteralControl(text));
+                    else
+                        row.Cells.Add(new TableCell { Text = text });
+                }
+            }
+            HtmlRowPrepared?.Invoke(this, new TreeListHtmlRowEventArgs(row, TreeListRowKind.Data, node.Key));
+            row.RenderControl(writer);
+            foreach (TreeListNode child in node.ChildNodes)
+                RenderNode(writer, child);
+        }
+    }
+}
