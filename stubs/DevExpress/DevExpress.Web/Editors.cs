@@ -360,6 +360,19 @@ namespace DevExpress.Web
             }
         }
 
+        /// <summary>The check state as a value: true, false, or null when indeterminate.</summary>
+        public object Value
+        {
+            get { return CheckState == CheckState.Indeterminate ? (object)null : Checked; }
+            set
+            {
+                if (value == null && AllowGrayed)
+                    CheckState = CheckState.Indeterminate;
+                else
+                    Checked = value != null && System.Convert.ToBoolean(value, CultureInfo.InvariantCulture);
+            }
+        }
+
         public override bool Checked
         {
             get { return base.Checked; }
@@ -983,6 +996,13 @@ namespace DevExpress.Web
 
         public void SaveAs(string fileName)
         {
+            SaveAs(fileName, true);
+        }
+
+        public void SaveAs(string fileName, bool allowOverwrite)
+        {
+            if (!allowOverwrite && File.Exists(fileName))
+                throw new IOException("The file " + fileName + " already exists.");
             File.WriteAllBytes(fileName, FileBytes);
         }
     }

@@ -66,6 +66,7 @@ namespace DevExpress.Web
     {
         public string Name { get; set; }
         public string Caption { get; set; }
+        public string ToolTip { get; set; }
         public bool Visible { get; set; } = true;
         public int VisibleIndex { get; set; } = -1;
         public Unit Width { get; set; }
@@ -410,6 +411,34 @@ namespace DevExpress.Web
         }
     }
 
+    /// <summary>Which rows have their detail row expanded (the grid renders no detail rows).</summary>
+    public class GridViewDetailRows
+    {
+        private readonly HashSet<int> _expanded = new HashSet<int>();
+
+        public int VisibleCount => _expanded.Count;
+
+        public bool IsVisible(int visibleIndex)
+        {
+            return _expanded.Contains(visibleIndex);
+        }
+
+        public void ExpandRow(int visibleIndex)
+        {
+            _expanded.Add(visibleIndex);
+        }
+
+        public void CollapseRow(int visibleIndex)
+        {
+            _expanded.Remove(visibleIndex);
+        }
+
+        public void CollapseAllRows()
+        {
+            _expanded.Clear();
+        }
+    }
+
     public class GridViewClientSideEvents : ClientSideEvents
     {
         public string RowClick { get; set; }
@@ -603,6 +632,7 @@ namespace DevExpress.Web
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public GridViewColumnCollection Columns { get; }
         public GridViewSelection Selection { get; }
+        public GridViewDetailRows DetailRows { get; } = new GridViewDetailRows();
         public string KeyFieldName { get; set; }
         public string ClientInstanceName { get; set; }
         public GridViewClientSideEvents ClientSideEvents { get; } = new GridViewClientSideEvents();
@@ -1091,6 +1121,7 @@ namespace DevExpress.Web
                 TableHeaderCell cell = new TableHeaderCell();
                 if (!column.Width.IsEmpty)
                     cell.Width = column.Width;
+                cell.ToolTip = column.ToolTip;
                 cell.Controls.Add(new LiteralControl(HttpUtility.HtmlEncode(column.HeaderText)));
                 if (column is GridViewCommandColumn command && (command.ShowNewButtonInHeader || command.ShowNewButton))
                     cell.Controls.Add(new LiteralControl(" " + Link(SettingsCommandButton.NewButton.Text, "NEW", null)));

@@ -63,9 +63,13 @@ namespace DevExpress.Web.ASPxTreeList
             _owner.FocusedNodeKey = Key;
         }
 
+        public object this[string fieldName] => GetValue(fieldName);
+
         public object GetValue(string fieldName)
         {
             object value;
+            if (DataItem != null && !string.IsNullOrEmpty(fieldName))
+                return ASPxTreeList.Value(DataItem, fieldName);
             return Values.TryGetValue(fieldName, out value) ? value : null;
         }
 
@@ -221,7 +225,7 @@ namespace DevExpress.Web.ASPxTreeList
             }
         }
 
-        private static object Value(object item, string field)
+        internal static object Value(object item, string field)
         {
             try
             {
@@ -246,7 +250,7 @@ namespace DevExpress.Web.ASPxTreeList
 
         public TreeListNode FindNodeByFieldValue(string fieldName, object value)
         {
-            return _all.FirstOrDefault(n => Key(n.GetValue(fieldName) ?? Value(n.DataItem, fieldName)) == Key(value));
+            return _all.FirstOrDefault(n => Key(n.GetValue(fieldName)) == Key(value));
         }
 
         public List<TreeListNode> GetSelectedNodes()
