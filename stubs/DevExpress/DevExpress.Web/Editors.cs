@@ -66,6 +66,20 @@ namespace DevExpress.Web
         }
     }
 
+    /// <summary>Reads ValueType="System.Int32" in markup as the named type.</summary>
+    public class ValueTypeConverter : TypeConverter
+    {
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+        {
+            return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+        }
+
+        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+        {
+            return value is string name ? Type.GetType(name, true, true) : base.ConvertFrom(context, culture, value);
+        }
+    }
+
     public class ListEditItem
     {
         public ListEditItem()
@@ -413,6 +427,46 @@ namespace DevExpress.Web
             set { Text = System.Convert.ToString(value, CultureInfo.CurrentCulture); }
         }
 
+        /// <summary>The HTML input type of the date, time and number editors; null for a text box.</summary>
+        internal virtual string InputType => null;
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            if (InputType == null)
+            {
+                base.Render(writer);
+                return;
+            }
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, InputType);
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, Text ?? string.Empty);
+            if (!string.IsNullOrEmpty(CssClass))
+                writer.AddAttribute(HtmlTextWriterAttribute.Class, CssClass);
+            if (!string.IsNullOrEmpty(ToolTip))
+                writer.AddAttribute(HtmlTextWriterAttribute.Title, ToolTip);
+            if (!IsEnabled)
+                writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
+            if (ReadOnly)
+                writer.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
+            if (!string.IsNullOrEmpty(NullText))
+                writer.AddAttribute("placeholder", NullText);
+            if (!ClientVisible)
+                writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+            foreach (string key in Style.Keys)
+                writer.AddStyleAttribute(key, Style[key]);
+            foreach (string key in Attributes.Keys)
+                writer.AddAttribute(key, Attributes[key]);
+            AddInputAttributes(writer);
+            ClientSideEvents.AddAttributes(writer);
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+        }
+
+        internal virtual void AddInputAttributes(HtmlTextWriter writer)
+        {
+        }
+
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
             if (!string.IsNullOrEmpty(NullText))
@@ -468,14 +522,14 @@ namespace DevExpress.Web
             set { Date = value == null ? DateTime.MinValue : System.Convert.ToDateTime(value, CultureInfo.CurrentCulture); }
         }
 
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        internal override string InputType => "date";
+
+        internal override void AddInputAttributes(HtmlTextWriter writer)
         {
-            writer.AddAttribute("type", "date");
             if (MaxDate != DateTime.MaxValue)
                 writer.AddAttribute("max", MaxDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
             if (MinDate != DateTime.MinValue)
                 writer.AddAttribute("min", MinDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            base.AddAttributesToRender(writer);
         }
     }
 
@@ -506,11 +560,7 @@ namespace DevExpress.Web
             set { DateTime = value == null ? System.DateTime.MinValue : System.Convert.ToDateTime(value, CultureInfo.CurrentCulture); }
         }
 
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
-        {
-            writer.AddAttribute("type", "time");
-            base.AddAttributesToRender(writer);
-        }
+        internal override string InputType => "time";
     }
 
     /// <summary>A number input; Value is a decimal, null when empty.</summary>
@@ -538,16 +588,16 @@ namespace DevExpress.Web
             set { Text = value == null ? string.Empty : System.Convert.ToDecimal(value, CultureInfo.CurrentCulture).ToString(CultureInfo.InvariantCulture); }
         }
 
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        internal override string InputType => "number";
+
+        internal override void AddInputAttributes(HtmlTextWriter writer)
         {
-            writer.AddAttribute("type", "number");
             writer.AddAttribute("step", Increment.ToString(CultureInfo.InvariantCulture));
             if (MinValue != 0m || MaxValue != 0m)
             {
                 writer.AddAttribute("min", MinValue.ToString(CultureInfo.InvariantCulture));
                 writer.AddAttribute("max", MaxValue.ToString(CultureInfo.InvariantCulture));
             }
-            base.AddAttributesToRender(writer);
         }
     }
 
@@ -592,6 +642,8 @@ namespace DevExpress.Web
     }
 
     /// <summary>A select box over DevExpress list items; the selected item's value is posted.</summary>
+    // Items replaces the list control's own items (of another type), so markup declares no items.
+    [ParseChildren(true)]
     public class ASPxComboBox : DropDownList, ASPxEditBase
     {
         private readonly ListEditState _state = new ListEditState();
@@ -604,6 +656,7 @@ namespace DevExpress.Web
         public string TextField { get; set; }
         public string ValueField { get; set; }
         public string ImageUrlField { get; set; }
+        [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
         public string NullText { get; set; }
         public bool ReadOnly { get; set; }
@@ -709,6 +762,8 @@ namespace DevExpress.Web
     }
 
     /// <summary>A multi-select list over DevExpress list items.</summary>
+    // Items replaces the list control's own items (of another type), so markup declares no items.
+    [ParseChildren(true)]
     public class ASPxListBox : ListBox
     {
         private readonly ListEditState _state = new ListEditState();
@@ -725,6 +780,7 @@ namespace DevExpress.Web
         public string TextField { get; set; }
         public string ValueField { get; set; }
         public string ImageUrlField { get; set; }
+        [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
 
         public List<ListEditItem> SelectedItems => Items.Where(i => i.Selected).ToList();
@@ -805,6 +861,8 @@ namespace DevExpress.Web
     }
 
     /// <summary>A check box per DevExpress list item, all posted under the control's name.</summary>
+    // Items replaces the list control's own items (of another type), so markup declares no items.
+    [ParseChildren(true)]
     public class ASPxCheckBoxList : CheckBoxList
     {
         private readonly ListEditState _state = new ListEditState();
@@ -812,6 +870,7 @@ namespace DevExpress.Web
         public new ListEditItemCollection Items => _state.Items;
         public string TextField { get; set; }
         public string ValueField { get; set; }
+        [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
         public List<ListEditItem> SelectedItems => Items.Where(i => i.Selected).ToList();
         public List<object> SelectedValues => SelectedItems.Select(i => ListEditState.ToValueType(i.Value, ValueType)).ToList();
@@ -863,6 +922,8 @@ namespace DevExpress.Web
     }
 
     /// <summary>A radio button per DevExpress list item.</summary>
+    // Items replaces the list control's own items (of another type), so markup declares no items.
+    [ParseChildren(true)]
     public class ASPxRadioButtonList : RadioButtonList
     {
         private readonly ListEditState _state = new ListEditState();
@@ -870,6 +931,7 @@ namespace DevExpress.Web
         public new ListEditItemCollection Items => _state.Items;
         public string TextField { get; set; }
         public string ValueField { get; set; }
+        [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
         public ClientSideEvents ClientSideEvents { get; } = new ClientSideEvents();
 

@@ -704,8 +704,8 @@ namespace DevExpress.Web
             _values = _items.Select(item => _fields.Select(f => Storable(FieldValue(item, f))).ToArray()).ToArray();
             if (PageIndex * PageSize >= VisibleRowCount && PageSize > 0)
                 PageIndex = 0;
-            ChildControlsCreated = false;
             EnsureChildControls();
+            CreateRowTemplates();
             foreach (GridViewDataItemTemplateContainer container in _cellTemplates.Values)
                 container.DataBind();
         }
@@ -937,31 +937,49 @@ namespace DevExpress.Web
         }
 
         private Dictionary<GridViewDataColumn, object> _pendingEditorValues;
+        private readonly Control _rowTemplates = new Control { ID = "RT" };
+        private readonly Control _editRow = new Control { ID = "ER" };
 
         private void RecreateEditors(Dictionary<GridViewDataColumn, object> values)
         {
-            _pendingEditorValues = values;
-            ChildControlsCreated = false;
             EnsureChildControls();
+            _pendingEditorValues = values;
+            CreateEditRow();
             _pendingEditorValues = null;
         }
 
+        /// <summary>The row templates follow the bound rows; the edit row's editors live apart, so a
+        /// new DataBind keeps the values posted to them.</summary>
         protected override void CreateChildControls()
         {
             Controls.Clear();
+            Controls.Add(_rowTemplates);
+            Controls.Add(_editRow);
+            CreateRowTemplates();
+            CreateEditRow();
+        }
+
+        private void CreateRowTemplates()
+        {
+            _rowTemplates.Controls.Clear();
             _cellTemplates.Clear();
-            _editors.Clear();
-            _editTemplates.Clear();
             for (int row = 0; row < VisibleRowCount; row++)
             {
                 foreach (GridViewDataColumn column in DataColumns.Where(c => c.DataItemTemplate != null))
                 {
                     GridViewDataItemTemplateContainer container = new GridViewDataItemTemplateContainer(this, column, row) { ID = "R" + row + "C" + Columns.IndexOf(column) };
                     column.DataItemTemplate.InstantiateIn(container);
-                    Controls.Add(container);
+                    _rowTemplates.Controls.Add(container);
                     _cellTemplates[row + "_" + Columns.IndexOf(column)] = container;
                 }
             }
+        }
+
+        private void CreateEditRow()
+        {
+            _editRow.Controls.Clear();
+            _editors.Clear();
+            _editTemplates.Clear();
             if (!IsEditing)
                 return;
             int index = EditingRowVisibleIndex;
@@ -971,7 +989,7 @@ namespace DevExpress.Web
                 {
                     GridViewEditItemTemplateContainer container = new GridViewEditItemTemplateContainer(this, column, index) { ID = "ET" + Columns.IndexOf(column) };
                     column.EditItemTemplate.InstantiateIn(container);
-                    Controls.Add(container);
+                    _editRow.Controls.Add(container);
                     _editTemplates[column] = container;
                     continue;
                 }
@@ -979,7 +997,7 @@ namespace DevExpress.Web
                     continue;
                 Control editor = column.CreateEditor();
                 editor.ID = "E" + Columns.IndexOf(column);
-                Controls.Add(editor);
+                _editRow.Controls.Add(editor);
                 _editors[column] = editor;
                 object value = null;
                 if (_pendingEditorValues != null && _pendingEditorValues.TryGetValue(column, out value))
