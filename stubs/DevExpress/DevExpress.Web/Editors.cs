@@ -427,6 +427,12 @@ namespace DevExpress.Web
             set { Text = System.Convert.ToString(value, CultureInfo.CurrentCulture); }
         }
 
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            ClientScript.Register(this, ClientInstanceName, ClientID);
+        }
+
         /// <summary>The HTML input type of the date, time and number editors; null for a text box.</summary>
         internal virtual string InputType => null;
 
@@ -604,6 +610,7 @@ namespace DevExpress.Web
     /// <summary>A text box with a drop-down panel holding DropDownWindowTemplate's controls.</summary>
     [ParseChildren(true)]
     [PersistChildren(false)]
+    [ControlBuilder(typeof(ControlBuilder))]
     public class ASPxDropDownEdit : ASPxTextEdit, INamingContainer
     {
         private readonly Panel _dropDown = new Panel();
@@ -611,6 +618,11 @@ namespace DevExpress.Web
         [TemplateContainer(typeof(ASPxDropDownEdit))]
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public ITemplate DropDownWindowTemplate { get; set; }
+
+        protected override ControlCollection CreateControlCollection()
+        {
+            return new ControlCollection(this);
+        }
 
         protected override void CreateChildControls()
         {
@@ -644,7 +656,7 @@ namespace DevExpress.Web
     /// <summary>A select box over DevExpress list items; the selected item's value is posted.</summary>
     // Items replaces the list control's own items (of another type), so markup declares no items.
     [ParseChildren(true)]
-    public class ASPxComboBox : DropDownList, ASPxEditBase
+    public class ASPxComboBox : DropDownList, ASPxEditBase, IPostBackEventHandler
     {
         private readonly ListEditState _state = new ListEditState();
         private string _text;
@@ -725,9 +737,16 @@ namespace DevExpress.Web
             return changed;
         }
 
-        internal void RaiseCallback(string parameter)
+        protected override void OnPreRender(EventArgs e)
         {
-            Callback?.Invoke(this, new CallbackEventArgsBase(parameter));
+            base.OnPreRender(e);
+            ClientScript.Register(this, ClientInstanceName, ClientID);
+        }
+
+        /// <summary>The client's PerformCallback(parameter) posts back here and raises Callback.</summary>
+        void IPostBackEventHandler.RaisePostBackEvent(string eventArgument)
+        {
+            Callback?.Invoke(this, new CallbackEventArgsBase(eventArgument));
         }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
