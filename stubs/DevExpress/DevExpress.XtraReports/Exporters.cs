@@ -24,9 +24,7 @@ namespace DevExpress.XtraReports
             using (XLWorkbook workbook = new XLWorkbook())
             {
                 IXLWorksheet sheet = workbook.Worksheets.Add(SheetName(document.Title));
-                List<RenderedLine> lines = document.Lines.Where(l => l.Place == LinePlace.PageTop)
-                    .Concat(document.Lines.Where(l => l.Place == LinePlace.Body))
-                    .Concat(document.Lines.Where(l => l.Place == LinePlace.PageBottom)).ToList();
+                List<RenderedLine> lines = document.Ordered.ToList();
                 // A column for each distinct left edge, so cells under one another share a column.
                 List<int> edges = lines.SelectMany(l => l.Cells).Select(c => (int)Math.Round(c.X)).Distinct().OrderBy(x => x).ToList();
                 int rowNumber = 1;
@@ -95,14 +93,16 @@ namespace DevExpress.XtraReports
             float right = document.Lines.SelectMany(l => l.Cells).Select(c => c.X + c.Width).DefaultIfEmpty(1f).Max();
             double scale = Math.Min(PointsPerUnit, contentWidth / Math.Max(right, 1f));
 
-            List<RenderedLine> header = document.Lines.Where(l => l.Place == LinePlace.PageTop).ToList();
+            List<RenderedLine> margin = document.Lines.Where(l => l.Place == LinePlace.PageTop).ToList();
+            List<RenderedLine> reportHeader = document.Lines.Where(l => l.Place == LinePlace.ReportHeader).ToList();
+            List<RenderedLine> pageHeader = document.Lines.Where(l => l.Place == LinePlace.PageHeader).ToList();
             List<RenderedLine> footer = document.Lines.Where(l => l.Place == LinePlace.PageBottom).ToList();
-            double headerHeight = header.Sum(l => l.Height * scale);
+            double headerHeight = margin.Concat(pageHeader).Sum(l => l.Height * scale);
             double footerHeight = footer.Sum(l => l.Height * scale);
 
             // Body lines are split into pages first, so that each page knows the page count.
             List<List<RenderedLine>> pages = new List<List<RenderedLine>> { new List<RenderedLine>() };
-            double y = top + headerHeight;
+            double y = top + headerHeight + reportHeader.Sum(l => l.Height * scale);
             foreach (RenderedLine line in document.Lines.Where(l => l.Place == LinePlace.Body))
             {
                 double height = line.Height * scale;
@@ -126,7 +126,8 @@ namespace DevExpress.XtraReports
                     using (XGraphics graphics = XGraphics.FromPdfPage(page))
                     {
                         double lineY = top;
-                        foreach (RenderedLine line in header.Concat(pages[i]))
+                        IEnumerable<RenderedLine> first = i == 0 ? margin.Concat(reportHeader) : margin;
+                        foreach (RenderedLine line in first.Concat(pageHeader).Concat(pages[i]))
                             lineY = DrawLine(graphics, line, left, lineY, scale, i + 1, pages.Count);
                         lineY = bottom - footerHeight;
                         foreach (RenderedLine line in footer)
@@ -281,9 +282,7 @@ namespace DevExpress.XtraReports
             StringBuilder html = new StringBuilder();
             double width = document.Lines.SelectMany(l => l.Cells).Select(c => c.X + c.Width).DefaultIfEmpty(0f).Max() * PixelsPerUnit;
             html.Append("<div class=\"xr-report\" style=\"font-family:Arial,sans-serif;width:").Append(Px(width)).Append("\">");
-            IEnumerable<RenderedLine> lines = document.Lines.Where(l => l.Place == LinePlace.PageTop)
-                .Concat(document.Lines.Where(l => l.Place == LinePlace.Body))
-                .Concat(document.Lines.Where(l => l.Place == LinePlace.PageBottom));
+            IEnumerable<RenderedLine> lines = document.Ordered;
             foreach (RenderedLine line in lines)
             {
                 html.Append("<div style=\"position:relative;height:").Append(Px(line.Height * PixelsPerUnit)).Append("\">");

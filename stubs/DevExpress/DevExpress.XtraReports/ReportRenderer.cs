@@ -17,10 +17,14 @@ using DevExpress.XtraReports.UI;
 
 namespace DevExpress.XtraReports
 {
+    /// <summary>Where a line goes: the top margin and page header repeat on every page, the report
+    /// header comes between them on the first page, the page footer and bottom margin close each page.</summary>
     internal enum LinePlace
     {
-        Body,
         PageTop,
+        ReportHeader,
+        PageHeader,
+        Body,
         PageBottom
     }
 
@@ -72,6 +76,9 @@ namespace DevExpress.XtraReports
     {
         public readonly List<RenderedLine> Lines = new List<RenderedLine>();
         public string Title;
+
+        /// <summary>The lines in reading order: top margin, report header, page header, body, bottom.</summary>
+        public IEnumerable<RenderedLine> Ordered => Lines.OrderBy(l => (int)l.Place);
         public float PageWidth;
         public float PageHeight;
         public DXMargins Margins;
@@ -104,7 +111,7 @@ namespace DevExpress.XtraReports
             foreach (TopMarginBand band in _report.Bands.OfType<TopMarginBand>())
                 PrintBand(band, first, rows, LinePlace.PageTop);
             foreach (PageHeaderBand band in _report.Bands.OfType<PageHeaderBand>())
-                PrintBand(band, first, rows, LinePlace.PageTop);
+                PrintBand(band, first, rows, LinePlace.PageHeader);
             PrintReport(_report, rows);
             foreach (PageFooterBand band in _report.Bands.OfType<PageFooterBand>())
                 PrintBand(band, rows.LastOrDefault(), rows, LinePlace.PageBottom);
@@ -139,7 +146,7 @@ namespace DevExpress.XtraReports
             List<object> realRows = rows.Where(r => r != null).ToList();
 
             foreach (ReportHeaderBand band in report.Bands.OfType<ReportHeaderBand>())
-                PrintBand(band, rows.FirstOrDefault(), realRows, LinePlace.Body);
+                PrintBand(band, rows.FirstOrDefault(), realRows, report == _report ? LinePlace.ReportHeader : LinePlace.Body);
 
             // Each group level keeps the key of its open group and the rows it holds so far.
             object[][] openKeys = new object[headers.Count][];
