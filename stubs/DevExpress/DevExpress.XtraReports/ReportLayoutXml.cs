@@ -49,6 +49,11 @@ namespace DevExpress.XtraReports
                     new XAttribute("EventName", b.EventName ?? "BeforePrint"),
                     new XAttribute("PropertyName", b.PropertyName ?? string.Empty),
                     new XAttribute("Expression", b.Expression ?? string.Empty)))));
+            GroupFieldCollection fields = (control as GroupHeaderBand)?.GroupFields ?? (control as DetailBand)?.SortFields;
+            if (fields != null && fields.Count > 0)
+                element.Add(new XElement(control is GroupHeaderBand ? "GroupFields" : "SortFields", fields.Select((f, i) => new XElement("Item" + (i + 1),
+                    new XAttribute("FieldName", f.FieldName ?? string.Empty),
+                    new XAttribute("SortOrder", f.SortOrder)))));
             if (control is XtraReportBase report && report.Bands.Count > 0)
                 element.Add(new XElement("Bands", report.Bands.Select((b, i) => Element("Item" + (i + 1), b))));
             if (control.Controls.Count > 0)
@@ -118,6 +123,9 @@ namespace DevExpress.XtraReports
             SetProperties(element, control);
             foreach (XElement item in Items(element, "ExpressionBindings"))
                 control.ExpressionBindings.Add(new ExpressionBinding((string)item.Attribute("EventName"), (string)item.Attribute("PropertyName"), (string)item.Attribute("Expression")));
+            GroupFieldCollection fields = (control as GroupHeaderBand)?.GroupFields ?? (control as DetailBand)?.SortFields;
+            foreach (XElement item in Items(element, control is GroupHeaderBand ? "GroupFields" : "SortFields"))
+                fields?.Add(new GroupField((string)item.Attribute("FieldName"), (XRColumnSortOrder)Read((string)item.Attribute("SortOrder") ?? "Ascending", typeof(XRColumnSortOrder))));
             if (control is XtraReportBase report)
             {
                 foreach (XElement item in Items(element, "Bands"))
