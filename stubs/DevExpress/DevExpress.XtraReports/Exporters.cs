@@ -204,14 +204,26 @@ namespace DevExpress.XtraReports
             }
         }
 
+        private static bool _fontsChosen;
+
         /// <summary>Fonts come from the machine's font folders: any family the reports name is drawn
-        /// with one installed sans-serif family, in its regular, bold, italic and bold italic faces.</summary>
+        /// with one installed sans-serif family, in its regular, bold, italic and bold italic faces.
+        /// PdfSharpCore lets the resolver change only before its first use, so when another part of
+        /// the program already drew PDF text, its resolver stays.</summary>
         private static void EnsureFonts()
         {
             lock (FontLock)
             {
-                if (!(GlobalFontSettings.FontResolver is InstalledFontResolver))
+                if (_fontsChosen)
+                    return;
+                _fontsChosen = true;
+                try
+                {
                     GlobalFontSettings.FontResolver = new InstalledFontResolver();
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
 
