@@ -42,3 +42,15 @@ namespace DevExpress.Utils
         }
     }
 }
+
+namespace DevExpress.Utils.Controls
+{
+    public static class ImageHelper
+    {
+        /// <summary>Loads an image from a file without keeping the file open.</summary>
+        public static Image LoadImageFromFileEx(string fileName)
+        {
+            return Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fileName)));
+        }
+    }
+}
