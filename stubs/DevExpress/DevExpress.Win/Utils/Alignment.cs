@@ -1,7 +1,6 @@
-// Stand-in for the DevExpress.Utils text alignment enums (DevExpress WinForms) that control
-// appearances use.
+// Stand-in for DevExpress.Utils.HorzAlignment (DevExpress WinForms): the text alignment of an
+// appearance.
 namespace DevExpress.Utils
 {
     public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
 }

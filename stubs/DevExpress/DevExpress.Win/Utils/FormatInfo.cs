@@ -1,20 +1,10 @@
-// Stand-in for DevExpress.Utils.FormatInfo (DevExpress WinForms): how a grid column or editor turns a
-// value into display text.
-using System;
-
+// Stand-in for DevExpress.Utils.FormatInfo (DevExpress WinForms): the display format of a grid
+// column, which the grid gives its DataGridView column.
 namespace DevExpress.Utils
 {
     public class FormatInfo
     {
         public FormatType FormatType { get; set; }
         public string FormatString { get; set; } = "";
-
-        public string GetDisplayText(object value)
-        {
-            if (value == null || value is DBNull) return "";
-            if (FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString) && value is IFormattable f)
-                return FormatString.Contains("{") ? string.Format(FormatString, value) : f.ToString(FormatString, null);
-            return value.ToString();
-        }
     }
 }

@@ -5,14 +5,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
     public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
 
     public class BarManager : Component
     {
@@ -23,14 +21,8 @@ namespace DevExpress.XtraBars
             Bars = new Bars(this);
         }
 
-        public BarManager(IContainer container) : this() { container?.Add(this); }
-
         public Bars Bars { get; }
         public BarManagerItems Items { get; } = new BarManagerItems();
-        public Bar MainMenu { get; set; }
-        public Bar StatusBar { get; set; }
-        public object Images { get; set; }
-        public bool AllowCustomization { get; set; } = true;
 
         /// <summary>The form (or control) the bars dock to.</summary>
         public Control Form
@@ -43,18 +35,11 @@ namespace DevExpress.XtraBars
             }
         }
 
-        public event ItemClickEventHandler ItemClick;
-
-        internal void RaiseItemClick(BarItem item, BarItemLink link) => ItemClick?.Invoke(this, new ItemClickEventArgs(item, link));
-
         internal void Dock(Bar bar)
         {
             if (form == null || bar.ToolStrip.Parent == form) return;
             form.Controls.Add(bar.ToolStrip);
         }
-
-        public void BeginUpdate() => form?.SuspendLayout();
-        public void EndUpdate() => form?.ResumeLayout();
     }
 
     public class Bars : CollectionBase, IEnumerable<Bar>
@@ -63,9 +48,7 @@ namespace DevExpress.XtraBars
         internal Bars(BarManager manager) { this.manager = manager; }
 
         public Bar this[int index] => (Bar)List[index];
-        public Bar this[string barName] => this.FirstOrDefault(b => b.BarName == barName);
         public int Add(Bar bar) => List.Add(bar);
-        public void AddRange(Bar[] bars) { foreach (var b in bars) List.Add(b); }
 
         protected override void OnInsertComplete(int index, object value)
         {
@@ -80,30 +63,25 @@ namespace DevExpress.XtraBars
 
     public class Bar
     {
-        public Bar()
+        public Bar(BarManager manager, string name)
         {
-            ItemLinks = new BarItemLinkCollection(this);
+            LinksPersistInfo = new BarItemLinkCollection(this);
+            ToolStrip.Text = name;
+            manager.Bars.Add(this);
         }
 
-        public Bar(BarManager manager, string name) : this()
-        {
-            BarName = name;
-            Text = name;
-            manager?.Bars.Add(this);
-        }
-
-        internal ToolStrip ToolStrip { get; } = new ToolStrip { Dock = System.Windows.Forms.DockStyle.Top };
+        internal ToolStrip ToolStrip { get; } = new ToolStrip { Dock = DockStyle.Top };
 
         public BarManager Manager { get; internal set; }
-        public string BarName { get; set; } = "";
-        public string Text { get => ToolStrip.Text; set => ToolStrip.Text = value; }
         public bool Visible { get => ToolStrip.Visible; set => ToolStrip.Visible = value; }
-        public BarDockStyle DockStyle { get; set; } = XtraBars.BarDockStyle.Top;
-        public BarItemLinkCollection ItemLinks { get; }
-        public BarItemLinkCollection LinksPersistInfo => ItemLinks;
+        public BarItemLinkCollection LinksPersistInfo { get; }
 
-        public BarItemLink AddItem(BarItem item) => ItemLinks.Add(item);
-        public void AddItems(BarItem[] items) { foreach (var i in items) AddItem(i); }
+        /// <summary>Puts the item on the bar (and in its manager's items).</summary>
+        public BarItemLink AddItem(BarItem item)
+        {
+            if (!Manager.Items.Contains(item)) Manager.Items.Add(item);
+            return LinksPersistInfo.Add(item);
+        }
     }
 
     public class BarItemLinkCollection : CollectionBase, IEnumerable<BarItemLink>
@@ -113,35 +91,13 @@ namespace DevExpress.XtraBars
 
         public BarItemLink this[int index] => (BarItemLink)List[index];
 
-        public BarItemLink Add(BarItem item)
+        internal BarItemLink Add(BarItem item)
         {
-            var link = new BarItemLink(bar, item);
+            var link = new BarItemLink(item);
             List.Add(link);
-            return link;
-        }
-
-        public BarItemLink Add(BarItem item, bool beginGroup)
-        {
-            var link = Add(item);
-            link.BeginGroup = beginGroup;
-            return link;
-        }
-
-        public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
-
-        protected override void OnInsertComplete(int index, object value)
-        {
-            var link = (BarItemLink)value;
             bar.ToolStrip.Items.Add(link.Separator);
             bar.ToolStrip.Items.Add(link.Button);
-        }
-
-        protected override void OnRemoveComplete(int index, object value)
-        {
-            var link = (BarItemLink)value;
-            bar.ToolStrip.Items.Remove(link.Separator);
-            bar.ToolStrip.Items.Remove(link.Button);
-            link.Item.Links.Remove(link);
+            return link;
         }
 
         public new IEnumerator<BarItemLink> GetEnumerator() => InnerList.Cast<BarItemLink>().GetEnumerator();
@@ -150,11 +106,10 @@ namespace DevExpress.XtraBars
 
     public class BarItemLink
     {
-        internal BarItemLink(Bar bar, BarItem item)
+        internal BarItemLink(BarItem item)
         {
-            Bar = bar;
             Item = item;
-            Button.Click += (s, e) => item.PerformClick(this);
+            Button.Click += (s, e) => item.PerformClick();
             item.Links.Add(this);
             Update();
         }
@@ -162,9 +117,7 @@ namespace DevExpress.XtraBars
         internal ToolStripButton Button { get; } = new ToolStripButton();
         internal ToolStripSeparator Separator { get; } = new ToolStripSeparator { Visible = false };
 
-        public Bar Bar { get; }
         public BarItem Item { get; }
-        public string Caption => Item.Caption;
 
         /// <summary>Draws a separator before the link.</summary>
         public bool BeginGroup
@@ -178,8 +131,6 @@ namespace DevExpress.XtraBars
             Button.Text = Item.Caption;
             Button.Enabled = Item.Enabled;
             Button.Visible = Item.Visibility != BarItemVisibility.Never && Item.Visibility != BarItemVisibility.OnlyInCustomizing;
-            Button.Image = Item.Glyph;
-            Button.ToolTipText = Item.Hint;
         }
     }
 
@@ -188,31 +139,18 @@ namespace DevExpress.XtraBars
         private string caption = "";
         private bool enabled = true;
         private BarItemVisibility visibility;
-        private Image glyph;
-        private string hint;
 
         internal List<BarItemLink> Links { get; } = new List<BarItemLink>();
 
-        public string Name { get; set; } = "";
-        public object Tag { get; set; }
-        public int Id { get; set; }
-        public BarManager Manager { get; set; }
         public string Caption { get => caption; set { caption = value ?? ""; Update(); } }
         public bool Enabled { get => enabled; set { enabled = value; Update(); } }
         public BarItemVisibility Visibility { get => visibility; set { visibility = value; Update(); } }
-        public Image Glyph { get => glyph; set { glyph = value; Update(); } }
-        public string Hint { get => hint; set { hint = value; Update(); } }
-        public int ImageIndex { get; set; } = -1;
 
         public event ItemClickEventHandler ItemClick;
 
-        public void PerformClick() => PerformClick(Links.FirstOrDefault());
-
-        internal void PerformClick(BarItemLink link)
+        public void PerformClick()
         {
-            if (!enabled) return;
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
-            (link?.Bar.Manager ?? Manager)?.RaiseItemClick(this, link);
+            if (enabled) ItemClick?.Invoke(this, new ItemClickEventArgs(this));
         }
 
         private void Update() { foreach (var link in Links) link.Update(); }
@@ -220,25 +158,13 @@ namespace DevExpress.XtraBars
 
     public class BarButtonItem : BarItem
     {
-        public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption)
-        {
-            Manager = manager;
-            Caption = caption;
-            manager?.Items.Add(this);
-        }
-    }
-
-    public class BarStaticItem : BarItem
-    {
     }
 
     public class BarManagerItems : CollectionBase, IEnumerable<BarItem>
     {
         public BarItem this[int index] => (BarItem)List[index];
-        public BarItem this[string name] => this.FirstOrDefault(i => i.Name == name);
         public int Add(BarItem item) => List.Add(item);
-        public void AddRange(BarItem[] items) { foreach (var i in items) List.Add(i); }
+        public bool Contains(BarItem item) => List.Contains(item);
 
         public new IEnumerator<BarItem> GetEnumerator() => InnerList.Cast<BarItem>().GetEnumerator();
         IEnumerator<BarItem> IEnumerable<BarItem>.GetEnumerator() => GetEnumerator();
@@ -246,13 +172,8 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link)
-        {
-            Item = item;
-            Link = link;
-        }
+        public ItemClickEventArgs(BarItem item) { Item = item; }
         public BarItem Item { get; }
-        public BarItemLink Link { get; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);

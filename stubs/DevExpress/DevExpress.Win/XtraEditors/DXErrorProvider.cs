@@ -16,10 +16,8 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 
         public DXErrorProvider() { }
         public DXErrorProvider(IContainer container) { container?.Add(this); }
-        public DXErrorProvider(ContainerControl parentControl) { ContainerControl = parentControl; }
 
         public ContainerControl ContainerControl { get => provider.ContainerControl; set => provider.ContainerControl = value; }
-        public object DataSource { get => provider.DataSource; set => provider.DataSource = value; }
 
         public bool HasErrors => errors.Values.Any(e => !string.IsNullOrEmpty(e));
 
@@ -33,16 +31,11 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             provider.SetError(control, errorType == ErrorType.None ? "" : errorText ?? "");
         }
 
-        public string GetError(Control control) => control != null && errors.TryGetValue(control, out var e) ? e : "";
-        public ErrorType GetErrorType(Control control) => string.IsNullOrEmpty(GetError(control)) ? ErrorType.None : ErrorType.Default;
-
         public void ClearErrors()
         {
             foreach (var control in errors.Keys.ToList()) provider.SetError(control, "");
             errors.Clear();
         }
-
-        public Control[] GetControlsWithError() => errors.Keys.ToArray();
 
         protected override void Dispose(bool disposing)
         {

@@ -1,7 +1,7 @@
 // Stand-in for the DevExpress.XtraEditors list and popup editors (DevExpress WinForms), over ComboBox
-// and CheckedListBox: ComboBoxEdit, ImageComboBoxEdit, LookUpEdit and GridLookUpEdit (bound to a data
-// source through DisplayMember/ValueMember), CheckedComboBoxEdit and PopupContainerEdit (a drop-down
-// holding a checked list or a PopupContainerControl), RadioGroup and CheckedListBoxControl.
+// and CheckedListBox: ComboBoxEdit, LookUpEdit and GridLookUpEdit (bound to a data source through
+// DisplayMember/ValueMember), CheckedComboBoxEdit and PopupContainerEdit (a drop-down holding a
+// checked list or a PopupContainerControl), RadioGroup and CheckedListBoxControl.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -16,89 +16,22 @@ namespace DevExpress.XtraEditors
     public class ComboBoxEdit : ComboBox, IRepositoryOwner
     {
         private RepositoryItemComboBox properties;
-        private string toolTip;
 
-        public RepositoryItemComboBox Properties
-        {
-            get
-            {
-                if (properties == null)
-                {
-                    properties = CreateProperties();
-                    properties.OwnerEdit = this;
-                }
-                return properties;
-            }
-        }
-
-        protected virtual RepositoryItemComboBox CreateProperties() => new RepositoryItemComboBox();
+        public RepositoryItemComboBox Properties => properties ?? (properties = new RepositoryItemComboBox { OwnerEdit = this });
 
         /// <summary>The selected item, or the typed text when it is none of the items.</summary>
-        public virtual object EditValue
+        public object EditValue
         {
             get => SelectedItem ?? (Text.Length == 0 ? null : Text);
             set
             {
                 var index = value == null ? -1 : Items.IndexOf(value);
-                if (index >= 0) SelectedIndex = index;
-                else
-                {
-                    SelectedIndex = -1;
-                    Text = EditorHelper.IsNull(value) ? "" : value.ToString();
-                }
+                SelectedIndex = index;
+                if (index < 0) Text = EditorHelper.IsNull(value) ? "" : value.ToString();
             }
         }
 
-        public string ToolTip { get => toolTip; set { toolTip = value; EditorHelper.SetToolTip(this, value); } }
-
-        public event EventHandler EditValueChanged;
-
-        protected override void OnTextChanged(EventArgs e)
-        {
-            base.OnTextChanged(e);
-            RaiseEditValueChanged();
-        }
-
-        protected void RaiseEditValueChanged()
-        {
-            EditValueChanged?.Invoke(this, EventArgs.Empty);
-            Properties.RaiseEditValueChanged(this);
-        }
-
-        void IRepositoryOwner.PropertiesChanged() => ApplyProperties();
-
-        protected virtual void ApplyProperties()
-        {
-            DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-            var selected = SelectedItem;
-            Items.Clear();
-            foreach (var item in Properties.Items) Items.Add(item);
-            if (selected != null && Items.Contains(selected)) SelectedItem = selected;
-        }
-
-        public void ShowPopup() => DroppedDown = true;
-        public void ClosePopup() => DroppedDown = false;
-    }
-
-    public class ImageComboBoxEdit : ComboBoxEdit
-    {
-        public ImageComboBoxEdit() { DropDownStyle = ComboBoxStyle.DropDownList; }
-
-        public new RepositoryItemImageComboBox Properties => (RepositoryItemImageComboBox)base.Properties;
-        protected override RepositoryItemComboBox CreateProperties() => new RepositoryItemImageComboBox();
-
-        /// <summary>The value of the selected item.</summary>
-        public override object EditValue
-        {
-            get => (SelectedItem as ImageComboBoxItem)?.Value;
-            set
-            {
-                ApplyProperties();
-                SelectedItem = Properties.Items.GetItem(value);
-            }
-        }
-
-        protected override void ApplyProperties()
+        void IRepositoryOwner.PropertiesChanged()
         {
             var selected = SelectedItem;
             Items.Clear();
@@ -113,7 +46,6 @@ namespace DevExpress.XtraEditors
         private RepositoryItemLookUpEditBase properties;
         private object editValue;
         private bool binding;
-        private string toolTip;
 
         public LookUpEditBase()
         {
@@ -149,29 +81,19 @@ namespace DevExpress.XtraEditors
         }
 
         public int ItemIndex { get => SelectedIndex; set => SelectedIndex = value; }
-        public string ToolTip { get => toolTip; set { toolTip = value; EditorHelper.SetToolTip(this, value); } }
 
         public override string Text
         {
-            get => SelectedIndex < 0 ? (editValue == null ? "" : Properties.GetDisplayText(editValue)) : base.Text;
+            get => SelectedIndex < 0 ? (editValue == null ? "" : Properties.DisplayText(editValue)) : base.Text;
             set => base.Text = value;
         }
 
         public event EventHandler EditValueChanged;
-        public event ClosedEventHandler Closed;
 
         /// <summary>The data source row of the chosen item (a DataRowView for a DataTable).</summary>
         public object GetSelectedDataRow() => SelectedIndex < 0 ? null : SelectedItem;
 
-        public object GetColumnValue(string fieldName) => RepositoryItemLookUpEditBase.Field(GetSelectedDataRow(), fieldName);
-
-        public void ShowPopup() => DroppedDown = true;
-
-        public void ClosePopup()
-        {
-            DroppedDown = false;
-            Closed?.Invoke(this, new ClosedEventArgs(PopupCloseMode.Normal));
-        }
+        public void ClosePopup() => DroppedDown = false;
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
@@ -209,7 +131,6 @@ namespace DevExpress.XtraEditors
             {
                 DataSource = null;
                 DisplayMember = Properties.DisplayMember ?? "";
-                ValueMember = "";
                 DataSource = Properties.DataSource is IListSource || Properties.DataSource is IList ? Properties.DataSource
                     : Properties.DataSource == null ? null : Properties.Rows().ToList();
             }
@@ -240,7 +161,6 @@ namespace DevExpress.XtraEditors
         public PopupHost(Control owner) { this.owner = owner; }
 
         public event EventHandler Closed;
-        public bool IsOpen => dropDown != null && dropDown.Visible;
 
         public void Show(Control control)
         {
@@ -259,31 +179,19 @@ namespace DevExpress.XtraEditors
         public void Close() => dropDown?.Close();
     }
 
-    public class PopupContainerEdit : ComboBox, IRepositoryOwner
+    /// <summary>Opening the drop-down (QueryPopUp may cancel) shows Properties.PopupControl; closing it raises Closed.</summary>
+    public class PopupContainerEdit : ComboBox
     {
         private RepositoryItemPopupContainerEdit properties;
         private readonly PopupHost popup;
-        private string toolTip;
 
         public PopupContainerEdit()
         {
             popup = new PopupHost(this);
-            popup.Closed += (s, e) =>
-            {
-                var args = new ClosedEventArgs(PopupCloseMode.Normal);
-                Closed?.Invoke(this, args);
-                Properties.RaiseClosed(this, PopupCloseMode.Normal);
-            };
+            popup.Closed += (s, e) => Closed?.Invoke(this, new ClosedEventArgs(PopupCloseMode.Normal));
         }
 
-        public RepositoryItemPopupContainerEdit Properties
-        {
-            get
-            {
-                if (properties == null) properties = new RepositoryItemPopupContainerEdit { OwnerEdit = this };
-                return properties;
-            }
-        }
+        public RepositoryItemPopupContainerEdit Properties => properties ?? (properties = new RepositoryItemPopupContainerEdit { OwnerEdit = this });
 
         public object EditValue
         {
@@ -291,39 +199,22 @@ namespace DevExpress.XtraEditors
             set => Text = EditorHelper.IsNull(value) ? "" : value.ToString();
         }
 
-        public string ToolTip { get => toolTip; set { toolTip = value; EditorHelper.SetToolTip(this, value); } }
-        public bool IsPopupOpen => popup.IsOpen;
-
         public event ClosedEventHandler Closed;
-        public event EventHandler EditValueChanged;
-        public event EventHandler Popup;
+        public event CancelEventHandler QueryPopUp;
 
-        /// <summary>Opening the drop-down shows the popup control instead of a list.</summary>
         protected override void OnDropDown(EventArgs e)
         {
             base.OnDropDown(e);
             BeginInvoke((MethodInvoker)(() =>
             {
                 DroppedDown = false;
-                ShowPopup();
+                var query = new CancelEventArgs();
+                QueryPopUp?.Invoke(this, query);
+                if (!query.Cancel) popup.Show(Properties.PopupControl);
             }));
         }
 
-        protected override void OnTextChanged(EventArgs e)
-        {
-            base.OnTextChanged(e);
-            EditValueChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        public void ShowPopup()
-        {
-            popup.Show(Properties.PopupControl);
-            Popup?.Invoke(this, EventArgs.Empty);
-        }
-
         public void ClosePopup() => popup.Close();
-
-        void IRepositoryOwner.PropertiesChanged() { }
     }
 
     /// <summary>Stand-in for DevExpress.XtraEditors.PopupContainerControl: the panel a PopupContainerEdit drops down; hidden until then.</summary>
@@ -334,16 +225,15 @@ namespace DevExpress.XtraEditors
             Visible = false;
             BorderStyle = BorderStyle.FixedSingle;
         }
-
-        public PopupContainerEdit OwnerEdit { get; set; }
     }
 
-    public class CheckedComboBoxEdit : ComboBox, IRepositoryOwner
+    /// <summary>Opening the drop-down shows the items with check boxes; EditValue is the checked values joined by ", ".</summary>
+    public class CheckedComboBoxEdit : ComboBox
     {
+        private const string Separator = ", ";
         private RepositoryItemCheckedComboBoxEdit properties;
         private readonly PopupHost popup;
         private readonly CheckedListBox list = new CheckedListBox { CheckOnClick = true, BorderStyle = BorderStyle.None };
-        private string toolTip;
 
         public CheckedComboBoxEdit()
         {
@@ -353,121 +243,67 @@ namespace DevExpress.XtraEditors
                 BeginInvoke((MethodInvoker)ShowChecked);
             };
             popup = new PopupHost(this);
-            popup.Closed += (s, e) => Closed?.Invoke(this, new ClosedEventArgs(PopupCloseMode.Normal));
         }
 
-        public RepositoryItemCheckedComboBoxEdit Properties
-        {
-            get
-            {
-                if (properties == null) properties = new RepositoryItemCheckedComboBoxEdit { OwnerEdit = this };
-                return properties;
-            }
-        }
+        public RepositoryItemCheckedComboBoxEdit Properties => properties ?? (properties = new RepositoryItemCheckedComboBoxEdit { OwnerEdit = this });
 
-        /// <summary>The checked values joined by the separator; assigning it checks the items it names.</summary>
+        /// <summary>The checked values joined by ", "; assigning it checks the items it names.</summary>
         public object EditValue
         {
-            get => string.Join(Properties.SeparatorChar + " ", Properties.Items.GetCheckedValues());
+            get => string.Join(Separator, Properties.Items.GetCheckedValues());
             set
             {
-                var parts = (EditorHelper.IsNull(value) ? "" : value.ToString()).Split(Properties.SeparatorChar).Select(p => p.Trim()).ToList();
+                var parts = (EditorHelper.IsNull(value) ? "" : value.ToString()).Split(',').Select(p => p.Trim()).ToList();
                 foreach (var item in Properties.Items)
                     item.CheckState = parts.Contains(item.Value?.ToString()) ? CheckState.Checked : CheckState.Unchecked;
                 ShowChecked();
             }
         }
 
-        public string ToolTip { get => toolTip; set { toolTip = value; EditorHelper.SetToolTip(this, value); } }
-
-        public event EventHandler EditValueChanged;
-        public event ClosedEventHandler Closed;
-
-        public void CheckAll()
+        /// <summary>The index of the item shown in the box; the box lists Properties.Items.</summary>
+        public new int SelectedIndex
         {
-            foreach (var item in Properties.Items) item.CheckState = CheckState.Checked;
-            ShowChecked();
+            get => base.SelectedIndex;
+            set
+            {
+                Items.Clear();
+                foreach (var item in Properties.Items) Items.Add(item);
+                base.SelectedIndex = value;
+            }
         }
 
-        public void SetEditValue(object value) => EditValue = value;
-        public void RefreshEditValue() => ShowChecked();
-
-        /// <summary>Opening the drop-down shows the items with their check boxes.</summary>
         protected override void OnDropDown(EventArgs e)
         {
             base.OnDropDown(e);
             BeginInvoke((MethodInvoker)(() =>
             {
                 DroppedDown = false;
-                ShowPopup();
+                list.Items.Clear();
+                foreach (var item in Properties.Items) list.Items.Add(item, item.CheckState);
+                list.Size = new Size(Math.Max(Width, 120), Math.Min(200, Math.Max(1, list.Items.Count) * list.ItemHeight + 6));
+                popup.Show(list);
             }));
         }
 
-        public void ShowPopup()
-        {
-            list.Items.Clear();
-            foreach (var item in Properties.Items) list.Items.Add(item, item.CheckState);
-            list.Size = new Size(Math.Max(Width, 120), Math.Min(200, Math.Max(1, list.Items.Count) * list.ItemHeight + 6));
-            popup.Show(list);
-        }
-
-        public void ClosePopup() => popup.Close();
-
-        private void ShowChecked()
-        {
-            Text = string.Join(Properties.SeparatorChar + " ", Properties.Items.Where(i => i.CheckState == CheckState.Checked).Select(i => i.ToString()));
-            EditValueChanged?.Invoke(this, EventArgs.Empty);
-            Properties.RaiseEditValueChanged(this);
-        }
-
-        void IRepositoryOwner.PropertiesChanged() => ShowChecked();
+        private void ShowChecked() => Text = string.Join(Separator, Properties.Items.Where(i => i.CheckState == CheckState.Checked));
     }
 
+    /// <summary>A radio button for each of Properties.Items.</summary>
     public class RadioGroup : Panel, IRepositoryOwner
     {
         private RepositoryItemRadioGroup properties;
-        private int selectedIndex = -1;
 
-        public RepositoryItemRadioGroup Properties
-        {
-            get
-            {
-                if (properties == null) properties = new RepositoryItemRadioGroup { OwnerEdit = this };
-                return properties;
-            }
-        }
+        public RepositoryItemRadioGroup Properties => properties ?? (properties = new RepositoryItemRadioGroup { OwnerEdit = this });
 
-        public int SelectedIndex
-        {
-            get => selectedIndex;
-            set
-            {
-                if (selectedIndex == value) return;
-                selectedIndex = value;
-                for (var i = 0; i < Controls.Count; i++) ((RadioButton)Controls[i]).Checked = i == value;
-                SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
-                EditValueChanged?.Invoke(this, EventArgs.Empty);
-            }
-        }
-
-        public object EditValue
-        {
-            get => selectedIndex >= 0 && selectedIndex < Properties.Items.Count ? Properties.Items[selectedIndex].Value : null;
-            set => SelectedIndex = Properties.Items.FindIndex(i => Equals(i.Value, value));
-        }
-
-        public event EventHandler SelectedIndexChanged;
-        public event EventHandler EditValueChanged;
+        public object EditValue => Controls.OfType<RadioButton>().FirstOrDefault(b => b.Checked)?.Tag;
 
         void IRepositoryOwner.PropertiesChanged()
         {
             Controls.Clear();
             var y = 2;
-            for (var i = 0; i < Properties.Items.Count; i++)
+            foreach (var item in Properties.Items)
             {
-                var index = i;
-                var button = new RadioButton { Text = Properties.Items[i].Description, Location = new Point(4, y), AutoSize = true, Checked = i == selectedIndex };
-                button.CheckedChanged += (s, e) => { if (button.Checked) SelectedIndex = index; };
+                var button = new RadioButton { Text = item.Description, Tag = item.Value, Location = new Point(4, y), AutoSize = true };
                 Controls.Add(button);
                 y += button.Height + 2;
             }
@@ -484,8 +320,5 @@ namespace DevExpress.XtraEditors
             base.OnItemCheck(ice);
             if (Items[ice.Index] is CheckedListBoxItem item) item.CheckState = ice.NewValue;
         }
-
-        public void CheckAll() { for (var i = 0; i < Items.Count; i++) SetItemChecked(i, true); }
-        public void UnCheckAll() { for (var i = 0; i < Items.Count; i++) SetItemChecked(i, false); }
     }
 }

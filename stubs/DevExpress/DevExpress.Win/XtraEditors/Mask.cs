@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraEditors.Mask (DevExpress WinForms): the input mask settings of a text
-// editor. The mask is kept as set; a numeric mask on a SpinEdit sets its decimal places.
+// editor, kept as set; the WinForms editors do not mask their input.
 namespace DevExpress.XtraEditors.Mask
 {
     public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom, TimeSpan }
@@ -9,10 +9,5 @@ namespace DevExpress.XtraEditors.Mask
         public MaskType MaskType { get; set; }
         public string EditMask { get; set; } = "";
         public bool UseMaskAsDisplayFormat { get; set; }
-        public bool ShowPlaceHolders { get; set; } = true;
-        public char PlaceHolder { get; set; } = '_';
-        public bool SaveLiteral { get; set; } = true;
-        public bool IgnoreMaskBlank { get; set; } = true;
-        public bool BeepOnError { get; set; }
     }
 }

@@ -29,16 +29,12 @@ namespace DevExpress.XtraGrid.Columns
         }
 
         public string Name { get; set; } = "";
-        public object Tag { get; set; }
-        public ColumnView View { get; internal set; }
+        internal ColumnView View { get; set; }
 
         public string FieldName { get => fieldName; set { fieldName = value ?? ""; Changed(); } }
 
         /// <summary>The header text; the field name when none is set.</summary>
         public string Caption { get => caption ?? ""; set { caption = value; Changed(); } }
-
-        public string CustomizationCaption { get; set; }
-        public string ToolTip { get; set; }
 
         /// <summary>Shown in the grid; setting it true puts the column after the visible ones.</summary>
         public bool Visible
@@ -66,36 +62,20 @@ namespace DevExpress.XtraGrid.Columns
         }
 
         public int Width { get => width; set { width = value; Changed(); } }
-        public int MinWidth { get; set; }
-        public int MaxWidth { get; set; }
-        public int AbsoluteIndex => View == null ? -1 : View.Columns.IndexOf(this);
-        public ColumnSortOrder SortOrder { get; set; }
-        public int SortIndex { get; set; } = -1;
-        public int GroupIndex { get; set; } = -1;
-        public FixedStyle Fixed { get; set; }
 
         public RepositoryItem ColumnEdit { get => columnEdit; set { columnEdit = value; Changed(); } }
-        public RepositoryItem RealColumnEdit => ColumnEdit;
 
         public UnboundColumnType UnboundType { get => unboundType; set { unboundType = value; Changed(); } }
-        public string UnboundExpression { get; set; }
 
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public OptionsColumn OptionsColumn { get; }
-        public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
-        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
 
         public string GetCaption() => string.IsNullOrEmpty(caption) ? FieldName : caption;
-        public string GetTextCaption() => GetCaption();
-        public void BestFit() => (View?.GridControl)?.AutoResizeColumn(this);
 
         private void Changed() => View?.OnColumnChanged(this);
 
         public override string ToString() => GetCaption();
     }
-
-    public enum FixedStyle { None, Left, Right }
 
     public class OptionsColumn
     {
@@ -107,21 +87,6 @@ namespace DevExpress.XtraGrid.Columns
 
         public bool AllowEdit { get => allowEdit; set { allowEdit = value; changed(); } }
         public bool ReadOnly { get => readOnly; set { readOnly = value; changed(); } }
-        public bool AllowFocus { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
-        public bool AllowMove { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
-        public bool FixedWidth { get; set; }
-        public bool ShowCaption { get; set; } = true;
-        public bool ShowInCustomizationForm { get; set; } = true;
-        public DefaultBoolean AllowMerge { get; set; }
-    }
-
-    public class OptionsColumnFilter
-    {
-        public bool AllowFilter { get; set; } = true;
-        public bool AllowAutoFilter { get; set; } = true;
     }
 
     public class GridColumnCollection : CollectionBase, IEnumerable<GridColumn>
@@ -132,36 +97,17 @@ namespace DevExpress.XtraGrid.Columns
 
         public GridColumn this[int index] => (GridColumn)List[index];
 
-        /// <summary>The column with this field name (or, failing that, this name).</summary>
-        public GridColumn this[string fieldName] => ColumnByFieldName(fieldName) ?? ColumnByName(fieldName);
+        /// <summary>The column with this field name.</summary>
+        public GridColumn this[string fieldName] => ColumnByFieldName(fieldName);
 
-        public GridColumn Add() => Add(new GridColumn());
         public GridColumn Add(GridColumn column) { List.Add(column); return column; }
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) List.Add(c); }
-        public GridColumn AddField(string fieldName) => Add(new GridColumn { FieldName = fieldName });
-        public GridColumn AddVisible(string fieldName) => AddVisible(fieldName, fieldName);
-        public GridColumn AddVisible(string fieldName, string caption)
-        {
-            var column = AddField(fieldName);
-            column.Caption = caption;
-            column.Visible = true;
-            return column;
-        }
-        public void Remove(GridColumn column) => List.Remove(column);
         public bool Contains(GridColumn column) => List.Contains(column);
-        public int IndexOf(GridColumn column) => List.IndexOf(column);
-        public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => string.Equals(c.FieldName, fieldName, StringComparison.OrdinalIgnoreCase));
-        public GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
+        internal GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => string.Equals(c.FieldName, fieldName, StringComparison.OrdinalIgnoreCase));
 
         protected override void OnInsertComplete(int index, object value)
         {
             ((GridColumn)value).View = view;
-            view.OnColumnChanged(null);
-        }
-
-        protected override void OnRemoveComplete(int index, object value)
-        {
-            ((GridColumn)value).View = null;
             view.OnColumnChanged(null);
         }
 

@@ -35,27 +35,12 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public bool IsVisible => gridControl != null && gridControl.MainView == this;
-
+        /// <summary>Raised with the mouse position (DXMouseEventArgs) when the grid is double-clicked.</summary>
         public event EventHandler DoubleClick;
-        public event EventHandler Click;
-        public event MouseEventHandler MouseDown;
-        public event MouseEventHandler MouseUp;
-        public event KeyEventHandler KeyDown;
 
         internal void RaiseDoubleClick(DXMouseEventArgs e) => DoubleClick?.Invoke(this, e);
-        internal void RaiseClick(EventArgs e) => Click?.Invoke(this, e);
-        internal void RaiseMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);
-        internal void RaiseMouseUp(MouseEventArgs e) => MouseUp?.Invoke(this, e);
-        internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
 
-        public virtual void RefreshData() => gridControl?.RefreshDataSource();
-        public void LayoutChanged() => gridControl?.Bind();
-        public void BeginUpdate() => gridControl?.BeginUpdate();
-        public void EndUpdate() => gridControl?.EndUpdate();
-        public void BeginDataUpdate() => BeginUpdate();
-        public void EndDataUpdate() => EndUpdate();
-        public void Focus() => gridControl?.Focus();
+        public void RefreshData() => gridControl?.RefreshDataSource();
     }
 
     public class ColumnView : BaseView
@@ -68,20 +53,17 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumnCollection Columns { get; }
         public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
         public ColumnViewOptionsSelection OptionsSelection { get; } = new ColumnViewOptionsSelection();
-        public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
-        public string ActiveFilterString { get; set; } = "";
 
-        internal bool AutoPopulate => OptionsBehavior.AutoPopulateColumns;
         internal bool IsEditable => OptionsBehavior.Editable && !OptionsBehavior.ReadOnly;
 
         /// <summary>The shown columns, in display order.</summary>
         public GridColumnReadOnlyCollection VisibleColumns => new GridColumnReadOnlyCollection(Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList());
 
         /// <summary>The rows of the data source as the grid lists them (a DataView for a DataTable).</summary>
-        public object DataSource => GridControl?.DataSource == null ? null : ListBindingHelper.GetList(GridControl.DataSource, GridControl.DataMember);
+        public object DataSource => GridControl?.DataSource == null ? null : ListBindingHelper.GetList(GridControl.DataSource);
 
         public int RowCount => GridControl?.Rows.Count ?? 0;
-        public int DataRowCount => RowCount;
+
         public int SelectedRowsCount => GetSelectedRows().Length;
 
         public int FocusedRowHandle
@@ -94,7 +76,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 var cell = grid.Rows[value].Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible);
                 if (cell == null) return;
                 grid.CurrentCell = cell;
-                if (!OptionsSelection.MultiSelect) { grid.ClearSelection(); grid.Rows[value].Selected = true; }
+                grid.ClearSelection();
+                grid.Rows[value].Selected = true;
             }
         }
 
@@ -109,14 +92,9 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public object FocusedValue => GetFocusedRowCellValue(FocusedColumn);
+        internal bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < RowCount;
 
-        public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < RowCount;
-        public bool IsDataRow(int rowHandle) => IsValidRowHandle(rowHandle);
         public int GetRowHandle(int listSourceRowIndex) => listSourceRowIndex;
-        public int GetDataSourceRowIndex(int rowHandle) => rowHandle;
-        public int GetVisibleIndex(int rowHandle) => rowHandle;
-        public int GetVisibleRowHandle(int rowVisibleIndex) => rowVisibleIndex;
 
         /// <summary>The bound item of a row (a DataRowView for a DataTable).</summary>
         public object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? GridControl.Rows[rowHandle].DataBoundItem : null;
@@ -139,48 +117,22 @@ namespace DevExpress.XtraGrid.Views.Base
             return cell == null || !IsValidRowHandle(rowHandle) ? null : GridControl.Rows[rowHandle].Cells[cell.Index].FormattedValue;
         }
 
-        public string GetRowCellDisplayText(int rowHandle, string fieldName) => GetRowCellDisplayText(rowHandle, Columns.ColumnByFieldName(fieldName));
-
-        public string GetRowCellDisplayText(int rowHandle, GridColumn column)
-        {
-            var value = GetRowCellValue(rowHandle, column);
-            return column?.ColumnEdit?.GetDisplayText(value) ?? column?.DisplayFormat.GetDisplayText(value) ?? value?.ToString() ?? "";
-        }
-
-        public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
-        public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(FocusedRowHandle, column);
-
-        public void SetRowCellValue(int rowHandle, string fieldName, object value) => SetField(GetRow(rowHandle), fieldName, value);
-        public void SetRowCellValue(int rowHandle, GridColumn column, object value) { if (column != null) SetRowCellValue(rowHandle, column.FieldName, value); }
-        public void SetFocusedRowCellValue(string fieldName, object value) => SetRowCellValue(FocusedRowHandle, fieldName, value);
-        public void SetFocusedRowCellValue(GridColumn column, object value) => SetRowCellValue(FocusedRowHandle, column, value);
-
         /// <summary>The selected rows; without a multi-row selection, the focused row.</summary>
         public int[] GetSelectedRows()
         {
             var grid = GridControl;
             if (grid == null) return new int[0];
             var rows = grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
-            if (rows.Length == 0 && grid.CurrentCell != null && !OptionsSelection.MultiSelect) rows = new[] { grid.CurrentCell.RowIndex };
+            if (rows.Length == 0 && grid.CurrentCell != null) rows = new[] { grid.CurrentCell.RowIndex };
             return rows;
         }
-
-        public void SelectRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.Rows[rowHandle].Selected = true; }
-        public void UnselectRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.Rows[rowHandle].Selected = false; }
-        public bool IsRowSelected(int rowHandle) => IsValidRowHandle(rowHandle) && GridControl.Rows[rowHandle].Selected;
-        public void ClearSelection() => GridControl?.ClearSelection();
-        public void SelectAll() => GridControl?.SelectAll();
-        public void MoveFirst() => FocusedRowHandle = 0;
-        public void MoveLast() => FocusedRowHandle = RowCount - 1;
-        public void MoveNext() => FocusedRowHandle = FocusedRowHandle + 1;
-        public void MovePrev() => FocusedRowHandle = FocusedRowHandle - 1;
 
         /// <summary>The first row from the start whose field equals the value, or InvalidRowHandle.</summary>
         public int LocateByValue(string fieldName, object value) => LocateByValue(0, fieldName, value);
 
         public int LocateByValue(int startRowHandle, GridColumn column, object value) => column == null ? GridControl.InvalidRowHandle : LocateByValue(startRowHandle, column.FieldName, value);
 
-        public int LocateByValue(int startRowHandle, string fieldName, object value)
+        private int LocateByValue(int startRowHandle, string fieldName, object value)
         {
             for (var i = Math.Max(0, startRowHandle); i < RowCount; i++)
                 if (ValuesEqual(GetRowCellValue(i, fieldName), value)) return i;
@@ -193,7 +145,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var row = GetRow(rowHandle);
             if (row == null) return;
             if (row is DataRowView view) view.Delete();
-            else if (ListBindingHelper.GetList(GridControl.DataSource, GridControl.DataMember) is IList list && !list.IsReadOnly && !list.IsFixedSize) list.Remove(row);
+            else if (ListBindingHelper.GetList(GridControl.DataSource) is IList list && !list.IsReadOnly && !list.IsFixedSize) list.Remove(row);
             RefreshData();
         }
 
@@ -203,22 +155,19 @@ namespace DevExpress.XtraGrid.Views.Base
             foreach (var row in rows)
             {
                 if (row is DataRowView view) view.Delete();
-                else if (ListBindingHelper.GetList(GridControl.DataSource, GridControl.DataMember) is IList list && !list.IsReadOnly && !list.IsFixedSize) list.Remove(row);
+                else if (ListBindingHelper.GetList(GridControl.DataSource) is IList list && !list.IsReadOnly && !list.IsFixedSize) list.Remove(row);
             }
             RefreshData();
         }
 
         public bool UpdateCurrentRow() => GridControl == null || GridControl.EndEdit();
-        public bool PostEditor() => GridControl == null || GridControl.CommitEdit(DataGridViewDataErrorContexts.Commit);
+
         public void ShowEditor() => GridControl?.BeginEdit(true);
-        public void HideEditor() => GridControl?.CancelEdit();
-        public void CloseEditor() => GridControl?.EndEdit();
-        public void ShowEditorByMouse() => ShowEditor();
 
         /// <summary>Makes a visible column for each field of the grid's data source.</summary>
         public void PopulateColumns() => PopulateColumns(GridControl?.DataSource);
 
-        public void PopulateColumns(object dataSource)
+        internal void PopulateColumns(object dataSource)
         {
             if (dataSource == null) return;
             GridControl?.BeginUpdate();
@@ -226,7 +175,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 Columns.Clear();
                 var index = 0;
-                foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(dataSource, GridControl?.DataMember ?? "")))
+                foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(dataSource)))
                 {
                     if (!OptionsBehavior.PopulateServiceColumns && IsServiceType(property.PropertyType)) continue;
                     Columns.Add(new GridColumn { FieldName = property.Name, Name = "col" + property.Name, VisibleIndex = index++ });
@@ -235,12 +184,10 @@ namespace DevExpress.XtraGrid.Views.Base
             finally { GridControl?.EndUpdate(); }
         }
 
-        public void ClearColumnsFilter() => ActiveFilterString = "";
-
         internal Type FieldType(GridColumn column)
         {
             if (GridControl?.DataSource == null) return null;
-            var property = ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(GridControl.DataSource, GridControl.DataMember)).Find(column.FieldName, true);
+            var property = ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(GridControl.DataSource)).Find(column.FieldName, true);
             var type = property?.PropertyType;
             return type == null ? null : Nullable.GetUnderlyingType(type) ?? type;
         }
@@ -249,36 +196,23 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void ApplyOptions(GridControl grid)
         {
-            grid.MultiSelect = OptionsSelection.MultiSelect;
             grid.ReadOnly = !IsEditable;
         }
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
         public event SelectionChangedEventHandler SelectionChanged;
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
-        public event CellValueChangedEventHandler CellValueChanged;
         public event EventHandler ColumnFilterChanged;
-        public event EventHandler DataSourceChanged;
 
         internal void RaiseFocusedRowChanged(int previous, int focused) => FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, focused));
         internal void RaiseSelectionChanged(int controllerRow) => SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, controllerRow));
         internal void RaiseCustomUnboundColumnData(CustomColumnDataEventArgs e) => CustomUnboundColumnData?.Invoke(this, e);
-        internal void RaiseCellValueChanged(CellValueChangedEventArgs e) => CellValueChanged?.Invoke(this, e);
 
         internal static object Field(object row, string fieldName)
         {
             if (row == null || string.IsNullOrEmpty(fieldName)) return null;
             if (row is DataRowView view) return view.Row.Table.Columns.Contains(fieldName) ? view[fieldName] : null;
             return TypeDescriptor.GetProperties(row).Find(fieldName, true)?.GetValue(row);
-        }
-
-        private void SetField(object row, string fieldName, object value)
-        {
-            if (row == null) return;
-            if (row is DataRowView view) view[fieldName] = value ?? DBNull.Value;
-            else TypeDescriptor.GetProperties(row).Find(fieldName, true)?.SetValue(row, value);
-            GridControl?.InvalidateRow(GridControl.CurrentCell?.RowIndex ?? 0);
-            GridControl?.Refresh();
         }
 
         private static bool ValuesEqual(object a, object b)
@@ -302,31 +236,14 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
         public bool PopulateServiceColumns { get; set; }
-        public bool AllowDeleteRows { get; set; } = true;
-        public bool AllowAddRows { get; set; }
-        public bool AutoSelectAllInEditor { get; set; } = true;
-        public bool ImmediateUpdateRowPosition { get; set; } = true;
-        public bool AllowIncrementalSearch { get; set; }
-        public EditorShowMode EditorShowMode { get; set; }
-    }
 
-    public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
+        public bool AutoSelectAllInEditor { get; set; } = true;
+    }
 
     public class ColumnViewOptionsSelection
     {
-        public bool MultiSelect { get; set; }
         public bool EnableAppearanceFocusedRow { get; set; } = true;
-        public bool EnableAppearanceFocusedCell { get; set; } = true;
-        public bool EnableAppearanceHideSelection { get; set; } = true;
-        public DevExpress.XtraGrid.Views.Grid.GridMultiSelectMode MultiSelectMode { get; set; }
-    }
-
-    public class ColumnViewOptionsFilter
-    {
-        public bool AllowFilterEditor { get; set; } = true;
-        public bool AllowColumnMRUFilterList { get; set; } = true;
     }
 
     public class FocusedRowChangedEventArgs : EventArgs
@@ -356,26 +273,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public int ListSourceRowIndex { get; }
         public object Value { get; set; }
         public bool IsGetData { get; }
-        public bool IsSetData => !IsGetData;
+
         public object Row { get; }
     }
 
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
-
-    public class CellValueChangedEventArgs : EventArgs
-    {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
-        {
-            RowHandle = rowHandle;
-            Column = column;
-            Value = value;
-        }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
-        public object Value { get; }
-    }
-
-    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
     /// <summary>Stand-in for DevExpress.XtraGrid.Views.Base.CustomDrawEventArgs: a grid part being painted.</summary>
     public class CustomDrawEventArgs : EventArgs
@@ -398,7 +300,6 @@ namespace DevExpress.Data
 {
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs() : this(CollectionChangeAction.Refresh, -1) { }
         public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow)
         {
             Action = action;
@@ -415,24 +316,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     using DevExpress.XtraGrid.Views.Base;
 
-    public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
-
     public class GridView : ColumnView
     {
         private int columnPanelRowHeight;
 
-        public GridView() { }
-        public GridView(GridControl grid) { GridControl = grid; }
-
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
-        public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
-        public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public GridViewPrintAppearances AppearancePrint { get; } = new GridViewPrintAppearances();
         public string GroupPanelText { get; set; } = "";
-        public string ViewCaption { get; set; } = "";
-        public int RowHeight { get; set; } = -1;
-        public int GroupCount => 0;
 
         /// <summary>The header row height; 0 lets the grid size it.</summary>
         public int ColumnPanelRowHeight
@@ -447,9 +338,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void BestFitColumns() => GridControl?.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
         public void ExpandAllGroups() { }
-        public void CollapseAllGroups() { }
-        public void ExpandMasterRow(int rowHandle) { }
-        public void MakeRowVisible(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.FirstDisplayedScrollingRowIndex = rowHandle; }
 
         public GridHitInfo CalcHitInfo(Point point)
         {
@@ -465,8 +353,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             return info;
         }
 
-        public GridHitInfo CalcHitInfo(int x, int y) => CalcHitInfo(new Point(x, y));
-
         /// <summary>The rows laid out on screen.</summary>
         public object GetViewInfo()
         {
@@ -481,17 +367,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             base.ApplyOptions(grid);
             grid.AutoSizeRowsMode = OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
-            grid.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
-            grid.RowHeadersVisible = OptionsView.ShowIndicator;
+            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             if (columnPanelRowHeight > 0) grid.ColumnHeadersHeight = columnPanelRowHeight;
         }
 
         public event RowCellStyleEventHandler RowCellStyle;
         public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
         public event FooterCellCustomDrawEventHandler CustomDrawFooterCell;
-        public event RowCellCustomDrawEventHandler CustomDrawCell;
         public event EventHandler RowHeightChanged;
-        public event RowClickEventHandler RowClick;
 
         internal void RaiseRowCellStyle(RowCellStyleEventArgs e) => RowCellStyle?.Invoke(this, e);
         internal void RaiseCustomDrawColumnHeader(ColumnHeaderCustomDrawEventArgs e) => CustomDrawColumnHeader?.Invoke(this, e);
@@ -500,69 +383,24 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsView
     {
-        public bool ShowGroupPanel { get; set; } = true;
-        public bool ShowIndicator { get; set; } = true;
-        public bool ShowFooter { get; set; }
-        public bool ShowAutoFilterRow { get; set; }
-        public bool ShowColumnHeaders { get; set; } = true;
-        public bool ColumnAutoWidth { get; set; } = true;
         public bool RowAutoHeight { get; set; }
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
-        public bool ShowHorizontalLines { get; set; } = true;
-        public bool ShowVerticalLines { get; set; } = true;
-        public NewItemRowPosition NewItemRowPosition { get; set; }
-    }
-
-    public enum NewItemRowPosition { None, Top, Bottom }
-
-    public class GridOptionsCustomization
-    {
-        public bool AllowFilter { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
-        public bool AllowColumnMoving { get; set; } = true;
-        public bool AllowColumnResizing { get; set; } = true;
-        public bool AllowQuickHideColumns { get; set; } = true;
-    }
-
-    public class GridOptionsPrint
-    {
-        public bool AutoWidth { get; set; } = true;
-        public bool PrintHeader { get; set; } = true;
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
-        public bool UsePrintStyles { get; set; }
     }
 
     public class GridViewAppearances
     {
         public AppearanceObject Row { get; } = new AppearanceObject();
-        public AppearanceObject EvenRow { get; } = new AppearanceObject();
-        public AppearanceObject OddRow { get; } = new AppearanceObject();
-        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
-        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-        public AppearanceObject GroupPanel { get; } = new AppearanceObject();
-        public AppearanceObject GroupRow { get; } = new AppearanceObject();
-        public AppearanceObject Empty { get; } = new AppearanceObject();
     }
 
     public class GridViewPrintAppearances
     {
-        public AppearanceObject Row { get; } = new AppearanceObject();
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject OddRow { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-        public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-        public AppearanceObject Lines { get; } = new AppearanceObject();
     }
 
     public class RowCellStyleEventArgs : EventArgs
     {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column, DataGridViewCellStyle style)
+        public RowCellStyleEventArgs(int rowHandle, GridColumn column)
         {
             RowHandle = rowHandle;
             Column = column;
@@ -571,7 +409,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int RowHandle { get; }
         public GridColumn Column { get; }
         public AppearanceObject Appearance { get; }
-        public string CellValue { get; set; }
     }
 
     public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
@@ -598,35 +435,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             RowHandle = rowHandle;
             Column = column;
         }
+
         public int RowHandle { get; }
         public GridColumn Column { get; }
     }
 
     public delegate void FooterCellCustomDrawEventHandler(object sender, FooterCellCustomDrawEventArgs e);
-
-    public class RowCellCustomDrawEventArgs : CustomDrawEventArgs
-    {
-        public RowCellCustomDrawEventArgs(Utils.Drawing.GraphicsCache cache, int rowHandle, GridColumn column, Rectangle bounds, AppearanceObject appearance)
-            : base(cache, bounds, appearance)
-        {
-            RowHandle = rowHandle;
-            Column = column;
-        }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
-        public object CellValue { get; set; }
-        public string DisplayText { get; set; }
-    }
-
-    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
-
-    public class RowClickEventArgs : DXMouseEventArgs
-    {
-        public RowClickEventArgs(DXMouseEventArgs e, int rowHandle) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; }
-        public int RowHandle { get; }
-    }
-
-    public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
 }
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
@@ -640,9 +454,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridHitTest HitTest { get; set; }
         public bool InRow => HitTest == GridHitTest.RowCell || HitTest == GridHitTest.Row || HitTest == GridHitTest.RowIndicator;
         public bool InRowCell => HitTest == GridHitTest.RowCell;
-        public bool InColumn => HitTest == GridHitTest.Column;
-        public bool InColumnPanel => HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnPanel;
-        public bool IsValid => true;
     }
 
     public class GridViewInfo

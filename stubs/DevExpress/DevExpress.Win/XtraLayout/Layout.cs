@@ -22,30 +22,19 @@ namespace DevExpress.XtraLayout.Utils
 
 namespace DevExpress.XtraLayout
 {
-    public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
-    public enum TextLocation { Default, Top, Left, Bottom, Right }
-    public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize, UseDefaultSettings }
-    public enum TextAlignModeGroup { UseParentOptions, AlignLocal, AlignWithChildren, AutoSize, CustomSize }
-
     public abstract class BaseLayoutItem : Component
     {
         private string text = "";
         private LayoutVisibility visibility;
+        private bool enabled = true;
 
         public string Name { get; set; } = "";
         public object Tag { get; set; }
         public string ToolTip { get; set; }
         public Image Image { get; set; }
-        private bool enabled = true;
-
         public bool Enabled { get => enabled; set { enabled = value; OnEnabledChanged(); } }
         public bool TextVisible { get; set; } = true;
-        public TextLocation TextLocation { get; set; }
         public Size MinSize { get; set; }
-        public Size MaxSize { get; set; }
-        public Size Size { get => Bounds.Size; set { } }
-        public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
-        public string CustomizationFormText { get; set; }
 
         public string Text { get => text; set { text = value ?? ""; Invalidate(); } }
 
@@ -69,9 +58,7 @@ namespace DevExpress.XtraLayout
 
         /// <summary>Where the item was last placed in its layout control.</summary>
         public Rectangle Bounds { get; internal set; }
-        public Point Location { get => Bounds.Location; set { } }
-        public int Width => Bounds.Width;
-        public int Height => Bounds.Height;
+        public Point Location => Bounds.Location;
 
         public LayoutControlGroup Parent { get; internal set; }
         internal LayoutControl OwnerControl { get; set; }
@@ -86,13 +73,6 @@ namespace DevExpress.XtraLayout
     {
         private Control control;
 
-        public LayoutControlItem() { }
-        public LayoutControlItem(LayoutControl layoutControl, Control control)
-        {
-            OwnerControl = layoutControl;
-            Control = control;
-        }
-
         public Control Control
         {
             get => control;
@@ -105,12 +85,6 @@ namespace DevExpress.XtraLayout
             }
         }
 
-        public SizeConstraintsType SizeConstraintsType { get; set; }
-        public Size TextSize { get; set; }
-        public int TextToControlDistance { get; set; } = 5;
-        public TextAlignModeItem TextAlignMode { get; set; }
-        public LayoutControlItemImageOptions ImageOptions { get; } = new LayoutControlItemImageOptions();
-
         protected override void OnVisibilityChanged()
         {
             if (control != null) control.Visible = Visible;
@@ -122,24 +96,9 @@ namespace DevExpress.XtraLayout
         }
     }
 
-    public class LayoutControlItemImageOptions
-    {
-        public Image Image { get; set; }
-        public int ImageIndex { get; set; } = -1;
-    }
-
     public class EmptySpaceItem : BaseLayoutItem
     {
         public EmptySpaceItem() { TextVisible = false; }
-        public EmptySpaceItem(LayoutControlGroup parent) : this() { parent?.AddItem(this); }
-    }
-
-    public class SimpleSeparator : BaseLayoutItem
-    {
-    }
-
-    public class SplitterItem : BaseLayoutItem
-    {
     }
 
     public class LayoutControlGroup : BaseLayoutItem
@@ -155,25 +114,7 @@ namespace DevExpress.XtraLayout
         public LayoutGroupItemCollection Items { get; }
         public bool GroupBordersVisible { get; set; } = true;
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
-        public bool AllowDrawBackground { get; set; } = true;
-        public bool ExpandButtonVisible { get; set; }
-        public bool Expanded { get; set; } = true;
-        public TextAlignModeGroup TextAlignMode { get; set; }
-        public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();
         public BaseButtonCollection CustomHeaderButtons { get; } = new BaseButtonCollection();
-        public LayoutControlGroup ParentTabbedGroup => null;
-
-        public int Count => Items.Count;
-
-        public LayoutControlItem AddItem() => (LayoutControlItem)AddItem(new LayoutControlItem());
-
-        public LayoutControlItem AddItem(string text, Control control)
-        {
-            var item = new LayoutControlItem { Text = text };
-            AddItem(item);
-            item.Control = control;
-            return item;
-        }
 
         public BaseLayoutItem AddItem(BaseLayoutItem item) => AddItem(item, null, InsertType.Bottom);
 
@@ -194,19 +135,6 @@ namespace DevExpress.XtraLayout
             return item;
         }
 
-        public LayoutControlGroup AddGroup() => AddGroup("");
-
-        public LayoutControlGroup AddGroup(string text)
-        {
-            var group = new LayoutControlGroup { Text = text };
-            AddItem(group);
-            return group;
-        }
-
-        public void Remove(BaseLayoutItem item) => Items.Remove(item);
-        public void BeginUpdate() { }
-        public void EndUpdate() => Owner?.PerformLayout();
-
         /// <summary>Items added without a place go in a row of their own, except that consecutive buttons share one.</summary>
         internal void AppendRow(BaseLayoutItem item)
         {
@@ -215,19 +143,7 @@ namespace DevExpress.XtraLayout
             else Rows.Add(new List<BaseLayoutItem> { item });
         }
 
-        internal void RemoveFromRows(BaseLayoutItem item)
-        {
-            foreach (var row in Rows) row.Remove(item);
-            Rows.RemoveAll(r => r.Count == 0);
-        }
-
         private static bool IsButton(BaseLayoutItem item) => item is LayoutControlItem i && i.Control is ButtonBase && !(i.Control is CheckBox || i.Control is RadioButton);
-    }
-
-    public class TabbedControlGroup : LayoutControlGroup
-    {
-        public LayoutControlGroup SelectedTabPage { get; set; }
-        public LayoutGroupItemCollection TabPages => Items;
     }
 
     public class LayoutGroupItemCollection : CollectionBase, IEnumerable<BaseLayoutItem>
@@ -238,13 +154,7 @@ namespace DevExpress.XtraLayout
         internal LayoutGroupItemCollection(LayoutControlGroup group) { this.group = group; }
 
         public BaseLayoutItem this[int index] => (BaseLayoutItem)List[index];
-        public int Add(BaseLayoutItem item) => List.Add(item);
         public void AddRange(BaseLayoutItem[] items) { foreach (var i in items) List.Add(i); }
-        public void Remove(BaseLayoutItem item) => List.Remove(item);
-        public bool Contains(BaseLayoutItem item) => List.Contains(item);
-        public int IndexOf(BaseLayoutItem item) => List.IndexOf(item);
-
-        public BaseLayoutItem FindByName(string name) => this.FirstOrDefault(i => i.Name == name);
 
         internal void AddWithoutRow(BaseLayoutItem item)
         {
@@ -259,14 +169,6 @@ namespace DevExpress.XtraLayout
             item.Parent = group;
             if (!placed) group.AppendRow(item);
             if (item is LayoutControlItem i && i.Control != null && group.Owner != null && i.Control.Parent != group.Owner) group.Owner.Controls.Add(i.Control);
-            group.Owner?.PerformLayout();
-        }
-
-        protected override void OnRemoveComplete(int index, object value)
-        {
-            var item = (BaseLayoutItem)value;
-            item.Parent = null;
-            group.RemoveFromRows(item);
             group.Owner?.PerformLayout();
         }
 
@@ -285,7 +187,6 @@ namespace DevExpress.XtraLayout
         private const int Spacing = 4;
         private const int CaptionHeight = 20;
         private LayoutControlGroup root;
-        private int updateCount;
         private bool placing;
         private readonly List<(Rectangle Bounds, string Text, bool Border)> painted = new List<(Rectangle, string, bool)>();
         private readonly Dictionary<Control, int> naturalHeights = new Dictionary<Control, int>();
@@ -314,33 +215,12 @@ namespace DevExpress.XtraLayout
             }
         }
 
-        public LayoutOptionsView OptionsView { get; } = new LayoutOptionsView();
-        public LayoutOptionsItemText OptionsItemText { get; } = new LayoutOptionsItemText();
-        public bool AllowCustomization { get; set; }
-        public List<BaseLayoutItem> HiddenItems { get; } = new List<BaseLayoutItem>();
-
-        /// <summary>Every item of the layout, groups included.</summary>
-        public ReadOnlyItemCollection Items => new ReadOnlyItemCollection(AllItems(root));
-
         public BaseLayoutItem GetItemByControl(Control control) => AllItems(root).OfType<LayoutControlItem>().FirstOrDefault(i => i.Control == control);
-
-        public LayoutControlItem AddItem(string text, Control control) => root.AddItem(text, control);
-        public LayoutControlGroup AddGroup(string text) => root.AddGroup(text);
-
-        public void BeginUpdate() => updateCount++;
-
-        public void EndUpdate()
-        {
-            if (updateCount > 0) updateCount--;
-            PerformLayout();
-        }
-
-        public void BestFit() => PerformLayout();
 
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
-            if (updateCount > 0 || root == null || placing) return;
+            if (root == null || placing) return;
             placing = true;
             try { PlaceAll(); }
             finally { placing = false; }
@@ -488,45 +368,16 @@ namespace DevExpress.XtraLayout
             var controlBounds = cell;
             if (HasLabel(i))
             {
-                var width = i.TextSize.Width > 0 ? i.TextSize.Width : labelWidth >= 0 ? labelWidth : TextRenderer.MeasureText(i.Text, Font).Width + 6;
-                if (i.TextLocation == TextLocation.Top)
-                {
-                    painted.Add((new Rectangle(cell.X, cell.Y, cell.Width, CaptionHeight), i.Text, false));
-                    controlBounds = new Rectangle(cell.X, cell.Y + CaptionHeight, cell.Width, Math.Max(0, cell.Height - CaptionHeight));
-                }
-                else
-                {
-                    var labelHeight = Math.Min(cell.Height, Math.Max(CaptionHeight, NaturalHeight(i.Control)));
-                    painted.Add((new Rectangle(cell.X, cell.Y, width, labelHeight), i.Text, false));
-                    controlBounds = new Rectangle(cell.X + width, cell.Y, Math.Max(0, cell.Width - width), cell.Height);
-                }
+                var width = labelWidth >= 0 ? labelWidth : TextRenderer.MeasureText(i.Text, Font).Width + 6;
+                var labelHeight = Math.Min(cell.Height, Math.Max(CaptionHeight, NaturalHeight(i.Control)));
+                painted.Add((new Rectangle(cell.X, cell.Y, width, labelHeight), i.Text, false));
+                controlBounds = new Rectangle(cell.X + width, cell.Y, Math.Max(0, cell.Width - width), cell.Height);
             }
             if (!Stretches(i)) controlBounds.Height = Math.Min(controlBounds.Height, Math.Max(NaturalHeight(i.Control), i.MinSize.Height));
             if (i.Control.Parent != this) Controls.Add(i.Control);
             i.Control.Bounds = controlBounds;
             i.Control.Visible = true;
         }
-    }
-
-    public class LayoutOptionsView
-    {
-        public bool UseDefaultDragAndDropRendering { get; set; } = true;
-        public bool AlwaysScrollActiveControlIntoView { get; set; } = true;
-        public bool AllowItemSkinning { get; set; } = true;
-    }
-
-    public class LayoutOptionsItemText
-    {
-        public int TextToControlDistance { get; set; } = 5;
-        public TextAlignModeGroup TextAlignMode { get; set; }
-    }
-
-    public class ReadOnlyItemCollection : ReadOnlyCollectionBase, IEnumerable<BaseLayoutItem>
-    {
-        internal ReadOnlyItemCollection(IEnumerable<BaseLayoutItem> items) { foreach (var i in items) InnerList.Add(i); }
-        public BaseLayoutItem this[int index] => (BaseLayoutItem)InnerList[index];
-        public new IEnumerator<BaseLayoutItem> GetEnumerator() => InnerList.Cast<BaseLayoutItem>().GetEnumerator();
-        IEnumerator<BaseLayoutItem> IEnumerable<BaseLayoutItem>.GetEnumerator() => GetEnumerator();
     }
 }
 
@@ -535,30 +386,23 @@ namespace DevExpress.XtraEditors.ButtonsPanelControl
     /// <summary>Stand-in for the header buttons of a layout group; kept as set, not drawn.</summary>
     public class GroupBoxButton
     {
-        public GroupBoxButton() { }
-        public GroupBoxButton(string caption) { Caption = caption; }
-        public string Caption { get => Properties.Caption; set => Properties.Caption = value; }
-        public object Tag { get; set; }
+        public string Caption { get; set; }
         public GroupBoxButtonImageOptions ImageOptions { get; } = new GroupBoxButtonImageOptions();
         public ButtonProperties Properties { get; } = new ButtonProperties();
     }
 
     public class GroupBoxButtonImageOptions
     {
-        public Image Image { get; set; }
         public int ImageIndex { get; set; } = -1;
     }
 
     public class ButtonProperties
     {
-        public string Caption { get; set; }
         public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
     public class BaseButtonCollection : List<GroupBoxButton>
     {
-        public void AddRange(GroupBoxButton[] buttons) => base.AddRange(buttons);
     }
 }

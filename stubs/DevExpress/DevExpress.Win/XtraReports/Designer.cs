@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress XtraReports WinForms parts (DevExpress.XtraReports.UserDesigner and
-// ReportPrintTool): the designer form is a form with the designer's six bars and a design panel that
-// holds the open report; no visual report editing is rebuilt.
+// ReportPrintTool): the designer form is a form with the designer's six bars and a design panel; no
+// visual report editing is rebuilt.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -10,19 +10,13 @@ using DevExpress.XtraReports.UI;
 
 namespace DevExpress.XtraReports.UserDesigner
 {
-    /// <summary>Holds the report a designer shows.</summary>
+    /// <summary>The panel a designer shows a report in.</summary>
     public class XRDesignPanel : Panel
     {
-        public XtraReport Report { get; private set; }
-        public string FileName { get; set; }
-        public void OpenReport(XtraReport report) => Report = report;
-        public void CloseReport() => Report = null;
     }
 
     public class XRDesignBarManager : BarManager
     {
-        public XRDesignBarManager() { }
-        public XRDesignBarManager(IContainer container) : base(container) { }
     }
 
     public class XRDesignFormExBase : XtraForm
@@ -42,10 +36,6 @@ namespace DevExpress.XtraReports.UserDesigner
         }
 
         public XRDesignBarManager BarManager { get; }
-        public XRDesignPanel DesignPanel => designPanels.Count > 0 ? designPanels[0] : null;
-        public XRDesignMdiController DesignMdiController { get; } = new XRDesignMdiController();
-
-        public void OpenReport(XtraReport report) => DesignPanel?.OpenReport(report);
 
         /// <summary>Removes the design panel at the index (a designer shows one panel per open report).</summary>
         public void RemoveDesignPanelAt(int index)
@@ -76,28 +66,15 @@ namespace DevExpress.XtraReports.UserDesigner
 
     public class XRDesignMdiController : Component
     {
-        public XRDesignMdiController() { }
-        public XRDesignMdiController(IContainer container) { container?.Add(this); }
-
-        public XRDesignPanel ActiveDesignPanel { get; private set; }
-        public Form Form { get; set; }
-
-        public XRDesignPanel OpenReport(XtraReport report)
-        {
-            ActiveDesignPanel = new XRDesignPanel();
-            ActiveDesignPanel.OpenReport(report);
-            return ActiveDesignPanel;
-        }
     }
 }
 
 namespace DevExpress.XtraReports.UI
 {
     /// <summary>Stand-in for DevExpress.XtraReports.UI.ReportPrintTool: holds the report to preview or print.</summary>
-    public class ReportPrintTool : System.IDisposable
+    public class ReportPrintTool
     {
         public ReportPrintTool(XtraReport report) { Report = report; }
         public XtraReport Report { get; }
-        public void Dispose() { }
     }
 }

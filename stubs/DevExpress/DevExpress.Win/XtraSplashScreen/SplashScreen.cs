@@ -23,16 +23,11 @@ namespace DevExpress.XtraSplashScreen
         public virtual void ProcessCommand(Enum cmd, object arg) { }
     }
 
-    public enum SplashFormStartPosition { Default, Manual }
-    public enum ParentFormState { Locked, Unlocked }
-
     public class SplashScreenManager : Component
     {
         private readonly Form parentForm;
         private readonly Type waitFormType;
         private Form form;
-
-        public SplashScreenManager() { }
 
         public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut)
         {
@@ -40,37 +35,25 @@ namespace DevExpress.XtraSplashScreen
             waitFormType = splashFormType;
         }
 
-        public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, bool throwExceptionIfAlreadyOpened)
-            : this(parentForm, splashFormType, useFadeIn, useFadeOut) { }
-
         /// <summary>The manager of the splash form shown last.</summary>
         public static SplashScreenManager Default { get; private set; }
 
-        public bool IsSplashFormVisible => form != null && !form.IsDisposed && form.Visible;
-        public Form SplashForm => form;
-        public Type ActiveSplashFormType => form?.GetType();
+        private bool IsSplashFormVisible => form != null && !form.IsDisposed && form.Visible;
 
-        public static void ShowForm(Type type) => ShowForm(null, type, true, true, false);
-        public static void ShowForm(Type type, bool useFadeIn, bool useFadeOut) => ShowForm(null, type, useFadeIn, useFadeOut, false);
-        public static void ShowForm(Form parentForm, Type type) => ShowForm(parentForm, type, true, true, false);
-        public static void ShowForm(Form parentForm, Type type, bool useFadeIn, bool useFadeOut) => ShowForm(parentForm, type, useFadeIn, useFadeOut, false);
-
-        public static void ShowForm(Form parentForm, Type type, bool useFadeIn, bool useFadeOut, bool throwExceptionIfAlreadyOpened)
+        /// <summary>Shows a form of the type (a SplashScreen or WaitForm), closing the one shown before.</summary>
+        public static void ShowForm(Type type)
         {
-            if (Default != null && Default.IsSplashFormVisible) Default.Close();
-            Default = new SplashScreenManager(parentForm, type, useFadeIn, useFadeOut);
+            Default?.Close();
+            Default = new SplashScreenManager(null, type, true, true);
             Default.Open(type);
         }
 
         public static void CloseForm() => Default?.Close();
-        public static void CloseForm(bool throwExceptionIfAlreadyClosed) => Default?.Close();
-        public static void CloseForm(bool throwExceptionIfAlreadyClosed, int closingDelay, Form parentForm) => Default?.Close();
 
         public void ShowWaitForm() => Open(waitFormType ?? typeof(WaitForm));
         public void CloseWaitForm() => Close();
 
         public void SetWaitFormCaption(string caption) => (form as WaitForm)?.SetCaption(caption);
-        public void SetWaitFormDescription(string description) => (form as WaitForm)?.SetDescription(description);
 
         /// <summary>Passes the command to the form shown (a SplashScreen or a WaitForm).</summary>
         public void SendCommand(Enum cmd, object arg)
@@ -123,7 +106,7 @@ namespace DevExpress.XtraWaitForm
         }
 
         public virtual void SetCaption(string caption) => panel.Caption = caption;
-        public virtual void SetDescription(string description) => panel.Description = description;
+
         public virtual void ProcessCommand(Enum cmd, object arg) { }
     }
 
@@ -135,16 +118,14 @@ namespace DevExpress.XtraWaitForm
 
         public string Caption { get => caption; set { caption = value ?? ""; Invalidate(); } }
         public string Description { get => description; set { description = value ?? ""; Invalidate(); } }
-        public bool ShowCaption { get; set; } = true;
-        public bool ShowDescription { get; set; } = true;
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             using (var bold = new Font(Font, FontStyle.Bold))
             {
-                if (ShowCaption) TextRenderer.DrawText(e.Graphics, caption, bold, new Point(12, 12), ForeColor);
-                if (ShowDescription) TextRenderer.DrawText(e.Graphics, description, Font, new Point(12, 36), ForeColor);
+                TextRenderer.DrawText(e.Graphics, caption, bold, new Point(12, 12), ForeColor);
+                TextRenderer.DrawText(e.Graphics, description, Font, new Point(12, 36), ForeColor);
             }
         }
     }

@@ -31,12 +31,13 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeNode TreeNode { get; }
         internal object DataRecord { get; set; }
 
+        internal TreeList TreeList { get; }
+        internal TreeListNodes Owner => ParentNode?.Nodes ?? TreeList?.Nodes;
+
         public int Id { get; }
-        public TreeList TreeList { get; }
         public object Tag { get; set; }
         public TreeListNodes Nodes { get; }
         public TreeListNode ParentNode { get; internal set; }
-        public TreeListNodes Owner => ParentNode?.Nodes ?? TreeList?.Nodes;
 
         public object this[object columnID] { get => GetValue(columnID); set => SetValue(columnID, value); }
 
@@ -64,9 +65,8 @@ namespace DevExpress.XtraTreeList.Nodes
         public int Level => ParentNode == null ? 0 : ParentNode.Level + 1;
         public bool HasChildren => Nodes.Count > 0;
         public TreeListNode FirstNode => Nodes.FirstNode;
-        public TreeListNode LastNode => Nodes.LastNode;
+
         public TreeListNode NextNode { get { var i = Owner?.IndexOf(this) ?? -1; return i >= 0 && i + 1 < Owner.Count ? Owner[i + 1] : null; } }
-        public TreeListNode PrevNode { get { var i = Owner?.IndexOf(this) ?? -1; return i > 0 ? Owner[i - 1] : null; } }
 
         /// <summary>The next node in display order, skipping hidden nodes and the children of collapsed ones.</summary>
         public TreeListNode NextVisibleNode
@@ -116,8 +116,6 @@ namespace DevExpress.XtraTreeList.Nodes
             set { if (value && TreeList != null) TreeList.FocusedNode = this; }
         }
 
-        public bool Focused => Selected;
-
         /// <summary>A hidden node is taken out of the tree view and put back where it was when shown again.</summary>
         public bool Visible
         {
@@ -147,7 +145,6 @@ namespace DevExpress.XtraTreeList.Nodes
         }
 
         private int stateImageIndex = -1;
-        public int SelectImageIndex { get; set; } = -1;
 
         public int ImageIndex
         {
@@ -168,16 +165,15 @@ namespace DevExpress.XtraTreeList.Nodes
             TreeNode.SelectedImageIndex = index;
         }
 
-        public void CheckAll() => SetCheckAll(CheckState.Checked);
-        public void UncheckAll() => SetCheckAll(CheckState.Unchecked);
-
-        private void SetCheckAll(CheckState state)
+        /// <summary>Checks the node and all nodes under it.</summary>
+        public void CheckAll()
         {
-            CheckState = state;
-            foreach (var child in Nodes) child.SetCheckAll(state);
+            Checked = true;
+            foreach (var child in Nodes) child.CheckAll();
         }
 
         public void ExpandAll() => TreeNode.ExpandAll();
+
         public void Remove() => Owner?.Remove(this);
 
         /// <summary>The node text: its visible column values in display order, or its first value.</summary>
@@ -214,18 +210,21 @@ namespace DevExpress.XtraTreeList.Nodes
             ParentNode = parentNode;
         }
 
-        public TreeListNode ParentNode { get; }
-        public TreeList TreeList => treeList;
+        internal TreeListNode ParentNode { get; }
         public int Count => nodes.Count;
         public TreeListNode this[int index] => nodes[index];
         public TreeListNode FirstNode => nodes.Count > 0 ? nodes[0] : null;
-        public TreeListNode LastNode => nodes.Count > 0 ? nodes[nodes.Count - 1] : null;
-        public object Tag { get; set; }
 
         public int IndexOf(TreeListNode node) => nodes.IndexOf(node);
-        public bool Contains(TreeListNode node) => nodes.Contains(node);
 
-        public TreeListNode Add(object nodeData) => treeList.AppendNode(nodeData, ParentNode);
+        /// <summary>Appends a node for the data; a node taken out of its parent's nodes is put back here instead.</summary>
+        public TreeListNode Add(object nodeData)
+        {
+            if (!(nodeData is TreeListNode node) || node.TreeList != treeList || node.ParentNode != null || treeList.Nodes.nodes.Contains(node))
+                return treeList.AppendNode(nodeData, ParentNode);
+            Attach(node);
+            return node;
+        }
 
         internal void Attach(TreeListNode node)
         {
@@ -269,16 +268,8 @@ namespace DevExpress.XtraTreeList.Columns
         public string Caption { get => caption ?? FieldName; set => caption = value; }
         public string CustomizationCaption { get; set; }
         public int Width { get; set; }
-        public int MinWidth { get; set; }
-        public object Tag { get; set; }
-        public FormatInfo Format { get; } = new FormatInfo();
+
         public TreeListOptionsColumn OptionsColumn { get; } = new TreeListOptionsColumn();
-        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
-        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
-        public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
-        public DevExpress.Data.ColumnSortOrder SortOrder { get; set; }
-        public int AbsoluteIndex => TreeList?.Columns.IndexOf(this) ?? -1;
 
         public bool Visible
         {
@@ -303,8 +294,6 @@ namespace DevExpress.XtraTreeList.Columns
             }
         }
 
-        public void BestFit() { }
-
         private void Changed() => TreeList?.OnColumnsChanged();
 
         public override string ToString() => Caption;
@@ -314,12 +303,8 @@ namespace DevExpress.XtraTreeList.Columns
     {
         public bool AllowEdit { get; set; } = true;
         public bool AllowSort { get; set; } = true;
-        public bool AllowFocus { get; set; } = true;
-        public bool AllowMove { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
+
         public bool ReadOnly { get; set; }
-        public bool FixedWidth { get; set; }
-        public bool ShowInCustomizationForm { get; set; } = true;
     }
 
     public class TreeListColumnCollection : IEnumerable<TreeListColumn>
@@ -335,8 +320,6 @@ namespace DevExpress.XtraTreeList.Columns
 
         internal IEnumerable<TreeListColumn> VisibleColumns => columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex);
 
-        public TreeListColumn Add() => Add(new TreeListColumn());
-
         public TreeListColumn Add(TreeListColumn column)
         {
             column.TreeList = treeList;
@@ -346,14 +329,6 @@ namespace DevExpress.XtraTreeList.Columns
         }
 
         public void AddRange(TreeListColumn[] range) { foreach (var c in range) Add(c); }
-        public TreeListColumn AddField(string fieldName) => Add(new TreeListColumn { FieldName = fieldName });
-
-        public TreeListColumn AddVisible(string fieldName)
-        {
-            var column = AddField(fieldName);
-            column.Visible = true;
-            return column;
-        }
 
         public void Remove(TreeListColumn column)
         {
@@ -369,10 +344,7 @@ namespace DevExpress.XtraTreeList.Columns
             treeList.OnColumnsChanged();
         }
 
-        public int IndexOf(TreeListColumn column) => columns.IndexOf(column);
-        public bool Contains(TreeListColumn column) => columns.Contains(column);
         public TreeListColumn ColumnByFieldName(string fieldName) => columns.FirstOrDefault(c => string.Equals(c.FieldName, fieldName, StringComparison.OrdinalIgnoreCase));
-        public TreeListColumn ColumnByName(string name) => columns.FirstOrDefault(c => c.Name == name);
 
         public IEnumerator<TreeListColumn> GetEnumerator() => columns.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -384,13 +356,8 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsBehavior
     {
         public bool Editable { get; set; } = true;
-        public bool ReadOnly { get; set; }
         public bool PopulateServiceColumns { get; set; }
         public bool AutoSelectAllInEditor { get; set; } = true;
-        public bool AllowRecursiveNodeChecking { get; set; }
-        public bool AllowIndeterminateCheckState { get; set; }
-        public bool EnableFiltering { get; set; }
-        public bool ImmediateEditor { get; set; } = true;
     }
 
     public class TreeListOptionsView
@@ -401,36 +368,17 @@ namespace DevExpress.XtraTreeList
         internal TreeListOptionsView(TreeList treeList) { this.treeList = treeList; }
 
         public bool ShowCheckBoxes { get => showCheckBoxes; set { showCheckBoxes = value; treeList.ApplyOptions(); } }
-        public bool ShowColumns { get; set; } = true;
-        public bool ShowIndicator { get; set; } = true;
-        public bool ShowHorzLines { get; set; } = true;
-        public bool ShowVertLines { get; set; } = true;
-        public bool ShowRoot { get => treeList.ShowRootLines; set => treeList.ShowRootLines = value; }
-        public bool ShowButtons { get => treeList.ShowPlusMinus; set => treeList.ShowPlusMinus = value; }
-        public bool ShowFocusedFrame { get; set; } = true;
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
-        public bool AutoWidth { get; set; } = true;
     }
 
     public class TreeListOptionsSelection
     {
         public bool EnableAppearanceFocusedRow { get; set; } = true;
-        public bool EnableAppearanceFocusedCell { get; set; } = true;
-        public bool MultiSelect { get; set; }
-        public bool InvertSelection { get; set; }
     }
 
     public class TreeListAppearanceCollection
     {
-        public AppearanceObject Row { get; } = new AppearanceObject();
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
-        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
-        public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-        public AppearanceObject EvenRow { get; } = new AppearanceObject();
-        public AppearanceObject OddRow { get; } = new AppearanceObject();
+
         public int ImageIndent { get; set; }
     }
 
@@ -457,8 +405,6 @@ namespace DevExpress.XtraTreeList
         public TreeListNode Node { get; }
     }
 
-    public delegate void NodeEventHandler(object sender, NodeEventArgs e);
-
     public class GetStateImageEventArgs : NodeEventArgs
     {
         public GetStateImageEventArgs(TreeListNode node) : base(node) { }
@@ -466,12 +412,4 @@ namespace DevExpress.XtraTreeList
     }
 
     public delegate void GetStateImageEventHandler(object sender, GetStateImageEventArgs e);
-
-    public class FocusedNodeChangedEventArgs : NodeEventArgs
-    {
-        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node) : base(node) { OldNode = oldNode; }
-        public TreeListNode OldNode { get; }
-    }
-
-    public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
 }

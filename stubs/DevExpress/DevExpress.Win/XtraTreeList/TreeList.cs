@@ -47,7 +47,7 @@ namespace DevExpress.XtraTreeList
         public string KeyFieldName { get; set; } = "ID";
         public string ParentFieldName { get; set; } = "ParentID";
         public string CheckBoxFieldName { get; set; } = "";
-        public object RootValue { get; set; } = 0;
+
         public bool UseEmbeddedNavigator { get; set; }
         public TreeListColumn FocusedColumn { get; set; }
 
@@ -61,8 +61,6 @@ namespace DevExpress.XtraTreeList
                 ImageList = value is ImageCollection images ? images.List : value as ImageList;
             }
         }
-
-        public object SelectImageList { get; set; }
 
         /// <summary>Rows shown as nodes: KeyFieldName identifies a row, ParentFieldName names its parent's key.</summary>
         public object DataSource
@@ -81,13 +79,8 @@ namespace DevExpress.XtraTreeList
             get => focusedNode;
             set
             {
-                if (focusedNode == value) return;
-                var old = focusedNode;
                 focusedNode = value;
-                syncing = true;
-                try { SelectedNode = value?.TreeNode.TreeView == this ? value.TreeNode : null; }
-                finally { syncing = false; }
-                FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, value));
+                Quietly(() => SelectedNode = value?.TreeNode.TreeView == this ? value.TreeNode : null);
             }
         }
 
@@ -97,12 +90,8 @@ namespace DevExpress.XtraTreeList
         public int AllNodesCount => GetNodeList().Count;
 
         public event GetStateImageEventHandler GetStateImage;
-        public event FocusedNodeChangedEventHandler FocusedNodeChanged;
-        public event NodeEventHandler AfterCheckNode;
 
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode) => AppendNode(nodeData, parentNode, null);
-
-        public TreeListNode AppendNode(object nodeData, int parentNodeId) => AppendNode(nodeData, FindNodeByID(parentNodeId));
 
         /// <summary>Adds a node under the parent (a root node for null); nodeData is an array of column values or a row.</summary>
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode, object tag)
@@ -152,9 +141,7 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>Moves the node under the destination (to the roots for null).</summary>
-        public bool MoveNode(TreeListNode sourceNode, TreeListNode destinationNode) => MoveNode(sourceNode, destinationNode, false);
-
-        public bool MoveNode(TreeListNode sourceNode, TreeListNode destinationNode, bool modifySource)
+        public bool MoveNode(TreeListNode sourceNode, TreeListNode destinationNode)
         {
             if (sourceNode == null || sourceNode == destinationNode) return false;
             for (var p = destinationNode; p != null; p = p.ParentNode) if (p == sourceNode) return false;
@@ -175,8 +162,6 @@ namespace DevExpress.XtraTreeList
         public List<TreeListNode> GetAllCheckedNodes() => GetNodeList().Where(n => n.Checked).ToList();
 
         public TreeListNode FindNodeByFieldValue(string fieldName, object cellValue) => GetNodeList().FirstOrDefault(n => ValuesEqual(n.GetValue(fieldName), cellValue));
-        public TreeListNode FindNodeByKeyID(object keyID) => FindNodeByFieldValue(KeyFieldName, keyID);
-        public TreeListNode FindNodeByID(int nodeID) => GetNodeList().FirstOrDefault(n => n.Id == nodeID);
 
         public TreeListNode GetNodeByVisibleIndex(int visibleIndex)
         {
@@ -192,8 +177,8 @@ namespace DevExpress.XtraTreeList
         /// <summary>The node's indent in pixels (its level times the tree indent).</summary>
         public int GetNodeIndent(TreeListNode node) => node == null ? 0 : node.Level * Indent;
 
-        /// <summary>The row a node stands for (a DataRowView for a DataTable); null for unbound nodes.</summary>
-        public object GetDataRecordByNode(TreeListNode node) => node?.DataRecord;
+        /// <summary>The row a node stands for (a DataRowView for a DataTable); for an appended node, the tag it was given.</summary>
+        public object GetDataRecordByNode(TreeListNode node) => node?.DataRecord ?? node?.Tag;
 
         public TreeListHitInfo CalcHitInfo(Point point)
         {
@@ -233,20 +218,11 @@ namespace DevExpress.XtraTreeList
 
         public void MoveNextVisible() => FocusedNode = FocusedNode?.NextVisibleNode;
 
-        public void MovePrevVisible()
-        {
-            var visible = VisibleNodes().ToList();
-            var index = visible.IndexOf(FocusedNode);
-            if (index > 0) FocusedNode = visible[index - 1];
-        }
-
-        public void BestFitColumns() { }
         public void BestFitRows() { }
         public void ShowEditor() => SelectedNode?.BeginEdit();
         public void CloseEditor() => SelectedNode?.EndEdit(false);
-        public void HideEditor() => SelectedNode?.EndEdit(true);
+
         public bool DoValidate() => true;
-        public void PostEditor() { }
 
         public void RefreshNode(TreeListNode node)
         {
@@ -288,7 +264,7 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>Makes a visible column for each field of the data source, the key and parent fields left out unless PopulateServiceColumns.</summary>
-        public void PopulateColumns()
+        private void PopulateColumns()
         {
             Columns.Clear();
             var index = 0;
@@ -329,7 +305,6 @@ namespace DevExpress.XtraTreeList
             if (syncing || !(e.Node?.Tag is TreeListNode node)) return;
             node.CheckStateFromView(e.Node.Checked);
             RaiseGetStateImage(node);
-            AfterCheckNode?.Invoke(this, new NodeEventArgs(node));
         }
 
         protected override void OnAfterExpand(TreeViewEventArgs e)
