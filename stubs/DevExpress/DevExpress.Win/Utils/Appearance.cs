@@ -1,6 +1,6 @@
-// Stand-in for DevExpress.Utils.AppearanceObject and its text options (DevExpress WinForms): the colours
-// and font a control, a grid part or a layout item is drawn with. Controls copy these onto their own
-// WinForms properties where they have one.
+// Stand-in for DevExpress.Utils.AppearanceObject, ImageCollection, DXMouseEventArgs and the drawing
+// arguments of custom-draw events (DevExpress WinForms). Appearances are kept as set; the grid's
+// RowCellStyle and header drawing pass theirs to the DataGridView.
 using System.Drawing;
 
 namespace DevExpress.Utils

@@ -369,7 +369,7 @@ namespace DevExpress.XtraLayout
             if (HasLabel(i))
             {
                 var width = labelWidth >= 0 ? labelWidth : TextRenderer.MeasureText(i.Text, Font).Width + 6;
-                var labelHeight = Math.Min(cell.Height, Math.Max(CaptionHeight, NaturalHeight(i.Control)));
+                var labelHeight = Stretches(i) ? CaptionHeight : Math.Min(cell.Height, Math.Max(CaptionHeight, NaturalHeight(i.Control)));
                 painted.Add((new Rectangle(cell.X, cell.Y, width, labelHeight), i.Text, false));
                 controlBounds = new Rectangle(cell.X + width, cell.Y, Math.Max(0, cell.Width - width), cell.Height);
             }

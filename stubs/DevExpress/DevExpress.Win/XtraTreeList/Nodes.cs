@@ -231,7 +231,7 @@ namespace DevExpress.XtraTreeList.Nodes
             nodes.Add(node);
             node.ParentNode = ParentNode;
             var target = ParentNode?.TreeNode.Nodes ?? treeList.TreeNodes;
-            treeList.Quietly(() => target.Add(node.TreeNode));
+            if (node.Visible) treeList.Quietly(() => target.Add(node.TreeNode));
         }
 
         public void Remove(TreeListNode node)
