@@ -66,6 +66,20 @@ namespace DevExpress.Web
         }
     }
 
+    /// <summary>Reads ValueType="System.Int32" in markup as the named type.</summary>
+    public class ValueTypeConverter : TypeConverter
+    {
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+        {
+            return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+        }
+
+        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+        {
+            return value is string name ? Type.GetType(name, true, true) : base.ConvertFrom(context, culture, value);
+        }
+    }
+
     public class ListEditItem
     {
         public ListEditItem()
@@ -360,6 +374,19 @@ namespace DevExpress.Web
             }
         }
 
+        /// <summary>The check state as a value: true, false, or null when indeterminate.</summary>
+        public object Value
+        {
+            get { return CheckState == CheckState.Indeterminate ? (object)null : Checked; }
+            set
+            {
+                if (value == null && AllowGrayed)
+                    CheckState = CheckState.Indeterminate;
+                else
+                    Checked = value != null && System.Convert.ToBoolean(value, CultureInfo.InvariantCulture);
+            }
+        }
+
         public override bool Checked
         {
             get { return base.Checked; }
@@ -398,6 +425,52 @@ namespace DevExpress.Web
         {
             get { return string.IsNullOrEmpty(Text) ? null : Text; }
             set { Text = System.Convert.ToString(value, CultureInfo.CurrentCulture); }
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            ClientScript.Register(this, ClientInstanceName, ClientID);
+        }
+
+        /// <summary>The HTML input type of the date, time and number editors; null for a text box.</summary>
+        internal virtual string InputType => null;
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            if (InputType == null)
+            {
+                base.Render(writer);
+                return;
+            }
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, InputType);
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, Text ?? string.Empty);
+            if (!string.IsNullOrEmpty(CssClass))
+                writer.AddAttribute(HtmlTextWriterAttribute.Class, CssClass);
+            if (!string.IsNullOrEmpty(ToolTip))
+                writer.AddAttribute(HtmlTextWriterAttribute.Title, ToolTip);
+            if (!IsEnabled)
+                writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
+            if (ReadOnly)
+                writer.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
+            if (!string.IsNullOrEmpty(NullText))
+                writer.AddAttribute("placeholder", NullText);
+            if (!ClientVisible)
+                writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+            foreach (string key in Style.Keys)
+                writer.AddStyleAttribute(key, Style[key]);
+            foreach (string key in Attributes.Keys)
+                writer.AddAttribute(key, Attributes[key]);
+            AddInputAttributes(writer);
+            ClientSideEvents.AddAttributes(writer);
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+        }
+
+        internal virtual void AddInputAttributes(HtmlTextWriter writer)
+        {
         }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
@@ -455,14 +528,14 @@ namespace DevExpress.Web
             set { Date = value == null ? DateTime.MinValue : System.Convert.ToDateTime(value, CultureInfo.CurrentCulture); }
         }
 
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        internal override string InputType => "date";
+
+        internal override void AddInputAttributes(HtmlTextWriter writer)
         {
-            writer.AddAttribute("type", "date");
             if (MaxDate != DateTime.MaxValue)
                 writer.AddAttribute("max", MaxDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
             if (MinDate != DateTime.MinValue)
                 writer.AddAttribute("min", MinDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            base.AddAttributesToRender(writer);
         }
     }
 
@@ -493,11 +566,7 @@ namespace DevExpress.Web
             set { DateTime = value == null ? System.DateTime.MinValue : System.Convert.ToDateTime(value, CultureInfo.CurrentCulture); }
         }
 
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
-        {
-            writer.AddAttribute("type", "time");
-            base.AddAttributesToRender(writer);
-        }
+        internal override string InputType => "time";
     }
 
     /// <summary>A number input; Value is a decimal, null when empty.</summary>
@@ -525,22 +594,23 @@ namespace DevExpress.Web
             set { Text = value == null ? string.Empty : System.Convert.ToDecimal(value, CultureInfo.CurrentCulture).ToString(CultureInfo.InvariantCulture); }
         }
 
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        internal override string InputType => "number";
+
+        internal override void AddInputAttributes(HtmlTextWriter writer)
         {
-            writer.AddAttribute("type", "number");
             writer.AddAttribute("step", Increment.ToString(CultureInfo.InvariantCulture));
             if (MinValue != 0m || MaxValue != 0m)
             {
                 writer.AddAttribute("min", MinValue.ToString(CultureInfo.InvariantCulture));
                 writer.AddAttribute("max", MaxValue.ToString(CultureInfo.InvariantCulture));
             }
-            base.AddAttributesToRender(writer);
         }
     }
 
     /// <summary>A text box with a drop-down panel holding DropDownWindowTemplate's controls.</summary>
     [ParseChildren(true)]
     [PersistChildren(false)]
+    [ControlBuilder(typeof(ControlBuilder))]
     public class ASPxDropDownEdit : ASPxTextEdit, INamingContainer
     {
         private readonly Panel _dropDown = new Panel();
@@ -548,6 +618,11 @@ namespace DevExpress.Web
         [TemplateContainer(typeof(ASPxDropDownEdit))]
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public ITemplate DropDownWindowTemplate { get; set; }
+
+        protected override ControlCollection CreateControlCollection()
+        {
+            return new ControlCollection(this);
+        }
 
         protected override void CreateChildControls()
         {
@@ -579,7 +654,9 @@ namespace DevExpress.Web
     }
 
     /// <summary>A select box over DevExpress list items; the selected item's value is posted.</summary>
-    public class ASPxComboBox : DropDownList, ASPxEditBase
+    // Items replaces the list control's own items (of another type), so markup declares no items.
+    [ParseChildren(true)]
+    public class ASPxComboBox : DropDownList, ASPxEditBase, IPostBackEventHandler
     {
         private readonly ListEditState _state = new ListEditState();
         private string _text;
@@ -591,6 +668,7 @@ namespace DevExpress.Web
         public string TextField { get; set; }
         public string ValueField { get; set; }
         public string ImageUrlField { get; set; }
+        [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
         public string NullText { get; set; }
         public bool ReadOnly { get; set; }
@@ -659,9 +737,16 @@ namespace DevExpress.Web
             return changed;
         }
 
-        internal void RaiseCallback(string parameter)
+        protected override void OnPreRender(EventArgs e)
         {
-            Callback?.Invoke(this, new CallbackEventArgsBase(parameter));
+            base.OnPreRender(e);
+            ClientScript.Register(this, ClientInstanceName, ClientID);
+        }
+
+        /// <summary>The client's PerformCallback(parameter) posts back here and raises Callback.</summary>
+        void IPostBackEventHandler.RaisePostBackEvent(string eventArgument)
+        {
+            Callback?.Invoke(this, new CallbackEventArgsBase(eventArgument));
         }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
@@ -696,6 +781,8 @@ namespace DevExpress.Web
     }
 
     /// <summary>A multi-select list over DevExpress list items.</summary>
+    // Items replaces the list control's own items (of another type), so markup declares no items.
+    [ParseChildren(true)]
     public class ASPxListBox : ListBox
     {
         private readonly ListEditState _state = new ListEditState();
@@ -712,6 +799,7 @@ namespace DevExpress.Web
         public string TextField { get; set; }
         public string ValueField { get; set; }
         public string ImageUrlField { get; set; }
+        [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
 
         public List<ListEditItem> SelectedItems => Items.Where(i => i.Selected).ToList();
@@ -792,6 +880,8 @@ namespace DevExpress.Web
     }
 
     /// <summary>A check box per DevExpress list item, all posted under the control's name.</summary>
+    // Items replaces the list control's own items (of another type), so markup declares no items.
+    [ParseChildren(true)]
     public class ASPxCheckBoxList : CheckBoxList
     {
         private readonly ListEditState _state = new ListEditState();
@@ -799,6 +889,7 @@ namespace DevExpress.Web
         public new ListEditItemCollection Items => _state.Items;
         public string TextField { get; set; }
         public string ValueField { get; set; }
+        [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
         public List<ListEditItem> SelectedItems => Items.Where(i => i.Selected).ToList();
         public List<object> SelectedValues => SelectedItems.Select(i => ListEditState.ToValueType(i.Value, ValueType)).ToList();
@@ -850,6 +941,8 @@ namespace DevExpress.Web
     }
 
     /// <summary>A radio button per DevExpress list item.</summary>
+    // Items replaces the list control's own items (of another type), so markup declares no items.
+    [ParseChildren(true)]
     public class ASPxRadioButtonList : RadioButtonList
     {
         private readonly ListEditState _state = new ListEditState();
@@ -857,6 +950,7 @@ namespace DevExpress.Web
         public new ListEditItemCollection Items => _state.Items;
         public string TextField { get; set; }
         public string ValueField { get; set; }
+        [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
         public ClientSideEvents ClientSideEvents { get; } = new ClientSideEvents();
 
@@ -983,6 +1077,13 @@ namespace DevExpress.Web
 
         public void SaveAs(string fileName)
         {
+            SaveAs(fileName, true);
+        }
+
+        public void SaveAs(string fileName, bool allowOverwrite)
+        {
+            if (!allowOverwrite && File.Exists(fileName))
+                throw new IOException("The file " + fileName + " already exists.");
             File.WriteAllBytes(fileName, FileBytes);
         }
     }
