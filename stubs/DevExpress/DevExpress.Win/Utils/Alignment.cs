@@ -1,0 +1,6 @@
+// Stand-in for DevExpress.Utils.HorzAlignment (DevExpress WinForms): the text alignment of an
+// appearance.
+namespace DevExpress.Utils
+{
+    public enum HorzAlignment { Default, Near, Center, Far }
+}
