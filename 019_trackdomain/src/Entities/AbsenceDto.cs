@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("Absences")]
+    public class AbsenceDto
+    {
+        [Key]
+        public Guid IdAbsences { get; set; }
+        public bool Approved { get; set; }
+        public bool ApprovedBySuperior { get; set; }
+        public string Comments { get; set; }
+        public DateTime DateOfProccess { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public DateTime EndDate { get; set; }
+        public DateTime EndDay { get; set; }
+        public int Hours { get; set; }
+        public Guid IdEmployees { get; set; }
+        public bool IsNew { get; set; }
+        public string Justify { get; set; }
+        public int Minutes { get; set; }
+        public int NumberDays { get; set; }
+        public Guid Reason { get; set; }
+        public bool SetBySoftware { get; set; }
+        public DateTime StartDate { get; set; }
+        public DateTime StartDay { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace track.domain.Entities
+{
+    public enum AbsenceStatus
+    {
+        Accepted,
+        Approved
+    }
+}

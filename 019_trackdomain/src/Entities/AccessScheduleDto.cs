@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("AccessSchedule")]
+    public class AccessScheduleDto
+    {
+        [Key]
+        public Guid IdAccessSchedule { get; set; }
+        public DateTime Code { get; set; }
+        public string Description { get; set; }
+        public bool Enable { get; set; }
+        public Guid IdAccessSchedules { get; set; }
+        public DateTime Name { get; set; }
+        public DateTime Start { get; set; }
+        public DateTime Stop { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("AiEmployeeAllowedSchedule")]
+    public class AiEmployeeAllowedScheduleDto
+    {
+        [Key]
+        public Guid IdAiEmployeeAllowedSchedule { get; set; }
+        public DateTime EndDate { get; set; }
+        public Guid Id { get; set; }
+        public Guid IdEmployee { get; set; }
+        public Guid IdSchedule { get; set; }
+        public bool IsBaseSchedule { get; set; }
+        public DateTime StartDate { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("AiSchedule")]
+    public class AiScheduleDto
+    {
+        [Key]
+        public Guid IdAiSchedule { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public DateTime Date { get; set; }
+        public Guid Id { get; set; }
+        public Guid IdEmployee { get; set; }
+        public Guid IdSchedule { get; set; }
+        public bool IsManual { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("Alerts")]
+    public class AlertDto
+    {
+        [Key]
+        public Guid IdAlerts { get; set; }
+        public int Active { get; set; }
+        public string AssociateWithNewEmployees { get; set; }
+        public DateTime Date { get; set; }
+        public string DayOfMonth { get; set; }
+        public string DaysToRepeat { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string EmployeesBodyTemplate { get; set; }
+        public string EmployeesSmsBodyTemplate { get; set; }
+        public string EmployeesSubjectTemplate { get; set; }
+        public Guid IdAlertType { get; set; }
+        public DateTime LastProcess { get; set; }
+        public string MergeEmailsIntoOne { get; set; }
+        public string Name { get; set; }
+        public string OneTimePerMonth { get; set; }
+        public string OnlySendIfEmployeeHasFingerPrint { get; set; }
+        public string OnlySendOnScheduledTime { get; set; }
+        public DateTime Properties { get; set; }
+        public int Repeat { get; set; }
+        public string SendToEmployees { get; set; }
+        public string SendToEmployeesSMS { get; set; }
+        public string SendToSpecificEmail { get; set; }
+        public string SendToSpecificSMS { get; set; }
+        public string SendToSuperior { get; set; }
+        public string SendToSuperiorSMS { get; set; }
+        public string SuperiorBodyTemplate { get; set; }
+        public string SuperiorSmsBodyTemplate { get; set; }
+        public string SuperiorSubjectTemplate { get; set; }
+        public string Time { get; set; }
+    }
+}

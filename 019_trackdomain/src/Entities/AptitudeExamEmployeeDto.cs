@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("AptitudeExamsEmployee")]
+    public class AptitudeExamEmployeeDto
+    {
+        [Key]
+        public Guid IdAptitudeExamsEmployee { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public DateTime ExameDate { get; set; }
+        public DateTime ExpirationDate { get; set; }
+        public Guid IdAptitudeExam { get; set; }
+        public Guid IdEmployee { get; set; }
+    }
+}

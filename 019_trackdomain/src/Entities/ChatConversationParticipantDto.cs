@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("ChatConversationParticipants")]
+    public class ChatConversationParticipantDto
+    {
+        [Key]
+        public Guid IdChatConversationParticipants { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public Guid Id { get; set; }
+        public Guid IdChatConversations { get; set; }
+        public Guid IdEmployee { get; set; }
+        public bool IsAdmin { get; set; }
+        public DateTime JoinDate { get; set; }
+    }
+}

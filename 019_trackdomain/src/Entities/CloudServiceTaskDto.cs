@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("CloudServiceTask")]
+    public class CloudServiceTaskDto
+    {
+        [Key]
+        public Guid IdCloudServiceTask { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public Guid IdCloudService { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.domain.Entities
+{
+    public class ContingentCalcValuesDto
+    {
+
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("CountPeople")]
+    public class CountPeopleDto
+    {
+        [Key]
+        public Guid IdCountPeople { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public int EntryValue { get; set; }
+        public int ExitValue { get; set; }
+        public Guid IdDevices { get; set; }
+        public DateTime RegisterDate { get; set; }
+        public string TypeRegister { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("DevicesTypeBrand")]
+    public class DeviceTypeBrandDto
+    {
+        [Key]
+        public Guid IdDevicesTypeBrand { get; set; }
+    }
+}

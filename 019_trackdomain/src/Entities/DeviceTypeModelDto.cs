@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("DevicesTypeModel")]
+    public class DeviceTypeModelDto
+    {
+        [Key]
+        public Guid IdDevicesTypeModel { get; set; }
+        public string ImageUrl { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("DocumentsType")]
+    public class DocumentTypeDto
+    {
+        [Key]
+        public Guid Id { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string Name { get; set; }
+    }
+}

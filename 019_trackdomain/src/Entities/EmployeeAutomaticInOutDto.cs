@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeesAutomaticInsOuts")]
+    public class EmployeeAutomaticInOutDto
+    {
+        [Key]
+        public Guid IdEmployeesAutomaticInsOuts { get; set; }
+        public int AccordingToSchedule { get; set; }
+        public int Active { get; set; }
+        public bool AddBreakMovements { get; set; }
+        public bool AddEntryExitMovements { get; set; }
+        public DateTime BeginDate { get; set; }
+        public string DaysToRepeat { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public DateTime EndDate { get; set; }
+        public Guid IdEmployee { get; set; }
+        public DateTime LastRun { get; set; }
+        public Guid MovimentType { get; set; }
+        public bool OnlyAddIfHaveMovements { get; set; }
+        public DateTime RandomTime { get; set; }
+        public string Time { get; set; }
+    }
+}

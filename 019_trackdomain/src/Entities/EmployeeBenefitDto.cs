@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeeBenefit")]
+    public class EmployeeBenefitDto
+    {
+        [Key]
+        public Guid IdEmployeeBenefit { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdBenefit { get; set; }
+        public Guid IdEmployee { get; set; }
+    }
+}

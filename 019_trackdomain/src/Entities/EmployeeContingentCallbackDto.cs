@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.domain.Entities
+{
+    public class EmployeeContingentCallbackDto
+    {
+        public string ContingentId { get; set; }
+        public DateTime EndDate { get; set; }
+        public DateTime StartDate { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeeMonthBalance")]
+    public class EmployeeMonthBalanceDto
+    {
+        [Key]
+        public Guid IdEmployeeMonthBalance { get; set; }
+        public int Balance { get; set; }
+        public Guid IdEmployees { get; set; }
+        public string idEmployees { get; set; }
+        public int Month { get; set; }
+        public string month { get; set; }
+        public int Year { get; set; }
+        public string year { get; set; }
+    }
+}

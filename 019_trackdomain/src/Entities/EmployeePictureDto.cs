@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeePicture")]
+    public class EmployeePictureDto
+    {
+        [Key]
+        public Guid IdEmployeePicture { get; set; }
+        public Guid IdEmployee { get; set; }
+        public byte[] ImageBytes { get; set; }
+        public string ImageName { get; set; }
+    }
+}

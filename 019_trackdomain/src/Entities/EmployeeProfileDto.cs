@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeeProfile")]
+    public class EmployeeProfileDto
+    {
+        [Key]
+        public Guid IdEmployeeProfile { get; set; }
+        public DateTime DataEnd { get; set; }
+        public DateTime DataInit { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public Guid IdEmployee { get; set; }
+        public Guid IdProfile { get; set; }
+    }
+}

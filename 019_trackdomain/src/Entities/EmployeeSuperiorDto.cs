@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeeSuperior")]
+    public class EmployeeSuperiorDto
+    {
+        [Key]
+        public Guid IdEmployeeSuperior { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public Guid IdEmployees { get; set; }
+        public string idEmployees { get; set; }
+        public Guid IdEmployeesSuperior { get; set; }
+        public int Level { get; set; }
+        public string TypeOfLevel { get; set; }
+        public string TypeOfLevelString { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeeTaskManagementIndex")]
+    public class EmployeeTaskManagementIndexDto
+    {
+        [Key]
+        public Guid IdEmployeeTaskManagementIndex { get; set; }
+        public int TaskManagementIndexType { get; set; }
+        public double TaskManagementIndexValue { get; set; }
+    }
+}

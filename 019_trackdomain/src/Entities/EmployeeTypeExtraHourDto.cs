@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeesTypeExtraHours")]
+    public class EmployeeTypeExtraHourDto
+    {
+        [Key]
+        public Guid IdEmployeesTypeExtraHours { get; set; }
+        public string Code { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public DateTime EndTime { get; set; }
+        public decimal Factor { get; set; }
+        public Guid IdEmployees { get; set; }
+        public Guid IdTypeExtraHours { get; set; }
+        public bool IsByPeriod { get; set; }
+        public int NumberHours { get; set; }
+        public DateTime StartTime { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeeWarnings")]
+    public class EmployeeWarningDto
+    {
+        [Key]
+        public Guid IdEmployeeWarnings { get; set; }
+        public DateTime DateReaded { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public Guid IdEmployees { get; set; }
+        public Guid IdWarnings { get; set; }
+        public bool Readed { get; set; }
+    }
+}

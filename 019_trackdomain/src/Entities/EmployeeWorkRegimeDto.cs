@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("EmployeeWorkRegime")]
+    public class EmployeeWorkRegimeDto
+    {
+        [Key]
+        public Guid IdEmployeeWorkRegime { get; set; }
+        public DateTime EndDate { get; set; }
+        public Guid Id { get; set; }
+        public Guid IdEmployee { get; set; }
+        public bool IsActive { get; set; }
+        public int NumberDays { get; set; }
+        public int PeriodType { get; set; }
+        public DateTime StartDate { get; set; }
+    }
+}

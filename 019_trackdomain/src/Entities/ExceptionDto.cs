@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("Exceptions")]
+    public class ExceptionDto
+    {
+        [Key]
+        public Guid IdExceptions { get; set; }
+        public string Comments { get; set; }
+        public DateTime Date { get; set; }
+        public int Day { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string ExceptionType { get; set; }
+        public Guid IdEmployee { get; set; }
+        public Guid IdMoviment { get; set; }
+        public bool Ignored { get; set; }
+        public int Month { get; set; }
+        public int Priority { get; set; }
+        public bool Trated { get; set; }
+        public int Year { get; set; }
+    }
+}

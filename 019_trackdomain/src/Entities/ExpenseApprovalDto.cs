@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("ExpenseApprovals")]
+    public class ExpenseApprovalDto
+    {
+        [Key]
+        public Guid IdExpenseApprovals { get; set; }
+        public DateTime ApprovalDate { get; set; }
+        public string ApprovalLevel { get; set; }
+        public bool ApprovalStatus { get; set; }
+        public Guid IdEmployees { get; set; }
+        public Guid IdExpenses { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("ExpenseAttachment")]
+    public class ExpenseAttachmentDto
+    {
+        [Key]
+        public Guid IdExpenseAttachment { get; set; }
+        public string FileBytes { get; set; }
+        public string FileName { get; set; }
+        public Guid Id { get; set; }
+        public Guid IdExpenses { get; set; }
+        public bool IsDeleted { get; set; }
+        public bool IsNew { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("ExtraHours")]
+    public class ExtraHourDto
+    {
+        [Key]
+        public Guid IdExtraHours { get; set; }
+        public DateTime Date { get; set; }
+        public DateTime DateOfProccess { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public decimal EffectiveQuantity { get; set; }
+        public Guid IdEmployees { get; set; }
+        public Guid IdTypeExtraHours { get; set; }
+        public Guid IdTypeExtraHoursByCountry { get; set; }
+        public int Quantity { get; set; }
+        public double QuantityDouble { get; set; }
+    }
+}

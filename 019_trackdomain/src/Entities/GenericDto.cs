@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.domain.Entities
+{
+    public class GenericDto
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("HoursPackageResume")]
+    public class HourPackageResumeDto
+    {
+        [Key]
+        public Guid IdHoursPackageResume { get; set; }
+        public bool Approved { get; set; }
+        public DateTime Date { get; set; }
+        public int Day { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public Guid IdEmployee { get; set; }
+        public Guid IdTypeHourPackageReal { get; set; }
+        public bool IsNew { get; set; }
+        public bool JustificationByEmployee { get; set; }
+        public bool Locked { get; set; }
+        public bool Manual { get; set; }
+        public int Month { get; set; }
+        public string NotesByEmployee { get; set; }
+        public int Total { get; set; }
+        public int TotalManual { get; set; }
+        public int Year { get; set; }
+    }
+}

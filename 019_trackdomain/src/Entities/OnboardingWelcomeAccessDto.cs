@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("OnboardingWelcomeAccess")]
+    public class OnboardingWelcomeAccessDto
+    {
+        [Key]
+        public Guid IdOnboardingWelcomeAccess { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

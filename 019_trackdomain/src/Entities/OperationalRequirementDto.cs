@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("OperationalRequirements")]
+    public class OperationalRequirementDto
+    {
+        [Key]
+        public Guid IdOperationalRequirements { get; set; }
+        public DateTime AddedHour { get; set; }
+        public string AddedUser { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string Name { get; set; }
+        public string personnelOperationalRequirementTypeId { get; set; }
+    }
+}

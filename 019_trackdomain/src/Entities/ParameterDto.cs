@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("Parameters")]
+    public class ParameterDto
+    {
+        [Key]
+        public Guid IdParameters { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public string DefaultValue { get; set; }
+        public string Name { get; set; }
+        public DateTime UpdatedAt { get; set; }
+        public string Value { get; set; }
+    }
+}

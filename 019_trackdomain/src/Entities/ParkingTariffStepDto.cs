@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.domain.Entities
+{
+    public class ParkingTariffStepDto
+    {
+        public string FromMinutes { get; set; }
+        public Guid IdParkingTariffTables { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("PerformanceSurveyAnswer")]
+    public class PerformanceSurveyAnswerDto
+    {
+        [Key]
+        public Guid IdPerformanceSurveyAnswer { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdPerformanceSurveyQuestionSurvey { get; set; }
+        public Guid IdPerformanceSurveySubmission { get; set; }
+        public decimal NumericValue { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("PerformanceSurveyAnswerEvidence")]
+    public class PerformanceSurveyAnswerEvidenceDto
+    {
+        [Key]
+        public Guid IdPerformanceSurveyAnswerEvidence { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdPerformanceSurveyAnswer { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("PerformanceSurveyAnswerOption")]
+    public class PerformanceSurveyAnswerOptionDto
+    {
+        [Key]
+        public Guid IdPerformanceSurveyAnswerOption { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdPerformanceSurveyAnswer { get; set; }
+        public decimal NumericValue { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("PerformanceSurvey")]
+    public class PerformanceSurveyDto
+    {
+        [Key]
+        public Guid IdPerformanceSurvey { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public DateTime DueDate { get; set; }
+        public string DueDay { get; set; }
+        public string DueDayOfMonth { get; set; }
+        public string DueDayOfWeek { get; set; }
+        public string DueMonth { get; set; }
+        public DateTime EndDate { get; set; }
+        public int EvaluationCycleType { get; set; }
+        public bool IsActive { get; set; }
+        public string Name { get; set; }
+        public string RecurrenceType { get; set; }
+        public DateTime StartDate { get; set; }
+        public int Status { get; set; }
+        /// <summary>PerformanceSurvey.status.</summary>
+        public enum SurveyStatus
+        {
+            Draft = 0,
+            Published = 1,
+            Finished = 2
+        }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("PerformanceSurveyEvaluationGroupEmployeeScore")]
+    public class PerformanceSurveyEvaluationGroupEmployeeScoreDto
+    {
+        [Key]
+        public Guid IdPerformanceSurveyEvaluationGroupEmployeeScore { get; set; }
+        public DateTime CalculatedAt { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public Guid IdEmployeesSubject { get; set; }
+        public Guid IdPerformanceSurveyEvaluationGroup { get; set; }
+        public DateTime UpdatedAt { get; set; }
+        public decimal WeightedAverage { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("PerformanceSurveyEvaluationTypeSurvey")]
+    public class PerformanceSurveyEvaluationTypeSurveyDto
+    {
+        [Key]
+        public Guid IdPerformanceSurveyEvaluationTypeSurvey { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdPerformanceSurvey { get; set; }
+        public Guid IdPerformanceSurveyEvaluationType { get; set; }
+        public int Percentage { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

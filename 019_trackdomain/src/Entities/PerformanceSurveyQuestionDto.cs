@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("PerformanceSurveyQuestion")]
+    public class PerformanceSurveyQuestionDto
+    {
+        [Key]
+        public Guid IdPerformanceSurveyQuestion { get; set; }
+        public string Code { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public string Description { get; set; }
+        public Guid IdPerformanceSurveyEvaluationType { get; set; }
+        public Guid IdPerformanceSurveyRatingScale { get; set; }
+        public bool IsActive { get; set; }
+        public string QuestionText { get; set; }
+        public byte QuestionType { get; set; }
+        public bool ShowDescription { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

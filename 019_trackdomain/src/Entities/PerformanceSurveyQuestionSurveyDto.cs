@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("PerformanceSurveyQuestionSurvey")]
+    public class PerformanceSurveyQuestionSurveyDto
+    {
+        [Key]
+        public Guid IdPerformanceSurveyQuestionSurvey { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public int DisplayOrder { get; set; }
+        public Guid IdPerformanceSurvey { get; set; }
+        public Guid IdPerformanceSurveyPage { get; set; }
+        public Guid IdPerformanceSurveyQuestion { get; set; }
+        public Guid IdPerformanceSurveyRatingScale { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

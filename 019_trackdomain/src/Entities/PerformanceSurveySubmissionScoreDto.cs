@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("PerformanceSurveySubmissionScore")]
+    public class PerformanceSurveySubmissionScoreDto
+    {
+        [Key]
+        public Guid IdPerformanceSurveySubmissionScore { get; set; }
+        public DateTime CalculatedAt { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string FinalCategory { get; set; }
+        public Guid IdPerformanceSurveySubmission { get; set; }
+        public DateTime UpdatedAt { get; set; }
+        public decimal WeightedAverage { get; set; }
+    }
+}

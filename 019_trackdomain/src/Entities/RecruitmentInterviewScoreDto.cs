@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("RecruitmentInterviewScore")]
+    public class RecruitmentInterviewScoreDto
+    {
+        [Key]
+        public Guid IdRecruitmentInterviewScore { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdRecruitmentCandidate { get; set; }
+        public Guid IdRecruitmentInterviewSession { get; set; }
+        public Guid IdRecruitmentScorecardCriterion { get; set; }
+        public string Notes { get; set; }
+        public string Score { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("RecruitmentKillerQuestionAnswer")]
+    public class RecruitmentKillerQuestionAnswerDto
+    {
+        [Key]
+        public Guid IdRecruitmentKillerQuestionAnswer { get; set; }
+        public string AnswerText { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdRecruitmentCandidate { get; set; }
+        public Guid IdRecruitmentKillerQuestion { get; set; }
+        public bool IsMatch { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("RecruitmentKillerQuestion")]
+    public class RecruitmentKillerQuestionDto
+    {
+        [Key]
+        public Guid IdRecruitmentKillerQuestion { get; set; }
+        public string ExpectedAnswer { get; set; }
+        public string QuestionText { get; set; }
+        public int SortOrder { get; set; }
+    }
+}

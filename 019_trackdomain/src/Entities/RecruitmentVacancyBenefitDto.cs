@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("RecruitmentVacancyBenefit")]
+    public class RecruitmentVacancyBenefitDto
+    {
+        [Key]
+        public Guid IdRecruitmentVacancyBenefit { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdBenefit { get; set; }
+        public Guid IdRecruitmentVacancy { get; set; }
+    }
+}

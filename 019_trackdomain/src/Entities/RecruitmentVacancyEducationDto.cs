@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("RecruitmentVacancyEducation")]
+    public class RecruitmentVacancyEducationDto
+    {
+        [Key]
+        public Guid IdRecruitmentVacancyEducation { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdAcademicDegree { get; set; }
+        public Guid IdRecruitmentVacancy { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("RecruitmentVacancyResponsibility")]
+    public class RecruitmentVacancyResponsibilityDto
+    {
+        [Key]
+        public Guid IdRecruitmentVacancyResponsibility { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public Guid IdRecruitmentVacancy { get; set; }
+        public Guid IdResponsibility { get; set; }
+    }
+}

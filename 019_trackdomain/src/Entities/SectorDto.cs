@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("Sectors")]
+    public class SectorDto
+    {
+        [Key]
+        public Guid IdSectors { get; set; }
+        public DateTime? DeletedAt { get; set; }
+    }
+}

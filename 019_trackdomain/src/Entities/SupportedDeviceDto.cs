@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.domain.Entities
+{
+    public class SupportedDeviceDto
+    {
+        public string OracleDeviceUid { get; set; }
+        public int Type { get; set; }
+    }
+}

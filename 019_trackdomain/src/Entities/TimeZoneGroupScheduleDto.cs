@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace track.domain.Entities
+{
+    public class TimeZoneGroupScheduleDto
+    {
+        public string DoorsInBio { get; set; }
+        public DateTime EndDate { get; set; }
+        public Guid IdDevices { get; set; }
+        public Guid IdGroups { get; set; }
+        public Guid IdTimeZones { get; set; }
+        public DateTime StartDate { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("TimeZonesVisitorsSchedules")]
+    public class TimeZoneVisitorScheduleDto
+    {
+        [Key]
+        public Guid IdTimeZonesVisitorsSchedules { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public int DoorsInBio { get; set; }
+        public DateTime EndDate { get; set; }
+        public Guid IdDevices { get; set; }
+        public Guid IdTimeZones { get; set; }
+        public Guid IdVisitors { get; set; }
+        public DateTime StartDate { get; set; }
+    }
+}

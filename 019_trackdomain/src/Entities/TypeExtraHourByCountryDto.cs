@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("TypeExtraHoursByCountry")]
+    public class TypeExtraHourByCountryDto
+    {
+        [Key]
+        public Guid IdTypeExtraHoursByCountry { get; set; }
+        public string Code { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public string EndTime { get; set; }
+        public decimal Factor { get; set; }
+        public Guid IdTypeExtraHours { get; set; }
+        public bool IsByPeriod { get; set; }
+        public int NumberHours { get; set; }
+        public string StartTime { get; set; }
+        public DateTime UpdatedAt { get; set; }
+    }
+}

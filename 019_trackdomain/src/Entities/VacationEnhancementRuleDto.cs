@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("VacationEnhancementRule")]
+    public class VacationEnhancementRuleDto
+    {
+        [Key]
+        public Guid IdVacationEnhancementRule { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public int FirstYear { get; set; }
+        public Guid Id { get; set; }
+        public Guid IdPerson { get; set; }
+        public bool IsActive { get; set; }
+        public int MaxAbsences { get; set; }
+        public int NumberDaysToAdd { get; set; }
+    }
+}

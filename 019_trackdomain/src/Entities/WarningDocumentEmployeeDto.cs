@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("WarningsDocumentsEmployees")]
+    public class WarningDocumentEmployeeDto
+    {
+        [Key]
+        public Guid Id { get; set; }
+        public DateTime DateDownload { get; set; }
+        public DateTime DateReaded { get; set; }
+        public bool Download { get; set; }
+        public Guid IdEmployees { get; set; }
+        public Guid IdWarningsDocuments { get; set; }
+        public bool Readed { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("Warnings")]
+    public class WarningDto
+    {
+        [Key]
+        public Guid IdWarnings { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public DateTime EntryDate { get; set; }
+        public Guid IdEmployees { get; set; }
+        public DateTime PublishDate { get; set; }
+        public string Title { get; set; }
+    }
+}
