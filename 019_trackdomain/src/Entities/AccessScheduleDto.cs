@@ -9,11 +9,11 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdAccessSchedule { get; set; }
-        public DateTime Code { get; set; }
+        public string Code { get; set; }
         public string Description { get; set; }
         public bool Enable { get; set; }
         public Guid IdAccessSchedules { get; set; }
-        public DateTime Name { get; set; }
+        public string Name { get; set; }
         public DateTime Start { get; set; }
         public DateTime Stop { get; set; }
     }

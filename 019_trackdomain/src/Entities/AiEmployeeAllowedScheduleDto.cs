@@ -8,9 +8,8 @@ namespace track.domain.Entities
     public class AiEmployeeAllowedScheduleDto
     {
         [Key]
-        public Guid IdAiEmployeeAllowedSchedule { get; set; }
-        public DateTime EndDate { get; set; }
         public Guid Id { get; set; }
+        public DateTime? EndDate { get; set; }
         public Guid IdEmployee { get; set; }
         public Guid IdSchedule { get; set; }
         public bool IsBaseSchedule { get; set; }

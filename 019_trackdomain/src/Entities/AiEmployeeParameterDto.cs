@@ -8,12 +8,11 @@ namespace track.domain.Entities
     public class AiEmployeeParameterDto
     {
         [Key]
-        public Guid IdAiEmployeeParameters { get; set; }
+        public Guid Id { get; set; }
         public string AllowedDays { get; set; }
         public string AllowedDaysString { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public DateTime EndDate { get; set; }
-        public Guid Id { get; set; }
+        public DateTime? EndDate { get; set; }
         public Guid IdEmployee { get; set; }
         public int MaxConsecutiveOffDays { get; set; }
         public int MaxConsecutiveWorkDays { get; set; }

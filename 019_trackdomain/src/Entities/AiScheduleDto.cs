@@ -8,10 +8,9 @@ namespace track.domain.Entities
     public class AiScheduleDto
     {
         [Key]
-        public Guid IdAiSchedule { get; set; }
+        public Guid Id { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime Date { get; set; }
-        public Guid Id { get; set; }
         public Guid IdEmployee { get; set; }
         public Guid IdSchedule { get; set; }
         public bool IsManual { get; set; }

@@ -20,19 +20,19 @@ namespace track.domain.Entities
         public string EmployeesSubjectTemplate { get; set; }
         public Guid IdAlertType { get; set; }
         public DateTime LastProcess { get; set; }
-        public string MergeEmailsIntoOne { get; set; }
+        public bool MergeEmailsIntoOne { get; set; }
         public string Name { get; set; }
         public string OneTimePerMonth { get; set; }
         public string OnlySendIfEmployeeHasFingerPrint { get; set; }
         public string OnlySendOnScheduledTime { get; set; }
         public DateTime Properties { get; set; }
         public int Repeat { get; set; }
-        public string SendToEmployees { get; set; }
-        public string SendToEmployeesSMS { get; set; }
+        public bool SendToEmployees { get; set; }
+        public bool SendToEmployeesSMS { get; set; }
         public string SendToSpecificEmail { get; set; }
         public string SendToSpecificSMS { get; set; }
-        public string SendToSuperior { get; set; }
-        public string SendToSuperiorSMS { get; set; }
+        public bool SendToSuperior { get; set; }
+        public bool SendToSuperiorSMS { get; set; }
         public string SuperiorBodyTemplate { get; set; }
         public string SuperiorSmsBodyTemplate { get; set; }
         public string SuperiorSubjectTemplate { get; set; }

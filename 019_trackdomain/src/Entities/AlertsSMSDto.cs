@@ -9,7 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdAlertsSMS { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public DateTime DateSend { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployeesAlerts { get; set; }

@@ -5,13 +5,14 @@ using track.domain.Enums;
 
 namespace track.domain.Entities
 {
-    [TableName("Approvals")]
+    [TableName("Approval")]
     public class ApprovalDto
     {
         [Key]
-        public Guid IdApprovals { get; set; }
+        public Guid IdApproval { get; set; }
         public bool Approved { get; set; }
         public DateTime CreatedAt { get; set; }
+        public Guid IdApprovals { get; set; }
         public string IdEmployeesWhoApproved { get; set; }
         public Guid IdGeneral { get; set; }
         public int LevelOfApproval { get; set; }

@@ -34,6 +34,6 @@ namespace track.domain.Entities
         public DateTime StopExitHour { get; set; }
         public DateTime StopExitHourDate { get; set; }
         public TimeSpan TsDuration { get; set; }
-        public string TsInterval { get; set; }
+        public TimeSpan TsInterval { get; set; }
     }
 }

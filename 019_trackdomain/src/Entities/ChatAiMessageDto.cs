@@ -8,9 +8,8 @@ namespace track.domain.Entities
     public class ChatAiMessageDto
     {
         [Key]
-        public Guid IdChatAiMessage { get; set; }
-        public DateTime CreatedAt { get; set; }
         public Guid Id { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public Guid IdEmployee { get; set; }
         public DateTime SendDate { get; set; }
     }

@@ -8,12 +8,11 @@ namespace track.domain.Entities
     public class ChatAttachmentDto
     {
         [Key]
-        public Guid IdChatAttachments { get; set; }
+        public Guid Id { get; set; }
         public byte[] FileBytes { get; set; }
         public string FileName { get; set; }
         public int FileSize { get; set; }
         public string FileType { get; set; }
-        public Guid Id { get; set; }
         public Guid IdChatMessages { get; set; }
     }
 }

@@ -8,10 +8,9 @@ namespace track.domain.Entities
     public class ChatConversationParticipantDto
     {
         [Key]
-        public Guid IdChatConversationParticipants { get; set; }
+        public Guid Id { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public Guid Id { get; set; }
         public Guid IdChatConversations { get; set; }
         public Guid IdEmployee { get; set; }
         public bool IsAdmin { get; set; }

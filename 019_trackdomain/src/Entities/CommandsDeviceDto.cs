@@ -10,7 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdCommandsDevices { get; set; }
         public string Command { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public string DeviceName { get; set; }
@@ -18,6 +18,6 @@ namespace track.domain.Entities
         public Guid IdCommandsDevicesType { get; set; }
         public Guid IdDevices { get; set; }
         public Guid IdUsers { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

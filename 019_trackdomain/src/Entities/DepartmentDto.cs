@@ -21,7 +21,7 @@ namespace track.domain.Entities
         public Guid Id { get { return IdDepartment; } set { IdDepartment = value; } }
         public Guid IdCompany { get; set; }
         public Guid IdCostCenter { get; set; }
-        public Guid IdFather { get; set; }
+        public Guid? IdFather { get; set; }
         public string Name { get; set; }
         public Guid ParentId { get; set; }
         public int Status { get; set; }

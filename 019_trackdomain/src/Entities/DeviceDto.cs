@@ -30,8 +30,8 @@ namespace track.domain.Entities
         public int GprsPort { get; set; }
         public Guid IdCostCenter { get; set; }
         public Guid IdCostCenterAffectation { get; set; }
-        public Guid IdDevicesTypeBrand { get; set; }
-        public Guid IdDevicesTypeModel { get; set; }
+        public Guid? IdDevicesTypeBrand { get; set; }
+        public Guid? IdDevicesTypeModel { get; set; }
         public string ImportFaces { get; set; }
         public string ImportFingerPrints { get; set; }
         public string IpAddress { get; set; }
@@ -40,7 +40,7 @@ namespace track.domain.Entities
         public bool IsGPRS { get; set; }
         public bool IsIntegrated { get; set; }
         public bool IsTimeDevice { get; set; }
-        public string LastCommunication { get; set; }
+        public DateTime? LastCommunication { get; set; }
         public string Location { get; set; }
         public string Name { get; set; }
         public bool NeedCardConversion { get; set; }

@@ -18,7 +18,7 @@ namespace track.domain.Entities
         public Guid IdEmployeesContingent { get; set; }
         public int Manual { get; set; }
         public DateTime StartDate { get; set; }
-        public bool UsedDays { get; set; }
-        public bool UsedHours { get; set; }
+        public double UsedDays { get; set; }
+        public double UsedHours { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdEmployeeContract { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public DateTime EndDate { get; set; }
+        public DateTime? EndDate { get; set; }
         public Guid IdContract { get; set; }
         public Guid IdEmployee { get; set; }
         public DateTime StartDate { get; set; }

@@ -8,9 +8,8 @@ namespace track.domain.Entities
     public class EmployeeCostCenterDto
     {
         [Key]
-        public Guid IdEmployeesCostCenter { get; set; }
-        public DateTime? DeletedAt { get; set; }
         public Guid Id { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdCostCenter { get; set; }
         public Guid IdEmployees { get; set; }
     }

@@ -8,9 +8,8 @@ namespace track.domain.Entities
     public class EmployeeDocumentTypeDto
     {
         [Key]
-        public Guid IdEmployeesDocumentsType { get; set; }
-        public DateTime? DeletedAt { get; set; }
         public Guid Id { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdDocumentsType { get; set; }
         public Guid IdEmployees { get; set; }
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using track.domain.Attributes;
 using track.domain.Enums;
 using track.domain.Helpers;
-using System.Data;
 
 namespace track.domain.Entities
 {
@@ -12,7 +11,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdEmployees { get; set; }
-        public DateTime A1 { get; set; }
+        public DateTime? A1 { get; set; }
         public string ActiveDirName { get; set; }
         public string AddressDecrypt { get; set; }
         public bool AllowAllDocumentsType { get; set; }
@@ -33,7 +32,7 @@ namespace track.domain.Entities
         public DateTime CreatedAt { get; set; }
         public string DateBirth { get; set; }
         public DateTime DateBirthDecrypt { get; set; }
-        public int Deficiency { get; set; }
+        public int? Deficiency { get; set; }
         public bool Deleted { get; set; }
         public DateTime? DeletedAt { get; set; }
         public int DependenceNumberDecrypt { get; set; }
@@ -69,16 +68,16 @@ namespace track.domain.Entities
         public Guid Id { get { return IdEmployees; } set { IdEmployees = value; } }
         public Guid IdAcademicDegree { get; set; }
         public Guid IdCompany { get; set; }
-        public Guid IdCostCenter { get; set; }
+        public Guid? IdCostCenter { get; set; }
         public Guid IdDepartment { get; set; }
-        public DataRow IdEmployee { get; set; }
+        public Guid IdEmployee { get; set; }
         public string IdentityTicketCity { get; set; }
         public DateTime IdentityTicketDateDecrypt { get; set; }
         public string IdentityTicketDecrypt { get; set; }
-        public Guid IdLeaveType { get; set; }
+        public Guid? IdLeaveType { get; set; }
         public Guid IdProfile { get; set; }
-        public bool IgnoreExtraHours { get; set; }
-        public bool IgnoreHolidays { get; set; }
+        public bool? IgnoreExtraHours { get; set; }
+        public bool? IgnoreHolidays { get; set; }
         public string Initials { get; set; }
         public string InsuranceCompanyDecrypt { get; set; }
         public DateTime InsuranceEndDateDecrypt { get; set; }
@@ -126,8 +125,8 @@ namespace track.domain.Entities
         public string ProfessionalSituationDecrypt { get; set; }
         public string ProfessionDescription { get; set; }
         public DateTime PublicFunctionJoinDateDecrypt { get; set; }
-        public int RemoveLunchHour { get; set; }
-        public int RemoveLunchHourWithoutMoviments { get; set; }
+        public int? RemoveLunchHour { get; set; }
+        public int? RemoveLunchHourWithoutMoviments { get; set; }
         public string RhEmployeeNumber { get; set; }
         public string SocialSecurityDecrypt { get; set; }
         public string TypeID1 { get; set; }

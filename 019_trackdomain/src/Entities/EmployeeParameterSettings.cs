@@ -50,7 +50,7 @@ namespace track.domain.Entities
         public bool HourPackageUseAutomaticallyDelays { get; set; }
         public int HourPackageYearTransitionMinutes { get; set; }
         public bool HoursPackage { get; set; }
-        public string HoursPackageAutomaticallyApproved { get; set; }
+        public bool HoursPackageAutomaticallyApproved { get; set; }
         public bool HoursPackageNegativeValues { get; set; }
         public int HoursPackagePercent { get; set; }
         public string MandatoryChooseTask { get; set; }
@@ -63,7 +63,7 @@ namespace track.domain.Entities
         public string NotShowMap { get; set; }
         public bool OneMoveADay { get; set; }
         public bool PackageHourDay { get; set; }
-        public string RejectedMovementsOutsideScheduleCreateMovementOnSchedule { get; set; }
+        public bool RejectedMovementsOutsideScheduleCreateMovementOnSchedule { get; set; }
         public bool RequiredApprovalMovementsOutsideSchedule { get; set; }
         public string SendDriveStatus { get; set; }
         public bool TwoMovesADay { get; set; }

@@ -8,12 +8,11 @@ namespace track.domain.Entities
     public class EmployeeProofOfLifeDto
     {
         [Key]
-        public Guid IdEmployeesProofOfLife { get; set; }
+        public Guid Id { get; set; }
         public DateTime DateNextProofOfLife { get; set; }
         public DateTime DateProofOfLife { get; set; }
         public DateTime DateRealProofOfLife { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public Guid Id { get; set; }
         public Guid IdEmployees { get; set; }
         public string Notes { get; set; }
         public bool Valid { get; set; }

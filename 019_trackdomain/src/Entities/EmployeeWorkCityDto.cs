@@ -8,10 +8,9 @@ namespace track.domain.Entities
     public class EmployeeWorkCityDto
     {
         [Key]
-        public Guid IdEmployeeWorkCity { get; set; }
+        public Guid Id { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime EndDate { get; set; }
-        public Guid Id { get; set; }
         public Guid IdCity { get; set; }
         public Guid IdEmployees { get; set; }
         public DateTime StartDate { get; set; }

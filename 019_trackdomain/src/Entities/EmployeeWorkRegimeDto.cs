@@ -8,9 +8,8 @@ namespace track.domain.Entities
     public class EmployeeWorkRegimeDto
     {
         [Key]
-        public Guid IdEmployeeWorkRegime { get; set; }
-        public DateTime EndDate { get; set; }
         public Guid Id { get; set; }
+        public DateTime? EndDate { get; set; }
         public Guid IdEmployee { get; set; }
         public bool IsActive { get; set; }
         public int NumberDays { get; set; }

@@ -10,7 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdExpenseApprovals { get; set; }
         public DateTime ApprovalDate { get; set; }
-        public string ApprovalLevel { get; set; }
+        public int ApprovalLevel { get; set; }
         public bool ApprovalStatus { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdExpenses { get; set; }

@@ -8,10 +8,9 @@ namespace track.domain.Entities
     public class ExpenseAttachmentDto
     {
         [Key]
-        public Guid IdExpenseAttachment { get; set; }
-        public string FileBytes { get; set; }
-        public string FileName { get; set; }
         public Guid Id { get; set; }
+        public byte[] FileBytes { get; set; }
+        public string FileName { get; set; }
         public Guid IdExpenses { get; set; }
         public bool IsDeleted { get; set; }
         public bool IsNew { get; set; }

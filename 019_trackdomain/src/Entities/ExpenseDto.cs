@@ -8,12 +8,11 @@ namespace track.domain.Entities
     public class ExpenseDto
     {
         [Key]
-        public Guid IdExpenses { get; set; }
+        public Guid Id { get; set; }
         public int ApprovalLevel { get; set; }
         public decimal ApprovedValue { get; set; }
         public string Description { get; set; }
         public DateTime ExpectedPaymentDate { get; set; }
-        public Guid Id { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdExpenseTypes { get; set; }
         public bool Paid { get; set; }

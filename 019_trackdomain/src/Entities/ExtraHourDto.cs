@@ -15,7 +15,7 @@ namespace track.domain.Entities
         public decimal EffectiveQuantity { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdTypeExtraHours { get; set; }
-        public Guid IdTypeExtraHoursByCountry { get; set; }
+        public Guid? IdTypeExtraHoursByCountry { get; set; }
         public int Quantity { get; set; }
         public double QuantityDouble { get; set; }
     }

@@ -14,7 +14,7 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public bool Fixed { get; set; }
-        public string HalfDay { get; set; }
+        public bool HalfDay { get; set; }
         public Guid HolidayCity { get; set; }
         public int Month { get; set; }
         public string Name { get; set; }

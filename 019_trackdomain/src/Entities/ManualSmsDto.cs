@@ -9,7 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdManualSMS { get; set; }
-        public DateTime DateConfirmation { get; set; }
+        public DateTime? DateConfirmation { get; set; }
         public DateTime DateSend { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployeesWhoReceived { get; set; }

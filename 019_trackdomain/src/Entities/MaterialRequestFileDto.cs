@@ -5,7 +5,7 @@ namespace track.domain.Entities
 {
     public class MaterialRequestFileDto
     {
-        public string FileBytes { get; set; }
+        public byte[] FileBytes { get; set; }
         public string FileName { get; set; }
         public Guid IdMaterialRequest { get; set; }
         public Guid IdMaterialRequestFiles { get; set; }

@@ -41,10 +41,10 @@ namespace track.domain.Entities
         public Guid IdEmployee { get; set; }
         public Guid IdMovimentsDirection { get; set; }
         public Guid IdReason { get; set; }
-        public Guid IdTaskManagement { get; set; }
+        public Guid? IdTaskManagement { get; set; }
         public Guid IdUser { get; set; }
-        public Guid IdUserJust { get; set; }
-        public Guid IdZones { get; set; }
+        public Guid? IdUserJust { get; set; }
+        public Guid? IdZones { get; set; }
         public bool Ignored { get; set; }
         public bool IgnoreMove { get; set; }
         public bool IgnoreToBreakTime { get; set; }
@@ -55,8 +55,8 @@ namespace track.domain.Entities
         public bool IsTimeMoviment { get; set; }
         public string Justification { get; set; }
         public string JustificationObs { get; set; }
-        public double Latitude { get; set; }
-        public double Longitude { get; set; }
+        public double? Latitude { get; set; }
+        public double? Longitude { get; set; }
         public bool ManualyClassified { get; set; }
         public int Month { get; set; }
         public MovementSource MovementSource { get; set; }

@@ -10,7 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdMovimentsFromDevice { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string DoorID { get; set; }
         public DateTime DwDate { get; set; }

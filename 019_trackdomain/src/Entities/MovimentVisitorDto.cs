@@ -9,7 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdMovimentsVisitors { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public DateTime Date { get; set; }
         public int Day { get; set; }
         public DateTime? DeletedAt { get; set; }

@@ -9,7 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdMovimentVisitorLog { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public DateTime Date { get; set; }
         public int Day { get; set; }
         public Guid IdMovimentsLogs { get; set; }

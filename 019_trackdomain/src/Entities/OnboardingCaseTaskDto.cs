@@ -16,7 +16,7 @@ namespace track.domain.Entities
         public Guid IdOnboardingTaskTemplate { get; set; }
         public bool IsCompleted { get; set; }
         public bool IsStarted { get; set; }
-        public string SortOrder { get; set; }
+        public int SortOrder { get; set; }
         public string Title { get; set; }
     }
 }

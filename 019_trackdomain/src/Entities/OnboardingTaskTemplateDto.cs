@@ -11,7 +11,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdOnboardingTaskTemplate { get; set; }
         public OnboardingCaseType CaseType { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public string Description { get; set; }
         public Guid IdDepartment { get; set; }
         public bool IsActive { get; set; }

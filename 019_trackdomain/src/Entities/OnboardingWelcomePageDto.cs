@@ -10,6 +10,6 @@ namespace track.domain.Entities
         [Key]
         public Guid IdOnboardingWelcomePage { get; set; }
         public DateTime CreatedAt { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

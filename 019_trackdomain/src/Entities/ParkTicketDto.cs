@@ -11,12 +11,12 @@ namespace track.domain.Entities
         public Guid IdParkTickets { get; set; }
         public int AlreadyEnter { get; set; }
         public int AlreadyExit { get; set; }
-        public decimal AmountPaid { get; set; }
+        public decimal? AmountPaid { get; set; }
         public Guid IdDevices { get; set; }
-        public Guid IdParkingTariffs { get; set; }
+        public Guid? IdParkingTariffs { get; set; }
         public DateTime IssuedAt { get; set; }
-        public int NPedido { get; set; }
-        public DateTime PaidAt { get; set; }
+        public int? NPedido { get; set; }
+        public DateTime? PaidAt { get; set; }
         public string PaidDocumentId { get; set; }
         public string PosArticleCode { get; set; }
         public DateTime UpdatedAt { get; set; }

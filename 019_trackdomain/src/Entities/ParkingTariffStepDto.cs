@@ -5,7 +5,9 @@ namespace track.domain.Entities
 {
     public class ParkingTariffStepDto
     {
-        public string FromMinutes { get; set; }
+        public int Amount { get; set; }
+        public int FromMinutes { get; set; }
         public Guid IdParkingTariffTables { get; set; }
+        public string IntervalMinutes { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace track.domain.Entities
         public Guid IdEmployeesEvaluator { get; set; }
         public Guid IdEmployeesSubject { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
-        public Guid IdPerformanceSurveySubmission { get; set; }
+        public Guid? IdPerformanceSurveySubmission { get; set; }
         public DateTime PeriodEnd { get; set; }
         public DateTime PeriodStart { get; set; }
         public int Status { get; set; }

@@ -11,17 +11,17 @@ namespace track.domain.Entities
         public Guid IdPerformanceSurvey { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
-        public DateTime DueDate { get; set; }
-        public string DueDay { get; set; }
-        public string DueDayOfMonth { get; set; }
-        public string DueDayOfWeek { get; set; }
-        public string DueMonth { get; set; }
-        public DateTime EndDate { get; set; }
+        public DateTime? DueDate { get; set; }
+        public int? DueDay { get; set; }
+        public int? DueDayOfMonth { get; set; }
+        public int? DueDayOfWeek { get; set; }
+        public int? DueMonth { get; set; }
+        public DateTime? EndDate { get; set; }
         public int EvaluationCycleType { get; set; }
         public bool IsActive { get; set; }
         public string Name { get; set; }
         public string RecurrenceType { get; set; }
-        public DateTime StartDate { get; set; }
+        public DateTime? StartDate { get; set; }
         public int Status { get; set; }
         /// <summary>PerformanceSurvey.status.</summary>
         public enum SurveyStatus

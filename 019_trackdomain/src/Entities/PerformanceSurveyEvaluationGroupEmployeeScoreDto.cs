@@ -15,6 +15,6 @@ namespace track.domain.Entities
         public Guid IdEmployeesSubject { get; set; }
         public Guid IdPerformanceSurveyEvaluationGroup { get; set; }
         public DateTime UpdatedAt { get; set; }
-        public decimal WeightedAverage { get; set; }
+        public decimal? WeightedAverage { get; set; }
     }
 }

@@ -12,8 +12,8 @@ namespace track.domain.Entities
         public string Code { get; set; }
         public DateTime CreatedAt { get; set; }
         public string Description { get; set; }
-        public Guid IdPerformanceSurveyEvaluationType { get; set; }
-        public Guid IdPerformanceSurveyRatingScale { get; set; }
+        public Guid? IdPerformanceSurveyEvaluationType { get; set; }
+        public Guid? IdPerformanceSurveyRatingScale { get; set; }
         public bool IsActive { get; set; }
         public string QuestionText { get; set; }
         public byte QuestionType { get; set; }

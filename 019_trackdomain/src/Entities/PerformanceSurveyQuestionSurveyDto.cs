@@ -12,9 +12,9 @@ namespace track.domain.Entities
         public DateTime CreatedAt { get; set; }
         public int DisplayOrder { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
-        public Guid IdPerformanceSurveyPage { get; set; }
+        public Guid? IdPerformanceSurveyPage { get; set; }
         public Guid IdPerformanceSurveyQuestion { get; set; }
-        public Guid IdPerformanceSurveyRatingScale { get; set; }
+        public Guid? IdPerformanceSurveyRatingScale { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

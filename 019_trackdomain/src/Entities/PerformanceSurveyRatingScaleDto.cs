@@ -9,7 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdPerformanceSurveyRatingScale { get; set; }
-        public string MaxValue { get; set; }
-        public string MinValue { get; set; }
+        public decimal? MaxValue { get; set; }
+        public decimal? MinValue { get; set; }
     }
 }

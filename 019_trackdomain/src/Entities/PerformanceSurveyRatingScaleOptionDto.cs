@@ -11,6 +11,6 @@ namespace track.domain.Entities
         public Guid IdPerformanceSurveyRatingScaleOption { get; set; }
         public string DisplayOrder { get; set; }
         public Guid IdPerformanceSurveyRatingScale { get; set; }
-        public string NumericValue { get; set; }
+        public decimal NumericValue { get; set; }
     }
 }

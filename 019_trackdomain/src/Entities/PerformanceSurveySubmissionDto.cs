@@ -15,7 +15,7 @@ namespace track.domain.Entities
         public Guid IdEmployeesSubject { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
         public short Status { get; set; }
-        public DateTime SubmittedAt { get; set; }
+        public DateTime? SubmittedAt { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

@@ -15,6 +15,6 @@ namespace track.domain.Entities
         public string FinalCategory { get; set; }
         public Guid IdPerformanceSurveySubmission { get; set; }
         public DateTime UpdatedAt { get; set; }
-        public decimal WeightedAverage { get; set; }
+        public decimal? WeightedAverage { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace track.domain.Entities
         public int DisplayOrder { get; set; }
         public string HtmlContent { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
-        public Guid IdPerformanceSurveyPage { get; set; }
+        public Guid? IdPerformanceSurveyPage { get; set; }
         public int Section { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

@@ -11,13 +11,13 @@ namespace track.domain.Entities
         [Key]
         public Guid IdReasons { get; set; }
         public string Abbreviation { get; set; }
-        public string AbsenceTimeIsAddedToTheEffectiveHoursColumn { get; set; }
+        public bool AbsenceTimeIsAddedToTheEffectiveHoursColumn { get; set; }
         public bool AddAbsencesOnHolidaysIfHaveSchedule { get; set; }
         public int AddToEffectiveHours { get; set; }
         public int AdjustFixedPeriod { get; set; }
         public int AlertsWhenMovements { get; set; }
         public bool AllowEditHours { get; set; }
-        public string AllSuperiorLevels { get; set; }
+        public bool AllSuperiorLevels { get; set; }
         public string BackColor { get; set; }
         public string BackColorAsColor { get; set; }
         public string BackColorWhenMovements { get; set; }
@@ -26,10 +26,10 @@ namespace track.domain.Entities
         public int CalendarDays { get; set; }
         public string Code { get; set; }
         public int CountAbsenteeism { get; set; }
-        public string CountAsDayOff { get; set; }
+        public bool CountAsDayOff { get; set; }
         public int CountAsPresence { get; set; }
         public string CountBalanceReport { get; set; }
-        public string CountToEffectiveHours { get; set; }
+        public bool CountToEffectiveHours { get; set; }
         public string CustomApprovalLevels { get; set; }
         public string Data { get; set; }
         public ReasonDto DeepClone()
@@ -41,7 +41,7 @@ namespace track.domain.Entities
         public string Description { get; set; }
         public int DifferentColorsWhenMovements { get; set; }
         public string DiscountBalanceReport { get; set; }
-        public string DiscountFromCompensatoryBreak { get; set; }
+        public bool DiscountFromCompensatoryBreak { get; set; }
         public int DiscountFromExpectedHours { get; set; }
         public int DiscountFromPackageHours { get; set; }
         public string DiscountFromSalary { get; set; }
@@ -53,7 +53,7 @@ namespace track.domain.Entities
         {
             return IdReasons.ToString();
         }
-        public string GroupOnExport { get; set; }
+        public bool GroupOnExport { get; set; }
         [NotMapped]
         public Guid Id { get { return IdReasons; } set { IdReasons = value; } }
         public bool IsExported { get; set; }

@@ -13,7 +13,7 @@ namespace track.domain.Entities
         public Guid IdRecruitmentCandidate { get; set; }
         public decimal OverallScore { get; set; }
         public string Rank { get; set; }
-        public DateTime RankedAt { get; set; }
+        public DateTime? RankedAt { get; set; }
         public string Recommendation { get; set; }
     }
 }

@@ -11,10 +11,10 @@ namespace track.domain.Entities
         public Guid IdRecruitmentInterviewScore { get; set; }
         public DateTime CreatedAt { get; set; }
         public Guid IdRecruitmentCandidate { get; set; }
-        public Guid IdRecruitmentInterviewSession { get; set; }
+        public Guid? IdRecruitmentInterviewSession { get; set; }
         public Guid IdRecruitmentScorecardCriterion { get; set; }
         public string Notes { get; set; }
-        public string Score { get; set; }
+        public decimal? Score { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace track.domain.Entities
         public DateTime CreatedAt { get; set; }
         public Guid IdRecruitmentCandidate { get; set; }
         public Guid IdRecruitmentKillerQuestion { get; set; }
-        public bool IsMatch { get; set; }
+        public bool? IsMatch { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

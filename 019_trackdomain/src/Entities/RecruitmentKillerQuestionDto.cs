@@ -9,7 +9,9 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentKillerQuestion { get; set; }
+        public DateTime CreatedAt { get; set; }
         public string ExpectedAnswer { get; set; }
+        public Guid IdRecruitmentVacancy { get; set; }
         public string QuestionText { get; set; }
         public int SortOrder { get; set; }
     }

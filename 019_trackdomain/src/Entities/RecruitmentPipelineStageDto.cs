@@ -10,7 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdRecruitmentPipelineStage { get; set; }
         public string ChartColor { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public bool IsActive { get; set; }
         public bool IsDefault { get; set; }
         public string Name { get; set; }

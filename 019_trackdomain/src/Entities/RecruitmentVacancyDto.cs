@@ -12,7 +12,7 @@ namespace track.domain.Entities
         public Guid IdRecruitmentVacancy { get; set; }
         public string CompanyContext { get; set; }
         public string CompanyDescription { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public Guid IdCareerFunction { get; set; }
         public Guid IdCity { get; set; }
         public Guid IdContract { get; set; }
@@ -20,7 +20,7 @@ namespace track.domain.Entities
         public string JobTitle { get; set; }
         public string Language { get; set; }
         public string SalaryRange { get; set; }
-        public int Status { get; set; }
+        public RecruitmentVacancyStatus Status { get; set; }
         public string Tone { get; set; }
         public DateTime? UpdatedAt { get; set; }
         public RecruitmentVacancyWorkModel WorkModel { get; set; }

@@ -16,7 +16,7 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public string DesfireInput { get; set; }
         public string FacilityCode { get; set; }
-        public Guid IdCardProfile { get; set; }
+        public Guid? IdCardProfile { get; set; }
         public Guid IdDevicesType { get; set; }
         public string Number { get; set; }
         public string NumberIntegration { get; set; }

@@ -11,6 +11,14 @@ namespace track.domain.Entities
         public Guid IdRoles { get; set; }
         public string AccessControl { get; set; }
         public int AccessRole { get; set; }
+        /// <summary>The functions (permissions) of the role as edited in the desktop, with their access flag.</summary>
+        [NotMapped]
+        public Dictionary<Guid, bool> Functions { get; set; } = new Dictionary<Guid, bool>();
+
+        public void chgFunction(Guid idFunction, bool access)
+        {
+            Functions[idFunction] = access;
+        }
         public string CreatedBy { get; set; }
         public string CreatedOn { get; set; }
         public DateTime? DeletedAt { get; set; }
@@ -18,7 +26,7 @@ namespace track.domain.Entities
         public string Error { get; set; }
         [NotMapped]
         public Guid Id { get { return IdRoles; } set { IdRoles = value; } }
-        public Guid IdPerson { get; set; }
+        public Guid? IdPerson { get; set; }
         public Guid IdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite { get; set; }
         public bool IsAdmin { get; set; }
         public string Manager { get; set; }

@@ -15,7 +15,7 @@ namespace track.domain.Entities
         public bool AvailableToAllDepartments { get; set; }
         public string BackColorAsColor { get; set; }
         public string Breaks { get; set; }
-        public IEnumerable<BreakDto> BreaksList { get; set; }
+        public List<BreakDto> BreaksList { get; set; }
         public bool ChangedSchedule { get; set; }
         public string Code { get; set; }
         public string Color { get; set; }
@@ -78,7 +78,7 @@ namespace track.domain.Entities
         public DateTime ToleranceMonthIsento { get; set; }
         public DateTime ToleranceWeekIsento { get; set; }
         public TimeSpan TsExpectedWorkHours { get; set; }
-        public string TsIsentoBreakTime { get; set; }
+        public TimeSpan TsIsentoBreakTime { get; set; }
         public bool WeeklyComplementaryBreak { get; set; }
         public bool WeeklyRequiredBreak { get; set; }
         public bool WeekSchedule { get; set; }

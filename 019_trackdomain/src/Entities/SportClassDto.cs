@@ -14,7 +14,7 @@ namespace track.domain.Entities
         public string Description { get; set; }
         public bool Enable { get; set; }
         public Guid IdAccessZones { get; set; }
-        public Guid IdEmployees { get; set; }
+        public Guid? IdEmployees { get; set; }
         public Guid IdSportClasses { get; set; }
         public string MaxUsers { get; set; }
         public string Name { get; set; }

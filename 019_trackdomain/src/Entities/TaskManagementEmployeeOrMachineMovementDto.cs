@@ -14,7 +14,7 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public bool Done { get; set; }
         public DateTime DriveHours { get; set; }
-        public DateTime EndDate { get; set; }
+        public DateTime? EndDate { get; set; }
         public DateTime ExtraHours { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdEmployeesThatFinished { get; set; }
@@ -25,7 +25,7 @@ namespace track.domain.Entities
         public DateTime NormalHours { get; set; }
         public string Observations { get; set; }
         public bool OnBreak { get; set; }
-        public DateTime StartDate { get; set; }
+        public DateTime? StartDate { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

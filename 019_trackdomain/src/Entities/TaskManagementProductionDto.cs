@@ -5,6 +5,6 @@ namespace track.domain.Entities
 {
     public class TaskManagementProductionDto
     {
-        public string Average { get; set; }
+        public double? Average { get; set; }
     }
 }

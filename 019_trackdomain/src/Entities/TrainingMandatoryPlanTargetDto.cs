@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Enums;
 
 namespace track.domain.Entities
 {
@@ -10,5 +11,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdTrainingMandatoryPlanTarget { get; set; }
         public Guid IdTrainingMandatoryPlan { get; set; }
+        public Guid TargetId { get; set; }
+        public TrainingMandatoryTargetType TargetType { get; set; }
     }
 }

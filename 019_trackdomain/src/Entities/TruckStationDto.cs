@@ -9,7 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdTruckStation { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public Guid IdCreatedByEmployee { get; set; }
         public Guid IdEmployee { get; set; }
         public int Month { get; set; }

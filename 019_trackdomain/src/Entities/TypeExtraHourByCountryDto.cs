@@ -12,12 +12,13 @@ namespace track.domain.Entities
         public string Code { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
-        public string EndTime { get; set; }
+        public DateTime EndTime { get; set; }
         public decimal Factor { get; set; }
+        public Guid IdCountry { get; set; }
         public Guid IdTypeExtraHours { get; set; }
         public bool IsByPeriod { get; set; }
         public int NumberHours { get; set; }
-        public string StartTime { get; set; }
+        public DateTime StartTime { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdUsersPasswordRequestChange { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public Guid IdUsers { get; set; }
         public bool PasswordChanged { get; set; }
     }

@@ -22,8 +22,22 @@ namespace track.domain.Entities
         public string DifferentColorsWhenMovements { get; set; }
         public string DiscountIfWork { get; set; }
         public int FirstYear { get; set; }
-        public Guid Id { get; set; }
-        public Guid IdPerson { get; set; }
+        /// <summary>Whether the row is ticked in the desktop list.</summary>
+        [NotMapped]
+        public bool Checked { get; set; }
+
+        public bool GetChecked()
+        {
+            return Checked;
+        }
+        /// <summary>Takes the id the saved row was given.</summary>
+        public void GotId(Guid id)
+        {
+            Id = id;
+        }
+        [NotMapped]
+        public Guid Id { get { return IdVacationsConfiguration; } set { IdVacationsConfiguration = value; } }
+        public Guid? IdPerson { get; set; }
         public int LastYear { get; set; }
         public int NumberDaysToAdd { get; set; }
         public bool OneDay { get; set; }

@@ -8,11 +8,10 @@ namespace track.domain.Entities
     public class VacationEnhancementRuleDto
     {
         [Key]
-        public Guid IdVacationEnhancementRule { get; set; }
+        public Guid Id { get; set; }
         public DateTime CreatedAt { get; set; }
         public int FirstYear { get; set; }
-        public Guid Id { get; set; }
-        public Guid IdPerson { get; set; }
+        public Guid? IdPerson { get; set; }
         public bool IsActive { get; set; }
         public int MaxAbsences { get; set; }
         public int NumberDaysToAdd { get; set; }

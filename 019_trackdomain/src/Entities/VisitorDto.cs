@@ -33,7 +33,7 @@ namespace track.domain.Entities
         public Guid IdCardProfile { get; set; }
         public Guid IdDocuments { get; set; }
         public Guid IdUsers { get; set; }
-        public Guid IdVisitorCardRequisition { get; set; }
+        public Guid? IdVisitorCardRequisition { get; set; }
         public bool IsNew { get; set; }
         public DateTime LastPaymentDecrypt { get; set; }
         public string MaritalStatusDecrypt { get; set; }

@@ -19,7 +19,7 @@ namespace track.domain.Entities
         public DateTime BreakHours { get; set; }
         public TimeSpan BreakHoursTimeSpan { get; set; }
         public TimeSpan BreakHoursToRemoveTimeSpan { get; set; }
-        public string ChangedSchedule { get; set; }
+        public bool ChangedSchedule { get; set; }
         public bool Closed { get; set; }
         public bool ClosedToEmployees { get; set; }
         public string Comments { get; set; }
@@ -68,8 +68,8 @@ namespace track.domain.Entities
         public TimeSpan HolidayAfter8hTimeSpan { get; set; }
         public string HolidayUntil8h { get; set; }
         public TimeSpan HolidayUntil8hTimeSpan { get; set; }
-        public string HoursEfectiveWork { get; set; }
-        public string HoursEfectiveWorkManualValue { get; set; }
+        public float HoursEfectiveWork { get; set; }
+        public float HoursEfectiveWorkManualValue { get; set; }
         public float HoursExpectedWork { get; set; }
         public float HoursExtra { get; set; }
         public float HoursLateTime { get; set; }
@@ -101,7 +101,7 @@ namespace track.domain.Entities
         public TimeSpan MinWorkHoursTimeSpan { get; set; }
         public int Month { get; set; }
         public DateTime NightWork { get; set; }
-        public string NightWorkTimeSpan { get; set; }
+        public TimeSpan NightWorkTimeSpan { get; set; }
         public bool NotTratedExceptions { get; set; }
         public string Observations { get; set; }
         public bool RemoveBreakHour { get; set; }
@@ -114,8 +114,8 @@ namespace track.domain.Entities
         public TimeSpan WeeklyComplementaryBreakAfter8hTimeSpan { get; set; }
         public string WeeklyComplementaryBreakUntil8h { get; set; }
         public TimeSpan WeeklyComplementaryBreakUntil8hTimeSpan { get; set; }
-        public string WeeklyRequiredBreakAfter8h { get; set; }
-        public string WeeklyRequiredBreakUntil8h { get; set; }
+        public DateTime WeeklyRequiredBreakAfter8h { get; set; }
+        public DateTime WeeklyRequiredBreakUntil8h { get; set; }
         public int Year { get; set; }
     }
 }
