@@ -8,7 +8,7 @@ namespace track.domain.Entities
     public class AcademicDegreeDto
     {
         [Key]
-        public Guid IdAcademicDegree { get; set; }
+        public Guid? IdAcademicDegree { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public string Name { get; set; }

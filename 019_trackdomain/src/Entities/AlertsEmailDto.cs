@@ -12,6 +12,7 @@ namespace track.domain.Entities
         public string AttachPath { get; set; }
         public string BodyToSend { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DateSend { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string EmailsToSend { get; set; }
         public Guid IdEmployeesAlerts { get; set; }

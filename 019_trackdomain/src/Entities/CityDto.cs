@@ -8,7 +8,7 @@ namespace track.domain.Entities
     public class CityDto
     {
         [Key]
-        public Guid IdCity { get; set; }
+        public Guid? IdCity { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Name { get; set; }
     }

@@ -9,5 +9,6 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdCloudServiceType { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdDevicesTypeBrand { get; set; }
+        public string Name { get; set; }
     }
 }

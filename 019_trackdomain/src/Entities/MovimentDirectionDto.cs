@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdMovimentsDirection { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Name { get; set; }
         public string NameMovimentsDirection { get; set; }
     }
 }

@@ -11,5 +11,6 @@ namespace track.domain.Entities
         public Guid IdOnboardingCaseDocument { get; set; }
         public DateTime CreatedAt { get; set; }
         public string ExtractedFieldsJson { get; set; }
+        public Guid IdOnboardingCase { get; set; }
     }
 }

@@ -16,6 +16,7 @@ namespace track.domain.Entities
         public DateTime? CompletedAt { get; set; }
         public DateTime? CreatedAt { get; set; }
         public DateTime DeadlineDate { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public int? EmployeeNumber { get; set; }
         public int? Gender { get; set; }
         public Guid? IdCareerFunction { get; set; }

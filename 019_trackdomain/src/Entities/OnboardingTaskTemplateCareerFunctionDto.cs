@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdOnboardingTaskTemplateCareerFunction { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdCareerFunction { get; set; }
         public Guid IdOnboardingTaskTemplate { get; set; }
         public DateTime UpdatedAt { get; set; }

@@ -12,6 +12,7 @@ namespace track.domain.Entities
         public Guid IdOnboardingTaskTemplate { get; set; }
         public OnboardingCaseType CaseType { get; set; }
         public DateTime? CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public Guid IdDepartment { get; set; }
         public bool IsActive { get; set; }

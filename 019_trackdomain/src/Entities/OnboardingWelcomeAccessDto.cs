@@ -10,6 +10,9 @@ namespace track.domain.Entities
         [Key]
         public Guid IdOnboardingWelcomeAccess { get; set; }
         public DateTime? CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public Guid IdOnboardingCase { get; set; }
+        public string TokenHash { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

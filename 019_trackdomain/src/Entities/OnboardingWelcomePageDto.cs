@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdOnboardingWelcomePage { get; set; }
         public DateTime CreatedAt { get; set; }
+        public bool IsActive { get; set; }
         public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -13,6 +13,7 @@ namespace track.domain.Entities
         public string ContentHash { get; set; }
         public string ContentType { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public string FileName { get; set; }
         public Guid IdParkKioskTemplates { get; set; }
         public DateTime UpdatedAt { get; set; }

@@ -9,6 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdParkingTariff { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public int ExitToleranceMinutes { get; set; }
     }
 }

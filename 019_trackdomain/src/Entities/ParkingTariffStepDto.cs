@@ -6,6 +6,7 @@ namespace track.domain.Entities
     public class ParkingTariffStepDto
     {
         public int Amount { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public int FromMinutes { get; set; }
         public Guid IdParkingTariffTables { get; set; }
         public string IntervalMinutes { get; set; }

@@ -5,6 +5,7 @@ namespace track.domain.Entities
 {
     public class ParkingTariffTableDto
     {
+        public DateTime? DeletedAt { get; set; }
         public bool HolidayOnly { get; set; }
         public Guid IdParkingTariffTables { get; set; }
         public int? TimeFromMinutes { get; set; }

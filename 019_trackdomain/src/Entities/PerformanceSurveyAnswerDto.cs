@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdPerformanceSurveyAnswer { get; set; }
         public DateTime? CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdPerformanceSurveyQuestionSurvey { get; set; }
         public Guid IdPerformanceSurveySubmission { get; set; }
         public decimal NumericValue { get; set; }

@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdPerformanceSurveyAnswerOption { get; set; }
         public DateTime? CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdPerformanceSurveyAnswer { get; set; }
         public decimal NumericValue { get; set; }
         public DateTime UpdatedAt { get; set; }

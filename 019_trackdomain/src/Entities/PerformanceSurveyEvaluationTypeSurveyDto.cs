@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdPerformanceSurveyEvaluationTypeSurvey { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
         public Guid IdPerformanceSurveyEvaluationType { get; set; }
         public int Percentage { get; set; }

@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdPerformanceSurveyQuestion { get; set; }
         public string Code { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public Guid? IdPerformanceSurveyEvaluationType { get; set; }
         public Guid? IdPerformanceSurveyRatingScale { get; set; }

@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdPerformanceSurveyQuestionOption { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public string DisplayOrder { get; set; }
         public Guid IdPerformanceSurveyQuestion { get; set; }

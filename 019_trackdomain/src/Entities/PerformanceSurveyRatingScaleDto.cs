@@ -9,6 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdPerformanceSurveyRatingScale { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public decimal? MaxValue { get; set; }
         public decimal? MinValue { get; set; }
     }

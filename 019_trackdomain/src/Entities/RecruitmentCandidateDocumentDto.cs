@@ -9,5 +9,6 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentCandidateDocument { get; set; }
+        public Guid IdRecruitmentCandidate { get; set; }
     }
 }

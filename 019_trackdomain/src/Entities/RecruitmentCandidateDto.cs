@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdRecruitmentCandidate { get; set; }
         public string CandidateName { get; set; }
         public DateTime? CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public string Email { get; set; }
         public Guid? IdRecruitmentPipelineStage { get; set; }
         public Guid IdRecruitmentVacancy { get; set; }

@@ -10,7 +10,9 @@ namespace track.domain.Entities
         [Key]
         public Guid IdRecruitmentCandidateRanking { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdRecruitmentCandidate { get; set; }
+        public Guid IdRecruitmentVacancy { get; set; }
         public decimal OverallScore { get; set; }
         public string Rank { get; set; }
         public DateTime? RankedAt { get; set; }

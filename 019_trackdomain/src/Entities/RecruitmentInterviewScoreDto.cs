@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdRecruitmentInterviewScore { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdRecruitmentCandidate { get; set; }
         public Guid? IdRecruitmentInterviewSession { get; set; }
         public Guid IdRecruitmentScorecardCriterion { get; set; }

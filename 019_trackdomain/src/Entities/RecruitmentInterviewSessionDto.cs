@@ -12,6 +12,7 @@ namespace track.domain.Entities
         public Guid IdRecruitmentInterviewSession { get; set; }
         public DateTime CompletedAt { get; set; }
         public DateTime? CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdInterviewerEmployee { get; set; }
         public Guid IdRecruitmentCandidate { get; set; }
         public Guid IdRecruitmentScorecardTemplate { get; set; }

@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdRecruitmentKillerQuestionAnswer { get; set; }
         public string AnswerText { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdRecruitmentCandidate { get; set; }
         public Guid IdRecruitmentKillerQuestion { get; set; }
         public bool? IsMatch { get; set; }

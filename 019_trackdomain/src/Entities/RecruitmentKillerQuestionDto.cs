@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdRecruitmentKillerQuestion { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public string ExpectedAnswer { get; set; }
         public Guid IdRecruitmentVacancy { get; set; }
         public string QuestionText { get; set; }

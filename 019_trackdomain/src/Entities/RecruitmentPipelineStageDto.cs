@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdRecruitmentPipelineStage { get; set; }
         public string ChartColor { get; set; }
         public DateTime? CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public bool IsActive { get; set; }
         public bool IsDefault { get; set; }
         public string Name { get; set; }

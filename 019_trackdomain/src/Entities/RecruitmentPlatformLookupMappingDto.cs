@@ -12,6 +12,7 @@ namespace track.domain.Entities
         public Guid IdRecruitmentPlatformLookupMapping { get; set; }
         public string ClientId { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdRecruitmentPlatformLookupValue { get; set; }
         public Guid InternalSourceId { get; set; }
         public string InternalSourceKey { get; set; }

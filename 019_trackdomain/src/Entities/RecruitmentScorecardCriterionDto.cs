@@ -9,6 +9,9 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentScorecardCriterion { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public Guid IdRecruitmentScorecardTemplate { get; set; }
+        public int SortOrder { get; set; }
         public int Weight { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentScorecardTemplate { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public bool IsActive { get; set; }
         public decimal MaxScore { get; set; }
         public decimal MinScore { get; set; }

@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdRecruitmentVacancyAd { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime GeneratedAt { get; set; }
         public Guid IdRecruitmentVacancy { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

@@ -13,6 +13,7 @@ namespace track.domain.Entities
         public string CompanyContext { get; set; }
         public string CompanyDescription { get; set; }
         public DateTime? CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdCareerFunction { get; set; }
         public Guid IdCity { get; set; }
         public Guid IdContract { get; set; }

@@ -9,5 +9,6 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentVacancyPublication { get; set; }
+        public Guid IdRecruitmentVacancy { get; set; }
     }
 }

@@ -11,5 +11,6 @@ namespace track.domain.Entities
         public Guid IdScalesRules { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
+        public string Name { get; set; }
     }
 }

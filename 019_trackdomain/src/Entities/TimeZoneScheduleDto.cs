@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdTimeZonesSchedules { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid Fri { get; set; }
         public Guid Hol { get; set; }
         public Guid IdTimeZones { get; set; }

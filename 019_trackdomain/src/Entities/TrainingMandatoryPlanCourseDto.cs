@@ -9,6 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdTrainingMandatoryPlanCourse { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdTrainingCourse { get; set; }
         public Guid IdTrainingMandatoryPlan { get; set; }
     }

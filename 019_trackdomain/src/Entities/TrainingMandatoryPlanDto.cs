@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdTrainingMandatoryPlan { get; set; }
         public int AlertDaysBefore { get; set; }
         public string Area { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid? IdTrainingCourse { get; set; }
         public bool IsActive { get; set; }
         public string Name { get; set; }

@@ -10,6 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdTrainingMandatoryPlanTarget { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdTrainingMandatoryPlan { get; set; }
         public Guid TargetId { get; set; }
         public TrainingMandatoryTargetType TargetType { get; set; }

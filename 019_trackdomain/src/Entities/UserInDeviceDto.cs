@@ -18,6 +18,7 @@ namespace track.domain.Entities
         public int HasPalm { get; set; }
         public int HasPassword { get; set; }
         public Guid Id_Device { get; set; }
+        public Guid Id_Employees { get; set; }
         public Guid Id_UsersInDevice { get; set; }
     }
 }

@@ -12,5 +12,6 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public Guid IdRoles { get; set; }
         public Guid IdUsers { get; set; }
+        public Guid Users_Id { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdVacationType { get; set; }
+        public string VacationsDescription { get; set; }
     }
 }
