@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Enums;
 
 namespace track.domain.Entities
 {
@@ -23,7 +24,7 @@ namespace track.domain.Entities
         public string RecurrenceType { get; set; }
         public DateTime? StartDate { get; set; }
         public int Status { get; set; }
-        /// <summary>PerformanceSurvey.status.</summary>
+        /// <summary>PerformanceSurvey.status (the values of Enums.PerformanceSurveyStatus).</summary>
         public enum SurveyStatus
         {
             Draft = 0,

@@ -1,10 +1,6 @@
-using System;
-using System.Collections.Generic;
-
 namespace track.domain.Entities
 {
-    public class VacationsOverallTotalRowKind
+    public enum VacationsOverallTotalRowKind
     {
-
     }
 }
