@@ -577,6 +577,9 @@ namespace track.domain
         public static readonly Guid idFunctionstimetrackPortalImportPowerGest = new Guid("54ff037e-e83e-5b74-84bd-e739cc236df9");
         public static readonly Guid idFunctionstimetrackPortalImportTOConline = new Guid("ed731b6c-4d24-57c0-a927-befdfac061e4");
         public static readonly Guid idFunctionstimetrackPortalMaterialRequisition = new Guid("ed749e1c-e8f8-5f6d-9c1e-c99dcd0d6bc5");
+        public static readonly Guid idFunctionstimetrackPortalMaterialRequisitionApprove = new Guid("5db2afcc-c1af-5ec8-9831-1b7a7a93c283");
+        public static readonly Guid idFunctionstimetrackPortalMaterialRequisitionCreate = new Guid("86741e7c-bac0-5edc-b307-7262121230ea");
+        public static readonly Guid idFunctionstimetrackPortalMaterialRequisitionUpdate = new Guid("722da918-e4ec-5278-b3af-30de6864da25");
         public static readonly Guid idFunctionstimetrackPortalMonthResume = new Guid("4cd80e91-9a5e-5be7-b893-1c4bb5ec14fb");
         public static readonly Guid idFunctionstimetrackPortalMovimentsDelete = new Guid("962cbafb-59bc-56b6-ab75-53d1ad897b62");
         public static readonly Guid idFunctionstimetrackPortalMovimentsRead = new Guid("7114fbf3-c9c0-53e5-bd82-bfdbec45ee78");
@@ -587,6 +590,10 @@ namespace track.domain
         public static readonly Guid idFunctionstimetrackPortalMovimentsUpdateEditMovimentChangeParameters = new Guid("5d441452-8769-5d2c-8ded-b86eb8232bad");
         public static readonly Guid idFunctionstimetrackPortalMovimentsUpdateInvalidate = new Guid("0d1c1258-4c07-5b0c-bb33-1d3682147003");
         public static readonly Guid idFunctionstimetrackPortalMovimentsUpdateValidate = new Guid("7633bb2c-25d3-541c-b862-e5da26aa7f2a");
+        public static readonly Guid idFunctionstimetrackPortalNewsCreate = new Guid("d6944c62-4e9f-50cd-ab88-4ef6190b5138");
+        public static readonly Guid idFunctionstimetrackPortalNewsDelete = new Guid("dbcee65b-d140-5d54-b044-254662d3c666");
+        public static readonly Guid idFunctionstimetrackPortalNewsRead = new Guid("54cef6f1-439d-5235-8ae8-accdadba34b6");
+        public static readonly Guid idFunctionstimetrackPortalNewsUpdate = new Guid("03998a9e-f492-51da-a58f-c8d0dcc3582b");
         public static readonly Guid idFunctionstimetrackPortalOvertimeSummaryConsult = new Guid("c4448d9e-c656-5e7d-be89-a3eaa70798fd");
         public static readonly Guid idFunctionstimetrackPortalOvertimeSummaryDetails = new Guid("d35872ad-b882-5d93-9591-f38c15a50c8d");
         public static readonly Guid idFunctionstimetrackPortalPackageHoursApprove = new Guid("9e97e94f-20b6-5d8d-8839-2a3fc1a95880");
@@ -608,6 +615,7 @@ namespace track.domain
         public static readonly Guid idFunctionstimetrackPortalReportsAudit = new Guid("2942469e-20b3-5c54-b2fa-587804dbc55a");
         public static readonly Guid idFunctionstimetrackPortalReportsBalance = new Guid("07b94688-d67c-52a5-ac48-f5674e5c6794");
         public static readonly Guid idFunctionstimetrackPortalReportsCharacterizeExtraHours = new Guid("984f2275-f070-510b-9047-0d5dc5a64c0e");
+        public static readonly Guid idFunctionstimetrackPortalReportSchedulesMonthWithTotals = new Guid("eb4c25f5-a9bb-57f1-a8d9-68f88aa9ff08");
         public static readonly Guid idFunctionstimetrackPortalReportsDayResume = new Guid("321c67e8-8108-59cc-b799-f8715274cd9f");
         public static readonly Guid idFunctionstimetrackPortalReportsDayResumeWeek = new Guid("7c442aae-6816-5154-8ec7-7c0e0a1ef7a9");
         public static readonly Guid idFunctionstimetrackPortalReportsDevicesMovements = new Guid("2e58d5d5-963f-52f0-a976-03fc83398d53");
@@ -652,6 +660,7 @@ namespace track.domain
         public static readonly Guid idFunctionstimetrackPortalTaskManagementReportMovements = new Guid("39640b70-3e14-5193-8052-2c796dd280a1");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementReportTaskManagementDaySheet = new Guid("ceee6d9c-7dfd-5faf-a90b-b12fee0dcf6e");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementReportTaskManagementTaskSheet = new Guid("8d39f5a7-3d5b-5aa3-9774-e41bdc735989");
+        public static readonly Guid idFunctionstimetrackPortalTaskManagementSectorsAddMovements = new Guid("f0b45381-8f25-5682-90c3-07dcb3638eba");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementSectorsMovementsSimple = new Guid("fd83c936-28b0-5621-a2bb-561ff50841c3");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidation = new Guid("1154a055-54d2-59cf-9bdf-dadcd289281a");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationEdit = new Guid("b9b71d05-bbfb-55f6-b088-d68f829e4c48");

@@ -59,7 +59,7 @@ namespace track.domain.Entities
         public int MinExtraHoursToExport { get; set; }
         public bool NeedToBeInZoneForMovimentsBeAccepted { get; set; }
         public bool NeedToSendDetails { get; set; }
-        public string NotAllowRemoveSendPosition { get; set; }
+        public bool NotAllowRemoveSendPosition { get; set; }
         public string NotShowMap { get; set; }
         public bool OneMoveADay { get; set; }
         public bool PackageHourDay { get; set; }

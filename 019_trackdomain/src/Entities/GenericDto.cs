@@ -7,5 +7,6 @@ namespace track.domain.Entities
     {
         public Guid Id { get; set; }
         public string Name { get; set; }
+        public int Number { get; set; }
     }
 }

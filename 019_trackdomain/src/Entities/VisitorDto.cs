@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Helpers;
 
 namespace track.domain.Entities
 {
@@ -10,48 +11,101 @@ namespace track.domain.Entities
         [Key]
         public Guid IdVisitors { get; set; }
         public bool Active { get; set; }
-        public string AddressDecrypt { get; set; }
+        public string Address { get; set; }
+        [NotMapped]
+        public string AddressDecrypt { get { return CryptorEngine.Decrypt(Address); } set { Address = CryptorEngine.Encrypt(value); } }
         public bool AllowAcess { get; set; }
         public bool AllowMasterAssociation { get; set; }
         public bool AllowNegativeBalance { get; set; }
-        public DateTime AnnuityDecrypt { get; set; }
-        public string CellphoneDecrypt { get; set; }
-        public string CompanyDecrypt { get; set; }
-        public DateTime DateBirthDecrypt { get; set; }
-        public DateTime DateRegistrationDecrypt { get; set; }
+        public string Annuity { get; set; }
+        [NotMapped]
+        public string AnnuityDecrypt { get { return CryptorEngine.Decrypt(Annuity); } set { Annuity = CryptorEngine.Encrypt(value); } }
+        public string Cellphone { get; set; }
+        [NotMapped]
+        public string CellphoneDecrypt { get { return CryptorEngine.Decrypt(Cellphone); } set { Cellphone = CryptorEngine.Encrypt(value); } }
+        public string Company { get; set; }
+        [NotMapped]
+        public string CompanyDecrypt { get { return CryptorEngine.Decrypt(Company); } set { Company = CryptorEngine.Encrypt(value); } }
+        public string DateBirth { get; set; }
+        [NotMapped]
+        public string DateBirthDecrypt { get { return CryptorEngine.Decrypt(DateBirth); } set { DateBirth = CryptorEngine.Encrypt(value); } }
+        public string DateRegistration { get; set; }
+        [NotMapped]
+        public string DateRegistrationDecrypt { get { return CryptorEngine.Decrypt(DateRegistration); } set { DateRegistration = CryptorEngine.Encrypt(value); } }
         public DateTime? DeletedAt { get; set; }
-        public string DocNumberDecrypt { get; set; }
-        public string EmailDecrypt { get; set; }
-        public string EmergencyNameDecrypt { get; set; }
-        public string EmergencyPhoneDecrypt { get; set; }
-        public string FamilyDecrypt { get; set; }
-        public string FiscalNumberDecrypt { get; set; }
+        public string DocNumber { get; set; }
+        [NotMapped]
+        public string DocNumberDecrypt { get { return CryptorEngine.Decrypt(DocNumber); } set { DocNumber = CryptorEngine.Encrypt(value); } }
+        public string Email { get; set; }
+        [NotMapped]
+        public string EmailDecrypt { get { return CryptorEngine.Decrypt(Email); } set { Email = CryptorEngine.Encrypt(value); } }
+        public string EmergencyName { get; set; }
+        [NotMapped]
+        public string EmergencyNameDecrypt { get { return CryptorEngine.Decrypt(EmergencyName); } set { EmergencyName = CryptorEngine.Encrypt(value); } }
+        public string EmergencyPhone { get; set; }
+        [NotMapped]
+        public string EmergencyPhoneDecrypt { get { return CryptorEngine.Decrypt(EmergencyPhone); } set { EmergencyPhone = CryptorEngine.Encrypt(value); } }
+        public string Family { get; set; }
+        [NotMapped]
+        public string FamilyDecrypt { get { return CryptorEngine.Decrypt(Family); } set { Family = CryptorEngine.Encrypt(value); } }
+        public string FiscalNumber { get; set; }
+        [NotMapped]
+        public string FiscalNumberDecrypt { get { return CryptorEngine.Decrypt(FiscalNumber); } set { FiscalNumber = CryptorEngine.Encrypt(value); } }
         public int Gender { get; set; }
         public string GenerateRandomQrcode { get; set; }
-        public string GoalsDecrypt { get; set; }
-        public string HealthObservationsDecrypt { get; set; }
+        public string Goals { get; set; }
+        [NotMapped]
+        public string GoalsDecrypt { get { return CryptorEngine.Decrypt(Goals); } set { Goals = CryptorEngine.Encrypt(value); } }
+        public string HealthObservations { get; set; }
+        [NotMapped]
+        public string HealthObservationsDecrypt { get { return CryptorEngine.Decrypt(HealthObservations); } set { HealthObservations = CryptorEngine.Encrypt(value); } }
         public Guid IdCardProfile { get; set; }
         public Guid IdDocuments { get; set; }
         public Guid IdUsers { get; set; }
         public Guid? IdVisitorCardRequisition { get; set; }
         public bool IsNew { get; set; }
-        public DateTime LastPaymentDecrypt { get; set; }
-        public string MaritalStatusDecrypt { get; set; }
+        public string LastPayment { get; set; }
+        [NotMapped]
+        public string LastPaymentDecrypt { get { return CryptorEngine.Decrypt(LastPayment); } set { LastPayment = CryptorEngine.Encrypt(value); } }
+        public string MaritalStatus { get; set; }
+        [NotMapped]
+        public string MaritalStatusDecrypt { get { return CryptorEngine.Decrypt(MaritalStatus); } set { MaritalStatus = CryptorEngine.Encrypt(value); } }
         public int Master { get; set; }
-        public DateTime MonthlyPaymentDecrypt { get; set; }
+        public string MonthlyPayment { get; set; }
+        [NotMapped]
+        public string MonthlyPaymentDecrypt { get { return CryptorEngine.Decrypt(MonthlyPayment); } set { MonthlyPayment = CryptorEngine.Encrypt(value); } }
         public string Name { get; set; }
         public int Number { get; set; }
         public string Observations { get; set; }
-        public string ObservationsDecrypt { get; set; }
-        public string PackageDecrypt { get; set; }
+        [NotMapped]
+        public string ObservationsDecrypt { get { return CryptorEngine.Decrypt(Observations); } set { Observations = CryptorEngine.Encrypt(value); } }
+        public string Package { get; set; }
+        [NotMapped]
+        public string PackageDecrypt { get { return CryptorEngine.Decrypt(Package); } set { Package = CryptorEngine.Encrypt(value); } }
         public string Password { get; set; }
-        public string PersonalTrainerNameDecrypt { get; set; }
-        public string PersonalTrainerScheduleDecrypt { get; set; }
-        public string PhoneDecrypt { get; set; }
-        public string PreferencesDecrypt { get; set; }
-        public string ProfessionDecrypt { get; set; }
-        public string ProtocolDecrypt { get; set; }
-        public DateTime RegisterDateDecrypt { get; set; }
-        public string WeightDecrypt { get; set; }
+        public string PersonalTrainerName { get; set; }
+        [NotMapped]
+        public string PersonalTrainerNameDecrypt { get { return CryptorEngine.Decrypt(PersonalTrainerName); } set { PersonalTrainerName = CryptorEngine.Encrypt(value); } }
+        public string PersonalTrainerSchedule { get; set; }
+        [NotMapped]
+        public string PersonalTrainerScheduleDecrypt { get { return CryptorEngine.Decrypt(PersonalTrainerSchedule); } set { PersonalTrainerSchedule = CryptorEngine.Encrypt(value); } }
+        public string Phone { get; set; }
+        [NotMapped]
+        public string PhoneDecrypt { get { return CryptorEngine.Decrypt(Phone); } set { Phone = CryptorEngine.Encrypt(value); } }
+        public string Preferences { get; set; }
+        [NotMapped]
+        public string PreferencesDecrypt { get { return CryptorEngine.Decrypt(Preferences); } set { Preferences = CryptorEngine.Encrypt(value); } }
+        public string Profession { get; set; }
+        [NotMapped]
+        public string ProfessionDecrypt { get { return CryptorEngine.Decrypt(Profession); } set { Profession = CryptorEngine.Encrypt(value); } }
+        public string Protocol { get; set; }
+        [NotMapped]
+        public string ProtocolDecrypt { get { return CryptorEngine.Decrypt(Protocol); } set { Protocol = CryptorEngine.Encrypt(value); } }
+        public string RegisterDate { get; set; }
+        [NotMapped]
+        public string RegisterDateDecrypt { get { return CryptorEngine.Decrypt(RegisterDate); } set { RegisterDate = CryptorEngine.Encrypt(value); } }
+        public string Weight { get; set; }
+        [NotMapped]
+        public string WeightDecrypt { get { return CryptorEngine.Decrypt(Weight); } set { Weight = CryptorEngine.Encrypt(value); } }
     }
 }
