@@ -9,6 +9,6 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public int FromMinutes { get; set; }
         public Guid IdParkingTariffTables { get; set; }
-        public string IntervalMinutes { get; set; }
+        public int? IntervalMinutes { get; set; }
     }
 }
