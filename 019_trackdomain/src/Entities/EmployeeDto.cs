@@ -42,13 +42,13 @@ namespace track.domain.Entities
         public DateTime CreatedAt { get; set; }
         public string DateBirth { get; set; }
         [NotMapped]
-        public string DateBirthDecrypt { get { return CryptorEngine.Decrypt(DateBirth); } set { DateBirth = CryptorEngine.Encrypt(value); } }
+        public DateTime DateBirthDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(DateBirth)); } set { DateBirth = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public int? Deficiency { get; set; }
         public bool Deleted { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string DependenceNumber { get; set; }
         [NotMapped]
-        public string DependenceNumberDecrypt { get { return CryptorEngine.Decrypt(DependenceNumber); } set { DependenceNumber = CryptorEngine.Encrypt(value); } }
+        public int DependenceNumberDecrypt { get { return Conversions.GetInt(CryptorEngine.Decrypt(DependenceNumber)); } set { DependenceNumber = CryptorEngine.Encrypt(value.ToString()); } }
         public string DeviceName { get; set; }
         public string DeviceNumber { get; set; }
         public int DevicePrivilege { get; set; }
@@ -75,7 +75,7 @@ namespace track.domain.Entities
         public bool Enable { get; set; }
         public string ExitDate { get; set; }
         [NotMapped]
-        public string ExitDateDecrypt { get { return CryptorEngine.Decrypt(ExitDate); } set { ExitDate = CryptorEngine.Encrypt(value); } }
+        public DateTime ExitDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(ExitDate)); } set { ExitDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string ExternalId { get; set; }
         public string FiscalNumber { get; set; }
         [NotMapped]
@@ -100,7 +100,7 @@ namespace track.domain.Entities
         public string IdentityTicketCity { get; set; }
         public string IdentityTicketDate { get; set; }
         [NotMapped]
-        public string IdentityTicketDateDecrypt { get { return CryptorEngine.Decrypt(IdentityTicketDate); } set { IdentityTicketDate = CryptorEngine.Encrypt(value); } }
+        public DateTime IdentityTicketDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(IdentityTicketDate)); } set { IdentityTicketDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         [NotMapped]
         public string IdentityTicketDecrypt { get { return CryptorEngine.Decrypt(IdentityTicket); } set { IdentityTicket = CryptorEngine.Encrypt(value); } }
         public Guid? IdLeaveType { get; set; }
@@ -113,13 +113,13 @@ namespace track.domain.Entities
         public string InsuranceCompanyDecrypt { get { return CryptorEngine.Decrypt(InsuranceCompany); } set { InsuranceCompany = CryptorEngine.Encrypt(value); } }
         public string InsuranceEndDate { get; set; }
         [NotMapped]
-        public string InsuranceEndDateDecrypt { get { return CryptorEngine.Decrypt(InsuranceEndDate); } set { InsuranceEndDate = CryptorEngine.Encrypt(value); } }
+        public DateTime InsuranceEndDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(InsuranceEndDate)); } set { InsuranceEndDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string InsurancePolicy { get; set; }
         [NotMapped]
         public string InsurancePolicyDecrypt { get { return CryptorEngine.Decrypt(InsurancePolicy); } set { InsurancePolicy = CryptorEngine.Encrypt(value); } }
         public string InsuranceStartDate { get; set; }
         [NotMapped]
-        public string InsuranceStartDateDecrypt { get { return CryptorEngine.Decrypt(InsuranceStartDate); } set { InsuranceStartDate = CryptorEngine.Encrypt(value); } }
+        public DateTime InsuranceStartDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(InsuranceStartDate)); } set { InsuranceStartDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string InsuranceType { get; set; }
         [NotMapped]
         public string InsuranceTypeDecrypt { get { return CryptorEngine.Decrypt(InsuranceType); } set { InsuranceType = CryptorEngine.Encrypt(value); } }
@@ -127,7 +127,7 @@ namespace track.domain.Entities
         public bool IsPensioner { get; set; }
         public string JoinDate { get; set; }
         [NotMapped]
-        public string JoinDateDecrypt { get { return CryptorEngine.Decrypt(JoinDate); } set { JoinDate = CryptorEngine.Encrypt(value); } }
+        public DateTime JoinDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(JoinDate)); } set { JoinDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public int LunchAllowed { get; set; }
         public int LunchEntryAllowed { get; set; }
         public int MaritalStatus { get; set; }
@@ -193,7 +193,7 @@ namespace track.domain.Entities
         public string ProfessionDescription { get; set; }
         public string PublicFunctionJoinDate { get; set; }
         [NotMapped]
-        public string PublicFunctionJoinDateDecrypt { get { return CryptorEngine.Decrypt(PublicFunctionJoinDate); } set { PublicFunctionJoinDate = CryptorEngine.Encrypt(value); } }
+        public DateTime PublicFunctionJoinDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(PublicFunctionJoinDate)); } set { PublicFunctionJoinDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public int? RemoveLunchHour { get; set; }
         public int? RemoveLunchHourWithoutMoviments { get; set; }
         public string RhEmployeeNumber { get; set; }

@@ -19,7 +19,7 @@ namespace track.domain.Entities
         public bool AllowNegativeBalance { get; set; }
         public string Annuity { get; set; }
         [NotMapped]
-        public string AnnuityDecrypt { get { return CryptorEngine.Decrypt(Annuity); } set { Annuity = CryptorEngine.Encrypt(value); } }
+        public DateTime AnnuityDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(Annuity)); } set { Annuity = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string Cellphone { get; set; }
         [NotMapped]
         public string CellphoneDecrypt { get { return CryptorEngine.Decrypt(Cellphone); } set { Cellphone = CryptorEngine.Encrypt(value); } }
@@ -28,10 +28,10 @@ namespace track.domain.Entities
         public string CompanyDecrypt { get { return CryptorEngine.Decrypt(Company); } set { Company = CryptorEngine.Encrypt(value); } }
         public string DateBirth { get; set; }
         [NotMapped]
-        public string DateBirthDecrypt { get { return CryptorEngine.Decrypt(DateBirth); } set { DateBirth = CryptorEngine.Encrypt(value); } }
+        public DateTime DateBirthDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(DateBirth)); } set { DateBirth = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string DateRegistration { get; set; }
         [NotMapped]
-        public string DateRegistrationDecrypt { get { return CryptorEngine.Decrypt(DateRegistration); } set { DateRegistration = CryptorEngine.Encrypt(value); } }
+        public DateTime DateRegistrationDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(DateRegistration)); } set { DateRegistration = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public DateTime? DeletedAt { get; set; }
         public string DocNumber { get; set; }
         [NotMapped]
@@ -66,14 +66,14 @@ namespace track.domain.Entities
         public bool IsNew { get; set; }
         public string LastPayment { get; set; }
         [NotMapped]
-        public string LastPaymentDecrypt { get { return CryptorEngine.Decrypt(LastPayment); } set { LastPayment = CryptorEngine.Encrypt(value); } }
+        public DateTime LastPaymentDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(LastPayment)); } set { LastPayment = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string MaritalStatus { get; set; }
         [NotMapped]
         public string MaritalStatusDecrypt { get { return CryptorEngine.Decrypt(MaritalStatus); } set { MaritalStatus = CryptorEngine.Encrypt(value); } }
         public int Master { get; set; }
         public string MonthlyPayment { get; set; }
         [NotMapped]
-        public string MonthlyPaymentDecrypt { get { return CryptorEngine.Decrypt(MonthlyPayment); } set { MonthlyPayment = CryptorEngine.Encrypt(value); } }
+        public DateTime MonthlyPaymentDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(MonthlyPayment)); } set { MonthlyPayment = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string Name { get; set; }
         public int Number { get; set; }
         public string Observations { get; set; }
@@ -103,7 +103,7 @@ namespace track.domain.Entities
         public string ProtocolDecrypt { get { return CryptorEngine.Decrypt(Protocol); } set { Protocol = CryptorEngine.Encrypt(value); } }
         public string RegisterDate { get; set; }
         [NotMapped]
-        public string RegisterDateDecrypt { get { return CryptorEngine.Decrypt(RegisterDate); } set { RegisterDate = CryptorEngine.Encrypt(value); } }
+        public DateTime RegisterDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(RegisterDate)); } set { RegisterDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string Weight { get; set; }
         [NotMapped]
         public string WeightDecrypt { get { return CryptorEngine.Decrypt(Weight); } set { Weight = CryptorEngine.Encrypt(value); } }
