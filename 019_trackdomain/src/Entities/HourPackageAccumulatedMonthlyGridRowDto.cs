@@ -1,17 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 
 namespace track.domain.Entities
 {
     public class HourPackageAccumulatedMonthlyGridRowDto
     {
-        public string Balance { get; set; }
+        public float Balance { get; set; }
         public string BalanceStr { get; set; }
         public DateTime Date { get; set; }
         public string DepartmentName { get; set; }
         public Guid IdEmployees { get; set; }
-        public DataRow IdHoursPackage { get; set; }
+        public Guid IdHoursPackage { get; set; }
         public int Month { get; set; }
         public string Name { get; set; }
         public int Number { get; set; }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 
 namespace track.domain.Entities
 {
@@ -8,7 +7,7 @@ namespace track.domain.Entities
     {
         public DateTime Date { get; set; }
         public string MovType { get; set; }
-        public DataRow Number { get; set; }
+        public int Number { get; set; }
         public string TaskManagementCode { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using track.domain.Attributes;
 using System.Drawing;
 
 namespace track.domain.Entities
@@ -7,13 +8,15 @@ namespace track.domain.Entities
     public class ScaleServiceRuleDto
     {
         public string BackColor { get; set; }
-        public Color BackColorAsColor { get; set; }
+        [NotMapped]
+        public Color BackColorAsColor { get { return ColorTranslator.FromHtml(BackColor ?? string.Empty); } set { BackColor = ColorTranslator.ToHtml(value); } }
         public Guid IdScalesRules { get; set; }
         public Guid IdScalesServicesRules { get; set; }
         public string Restriction1 { get; set; }
         public string Restriction2 { get; set; }
         public string Restrictions { get; set; }
         public string TextColor { get; set; }
-        public Color TextColorAsColor { get; set; }
+        [NotMapped]
+        public Color TextColorAsColor { get { return ColorTranslator.FromHtml(TextColor ?? string.Empty); } set { TextColor = ColorTranslator.ToHtml(value); } }
     }
 }
