@@ -1,6 +1,4 @@
 using track.application.Models;
-using track.domain.Dtos.Annual;
-using track.domain.DtosModels.Employees;
 
 namespace track.application.Interfaces
 {

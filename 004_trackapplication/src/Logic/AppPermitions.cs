@@ -1,5 +1,4 @@
 using System;
-using track.resources.Models;
 using track.infrastructure.logging;
 
 namespace track.application.Logic

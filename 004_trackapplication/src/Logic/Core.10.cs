@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using track.application.Dtos.Models;
 using track.domain;
 using track.domain.Constants;
 using track.application.Interfaces;
 using track.domain.Entities;
 using track.application.Models;
-using track.application.Models.Results;
-using track.domain.Exceptions;
-using track.application.Getters;
 using System.Linq.Expressions;
 
 namespace track.application.Logic

@@ -4,29 +4,21 @@ using System.Collections.Generic;
 using track.application.Helpers;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.application.Logic.BASE;
 using System.Data;
-using static track.domain.GenericCsv.ImportDataFile;
 using track.domain.Enums;
 using static track.infrastructure.logging.AppLog;
 using System.Linq;
-using track.application.ApiIntegration;
 using System.Net.Http;
 using Newtonsoft.Json;
-using track.domain.GenericCsv;
 using System.Net.Http.Headers;
 using track.application.Dtos;
 using track.application.Dtos.Aggregates;
-using static track.application.Helpers.ExportDataFile;
 using System.Collections;
 using track.application.Models;
 using track.domain;
 using System.Diagnostics;
 using System.Drawing;
 using track.infrastructure;
-using track.application.ApiIntegration.Helpers;
-using track.domain.BoardApps;
-using Application;
 
 namespace track.application.Logic
 {

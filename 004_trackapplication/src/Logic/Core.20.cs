@@ -12,7 +12,6 @@ using track.infrastructure.logging;
 
 using track.domain;
 using track.domain.Entities;
-using track.domain.Entities.DeviceCreation;
 using track.domain.Helpers;
 using EnumMovementSource = track.domain.Enums.MovementSource;
 using System.Reflection;

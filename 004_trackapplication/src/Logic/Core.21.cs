@@ -9,7 +9,6 @@ using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Enums;
-using track.domain.Extensions;
 using static track.infrastructure.logging.AppLog;
 using track.infrastructure.licensing;
 

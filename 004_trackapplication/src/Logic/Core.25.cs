@@ -8,23 +8,14 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading.Tasks;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.FileImportLayouts;
 using track.application.Dtos.Helpers;
-using track.application.Dtos.Queries.Estatistics;
-using track.application.Excel;
-using track.application.Excel.Interfaces;
-using track.application.Excel.Validations;
-using track.application.frontEnd;
 using track.application.Helpers;
 using track.application.Interfaces;
-using track.application.Po.Aggregates;
 using track.application.Services;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Enums;
-using track.domain.Sql_Connection;
 using static track.infrastructure.logging.AppLog;
-using track.resources.Strings;
 
 namespace track.application.Logic
 {

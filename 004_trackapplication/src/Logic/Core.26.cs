@@ -6,14 +6,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using track.application.helpers;
 using track.application.Helpers;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Global;
 using track.infrastructure.logging;
-using track.resources.Global;
 using Exception = System.Exception;
 namespace track.application.Logic
 {

@@ -6,13 +6,9 @@ using System.Data;
 using System.Linq;
 using track.application.Helpers;
 using track.application.Interfaces;
-using track.application.MovimentsClassifierRule;
-using track.application.MovimentsClassifierRule.Interfaces;
 using track.application.Services;
-using track.application.Services.Interfaces;
 using track.domain;
 using track.domain.Entities;
-using track.domain.Entities.Enums;
 
 using track.infrastructure.logging;
 using track.application.Models;

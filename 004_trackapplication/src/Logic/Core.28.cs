@@ -2,21 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.NonAggregates;
 using track.application.Helpers;
 using track.application.Interfaces;
-using track.application.Validators;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Enums;
-using track.domain.Interfaces.Repositories.Biometric;
-using track.domain.Interfaces.Repositories.Employees;
-using track.domain.Interfaces.Repositories.Hardware;
-using track.domain.Interfaces.Repositories.Infractions;
-using track.domain.Interfaces.Repositories.Movements;
-using track.domain.Interfaces.Repositories.Reasons;
-using track.domain.Interfaces.Repositories.Schedules;
-using track.domain.UdfsDto;
 using track.infrastructure.logging;
 
 namespace track.application.Logic

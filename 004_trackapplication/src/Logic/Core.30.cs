@@ -4,7 +4,6 @@ using System.Linq;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.application.Services.LogInfractions;
 using track.application.Helpers;
 using track.application.Dtos.Helpers;
 using track.application.Dtos.Aggregates;

@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using track.domain.Entities;
-using track.infrastructure.licensing.Interfaces;
 using track.application.Dtos;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Core;
-using track.application.Dtos.Mapper;
 using track.application.Enums;
 using track.application.Helpers;
 using track.application.Interfaces;
@@ -17,7 +14,6 @@ using track.domain;
 using track.domain.Enums;
 using track.infrastructure.logging;
 using track.resources;
-using track.resources.Language;
 
 namespace track.application.Logic
 {

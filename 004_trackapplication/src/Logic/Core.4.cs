@@ -5,10 +5,8 @@ using track.domain.Constants;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Base;
 using track.application.Helpers;
 using track.application.Interfaces;
-using track.application.Logging;
 using track.domain;
 
 namespace track.application.Logic

@@ -3,22 +3,16 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics;
 using System.Linq;
-using track.application.Attributes;
 using track.application.Dtos.Aggregates;
-using track.application.Extensions;
 using track.application.Helpers;
 using track.application.Interfaces;
 using track.application.Services;
-using track.domain.Calculators;
 using track.domain.Entities;
 using track.domain.Enums;
-using track.domain.Events;
-using track.domain.Models;
 using track.infrastructure.logging;
 using track.resources;
 using static track.domain.AppIdentifiers;
 using static track.domain.Constants.AppConstants;
-using static track.domain.DefaultValues.AppDefaultValues;
 
 namespace track.application.Logic
 {

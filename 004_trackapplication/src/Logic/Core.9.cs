@@ -7,7 +7,6 @@ using track.infrastructure.logging;
 using static track.domain.Constants.AppConstants;
 using track.domain.Constants;
 using track.application.Interfaces;
-using track.domain.Resources;
 using track.domain;
 using track.application.Models;
 using track.application.Dtos.Aggregates;

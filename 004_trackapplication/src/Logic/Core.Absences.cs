@@ -6,24 +6,13 @@ using System.Data;
 using System.Linq;
 using track.application.Constants;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.ApiService;
-using track.application.Dtos.DataVisualization;
-using track.application.Dtos.EmployeesContracts;
 using track.application.Helpers;
-using track.application.Hierarchy;
 using track.application.Interfaces;
-using track.application.Managers;
 using track.application.Models;
-using track.application.Policies;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Enums;
-using track.infrastructure.data.Base;
-using track.infrastructure.logging.Models;
-using track.integrations.proxws.Interfaces;
-using track.integrations.proxws.Models;
-using track.resources.Language;
 
 namespace track.application.Logic
 {

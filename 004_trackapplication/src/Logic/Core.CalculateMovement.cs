@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using track.domain.Dtos.AggregatorResultDtos;
 using track.domain.Entities;
 using track.domain;
-using track.framework.Resources;
-using track.application.Exceptions;
 using track.application.Helpers;
-using track.domain.Dtos.Identification;
 
 namespace track.application.Logic
 {

@@ -9,9 +9,6 @@ using System.Linq;
 using track.application.Helpers;
 using track.application.Models;
 using track.application.Services;
-using track.domain.CustomEntities;
-using track.domain.Multitenancy;
-using track.domain.Multitenancy.Dto;
 
 namespace track.application.Logic
 {

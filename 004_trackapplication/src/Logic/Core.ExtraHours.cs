@@ -5,18 +5,13 @@ using System.Linq;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Entities.Dtos;
-using track.domain.Entities.Dtos.Reports;
 using track.application.Helpers;
 using track.application.Logic;
 using track.application.Models;
 using track.application.Dtos.Aggregates;
 using track.application.Dtos.Helpers;
-using track.application.Dtos.Results;
 using track.resources.Resources.Localization;
 using track.domain.Enums;
-using track.infrastructure.Licensing.Services;
-using track.application.Dtos.Helpers.UiNavigation;
 
 namespace track.application.Logic
 {

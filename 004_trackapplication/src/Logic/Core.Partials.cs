@@ -4,24 +4,14 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Logic;
-using track.application.Dtos.Request;
-using track.application.Dtos.Response;
-using track.application.Dtos.Services;
 using track.application.Helpers;
 using track.application.Interfaces;
 using track.application.Models;
-using track.application.Security;
-using track.application.Security.DuplicateFileService;
 using track.application.Services;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Filters;
 using track.domain.Helpers;
-using track.resources.Table;
-using static track.domain.AppDataLogic;
-using static track.domain.AppEnums;
 
 namespace track.application.Logic
 {

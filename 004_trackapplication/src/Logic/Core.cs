@@ -11,7 +11,6 @@ using track.application.Models;
 using track.domain;
 using track.domain.Attributes;
 using track.domain.Entities;
-using track.domain.Interfaces;
 using track.infrastructure.licensing.Models;
 using System.Diagnostics.Contracts;
 

@@ -10,16 +10,9 @@ using track.application.Helpers;
 using track.application.Interfaces;
 using track.application.Logic;
 using track.application.Models;
-using track.application.ModelViewDtos;
-using track.application.Modules.AcessControl.Interfaces;
-using track.application.Modules.Bank.Interfaces;
-using track.application.Modules.Task.Interfaces;
 using track.domain;
 using track.domain.Constants;
-using track.domain.Dtos;
-using track.domain.Dtos.Contexts;
 using track.domain.Entities;
-using track.domain.Entities.Res;
 using track.infrastructure.logging;
 
 namespace track.application.Logic

@@ -5,7 +5,6 @@ using track.application.Helpers;
 using track.application.Interfaces;
 using track.application.Models;
 using track.domain.Entities;
-using track.domain.Select.Response;
 using track.resources.Resources.Localization;
 
 namespace track.application.Logic

@@ -7,7 +7,6 @@ using System.Linq;
 using track.application.Dtos.Reports;
 using track.application.Interfaces;
 using track.application.Models;
-using track.application.reports;
 using track.domain.Entities;
 
 namespace track.application.Reporting;

@@ -6,7 +6,6 @@ using track.application.Helpers;
 using track.application.Interfaces;
 using track.application.Models;
 using track.application.ReportViewModel;
-using track.application.Services.Core;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.resources.Resources.Localization;

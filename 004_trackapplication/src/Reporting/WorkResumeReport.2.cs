@@ -1,15 +1,11 @@
 using ClosedXML.Excel;
-using track.resources.Language;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using track.domain.Constants;
 using track.application.Dtos;
 using track.domain.Entities;
-using track.infrastructure.Logging;
-using track.domain.Entities.Filters;
 using track.resources;
-using track.application.Helper;
 using track.application.Dtos.Aggregates;
 using track.application.Logic;
 using track.application.Services;

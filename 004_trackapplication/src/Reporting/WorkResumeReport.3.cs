@@ -7,7 +7,6 @@ using track.application.Dtos.Helpers;
 using track.application.Helpers;
 using track.application.Logic;
 using track.application.Models;
-using track.application.ReportModels;
 using track.application.ReportViewModel;
 using track.domain;
 using track.domain.Constants;

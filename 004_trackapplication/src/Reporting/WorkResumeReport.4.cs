@@ -4,24 +4,18 @@ namespace track.application.Reporting
 {
     #region Using
 
-    using track.application.HendlerError;
-    using track.application.Models.Filter;
     using track.application.ReportViewModel;
     using track.domain.Constants;
     using track.domain.Entities;
     using track.domain.Enums;
-    using track.domain.Resources.Localization.Entities;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using track.domain;
     using track.application.Dtos.Aggregates;
-    using track.application.AuxiliarTableResults;
     using track.resources.Resources.Localization;
     using track.application.Models;
     using System.Data;
-    using track.application.ServiceParams;
-    using track.domain.ExportModels;
     using track.application.Helpers;
 
     #endregion

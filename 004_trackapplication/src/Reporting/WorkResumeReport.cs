@@ -5,10 +5,8 @@ using track.application.Models;
 using track.application.ViewModels;
 using track.application.Dtos.Helpers;
 using track.application.Helpers;
-using track.application.Services.CalculationEngine;
 using track.domain.Entities;
 using track.domain.Constants;
-using track.domain.Enumerators;
 using track.domain;
 using track.resources.Resources;
 

@@ -1,5 +1,4 @@
 using System.Data;
-using track.application.Logic.Methods.Core;
 using track.application.Interfaces;
 using track.domain.Entities;
 

@@ -9,7 +9,6 @@ using track.application.Interfaces;
 using track.application.Models;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Models;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 

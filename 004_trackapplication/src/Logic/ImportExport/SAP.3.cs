@@ -6,7 +6,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using track.application.Extensions;
 using track.application.Interfaces;
 using track.application.Models;
 using track.domain;

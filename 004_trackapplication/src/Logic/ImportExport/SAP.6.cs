@@ -9,7 +9,7 @@ using track.application.Dtos.Aggregates;
 using track.domain;
 using track.domain.Entities;
 using track.application.ViewModels;
-using track.application.Extensions;
+using SapViewModel = track.application.ViewModels.SapViewModel;
 using track.application.Interfaces;
 using static track.infrastructure.logging.AppLog;
 using track.application.Models;

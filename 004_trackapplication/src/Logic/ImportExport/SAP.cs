@@ -6,22 +6,16 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Pagination;
 using track.application.Helpers;
 using track.application.Interfaces;
-using track.application.Logic.Reports;
 using track.application.Models;
-using track.application.reports.work.Model;
 using track.application.Services;
-using track.application.Utils;
 using track.application.ViewModels;
 using track.application.ViewModels.SapViewModel;
-using track.application.ViewModels.SuggestionViewModel;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.licensing;
 using track.infrastructure.logging;
-using track.resources.Lang;
 
 namespace track.application.Logic.ImportExport
 {

@@ -4,7 +4,6 @@ using track.domain.Entities;
 using track.application.Dtos.Aggregates;
 using track.application.Helpers;
 using track.application.Interfaces;
-using track.application.Extensions;
 using track.infrastructure.logging;
 
 namespace track.application.Logic.ImportExport;
