@@ -16,45 +16,45 @@ namespace track.application.Helpers
                 case DayOfWeek.Monday:
                     if (!all)
                     {
-                        return resources.Localization.Resx.Monday3;
+                        return track.resources.Resources.Localization.Resx.Monday3;
                     }
-                    return resources.Localization.Resx.Monday;
+                    return track.resources.Resources.Localization.Resx.Monday;
                 case DayOfWeek.Tuesday:
                     if (!all)
                     {
-                        return resources.Localization.Resx.Tuesday3;
+                        return track.resources.Resources.Localization.Resx.Tuesday3;
                     }
-                    return resources.Localization.Resx.Tuesday;
+                    return track.resources.Resources.Localization.Resx.Tuesday;
                 case DayOfWeek.Wednesday:
                     if (!all)
                     {
-                        return resources.Localization.Resx.Wednesday3;
+                        return track.resources.Resources.Localization.Resx.Wednesday3;
                     }
-                    return resources.Localization.Resx.Wednesday;
+                    return track.resources.Resources.Localization.Resx.Wednesday;
                 case DayOfWeek.Thursday:
                     if (!all)
                     {
-                        return resources.Localization.Resx.Thursday3;
+                        return track.resources.Resources.Localization.Resx.Thursday3;
                     }
-                    return resources.Localization.Resx.Thursday;
+                    return track.resources.Resources.Localization.Resx.Thursday;
                 case DayOfWeek.Friday:
                     if (!all)
                     {
-                        return resources.Localization.Resx.Friday3;
+                        return track.resources.Resources.Localization.Resx.Friday3;
                     }
-                    return resources.Localization.Resx.Friday;
+                    return track.resources.Resources.Localization.Resx.Friday;
                 case DayOfWeek.Saturday:
                     if (!all)
                     {
-                        return resources.Localization.Resx.Saturday3;
+                        return track.resources.Resources.Localization.Resx.Saturday3;
                     }
-                    return resources.Localization.Resx.Saturday;
+                    return track.resources.Resources.Localization.Resx.Saturday;
                 case DayOfWeek.Sunday:
                     if (!all)
                     {
-                        return resources.Localization.Resx.Sunday3;
+                        return track.resources.Resources.Localization.Resx.Sunday3;
                     }
-                    return resources.Localization.Resx.Sunday;
+                    return track.resources.Resources.Localization.Resx.Sunday;
                 default:
                     // Not reachable for a defined DayOfWeek value; only out-of-range casts land
                     // here.

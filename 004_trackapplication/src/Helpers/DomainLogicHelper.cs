@@ -161,7 +161,7 @@ namespace track.application.Helpers
         /// Mirrors IsEntryMovement: task stop and entry-after-exterior-work count as exits only
         /// when includeTasks is set.
         /// </summary>
-        public static bool IsExitMovement(Guid idMovimentsType, bool includeTasks = false)
+        public static bool IsExitMovement(this Guid idMovimentsType, bool includeTasks = false)
         {
             if (idMovimentsType == AppIdentifiers.idMovimentsTypeExitWork
                 || idMovimentsType == AppIdentifiers.idMovimentsTypeExitForBreak

@@ -19,6 +19,7 @@ using track.domain;
 using System.Diagnostics;
 using System.Drawing;
 using track.infrastructure;
+using track.infrastructure.logging;
 
 namespace track.application.Logic
 {
@@ -346,7 +347,7 @@ namespace track.application.Logic
                     return;
                 }
 
-                EmployeeParametersDto employeeParameters = GetEmployeeParametersDto(employee);
+                EmployeeParameterSettings employeeParameters = GetEmployeeParametersDto(employee);
 
                 if (employeeParameters.RejectedMovementsOutsideScheduleCreateMovementOnSchedule)
                 {

@@ -18,6 +18,7 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.licensing;
 using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 
 #endregion
 

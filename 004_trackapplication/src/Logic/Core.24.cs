@@ -11,6 +11,7 @@ using track.domain.Entities;
 using track.domain.Enums;
 using track.infrastructure.logging;
 using track.resources.Resources;
+using Localization = track.resources.Resources.Localization;
 
 namespace track.application.Logic
 {

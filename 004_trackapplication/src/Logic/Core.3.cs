@@ -9,6 +9,7 @@ using track.domain.Entities;
 using static track.infrastructure.logging.AppLog;
 using track.application.Interfaces;
 using System.Collections.Concurrent;
+using track.infrastructure.logging;
 
 namespace track.application.Logic
 {

@@ -13,6 +13,7 @@ using track.domain.Enums;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources;
+using Resources = track.resources.Resources;
 
 namespace track.application.Logic
 {

@@ -11,6 +11,7 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using static track.infrastructure.logging.AppLog;
 using track.resources;
+using track.infrastructure.logging;
 
 namespace track.application.Logic
 {

@@ -10,6 +10,7 @@ using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 
 namespace track.application.Logic
 {

@@ -287,7 +287,7 @@ namespace track.application.Logic
         /// Returns false instead of throwing. A blank value becomes an empty string or null, and
         /// fails for non-nullable value types so they keep their current value.
         /// </summary>
-        private static bool TryConvertParameterValue(string value, Type targetType, out object convertedValue)
+        internal static bool TryConvertParameterValue(string value, Type targetType, out object convertedValue)
         {
             convertedValue = null;
 
@@ -492,7 +492,7 @@ namespace track.application.Logic
         /// Doubles and decimals are written in invariant form so a comma culture never stores
         /// "1,5"; null becomes an empty string, which loads back as null or empty.
         /// </summary>
-        private static string FormatParameterValueForSql(object value, Type propertyType)
+        internal static string FormatParameterValueForSql(object value, Type propertyType)
         {
             if (value == null)
                 return string.Empty;

@@ -5,7 +5,7 @@ namespace track.application.ReportViewModel
 {
     public class MonthResumeWithExtraHoursEmployeeViewModel
     {
-        public int Count { get; set; }
+        public string Count { get; set; } = string.Empty;
         public string DaysWork { get; set; } = string.Empty;
         public string Department { get; set; } = string.Empty;
         public string Holidays { get; set; } = string.Empty;

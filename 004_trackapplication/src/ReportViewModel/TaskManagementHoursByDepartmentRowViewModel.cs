@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using track.domain.Constants;
 
 namespace track.application.ReportViewModel
 {

@@ -18,5 +18,7 @@ namespace track.application.Reporting
         protected ICrudService CrudService => pLogic.CrudService;
 
         protected IWorkResumeRepository WorkResumeRepository => pLogic.WorkResumeRepository;
+
+        protected Logic.Core Core => pLogic.Core;
     }
 }

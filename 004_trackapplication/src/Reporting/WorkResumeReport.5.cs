@@ -43,9 +43,9 @@ namespace track.application.Reporting
             int totalLateHours = 0;
             int totalLateMinutes = 0;
 
-            List<WorkResumeAggregateDto> workResumeList = pLogic.WorkResumeRepository.GetWorkResumeAggregate(employeeIds, startDate, endDate, withExtraHours: false, filterOK: false, filterNOK: false, filterAwaitJustification: false, filterWithReason: false, filterWithOutReason: false, filterWithExcess: true);
-            List<VacationDto> vacationList = pLogic.VacationRepository.GetVacationListDto(employeeIds, startDate, endDate, (int)VacationStatus.Accepted);
-            List<AbsenceWithReasonDto> absenceList = pLogic.AbsenceRepository.GetAbsencesWithReasonListDto(employeeIds, startDate, endDate, null, 0, (int)AbsenceStatus.Accepted);
+            List<WorkResumeAggregateDto> workResumeList = pLogic.WorkResumeRepository.GetWorkResumeAggregate(employeeIds, startDate, endDate);
+            List<VacationDto> vacationList = pLogic.VacationRepository.GetVacationListDto(employeeIds, startDate, endDate, (int)VacationDto.VacationStatuses.Approved);
+            List<AbsenceWithReasonDto> absenceList = pLogic.AbsenceRepository.GetAbsencesWithReasonListDto(employeeIds, startDate, endDate, null, 0, (int)AbsenceStatus.Approved);
 
             //Para fazer adendes com semana anterior e semana posterior caso o mês não comece à segunda ou acabe ao domingo
             DateTime startMonthWeekWorkResume = new DateTime(startDate.Year, startDate.Month, 1);

@@ -9,6 +9,7 @@ using track.domain.Entities;
 using track.domain.Constants;
 using track.domain;
 using track.resources.Resources;
+using Localization = track.resources.Resources.Localization;
 
 namespace track.application.Reporting
 {

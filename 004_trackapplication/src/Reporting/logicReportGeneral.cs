@@ -9,6 +9,7 @@ using track.domain.Entities;
 using track.domain;
 using track.application.Interfaces;
 using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 
 namespace track.application.Reporting
 {

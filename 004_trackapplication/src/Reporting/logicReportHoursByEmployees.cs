@@ -11,6 +11,7 @@ using track.application.Dtos.Aggregates;
 using static track.infrastructure.logging.AppLog;
 using System.Linq;
 using track.application.Interfaces;
+using track.infrastructure.logging;
 
 namespace track.application.Reporting
 {

@@ -5,11 +5,11 @@ namespace track.application.ViewModels
 {
     public class DashboardResolvedPanel
     {
-        public string Column { get; set; } = string.Empty;
-        public Guid Id { get; set; }
-        public string MinSizeY { get; set; } = string.Empty;
-        public string Row { get; set; } = string.Empty;
-        public string SizeX { get; set; } = string.Empty;
-        public string SizeY { get; set; } = string.Empty;
+        public int Column { get; set; }
+        public string Id { get; set; } = string.Empty;
+        public int MinSizeY { get; set; }
+        public int Row { get; set; }
+        public int SizeX { get; set; }
+        public int SizeY { get; set; }
     }
 }

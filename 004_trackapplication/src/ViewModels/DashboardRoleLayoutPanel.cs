@@ -5,9 +5,9 @@ namespace track.application.ViewModels
 {
     public class DashboardRoleLayoutPanel
     {
-        public sbyte Column { get; set; }
+        public int Column { get; set; }
         public string Id { get; set; } = string.Empty;
-        public sbyte Row { get; set; }
+        public int Row { get; set; }
         public int SizeX { get; set; }
         public int SizeY { get; set; }
         public bool Visible { get; set; }

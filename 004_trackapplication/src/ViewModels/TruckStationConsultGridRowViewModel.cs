@@ -5,6 +5,7 @@ namespace track.application.ViewModels
 {
     public class TruckStationConsultGridRowViewModel
     {
+        public int Number { get; set; }
         public Guid IdEmployee { get; set; }
         public Guid IdTruckStation { get; set; }
         public int Month { get; set; }

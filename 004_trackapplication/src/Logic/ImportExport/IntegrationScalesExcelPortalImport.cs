@@ -9,6 +9,7 @@ using track.domain.Entities;
 using track.domain.Enums;
 using track.domain.Helpers;
 using track.resources;
+using Resources = track.resources.Resources;
 
 namespace track.application.Logic.ImportExport
 {

@@ -15,6 +15,7 @@ using static track.infrastructure.logging.AppLog;
 using track.application.Models;
 
 using System.Net;
+using track.infrastructure.logging;
 
 namespace track.application.Logic.ImportExport
 {
