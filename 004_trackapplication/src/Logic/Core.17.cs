@@ -8,22 +8,17 @@ using System.Reflection;
 using track.application.Dtos.Aggregates;
 using track.application.Dtos.Helpers;
 using track.application.Dtos;
-using track.application.Exceptions;
-using track.application.Gtp.Operations;
-using track.application.Gtp.Services;
 using track.application.Helpers;
 using track.application.Interfaces;
-using track.application.Interfaces.Repository;
-using track.application.Logic.Helpers;
 using track.application.Models;
 using track.application.Services;
 using track.domain;
-using track.domain.AppConfigs;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.licensing;
 using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 
 #endregion
 

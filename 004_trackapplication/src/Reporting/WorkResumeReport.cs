@@ -5,12 +5,11 @@ using track.application.Models;
 using track.application.ViewModels;
 using track.application.Dtos.Helpers;
 using track.application.Helpers;
-using track.application.Services.CalculationEngine;
 using track.domain.Entities;
 using track.domain.Constants;
-using track.domain.Enumerators;
 using track.domain;
 using track.resources.Resources;
+using Localization = track.resources.Resources.Localization;
 
 namespace track.application.Reporting
 {
