@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using track.resources.Resources.Localization;
 
 namespace track.domain.Constants
 {
@@ -42,16 +41,6 @@ namespace track.domain.Constants
                 AppIdentifiers.idReasonsLate, AppIdentifiers.idReasonsMonthAbsence
             };
             return string.Join(",", ids.Select(id => "'" + id + "'"));
-        }
-
-        /// <summary>
-        /// The text of a resource key in the current language (field and table names of the
-        /// audit report); a key without a text is returned as it is.
-        /// </summary>
-        public static string GetTranslatedName(this string key)
-        {
-            if (string.IsNullOrEmpty(key)) return key;
-            return Resx.ResourceManager.GetString(key, Resx.Culture) ?? key;
         }
     }
 }

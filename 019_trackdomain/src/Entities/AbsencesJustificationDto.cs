@@ -14,6 +14,5 @@ namespace track.domain.Entities
         public Guid IdEmployees { get; set; }
         public bool IsNew { get; set; }
         public byte[] JustificationBytes { get; set; }
-        public string JustificationName { get; set; }
     }
 }

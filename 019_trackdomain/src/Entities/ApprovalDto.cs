@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
-using track.domain.Enums;
 
 namespace track.domain.Entities
 {
@@ -13,10 +12,8 @@ namespace track.domain.Entities
         public bool Approved { get; set; }
         public DateTime CreatedAt { get; set; }
         public Guid IdApprovals { get; set; }
-        public string IdEmployeesWhoApproved { get; set; }
         public Guid IdGeneral { get; set; }
         public int LevelOfApproval { get; set; }
         public int NumberOfApprovals { get; set; }
-        public string TypeOfApproval { get; set; }
     }
 }

@@ -5,7 +5,6 @@ namespace track.domain.Entities
 {
     public class ApprovalInfoDto
     {
-        public string ApprovedByNames { get; set; }
         public bool HasApproved { get; set; }
     }
 }

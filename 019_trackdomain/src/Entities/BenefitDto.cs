@@ -10,6 +10,5 @@ namespace track.domain.Entities
         [Key]
         public Guid IdBenefit { get; set; }
         public bool IsActive { get; set; }
-        public string Name { get; set; }
     }
 }

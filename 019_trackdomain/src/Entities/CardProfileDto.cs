@@ -9,6 +9,5 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdCardProfile { get; set; }
-        public string Name { get; set; }
     }
 }

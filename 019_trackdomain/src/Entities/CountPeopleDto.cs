@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Enums;
 
 namespace track.domain.Entities
 {
@@ -14,6 +15,6 @@ namespace track.domain.Entities
         public int ExitValue { get; set; }
         public Guid IdDevices { get; set; }
         public DateTime RegisterDate { get; set; }
-        public string TypeRegister { get; set; }
+        public CountPeopleType TypeRegister { get; set; }
     }
 }

@@ -11,6 +11,5 @@ namespace track.domain.Entities
         public Guid Id { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public string Name { get; set; }
     }
 }

@@ -11,6 +11,5 @@ namespace track.domain.Entities
         public Guid IdEmployeePicture { get; set; }
         public Guid IdEmployee { get; set; }
         public byte[] ImageBytes { get; set; }
-        public string ImageName { get; set; }
     }
 }

@@ -14,7 +14,6 @@ namespace track.domain.Entities
         public DateTime DateRealProofOfLife { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployees { get; set; }
-        public string Notes { get; set; }
         public bool Valid { get; set; }
     }
 }

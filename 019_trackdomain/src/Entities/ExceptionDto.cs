@@ -9,11 +9,10 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdExceptions { get; set; }
-        public string Comments { get; set; }
         public DateTime Date { get; set; }
         public int Day { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public string ExceptionType { get; set; }
+        public Guid ExceptionType { get; set; }
         public Guid IdEmployee { get; set; }
         public Guid IdMoviment { get; set; }
         public bool Ignored { get; set; }

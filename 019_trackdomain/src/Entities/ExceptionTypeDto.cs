@@ -6,6 +6,5 @@ namespace track.domain.Entities
     public class ExceptionTypeDto
     {
         public Guid IdExceptionType { get; set; }
-        public string Name { get; set; }
     }
 }

@@ -9,13 +9,8 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdGroups { get; set; }
-        public string Code { get; set; }
-        public string DaillyEntries { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public string Description { get; set; }
         public bool Enable { get; set; }
         public Guid IdResp { get; set; }
-        public string Name { get; set; }
-        public string WeekEntries { get; set; }
     }
 }

@@ -8,6 +8,5 @@ namespace track.domain.Entities
         public Guid IdEmployees { get; set; }
         public Guid IdMaterialRequest { get; set; }
         public bool IsNew { get; set; }
-        public string Message { get; set; }
     }
 }

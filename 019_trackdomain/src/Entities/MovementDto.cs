@@ -9,6 +9,16 @@ namespace track.domain.Entities
     [TableName("Moviments")]
     public class MovementDto
     {
+        public MovementDto()
+        {
+        }
+
+        /// <summary>A copy of another movement with the same stored values.</summary>
+        public MovementDto(MovementDto source)
+        {
+            EntityCopy.CopyValues(source, this);
+        }
+
         [Key]
         public Guid IdMoviments { get; set; }
         public bool Approved { get; set; }
@@ -27,11 +37,6 @@ namespace track.domain.Entities
             return Conversions.DeepClone(this);
         }
         public DateTime? DeletedAt { get; set; }
-        public string DescriptionA { get; set; }
-        public string DescriptionB { get; set; }
-        public string DescriptionC { get; set; }
-        public string DescriptionD { get; set; }
-        public string DescriptionE { get; set; }
         public Guid Device { get; set; }
         public int DoorID { get; set; }
         public bool DriveMovement { get; set; }
@@ -48,25 +53,19 @@ namespace track.domain.Entities
         public bool Ignored { get; set; }
         public bool IgnoreMove { get; set; }
         public bool IgnoreToBreakTime { get; set; }
-        public string InfoString { get; set; }
         public int InsertType { get; set; }
         public bool IsAccessMoviment { get; set; }
         public bool IsTelework { get; set; }
         public bool IsTimeMoviment { get; set; }
-        public string Justification { get; set; }
-        public string JustificationObs { get; set; }
         public double? Latitude { get; set; }
         public double? Longitude { get; set; }
         public bool ManualyClassified { get; set; }
         public int Month { get; set; }
         public MovementSource MovementSource { get; set; }
         public Guid MovimentType { get; set; }
-        public string Photo { get; set; }
         public bool SentToEticadata { get; set; }
-        public string StreetName { get; set; }
         public DateTime Time { get; set; }
         public DateTime UpdatedAt { get; set; }
-        public string WorkCode { get; set; }
         public int Year { get; set; }
     }
 }

@@ -11,6 +11,5 @@ namespace track.domain.Entities
         public Guid IdMovimentsDirection { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Name { get; set; }
-        public string NameMovimentsDirection { get; set; }
     }
 }

@@ -10,6 +10,5 @@ namespace track.domain.Entities
         [Key]
         public Guid IdMovimentsReasons { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public string Name { get; set; }
     }
 }

@@ -10,7 +10,6 @@ namespace track.domain.Entities
         [Key]
         public Guid IdOnboardingCaseDocument { get; set; }
         public DateTime CreatedAt { get; set; }
-        public string ExtractedFieldsJson { get; set; }
         public Guid IdOnboardingCase { get; set; }
     }
 }

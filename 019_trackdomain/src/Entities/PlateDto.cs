@@ -12,6 +12,5 @@ namespace track.domain.Entities
         public DateTime CreatedAt { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdVisitors { get; set; }
-        public string Plate { get; set; }
     }
 }

@@ -6,8 +6,6 @@ namespace track.domain.Entities
     public class PrimaveraMapSchedulesDto
     {
         public DateTime Date { get; set; }
-        public string MovType { get; set; }
         public int Number { get; set; }
-        public string TaskManagementCode { get; set; }
     }
 }

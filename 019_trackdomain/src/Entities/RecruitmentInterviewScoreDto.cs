@@ -14,7 +14,6 @@ namespace track.domain.Entities
         public Guid IdRecruitmentCandidate { get; set; }
         public Guid? IdRecruitmentInterviewSession { get; set; }
         public Guid IdRecruitmentScorecardCriterion { get; set; }
-        public string Notes { get; set; }
         public decimal? Score { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

@@ -13,6 +13,5 @@ namespace track.domain.Entities
         public bool IsActive { get; set; }
         public decimal MaxScore { get; set; }
         public decimal MinScore { get; set; }
-        public string Name { get; set; }
     }
 }

@@ -9,6 +9,5 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdResponsibility { get; set; }
-        public string Name { get; set; }
     }
 }

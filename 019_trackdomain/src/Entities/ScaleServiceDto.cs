@@ -10,12 +10,8 @@ namespace track.domain.Entities
         [Key]
         public Guid IdScalesServices { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public string Description { get; set; }
         public Guid Id_ScalesServices { get; set; }
         public Guid IdService { get; set; }
-        public string MaxEmpQuant { get; set; }
-        public string MinEmpQuant { get; set; }
-        public string Name { get; set; }
         public int NumberOfHoursPerWorkingDay { get; set; }
         public bool UserScales { get; set; }
     }

@@ -5,7 +5,6 @@ namespace track.domain.Entities
 {
     public class SupportedDeviceDto
     {
-        public string OracleDeviceUid { get; set; }
         public int Type { get; set; }
     }
 }

@@ -5,7 +5,6 @@ namespace track.domain.Entities
 {
     public class TimeZoneEmployeeScheduleDto
     {
-        public string DoorsInBio { get; set; }
         public DateTime EndDate { get; set; }
         public Guid IdDevices { get; set; }
         public Guid IdEmployees { get; set; }
