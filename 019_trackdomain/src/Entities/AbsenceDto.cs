@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdAbsences { get; set; }
         public bool Approved { get; set; }
         public bool ApprovedBySuperior { get; set; }
+        public string Comments { get; set; }
         public DateTime DateOfProccess { get; set; }
         public DateTime? DeletedAt { get; set; }
         public DateTime EndDate { get; set; }
@@ -18,6 +19,7 @@ namespace track.domain.Entities
         public int Hours { get; set; }
         public Guid IdEmployees { get; set; }
         public bool IsNew { get; set; }
+        public string Justify { get; set; }
         public int Minutes { get; set; }
         public int NumberDays { get; set; }
         public Guid Reason { get; set; }

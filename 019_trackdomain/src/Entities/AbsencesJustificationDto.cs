@@ -14,5 +14,6 @@ namespace track.domain.Entities
         public Guid IdEmployees { get; set; }
         public bool IsNew { get; set; }
         public byte[] JustificationBytes { get; set; }
+        public string JustificationName { get; set; }
     }
 }

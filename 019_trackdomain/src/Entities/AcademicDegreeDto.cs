@@ -10,5 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid? IdAcademicDegree { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public string Name { get; set; }
     }
 }

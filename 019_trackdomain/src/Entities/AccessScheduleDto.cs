@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdAccessSchedule { get; set; }
         public string Code { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         public bool Enable { get; set; }
         public Guid IdAccessSchedules { get; set; }
         public string Name { get; set; }

@@ -9,10 +9,18 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdAccessZones { get; set; }
+        public string Code { get; set; }
+        public string Description { get; set; }
         public bool Enable { get; set; }
         public Guid IdDevicesRelayControl { get; set; }
         public Guid IdDevicesRelayControl2 { get; set; }
         public Guid IdTimeZones { get; set; }
+        public bool IgnoreAutomaticClose { get; set; }
+        public bool Inverse { get; set; }
+        public bool Inverse2 { get; set; }
         public int MaxCapacity { get; set; }
+        public string Name { get; set; }
+        public string RelayNumber { get; set; }
+        public string RelayNumber2 { get; set; }
     }
 }

@@ -9,6 +9,8 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid Id { get; set; }
+        public string AllowedDays { get; set; }
+        public string AllowedDaysString { get; set; }
         public DateTime? DeletedAt { get; set; }
         public DateTime? EndDate { get; set; }
         public Guid IdEmployee { get; set; }

@@ -10,9 +10,16 @@ namespace track.domain.Entities
         [Key]
         public Guid IdAlarm { get; set; }
         public int Active { get; set; }
+        public bool AllDevices { get; set; }
         public DateTime Date { get; set; }
+        public string DaysToRepeat { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string DevicesIds { get; set; }
+        public string Name { get; set; }
+        public int Relay { get; set; }
         public int Repeat { get; set; }
+        public int SecondsToPlay { get; set; }
+        public string Time { get; set; }
         public DateTime TimeDateTime { get; set; }
     }
 }

@@ -9,10 +9,14 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdAlertsEmail { get; set; }
+        public string AttachPath { get; set; }
+        public string BodyToSend { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DateSend { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string EmailsToSend { get; set; }
         public Guid IdEmployeesAlerts { get; set; }
+        public string SubjecToSend { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

@@ -9,5 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdAlertsEmailTemplates { get; set; }
+        public string Name { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -13,5 +13,7 @@ namespace track.domain.Entities
         public DateTime DateSend { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployeesAlerts { get; set; }
+        public string MessageToSend { get; set; }
+        public string NumberToSend { get; set; }
     }
 }

@@ -10,5 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdAlertsType { get; set; }
         public bool IsTime { get; set; }
+        public string Name { get; set; }
+        public string ResourceKey { get; set; }
     }
 }

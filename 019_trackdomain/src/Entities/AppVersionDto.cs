@@ -9,6 +9,10 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdAppsVersion { get; set; }
+        public string App { get; set; }
+        public string HardwareID { get; set; }
+        public string Ip { get; set; }
         public int Port { get; set; }
+        public string Version { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Enums;
 
 namespace track.domain.Entities
 {
@@ -12,8 +13,10 @@ namespace track.domain.Entities
         public bool Approved { get; set; }
         public DateTime CreatedAt { get; set; }
         public Guid IdApprovals { get; set; }
+        public string IdEmployeesWhoApproved { get; set; }
         public Guid IdGeneral { get; set; }
         public int LevelOfApproval { get; set; }
         public int NumberOfApprovals { get; set; }
+        public string TypeOfApproval { get; set; }
     }
 }

@@ -5,6 +5,7 @@ namespace track.domain.Entities
 {
     public class ApprovalInfoDto
     {
+        public string ApprovedByNames { get; set; }
         public bool HasApproved { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdAptitudeExamsEmployee { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         public DateTime ExameDate { get; set; }
         public DateTime ExpirationDate { get; set; }
         public Guid IdAptitudeExam { get; set; }

@@ -9,10 +9,19 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdAuthenticationPathDevices { get; set; }
+        public string DevicesExit { get; set; }
+        public string DevicesPair { get; set; }
+        public int DeviceType { get; set; }
         public Guid IdAuthenticationPath { get; set; }
         public Guid IdDevices { get; set; }
         public Guid IdDevicesDenied { get; set; }
+        public string IdDevicesExit { get; set; }
         public Guid IdDevicesGranted { get; set; }
+        public string IdDevicesPair { get; set; }
         public bool IsNew { get; set; }
+        public int OrderPath { get; set; }
+        public int RelayDenied { get; set; }
+        public int RelayGranted { get; set; }
+        public int RelayGrantedExit { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdAuthenticationPath { get; set; }
         public int MovementsRules { get; set; }
+        public string Name { get; set; }
         public int ValidateA1 { get; set; }
         public int ValidateAptitudeExams { get; set; }
         public int ValidateEnable { get; set; }

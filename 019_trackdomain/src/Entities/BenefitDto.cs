@@ -10,5 +10,6 @@ namespace track.domain.Entities
         [Key]
         public Guid IdBenefit { get; set; }
         public bool IsActive { get; set; }
+        public string Name { get; set; }
     }
 }

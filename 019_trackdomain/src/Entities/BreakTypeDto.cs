@@ -11,5 +11,7 @@ namespace track.domain.Entities
         public Guid IdBreakType { get; set; }
         public DateTime DefaultDuration { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public string Name { get; set; }
     }
 }

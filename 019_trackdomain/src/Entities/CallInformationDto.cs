@@ -5,10 +5,13 @@ namespace track.domain.Entities
 {
     public class CallInformationDto
     {
+        public string Data { get; set; }
         public int Function { get; set; }
         public int LogType { get; set; }
+        public string Message { get; set; }
         public int Module { get; set; }
         public int Origin { get; set; }
+        public string Resource { get; set; }
         public int Task { get; set; }
         public bool UserId { get; set; }
     }

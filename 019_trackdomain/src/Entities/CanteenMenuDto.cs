@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid Id { get; set; }
         public DateTime? DeletedAt { get; set; }
         public DateTime EndTime { get; set; }
+        public string Name { get; set; }
         public DateTime StartTime { get; set; }
     }
 }

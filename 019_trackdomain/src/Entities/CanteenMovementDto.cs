@@ -12,5 +12,6 @@ namespace track.domain.Entities
         public DateTime Date { get; set; }
         public Guid IdCanteenMovements { get; set; }
         public Guid IdEmployees { get; set; }
+        public string TypeMovement { get; set; }
     }
 }

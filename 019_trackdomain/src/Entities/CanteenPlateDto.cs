@@ -11,5 +11,6 @@ namespace track.domain.Entities
         public Guid Id { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdCanteenPlatesType { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -9,6 +9,8 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdCareerFunction { get; set; }
+        public string Code { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Name { get; set; }
     }
 }

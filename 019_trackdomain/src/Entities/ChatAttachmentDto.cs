@@ -10,7 +10,9 @@ namespace track.domain.Entities
         [Key]
         public Guid Id { get; set; }
         public byte[] FileBytes { get; set; }
+        public string FileName { get; set; }
         public int FileSize { get; set; }
+        public string FileType { get; set; }
         public Guid IdChatMessages { get; set; }
     }
 }

@@ -14,6 +14,7 @@ namespace track.domain.Entities
         public Guid IdEmployeeWhoCreated { get; set; }
         public bool IsGroup { get; set; }
         public DateTime LastMessageAt { get; set; }
+        public string Name { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid Id { get; set; }
+        public string Content { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdChatConversations { get; set; }
         public Guid IdEmployeeWhoSent { get; set; }

@@ -12,16 +12,20 @@ namespace track.domain.Entities
         public Guid IdCloudService { get; set; }
         public int Active { get; set; }
         public bool AllEmployees { get; set; }
+        public string ApiUrl { get; set; }
+        public string CompanyCode { get; set; }
         public DateTime Date { get; set; }
         public int DayOfMonth { get; set; }
         public string DaysToRepeat { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string FileName { get; set; }
         public DateTime GetNextRunDate()
         {
             return Conversions.GetNextRunDate(Repeat == 1, Date, DaysToRepeat, Time, RepeatTime, TimeToRepeat, RepeatDuration, OneTimePerMonth, DayOfMonth);
         }
         public Guid IdCloudServiceType { get; set; }
         public DateTime LastRun { get; set; }
+        public string Name { get; set; }
         public DateTime NextRun { get; set; }
         public int NumberDaysBack { get; set; }
         public bool OneTimePerMonth { get; set; }
@@ -30,6 +34,10 @@ namespace track.domain.Entities
         public string RepeatDuration { get; set; }
         public DateTime RepeatDurationDateTime { get; set; }
         public bool RepeatTime { get; set; }
+        public string SqlDatabase { get; set; }
+        public string SqlInstance { get; set; }
+        public string SqlLogin { get; set; }
+        public string SqlPass { get; set; }
         public string Time { get; set; }
         public DateTime TimeDateTime { get; set; }
         public string TimeToRepeat { get; set; }

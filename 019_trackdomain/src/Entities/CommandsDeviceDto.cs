@@ -9,8 +9,11 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdCommandsDevices { get; set; }
+        public string Command { get; set; }
         public DateTime? CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public string DeviceName { get; set; }
         public bool Done { get; set; }
         public Guid IdCommandsDevicesType { get; set; }
         public Guid IdDevices { get; set; }

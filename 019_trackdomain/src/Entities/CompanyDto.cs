@@ -5,6 +5,6 @@ namespace track.domain.Entities
 {
     public class CompanyDto
     {
-
+        public string IntegrationRefId { get; set; }
     }
 }

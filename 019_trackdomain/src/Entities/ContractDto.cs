@@ -9,7 +9,9 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdContracts { get; set; }
+        public string ContractType { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdContract { get; set; }
+        public string Name { get; set; }
     }
 }

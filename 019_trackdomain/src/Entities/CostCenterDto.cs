@@ -9,11 +9,16 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdCostCenter { get; set; }
+        public string Abbreviation { get; set; }
         public bool Centro { get; set; }
+        public string Code { get; set; }
+        public Guid CostCenterParentId { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         public Guid FatherId { get; set; }
         [NotMapped]
         public Guid Id { get { return IdCostCenter; } set { IdCostCenter = value; } }
         public Guid IdParent { get; set; }
+        public string Name { get; set; }
     }
 }

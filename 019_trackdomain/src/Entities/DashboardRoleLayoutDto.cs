@@ -11,7 +11,9 @@ namespace track.domain.Entities
         public Guid IdDashboardRoleLayout { get; set; }
         public bool AllowUserChange { get; set; }
         public DateTime CreatedAt { get; set; }
+        public string DashboardKey { get; set; }
         public Guid IdRoles { get; set; }
+        public string LayoutJson { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

@@ -10,13 +10,19 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdDepartment { get; set; }
+        public string Abbreviation { get; set; }
+        public string Code { get; set; }
+        public string Css { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public string FatherDescription { get; set; }
         public Guid FatherId { get; set; }
         [NotMapped]
         public Guid Id { get { return IdDepartment; } set { IdDepartment = value; } }
         public Guid IdCompany { get; set; }
         public Guid IdCostCenter { get; set; }
         public Guid? IdFather { get; set; }
+        public string Name { get; set; }
         public Guid ParentId { get; set; }
         public int Status { get; set; }
         public DateTime UpdateDate { get; set; }

@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdDevicesEc16FloorConfigurations { get; set; }
         public int DoorDriverTime { get; set; }
         public int DoorKeepOpenTimeZone { get; set; }
+        public string FloorName { get; set; }
         public int FloorNumber { get; set; }
         public Guid IdDevices { get; set; }
         public Guid IdTimeZones { get; set; }

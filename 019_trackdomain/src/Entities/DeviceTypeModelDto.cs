@@ -9,6 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdDevicesTypeModel { get; set; }
+        public string ImageUrl { get; set; }
         public string Name { get; set; }
     }
 }

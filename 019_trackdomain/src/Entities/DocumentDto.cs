@@ -14,5 +14,7 @@ namespace track.domain.Entities
         public DateTime ExpirationDate { get; set; }
         public Guid IdDocumentsType { get; set; }
         public Guid IdEmployee { get; set; }
+        public string Name { get; set; }
+        public string Path { get; set; }
     }
 }

@@ -9,9 +9,13 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdEmailTemplates { get; set; }
+        public string BodyHtml { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmailTemplate { get; set; }
         public bool IsActive { get; set; }
+        public string Name { get; set; }
+        public string Subject { get; set; }
+        public string TemplateType { get; set; }
         public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -14,6 +14,7 @@ namespace track.domain.Entities
         public bool AddBreakMovements { get; set; }
         public bool AddEntryExitMovements { get; set; }
         public DateTime BeginDate { get; set; }
+        public string DaysToRepeat { get; set; }
         public DateTime? DeletedAt { get; set; }
         public DateTime EndDate { get; set; }
         public Guid IdEmployee { get; set; }
@@ -21,5 +22,6 @@ namespace track.domain.Entities
         public Guid MovimentType { get; set; }
         public bool OnlyAddIfHaveMovements { get; set; }
         public DateTime RandomTime { get; set; }
+        public string Time { get; set; }
     }
 }

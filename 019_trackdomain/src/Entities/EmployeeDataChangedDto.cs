@@ -13,5 +13,8 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdUsers { get; set; }
+        public string Name { get; set; }
+        public string OldValue { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -11,6 +11,8 @@ namespace track.domain.Entities
         public Guid IdEmployeesParameters { get; set; }
         public DateTime CreatedAt { get; set; }
         public Guid IdEmployees { get; set; }
+        public string Name { get; set; }
         public DateTime UpdatedAt { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -15,6 +15,10 @@ namespace track.domain.Entities
         public DateTime ExtraHourNightShift { get; set; }
         public DateTime ExtraHourNightShiftEnd { get; set; }
         public bool FourMovesADay { get; set; }
+        public string GmtTime { get; set; }
+        public string HourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours { get; set; }
+        public string HourPackageDayToUse { get; set; }
+        public string HourPackageDayToUseNegative { get; set; }
         public int HourPackageExtraHoursForOnePackageHour { get; set; }
         public int HourPackageFirstHourPercentage { get; set; }
         public int HourPackageFirstToExtraHours { get; set; }
@@ -49,16 +53,19 @@ namespace track.domain.Entities
         public bool HoursPackageAutomaticallyApproved { get; set; }
         public bool HoursPackageNegativeValues { get; set; }
         public int HoursPackagePercent { get; set; }
+        public bool MandatoryChooseTask { get; set; }
         public bool MandatoryToMake2Movements { get; set; }
         public bool MandatoryToMake4Movements { get; set; }
         public int MinExtraHoursToExport { get; set; }
         public bool NeedToBeInZoneForMovimentsBeAccepted { get; set; }
         public bool NeedToSendDetails { get; set; }
         public bool NotAllowRemoveSendPosition { get; set; }
+        public bool NotShowMap { get; set; }
         public bool OneMoveADay { get; set; }
         public bool PackageHourDay { get; set; }
         public bool RejectedMovementsOutsideScheduleCreateMovementOnSchedule { get; set; }
         public bool RequiredApprovalMovementsOutsideSchedule { get; set; }
+        public bool SendDriveStatus { get; set; }
         public bool TwoMovesADay { get; set; }
     }
 }

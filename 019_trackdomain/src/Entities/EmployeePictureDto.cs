@@ -11,5 +11,6 @@ namespace track.domain.Entities
         public Guid IdEmployeePicture { get; set; }
         public Guid IdEmployee { get; set; }
         public byte[] ImageBytes { get; set; }
+        public string ImageName { get; set; }
     }
 }

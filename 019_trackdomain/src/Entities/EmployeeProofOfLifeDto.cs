@@ -14,6 +14,7 @@ namespace track.domain.Entities
         public DateTime DateRealProofOfLife { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployees { get; set; }
+        public string Notes { get; set; }
         public bool Valid { get; set; }
     }
 }

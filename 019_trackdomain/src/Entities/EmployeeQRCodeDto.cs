@@ -7,5 +7,7 @@ namespace track.domain.Entities
     {
         public DateTime GenerationDate { get; set; }
         public Guid IdEmployees { get; set; }
+        public string ImageBytes { get; set; }
+        public string ImageName { get; set; }
     }
 }

@@ -7,6 +7,7 @@ namespace track.domain.Entities
     {
         public DateTime Date { get; set; }
         public byte[] DocumentBytes { get; set; }
+        public string DocumentName { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdEmployeesSalary { get; set; }
         public Guid IdSalaryType { get; set; }

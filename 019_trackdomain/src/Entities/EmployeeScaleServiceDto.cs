@@ -14,6 +14,7 @@ namespace track.domain.Entities
         public DateTime EndDate { get; set; }
         public Guid Id_ScalesServices { get; set; }
         public Guid IdEmployees { get; set; }
+        public string Percentage { get; set; }
         public DateTime StartDate { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

@@ -9,6 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdExceptions { get; set; }
+        public string Comments { get; set; }
         public DateTime Date { get; set; }
         public int Day { get; set; }
         public DateTime? DeletedAt { get; set; }

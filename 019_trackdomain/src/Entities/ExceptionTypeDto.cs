@@ -6,5 +6,6 @@ namespace track.domain.Entities
     public class ExceptionTypeDto
     {
         public Guid IdExceptionType { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid Id { get; set; }
         public byte[] FileBytes { get; set; }
+        public string FileName { get; set; }
         public Guid IdExpenses { get; set; }
         public bool IsDeleted { get; set; }
         public bool IsNew { get; set; }

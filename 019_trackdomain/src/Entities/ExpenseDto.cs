@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid Id { get; set; }
         public int ApprovalLevel { get; set; }
         public decimal ApprovedValue { get; set; }
+        public string Description { get; set; }
         public DateTime ExpectedPaymentDate { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdExpenseTypes { get; set; }

@@ -9,5 +9,6 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid Id { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -5,6 +5,6 @@ namespace track.domain.Entities
 {
     public class ExportModelDto
     {
-
+        public string OutputFormat { get; set; }
     }
 }

@@ -10,8 +10,10 @@ namespace track.domain.Entities
         [Key]
         public Guid IdFunctions { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         [NotMapped]
         public Guid Id { get { return IdFunctions; } set { IdFunctions = value; } }
+        public string Name { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

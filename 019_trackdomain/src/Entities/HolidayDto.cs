@@ -12,10 +12,12 @@ namespace track.domain.Entities
         public DateTime Date { get; set; }
         public int Day { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         public bool Fixed { get; set; }
         public bool HalfDay { get; set; }
         public Guid HolidayCity { get; set; }
         public int Month { get; set; }
+        public string Name { get; set; }
         public int Year { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdHoursPackage { get; set; }
         public float Balance { get; set; }
+        public string BalanceHoursFormat { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime Date { get; set; }
         public DateTime? DeletedAt { get; set; }

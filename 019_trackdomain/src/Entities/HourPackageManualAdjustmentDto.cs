@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdHoursPackageManualAdjustments { get; set; }
         public int Balance { get; set; }
+        public string BalanceHoursFormat { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployees { get; set; }
         public int Month { get; set; }

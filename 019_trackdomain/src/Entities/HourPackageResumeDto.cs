@@ -20,6 +20,7 @@ namespace track.domain.Entities
         public bool Locked { get; set; }
         public bool Manual { get; set; }
         public int Month { get; set; }
+        public string NotesByEmployee { get; set; }
         public int Total { get; set; }
         public int TotalManual { get; set; }
         public int Year { get; set; }

@@ -9,5 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdLeaveType { get; set; }
+        public string Category { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -11,7 +11,9 @@ namespace track.domain.Entities
         public Guid IdMailBox { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdEmployeesSuperior { get; set; }
+        public string Message { get; set; }
         public DateTime OccurrenceDate { get; set; }
         public int Readed { get; set; }
+        public string TypeMailBox { get; set; }
     }
 }

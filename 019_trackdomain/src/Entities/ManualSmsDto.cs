@@ -14,5 +14,7 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployeesWhoReceived { get; set; }
         public Guid IdEmployeesWhoSent { get; set; }
+        public string Message { get; set; }
+        public string Number { get; set; }
     }
 }

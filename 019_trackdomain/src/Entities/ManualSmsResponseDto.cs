@@ -12,5 +12,7 @@ namespace track.domain.Entities
         public DateTime DateReceived { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdManualSMS { get; set; }
+        public string Message { get; set; }
+        public string Number { get; set; }
     }
 }

@@ -6,6 +6,7 @@ namespace track.domain.Entities
     public class MaterialRequestFileDto
     {
         public byte[] FileBytes { get; set; }
+        public string FileName { get; set; }
         public Guid IdMaterialRequest { get; set; }
         public Guid IdMaterialRequestFiles { get; set; }
         public bool IsNew { get; set; }

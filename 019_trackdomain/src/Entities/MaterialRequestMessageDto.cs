@@ -8,5 +8,6 @@ namespace track.domain.Entities
         public Guid IdEmployees { get; set; }
         public Guid IdMaterialRequest { get; set; }
         public bool IsNew { get; set; }
+        public string Message { get; set; }
     }
 }

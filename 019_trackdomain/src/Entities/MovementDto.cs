@@ -37,6 +37,11 @@ namespace track.domain.Entities
             return Conversions.DeepClone(this);
         }
         public DateTime? DeletedAt { get; set; }
+        public string DescriptionA { get; set; }
+        public string DescriptionB { get; set; }
+        public string DescriptionC { get; set; }
+        public string DescriptionD { get; set; }
+        public string DescriptionE { get; set; }
         public Guid Device { get; set; }
         public int DoorID { get; set; }
         public bool DriveMovement { get; set; }
@@ -53,19 +58,25 @@ namespace track.domain.Entities
         public bool Ignored { get; set; }
         public bool IgnoreMove { get; set; }
         public bool IgnoreToBreakTime { get; set; }
+        public string InfoString { get; set; }
         public int InsertType { get; set; }
         public bool IsAccessMoviment { get; set; }
         public bool IsTelework { get; set; }
         public bool IsTimeMoviment { get; set; }
+        public string Justification { get; set; }
+        public string JustificationObs { get; set; }
         public double? Latitude { get; set; }
         public double? Longitude { get; set; }
         public bool ManualyClassified { get; set; }
         public int Month { get; set; }
         public MovementSource MovementSource { get; set; }
         public Guid MovimentType { get; set; }
+        public string Photo { get; set; }
         public bool SentToEticadata { get; set; }
+        public string StreetName { get; set; }
         public DateTime Time { get; set; }
         public DateTime UpdatedAt { get; set; }
+        public string WorkCode { get; set; }
         public int Year { get; set; }
     }
 }

@@ -11,5 +11,6 @@ namespace track.domain.Entities
         public Guid IdMovimentsDirection { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Name { get; set; }
+        public string NameMovimentsDirection { get; set; }
     }
 }

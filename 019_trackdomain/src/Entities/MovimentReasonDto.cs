@@ -10,5 +10,6 @@ namespace track.domain.Entities
         [Key]
         public Guid IdMovimentsReasons { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -10,7 +10,10 @@ namespace track.domain.Entities
         [Key]
         public Guid IdNews { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         public Guid IdNewsType { get; set; }
+        public string Name { get; set; }
+        public string NewTypeName { get; set; }
         public DateTime Start { get; set; }
         public DateTime Stop { get; set; }
     }

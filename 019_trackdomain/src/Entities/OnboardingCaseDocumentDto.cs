@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdOnboardingCaseDocument { get; set; }
         public DateTime CreatedAt { get; set; }
+        public string ExtractedFieldsJson { get; set; }
         public Guid IdOnboardingCase { get; set; }
     }
 }

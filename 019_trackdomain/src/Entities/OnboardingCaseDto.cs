@@ -26,6 +26,8 @@ namespace track.domain.Entities
         public Guid? IdProfile { get; set; }
         public Guid? IdRecruitmentCandidate { get; set; }
         public int? MaritalStatus { get; set; }
+        public string PersonEmail { get; set; }
+        public string PersonName { get; set; }
         public OnboardingCaseStatus Status { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

@@ -10,11 +10,13 @@ namespace track.domain.Entities
         [Key]
         public Guid IdOnboardingCaseTask { get; set; }
         public DateTime CreatedAt { get; set; }
+        public string Description { get; set; }
         public Guid IdDepartment { get; set; }
         public Guid IdOnboardingCase { get; set; }
         public Guid IdOnboardingTaskTemplate { get; set; }
         public bool IsCompleted { get; set; }
         public bool IsStarted { get; set; }
         public int SortOrder { get; set; }
+        public string Title { get; set; }
     }
 }

@@ -13,8 +13,10 @@ namespace track.domain.Entities
         public OnboardingCaseType CaseType { get; set; }
         public DateTime? CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         public Guid IdDepartment { get; set; }
         public bool IsActive { get; set; }
+        public string Name { get; set; }
         public int SortOrder { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

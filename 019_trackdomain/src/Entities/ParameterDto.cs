@@ -10,6 +10,9 @@ namespace track.domain.Entities
         [Key]
         public Guid IdParameters { get; set; }
         public DateTime CreatedAt { get; set; }
+        public string DefaultValue { get; set; }
+        public string Name { get; set; }
         public DateTime UpdatedAt { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -10,8 +10,11 @@ namespace track.domain.Entities
         [Key]
         public Guid IdParkKioskTemplateImages { get; set; }
         public byte[] Bytes { get; set; }
+        public string ContentHash { get; set; }
+        public string ContentType { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string FileName { get; set; }
         public Guid IdParkKioskTemplates { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

@@ -17,6 +17,8 @@ namespace track.domain.Entities
         public DateTime IssuedAt { get; set; }
         public int? NPedido { get; set; }
         public DateTime? PaidAt { get; set; }
+        public string PaidDocumentId { get; set; }
+        public string PosArticleCode { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

@@ -11,7 +11,9 @@ namespace track.domain.Entities
         public Guid IdParkingLot { get; set; }
         public bool Active { get; set; }
         public int ActualOcupation { get; set; }
+        public string Description { get; set; }
         public Guid IdParkingLots { get; set; }
         public int MaxCapacity { get; set; }
+        public string Name { get; set; }
     }
 }

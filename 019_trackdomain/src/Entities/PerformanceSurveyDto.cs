@@ -11,6 +11,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdPerformanceSurvey { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         public DateTime? DueDate { get; set; }
         public int? DueDay { get; set; }
         public int? DueDayOfMonth { get; set; }
@@ -19,6 +20,8 @@ namespace track.domain.Entities
         public DateTime? EndDate { get; set; }
         public int EvaluationCycleType { get; set; }
         public bool IsActive { get; set; }
+        public string Name { get; set; }
+        public string RecurrenceType { get; set; }
         public DateTime? StartDate { get; set; }
         public int Status { get; set; }
         /// <summary>PerformanceSurvey.status (the values of Enums.PerformanceSurveyStatus).</summary>

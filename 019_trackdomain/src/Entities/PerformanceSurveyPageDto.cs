@@ -12,6 +12,7 @@ namespace track.domain.Entities
         public DateTime CreatedAt { get; set; }
         public int DisplayOrder { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
+        public string Name { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

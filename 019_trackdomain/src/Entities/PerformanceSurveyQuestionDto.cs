@@ -9,11 +9,14 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdPerformanceSurveyQuestion { get; set; }
+        public string Code { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         public Guid? IdPerformanceSurveyEvaluationType { get; set; }
         public Guid? IdPerformanceSurveyRatingScale { get; set; }
         public bool IsActive { get; set; }
+        public string QuestionText { get; set; }
         public byte QuestionType { get; set; }
         public bool ShowDescription { get; set; }
         public DateTime UpdatedAt { get; set; }

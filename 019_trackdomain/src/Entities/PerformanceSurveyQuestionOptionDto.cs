@@ -11,8 +11,13 @@ namespace track.domain.Entities
         public Guid IdPerformanceSurveyQuestionOption { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public string DisplayOrder { get; set; }
         public Guid IdPerformanceSurveyQuestion { get; set; }
         public bool IsActive { get; set; }
+        public string NumericValue { get; set; }
+        public string OptionValue { get; set; }
+        public string Text { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

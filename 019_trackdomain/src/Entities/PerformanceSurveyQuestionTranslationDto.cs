@@ -10,7 +10,9 @@ namespace track.domain.Entities
         [Key]
         public Guid IdPerformanceSurveyQuestionTranslation { get; set; }
         public DateTime CreatedAt { get; set; }
+        public string Culture { get; set; }
         public Guid IdPerformanceSurveyQuestion { get; set; }
+        public string QuestionText { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

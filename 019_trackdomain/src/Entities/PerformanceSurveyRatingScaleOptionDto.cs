@@ -10,6 +10,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdPerformanceSurveyRatingScaleOption { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string DisplayOrder { get; set; }
         public Guid IdPerformanceSurveyRatingScale { get; set; }
         public decimal NumericValue { get; set; }
     }

@@ -12,6 +12,7 @@ namespace track.domain.Entities
         public DateTime CalculatedAt { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string FinalCategory { get; set; }
         public Guid IdPerformanceSurveySubmission { get; set; }
         public DateTime UpdatedAt { get; set; }
         public decimal? WeightedAverage { get; set; }

@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdPerformanceSurveySurveyHtml { get; set; }
         public DateTime CreatedAt { get; set; }
         public int DisplayOrder { get; set; }
+        public string HtmlContent { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
         public Guid? IdPerformanceSurveyPage { get; set; }
         public int Section { get; set; }

@@ -12,5 +12,6 @@ namespace track.domain.Entities
         public DateTime CreatedAt { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdVisitors { get; set; }
+        public string Plate { get; set; }
     }
 }

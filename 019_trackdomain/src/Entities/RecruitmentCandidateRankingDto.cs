@@ -14,6 +14,8 @@ namespace track.domain.Entities
         public Guid IdRecruitmentCandidate { get; set; }
         public Guid IdRecruitmentVacancy { get; set; }
         public decimal OverallScore { get; set; }
+        public string Rank { get; set; }
         public DateTime? RankedAt { get; set; }
+        public string Recommendation { get; set; }
     }
 }

@@ -14,6 +14,7 @@ namespace track.domain.Entities
         public Guid IdRecruitmentCandidate { get; set; }
         public Guid? IdRecruitmentInterviewSession { get; set; }
         public Guid IdRecruitmentScorecardCriterion { get; set; }
+        public string Notes { get; set; }
         public decimal? Score { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

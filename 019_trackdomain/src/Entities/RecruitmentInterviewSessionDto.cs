@@ -17,6 +17,7 @@ namespace track.domain.Entities
         public Guid IdRecruitmentCandidate { get; set; }
         public Guid IdRecruitmentScorecardTemplate { get; set; }
         public DateTime ScheduledAt { get; set; }
+        public string SessionNotes { get; set; }
         public RecruitmentInterviewSessionStatus Status { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

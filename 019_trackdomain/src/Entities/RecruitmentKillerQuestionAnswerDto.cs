@@ -9,6 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentKillerQuestionAnswer { get; set; }
+        public string AnswerText { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdRecruitmentCandidate { get; set; }

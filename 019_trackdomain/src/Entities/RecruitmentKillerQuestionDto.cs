@@ -11,7 +11,9 @@ namespace track.domain.Entities
         public Guid IdRecruitmentKillerQuestion { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string ExpectedAnswer { get; set; }
         public Guid IdRecruitmentVacancy { get; set; }
+        public string QuestionText { get; set; }
         public int SortOrder { get; set; }
     }
 }

@@ -9,7 +9,10 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentPlatformCredential { get; set; }
+        public string ClientId { get; set; }
         public DateTime CreatedAt { get; set; }
+        public string PlatformCode { get; set; }
+        public string SecretProtected { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

@@ -10,12 +10,15 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentPlatformLookupMapping { get; set; }
+        public string ClientId { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdRecruitmentPlatformLookupValue { get; set; }
         public Guid InternalSourceId { get; set; }
+        public string InternalSourceKey { get; set; }
         public RecruitmentInternalSourceType InternalSourceType { get; set; }
         public RecruitmentPlatformLookupKind LookupKind { get; set; }
+        public string PlatformCode { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }

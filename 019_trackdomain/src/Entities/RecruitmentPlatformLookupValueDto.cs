@@ -12,8 +12,11 @@ namespace track.domain.Entities
         public Guid IdRecruitmentPlatformLookupValue { get; set; }
         public DateTime CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string ExternalCode { get; set; }
+        public string ExternalLabel { get; set; }
         public bool IsActive { get; set; }
         public RecruitmentPlatformLookupKind LookupKind { get; set; }
+        public string PlatformCode { get; set; }
         public int SortOrder { get; set; }
         public DateTime UpdatedAt { get; set; }
     }

@@ -13,5 +13,6 @@ namespace track.domain.Entities
         public bool IsActive { get; set; }
         public decimal MaxScore { get; set; }
         public decimal MinScore { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -7,5 +7,6 @@ namespace track.domain.Entities
     {
         public Guid IdVisitor { get; set; }
         public Guid IdVisitorCardRequisition { get; set; }
+        public string Number { get; set; }
     }
 }

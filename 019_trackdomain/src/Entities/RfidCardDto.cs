@@ -10,10 +10,16 @@ namespace track.domain.Entities
         [Key]
         public Guid IdRfidCards { get; set; }
         public bool Active { get; set; }
+        public string Balance { get; set; }
         public int ConversionMode { get; set; }
         public int CustomID { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string DesfireInput { get; set; }
+        public string FacilityCode { get; set; }
         public Guid? IdCardProfile { get; set; }
         public Guid IdDevicesType { get; set; }
+        public string Number { get; set; }
+        public string NumberIntegration { get; set; }
+        public string OriginalNumber { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRoles { get; set; }
+        public bool AccessControl { get; set; }
         public int AccessRole { get; set; }
         /// <summary>The functions (permissions) of the role as edited in the desktop, with their access flag.</summary>
         [NotMapped]
@@ -18,14 +19,23 @@ namespace track.domain.Entities
         {
             Functions[idFunction] = access;
         }
+        public string CreatedBy { get; set; }
+        public string CreatedOn { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public string Error { get; set; }
         [NotMapped]
         public Guid Id { get { return IdRoles; } set { IdRoles = value; } }
         public Guid? IdPerson { get; set; }
         public Guid IdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite { get; set; }
         public bool IsAdmin { get; set; }
+        public bool Manager { get; set; }
+        public string ModifiedBy { get; set; }
+        public string ModifiedOn { get; set; }
+        public string Name { get; set; }
         public int OnlyIsData { get; set; }
         public bool OnlyIsDataBool { get; set; }
+        public bool OnlyTimeRoles { get; set; }
         public bool Receive_Email_AccessWithoutAuthorization { get; set; }
         public bool Receive_Email_AutomaticFormJustification { get; set; }
         public bool Receive_Email_BimestralTimeBalance { get; set; }
@@ -49,6 +59,8 @@ namespace track.domain.Entities
         public bool Receive_Email_SitesAlerts_RegisterNAccess { get; set; }
         public bool Receive_Email_SitesAlerts_RegisterNTA { get; set; }
         public bool Receive_Email_VacationRequest { get; set; }
+        public string StringEmailsToSendEmail { get; set; }
+        public string StringIdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite { get; set; }
         public bool System { get; set; }
         public int TimeRole { get; set; }
         public bool UsedInEmailNotifications { get; set; }

@@ -10,11 +10,13 @@ namespace track.domain.Entities
         [Key]
         public Guid IdRooms { get; set; }
         public bool Active { get; set; }
+        public string Code { get; set; }
         public DateTime? DeletedAt { get; set; }
         public DateTime EndDate { get; set; }
         public Guid IdSpaces { get; set; }
         public int MaxDuration { get; set; }
         public int MinDuration { get; set; }
+        public string Name { get; set; }
         public DateTime StartDate { get; set; }
     }
 }

@@ -12,6 +12,9 @@ namespace track.domain.Entities
         public Color BackColorAsColor { get { return ColorTranslator.FromHtml(BackColor ?? string.Empty); } set { BackColor = ColorTranslator.ToHtml(value); } }
         public Guid IdScalesRules { get; set; }
         public Guid IdScalesServicesRules { get; set; }
+        public string Restriction1 { get; set; }
+        public string Restriction2 { get; set; }
+        public string Restrictions { get; set; }
         public string TextColor { get; set; }
         [NotMapped]
         public Color TextColorAsColor { get { return ColorTranslator.FromHtml(TextColor ?? string.Empty); } set { TextColor = ColorTranslator.ToHtml(value); } }

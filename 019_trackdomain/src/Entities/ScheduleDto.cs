@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
 using track.domain.Helpers;
+using System.Drawing;
 
 namespace track.domain.Entities
 {
@@ -10,9 +11,14 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdSchedules { get; set; }
+        public string Abbreviation { get; set; }
         public bool AvailableToAllDepartments { get; set; }
+        public string BackColorAsColor { get; set; }
+        public string Breaks { get; set; }
         public List<BreakDto> BreaksList { get; set; }
         public bool ChangedSchedule { get; set; }
+        public string Code { get; set; }
+        public string Color { get; set; }
         public bool CountAsNightHours { get; set; }
         public DateTime Date { get; set; }
         public ScheduleDto DeepClone()
@@ -53,6 +59,7 @@ namespace track.domain.Entities
         public TimeSpan MinWeekWorkHoursTimeSpan { get; set; }
         public DateTime MinWorkHours { get; set; }
         public bool MonthIsento { get; set; }
+        public string Name { get; set; }
         public DateTime NotDiscountBreakIfWorkLessThan { get; set; }
         public int NotDiscountBreakIfWorkLessThanMinutes { get; set; }
         public bool SchoolSchedule { get; set; }
@@ -66,6 +73,8 @@ namespace track.domain.Entities
         public DateTime StopEntryHourDate { get; set; }
         public DateTime StopExitHour { get; set; }
         public DateTime StopExitHourDate { get; set; }
+        public string TextColor { get; set; }
+        public string TextColorAsColor { get; set; }
         public DateTime ToleranceMonthIsento { get; set; }
         public DateTime ToleranceWeekIsento { get; set; }
         public TimeSpan TsExpectedWorkHours { get; set; }

@@ -9,7 +9,9 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdScheduleSequence { get; set; }
+        public string Code { get; set; }
         public bool Enable { get; set; }
+        public string Name { get; set; }
         public int NumberDays { get; set; }
     }
 }

@@ -9,7 +9,9 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdSportTeamClass { get; set; }
+        public string Code { get; set; }
         public bool Enable { get; set; }
         public Guid IdSportTeamClasses { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -9,6 +9,16 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdStatistics { get; set; }
+        public string ConnectedDevices { get; set; }
         public DateTime Date { get; set; }
+        public string EmployeesAbsences { get; set; }
+        public string EmployeesExtraHours { get; set; }
+        public string EmployeesFault { get; set; }
+        public string EmployeesIn { get; set; }
+        public string EmployeesLate { get; set; }
+        public string EmployeesLateOut { get; set; }
+        public string EmployeesOnBreak { get; set; }
+        public string EmployeesOthers { get; set; }
+        public string EmployeesVacation { get; set; }
     }
 }

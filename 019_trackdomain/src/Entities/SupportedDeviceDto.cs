@@ -5,6 +5,7 @@ namespace track.domain.Entities
 {
     public class SupportedDeviceDto
     {
+        public string OracleDeviceUid { get; set; }
         public int Type { get; set; }
     }
 }

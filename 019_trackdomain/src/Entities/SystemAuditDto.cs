@@ -9,9 +9,14 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdSystemAudit { get; set; }
+        public string App { get; set; }
         public Guid CreatedBy { get; set; }
         public DateTime Date { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string DescriptionEN { get; set; }
+        public string DescriptionES { get; set; }
+        public string DescriptionFR { get; set; }
+        public string DescriptionPT { get; set; }
         public Guid IdSystemAuditType { get; set; }
         public Guid IdUsers { get; set; }
     }

@@ -10,5 +10,6 @@ namespace track.domain.Entities
         [Key]
         public Guid IdTag { get; set; }
         public Guid IdEmployees { get; set; }
+        public string Number { get; set; }
     }
 }

@@ -10,7 +10,11 @@ namespace track.domain.Entities
         [Key]
         public Guid IdTaskManagement { get; set; }
         public int Active { get; set; }
+        public string BarcodeNumber { get; set; }
         public bool ClosedOnSgm { get; set; }
+        public string Code { get; set; }
+        public string CodeAndName { get; set; }
+        public string CodeAuxiliar { get; set; }
         public DateTime? DeletedAt { get; set; }
         public DateTime ExpectedHours { get; set; }
         public Guid IdCostCenter { get; set; }
@@ -21,6 +25,9 @@ namespace track.domain.Entities
         public Guid IdTaskManagementUnits { get; set; }
         public int MaxNumberEmployees { get; set; }
         public int MinNumberEmployees { get; set; }
+        public string Name { get; set; }
+        public string NameDevice { get; set; }
+        public string Observations { get; set; }
         public int TaskManagementIndexType { get; set; }
         public int TaskManagementIndexValue { get; set; }
     }

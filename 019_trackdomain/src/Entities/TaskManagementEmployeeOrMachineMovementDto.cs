@@ -23,6 +23,7 @@ namespace track.domain.Entities
         public Guid IdSectors { get; set; }
         public Guid IdTaskManagement { get; set; }
         public DateTime NormalHours { get; set; }
+        public string Observations { get; set; }
         public bool OnBreak { get; set; }
         public DateTime? StartDate { get; set; }
         public DateTime UpdatedAt { get; set; }

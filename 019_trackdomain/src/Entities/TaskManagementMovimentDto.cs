@@ -9,7 +9,10 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdTaskManagementMoviments { get; set; }
+        public string CardNumber { get; set; }
         public DateTime Date { get; set; }
         public int Imported { get; set; }
+        public string Ip { get; set; }
+        public string TaskNumber { get; set; }
     }
 }

@@ -10,6 +10,9 @@ namespace track.domain.Entities
         [Key]
         public Guid IdTaskManagementProfile { get; set; }
         public DateTime AddedHour { get; set; }
+        public string AddedUser { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Name { get; set; }
+        public string taskProfileDescription { get; set; }
     }
 }

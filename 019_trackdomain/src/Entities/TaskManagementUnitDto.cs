@@ -13,5 +13,6 @@ namespace track.domain.Entities
         [NotMapped]
         public Guid Id { get { return IdTaskManagementUnits; } set { IdTaskManagementUnits = value; } }
         public bool IsActive { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -11,6 +11,7 @@ namespace track.domain.Entities
         public Guid IdTimeZones { get; set; }
         public bool Active { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Name { get; set; }
         public int Number { get; set; }
     }
 }

@@ -5,6 +5,7 @@ namespace track.domain.Entities
 {
     public class TimeZoneEmployeeScheduleDto
     {
+        public int DoorsInBio { get; set; }
         public DateTime EndDate { get; set; }
         public Guid IdDevices { get; set; }
         public Guid IdEmployees { get; set; }

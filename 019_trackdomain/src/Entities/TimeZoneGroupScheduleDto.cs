@@ -5,6 +5,7 @@ namespace track.domain.Entities
 {
     public class TimeZoneGroupScheduleDto
     {
+        public int DoorsInBio { get; set; }
         public DateTime EndDate { get; set; }
         public Guid IdDevices { get; set; }
         public Guid IdGroups { get; set; }

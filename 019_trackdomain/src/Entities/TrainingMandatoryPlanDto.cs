@@ -10,9 +10,11 @@ namespace track.domain.Entities
         [Key]
         public Guid IdTrainingMandatoryPlan { get; set; }
         public int AlertDaysBefore { get; set; }
+        public string Area { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid? IdTrainingCourse { get; set; }
         public bool IsActive { get; set; }
+        public string Name { get; set; }
         public int RequiredMinutes { get; set; }
         public int ValidityMonths { get; set; }
     }

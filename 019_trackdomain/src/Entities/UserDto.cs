@@ -19,13 +19,19 @@ namespace track.domain.Entities
         public bool AutomaticApproval { get; set; }
         public bool ChangePasswordNextLogin { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Email { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdVisitors { get; set; }
         public bool IsNew { get; set; }
+        public string Name { get; set; }
         public bool Need2FA { get; set; }
         public bool NotAppearOnSectorsAddMovements { get; set; }
+        public string Password { get; set; }
+        public string Phone { get; set; }
         public bool ShowAllSectorOnSectorsAddMovements { get; set; }
         public bool ShowAllTasks { get; set; }
         public DateTime UpdatedAt { get; set; }
+        public string Username { get; set; }
+        public string UsernameAD { get; set; }
     }
 }

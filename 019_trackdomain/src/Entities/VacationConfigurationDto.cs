@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using System.Drawing;
 
 namespace track.domain.Entities
 {
@@ -9,9 +10,17 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdVacationsConfiguration { get; set; }
+        public bool AlertsWhenMovements { get; set; }
         public bool AllowEmployeesChangeBackVacations { get; set; }
+        public string BackColor { get; set; }
+        public string BackColorWhenMovements { get; set; }
+        public string Code { get; set; }
+        public string Color { get; set; }
+        public string ColorWhenMovements { get; set; }
         public int Days { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public bool DifferentColorsWhenMovements { get; set; }
+        public bool DiscountIfWork { get; set; }
         public int FirstYear { get; set; }
         /// <summary>Whether the row is ticked in the desktop list.</summary>
         [NotMapped]
@@ -35,6 +44,9 @@ namespace track.domain.Entities
         public bool OneDayForEachMonthOfWork { get; set; }
         public bool TwoDay { get; set; }
         public bool TwoDayForEachMonthOfWork { get; set; }
+        public bool VacationsCantCancelApproved { get; set; }
+        public string VacationsEnhancementRules { get; set; }
         public int VacationsMinConsecutiveDays { get; set; }
+        public bool WithoutSchedule { get; set; }
     }
 }

@@ -9,11 +9,14 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdVisitorCardRequisition { get; set; }
+        public string Balance { get; set; }
+        public string CardNumber { get; set; }
         public DateTime? DeletedAt { get; set; }
         public DateTime ExpiringDate { get; set; }
         public Guid IdCardProfile { get; set; }
         public Guid IdDevicesType { get; set; }
         public Guid IdVisitor { get; set; }
+        public string OriginalNumber { get; set; }
         public DateTime RequisitionDate { get; set; }
         public DateTime ReturnDate { get; set; }
     }

@@ -52,6 +52,7 @@ namespace track.domain.Entities
         [NotMapped]
         public string FiscalNumberDecrypt { get { return CryptorEngine.Decrypt(FiscalNumber); } set { FiscalNumber = CryptorEngine.Encrypt(value); } }
         public int Gender { get; set; }
+        public bool GenerateRandomQrcode { get; set; }
         public string Goals { get; set; }
         [NotMapped]
         public string GoalsDecrypt { get { return CryptorEngine.Decrypt(Goals); } set { Goals = CryptorEngine.Encrypt(value); } }
@@ -73,6 +74,7 @@ namespace track.domain.Entities
         public string MonthlyPayment { get; set; }
         [NotMapped]
         public DateTime MonthlyPaymentDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(MonthlyPayment)); } set { MonthlyPayment = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
+        public string Name { get; set; }
         public int Number { get; set; }
         public string Observations { get; set; }
         [NotMapped]
@@ -80,6 +82,7 @@ namespace track.domain.Entities
         public string Package { get; set; }
         [NotMapped]
         public string PackageDecrypt { get { return CryptorEngine.Decrypt(Package); } set { Package = CryptorEngine.Encrypt(value); } }
+        public string Password { get; set; }
         public string PersonalTrainerName { get; set; }
         [NotMapped]
         public string PersonalTrainerNameDecrypt { get { return CryptorEngine.Decrypt(PersonalTrainerName); } set { PersonalTrainerName = CryptorEngine.Encrypt(value); } }

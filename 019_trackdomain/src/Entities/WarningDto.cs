@@ -10,8 +10,10 @@ namespace track.domain.Entities
         [Key]
         public Guid IdWarnings { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
         public DateTime EntryDate { get; set; }
         public Guid IdEmployees { get; set; }
         public DateTime PublishDate { get; set; }
+        public string Title { get; set; }
     }
 }

@@ -5,6 +5,6 @@ namespace track.domain.Entities
 {
     public class WorkInformationDto
     {
-
+        public string Name { get; set; }
     }
 }

@@ -9,14 +9,21 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdWorkResume { get; set; }
+        public string AbsenceDescription { get; set; }
+        public string AbsenceDescriptionCode { get; set; }
+        public string AbsenceDescriptionDetails { get; set; }
+        public string AbsenceDescriptionOnlyName { get; set; }
         public int AbsenceHours { get; set; }
         public int AbsenceMinutes { get; set; }
+        public string BackColor { get; set; }
         public DateTime BreakHours { get; set; }
         public TimeSpan BreakHoursTimeSpan { get; set; }
         public TimeSpan BreakHoursToRemoveTimeSpan { get; set; }
         public bool ChangedSchedule { get; set; }
         public bool Closed { get; set; }
         public bool ClosedToEmployees { get; set; }
+        public string Comments { get; set; }
+        public string Compensation { get; set; }
         public DateTime CompensatoryBreak { get; set; }
         public int CompensatoryBreakSeconds { get; set; }
         public DateTime Date { get; set; }
@@ -31,6 +38,7 @@ namespace track.domain.Entities
         public DateTime EndOfDay { get; set; }
         public DateTime ExpectedBreakHours { get; set; }
         public TimeSpan ExpectedBreakHoursTimeSpan { get; set; }
+        public DateTime ExtraDiurnal { get; set; }
         public TimeSpan ExtraDiurnalTimeSpan { get; set; }
         public DateTime ExtraEnd { get; set; }
         public DateTime ExtraHours { get; set; }
@@ -40,7 +48,9 @@ namespace track.domain.Entities
         public TimeSpan ExtraHoursManualValueTimeSpan { get; set; }
         public DateTime ExtraHoursOriginalValue { get; set; }
         public TimeSpan ExtraHoursTimeSpan { get; set; }
+        public string ExtraHoursToDisplay { get; set; }
         public TimeSpan ExtraHoursToDisplayTimeSpan { get; set; }
+        public DateTime ExtraNight { get; set; }
         public DateTime ExtraNightEnd { get; set; }
         public DateTime ExtraNightStart { get; set; }
         public TimeSpan ExtraNightTimeSpan { get; set; }
@@ -48,12 +58,15 @@ namespace track.domain.Entities
         public bool Fault { get; set; }
         public DateTime FullEfectiveWorkHours { get; set; }
         public TimeSpan FullEfectiveWorkHoursTimeSpan { get; set; }
+        public string Fundament { get; set; }
         public bool HasAbsencesToApprove { get; set; }
         public int HasExceptions { get; set; }
         public bool HasHoursPackageToApprove { get; set; }
         public bool HasMovementsToApprove { get; set; }
         public bool HasVacationsToApprove { get; set; }
+        public DateTime HolidayAfter8h { get; set; }
         public TimeSpan HolidayAfter8hTimeSpan { get; set; }
+        public DateTime HolidayUntil8h { get; set; }
         public TimeSpan HolidayUntil8hTimeSpan { get; set; }
         public float HoursEfectiveWork { get; set; }
         public float HoursEfectiveWorkManualValue { get; set; }
@@ -90,11 +103,16 @@ namespace track.domain.Entities
         public DateTime NightWork { get; set; }
         public TimeSpan NightWorkTimeSpan { get; set; }
         public bool NotTratedExceptions { get; set; }
+        public string Observations { get; set; }
         public bool RemoveBreakHour { get; set; }
         public DateTime StartOfDay { get; set; }
         public bool SystemAbsencesDeleted { get; set; }
+        public string TextColor { get; set; }
         public bool ValidatedForExport { get; set; }
+        public string ValidationObs { get; set; }
+        public DateTime WeeklyComplementaryBreakAfter8h { get; set; }
         public TimeSpan WeeklyComplementaryBreakAfter8hTimeSpan { get; set; }
+        public DateTime WeeklyComplementaryBreakUntil8h { get; set; }
         public TimeSpan WeeklyComplementaryBreakUntil8hTimeSpan { get; set; }
         public DateTime WeeklyRequiredBreakAfter8h { get; set; }
         public DateTime WeeklyRequiredBreakUntil8h { get; set; }
