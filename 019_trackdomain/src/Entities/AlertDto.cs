@@ -25,7 +25,7 @@ namespace track.domain.Entities
         public bool OneTimePerMonth { get; set; }
         public bool OnlySendIfEmployeeHasFingerPrint { get; set; }
         public bool OnlySendOnScheduledTime { get; set; }
-        public DateTime Properties { get; set; }
+        public string Properties { get; set; }
         public int Repeat { get; set; }
         public bool SendToEmployees { get; set; }
         public bool SendToEmployeesSMS { get; set; }

@@ -10,8 +10,8 @@ namespace track.domain.Entities
         [Key]
         public Guid IdEmployeeSuperior { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public string idEmployees { get; set; }
         public Guid IdEmployees { get; set; }
+        public string idEmployees { get; set; }
         public Guid IdEmployeesSuperior { get; set; }
         public int Level { get; set; }
         public string TypeOfLevel { get; set; }

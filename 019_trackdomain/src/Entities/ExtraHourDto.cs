@@ -16,7 +16,7 @@ namespace track.domain.Entities
         public Guid IdEmployees { get; set; }
         public Guid IdTypeExtraHours { get; set; }
         public Guid? IdTypeExtraHoursByCountry { get; set; }
-        public int Quantity { get; set; }
+        public decimal Quantity { get; set; }
         public double QuantityDouble { get; set; }
     }
 }

@@ -21,7 +21,7 @@ namespace track.domain.Entities
         public int EvaluationCycleType { get; set; }
         public bool IsActive { get; set; }
         public string Name { get; set; }
-        public string RecurrenceType { get; set; }
+        public int RecurrenceType { get; set; }
         public DateTime? StartDate { get; set; }
         public int Status { get; set; }
         /// <summary>PerformanceSurvey.status (the values of Enums.PerformanceSurveyStatus).</summary>
