@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using track.domain.Attributes;
+
+namespace track.domain.Entities
+{
+    [TableName("AccessSchedule")]
+    public class AccessScheduleDto
+    {
+        [Key]
+        public Guid IdAccessSchedule { get; set; }
+        public string Code { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public string Description { get; set; }
+        public bool Enable { get; set; }
+        public Guid IdAccessSchedules { get; set; }
+        public string Name { get; set; }
+        public DateTime Start { get; set; }
+        public DateTime Stop { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace track.domain.Entities
+{
+    public enum VacationsOverallTotalRowKind
+    {
+    }
+}
