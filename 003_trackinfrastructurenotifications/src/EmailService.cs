@@ -13,7 +13,7 @@ namespace track.infrastructure.notifications
     /// </summary>
     public static class EmailService
     {
-        public static bool SendEmail(SmtpConfig config, string subject, string body, string emailsToSend, string attachPath)
+        public static bool SendEmail(SmtpConfig config, string subject, string body, string emailsToSend, string attachPath = "")
         {
             try
             {

@@ -17,7 +17,11 @@ namespace track.infrastructure.notifications
     /// </summary>
     public static class GoogleGmailApiEmailService
     {
-        private const string GmailSendUrl = "https://gmail.googleapis.com/gmail/v1/users/me/messages/send";
+        /// <summary>
+        /// The Gmail send address comes from the GmailSendUrl setting, Google's own by default.
+        /// </summary>
+        private static string GmailSendUrl =>
+            System.Configuration.ConfigurationManager.AppSettings["GmailSendUrl"] ?? "https://gmail.googleapis.com/gmail/v1/users/me/messages/send";
 
         public static async Task<bool> SendEmailAsync(
             GoogleEmailSettings settings,
