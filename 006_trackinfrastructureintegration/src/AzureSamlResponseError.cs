@@ -1,4 +1,4 @@
-using Microsoft.Data.SqlClient;
+using System.Data.SqlClient;
 using System.Net.Http;
 using System.Security.Cryptography.Xml;
 using System.Security.Cryptography.X509Certificates;
