@@ -1,22 +1,22 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using System.IO;
 using System.Linq;
-using Unit = MigraDoc.DocumentObjectModel.Unit;
+using Unit = MigraDocCore.DocumentObjectModel.Unit;
 
 namespace track.infrastructure.export.Helpers
 {
     public static class BuildServiceScalesPlanningGridPdfExporter
     {
-        private static readonly Color DefaultHeaderBack = Color.FromRgb(245, 246, 247);
+        private static readonly Color DefaultHeaderBack = new Color(245, 246, 247);
         private static readonly Color DefaultHeaderFore = Colors.Black;
         private static readonly Color DefaultCellBack = Colors.White;
         private static readonly Color DefaultCellFore = Colors.Black;
-        private static readonly Color TotalRowBack = Color.FromRgb(211, 211, 211);
-        private static readonly Color SummaryCellBack = Color.FromRgb(128,128,128);
+        private static readonly Color TotalRowBack = new Color(211, 211, 211);
+        private static readonly Color SummaryCellBack = new Color(128,128,128);
         private static readonly Color SummaryCellFore = Colors.White;
-        private static readonly Color RuleViolationBorder = Color.FromRgb(230, 80, 53);
+        private static readonly Color RuleViolationBorder = new Color(230, 80, 53);
 
         /// <summary>
         /// Lays out the same grid as the Excel exporter on an A4 landscape page with narrow
@@ -25,6 +25,7 @@ namespace track.infrastructure.export.Helpers
         /// </summary>
         public static byte[] Export(BuildServiceScalesPlanningExportModel model)
         {
+            MigraDocCoreSettings.Apply();
             var document = new Document();
             var section = document.AddSection();
             section.PageSetup.Orientation = Orientation.Landscape;

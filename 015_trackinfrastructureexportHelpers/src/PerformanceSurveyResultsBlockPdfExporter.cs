@@ -8,6 +8,8 @@ using track.infrastructure.export.Helpers;
 
 namespace track.infrastructure.export.Helpers
 {
+    using MigraDoc = MigraDocCore;
+
     /// <summary>
     /// Writes one portrait PDF section with 1 cm margins. Each block becomes a heading, a table and
     /// a chart image in sequence.
@@ -24,6 +26,7 @@ namespace track.infrastructure.export.Helpers
             string chartLegendBelowAverageLabel,
             IReadOnlyList<PerformanceSurveyGroupResultsBlockViewModel> blocks)
         {
+            MigraDocCoreSettings.Apply();
             var document = new MigraDoc.DocumentObjectModel.Document();
             var section = document.AddSection();
             section.PageSetup.Orientation = MigraDoc.DocumentObjectModel.Orientation.Portrait;
@@ -130,8 +133,9 @@ namespace track.infrastructure.export.Helpers
             chartParagraph.Format.SpaceBefore = MigraDoc.DocumentObjectModel.Unit.FromPoint(8);
             chartParagraph.Format.SpaceAfter = MigraDoc.DocumentObjectModel.Unit.FromPoint(4);
 
+            // MigraDocCore reads pictures from bytes through an image source, not a "base64:" name.
             var chartImage = chartParagraph.AddImage(
-                PerformanceSurveyResultsBlockChartImageRenderer.ToMigraDocImageFilename(imageBytes));
+                MigraDoc.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.FromBinary("chart.png", () => imageBytes));
             // At 17 cm wide with the aspect ratio locked, the height follows the image's 280..480
             // px height, and the image fits within the page's 19 cm usable width.
             chartImage.Width = MigraDoc.DocumentObjectModel.Unit.FromCentimeter(17);
