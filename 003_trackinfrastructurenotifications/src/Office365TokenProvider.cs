@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Newtonsoft.Json.Linq;
 using track.infrastructure.logging;
 
 namespace track.infrastructure.notifications
@@ -62,26 +60,7 @@ namespace track.infrastructure.notifications
             }
 
             string tenant = string.IsNullOrWhiteSpace(settings.TenantId) ? "common" : settings.TenantId.Trim();
-            try
-            {
-                using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) })
-                using (var response = await client.PostAsync(string.Format(TokenUrl, Uri.EscapeDataString(tenant)), new FormUrlEncodedContent(fields), cancellationToken).ConfigureAwait(false))
-                {
-                    string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                    if (!response.IsSuccessStatusCode)
-                    {
-                        AppLog.Log.Error("Office365TokenProvider HTTP " + ((int)response.StatusCode) + ": " + body);
-                        return null;
-                    }
-
-                    return (string)JObject.Parse(body)["access_token"];
-                }
-            }
-            catch (Exception ex)
-            {
-                AppLog.Log.Error("Office365TokenProvider error.", ex);
-                return null;
-            }
+            return await OAuthTokenRequest.PostAsync("Office365TokenProvider", string.Format(TokenUrl, Uri.EscapeDataString(tenant)), fields, cancellationToken).ConfigureAwait(false);
         }
     }
 }
