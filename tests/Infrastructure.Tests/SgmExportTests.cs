@@ -20,7 +20,7 @@ namespace Infrastructure.Tests
     public class SgmExportTests
     {
         private readonly List<MovementAggregateDto> _movements = new List<MovementAggregateDto>();
-        private readonly EmployeeDto _employee = new EmployeeDto { Number = "7", Name = "Ana Silva" };
+        private readonly EmployeeDto _employee = new EmployeeDto { Number = 7, Name = "Ana Silva" };
         private readonly Guid _idEmployee = Guid.NewGuid();
 
         private MovementAggregateDto Punch(string taskCode, Guid type, DateTime date)
