@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using track.application.Helpers;
 using track.application.Interfaces;
-using track.domain.Constants;
 using track.resources.Resources.Localization;
 using Type = System.Type;
 
@@ -107,7 +106,7 @@ namespace track.infrastructure.export.Helpers
 
         /// <summary>
         /// Konvertuje zoznam objektov na <see cref="DataTable"/> vhodný pre export do Excel-u.
-        /// Hlavičky stĺpcov sa preložia pomocou <see cref="AppConstants.GetTranslatedName(string)"/>
+        /// Hlavičky stĺpcov sa preložia pomocou <see cref="StringHelper.GetTranslatedName(string)"/>
         /// na základe názvu vlastnosti objektu.
         /// </summary>
         /// <typeparam name="T">Typ objektu, ktorého vlastnosti budú exportované.</typeparam>
@@ -136,7 +135,7 @@ namespace track.infrastructure.export.Helpers
 
             foreach (var p in props)
             {
-                var columnName = AppConstants.GetTranslatedName(p.Name);
+                var columnName = StringHelper.GetTranslatedName(p.Name);
                 // Nullable properties map to their underlying type, and null values are stored as
                 // DBNull.
                 table.Columns.Add(columnName, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
@@ -149,7 +148,7 @@ namespace track.infrastructure.export.Helpers
                 {
                     // Two properties translating to the same name make Columns.Add throw a
                     // DuplicateNameException.
-                    var columnName = AppConstants.GetTranslatedName(p.Name);
+                    var columnName = StringHelper.GetTranslatedName(p.Name);
                     row[columnName] = p.GetValue(item) ?? System.DBNull.Value;
                 }
                 table.Rows.Add(row);
