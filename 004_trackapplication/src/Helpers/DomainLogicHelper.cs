@@ -179,6 +179,11 @@ namespace track.application.Helpers
             return false;
         }
 
+        public static bool IsEntryOrExitMovement(Guid idMovimentsType, bool includeTasks = false)
+        {
+            return IsEntryMovement(idMovimentsType, includeTasks) || IsExitMovement(idMovimentsType, includeTasks);
+        }
+
         public static bool IsExitMovement(string idMovimentsType, bool includeTasks = false)
         {
             if (!Guid.TryParse(idMovimentsType, out var id))

@@ -20,7 +20,7 @@ namespace track.application.Logic
         /// <summary>
         /// Check if reason is to verify Contingents
         /// </summary>
-        public string CheckReasonsContingent(string idEmployee, string emplNumber, string idReasons, DateTime startDate, DateTime endDate, bool diasSeguidos, bool insert, bool reasonChanged, string idAbsences)
+        public string CheckReasonsContingent(string idEmployee, string emplNumber, string idReasons, DateTime startDate, DateTime endDate, bool diasSeguidos = false, bool insert = true, bool reasonChanged = false, string idAbsences = "")
         {
             // An unparsable id or any thrown exception is logged, and the method returns an empty
             // string, the same value returned when all checks pass. A missing reason also returns

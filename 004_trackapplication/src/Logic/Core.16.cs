@@ -126,7 +126,7 @@ namespace track.application.Logic
             else return Color.Black;
         }
 
-        public void RefreshVacationsResume(string idEmployee, int year, string notes)
+        public void RefreshVacationsResume(string idEmployee, int year, string notes = "-1")
         {
             RefreshVacationsResume(Guid.Parse(idEmployee), year, notes);
         }

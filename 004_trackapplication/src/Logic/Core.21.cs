@@ -80,7 +80,7 @@ namespace track.application.Logic
 					vacationResumeDto.Total = total;
 				}
 
-				var absencesPreviousYear = _logic.AbsenceRepository.GetAbsencesWithReasonListDto(new List<Guid>() { idEmployee }, new DateTime(previousYear, 1, 1), new DateTime(previousYear, 12, 31, 23, 59, 59), idReasonGroup: (int)ReasonGroupEnum.Absences);
+				var absencesPreviousYear = _logic.AbsenceRepository.GetAbsencesWithReasonListDto(new List<Guid>() { idEmployee }, new DateTime(previousYear, 1, 1), new DateTime(previousYear, 12, 31, 23, 59, 59));
 
 				var vacationEnhancementRules = _logic.CrudService.GetAll<VacationEnhancementRuleDto>(CrudOrderBy.Ascending("CreatedAt")).ToList();
 
@@ -194,7 +194,7 @@ namespace track.application.Logic
 			}
 		}
 
-		public void RefreshVacationsResume(Guid idEmployee, int year, string notes)
+		public void RefreshVacationsResume(Guid idEmployee, int year, string notes = "-1")
 		{
 			try
 			{
@@ -209,7 +209,7 @@ namespace track.application.Logic
 					used += (float)VacationHelper.SumMarkedVacationDays(vacations);
 				}
 
-				var absencesAll = _logic.AbsenceRepository.GetAbsencesWithReasonListDto(new List<Guid>() { idEmployee }, new DateTime(year, 1, 1), new DateTime(year, 12, 31, 23, 59, 59), idReasonGroup: (int)ReasonGroupEnum.Absences);
+				var absencesAll = _logic.AbsenceRepository.GetAbsencesWithReasonListDto(new List<Guid>() { idEmployee }, new DateTime(year, 1, 1), new DateTime(year, 12, 31, 23, 59, 59));
 
 				if (absencesAll != null)
 				{

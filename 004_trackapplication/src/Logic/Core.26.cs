@@ -39,7 +39,7 @@ namespace track.application.Logic
             if (schedule.EmployeeHasSchedule && !isEmployeeOnVacations && !isHoliday)
             {
                 //verify is employees is in the field today
-                var listMovements = _logic.MovementRepository.GetList(new List<Guid>() { new Guid(idEmployees) }, movementDate.AddSeconds(1), schedule.EndOfDay, onlyValidated: false, noBrake: false);
+                var listMovements = _logic.MovementRepository.GetList(new List<Guid>() { new Guid(idEmployees) }, movementDate.AddSeconds(1), schedule.EndOfDay);
 
                 // True when nothing but task movements follows this clocking today, and also when
                 // the query returns an empty list. Task movements are left out so that a later

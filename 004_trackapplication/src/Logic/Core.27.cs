@@ -406,7 +406,7 @@ public partial class Core
         return existingMatches;
     }
 
-    public bool IsDuplicatedMoviment(DateTime date, string idEmployee, bool checkAll, string idDevice = null)
+    public bool IsDuplicatedMoviment(DateTime date, string idEmployee, bool checkAll = false, string idDevice = null)
     {
         // Employee "0" is never checked and is never a duplicate; any other value must be a valid
         // Guid, or Guid.Parse throws.

@@ -22,7 +22,7 @@ namespace track.application.Logic
         /// </summary>
         public string AddMovement(DateTime date, string idEmployee, string employeeName, string idSchedule,
                 Guid moveType, string idDevice, string photo, string infoString, string workCode, int tnaEvent,
-                ReasonDto reasonDto, string justification = "")
+                ReasonDto reasonDto = null, string justification = "")
         {
             // Everything runs inside this try, so an invalid Guid string or a missing schedule
             // ends with "-1" and no movement saved.
@@ -399,12 +399,12 @@ namespace track.application.Logic
                         }
                     }
 
-                    var movement = AddMovementDto(date, Guid.Parse(idEmployee), MovementSource.COREAsync, moveType, Guid.Parse(idDevice), photo,
+                    var addedMovement = AddMovementDto(date, Guid.Parse(idEmployee), MovementSource.COREAsync, moveType, Guid.Parse(idDevice), photo,
                         false, false, "", _logic.EmployeeDetails.User.IdUsers, workCode, 1, null, "", insertType, 0, 0, 0, scheduleValid,
                         "", null, null, -1, generateTimeMoviment, generateAccessMoviment, true, -1, "", "", "",
                         "", "", false, "", false, null, false, false, null, false
                         );
-                    return movement.Data.IdMoviments.ToString();
+                    return addedMovement.Data.IdMoviments.ToString();
                 }
             }
             catch (Exception e)

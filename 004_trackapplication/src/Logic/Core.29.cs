@@ -22,7 +22,7 @@ namespace track.application.Logic
         /// Returns "-1" when no movement exists for the employee at that date; otherwise it returns
         /// the movement id.
         /// </summary>
-        public string UpdateMovement(DateTime movementDate, string idEmployees, Guid movementType, ScheduleDto schedule, ReasonDto reasonDto)
+        public string UpdateMovement(DateTime movementDate, string idEmployees, Guid movementType, ScheduleDto schedule, ReasonDto reasonDto = null)
         {
             //Get MovementBy Employee And Date
             var movement = _logic.MovementRepository.GetByEmployeeAndDate(Guid.Parse(idEmployees), movementDate);

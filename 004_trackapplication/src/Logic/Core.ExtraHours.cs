@@ -620,7 +620,7 @@ namespace track.application.Logic
                         var nameParts = fullName.Split(' ');
                         if (nameParts.Length > 1)
                         {
-                            approvedByNameList.Add(nameParts[0] + " " + nameParts[^1]);
+                            approvedByNameList.Add(nameParts[0] + " " + nameParts[nameParts.Length - 1]);
                         }
                         else
                         {

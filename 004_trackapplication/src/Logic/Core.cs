@@ -28,7 +28,7 @@ namespace track.application.Logic
         public bool IgnoredRecalc { get; set; }
 
         public Dictionary<DateTime, ScheduleDto> GetSchedulesDictionary(Guid idEmployees,
-            DateTime startDate, DateTime endDate, bool recalcMovements, 
+            DateTime startDate, DateTime endDate, bool recalcMovements = false, 
             List<EmployeeProfileSchedulesDto>? employeesProfilesSchedules = null, 
             EmployeeParameterSettings? employeeParameters = null, List<MovementDto>? movements = null,
             List<ScheduleChangeDto>? scheduleChanges = null, List<ScaleDto>? scales = null, 
@@ -91,7 +91,7 @@ namespace track.application.Logic
             {
                 if (movements == null)
                     movements = _logic.MovementRepository.GetList(employeeIds, startDate, endDate, true, false,
-                        1, forCore: false);
+                        1);
                 if (aiEmployeeAllowedSchedule == null)
                     aiEmployeeAllowedSchedule = _logic.CrudService.GetByFilter<AiEmployeeAllowedScheduleDto>(
                         CrudFilter.In(nameof(AiEmployeeAllowedScheduleDto.IdEmployee), employeeIds),
@@ -253,7 +253,7 @@ namespace track.application.Logic
             {
                 if (movements == null)
                     movements = _logic.MovementRepository.GetList(employeeIds, startDate, endDate, true, false,
-                        1, forCore: false);
+                        1);
                 // realStartDate and realEndDate let movements be recalculated for a narrower range
                 // than the one loaded; if none is given, the whole period is used.
                 if (realStartDate is null)

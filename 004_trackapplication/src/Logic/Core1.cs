@@ -154,7 +154,7 @@ namespace track.application.Logic
 
         #region Approval and Tracking requests
 
-        public bool CheckApprovedOrNot(string type, Guid idGeneral, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, bool automaticApproval, bool insert, bool isToApprove, Guid? idReason = null)
+        public bool CheckApprovedOrNot(string type, Guid idGeneral, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, bool automaticApproval, bool insert, bool isToApprove = false, Guid? idReason = null)
         {
             var result = false;
 
@@ -247,7 +247,7 @@ namespace track.application.Logic
 
             return result;
         }
-        public int AddOrUpdateApprovals(string type, Guid idGeneral, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, bool approved, bool isToApprove, Guid? idReason = null)
+        public int AddOrUpdateApprovals(string type, Guid idGeneral, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, bool approved, bool isToApprove = false, Guid? idReason = null)
         {
             try
             {

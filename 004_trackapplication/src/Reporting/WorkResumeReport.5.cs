@@ -64,9 +64,9 @@ namespace track.application.Reporting
                 endMonthWeekWorkResume = endMonthWeekWorkResume.AddDays(1);
             }
 
-            // This second query uses filterWithExcess false over the widened range. It feeds only
-            // the work-regime summary. The totals above use workResumeList.
-            List<WorkResumeAggregateDto> completeMonthWorkResumeList = pLogic.WorkResumeRepository.GetWorkResumeAggregate(employeeIds, startMonthWeekWorkResume, endMonthWeekWorkResume, withExtraHours: false, filterOK: false, filterNOK: false, filterAwaitJustification: false, filterWithReason: false, filterWithOutReason: false, filterWithExcess: false);
+            // This second query covers the widened range. It feeds only the work-regime summary.
+            // The totals above use workResumeList.
+            List<WorkResumeAggregateDto> completeMonthWorkResumeList = pLogic.WorkResumeRepository.GetWorkResumeAggregate(employeeIds, startMonthWeekWorkResume, endMonthWeekWorkResume);
 
             List<EmployeeWorkRegimeDto> workRegimes = [.. pLogic.CrudService.GetByFilter<EmployeeWorkRegimeDto>(CrudFilter.In(nameof(EmployeeWorkRegimeDto.IdEmployee), employeeIds)).OrderBy(x => x.StartDate)];
 

@@ -207,7 +207,7 @@ namespace track.application.Reporting
                                 // report range. Lookups below use only dates inside the range,
                                 // keyed by midnight.
                                 schedulesDictionary = Core.GetSchedulesDictionary(
-                                         idEmployee: employee.IdEmployees,
+                                         idEmployees: employee.IdEmployees,
                                          startDate: startDate.AddDays(-1),
                                          endDate: endDate.AddDays(1).GetEndDay(),
                                          mapExceptionCalendarHolidays: false

@@ -9,6 +9,7 @@ namespace track.application.ViewModels
         public Guid IdEmployee { get; set; }
         public Guid IdTruckStation { get; set; }
         public int Month { get; set; }
+        public string Name { get; set; } = string.Empty;
         public string MonthDisplay { get; set; } = string.Empty;
         public int Year { get; set; }
     }

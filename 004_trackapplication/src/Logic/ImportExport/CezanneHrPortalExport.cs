@@ -39,10 +39,7 @@ public static class CezanneHrPortalExport
         List<MovementDto> movements = logic.MovementRepository.GetList(
             employeeIdsOrdered.ToList(),
             startDate,
-            endInclusive,
-            includeManualRecords: true,
-            showOnlyManualRecords: false,
-            automaticAdmissionSearch: 1);
+            endInclusive);
         if (movements.Count == 0)
         {
             return rows;

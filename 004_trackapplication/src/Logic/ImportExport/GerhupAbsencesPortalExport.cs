@@ -63,11 +63,7 @@ public static class GerhupAbsencesPortalExport
             var absences = logic.AbsenceRepository.GetAbsencesWithReasonListDto(
                 oneEmployee,
                 startDate,
-                endInclusive,
-                idAbsencesType: null,
-                requestStatus: 0,
-                onlyShowTeamMembersFromLeaderLoggedIn: 1,
-                useLastNamesJustifyAdmin: true);
+                endInclusive);
 
             if (absences != null)
             {
@@ -125,7 +121,7 @@ public static class GerhupAbsencesPortalExport
 
                 // Vacations are only read when the absence query returned a list; a null absence
                 // result skips the employee's vacations too.
-                var vacations = logic.VacationRepository.GetVacationListDto(oneEmployee, startDate, endInclusive, onlyShowTeamMembersFromLeaderLoggedIn: 1);
+                var vacations = logic.VacationRepository.GetVacationListDto(oneEmployee, startDate, endInclusive);
                 if (vacations != null)
                 {
                     foreach (VacationDto v in vacations)

@@ -58,14 +58,7 @@ public static class GerhupPresencesPortalExport
         var aggs = logic.WorkResumeRepository.GetWorkResumeAggregate(
             empList,
             startDate.Date,
-            AppConstants.GetEndDay(endInclusive),
-            requestStatus: false,
-            isSummary: false,
-            showHourMinutes: true,
-            considerSchedule: true,
-            serverCall: false,
-            onlyEmployeeScheduleContinuous: false,
-            isPresencesOrAbsence: false) ?? [];
+            AppConstants.GetEndDay(endInclusive)) ?? [];
 
         foreach (WorkResumeAggregateDto wr in aggs)
         {
@@ -89,11 +82,11 @@ public static class GerhupPresencesPortalExport
             List<MovementDto>? movs = logic.Core.GetMovimentsFromDate(
                 refDay,
                 wr.WorkResume.IdEmployee.ToString(),
-                considerSchedule: true,
+                needCheckSchedule: true,
                 DateTime.Now,
                 DateTime.Now,
                 DateTime.Now,
-                serverCall: false,
+                startPreviousDay: false,
                 ref movTable);
 
             // Days with no schedule row, and holidays, produce no extra-hours rows.
@@ -169,9 +162,7 @@ public static class GerhupPresencesPortalExport
                 startDate,
                 endInclusive,
                 null,
-                0,
-                onlyShowTeamMembersFromLeaderLoggedIn: 1,
-                useLastNamesJustifyAdmin: true);
+                0);
 
             if (absences == null)
             {

@@ -357,11 +357,7 @@ namespace track.application.Logic.ImportExport
             List<MovementDto> movements = logic.MovementRepository.GetList(
                 employeeIds,
                 startDate,
-                endOfPeriod,
-                consolidated: true,
-                includeIllegal: false,
-                copy: 1,
-                filterDisabled: false);
+                endOfPeriod);
 
             if (movements.Count == 0)
             {
@@ -405,7 +401,7 @@ namespace track.application.Logic.ImportExport
                 {
                     MovementDto entryMovement = dayMovements[index];
 
-                    if (!DomainLogicHelper.IsEntryMovement(entryMovement.MovimentType, includeVacations: false))
+                    if (!DomainLogicHelper.IsEntryMovement(entryMovement.MovimentType))
                     {
                         continue;
                     }
@@ -421,7 +417,7 @@ namespace track.application.Logic.ImportExport
                     MovementDto exitMovement = dayMovements[index + 1];
                     // Two entries in a row: the first is dropped without consuming anything, so
                     // the second entry is still tried against its own successor on the next pass.
-                    if (!DomainLogicHelper.IsExitMovement(exitMovement.MovimentType, includeVacations: false))
+                    if (!DomainLogicHelper.IsExitMovement(exitMovement.MovimentType))
                     {
                         // The next movement is not an exit — move on.
                         continue;

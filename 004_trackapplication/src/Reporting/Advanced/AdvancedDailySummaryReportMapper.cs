@@ -436,11 +436,7 @@ namespace track.application.Reporting.Advanced
                 var absencesInDay = logic.AbsenceRepository.GetAbsencesWithReasonListDto(
                     new List<Guid> { employeeId },
                     dayStart,
-                    dayEnd,
-                    isSynthesis: null,
-                    size: 0,
-                    currentPage: 1,
-                    justifications: false);
+                    dayEnd);
 
                 var hasAbsence = absencesInDay != null && absencesInDay.Count > 0;
                 // Vacation is queried even when an absence was found, so its cost is paid for
