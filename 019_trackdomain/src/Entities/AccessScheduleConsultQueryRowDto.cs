@@ -7,9 +7,9 @@ namespace track.domain.Entities
     {
         public string Code { get; set; }
         public string DeviceName { get; set; }
-        public string DoorsInBio { get; set; }
+        public int DoorsInBio { get; set; }
         public DateTime EndDate { get; set; }
-        public string FloorsInEc16 { get; set; }
+        public int FloorsInEc16 { get; set; }
         public Guid Id { get; set; }
         public Guid IdDevices { get; set; }
         public Guid IdDevicesType { get; set; }

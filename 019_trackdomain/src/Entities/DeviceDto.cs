@@ -22,7 +22,7 @@ namespace track.domain.Entities
         public bool Enable { get; set; }
         public bool Ethernet { get; set; }
         public bool ExclusiveTaskDevice { get; set; }
-        public string FleetActive { get; set; }
+        public bool FleetActive { get; set; }
         public string FleetImei { get; set; }
         public string FleetPassword { get; set; }
         public string FleetURL { get; set; }
@@ -32,8 +32,8 @@ namespace track.domain.Entities
         public Guid IdCostCenterAffectation { get; set; }
         public Guid? IdDevicesTypeBrand { get; set; }
         public Guid? IdDevicesTypeModel { get; set; }
-        public string ImportFaces { get; set; }
-        public string ImportFingerPrints { get; set; }
+        public bool ImportFaces { get; set; }
+        public bool ImportFingerPrints { get; set; }
         public string IpAddress { get; set; }
         public bool IsAccessDevice { get; set; }
         public bool IsAdms { get; set; }

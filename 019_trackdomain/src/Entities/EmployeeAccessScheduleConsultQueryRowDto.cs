@@ -8,9 +8,9 @@ namespace track.domain.Entities
         public string Code { get; set; }
         public string Department { get; set; }
         public string DeviceName { get; set; }
-        public string DoorsInBio { get; set; }
+        public int DoorsInBio { get; set; }
         public DateTime EndDate { get; set; }
-        public string FloorsInEc16 { get; set; }
+        public int FloorsInEc16 { get; set; }
         public string GroupName { get; set; }
         public Guid Id { get; set; }
         public Guid IdDevices { get; set; }

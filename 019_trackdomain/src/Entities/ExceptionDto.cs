@@ -13,7 +13,7 @@ namespace track.domain.Entities
         public DateTime Date { get; set; }
         public int Day { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public string ExceptionType { get; set; }
+        public Guid ExceptionType { get; set; }
         public Guid IdEmployee { get; set; }
         public Guid IdMoviment { get; set; }
         public bool Ignored { get; set; }

@@ -9,6 +9,16 @@ namespace track.domain.Entities
     [TableName("Moviments")]
     public class MovementDto
     {
+        public MovementDto()
+        {
+        }
+
+        /// <summary>A copy of another movement with the same stored values.</summary>
+        public MovementDto(MovementDto source)
+        {
+            EntityCopy.CopyValues(source, this);
+        }
+
         [Key]
         public Guid IdMoviments { get; set; }
         public bool Approved { get; set; }

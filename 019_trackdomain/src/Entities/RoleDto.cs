@@ -9,7 +9,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRoles { get; set; }
-        public string AccessControl { get; set; }
+        public bool AccessControl { get; set; }
         public int AccessRole { get; set; }
         /// <summary>The functions (permissions) of the role as edited in the desktop, with their access flag.</summary>
         [NotMapped]
@@ -29,13 +29,13 @@ namespace track.domain.Entities
         public Guid? IdPerson { get; set; }
         public Guid IdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite { get; set; }
         public bool IsAdmin { get; set; }
-        public string Manager { get; set; }
+        public bool Manager { get; set; }
         public string ModifiedBy { get; set; }
         public string ModifiedOn { get; set; }
         public string Name { get; set; }
         public int OnlyIsData { get; set; }
         public bool OnlyIsDataBool { get; set; }
-        public string OnlyTimeRoles { get; set; }
+        public bool OnlyTimeRoles { get; set; }
         public bool Receive_Email_AccessWithoutAuthorization { get; set; }
         public bool Receive_Email_AutomaticFormJustification { get; set; }
         public bool Receive_Email_BimestralTimeBalance { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Enums;
 
 namespace track.domain.Entities
 {
@@ -14,6 +15,7 @@ namespace track.domain.Entities
         public DateTime CreatedAt { get; set; }
         public DateTime DateTraining { get; set; }
         public DateTime? DeletedAt { get; set; }
+        public TrainingDeliveryType DeliveryType { get; set; }
         public string Description { get; set; }
         public bool Efficiency { get; set; }
         public string Entity { get; set; }

@@ -52,7 +52,7 @@ namespace track.domain.Entities
         [NotMapped]
         public string FiscalNumberDecrypt { get { return CryptorEngine.Decrypt(FiscalNumber); } set { FiscalNumber = CryptorEngine.Encrypt(value); } }
         public int Gender { get; set; }
-        public string GenerateRandomQrcode { get; set; }
+        public bool GenerateRandomQrcode { get; set; }
         public string Goals { get; set; }
         [NotMapped]
         public string GoalsDecrypt { get { return CryptorEngine.Decrypt(Goals); } set { Goals = CryptorEngine.Encrypt(value); } }

@@ -38,7 +38,7 @@ namespace track.domain.Entities
         public DateTime EndOfDay { get; set; }
         public DateTime ExpectedBreakHours { get; set; }
         public TimeSpan ExpectedBreakHoursTimeSpan { get; set; }
-        public string ExtraDiurnal { get; set; }
+        public DateTime ExtraDiurnal { get; set; }
         public TimeSpan ExtraDiurnalTimeSpan { get; set; }
         public DateTime ExtraEnd { get; set; }
         public DateTime ExtraHours { get; set; }
@@ -50,7 +50,7 @@ namespace track.domain.Entities
         public TimeSpan ExtraHoursTimeSpan { get; set; }
         public string ExtraHoursToDisplay { get; set; }
         public TimeSpan ExtraHoursToDisplayTimeSpan { get; set; }
-        public string ExtraNight { get; set; }
+        public DateTime ExtraNight { get; set; }
         public DateTime ExtraNightEnd { get; set; }
         public DateTime ExtraNightStart { get; set; }
         public TimeSpan ExtraNightTimeSpan { get; set; }
@@ -64,9 +64,9 @@ namespace track.domain.Entities
         public bool HasHoursPackageToApprove { get; set; }
         public bool HasMovementsToApprove { get; set; }
         public bool HasVacationsToApprove { get; set; }
-        public string HolidayAfter8h { get; set; }
+        public DateTime HolidayAfter8h { get; set; }
         public TimeSpan HolidayAfter8hTimeSpan { get; set; }
-        public string HolidayUntil8h { get; set; }
+        public DateTime HolidayUntil8h { get; set; }
         public TimeSpan HolidayUntil8hTimeSpan { get; set; }
         public float HoursEfectiveWork { get; set; }
         public float HoursEfectiveWorkManualValue { get; set; }
@@ -110,9 +110,9 @@ namespace track.domain.Entities
         public string TextColor { get; set; }
         public bool ValidatedForExport { get; set; }
         public string ValidationObs { get; set; }
-        public string WeeklyComplementaryBreakAfter8h { get; set; }
+        public DateTime WeeklyComplementaryBreakAfter8h { get; set; }
         public TimeSpan WeeklyComplementaryBreakAfter8hTimeSpan { get; set; }
-        public string WeeklyComplementaryBreakUntil8h { get; set; }
+        public DateTime WeeklyComplementaryBreakUntil8h { get; set; }
         public TimeSpan WeeklyComplementaryBreakUntil8hTimeSpan { get; set; }
         public DateTime WeeklyRequiredBreakAfter8h { get; set; }
         public DateTime WeeklyRequiredBreakUntil8h { get; set; }
