@@ -45,7 +45,7 @@ namespace track.application.Logic
         /// Gives the zone name for a movement and resolves its zone from coordinates only when
         /// IdZones is unset. Returns an empty string when no zones are cached.
         /// </summary>
-        public string GetZoneName(MovementDto movementDto, EmployeeDto employeeDto)
+        public string GetZoneName(MovementDto movementDto, EmployeeDto employeeDto = null)
         {
             string zoneName = string.Empty;
             if (_logic.AuxiliarTables.Zones != null && _logic.AuxiliarTables.Zones.Count > 0)

@@ -209,8 +209,7 @@ namespace track.application.Reporting
                                 schedulesDictionary = Core.GetSchedulesDictionary(
                                          idEmployees: employee.IdEmployees,
                                          startDate: startDate.AddDays(-1),
-                                         endDate: endDate.AddDays(1).GetEndDay(),
-                                         mapExceptionCalendarHolidays: false
+                                         endDate: endDate.AddDays(1).GetEndDay()
                                     );
                             }
 
