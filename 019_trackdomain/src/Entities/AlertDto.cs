@@ -10,9 +10,9 @@ namespace track.domain.Entities
         [Key]
         public Guid IdAlerts { get; set; }
         public int Active { get; set; }
-        public string AssociateWithNewEmployees { get; set; }
+        public bool AssociateWithNewEmployees { get; set; }
         public DateTime Date { get; set; }
-        public string DayOfMonth { get; set; }
+        public int DayOfMonth { get; set; }
         public string DaysToRepeat { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string EmployeesBodyTemplate { get; set; }
@@ -20,19 +20,19 @@ namespace track.domain.Entities
         public string EmployeesSubjectTemplate { get; set; }
         public Guid IdAlertType { get; set; }
         public DateTime LastProcess { get; set; }
-        public string MergeEmailsIntoOne { get; set; }
+        public bool MergeEmailsIntoOne { get; set; }
         public string Name { get; set; }
-        public string OneTimePerMonth { get; set; }
-        public string OnlySendIfEmployeeHasFingerPrint { get; set; }
-        public string OnlySendOnScheduledTime { get; set; }
-        public DateTime Properties { get; set; }
+        public bool OneTimePerMonth { get; set; }
+        public bool OnlySendIfEmployeeHasFingerPrint { get; set; }
+        public bool OnlySendOnScheduledTime { get; set; }
+        public string Properties { get; set; }
         public int Repeat { get; set; }
-        public string SendToEmployees { get; set; }
-        public string SendToEmployeesSMS { get; set; }
+        public bool SendToEmployees { get; set; }
+        public bool SendToEmployeesSMS { get; set; }
         public string SendToSpecificEmail { get; set; }
         public string SendToSpecificSMS { get; set; }
-        public string SendToSuperior { get; set; }
-        public string SendToSuperiorSMS { get; set; }
+        public bool SendToSuperior { get; set; }
+        public bool SendToSuperiorSMS { get; set; }
         public string SuperiorBodyTemplate { get; set; }
         public string SuperiorSmsBodyTemplate { get; set; }
         public string SuperiorSubjectTemplate { get; set; }

@@ -12,7 +12,7 @@ namespace track.domain.Entities
         public string Abbreviation { get; set; }
         public bool Centro { get; set; }
         public string Code { get; set; }
-        public string CostCenterParentId { get; set; }
+        public Guid CostCenterParentId { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public Guid FatherId { get; set; }

@@ -22,7 +22,7 @@ namespace track.domain.Entities
         public bool Enable { get; set; }
         public bool Ethernet { get; set; }
         public bool ExclusiveTaskDevice { get; set; }
-        public string FleetActive { get; set; }
+        public bool FleetActive { get; set; }
         public string FleetImei { get; set; }
         public string FleetPassword { get; set; }
         public string FleetURL { get; set; }
@@ -30,17 +30,17 @@ namespace track.domain.Entities
         public int GprsPort { get; set; }
         public Guid IdCostCenter { get; set; }
         public Guid IdCostCenterAffectation { get; set; }
-        public Guid IdDevicesTypeBrand { get; set; }
-        public Guid IdDevicesTypeModel { get; set; }
-        public string ImportFaces { get; set; }
-        public string ImportFingerPrints { get; set; }
+        public Guid? IdDevicesTypeBrand { get; set; }
+        public Guid? IdDevicesTypeModel { get; set; }
+        public bool ImportFaces { get; set; }
+        public bool ImportFingerPrints { get; set; }
         public string IpAddress { get; set; }
         public bool IsAccessDevice { get; set; }
         public bool IsAdms { get; set; }
         public bool IsGPRS { get; set; }
         public bool IsIntegrated { get; set; }
         public bool IsTimeDevice { get; set; }
-        public string LastCommunication { get; set; }
+        public DateTime? LastCommunication { get; set; }
         public string Location { get; set; }
         public string Name { get; set; }
         public bool NeedCardConversion { get; set; }

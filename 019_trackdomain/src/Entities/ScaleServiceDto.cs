@@ -13,8 +13,8 @@ namespace track.domain.Entities
         public string Description { get; set; }
         public Guid Id_ScalesServices { get; set; }
         public Guid IdService { get; set; }
-        public string MaxEmpQuant { get; set; }
-        public string MinEmpQuant { get; set; }
+        public int MaxEmpQuant { get; set; }
+        public int MinEmpQuant { get; set; }
         public string Name { get; set; }
         public int NumberOfHoursPerWorkingDay { get; set; }
         public bool UserScales { get; set; }

@@ -19,7 +19,7 @@ namespace track.domain.Entities
         public DateTime BreakHours { get; set; }
         public TimeSpan BreakHoursTimeSpan { get; set; }
         public TimeSpan BreakHoursToRemoveTimeSpan { get; set; }
-        public string ChangedSchedule { get; set; }
+        public bool ChangedSchedule { get; set; }
         public bool Closed { get; set; }
         public bool ClosedToEmployees { get; set; }
         public string Comments { get; set; }
@@ -38,7 +38,7 @@ namespace track.domain.Entities
         public DateTime EndOfDay { get; set; }
         public DateTime ExpectedBreakHours { get; set; }
         public TimeSpan ExpectedBreakHoursTimeSpan { get; set; }
-        public string ExtraDiurnal { get; set; }
+        public DateTime ExtraDiurnal { get; set; }
         public TimeSpan ExtraDiurnalTimeSpan { get; set; }
         public DateTime ExtraEnd { get; set; }
         public DateTime ExtraHours { get; set; }
@@ -50,7 +50,7 @@ namespace track.domain.Entities
         public TimeSpan ExtraHoursTimeSpan { get; set; }
         public string ExtraHoursToDisplay { get; set; }
         public TimeSpan ExtraHoursToDisplayTimeSpan { get; set; }
-        public string ExtraNight { get; set; }
+        public DateTime ExtraNight { get; set; }
         public DateTime ExtraNightEnd { get; set; }
         public DateTime ExtraNightStart { get; set; }
         public TimeSpan ExtraNightTimeSpan { get; set; }
@@ -64,12 +64,12 @@ namespace track.domain.Entities
         public bool HasHoursPackageToApprove { get; set; }
         public bool HasMovementsToApprove { get; set; }
         public bool HasVacationsToApprove { get; set; }
-        public string HolidayAfter8h { get; set; }
+        public DateTime HolidayAfter8h { get; set; }
         public TimeSpan HolidayAfter8hTimeSpan { get; set; }
-        public string HolidayUntil8h { get; set; }
+        public DateTime HolidayUntil8h { get; set; }
         public TimeSpan HolidayUntil8hTimeSpan { get; set; }
-        public string HoursEfectiveWork { get; set; }
-        public string HoursEfectiveWorkManualValue { get; set; }
+        public float HoursEfectiveWork { get; set; }
+        public float HoursEfectiveWorkManualValue { get; set; }
         public float HoursExpectedWork { get; set; }
         public float HoursExtra { get; set; }
         public float HoursLateTime { get; set; }
@@ -101,7 +101,7 @@ namespace track.domain.Entities
         public TimeSpan MinWorkHoursTimeSpan { get; set; }
         public int Month { get; set; }
         public DateTime NightWork { get; set; }
-        public string NightWorkTimeSpan { get; set; }
+        public TimeSpan NightWorkTimeSpan { get; set; }
         public bool NotTratedExceptions { get; set; }
         public string Observations { get; set; }
         public bool RemoveBreakHour { get; set; }
@@ -110,12 +110,12 @@ namespace track.domain.Entities
         public string TextColor { get; set; }
         public bool ValidatedForExport { get; set; }
         public string ValidationObs { get; set; }
-        public string WeeklyComplementaryBreakAfter8h { get; set; }
+        public DateTime WeeklyComplementaryBreakAfter8h { get; set; }
         public TimeSpan WeeklyComplementaryBreakAfter8hTimeSpan { get; set; }
-        public string WeeklyComplementaryBreakUntil8h { get; set; }
+        public DateTime WeeklyComplementaryBreakUntil8h { get; set; }
         public TimeSpan WeeklyComplementaryBreakUntil8hTimeSpan { get; set; }
-        public string WeeklyRequiredBreakAfter8h { get; set; }
-        public string WeeklyRequiredBreakUntil8h { get; set; }
+        public DateTime WeeklyRequiredBreakAfter8h { get; set; }
+        public DateTime WeeklyRequiredBreakUntil8h { get; set; }
         public int Year { get; set; }
     }
 }
