@@ -197,7 +197,7 @@ namespace track.application.Demo
                     IdProfile = profileId,
                     Enable = !terminated,
                     PersonalEmailDecrypt = "demo" + (999 + i) + "@example.com",
-                    TypeOfApproval = proofAlert ? TypeOfApproval.ApproveBySuperior : TypeOfApproval.NotApprove,
+                    TypeOfApproval = (int)(proofAlert ? TypeOfApproval.ApproveBySuperior : TypeOfApproval.NotApprove),
                     YearVacationDays = (byte)22,
                     HasAccess = true,
                     OldEmployee = old,

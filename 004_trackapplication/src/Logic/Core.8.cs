@@ -451,7 +451,7 @@ namespace track.application.Logic
                             if (!breakDto.ProccessTimeAndMovs && move1 < breakDto.EntryHourDate && move2 > breakDto.ExitHourDate)
                             {
                                 CheckIfCanAddAbsence(idEmployees, breakDto.EntryHourDate, (breakDto.TsInterval > breakDto.TsDuration ? breakDto.EntryHourDate.Add(breakDto.TsDuration) : breakDto.ExitHourDate),
-                                             AppIdentifiers.idReasonsFault, addToPayLog: false, Early: false, schedule, listAbsencesOfDay, ref tsTotalAbsences, workResume);
+                                             AppIdentifiers.idReasonsFault, checkBreakForLate: false, checkBreakForEarlyExit: false, schedule, listAbsencesOfDay, ref tsTotalAbsences, workResume);
                             }
                         }
                     }

@@ -17,7 +17,7 @@ namespace track.application.ReportViewModel
         public string EfectiveHoursOriginal { get; set; } = string.Empty;
         public bool EfectiveWorkHoursManual { get; set; }
         public string EfectiveWorkHoursManualValue { get; set; } = string.Empty;
-        public int EndOfDay { get; set; }
+        public DateTime EndOfDay { get; set; }
         public bool Exists { get; set; }
         public string ExpectedHours { get; set; } = string.Empty;
         public string ExtraHours { get; set; } = string.Empty;
@@ -57,16 +57,16 @@ namespace track.application.ReportViewModel
         public Guid IdWorkResume { get; set; }
         public string IsDayOff { get; set; } = string.Empty;
         public string Late { get; set; } = string.Empty;
-        public string M1 { get; set; } = string.Empty;
-        public string M10 { get; set; } = string.Empty;
-        public string M2 { get; set; } = string.Empty;
-        public string M3 { get; set; } = string.Empty;
-        public string M4 { get; set; } = string.Empty;
-        public string M5 { get; set; } = string.Empty;
-        public string M6 { get; set; } = string.Empty;
-        public string M7 { get; set; } = string.Empty;
-        public string M8 { get; set; } = string.Empty;
-        public string M9 { get; set; } = string.Empty;
+        public DateTime M1 { get; set; }
+        public DateTime M10 { get; set; }
+        public DateTime M2 { get; set; }
+        public DateTime M3 { get; set; }
+        public DateTime M4 { get; set; }
+        public DateTime M5 { get; set; }
+        public DateTime M6 { get; set; }
+        public DateTime M7 { get; set; }
+        public DateTime M8 { get; set; }
+        public DateTime M9 { get; set; }
         public string MovEntry1 { get; set; } = string.Empty;
         public string MovEntry2 { get; set; } = string.Empty;
         public string MovEntry3 { get; set; } = string.Empty;

@@ -93,8 +93,8 @@ namespace track.application.Reporting
             }) ?? new List<Dtos.Aggregates.MovementAggregateDto>();
 
             return movements
-                .Where(m => m.Movement != null && m.Employee != null && m.Movement.IdZones != Guid.Empty)
-                .Where(m => allZones ? zoneNames.Count == 0 || zoneNames.ContainsKey(m.Movement.IdZones) : zoneIds.Contains(m.Movement.IdZones))
+                .Where(m => m.Movement != null && m.Employee != null && m.Movement.IdZones.HasValue && m.Movement.IdZones != Guid.Empty)
+                .Where(m => allZones ? zoneNames.Count == 0 || zoneNames.ContainsKey(m.Movement.IdZones.Value) : zoneIds.Contains(m.Movement.IdZones.Value))
                 .OrderBy(m => m.Employee.Number).ThenBy(m => m.Movement.Date)
                 .Select(m => new Row
                 {
@@ -103,8 +103,8 @@ namespace track.application.Reporting
                     Name = m.Employee.Name,
                     RhEmployeeNumber = m.Employee.RhEmployeeNumber,
                     Department = m.Department?.Name ?? string.Empty,
-                    IdZones = m.Movement.IdZones,
-                    Zone = zoneNames.TryGetValue(m.Movement.IdZones, out var name) ? name : m.Zone?.Name ?? string.Empty,
+                    IdZones = m.Movement.IdZones.Value,
+                    Zone = zoneNames.TryGetValue(m.Movement.IdZones.Value, out var name) ? name : m.Zone?.Name ?? string.Empty,
                     MovementName = m.MovimentType?.Name ?? string.Empty,
                     Date = m.Movement.Date.ToString("yyyy-MM-dd HH:mm:ss"),
                     DateTime = m.Movement.Date

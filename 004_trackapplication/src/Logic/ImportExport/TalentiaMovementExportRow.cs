@@ -9,8 +9,8 @@ namespace track.application.Logic.ImportExport
         public DateTime EntryDateTime { get; set; }
         public Guid EntryMovementId { get; set; }
         public DateTime ExitDateTime { get; set; }
-        public string ExitMovementId { get; set; } = string.Empty;
+        public Guid ExitMovementId { get; set; }
         public string Name { get; set; } = string.Empty;
-        public int Number { get; set; }
+        public string Number { get; set; } = string.Empty;
     }
 }
