@@ -15,7 +15,7 @@ namespace track.infrastructure.reporting
         /// <summary>
         /// Converte os bytes da foto do empregado em imagem.
         /// </summary>
-        public static Image ToGacImageFromBytes(byte[] bytes)
+        public static Image ToGacImageFromBytes(this byte[] bytes)
         {
             if (bytes == null || bytes.Length == 0)
                 return null;

@@ -3,9 +3,8 @@ using System.Drawing;
 using System.IO;
 using track.application.Dtos.Reports;
 using track.application.Interfaces;
-using track.application.Services.TranslationService.Extensions;
-using track.domain.Company.Repository.Entities;
 using track.resources.Resources.Localization;
+using Localization = track.resources.Resources.Localization;
 
 namespace track.infrastructure.reporting.XtraReports
 {

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-using DevExpress.XtraEditors;
 
 using track.application.Interfaces;
 using track.application.ReportViewModel;
-using track.infrastructure.reporting.ReportController;
 
 namespace track.infrastructure.reporting.XtraReports
 {

@@ -1,6 +1,4 @@
 using System.Drawing;
-using track.application.DTO.attendance;
-using track.application.IServices;
 using DevExpress.XtraReports.UI;
 using track.infrastructure.logging;
 using System;

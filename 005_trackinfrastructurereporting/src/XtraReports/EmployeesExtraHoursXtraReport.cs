@@ -3,14 +3,10 @@ using System;
 using System.Collections.Generic;
 using track.application.Interfaces;
 using track.application.ReportViewModel;
-using track.domain.Infrastructure;
 using track.resources;
-using DevExpress.Data.Extensions;
-using DevExpress.XtraEditors.DXErrorProvider;
+using Resources = track.resources.Resources;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
-using track.domain.helper;
-using track.domain.Model;
 using System.Drawing;
 using track.infrastructure.logging;
 

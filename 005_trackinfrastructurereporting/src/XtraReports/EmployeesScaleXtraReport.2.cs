@@ -10,10 +10,10 @@ using System.Linq;
 using track.application.Interfaces;
 using track.application.ViewModels;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using track.resources;
-using track.resources.Resources.Enums;
 
 namespace track.infrastructure.reporting.XtraReports
 {

@@ -1,4 +1,3 @@
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using System;

@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing;
 using Image = System.Drawing.Image;
 using track.application.Interfaces;
-using track.domain.Dto;
 using track.resources.Resources.Localization;
 using track.infrastructure.reporting.Properties;
 

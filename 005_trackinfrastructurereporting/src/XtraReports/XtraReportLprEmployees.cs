@@ -8,8 +8,6 @@ using DevExpress.XtraPrinting.Drawing;
 using DevExpress.Drawing;
 using track.domain.Entities;
 using track.application.Interfaces;
-using track.domain.Configurations;
-using track.domain.Util;
 using Image = System.Drawing.Image;
 using Bitmap = System.Drawing.Bitmap;
 using System.Drawing;

@@ -9,16 +9,12 @@ using System.Linq;
 using track.application.Interfaces;
 using track.resources.Resources.Localization;
 using track.domain;
-using track.infrastructure.utility.Helpers;
 using track.infrastructure.reporting.XtraReports;
 using track.application.ReportViewModel;
 
 using DevExpress.XtraReports.UI;
-using track.domain.Database.Entities;
-using track.technical;
 using DevExpress.Utils;
 using System.Drawing.Printing;
-using track.domain.Database;
 
 namespace track.infrastructure.reporting.XtraReports
 {

@@ -7,7 +7,7 @@ using static track.infrastructure.logging.AppLog;
 
 namespace track.infrastructure.reporting.XtraReports
 {
-    public partial class XtraReportExtraHoursNight : XtraReport
+    public partial class XtraReportEmployeesNightWork : XtraReport
     {
         /// <summary>
         /// Left empty, so the detail band needs no extra work per row.
@@ -20,7 +20,7 @@ namespace track.infrastructure.reporting.XtraReports
         /// Runs for each master row. It filters the detail table and the per-employee totals by
         /// employee number, then writes every total as text.
         /// </summary>
-        private void XtraReportExtraHoursNight_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
+        private void XtraReportEmployeesNightWork_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
             try
             {

@@ -5,13 +5,13 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 using track.application.Interfaces;
 using track.application.Helpers;
-using DevExpress.Pdf.Native;
 
 namespace track.infrastructure.reporting.XtraReports
 {
-    public partial class XtraReportExtraHoursNight : DevExpress.XtraReports.UI.XtraReport
+    public partial class XtraReportEmployeesNightWork : DevExpress.XtraReports.UI.XtraReport
     {
         #region Private Fields
 
@@ -163,7 +163,7 @@ namespace track.infrastructure.reporting.XtraReports
         /// The constructor uses logic straight away to read the parameters, so a null logic context
         /// fails at construction time.
         /// </summary>
-        public XtraReportExtraHoursNight(ILogicContext logic)
+        public XtraReportEmployeesNightWork(ILogicContext logic)
         {
             InitializeComponent();
             InitializeLanguageResource();

@@ -5,7 +5,7 @@ using track.application.Interfaces;
 
 namespace track.infrastructure.reporting.XtraReports
 {
-    public class SystemAuditReport : DevExpress.XtraReports.UI.XtraReport
+    public class SystemAuditXtraReport : DevExpress.XtraReports.UI.XtraReport
     {
         private readonly ILogicContext _logic;
 
@@ -47,7 +47,7 @@ namespace track.infrastructure.reporting.XtraReports
         private XRLabel xrLabel_DateHour;
         private XRPageInfo xrPageInfo1;
 
-        public SystemAuditReport(ILogicContext logic)
+        public SystemAuditXtraReport(ILogicContext logic)
         {
             InitializeComponent();
             _logic = logic;
@@ -482,7 +482,7 @@ namespace track.infrastructure.reporting.XtraReports
             xrPageInfo1.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft;
             xrPageInfo1.TextFormatString = "{0:dddd, dd MMMM yyyy HH:mm:ss}";
             // 
-            // SystemAuditReport
+            // SystemAuditXtraReport
             // 
             Bands.AddRange(new DevExpress.XtraReports.UI.Band[] { Detail, PageHeader, TopMargin, BottomMargin, ReportHeader, PageFooter });
             Landscape = true;

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using track.application.ReportViewModel;
+using DevExpress.XtraReports.UI;
+using track.application.Interfaces;
+using track.resources.Resources.Localization;
+
+namespace track.infrastructure.reporting.XtraReports
+{
+    public partial class EmployeesVacacionsResumeXtraReport : XtraReport
+    {
+        private readonly ILogicContext _logic;
+
+        public EmployeesVacacionsResumeXtraReport(ILogicContext logic)
+        {
+            InitializeComponent();
+
+            _logic = logic;
+            InitializeLanguageResource();
+
+            // The number cell shows the HR number instead when the company chose so.
+            if (_logic.Parameters.ParametersDto.ShowRhNumberInsteadNumberOnReports)
+                xrTableCellNumber.Text = "[rhEmployeeNumber]";
+        }
+
+        public void InitializeLanguageResource()
+        {
+            xrLabel_report.Text = Resx.Report;
+            xrLabelReportTitle.Text = Resx.ReportVacationsResume;
+            xrLabelP.Text = Resx.Year + ":";
+            xrTableCellHeader1.Text = Resx.Number;
+            xrTableCellHeader2.Text = Resx.Name;
+            xrTableCellHeader3.Text = "Anteriores";
+            xrTableCellHeader4.Text = Resx.Expected;
+            xrTableCellHeader5.Text = Resx.Total;
+            xrTableCellHeader6.Text = Resx.Approved;
+            xrTableCellHeader7.Text = "Gozadas";
+            xrTableCellHeader8.Text = Resx.Balance;
+            xrTableCellHeader9.Text = "Ausências do ano";
+            xrTableCellHeader10.Text = "Ausências do ano seguinte";
+            xrLabel_DateHour.Text = Resx.DateHour + ":";
+            xrLabel2.Text = Resx.User + ":";
+            xrPageInfo.TextFormatString = Resx.Page0Of1;
+        }
+
+        public void AddData(List<VacationResumeReportViewModel> data, int year, string username, string title, bool brandConfig)
+        {
+            if (brandConfig || (_logic.Parameters.ParametersDto.CompanyLogoBytes != null && _logic.Parameters.ParametersDto.CompanyLogoBytes.Length > 0))
+                xrPictureBox1.Image = DrawingBridge.ToGacImageFromBytes(_logic.Parameters.ParametersDto.CompanyLogoBytes);
+
+            if (!string.IsNullOrEmpty(title))
+                xrLabelReportTitle.Text = title;
+            xrLabelTimePeriod.Text = year.ToString();
+            xrLabelUsername.Text = username;
+            DataSource = data;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using track.application.ReportViewModel;
+using DevExpress.XtraReports.UI;
+using track.application.Interfaces;
+using track.resources.Resources.Localization;
+
+namespace track.infrastructure.reporting.XtraReports
+{
+    public partial class RelEmplMonthWorkResume : XtraReport
+    {
+        private readonly ILogicContext _logic;
+
+        public RelEmplMonthWorkResume(ILogicContext logic)
+        {
+            InitializeComponent();
+
+            _logic = logic;
+            InitializeLanguageResource();
+
+            // The number cell shows the HR number instead when the company chose so.
+            if (_logic.Parameters.ParametersDto.ShowRhNumberInsteadNumberOnReports)
+                xrTableCellNumber.Text = "[rhEmployeeNumber]";
+        }
+
+        public void InitializeLanguageResource()
+        {
+            xrLabel_report.Text = Resx.Report;
+            xrLabelReportTitle.Text = Resx.MonthlySummary;
+            xrLabelP.Text = Resx.Period1 + ":";
+            xrTableCellHeader1.Text = Resx.Number;
+            xrTableCellHeader2.Text = Resx.Name;
+            xrTableCellHeader3.Text = Resx.Department;
+            xrTableCellHeader4.Text = "Dias de trabalho";
+            xrTableCellHeader5.Text = "Horas mínimas";
+            xrTableCellHeader6.Text = Resx.Hours;
+            xrTableCellHeader7.Text = Resx.ExtraHours;
+            xrTableCellHeader8.Text = Resx.Delay;
+            xrTableCellHeader9.Text = "Faltas justificadas";
+            xrTableCellHeader10.Text = "Faltas injustificadas";
+            xrTableCellHeader11.Text = Resx.Holidays;
+            xrLabel_DateHour.Text = Resx.DateHour + ":";
+            xrLabel2.Text = Resx.User + ":";
+            xrPageInfo.TextFormatString = Resx.Page0Of1;
+        }
+
+        public void AddData(MonthResumeReportViewModel data, DateTime start, DateTime stop, string title, bool brandConfig)
+        {
+            if (brandConfig || (_logic.Parameters.ParametersDto.CompanyLogoBytes != null && _logic.Parameters.ParametersDto.CompanyLogoBytes.Length > 0))
+                xrPictureBox1.Image = DrawingBridge.ToGacImageFromBytes(_logic.Parameters.ParametersDto.CompanyLogoBytes);
+
+            if (!string.IsNullOrEmpty(title))
+                xrLabelReportTitle.Text = title;
+            xrLabelTimePeriod.Text = start.ToString("dd-MM-yyyy") + " - " + stop.ToString("dd-MM-yyyy");
+            xrLabelUsername.Text = _logic.EmployeeDetails?.User?.Username;
+            DataSource = data.Employees;
+        }
+    }
+}

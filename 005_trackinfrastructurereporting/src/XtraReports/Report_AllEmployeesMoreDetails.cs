@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using track.application.ReportViewModel;
+using DevExpress.XtraReports.UI;
+using track.application.Interfaces;
+using track.resources.Resources.Localization;
+
+namespace track.infrastructure.reporting.XtraReports
+{
+    public partial class Report_AllEmployeesMoreDetails : XtraReport
+    {
+        private readonly ILogicContext _logic;
+
+        public Report_AllEmployeesMoreDetails(ILogicContext logic)
+        {
+            InitializeComponent();
+
+            _logic = logic;
+            InitializeLanguageResource();
+
+            // The number cell shows the HR number instead when the company chose so.
+            if (_logic.Parameters.ParametersDto.ShowRhNumberInsteadNumberOnReports)
+                xrTableCellNumber.Text = "[rhEmployeeNumber]";
+        }
+
+        public void InitializeLanguageResource()
+        {
+            xrLabel_report.Text = Resx.Report;
+            xrLabelReportTitle.Text = Resx.Employees;
+            xrLabelP.Text = Resx.Date + ":";
+            xrTableCellHeader1.Text = Resx.Number;
+            xrTableCellHeader2.Text = Resx.Name;
+            xrTableCellHeader3.Text = Resx.Department;
+            xrTableCellHeader4.Text = Resx.DateBirth;
+            xrTableCellHeader5.Text = "Doc. identificação";
+            xrTableCellHeader6.Text = "NIF";
+            xrTableCellHeader7.Text = "Seg. social";
+            xrTableCellHeader8.Text = "Telefone";
+            xrLabel_DateHour.Text = Resx.DateHour + ":";
+            xrLabel2.Text = Resx.User + ":";
+            xrPageInfo.TextFormatString = Resx.Page0Of1;
+        }
+
+        public void AddData(List<EmployeeReportViewModel> data, string username, bool brandConfig)
+        {
+            if (brandConfig || (_logic.Parameters.ParametersDto.CompanyLogoBytes != null && _logic.Parameters.ParametersDto.CompanyLogoBytes.Length > 0))
+                xrPictureBox1.Image = DrawingBridge.ToGacImageFromBytes(_logic.Parameters.ParametersDto.CompanyLogoBytes);
+
+            xrLabelTimePeriod.Text = DateTime.Now.ToString("dd-MM-yyyy HH:mm");
+            xrLabelUsername.Text = username;
+            DataSource = data;
+        }
+    }
+}

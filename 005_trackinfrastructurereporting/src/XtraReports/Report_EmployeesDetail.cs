@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using track.application.ReportViewModel;
+using DevExpress.XtraReports.UI;
+using track.application.Interfaces;
+using track.resources.Resources.Localization;
+
+namespace track.infrastructure.reporting.XtraReports
+{
+    public partial class Report_EmployeesDetail : XtraReport
+    {
+        private readonly ILogicContext _logic;
+
+        public Report_EmployeesDetail(ILogicContext logic)
+        {
+            InitializeComponent();
+
+            _logic = logic;
+            InitializeLanguageResource();
+
+            // The number cell shows the HR number instead when the company chose so.
+            if (_logic.Parameters.ParametersDto.ShowRhNumberInsteadNumberOnReports)
+                xrTableCellNumber.Text = "[rhEmployeeNumber]";
+        }
+
+        public void InitializeLanguageResource()
+        {
+            xrLabel_report.Text = Resx.Report;
+            xrLabelReportTitle.Text = Resx.Employees;
+            xrLabelP.Text = Resx.Date + ":";
+            xrTableCellHeader1.Text = Resx.Number;
+            xrTableCellHeader2.Text = Resx.Name;
+            xrTableCellHeader3.Text = Resx.Department;
+            xrTableCellHeader4.Text = "Admissão";
+            xrTableCellHeader5.Text = "Email";
+            xrTableCellHeader6.Text = "Telefone";
+            xrTableCellHeader7.Text = "Género";
+            xrTableCellHeader8.Text = Resx.DateBirth;
+            xrTableCellHeader9.Text = "Morada";
+            xrTableCellHeader10.Text = "Código postal";
+            xrTableCellHeader11.Text = "Localidade";
+            xrTableCellHeader12.Text = "NIF";
+            xrTableCellHeader13.Text = "Doc. identificação";
+            xrLabel_DateHour.Text = Resx.DateHour + ":";
+            xrLabel2.Text = Resx.User + ":";
+            xrPageInfo.TextFormatString = Resx.Page0Of1;
+        }
+
+        public void AddData(List<EmployeesDetailReportViewModel> data, string username, bool brandConfig)
+        {
+            if (brandConfig || (_logic.Parameters.ParametersDto.CompanyLogoBytes != null && _logic.Parameters.ParametersDto.CompanyLogoBytes.Length > 0))
+                xrPictureBox1.Image = DrawingBridge.ToGacImageFromBytes(_logic.Parameters.ParametersDto.CompanyLogoBytes);
+
+            xrLabelTimePeriod.Text = DateTime.Now.ToString("dd-MM-yyyy HH:mm");
+            xrLabelUsername.Text = username;
+            DataSource = data;
+        }
+    }
+}

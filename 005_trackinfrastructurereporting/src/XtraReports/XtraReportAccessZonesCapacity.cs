@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using track.application.Dtos.Helpers;
+using DevExpress.XtraReports.UI;
+using track.application.Interfaces;
+using track.resources.Resources.Localization;
+
+namespace track.infrastructure.reporting.XtraReports
+{
+    public partial class XtraReportAccessZonesCapacity : XtraReport
+    {
+        private readonly ILogicContext _logic;
+
+        public XtraReportAccessZonesCapacity(ILogicContext logic)
+        {
+            InitializeComponent();
+
+            _logic = logic;
+            InitializeLanguageResource();
+        }
+
+        public void InitializeLanguageResource()
+        {
+            xrLabel_report.Text = Resx.Report;
+            xrLabelReportTitle.Text = "Lotação das zonas";
+            xrLabelP.Text = Resx.Period1 + ":";
+            xrTableCellHeader1.Text = Resx.Zone;
+            xrTableCellHeader2.Text = "Lotação atual";
+            xrTableCellHeader3.Text = "Lotação máxima";
+            xrTableCellHeader4.Text = Resx.Status;
+            xrTableCellHeader5.Text = Resx.Date;
+            xrLabel_DateHour.Text = Resx.DateHour + ":";
+            xrLabel2.Text = Resx.User + ":";
+            xrPageInfo.TextFormatString = Resx.Page0Of1;
+        }
+
+        public void addReportData(List<ReportAccessZonesCapacityDto> data, string timePeriod, bool brandConfig)
+        {
+            if (brandConfig || (_logic.Parameters.ParametersDto.CompanyLogoBytes != null && _logic.Parameters.ParametersDto.CompanyLogoBytes.Length > 0))
+                xrPictureBox1.Image = DrawingBridge.ToGacImageFromBytes(_logic.Parameters.ParametersDto.CompanyLogoBytes);
+
+            xrLabelTimePeriod.Text = timePeriod;
+            xrLabelUsername.Text = _logic.EmployeeDetails?.User?.Username;
+            DataSource = data;
+        }
+    }
+}
