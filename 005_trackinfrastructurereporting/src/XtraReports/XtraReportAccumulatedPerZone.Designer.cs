@@ -46,17 +46,11 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader1 = new XRTableCell();
             this.xrTableCellHeader2 = new XRTableCell();
             this.xrTableCellHeader3 = new XRTableCell();
-            this.xrTableCellHeader4 = new XRTableCell();
-            this.xrTableCellHeader5 = new XRTableCell();
-            this.xrTableCellHeader6 = new XRTableCell();
             this.xrTableDetail = new XRTable();
             this.xrTableRowDetail = new XRTableRow();
             this.xrTableCellDate = new XRTableCell();
-            this.xrTableCellWeekDayName = new XRTableCell();
-            this.xrTableCellZoneName = new XRTableCell();
-            this.xrTableCellMovEntry1 = new XRTableCell();
-            this.xrTableCellMovExit1 = new XRTableCell();
-            this.xrTableCellEfectiveHours = new XRTableCell();
+            this.xrTableCellZone = new XRTableCell();
+            this.xrTableCellMovementName = new XRTableCell();
             this.PageFooter = new PageFooterBand();
             this.xrLine3 = new XRLine();
             this.xrLabel_DateHour = new XRLabel();
@@ -216,10 +210,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableRowHeader.Cells.AddRange(new XRTableCell[] {
             this.xrTableCellHeader1,
             this.xrTableCellHeader2,
-            this.xrTableCellHeader3,
-            this.xrTableCellHeader4,
-            this.xrTableCellHeader5,
-            this.xrTableCellHeader6});
+            this.xrTableCellHeader3});
             this.xrTableRowHeader.Name = "xrTableRowHeader";
             this.xrTableRowHeader.Weight = 1D;
             // 
@@ -235,7 +226,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader1.StylePriority.UseFont = false;
             this.xrTableCellHeader1.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader1.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader1.Weight = 0.133333D;
+            this.xrTableCellHeader1.Weight = 0.285714D;
             // 
             // xrTableCellHeader2
             // 
@@ -249,7 +240,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader2.StylePriority.UseFont = false;
             this.xrTableCellHeader2.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader2.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader2.Weight = 0.15D;
+            this.xrTableCellHeader2.Weight = 0.357143D;
             // 
             // xrTableCellHeader3
             // 
@@ -263,49 +254,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.StylePriority.UseFont = false;
             this.xrTableCellHeader3.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader3.Weight = 0.25D;
-            // 
-            // xrTableCellHeader4
-            // 
-            this.xrTableCellHeader4.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.xrTableCellHeader4.Borders = BorderSide.All;
-            this.xrTableCellHeader4.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
-            this.xrTableCellHeader4.Name = "xrTableCellHeader4";
-            this.xrTableCellHeader4.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellHeader4.StylePriority.UseBackColor = false;
-            this.xrTableCellHeader4.StylePriority.UseBorders = false;
-            this.xrTableCellHeader4.StylePriority.UseFont = false;
-            this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
-            this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader4.Weight = 0.166667D;
-            // 
-            // xrTableCellHeader5
-            // 
-            this.xrTableCellHeader5.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.xrTableCellHeader5.Borders = BorderSide.All;
-            this.xrTableCellHeader5.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
-            this.xrTableCellHeader5.Name = "xrTableCellHeader5";
-            this.xrTableCellHeader5.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellHeader5.StylePriority.UseBackColor = false;
-            this.xrTableCellHeader5.StylePriority.UseBorders = false;
-            this.xrTableCellHeader5.StylePriority.UseFont = false;
-            this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
-            this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader5.Weight = 0.166667D;
-            // 
-            // xrTableCellHeader6
-            // 
-            this.xrTableCellHeader6.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.xrTableCellHeader6.Borders = BorderSide.All;
-            this.xrTableCellHeader6.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
-            this.xrTableCellHeader6.Name = "xrTableCellHeader6";
-            this.xrTableCellHeader6.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellHeader6.StylePriority.UseBackColor = false;
-            this.xrTableCellHeader6.StylePriority.UseBorders = false;
-            this.xrTableCellHeader6.StylePriority.UseFont = false;
-            this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
-            this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader6.Weight = 0.133333D;
+            this.xrTableCellHeader3.Weight = 0.357143D;
             // 
             // xrTableDetail
             // 
@@ -320,11 +269,8 @@ namespace track.infrastructure.reporting.XtraReports
             // 
             this.xrTableRowDetail.Cells.AddRange(new XRTableCell[] {
             this.xrTableCellDate,
-            this.xrTableCellWeekDayName,
-            this.xrTableCellZoneName,
-            this.xrTableCellMovEntry1,
-            this.xrTableCellMovExit1,
-            this.xrTableCellEfectiveHours});
+            this.xrTableCellZone,
+            this.xrTableCellMovementName});
             this.xrTableRowDetail.Name = "xrTableRowDetail";
             this.xrTableRowDetail.Weight = 1D;
             // 
@@ -338,74 +284,34 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellDate.StylePriority.UseFont = false;
             this.xrTableCellDate.StylePriority.UseTextAlignment = false;
             this.xrTableCellDate.Text = "[date]";
-            this.xrTableCellDate.TextFormatString = "{0:dd-MM-yyyy}";
             this.xrTableCellDate.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellDate.Weight = 0.133333D;
+            this.xrTableCellDate.Weight = 0.285714D;
             // 
-            // xrTableCellWeekDayName
+            // xrTableCellZone
             // 
-            this.xrTableCellWeekDayName.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellWeekDayName.Font = new DXFont("Arial", 8F);
-            this.xrTableCellWeekDayName.Name = "xrTableCellWeekDayName";
-            this.xrTableCellWeekDayName.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellWeekDayName.StylePriority.UseBorders = false;
-            this.xrTableCellWeekDayName.StylePriority.UseFont = false;
-            this.xrTableCellWeekDayName.StylePriority.UseTextAlignment = false;
-            this.xrTableCellWeekDayName.Text = "[weekDayName]";
-            this.xrTableCellWeekDayName.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellWeekDayName.Weight = 0.15D;
+            this.xrTableCellZone.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellZone.Font = new DXFont("Arial", 8F);
+            this.xrTableCellZone.Name = "xrTableCellZone";
+            this.xrTableCellZone.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellZone.StylePriority.UseBorders = false;
+            this.xrTableCellZone.StylePriority.UseFont = false;
+            this.xrTableCellZone.StylePriority.UseTextAlignment = false;
+            this.xrTableCellZone.Text = "[zone]";
+            this.xrTableCellZone.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellZone.Weight = 0.357143D;
             // 
-            // xrTableCellZoneName
+            // xrTableCellMovementName
             // 
-            this.xrTableCellZoneName.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellZoneName.Font = new DXFont("Arial", 8F);
-            this.xrTableCellZoneName.Name = "xrTableCellZoneName";
-            this.xrTableCellZoneName.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellZoneName.StylePriority.UseBorders = false;
-            this.xrTableCellZoneName.StylePriority.UseFont = false;
-            this.xrTableCellZoneName.StylePriority.UseTextAlignment = false;
-            this.xrTableCellZoneName.Text = "[zoneName]";
-            this.xrTableCellZoneName.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellZoneName.Weight = 0.25D;
-            // 
-            // xrTableCellMovEntry1
-            // 
-            this.xrTableCellMovEntry1.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellMovEntry1.Font = new DXFont("Arial", 8F);
-            this.xrTableCellMovEntry1.Name = "xrTableCellMovEntry1";
-            this.xrTableCellMovEntry1.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellMovEntry1.StylePriority.UseBorders = false;
-            this.xrTableCellMovEntry1.StylePriority.UseFont = false;
-            this.xrTableCellMovEntry1.StylePriority.UseTextAlignment = false;
-            this.xrTableCellMovEntry1.Text = "[movEntry1]";
-            this.xrTableCellMovEntry1.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellMovEntry1.Weight = 0.166667D;
-            // 
-            // xrTableCellMovExit1
-            // 
-            this.xrTableCellMovExit1.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellMovExit1.Font = new DXFont("Arial", 8F);
-            this.xrTableCellMovExit1.Name = "xrTableCellMovExit1";
-            this.xrTableCellMovExit1.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellMovExit1.StylePriority.UseBorders = false;
-            this.xrTableCellMovExit1.StylePriority.UseFont = false;
-            this.xrTableCellMovExit1.StylePriority.UseTextAlignment = false;
-            this.xrTableCellMovExit1.Text = "[movExit1]";
-            this.xrTableCellMovExit1.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellMovExit1.Weight = 0.166667D;
-            // 
-            // xrTableCellEfectiveHours
-            // 
-            this.xrTableCellEfectiveHours.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellEfectiveHours.Font = new DXFont("Arial", 8F);
-            this.xrTableCellEfectiveHours.Name = "xrTableCellEfectiveHours";
-            this.xrTableCellEfectiveHours.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellEfectiveHours.StylePriority.UseBorders = false;
-            this.xrTableCellEfectiveHours.StylePriority.UseFont = false;
-            this.xrTableCellEfectiveHours.StylePriority.UseTextAlignment = false;
-            this.xrTableCellEfectiveHours.Text = "[efectiveHours]";
-            this.xrTableCellEfectiveHours.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellEfectiveHours.Weight = 0.133333D;
+            this.xrTableCellMovementName.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMovementName.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMovementName.Name = "xrTableCellMovementName";
+            this.xrTableCellMovementName.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMovementName.StylePriority.UseBorders = false;
+            this.xrTableCellMovementName.StylePriority.UseFont = false;
+            this.xrTableCellMovementName.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMovementName.Text = "[movementName]";
+            this.xrTableCellMovementName.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMovementName.Weight = 0.357143D;
             // 
             // TopMargin
             // 
@@ -601,17 +507,11 @@ namespace track.infrastructure.reporting.XtraReports
         private XRTableCell xrTableCellHeader1;
         private XRTableCell xrTableCellHeader2;
         private XRTableCell xrTableCellHeader3;
-        private XRTableCell xrTableCellHeader4;
-        private XRTableCell xrTableCellHeader5;
-        private XRTableCell xrTableCellHeader6;
         private XRTable xrTableDetail;
         private XRTableRow xrTableRowDetail;
         private XRTableCell xrTableCellDate;
-        private XRTableCell xrTableCellWeekDayName;
-        private XRTableCell xrTableCellZoneName;
-        private XRTableCell xrTableCellMovEntry1;
-        private XRTableCell xrTableCellMovExit1;
-        private XRTableCell xrTableCellEfectiveHours;
+        private XRTableCell xrTableCellZone;
+        private XRTableCell xrTableCellMovementName;
         private PageFooterBand PageFooter;
         private XRLine xrLine3;
         private XRLabel xrLabel_DateHour;

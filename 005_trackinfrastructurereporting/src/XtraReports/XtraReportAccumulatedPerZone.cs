@@ -34,11 +34,8 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellEmployeeCaption2.Text = Resx.Name + ":";
             xrTableCellEmployeeCaption3.Text = Resx.Department + ":";
             xrTableCellHeader1.Text = Resx.Date;
-            xrTableCellHeader2.Text = Resx.Day;
-            xrTableCellHeader3.Text = Resx.Zone;
-            xrTableCellHeader4.Text = Resx.Entry;
-            xrTableCellHeader5.Text = Resx.Exit;
-            xrTableCellHeader6.Text = Resx.EffectiveHours;
+            xrTableCellHeader2.Text = Resx.Zone;
+            xrTableCellHeader3.Text = Resx.Type;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

@@ -50,15 +50,19 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5 = new XRTableCell();
             this.xrTableCellHeader6 = new XRTableCell();
             this.xrTableCellHeader7 = new XRTableCell();
+            this.xrTableCellHeader8 = new XRTableCell();
+            this.xrTableCellHeader9 = new XRTableCell();
             this.xrTableDetail = new XRTable();
             this.xrTableRowDetail = new XRTableRow();
             this.xrTableCellDate = new XRTableCell();
-            this.xrTableCellWeekDayName = new XRTableCell();
-            this.xrTableCellExpectedHours = new XRTableCell();
-            this.xrTableCellEfectiveHours = new XRTableCell();
-            this.xrTableCellExtraHours = new XRTableCell();
-            this.xrTableCellLate = new XRTableCell();
-            this.xrTableCellAbsenceInfo = new XRTableCell();
+            this.xrTableCellNormal = new XRTableCell();
+            this.xrTableCellExtra = new XRTableCell();
+            this.xrTableCellExtraNight = new XRTableCell();
+            this.xrTableCellAbsence = new XRTableCell();
+            this.xrTableCellFault = new XRTableCell();
+            this.xrTableCellDifference = new XRTableCell();
+            this.xrTableCellAccumulated = new XRTableCell();
+            this.xrTableCellDetails = new XRTableCell();
             this.PageFooter = new PageFooterBand();
             this.xrLine3 = new XRLine();
             this.xrLabel_DateHour = new XRLabel();
@@ -222,7 +226,9 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4,
             this.xrTableCellHeader5,
             this.xrTableCellHeader6,
-            this.xrTableCellHeader7});
+            this.xrTableCellHeader7,
+            this.xrTableCellHeader8,
+            this.xrTableCellHeader9});
             this.xrTableRowHeader.Name = "xrTableRowHeader";
             this.xrTableRowHeader.Weight = 1D;
             // 
@@ -238,7 +244,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader1.StylePriority.UseFont = false;
             this.xrTableCellHeader1.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader1.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader1.Weight = 0.117647D;
+            this.xrTableCellHeader1.Weight = 0.07767D;
             // 
             // xrTableCellHeader2
             // 
@@ -252,7 +258,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader2.StylePriority.UseFont = false;
             this.xrTableCellHeader2.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader2.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader2.Weight = 0.132353D;
+            this.xrTableCellHeader2.Weight = 0.097087D;
             // 
             // xrTableCellHeader3
             // 
@@ -266,7 +272,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.StylePriority.UseFont = false;
             this.xrTableCellHeader3.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader3.Weight = 0.117647D;
+            this.xrTableCellHeader3.Weight = 0.097087D;
             // 
             // xrTableCellHeader4
             // 
@@ -280,7 +286,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4.StylePriority.UseFont = false;
             this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader4.Weight = 0.117647D;
+            this.xrTableCellHeader4.Weight = 0.097087D;
             // 
             // xrTableCellHeader5
             // 
@@ -294,7 +300,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5.StylePriority.UseFont = false;
             this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader5.Weight = 0.117647D;
+            this.xrTableCellHeader5.Weight = 0.145631D;
             // 
             // xrTableCellHeader6
             // 
@@ -308,7 +314,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader6.StylePriority.UseFont = false;
             this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader6.Weight = 0.102941D;
+            this.xrTableCellHeader6.Weight = 0.097087D;
             // 
             // xrTableCellHeader7
             // 
@@ -322,7 +328,35 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7.StylePriority.UseFont = false;
             this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader7.Weight = 0.294118D;
+            this.xrTableCellHeader7.Weight = 0.097087D;
+            // 
+            // xrTableCellHeader8
+            // 
+            this.xrTableCellHeader8.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeader8.Borders = BorderSide.All;
+            this.xrTableCellHeader8.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeader8.Name = "xrTableCellHeader8";
+            this.xrTableCellHeader8.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeader8.StylePriority.UseBackColor = false;
+            this.xrTableCellHeader8.StylePriority.UseBorders = false;
+            this.xrTableCellHeader8.StylePriority.UseFont = false;
+            this.xrTableCellHeader8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader8.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeader8.Weight = 0.097087D;
+            // 
+            // xrTableCellHeader9
+            // 
+            this.xrTableCellHeader9.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeader9.Borders = BorderSide.All;
+            this.xrTableCellHeader9.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeader9.Name = "xrTableCellHeader9";
+            this.xrTableCellHeader9.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeader9.StylePriority.UseBackColor = false;
+            this.xrTableCellHeader9.StylePriority.UseBorders = false;
+            this.xrTableCellHeader9.StylePriority.UseFont = false;
+            this.xrTableCellHeader9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader9.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeader9.Weight = 0.194175D;
             // 
             // xrTableDetail
             // 
@@ -337,12 +371,14 @@ namespace track.infrastructure.reporting.XtraReports
             // 
             this.xrTableRowDetail.Cells.AddRange(new XRTableCell[] {
             this.xrTableCellDate,
-            this.xrTableCellWeekDayName,
-            this.xrTableCellExpectedHours,
-            this.xrTableCellEfectiveHours,
-            this.xrTableCellExtraHours,
-            this.xrTableCellLate,
-            this.xrTableCellAbsenceInfo});
+            this.xrTableCellNormal,
+            this.xrTableCellExtra,
+            this.xrTableCellExtraNight,
+            this.xrTableCellAbsence,
+            this.xrTableCellFault,
+            this.xrTableCellDifference,
+            this.xrTableCellAccumulated,
+            this.xrTableCellDetails});
             this.xrTableRowDetail.Name = "xrTableRowDetail";
             this.xrTableRowDetail.Weight = 1D;
             // 
@@ -358,85 +394,111 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellDate.Text = "[date]";
             this.xrTableCellDate.TextFormatString = "{0:dd-MM-yyyy}";
             this.xrTableCellDate.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellDate.Weight = 0.117647D;
+            this.xrTableCellDate.Weight = 0.07767D;
             // 
-            // xrTableCellWeekDayName
+            // xrTableCellNormal
             // 
-            this.xrTableCellWeekDayName.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellWeekDayName.Font = new DXFont("Arial", 8F);
-            this.xrTableCellWeekDayName.Name = "xrTableCellWeekDayName";
-            this.xrTableCellWeekDayName.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellWeekDayName.StylePriority.UseBorders = false;
-            this.xrTableCellWeekDayName.StylePriority.UseFont = false;
-            this.xrTableCellWeekDayName.StylePriority.UseTextAlignment = false;
-            this.xrTableCellWeekDayName.Text = "[weekDayName]";
-            this.xrTableCellWeekDayName.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellWeekDayName.Weight = 0.132353D;
+            this.xrTableCellNormal.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellNormal.Font = new DXFont("Arial", 8F);
+            this.xrTableCellNormal.Name = "xrTableCellNormal";
+            this.xrTableCellNormal.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellNormal.StylePriority.UseBorders = false;
+            this.xrTableCellNormal.StylePriority.UseFont = false;
+            this.xrTableCellNormal.StylePriority.UseTextAlignment = false;
+            this.xrTableCellNormal.Text = "[normal]";
+            this.xrTableCellNormal.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellNormal.Weight = 0.097087D;
             // 
-            // xrTableCellExpectedHours
+            // xrTableCellExtra
             // 
-            this.xrTableCellExpectedHours.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellExpectedHours.Font = new DXFont("Arial", 8F);
-            this.xrTableCellExpectedHours.Name = "xrTableCellExpectedHours";
-            this.xrTableCellExpectedHours.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellExpectedHours.StylePriority.UseBorders = false;
-            this.xrTableCellExpectedHours.StylePriority.UseFont = false;
-            this.xrTableCellExpectedHours.StylePriority.UseTextAlignment = false;
-            this.xrTableCellExpectedHours.Text = "[expectedHours]";
-            this.xrTableCellExpectedHours.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellExpectedHours.Weight = 0.117647D;
+            this.xrTableCellExtra.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellExtra.Font = new DXFont("Arial", 8F);
+            this.xrTableCellExtra.Name = "xrTableCellExtra";
+            this.xrTableCellExtra.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellExtra.StylePriority.UseBorders = false;
+            this.xrTableCellExtra.StylePriority.UseFont = false;
+            this.xrTableCellExtra.StylePriority.UseTextAlignment = false;
+            this.xrTableCellExtra.Text = "[extra]";
+            this.xrTableCellExtra.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellExtra.Weight = 0.097087D;
             // 
-            // xrTableCellEfectiveHours
+            // xrTableCellExtraNight
             // 
-            this.xrTableCellEfectiveHours.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellEfectiveHours.Font = new DXFont("Arial", 8F);
-            this.xrTableCellEfectiveHours.Name = "xrTableCellEfectiveHours";
-            this.xrTableCellEfectiveHours.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellEfectiveHours.StylePriority.UseBorders = false;
-            this.xrTableCellEfectiveHours.StylePriority.UseFont = false;
-            this.xrTableCellEfectiveHours.StylePriority.UseTextAlignment = false;
-            this.xrTableCellEfectiveHours.Text = "[efectiveHours]";
-            this.xrTableCellEfectiveHours.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellEfectiveHours.Weight = 0.117647D;
+            this.xrTableCellExtraNight.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellExtraNight.Font = new DXFont("Arial", 8F);
+            this.xrTableCellExtraNight.Name = "xrTableCellExtraNight";
+            this.xrTableCellExtraNight.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellExtraNight.StylePriority.UseBorders = false;
+            this.xrTableCellExtraNight.StylePriority.UseFont = false;
+            this.xrTableCellExtraNight.StylePriority.UseTextAlignment = false;
+            this.xrTableCellExtraNight.Text = "[extraNight]";
+            this.xrTableCellExtraNight.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellExtraNight.Weight = 0.097087D;
             // 
-            // xrTableCellExtraHours
+            // xrTableCellAbsence
             // 
-            this.xrTableCellExtraHours.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellExtraHours.Font = new DXFont("Arial", 8F);
-            this.xrTableCellExtraHours.Name = "xrTableCellExtraHours";
-            this.xrTableCellExtraHours.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellExtraHours.StylePriority.UseBorders = false;
-            this.xrTableCellExtraHours.StylePriority.UseFont = false;
-            this.xrTableCellExtraHours.StylePriority.UseTextAlignment = false;
-            this.xrTableCellExtraHours.Text = "[extraHours]";
-            this.xrTableCellExtraHours.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellExtraHours.Weight = 0.117647D;
+            this.xrTableCellAbsence.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellAbsence.Font = new DXFont("Arial", 8F);
+            this.xrTableCellAbsence.Name = "xrTableCellAbsence";
+            this.xrTableCellAbsence.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellAbsence.StylePriority.UseBorders = false;
+            this.xrTableCellAbsence.StylePriority.UseFont = false;
+            this.xrTableCellAbsence.StylePriority.UseTextAlignment = false;
+            this.xrTableCellAbsence.Text = "[absence]";
+            this.xrTableCellAbsence.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellAbsence.Weight = 0.145631D;
             // 
-            // xrTableCellLate
+            // xrTableCellFault
             // 
-            this.xrTableCellLate.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellLate.Font = new DXFont("Arial", 8F);
-            this.xrTableCellLate.Name = "xrTableCellLate";
-            this.xrTableCellLate.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellLate.StylePriority.UseBorders = false;
-            this.xrTableCellLate.StylePriority.UseFont = false;
-            this.xrTableCellLate.StylePriority.UseTextAlignment = false;
-            this.xrTableCellLate.Text = "[late]";
-            this.xrTableCellLate.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellLate.Weight = 0.102941D;
+            this.xrTableCellFault.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellFault.Font = new DXFont("Arial", 8F);
+            this.xrTableCellFault.Name = "xrTableCellFault";
+            this.xrTableCellFault.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellFault.StylePriority.UseBorders = false;
+            this.xrTableCellFault.StylePriority.UseFont = false;
+            this.xrTableCellFault.StylePriority.UseTextAlignment = false;
+            this.xrTableCellFault.Text = "[fault]";
+            this.xrTableCellFault.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellFault.Weight = 0.097087D;
             // 
-            // xrTableCellAbsenceInfo
+            // xrTableCellDifference
             // 
-            this.xrTableCellAbsenceInfo.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellAbsenceInfo.Font = new DXFont("Arial", 8F);
-            this.xrTableCellAbsenceInfo.Name = "xrTableCellAbsenceInfo";
-            this.xrTableCellAbsenceInfo.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellAbsenceInfo.StylePriority.UseBorders = false;
-            this.xrTableCellAbsenceInfo.StylePriority.UseFont = false;
-            this.xrTableCellAbsenceInfo.StylePriority.UseTextAlignment = false;
-            this.xrTableCellAbsenceInfo.Text = "[absenceInfo]";
-            this.xrTableCellAbsenceInfo.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellAbsenceInfo.Weight = 0.294118D;
+            this.xrTableCellDifference.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellDifference.Font = new DXFont("Arial", 8F);
+            this.xrTableCellDifference.Name = "xrTableCellDifference";
+            this.xrTableCellDifference.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellDifference.StylePriority.UseBorders = false;
+            this.xrTableCellDifference.StylePriority.UseFont = false;
+            this.xrTableCellDifference.StylePriority.UseTextAlignment = false;
+            this.xrTableCellDifference.Text = "[difference]";
+            this.xrTableCellDifference.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellDifference.Weight = 0.097087D;
+            // 
+            // xrTableCellAccumulated
+            // 
+            this.xrTableCellAccumulated.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellAccumulated.Font = new DXFont("Arial", 8F);
+            this.xrTableCellAccumulated.Name = "xrTableCellAccumulated";
+            this.xrTableCellAccumulated.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellAccumulated.StylePriority.UseBorders = false;
+            this.xrTableCellAccumulated.StylePriority.UseFont = false;
+            this.xrTableCellAccumulated.StylePriority.UseTextAlignment = false;
+            this.xrTableCellAccumulated.Text = "[accumulated]";
+            this.xrTableCellAccumulated.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellAccumulated.Weight = 0.097087D;
+            // 
+            // xrTableCellDetails
+            // 
+            this.xrTableCellDetails.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellDetails.Font = new DXFont("Arial", 8F);
+            this.xrTableCellDetails.Name = "xrTableCellDetails";
+            this.xrTableCellDetails.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellDetails.StylePriority.UseBorders = false;
+            this.xrTableCellDetails.StylePriority.UseFont = false;
+            this.xrTableCellDetails.StylePriority.UseTextAlignment = false;
+            this.xrTableCellDetails.Text = "[details]";
+            this.xrTableCellDetails.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellDetails.Weight = 0.194175D;
             // 
             // TopMargin
             // 
@@ -636,15 +698,19 @@ namespace track.infrastructure.reporting.XtraReports
         private XRTableCell xrTableCellHeader5;
         private XRTableCell xrTableCellHeader6;
         private XRTableCell xrTableCellHeader7;
+        private XRTableCell xrTableCellHeader8;
+        private XRTableCell xrTableCellHeader9;
         private XRTable xrTableDetail;
         private XRTableRow xrTableRowDetail;
         private XRTableCell xrTableCellDate;
-        private XRTableCell xrTableCellWeekDayName;
-        private XRTableCell xrTableCellExpectedHours;
-        private XRTableCell xrTableCellEfectiveHours;
-        private XRTableCell xrTableCellExtraHours;
-        private XRTableCell xrTableCellLate;
-        private XRTableCell xrTableCellAbsenceInfo;
+        private XRTableCell xrTableCellNormal;
+        private XRTableCell xrTableCellExtra;
+        private XRTableCell xrTableCellExtraNight;
+        private XRTableCell xrTableCellAbsence;
+        private XRTableCell xrTableCellFault;
+        private XRTableCell xrTableCellDifference;
+        private XRTableCell xrTableCellAccumulated;
+        private XRTableCell xrTableCellDetails;
         private PageFooterBand PageFooter;
         private XRLine xrLine3;
         private XRLabel xrLabel_DateHour;

@@ -49,8 +49,8 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellDate = new XRTableCell();
             this.xrTableCellNumber = new XRTableCell();
             this.xrTableCellName = new XRTableCell();
-            this.xrTableCellDepName = new XRTableCell();
-            this.xrTableCellDeviceName = new XRTableCell();
+            this.xrTableCellDepartment = new XRTableCell();
+            this.xrTableCellMovementName = new XRTableCell();
             this.PageFooter = new PageFooterBand();
             this.xrLine3 = new XRLine();
             this.xrLabel_DateHour = new XRLabel();
@@ -243,8 +243,8 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellDate,
             this.xrTableCellNumber,
             this.xrTableCellName,
-            this.xrTableCellDepName,
-            this.xrTableCellDeviceName});
+            this.xrTableCellDepartment,
+            this.xrTableCellMovementName});
             this.xrTableRowDetail.Name = "xrTableRowDetail";
             this.xrTableRowDetail.Weight = 1D;
             // 
@@ -258,7 +258,6 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellDate.StylePriority.UseFont = false;
             this.xrTableCellDate.StylePriority.UseTextAlignment = false;
             this.xrTableCellDate.Text = "[date]";
-            this.xrTableCellDate.TextFormatString = "{0:dd-MM-yyyy HH:mm:ss}";
             this.xrTableCellDate.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellDate.Weight = 0.176471D;
             // 
@@ -288,31 +287,31 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellName.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellName.Weight = 0.294118D;
             // 
-            // xrTableCellDepName
+            // xrTableCellDepartment
             // 
-            this.xrTableCellDepName.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellDepName.Font = new DXFont("Arial", 8F);
-            this.xrTableCellDepName.Name = "xrTableCellDepName";
-            this.xrTableCellDepName.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellDepName.StylePriority.UseBorders = false;
-            this.xrTableCellDepName.StylePriority.UseFont = false;
-            this.xrTableCellDepName.StylePriority.UseTextAlignment = false;
-            this.xrTableCellDepName.Text = "[depName]";
-            this.xrTableCellDepName.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellDepName.Weight = 0.220588D;
+            this.xrTableCellDepartment.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellDepartment.Font = new DXFont("Arial", 8F);
+            this.xrTableCellDepartment.Name = "xrTableCellDepartment";
+            this.xrTableCellDepartment.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellDepartment.StylePriority.UseBorders = false;
+            this.xrTableCellDepartment.StylePriority.UseFont = false;
+            this.xrTableCellDepartment.StylePriority.UseTextAlignment = false;
+            this.xrTableCellDepartment.Text = "[department]";
+            this.xrTableCellDepartment.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellDepartment.Weight = 0.220588D;
             // 
-            // xrTableCellDeviceName
+            // xrTableCellMovementName
             // 
-            this.xrTableCellDeviceName.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellDeviceName.Font = new DXFont("Arial", 8F);
-            this.xrTableCellDeviceName.Name = "xrTableCellDeviceName";
-            this.xrTableCellDeviceName.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellDeviceName.StylePriority.UseBorders = false;
-            this.xrTableCellDeviceName.StylePriority.UseFont = false;
-            this.xrTableCellDeviceName.StylePriority.UseTextAlignment = false;
-            this.xrTableCellDeviceName.Text = "[deviceName]";
-            this.xrTableCellDeviceName.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellDeviceName.Weight = 0.220588D;
+            this.xrTableCellMovementName.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMovementName.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMovementName.Name = "xrTableCellMovementName";
+            this.xrTableCellMovementName.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMovementName.StylePriority.UseBorders = false;
+            this.xrTableCellMovementName.StylePriority.UseFont = false;
+            this.xrTableCellMovementName.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMovementName.Text = "[movementName]";
+            this.xrTableCellMovementName.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMovementName.Weight = 0.220588D;
             // 
             // TopMargin
             // 
@@ -511,8 +510,8 @@ namespace track.infrastructure.reporting.XtraReports
         private XRTableCell xrTableCellDate;
         private XRTableCell xrTableCellNumber;
         private XRTableCell xrTableCellName;
-        private XRTableCell xrTableCellDepName;
-        private XRTableCell xrTableCellDeviceName;
+        private XRTableCell xrTableCellDepartment;
+        private XRTableCell xrTableCellMovementName;
         private PageFooterBand PageFooter;
         private XRLine xrLine3;
         private XRLabel xrLabel_DateHour;

@@ -35,7 +35,7 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader2.Text = Resx.Number;
             xrTableCellHeader3.Text = Resx.Name;
             xrTableCellHeader4.Text = Resx.Department;
-            xrTableCellHeader5.Text = Resx.Device;
+            xrTableCellHeader5.Text = Resx.Type;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

@@ -49,16 +49,14 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4 = new XRTableCell();
             this.xrTableCellHeader5 = new XRTableCell();
             this.xrTableCellHeader6 = new XRTableCell();
-            this.xrTableCellHeader7 = new XRTableCell();
             this.xrTableDetail = new XRTable();
             this.xrTableRowDetail = new XRTableRow();
+            this.xrTableCellDateBeforePeriod = new XRTableCell();
+            this.xrTableCellStrBalanceBeforePeriod = new XRTableCell();
+            this.xrTableCellStrNegativePeriod = new XRTableCell();
+            this.xrTableCellStrPositivePeriod = new XRTableCell();
             this.xrTableCellDate = new XRTableCell();
-            this.xrTableCellWeekDayName = new XRTableCell();
-            this.xrTableCellExpectedHours = new XRTableCell();
-            this.xrTableCellEfectiveHours = new XRTableCell();
-            this.xrTableCellPackageHoursBalanceDay = new XRTableCell();
-            this.xrTableCellPackageHoursBalanceMonth = new XRTableCell();
-            this.xrTableCellPackageHoursBalanceMonthAccumulated = new XRTableCell();
+            this.xrTableCellStrBalance = new XRTableCell();
             this.PageFooter = new PageFooterBand();
             this.xrLine3 = new XRLine();
             this.xrLabel_DateHour = new XRLabel();
@@ -221,8 +219,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3,
             this.xrTableCellHeader4,
             this.xrTableCellHeader5,
-            this.xrTableCellHeader6,
-            this.xrTableCellHeader7});
+            this.xrTableCellHeader6});
             this.xrTableRowHeader.Name = "xrTableRowHeader";
             this.xrTableRowHeader.Weight = 1D;
             // 
@@ -238,7 +235,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader1.StylePriority.UseFont = false;
             this.xrTableCellHeader1.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader1.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader1.Weight = 0.126984D;
+            this.xrTableCellHeader1.Weight = 0.166667D;
             // 
             // xrTableCellHeader2
             // 
@@ -252,7 +249,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader2.StylePriority.UseFont = false;
             this.xrTableCellHeader2.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader2.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader2.Weight = 0.142857D;
+            this.xrTableCellHeader2.Weight = 0.166667D;
             // 
             // xrTableCellHeader3
             // 
@@ -266,7 +263,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.StylePriority.UseFont = false;
             this.xrTableCellHeader3.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader3.Weight = 0.126984D;
+            this.xrTableCellHeader3.Weight = 0.166667D;
             // 
             // xrTableCellHeader4
             // 
@@ -280,7 +277,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4.StylePriority.UseFont = false;
             this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader4.Weight = 0.126984D;
+            this.xrTableCellHeader4.Weight = 0.166667D;
             // 
             // xrTableCellHeader5
             // 
@@ -294,7 +291,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5.StylePriority.UseFont = false;
             this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader5.Weight = 0.15873D;
+            this.xrTableCellHeader5.Weight = 0.166667D;
             // 
             // xrTableCellHeader6
             // 
@@ -308,21 +305,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader6.StylePriority.UseFont = false;
             this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader6.Weight = 0.15873D;
-            // 
-            // xrTableCellHeader7
-            // 
-            this.xrTableCellHeader7.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.xrTableCellHeader7.Borders = BorderSide.All;
-            this.xrTableCellHeader7.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
-            this.xrTableCellHeader7.Name = "xrTableCellHeader7";
-            this.xrTableCellHeader7.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellHeader7.StylePriority.UseBackColor = false;
-            this.xrTableCellHeader7.StylePriority.UseBorders = false;
-            this.xrTableCellHeader7.StylePriority.UseFont = false;
-            this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
-            this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader7.Weight = 0.15873D;
+            this.xrTableCellHeader6.Weight = 0.166667D;
             // 
             // xrTableDetail
             // 
@@ -336,15 +319,66 @@ namespace track.infrastructure.reporting.XtraReports
             // xrTableRowDetail
             // 
             this.xrTableRowDetail.Cells.AddRange(new XRTableCell[] {
+            this.xrTableCellDateBeforePeriod,
+            this.xrTableCellStrBalanceBeforePeriod,
+            this.xrTableCellStrNegativePeriod,
+            this.xrTableCellStrPositivePeriod,
             this.xrTableCellDate,
-            this.xrTableCellWeekDayName,
-            this.xrTableCellExpectedHours,
-            this.xrTableCellEfectiveHours,
-            this.xrTableCellPackageHoursBalanceDay,
-            this.xrTableCellPackageHoursBalanceMonth,
-            this.xrTableCellPackageHoursBalanceMonthAccumulated});
+            this.xrTableCellStrBalance});
             this.xrTableRowDetail.Name = "xrTableRowDetail";
             this.xrTableRowDetail.Weight = 1D;
+            // 
+            // xrTableCellDateBeforePeriod
+            // 
+            this.xrTableCellDateBeforePeriod.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellDateBeforePeriod.Font = new DXFont("Arial", 8F);
+            this.xrTableCellDateBeforePeriod.Name = "xrTableCellDateBeforePeriod";
+            this.xrTableCellDateBeforePeriod.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellDateBeforePeriod.StylePriority.UseBorders = false;
+            this.xrTableCellDateBeforePeriod.StylePriority.UseFont = false;
+            this.xrTableCellDateBeforePeriod.StylePriority.UseTextAlignment = false;
+            this.xrTableCellDateBeforePeriod.Text = "[dateBeforePeriod]";
+            this.xrTableCellDateBeforePeriod.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellDateBeforePeriod.Weight = 0.166667D;
+            // 
+            // xrTableCellStrBalanceBeforePeriod
+            // 
+            this.xrTableCellStrBalanceBeforePeriod.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrBalanceBeforePeriod.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrBalanceBeforePeriod.Name = "xrTableCellStrBalanceBeforePeriod";
+            this.xrTableCellStrBalanceBeforePeriod.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrBalanceBeforePeriod.StylePriority.UseBorders = false;
+            this.xrTableCellStrBalanceBeforePeriod.StylePriority.UseFont = false;
+            this.xrTableCellStrBalanceBeforePeriod.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrBalanceBeforePeriod.Text = "[strBalanceBeforePeriod]";
+            this.xrTableCellStrBalanceBeforePeriod.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrBalanceBeforePeriod.Weight = 0.166667D;
+            // 
+            // xrTableCellStrNegativePeriod
+            // 
+            this.xrTableCellStrNegativePeriod.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrNegativePeriod.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrNegativePeriod.Name = "xrTableCellStrNegativePeriod";
+            this.xrTableCellStrNegativePeriod.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrNegativePeriod.StylePriority.UseBorders = false;
+            this.xrTableCellStrNegativePeriod.StylePriority.UseFont = false;
+            this.xrTableCellStrNegativePeriod.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrNegativePeriod.Text = "[strNegativePeriod]";
+            this.xrTableCellStrNegativePeriod.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrNegativePeriod.Weight = 0.166667D;
+            // 
+            // xrTableCellStrPositivePeriod
+            // 
+            this.xrTableCellStrPositivePeriod.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrPositivePeriod.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrPositivePeriod.Name = "xrTableCellStrPositivePeriod";
+            this.xrTableCellStrPositivePeriod.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrPositivePeriod.StylePriority.UseBorders = false;
+            this.xrTableCellStrPositivePeriod.StylePriority.UseFont = false;
+            this.xrTableCellStrPositivePeriod.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrPositivePeriod.Text = "[strPositivePeriod]";
+            this.xrTableCellStrPositivePeriod.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrPositivePeriod.Weight = 0.166667D;
             // 
             // xrTableCellDate
             // 
@@ -356,87 +390,21 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellDate.StylePriority.UseFont = false;
             this.xrTableCellDate.StylePriority.UseTextAlignment = false;
             this.xrTableCellDate.Text = "[date]";
-            this.xrTableCellDate.TextFormatString = "{0:dd-MM-yyyy}";
             this.xrTableCellDate.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellDate.Weight = 0.126984D;
+            this.xrTableCellDate.Weight = 0.166667D;
             // 
-            // xrTableCellWeekDayName
+            // xrTableCellStrBalance
             // 
-            this.xrTableCellWeekDayName.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellWeekDayName.Font = new DXFont("Arial", 8F);
-            this.xrTableCellWeekDayName.Name = "xrTableCellWeekDayName";
-            this.xrTableCellWeekDayName.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellWeekDayName.StylePriority.UseBorders = false;
-            this.xrTableCellWeekDayName.StylePriority.UseFont = false;
-            this.xrTableCellWeekDayName.StylePriority.UseTextAlignment = false;
-            this.xrTableCellWeekDayName.Text = "[weekDayName]";
-            this.xrTableCellWeekDayName.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellWeekDayName.Weight = 0.142857D;
-            // 
-            // xrTableCellExpectedHours
-            // 
-            this.xrTableCellExpectedHours.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellExpectedHours.Font = new DXFont("Arial", 8F);
-            this.xrTableCellExpectedHours.Name = "xrTableCellExpectedHours";
-            this.xrTableCellExpectedHours.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellExpectedHours.StylePriority.UseBorders = false;
-            this.xrTableCellExpectedHours.StylePriority.UseFont = false;
-            this.xrTableCellExpectedHours.StylePriority.UseTextAlignment = false;
-            this.xrTableCellExpectedHours.Text = "[expectedHours]";
-            this.xrTableCellExpectedHours.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellExpectedHours.Weight = 0.126984D;
-            // 
-            // xrTableCellEfectiveHours
-            // 
-            this.xrTableCellEfectiveHours.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellEfectiveHours.Font = new DXFont("Arial", 8F);
-            this.xrTableCellEfectiveHours.Name = "xrTableCellEfectiveHours";
-            this.xrTableCellEfectiveHours.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellEfectiveHours.StylePriority.UseBorders = false;
-            this.xrTableCellEfectiveHours.StylePriority.UseFont = false;
-            this.xrTableCellEfectiveHours.StylePriority.UseTextAlignment = false;
-            this.xrTableCellEfectiveHours.Text = "[efectiveHours]";
-            this.xrTableCellEfectiveHours.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellEfectiveHours.Weight = 0.126984D;
-            // 
-            // xrTableCellPackageHoursBalanceDay
-            // 
-            this.xrTableCellPackageHoursBalanceDay.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellPackageHoursBalanceDay.Font = new DXFont("Arial", 8F);
-            this.xrTableCellPackageHoursBalanceDay.Name = "xrTableCellPackageHoursBalanceDay";
-            this.xrTableCellPackageHoursBalanceDay.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellPackageHoursBalanceDay.StylePriority.UseBorders = false;
-            this.xrTableCellPackageHoursBalanceDay.StylePriority.UseFont = false;
-            this.xrTableCellPackageHoursBalanceDay.StylePriority.UseTextAlignment = false;
-            this.xrTableCellPackageHoursBalanceDay.Text = "[packageHoursBalanceDay]";
-            this.xrTableCellPackageHoursBalanceDay.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellPackageHoursBalanceDay.Weight = 0.15873D;
-            // 
-            // xrTableCellPackageHoursBalanceMonth
-            // 
-            this.xrTableCellPackageHoursBalanceMonth.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellPackageHoursBalanceMonth.Font = new DXFont("Arial", 8F);
-            this.xrTableCellPackageHoursBalanceMonth.Name = "xrTableCellPackageHoursBalanceMonth";
-            this.xrTableCellPackageHoursBalanceMonth.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellPackageHoursBalanceMonth.StylePriority.UseBorders = false;
-            this.xrTableCellPackageHoursBalanceMonth.StylePriority.UseFont = false;
-            this.xrTableCellPackageHoursBalanceMonth.StylePriority.UseTextAlignment = false;
-            this.xrTableCellPackageHoursBalanceMonth.Text = "[packageHoursBalanceMonth]";
-            this.xrTableCellPackageHoursBalanceMonth.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellPackageHoursBalanceMonth.Weight = 0.15873D;
-            // 
-            // xrTableCellPackageHoursBalanceMonthAccumulated
-            // 
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Font = new DXFont("Arial", 8F);
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Name = "xrTableCellPackageHoursBalanceMonthAccumulated";
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.StylePriority.UseBorders = false;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.StylePriority.UseFont = false;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.StylePriority.UseTextAlignment = false;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Text = "[packageHoursBalanceMonthAccumulated]";
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Weight = 0.15873D;
+            this.xrTableCellStrBalance.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrBalance.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrBalance.Name = "xrTableCellStrBalance";
+            this.xrTableCellStrBalance.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrBalance.StylePriority.UseBorders = false;
+            this.xrTableCellStrBalance.StylePriority.UseFont = false;
+            this.xrTableCellStrBalance.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrBalance.Text = "[strBalance]";
+            this.xrTableCellStrBalance.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrBalance.Weight = 0.166667D;
             // 
             // TopMargin
             // 
@@ -635,16 +603,14 @@ namespace track.infrastructure.reporting.XtraReports
         private XRTableCell xrTableCellHeader4;
         private XRTableCell xrTableCellHeader5;
         private XRTableCell xrTableCellHeader6;
-        private XRTableCell xrTableCellHeader7;
         private XRTable xrTableDetail;
         private XRTableRow xrTableRowDetail;
+        private XRTableCell xrTableCellDateBeforePeriod;
+        private XRTableCell xrTableCellStrBalanceBeforePeriod;
+        private XRTableCell xrTableCellStrNegativePeriod;
+        private XRTableCell xrTableCellStrPositivePeriod;
         private XRTableCell xrTableCellDate;
-        private XRTableCell xrTableCellWeekDayName;
-        private XRTableCell xrTableCellExpectedHours;
-        private XRTableCell xrTableCellEfectiveHours;
-        private XRTableCell xrTableCellPackageHoursBalanceDay;
-        private XRTableCell xrTableCellPackageHoursBalanceMonth;
-        private XRTableCell xrTableCellPackageHoursBalanceMonthAccumulated;
+        private XRTableCell xrTableCellStrBalance;
         private PageFooterBand PageFooter;
         private XRLine xrLine3;
         private XRLabel xrLabel_DateHour;

@@ -47,12 +47,24 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader2 = new XRTableCell();
             this.xrTableCellHeader3 = new XRTableCell();
             this.xrTableCellHeader4 = new XRTableCell();
+            this.xrTableCellHeader5 = new XRTableCell();
+            this.xrTableCellHeader6 = new XRTableCell();
+            this.xrTableCellHeader7 = new XRTableCell();
+            this.xrTableCellHeader8 = new XRTableCell();
+            this.xrTableCellHeader9 = new XRTableCell();
+            this.xrTableCellHeader10 = new XRTableCell();
             this.xrTableDetail = new XRTable();
             this.xrTableRowDetail = new XRTableRow();
+            this.xrTableCellDateBeforeLast = new XRTableCell();
+            this.xrTableCellStrBalanceBeforeLast = new XRTableCell();
+            this.xrTableCellStrNegativeBeforeLast = new XRTableCell();
+            this.xrTableCellStrPositiveBeforeLast = new XRTableCell();
+            this.xrTableCellDateLast = new XRTableCell();
+            this.xrTableCellStrBalanceLast = new XRTableCell();
+            this.xrTableCellStrNegativeLast = new XRTableCell();
+            this.xrTableCellStrPositiveLast = new XRTableCell();
             this.xrTableCellDate = new XRTableCell();
-            this.xrTableCellPackageHoursMonthBefore = new XRTableCell();
-            this.xrTableCellPackageHoursBalanceMonth = new XRTableCell();
-            this.xrTableCellPackageHoursBalanceMonthAccumulated = new XRTableCell();
+            this.xrTableCellStrBalance = new XRTableCell();
             this.PageFooter = new PageFooterBand();
             this.xrLine3 = new XRLine();
             this.xrLabel_DateHour = new XRLabel();
@@ -213,7 +225,13 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader1,
             this.xrTableCellHeader2,
             this.xrTableCellHeader3,
-            this.xrTableCellHeader4});
+            this.xrTableCellHeader4,
+            this.xrTableCellHeader5,
+            this.xrTableCellHeader6,
+            this.xrTableCellHeader7,
+            this.xrTableCellHeader8,
+            this.xrTableCellHeader9,
+            this.xrTableCellHeader10});
             this.xrTableRowHeader.Name = "xrTableRowHeader";
             this.xrTableRowHeader.Weight = 1D;
             // 
@@ -229,7 +247,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader1.StylePriority.UseFont = false;
             this.xrTableCellHeader1.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader1.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader1.Weight = 0.210526D;
+            this.xrTableCellHeader1.Weight = 0.1D;
             // 
             // xrTableCellHeader2
             // 
@@ -243,7 +261,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader2.StylePriority.UseFont = false;
             this.xrTableCellHeader2.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader2.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader2.Weight = 0.263158D;
+            this.xrTableCellHeader2.Weight = 0.1D;
             // 
             // xrTableCellHeader3
             // 
@@ -257,7 +275,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.StylePriority.UseFont = false;
             this.xrTableCellHeader3.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader3.Weight = 0.263158D;
+            this.xrTableCellHeader3.Weight = 0.1D;
             // 
             // xrTableCellHeader4
             // 
@@ -271,7 +289,91 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4.StylePriority.UseFont = false;
             this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader4.Weight = 0.263158D;
+            this.xrTableCellHeader4.Weight = 0.1D;
+            // 
+            // xrTableCellHeader5
+            // 
+            this.xrTableCellHeader5.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeader5.Borders = BorderSide.All;
+            this.xrTableCellHeader5.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeader5.Name = "xrTableCellHeader5";
+            this.xrTableCellHeader5.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeader5.StylePriority.UseBackColor = false;
+            this.xrTableCellHeader5.StylePriority.UseBorders = false;
+            this.xrTableCellHeader5.StylePriority.UseFont = false;
+            this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeader5.Weight = 0.1D;
+            // 
+            // xrTableCellHeader6
+            // 
+            this.xrTableCellHeader6.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeader6.Borders = BorderSide.All;
+            this.xrTableCellHeader6.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeader6.Name = "xrTableCellHeader6";
+            this.xrTableCellHeader6.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeader6.StylePriority.UseBackColor = false;
+            this.xrTableCellHeader6.StylePriority.UseBorders = false;
+            this.xrTableCellHeader6.StylePriority.UseFont = false;
+            this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeader6.Weight = 0.1D;
+            // 
+            // xrTableCellHeader7
+            // 
+            this.xrTableCellHeader7.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeader7.Borders = BorderSide.All;
+            this.xrTableCellHeader7.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeader7.Name = "xrTableCellHeader7";
+            this.xrTableCellHeader7.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeader7.StylePriority.UseBackColor = false;
+            this.xrTableCellHeader7.StylePriority.UseBorders = false;
+            this.xrTableCellHeader7.StylePriority.UseFont = false;
+            this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeader7.Weight = 0.1D;
+            // 
+            // xrTableCellHeader8
+            // 
+            this.xrTableCellHeader8.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeader8.Borders = BorderSide.All;
+            this.xrTableCellHeader8.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeader8.Name = "xrTableCellHeader8";
+            this.xrTableCellHeader8.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeader8.StylePriority.UseBackColor = false;
+            this.xrTableCellHeader8.StylePriority.UseBorders = false;
+            this.xrTableCellHeader8.StylePriority.UseFont = false;
+            this.xrTableCellHeader8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader8.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeader8.Weight = 0.1D;
+            // 
+            // xrTableCellHeader9
+            // 
+            this.xrTableCellHeader9.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeader9.Borders = BorderSide.All;
+            this.xrTableCellHeader9.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeader9.Name = "xrTableCellHeader9";
+            this.xrTableCellHeader9.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeader9.StylePriority.UseBackColor = false;
+            this.xrTableCellHeader9.StylePriority.UseBorders = false;
+            this.xrTableCellHeader9.StylePriority.UseFont = false;
+            this.xrTableCellHeader9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader9.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeader9.Weight = 0.1D;
+            // 
+            // xrTableCellHeader10
+            // 
+            this.xrTableCellHeader10.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeader10.Borders = BorderSide.All;
+            this.xrTableCellHeader10.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeader10.Name = "xrTableCellHeader10";
+            this.xrTableCellHeader10.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeader10.StylePriority.UseBackColor = false;
+            this.xrTableCellHeader10.StylePriority.UseBorders = false;
+            this.xrTableCellHeader10.StylePriority.UseFont = false;
+            this.xrTableCellHeader10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader10.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeader10.Weight = 0.1D;
             // 
             // xrTableDetail
             // 
@@ -285,12 +387,122 @@ namespace track.infrastructure.reporting.XtraReports
             // xrTableRowDetail
             // 
             this.xrTableRowDetail.Cells.AddRange(new XRTableCell[] {
+            this.xrTableCellDateBeforeLast,
+            this.xrTableCellStrBalanceBeforeLast,
+            this.xrTableCellStrNegativeBeforeLast,
+            this.xrTableCellStrPositiveBeforeLast,
+            this.xrTableCellDateLast,
+            this.xrTableCellStrBalanceLast,
+            this.xrTableCellStrNegativeLast,
+            this.xrTableCellStrPositiveLast,
             this.xrTableCellDate,
-            this.xrTableCellPackageHoursMonthBefore,
-            this.xrTableCellPackageHoursBalanceMonth,
-            this.xrTableCellPackageHoursBalanceMonthAccumulated});
+            this.xrTableCellStrBalance});
             this.xrTableRowDetail.Name = "xrTableRowDetail";
             this.xrTableRowDetail.Weight = 1D;
+            // 
+            // xrTableCellDateBeforeLast
+            // 
+            this.xrTableCellDateBeforeLast.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellDateBeforeLast.Font = new DXFont("Arial", 8F);
+            this.xrTableCellDateBeforeLast.Name = "xrTableCellDateBeforeLast";
+            this.xrTableCellDateBeforeLast.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellDateBeforeLast.StylePriority.UseBorders = false;
+            this.xrTableCellDateBeforeLast.StylePriority.UseFont = false;
+            this.xrTableCellDateBeforeLast.StylePriority.UseTextAlignment = false;
+            this.xrTableCellDateBeforeLast.Text = "[dateBeforeLast]";
+            this.xrTableCellDateBeforeLast.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellDateBeforeLast.Weight = 0.1D;
+            // 
+            // xrTableCellStrBalanceBeforeLast
+            // 
+            this.xrTableCellStrBalanceBeforeLast.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrBalanceBeforeLast.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrBalanceBeforeLast.Name = "xrTableCellStrBalanceBeforeLast";
+            this.xrTableCellStrBalanceBeforeLast.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrBalanceBeforeLast.StylePriority.UseBorders = false;
+            this.xrTableCellStrBalanceBeforeLast.StylePriority.UseFont = false;
+            this.xrTableCellStrBalanceBeforeLast.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrBalanceBeforeLast.Text = "[strBalanceBeforeLast]";
+            this.xrTableCellStrBalanceBeforeLast.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrBalanceBeforeLast.Weight = 0.1D;
+            // 
+            // xrTableCellStrNegativeBeforeLast
+            // 
+            this.xrTableCellStrNegativeBeforeLast.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrNegativeBeforeLast.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrNegativeBeforeLast.Name = "xrTableCellStrNegativeBeforeLast";
+            this.xrTableCellStrNegativeBeforeLast.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrNegativeBeforeLast.StylePriority.UseBorders = false;
+            this.xrTableCellStrNegativeBeforeLast.StylePriority.UseFont = false;
+            this.xrTableCellStrNegativeBeforeLast.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrNegativeBeforeLast.Text = "[strNegativeBeforeLast]";
+            this.xrTableCellStrNegativeBeforeLast.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrNegativeBeforeLast.Weight = 0.1D;
+            // 
+            // xrTableCellStrPositiveBeforeLast
+            // 
+            this.xrTableCellStrPositiveBeforeLast.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrPositiveBeforeLast.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrPositiveBeforeLast.Name = "xrTableCellStrPositiveBeforeLast";
+            this.xrTableCellStrPositiveBeforeLast.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrPositiveBeforeLast.StylePriority.UseBorders = false;
+            this.xrTableCellStrPositiveBeforeLast.StylePriority.UseFont = false;
+            this.xrTableCellStrPositiveBeforeLast.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrPositiveBeforeLast.Text = "[strPositiveBeforeLast]";
+            this.xrTableCellStrPositiveBeforeLast.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrPositiveBeforeLast.Weight = 0.1D;
+            // 
+            // xrTableCellDateLast
+            // 
+            this.xrTableCellDateLast.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellDateLast.Font = new DXFont("Arial", 8F);
+            this.xrTableCellDateLast.Name = "xrTableCellDateLast";
+            this.xrTableCellDateLast.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellDateLast.StylePriority.UseBorders = false;
+            this.xrTableCellDateLast.StylePriority.UseFont = false;
+            this.xrTableCellDateLast.StylePriority.UseTextAlignment = false;
+            this.xrTableCellDateLast.Text = "[dateLast]";
+            this.xrTableCellDateLast.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellDateLast.Weight = 0.1D;
+            // 
+            // xrTableCellStrBalanceLast
+            // 
+            this.xrTableCellStrBalanceLast.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrBalanceLast.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrBalanceLast.Name = "xrTableCellStrBalanceLast";
+            this.xrTableCellStrBalanceLast.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrBalanceLast.StylePriority.UseBorders = false;
+            this.xrTableCellStrBalanceLast.StylePriority.UseFont = false;
+            this.xrTableCellStrBalanceLast.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrBalanceLast.Text = "[strBalanceLast]";
+            this.xrTableCellStrBalanceLast.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrBalanceLast.Weight = 0.1D;
+            // 
+            // xrTableCellStrNegativeLast
+            // 
+            this.xrTableCellStrNegativeLast.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrNegativeLast.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrNegativeLast.Name = "xrTableCellStrNegativeLast";
+            this.xrTableCellStrNegativeLast.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrNegativeLast.StylePriority.UseBorders = false;
+            this.xrTableCellStrNegativeLast.StylePriority.UseFont = false;
+            this.xrTableCellStrNegativeLast.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrNegativeLast.Text = "[strNegativeLast]";
+            this.xrTableCellStrNegativeLast.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrNegativeLast.Weight = 0.1D;
+            // 
+            // xrTableCellStrPositiveLast
+            // 
+            this.xrTableCellStrPositiveLast.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrPositiveLast.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrPositiveLast.Name = "xrTableCellStrPositiveLast";
+            this.xrTableCellStrPositiveLast.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrPositiveLast.StylePriority.UseBorders = false;
+            this.xrTableCellStrPositiveLast.StylePriority.UseFont = false;
+            this.xrTableCellStrPositiveLast.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrPositiveLast.Text = "[strPositiveLast]";
+            this.xrTableCellStrPositiveLast.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrPositiveLast.Weight = 0.1D;
             // 
             // xrTableCellDate
             // 
@@ -302,48 +514,21 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellDate.StylePriority.UseFont = false;
             this.xrTableCellDate.StylePriority.UseTextAlignment = false;
             this.xrTableCellDate.Text = "[date]";
-            this.xrTableCellDate.TextFormatString = "{0:dd-MM-yyyy}";
             this.xrTableCellDate.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellDate.Weight = 0.210526D;
+            this.xrTableCellDate.Weight = 0.1D;
             // 
-            // xrTableCellPackageHoursMonthBefore
+            // xrTableCellStrBalance
             // 
-            this.xrTableCellPackageHoursMonthBefore.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellPackageHoursMonthBefore.Font = new DXFont("Arial", 8F);
-            this.xrTableCellPackageHoursMonthBefore.Name = "xrTableCellPackageHoursMonthBefore";
-            this.xrTableCellPackageHoursMonthBefore.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellPackageHoursMonthBefore.StylePriority.UseBorders = false;
-            this.xrTableCellPackageHoursMonthBefore.StylePriority.UseFont = false;
-            this.xrTableCellPackageHoursMonthBefore.StylePriority.UseTextAlignment = false;
-            this.xrTableCellPackageHoursMonthBefore.Text = "[packageHoursMonthBefore]";
-            this.xrTableCellPackageHoursMonthBefore.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellPackageHoursMonthBefore.Weight = 0.263158D;
-            // 
-            // xrTableCellPackageHoursBalanceMonth
-            // 
-            this.xrTableCellPackageHoursBalanceMonth.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellPackageHoursBalanceMonth.Font = new DXFont("Arial", 8F);
-            this.xrTableCellPackageHoursBalanceMonth.Name = "xrTableCellPackageHoursBalanceMonth";
-            this.xrTableCellPackageHoursBalanceMonth.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellPackageHoursBalanceMonth.StylePriority.UseBorders = false;
-            this.xrTableCellPackageHoursBalanceMonth.StylePriority.UseFont = false;
-            this.xrTableCellPackageHoursBalanceMonth.StylePriority.UseTextAlignment = false;
-            this.xrTableCellPackageHoursBalanceMonth.Text = "[packageHoursBalanceMonth]";
-            this.xrTableCellPackageHoursBalanceMonth.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellPackageHoursBalanceMonth.Weight = 0.263158D;
-            // 
-            // xrTableCellPackageHoursBalanceMonthAccumulated
-            // 
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Font = new DXFont("Arial", 8F);
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Name = "xrTableCellPackageHoursBalanceMonthAccumulated";
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.StylePriority.UseBorders = false;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.StylePriority.UseFont = false;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.StylePriority.UseTextAlignment = false;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Text = "[packageHoursBalanceMonthAccumulated]";
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellPackageHoursBalanceMonthAccumulated.Weight = 0.263158D;
+            this.xrTableCellStrBalance.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellStrBalance.Font = new DXFont("Arial", 8F);
+            this.xrTableCellStrBalance.Name = "xrTableCellStrBalance";
+            this.xrTableCellStrBalance.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellStrBalance.StylePriority.UseBorders = false;
+            this.xrTableCellStrBalance.StylePriority.UseFont = false;
+            this.xrTableCellStrBalance.StylePriority.UseTextAlignment = false;
+            this.xrTableCellStrBalance.Text = "[strBalance]";
+            this.xrTableCellStrBalance.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellStrBalance.Weight = 0.1D;
             // 
             // TopMargin
             // 
@@ -540,12 +725,24 @@ namespace track.infrastructure.reporting.XtraReports
         private XRTableCell xrTableCellHeader2;
         private XRTableCell xrTableCellHeader3;
         private XRTableCell xrTableCellHeader4;
+        private XRTableCell xrTableCellHeader5;
+        private XRTableCell xrTableCellHeader6;
+        private XRTableCell xrTableCellHeader7;
+        private XRTableCell xrTableCellHeader8;
+        private XRTableCell xrTableCellHeader9;
+        private XRTableCell xrTableCellHeader10;
         private XRTable xrTableDetail;
         private XRTableRow xrTableRowDetail;
+        private XRTableCell xrTableCellDateBeforeLast;
+        private XRTableCell xrTableCellStrBalanceBeforeLast;
+        private XRTableCell xrTableCellStrNegativeBeforeLast;
+        private XRTableCell xrTableCellStrPositiveBeforeLast;
+        private XRTableCell xrTableCellDateLast;
+        private XRTableCell xrTableCellStrBalanceLast;
+        private XRTableCell xrTableCellStrNegativeLast;
+        private XRTableCell xrTableCellStrPositiveLast;
         private XRTableCell xrTableCellDate;
-        private XRTableCell xrTableCellPackageHoursMonthBefore;
-        private XRTableCell xrTableCellPackageHoursBalanceMonth;
-        private XRTableCell xrTableCellPackageHoursBalanceMonthAccumulated;
+        private XRTableCell xrTableCellStrBalance;
         private PageFooterBand PageFooter;
         private XRLine xrLine3;
         private XRLabel xrLabel_DateHour;
