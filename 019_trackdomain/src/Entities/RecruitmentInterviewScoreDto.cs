@@ -10,11 +10,12 @@ namespace track.domain.Entities
         [Key]
         public Guid IdRecruitmentInterviewScore { get; set; }
         public DateTime CreatedAt { get; set; }
+        public DateTime? DeletedAt { get; set; }
         public Guid IdRecruitmentCandidate { get; set; }
-        public Guid IdRecruitmentInterviewSession { get; set; }
+        public Guid? IdRecruitmentInterviewSession { get; set; }
         public Guid IdRecruitmentScorecardCriterion { get; set; }
         public string Notes { get; set; }
-        public string Score { get; set; }
+        public decimal? Score { get; set; }
         public DateTime UpdatedAt { get; set; }
     }
 }
