@@ -68,7 +68,6 @@ namespace track.infrastructure.reporting.XtraReports
             ((System.ComponentModel.ISupportInitialize)(this.xrTableHeader)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.xrTableDetail)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.xrTableEmployee)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.DetailReport)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
             // 
             // Detail
@@ -572,7 +571,6 @@ namespace track.infrastructure.reporting.XtraReports
             ((System.ComponentModel.ISupportInitialize)(this.xrTableHeader)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.xrTableDetail)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.xrTableEmployee)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.DetailReport)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
 
         }

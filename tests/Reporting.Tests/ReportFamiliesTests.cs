@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using track.application.Dtos.Reports;
+using track.application.ReportViewModel;
+using track.infrastructure.reporting.XtraReports;
+using Xunit;
+using static Reporting.Tests.ReportSheet;
+
+namespace Reporting.Tests
+{
+    /// <summary>
+    /// One report of each family, filled through its AddData as its caller fills it and exported to
+    /// xlsx: the cells hold the values given, each under its own employee.
+    /// </summary>
+    public class ReportFamiliesTests
+    {
+        private static readonly DateTime Start = new DateTime(2024, 1, 1);
+        private static readonly DateTime Stop = new DateTime(2024, 1, 31);
+
+        [Fact]
+        public void Work_resume_the_service_mails_puts_each_day_under_its_employee()
+        {
+            // The tables the service hands over: the employees, then their days (ConsultData's shape).
+            var employees = new DataTable();
+            employees.Columns.Add("IdEmployee", typeof(Guid));
+            employees.Columns.Add("Number", typeof(int));
+            employees.Columns.Add("Name", typeof(string));
+            employees.Columns.Add("depName", typeof(string));
+            employees.Rows.Add(Guid.NewGuid(), 1, "Ana Lopes", "Fabrico");
+            employees.Rows.Add(Guid.NewGuid(), 2, "Rui Costa", "Armazém");
+            var days = new DataTable();
+            foreach (var column in new[] { "number", "name", "date", "weekDayName", "movEntry1", "movExit1", "movEntry2", "movExit2", "expectedHours", "efectiveHours", "extraHours", "late", "absenceInfo" })
+                days.Columns.Add(column, column == "number" ? typeof(int) : column == "date" ? typeof(DateTime) : typeof(string));
+            days.Rows.Add(2, "Rui Costa", new DateTime(2024, 1, 2), "Terça", "09:00", "13:00", "14:00", "18:30", "08:00", "08:30", "00:30", "", "");
+            days.Rows.Add(1, "Ana Lopes", new DateTime(2024, 1, 2), "Terça", "08:00", "12:00", "13:00", "17:00", "08:00", "08:00", "", "", "");
+            days.Rows.Add(1, "Ana Lopes", new DateTime(2024, 1, 3), "Quarta", "", "", "", "", "08:00", "00:00", "", "08:00", "Falta injustificada");
+
+            var report = new EmplDayResumeMovsXtraReport(Logic());
+            report.addData(employees, days, Start, Stop, "", false, false);
+            string file = Path.Combine(Path.GetTempPath(), "Relatorio_" + Guid.NewGuid().ToString("N") + ".xlsx");
+            report.ExportToXlsx(file);
+            List<List<string>> rows;
+            using (var stream = File.OpenRead(file))
+                rows = Read(stream);
+            File.Delete(file);
+
+            IndexOf(rows, "01-01-2024 - 31-01-2024");
+            int ana = IndexOf(rows, "1", "Ana Lopes", "Fabrico");
+            int rui = IndexOf(rows, "2", "Rui Costa", "Armazém");
+            int anaWorked = IndexOf(rows, "02-01-2024", "Terça", "08:00", "12:00", "13:00", "17:00");
+            int anaAbsent = IndexOf(rows, "03-01-2024", "Quarta", "Falta injustificada");
+            int ruiWorked = IndexOf(rows, "02-01-2024", "Terça", "09:00", "18:30", "08:30", "00:30");
+            Assert.True(ana < anaWorked && anaWorked < anaAbsent && anaAbsent < rui && rui < ruiWorked);
+        }
+
+        [Fact]
+        public void Movements_report_lists_each_treated_movement()
+        {
+            var report = new EmplTratedMovsXtraReport(Logic());
+            report.AddData(new List<EmployeeMovimentsReportViewModel>
+            {
+                new EmployeeMovimentsReportViewModel { Number = 12, Name = "Marta Reis", DepName = "Logística", Date = new DateTime(2024, 1, 5, 8, 1, 30), MtName = "Entrada", Justification = "", DeviceName = "Portaria" },
+                new EmployeeMovimentsReportViewModel { Number = 12, Name = "Marta Reis", DepName = "Logística", Date = new DateTime(2024, 1, 5, 17, 2, 0), MtName = "Saída", Justification = "Esquecimento", DeviceName = "Portal" }
+            }, Start, Stop, false);
+
+            var rows = Rows(report);
+
+            IndexOf(rows, "12", "Marta Reis", "Logística", "05-01-2024 08:01:30", "Entrada", "Portaria");
+            IndexOf(rows, "12", "Marta Reis", "Logística", "05-01-2024 17:02:00", "Saída", "Esquecimento", "Portal");
+            IndexOf(rows, "supervisor");
+        }
+
+        [Fact]
+        public void Absences_report_fills_the_day_columns_of_the_period_and_the_totals()
+        {
+            var report = new EmployeesAbsencesXtraReport(Logic());
+            report.AddData(new List<AbsenceReportViewModel>
+            {
+                new AbsenceReportViewModel
+                {
+                    Number = 31, Name = "Paulo Dias", Vacancies = "1", InjustAbsences = "1", JustAbsences = "0",
+                    Days = new List<AbsenceReportDaysViewModel>
+                    {
+                        new AbsenceReportDaysViewModel { Value = "V", BackgroundColor = "#90EE90", ForegroundColor = "#000000" },
+                        new AbsenceReportDaysViewModel { Value = "", BackgroundColor = "", ForegroundColor = "" },
+                        new AbsenceReportDaysViewModel { Value = "FI", BackgroundColor = "#FF0000", ForegroundColor = "#FFFFFF" }
+                    }
+                }
+            }, Start, new DateTime(2024, 1, 3), "", false);
+
+            var rows = Rows(report);
+
+            // The header carries the three days of the period (1 to 3 January); the other columns stay blank.
+            int days = IndexOf(rows, "1", "2", "3");
+            Assert.DoesNotContain("4", rows[days]);
+            // The day values sit in the day columns, then the vacation, unjustified and justified totals.
+            int paulo = IndexOf(rows, "31", "Paulo Dias", "V", "FI");
+            Assert.Equal(new[] { "31", "Paulo Dias", "V", "FI", "1", "1", "0" }, rows[paulo].Where(c => c != ""));
+        }
+
+        [Fact]
+        public void Monthly_schedule_shows_the_month_days_each_employee_works_and_the_legend()
+        {
+            var employee = new ScheduleByMonthReportEmployeeViewModel { Number = 8, Name = "Inês Faria", Department = "Loja" };
+            for (int day = 1; day <= 29; day++)
+                employee.Days.Add(new ScheduleByMonthReportDaysViewModel { Day = day, Value = day % 7 == 3 ? "F" : "M", BackgroundColor = "#FFFFFF", ForegroundColor = "#000000" });
+            var month = new ScheduleByMonthReportViewModel
+            {
+                Year = 2024, Month = 2,
+                Employees = new List<ScheduleByMonthReportEmployeeViewModel> { employee },
+                Schedules = new List<SchedulesReportScheduleViewModel> { new SchedulesReportScheduleViewModel { Abbreviation = "M", Name = "Manhã", EntryExitDescription = "08:00-16:00", BackgroundColor = "#FFFF00", ForegroundColor = "#000000" } },
+                Reasons = new List<SchedulesReportReasonViewModel>()
+            };
+
+            var report = new EmployeesMonthlySchedulesXtraReport(Logic());
+            report.AddData(month, false);
+            var rows = Rows(report);
+
+            // February 2024 has 29 days: the columns for the 30th and 31st are emptied.
+            int header = IndexOf(rows, "1", "28", "29");
+            Assert.DoesNotContain("30", rows[header]);
+            int inês = IndexOf(rows, "8", "Inês Faria", "M", "F");
+            Assert.Equal(25, rows[inês].FindAll(c => c == "M").Count);
+            IndexOf(rows, "M", "Manhã");
+            IndexOf(rows, "08:00-16:00");
+            IndexOf(rows, "Loja");
+        }
+
+        [Fact]
+        public void Access_report_lists_the_employee_accesses()
+        {
+            var report = new XtraReportAccessEmployeeMovements(Logic());
+            report.addReportData(new List<ReportAccessEmployeeMovementsDto>
+            {
+                new ReportAccessEmployeeMovementsDto { Number = 40, Name = "Carla Nunes", DepartmentName = "Segurança", MovimentsType = "Cartão", Date = new DateTime(2024, 1, 9, 7, 55, 0), DeviceName = "Torniquete 1", MovimentDirection = "Entrada", Location = "Piso 0" }
+            }, "2024-01-01 - 2024-01-31", false);
+
+            var rows = Rows(report);
+
+            IndexOf(rows, "2024-01-01 - 2024-01-31");
+            IndexOf(rows, "40", "Carla Nunes", "Segurança", "Cartão", "Torniquete 1", "Entrada", "Piso 0");
+        }
+
+        [Fact]
+        public void Canteen_report_lists_the_reservations_the_data_layer_gives()
+        {
+            // The columns GetListCanteenMenuReservations returns.
+            var data = new DataTable();
+            foreach (var column in new[] { "idCanteenMenuReservations", "number", "name", "dateReservation", "weekDay", "plates", "createdAt", "dateCancel", "dateCheckIn", "idCanteenPlates" })
+                data.Columns.Add(column, typeof(string));
+            data.Columns.Add("canceled", typeof(bool));
+            data.Columns.Add("checkIn", typeof(bool));
+            data.Rows.Add(Guid.NewGuid().ToString(), "7", "Sofia Matos", "2024-01-10", "Quarta-feira", "Sopa, Peixe grelhado", "2024-01-08 10:15:00", "", "", Guid.NewGuid().ToString(), false, false);
+
+            var report = new XtraReportCanteenMenuReservation(Logic());
+            report.addData(data, false);
+            var rows = Rows(report);
+
+            IndexOf(rows, "7", "Sofia Matos", "2024-01-10", "Quarta-feira", "Sopa, Peixe grelhado", "2024-01-08 10:15:00");
+        }
+
+        [Fact]
+        public void Task_management_hours_put_each_day_under_its_employee()
+        {
+            Guid hugo = Guid.NewGuid(), vera = Guid.NewGuid();
+            var data = new EmployeeTaskManagementReportViewModel
+            {
+                TaskManagement = new List<EmployeeTaskManagementReportTaskViewModel>
+                {
+                    new EmployeeTaskManagementReportTaskViewModel { IdEmployee = hugo, Number = 3, Name = "Hugo Sá", DepName = "Obras", TotalEfectiveHours = new TimeSpan(7, 30, 0) },
+                    new EmployeeTaskManagementReportTaskViewModel { IdEmployee = vera, Number = 4, Name = "Vera Lima", DepName = "Obras", TotalEfectiveHours = new TimeSpan(4, 0, 0) }
+                },
+                Rows = new List<EmployeeTaskManagementReportRowsViewModel>
+                {
+                    new EmployeeTaskManagementReportRowsViewModel { IdEmployee = vera, Date = new DateTime(2024, 1, 4), WeekDayName = "Quinta", MovEntry1 = "14:00", MovExit1 = "18:00", EfectiveHours = "04:00" },
+                    new EmployeeTaskManagementReportRowsViewModel { IdEmployee = hugo, Date = new DateTime(2024, 1, 4), WeekDayName = "Quinta", MovEntry1 = "08:00", MovExit1 = "15:30", EfectiveHours = "07:30" }
+                }
+            };
+
+            var report = new EmplOutServiceXtraReport(Logic());
+            report.AddData(data, Start, Stop, false);
+            var rows = Rows(report);
+
+            int hugoLine = IndexOf(rows, "3", "Hugo Sá", "Obras", "07:30:00");
+            int hugoDay = IndexOf(rows, "04-01-2024", "Quinta", "08:00", "15:30", "07:30");
+            int veraLine = IndexOf(rows, "4", "Vera Lima", "Obras", "04:00:00");
+            int veraDay = IndexOf(rows, "04-01-2024", "Quinta", "14:00", "18:00", "04:00");
+            Assert.True(hugoLine < hugoDay && hugoDay < veraLine && veraLine < veraDay);
+        }
+
+        [Fact]
+        public void Employee_file_lists_the_employee_details()
+        {
+            var report = new Report_EmployeesDetail(Logic());
+            report.AddData(new List<EmployeesDetailReportViewModel>
+            {
+                new EmployeesDetailReportViewModel
+                {
+                    Number = 55, Name = "Luís Tavares", Department = "Qualidade", JoinDate = new DateTime(2019, 3, 15), CompanyEmail = "luis.tavares@empresa.pt",
+                    CompanyPhone = "210000000", Gender = "M", DateBirth = new DateTime(1985, 7, 2), Address = "Rua Direita 10", PostalCode = "1000-001",
+                    CityName = "Lisboa", FiscalNumber = "123456789", IdentityTicket = "12345678"
+                }
+            }, "gestor", false);
+
+            var rows = Rows(report);
+
+            IndexOf(rows, "55", "Luís Tavares", "Qualidade", "15-03-2019", "luis.tavares@empresa.pt", "02-07-1985", "Rua Direita 10", "Lisboa", "123456789");
+            IndexOf(rows, "gestor");
+        }
+    }
+}
