@@ -153,6 +153,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4.StylePriority.UseBorders = false;
             this.xrTableCellHeader4.StylePriority.UseFont = false;
             this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader4.Text = "Dias de trabalho";
             this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader4.Weight = 0.10989D;
             // 
@@ -167,6 +168,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5.StylePriority.UseBorders = false;
             this.xrTableCellHeader5.StylePriority.UseFont = false;
             this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader5.Text = "Horas mínimas";
             this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader5.Weight = 0.10989D;
             // 
@@ -195,6 +197,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7.StylePriority.UseBorders = false;
             this.xrTableCellHeader7.StylePriority.UseFont = false;
             this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader7.Text = "Faltas";
             this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader7.Weight = 0.10989D;
             // 
@@ -209,6 +212,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader8.StylePriority.UseBorders = false;
             this.xrTableCellHeader8.StylePriority.UseFont = false;
             this.xrTableCellHeader8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader8.Text = "Absentismo";
             this.xrTableCellHeader8.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader8.Weight = 0.10989D;
             // 
@@ -383,6 +387,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrLabelReportTitle.SizeF = new System.Drawing.SizeF(446F, 37F);
             this.xrLabelReportTitle.StylePriority.UseFont = false;
             this.xrLabelReportTitle.StylePriority.UseTextAlignment = false;
+            this.xrLabelReportTitle.Text = "Absentismo";
             this.xrLabelReportTitle.TextAlignment = TextAlignment.TopRight;
             // 
             // xrLabelP

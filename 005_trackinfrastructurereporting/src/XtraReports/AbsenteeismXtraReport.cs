@@ -26,16 +26,11 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Absentismo";
             xrLabelP.Text = Resx.Period1 + ":";
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
-            xrTableCellHeader4.Text = "Dias de trabalho";
-            xrTableCellHeader5.Text = "Horas mínimas";
             xrTableCellHeader6.Text = Resx.Absences;
-            xrTableCellHeader7.Text = "Faltas";
-            xrTableCellHeader8.Text = "Absentismo";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

@@ -357,6 +357,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader9.StylePriority.UseBorders = false;
             this.xrTableCellHeader9.StylePriority.UseFont = false;
             this.xrTableCellHeader9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader9.Text = "Saldo dia";
             this.xrTableCellHeader9.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader9.Weight = 0.12987D;
             // 
@@ -371,6 +372,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader10.StylePriority.UseBorders = false;
             this.xrTableCellHeader10.StylePriority.UseFont = false;
             this.xrTableCellHeader10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader10.Text = "Saldo mês";
             this.xrTableCellHeader10.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader10.Weight = 0.12987D;
             // 

@@ -41,8 +41,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader6.Text = Resx.Exit;
             xrTableCellHeader7.Text = Resx.ExpectedHours;
             xrTableCellHeader8.Text = Resx.EffectiveHours;
-            xrTableCellHeader9.Text = "Saldo dia";
-            xrTableCellHeader10.Text = "Saldo mês";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

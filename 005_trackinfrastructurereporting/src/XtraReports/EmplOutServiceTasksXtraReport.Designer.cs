@@ -213,6 +213,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader2.StylePriority.UseBorders = false;
             this.xrTableCellHeader2.StylePriority.UseFont = false;
             this.xrTableCellHeader2.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader2.Text = "Código";
             this.xrTableCellHeader2.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader2.Weight = 0.151515D;
             // 

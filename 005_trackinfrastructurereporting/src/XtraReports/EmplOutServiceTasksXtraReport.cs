@@ -31,7 +31,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellEmployeeCaption1.Text = Resx.Task + ":";
             xrTableCellEmployeeCaption2.Text = Resx.Total + ":";
             xrTableCellHeader1.Text = Resx.Date;
-            xrTableCellHeader2.Text = "Código";
             xrTableCellHeader3.Text = Resx.Name;
             xrTableCellHeader4.Text = Resx.EffectiveHours;
             xrTableCellHeader5.Text = Resx.Observations;

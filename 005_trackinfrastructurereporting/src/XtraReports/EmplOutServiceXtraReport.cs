@@ -28,7 +28,6 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Horas por funcionário";
             xrLabelP.Text = Resx.Period1 + ":";
             xrTableCellEmployeeCaption1.Text = Resx.Number + ":";
             xrTableCellEmployeeCaption2.Text = Resx.Name + ":";

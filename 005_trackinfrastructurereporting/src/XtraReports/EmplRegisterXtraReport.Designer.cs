@@ -173,6 +173,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5.StylePriority.UseBorders = false;
             this.xrTableCellHeader5.StylePriority.UseFont = false;
             this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader5.Text = "Cartão";
             this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader5.Weight = 0.09009D;
             // 
@@ -187,6 +188,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader6.StylePriority.UseBorders = false;
             this.xrTableCellHeader6.StylePriority.UseFont = false;
             this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader6.Text = "Impressão digital";
             this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader6.Weight = 0.09009D;
             // 
@@ -201,6 +203,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7.StylePriority.UseBorders = false;
             this.xrTableCellHeader7.StylePriority.UseFont = false;
             this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader7.Text = "Face";
             this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader7.Weight = 0.09009D;
             // 
@@ -215,6 +218,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader8.StylePriority.UseBorders = false;
             this.xrTableCellHeader8.StylePriority.UseFont = false;
             this.xrTableCellHeader8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader8.Text = "Face (luz visível)";
             this.xrTableCellHeader8.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader8.Weight = 0.09009D;
             // 
@@ -229,6 +233,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader9.StylePriority.UseBorders = false;
             this.xrTableCellHeader9.StylePriority.UseFont = false;
             this.xrTableCellHeader9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader9.Text = "Foto";
             this.xrTableCellHeader9.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader9.Weight = 0.09009D;
             // 
@@ -243,6 +248,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader10.StylePriority.UseBorders = false;
             this.xrTableCellHeader10.StylePriority.UseFont = false;
             this.xrTableCellHeader10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader10.Text = "Palma";
             this.xrTableCellHeader10.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader10.Weight = 0.09009D;
             // 
@@ -445,6 +451,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrLabelReportTitle.SizeF = new System.Drawing.SizeF(446F, 37F);
             this.xrLabelReportTitle.StylePriority.UseFont = false;
             this.xrLabelReportTitle.StylePriority.UseTextAlignment = false;
+            this.xrLabelReportTitle.Text = "Registo de funcionários";
             this.xrLabelReportTitle.TextAlignment = TextAlignment.TopRight;
             // 
             // xrLabelP

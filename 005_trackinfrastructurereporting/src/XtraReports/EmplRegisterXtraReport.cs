@@ -26,18 +26,11 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Registo de funcionários";
             xrLabelP.Text = Resx.Date + ":";
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
             xrTableCellHeader4.Text = Resx.Password;
-            xrTableCellHeader5.Text = "Cartão";
-            xrTableCellHeader6.Text = "Impressão digital";
-            xrTableCellHeader7.Text = "Face";
-            xrTableCellHeader8.Text = "Face (luz visível)";
-            xrTableCellHeader9.Text = "Foto";
-            xrTableCellHeader10.Text = "Palma";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

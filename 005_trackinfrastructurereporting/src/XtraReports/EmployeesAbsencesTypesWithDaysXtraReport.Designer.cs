@@ -167,6 +167,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5.StylePriority.UseBorders = false;
             this.xrTableCellHeader5.StylePriority.UseFont = false;
             this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader5.Text = "Dias inteiros";
             this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader5.Weight = 0.086207D;
             // 

@@ -32,7 +32,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
             xrTableCellHeader4.Text = Resx.Reason;
-            xrTableCellHeader5.Text = "Dias inteiros";
             xrTableCellHeader6.Text = Resx.Days;
             xrTableCellHeader7.Text = Resx.Time;
             xrTableCellHeader8.Text = Resx.Date;

@@ -34,7 +34,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader1.Text = Resx.Department;
             xrTableCellHeader2.Text = Resx.Number;
             xrTableCellHeader3.Text = Resx.Name;
-            xrTableCellHeader4.Text = "Dias";
             xrTableCellHeader5.Text = Resx.Vacations;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";

@@ -162,6 +162,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4.StylePriority.UseBorders = false;
             this.xrTableCellHeader4.StylePriority.UseFont = false;
             this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader4.Text = "Anteriores";
             this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader4.Weight = 0.082645D;
             // 
@@ -218,6 +219,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader8.StylePriority.UseBorders = false;
             this.xrTableCellHeader8.StylePriority.UseFont = false;
             this.xrTableCellHeader8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader8.Text = "Gozadas";
             this.xrTableCellHeader8.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader8.Weight = 0.082645D;
             // 
@@ -246,6 +248,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader10.StylePriority.UseBorders = false;
             this.xrTableCellHeader10.StylePriority.UseFont = false;
             this.xrTableCellHeader10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader10.Text = "Ausências do ano";
             this.xrTableCellHeader10.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader10.Weight = 0.082645D;
             // 
@@ -260,6 +263,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader11.StylePriority.UseBorders = false;
             this.xrTableCellHeader11.StylePriority.UseFont = false;
             this.xrTableCellHeader11.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader11.Text = "Ausências do ano seguinte";
             this.xrTableCellHeader11.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader11.Weight = 0.082645D;
             // 

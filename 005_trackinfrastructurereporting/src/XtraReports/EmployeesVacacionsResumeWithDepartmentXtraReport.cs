@@ -31,14 +31,10 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
-            xrTableCellHeader4.Text = "Anteriores";
             xrTableCellHeader5.Text = Resx.Expected;
             xrTableCellHeader6.Text = Resx.Total;
             xrTableCellHeader7.Text = Resx.Approved;
-            xrTableCellHeader8.Text = "Gozadas";
             xrTableCellHeader9.Text = Resx.Balance;
-            xrTableCellHeader10.Text = "Ausências do ano";
-            xrTableCellHeader11.Text = "Ausências do ano seguinte";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

@@ -145,6 +145,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.StylePriority.UseBorders = false;
             this.xrTableCellHeader3.StylePriority.UseFont = false;
             this.xrTableCellHeader3.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader3.Text = "Anteriores";
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader3.Weight = 0.09434D;
             // 
@@ -201,6 +202,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7.StylePriority.UseBorders = false;
             this.xrTableCellHeader7.StylePriority.UseFont = false;
             this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader7.Text = "Gozadas";
             this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader7.Weight = 0.09434D;
             // 
@@ -229,6 +231,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader9.StylePriority.UseBorders = false;
             this.xrTableCellHeader9.StylePriority.UseFont = false;
             this.xrTableCellHeader9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader9.Text = "Ausências do ano";
             this.xrTableCellHeader9.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader9.Weight = 0.09434D;
             // 
@@ -243,6 +246,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader10.StylePriority.UseBorders = false;
             this.xrTableCellHeader10.StylePriority.UseFont = false;
             this.xrTableCellHeader10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader10.Text = "Ausências do ano seguinte";
             this.xrTableCellHeader10.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader10.Weight = 0.09434D;
             // 

@@ -30,14 +30,10 @@ namespace track.infrastructure.reporting.XtraReports
             xrLabelP.Text = Resx.Year + ":";
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
-            xrTableCellHeader3.Text = "Anteriores";
             xrTableCellHeader4.Text = Resx.Expected;
             xrTableCellHeader5.Text = Resx.Total;
             xrTableCellHeader6.Text = Resx.Approved;
-            xrTableCellHeader7.Text = "Gozadas";
             xrTableCellHeader8.Text = Resx.Balance;
-            xrTableCellHeader9.Text = "Ausências do ano";
-            xrTableCellHeader10.Text = "Ausências do ano seguinte";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

@@ -31,7 +31,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
-            xrTableCellHeader4.Text = "Dias";
             xrTableCellHeader5.Text = Resx.Vacations;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";

@@ -127,6 +127,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.StylePriority.UseBorders = false;
             this.xrTableCellHeader3.StylePriority.UseFont = false;
             this.xrTableCellHeader3.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader3.Text = "Dias";
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader3.Weight = 0.131579D;
             // 

@@ -30,7 +30,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrLabelP.Text = Resx.Year + ":";
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
-            xrTableCellHeader3.Text = "Dias";
             xrTableCellHeader4.Text = Resx.Vacations;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";

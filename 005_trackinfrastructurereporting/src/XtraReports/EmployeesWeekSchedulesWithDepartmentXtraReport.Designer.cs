@@ -263,6 +263,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader11.StylePriority.UseBorders = false;
             this.xrTableCellHeader11.StylePriority.UseFont = false;
             this.xrTableCellHeader11.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader11.Text = "Trabalho semanal";
             this.xrTableCellHeader11.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader11.Weight = 0.068966D;
             // 
@@ -277,6 +278,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader12.StylePriority.UseBorders = false;
             this.xrTableCellHeader12.StylePriority.UseFont = false;
             this.xrTableCellHeader12.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader12.Text = "Diferença";
             this.xrTableCellHeader12.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader12.Weight = 0.068966D;
             // 

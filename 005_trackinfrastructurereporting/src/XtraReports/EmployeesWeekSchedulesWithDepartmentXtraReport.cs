@@ -38,8 +38,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader8.Text = Resx.Friday;
             xrTableCellHeader9.Text = Resx.Saturday;
             xrTableCellHeader10.Text = Resx.Sunday;
-            xrTableCellHeader11.Text = "Trabalho semanal";
-            xrTableCellHeader12.Text = "Diferença";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

@@ -246,6 +246,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader10.StylePriority.UseBorders = false;
             this.xrTableCellHeader10.StylePriority.UseFont = false;
             this.xrTableCellHeader10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader10.Text = "Trabalho semanal";
             this.xrTableCellHeader10.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader10.Weight = 0.076923D;
             // 
@@ -260,6 +261,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader11.StylePriority.UseBorders = false;
             this.xrTableCellHeader11.StylePriority.UseFont = false;
             this.xrTableCellHeader11.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader11.Text = "Diferença";
             this.xrTableCellHeader11.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader11.Weight = 0.076923D;
             // 

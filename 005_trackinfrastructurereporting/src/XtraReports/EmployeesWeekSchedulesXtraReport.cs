@@ -37,8 +37,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader7.Text = Resx.Friday;
             xrTableCellHeader8.Text = Resx.Saturday;
             xrTableCellHeader9.Text = Resx.Sunday;
-            xrTableCellHeader10.Text = "Trabalho semanal";
-            xrTableCellHeader11.Text = "Diferença";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

@@ -31,13 +31,9 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
-            xrTableCellHeader4.Text = "Dias de trabalho";
-            xrTableCellHeader5.Text = "Horas mínimas";
             xrTableCellHeader6.Text = Resx.Hours;
             xrTableCellHeader7.Text = Resx.ExtraHours;
             xrTableCellHeader8.Text = Resx.Delay;
-            xrTableCellHeader9.Text = "Faltas justificadas";
-            xrTableCellHeader10.Text = "Faltas injustificadas";
             xrTableCellHeader11.Text = Resx.Holidays;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";

@@ -167,6 +167,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5.StylePriority.UseBorders = false;
             this.xrTableCellHeader5.StylePriority.UseFont = false;
             this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader5.Text = "Doc. identificação";
             this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader5.Weight = 0.10989D;
             // 
@@ -181,6 +182,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader6.StylePriority.UseBorders = false;
             this.xrTableCellHeader6.StylePriority.UseFont = false;
             this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader6.Text = "NIF";
             this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader6.Weight = 0.10989D;
             // 
@@ -195,6 +197,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7.StylePriority.UseBorders = false;
             this.xrTableCellHeader7.StylePriority.UseFont = false;
             this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader7.Text = "Seg. social";
             this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader7.Weight = 0.10989D;
             // 
@@ -209,6 +212,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader8.StylePriority.UseBorders = false;
             this.xrTableCellHeader8.StylePriority.UseFont = false;
             this.xrTableCellHeader8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader8.Text = "Telefone";
             this.xrTableCellHeader8.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader8.Weight = 0.10989D;
             // 

@@ -32,10 +32,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
             xrTableCellHeader4.Text = Resx.DateBirth;
-            xrTableCellHeader5.Text = "Doc. identificação";
-            xrTableCellHeader6.Text = "NIF";
-            xrTableCellHeader7.Text = "Seg. social";
-            xrTableCellHeader8.Text = "Telefone";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

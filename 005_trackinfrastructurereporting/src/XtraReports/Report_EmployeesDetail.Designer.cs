@@ -168,6 +168,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4.StylePriority.UseBorders = false;
             this.xrTableCellHeader4.StylePriority.UseFont = false;
             this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader4.Text = "Admissão";
             this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader4.Weight = 0.065789D;
             // 
@@ -182,6 +183,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5.StylePriority.UseBorders = false;
             this.xrTableCellHeader5.StylePriority.UseFont = false;
             this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader5.Text = "Email";
             this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader5.Weight = 0.098684D;
             // 
@@ -196,6 +198,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader6.StylePriority.UseBorders = false;
             this.xrTableCellHeader6.StylePriority.UseFont = false;
             this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader6.Text = "Telefone";
             this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader6.Weight = 0.065789D;
             // 
@@ -210,6 +213,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7.StylePriority.UseBorders = false;
             this.xrTableCellHeader7.StylePriority.UseFont = false;
             this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader7.Text = "Género";
             this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader7.Weight = 0.039474D;
             // 
@@ -238,6 +242,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader9.StylePriority.UseBorders = false;
             this.xrTableCellHeader9.StylePriority.UseFont = false;
             this.xrTableCellHeader9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader9.Text = "Morada";
             this.xrTableCellHeader9.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader9.Weight = 0.131579D;
             // 
@@ -252,6 +257,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader10.StylePriority.UseBorders = false;
             this.xrTableCellHeader10.StylePriority.UseFont = false;
             this.xrTableCellHeader10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader10.Text = "Código postal";
             this.xrTableCellHeader10.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader10.Weight = 0.065789D;
             // 
@@ -266,6 +272,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader11.StylePriority.UseBorders = false;
             this.xrTableCellHeader11.StylePriority.UseFont = false;
             this.xrTableCellHeader11.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader11.Text = "Localidade";
             this.xrTableCellHeader11.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader11.Weight = 0.065789D;
             // 
@@ -280,6 +287,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader12.StylePriority.UseBorders = false;
             this.xrTableCellHeader12.StylePriority.UseFont = false;
             this.xrTableCellHeader12.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader12.Text = "NIF";
             this.xrTableCellHeader12.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader12.Weight = 0.065789D;
             // 
@@ -294,6 +302,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader13.StylePriority.UseBorders = false;
             this.xrTableCellHeader13.StylePriority.UseFont = false;
             this.xrTableCellHeader13.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader13.Text = "Doc. identificação";
             this.xrTableCellHeader13.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader13.Weight = 0.065789D;
             // 

@@ -31,16 +31,7 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
-            xrTableCellHeader4.Text = "Admissão";
-            xrTableCellHeader5.Text = "Email";
-            xrTableCellHeader6.Text = "Telefone";
-            xrTableCellHeader7.Text = "Género";
             xrTableCellHeader8.Text = Resx.DateBirth;
-            xrTableCellHeader9.Text = "Morada";
-            xrTableCellHeader10.Text = "Código postal";
-            xrTableCellHeader11.Text = "Localidade";
-            xrTableCellHeader12.Text = "NIF";
-            xrTableCellHeader13.Text = "Doc. identificação";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

@@ -23,12 +23,10 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Detalhe dos funcionários";
             xrLabelP.Text = Resx.Date + ":";
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
-            xrTableCellHeader4.Text = "Perfil";
             xrTableCellHeader5.Text = Resx.User;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";

@@ -26,7 +26,6 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Tempos de acesso";
             xrLabelP.Text = Resx.Period1 + ":";
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;

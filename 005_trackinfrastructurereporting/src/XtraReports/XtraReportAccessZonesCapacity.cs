@@ -22,11 +22,8 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Lotação das zonas";
             xrLabelP.Text = Resx.Period1 + ":";
             xrTableCellHeader1.Text = Resx.Zone;
-            xrTableCellHeader2.Text = "Lotação atual";
-            xrTableCellHeader3.Text = "Lotação máxima";
             xrTableCellHeader4.Text = Resx.Status;
             xrTableCellHeader5.Text = Resx.Date;
             xrLabel_DateHour.Text = Resx.DateHour + ":";

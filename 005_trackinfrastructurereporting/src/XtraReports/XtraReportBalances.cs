@@ -36,10 +36,8 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader1.Text = Resx.Date;
             xrTableCellHeader2.Text = Resx.EffectiveHours;
             xrTableCellHeader3.Text = Resx.ExtraHours;
-            xrTableCellHeader4.Text = "Noturnas";
             xrTableCellHeader5.Text = Resx.Absences;
             xrTableCellHeader6.Text = Resx.Delay;
-            xrTableCellHeader7.Text = "Diferença";
             xrTableCellHeader8.Text = Resx.Balance;
             xrTableCellHeader9.Text = Resx.Observations;
             xrLabel_DateHour.Text = Resx.DateHour + ":";

@@ -175,6 +175,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader6.StylePriority.UseBorders = false;
             this.xrTableCellHeader6.StylePriority.UseFont = false;
             this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader6.Text = "Reservado em";
             this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader6.Weight = 0.144578D;
             // 
@@ -321,6 +322,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrLabelReportTitle.SizeF = new System.Drawing.SizeF(446F, 37F);
             this.xrLabelReportTitle.StylePriority.UseFont = false;
             this.xrLabelReportTitle.StylePriority.UseTextAlignment = false;
+            this.xrLabelReportTitle.Text = "Reservas de refeições";
             this.xrLabelReportTitle.TextAlignment = TextAlignment.TopRight;
             // 
             // xrLabelP

@@ -26,14 +26,12 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Reservas de refeições";
             xrLabelP.Text = Resx.Date + ":";
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Date;
             xrTableCellHeader4.Text = Resx.Day;
             xrTableCellHeader5.Text = Resx.Plate;
-            xrTableCellHeader6.Text = "Check-in";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

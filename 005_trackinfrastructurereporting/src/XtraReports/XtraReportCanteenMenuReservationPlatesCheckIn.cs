@@ -22,7 +22,6 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Reservas por prato";
             xrLabelP.Text = Resx.Date + ":";
             xrTableCellHeader1.Text = Resx.Date;
             xrTableCellHeader2.Text = Resx.Day;

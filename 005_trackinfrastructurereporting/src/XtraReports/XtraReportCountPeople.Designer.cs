@@ -182,6 +182,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader2.StylePriority.UseBorders = false;
             this.xrTableCellHeader2.StylePriority.UseFont = false;
             this.xrTableCellHeader2.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader2.Text = "Local";
             this.xrTableCellHeader2.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader2.Weight = 0.128205D;
             // 
@@ -196,6 +197,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.StylePriority.UseBorders = false;
             this.xrTableCellHeader3.StylePriority.UseFont = false;
             this.xrTableCellHeader3.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader3.Text = "00";
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader3.Weight = 0.032051D;
             // 
@@ -210,6 +212,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4.StylePriority.UseBorders = false;
             this.xrTableCellHeader4.StylePriority.UseFont = false;
             this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader4.Text = "01";
             this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader4.Weight = 0.032051D;
             // 
@@ -224,6 +227,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5.StylePriority.UseBorders = false;
             this.xrTableCellHeader5.StylePriority.UseFont = false;
             this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader5.Text = "02";
             this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader5.Weight = 0.032051D;
             // 
@@ -238,6 +242,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader6.StylePriority.UseBorders = false;
             this.xrTableCellHeader6.StylePriority.UseFont = false;
             this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader6.Text = "03";
             this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader6.Weight = 0.032051D;
             // 
@@ -252,6 +257,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7.StylePriority.UseBorders = false;
             this.xrTableCellHeader7.StylePriority.UseFont = false;
             this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader7.Text = "04";
             this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader7.Weight = 0.032051D;
             // 
@@ -266,6 +272,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader8.StylePriority.UseBorders = false;
             this.xrTableCellHeader8.StylePriority.UseFont = false;
             this.xrTableCellHeader8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader8.Text = "05";
             this.xrTableCellHeader8.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader8.Weight = 0.032051D;
             // 
@@ -280,6 +287,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader9.StylePriority.UseBorders = false;
             this.xrTableCellHeader9.StylePriority.UseFont = false;
             this.xrTableCellHeader9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader9.Text = "06";
             this.xrTableCellHeader9.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader9.Weight = 0.032051D;
             // 
@@ -294,6 +302,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader10.StylePriority.UseBorders = false;
             this.xrTableCellHeader10.StylePriority.UseFont = false;
             this.xrTableCellHeader10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader10.Text = "07";
             this.xrTableCellHeader10.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader10.Weight = 0.032051D;
             // 
@@ -308,6 +317,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader11.StylePriority.UseBorders = false;
             this.xrTableCellHeader11.StylePriority.UseFont = false;
             this.xrTableCellHeader11.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader11.Text = "08";
             this.xrTableCellHeader11.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader11.Weight = 0.032051D;
             // 
@@ -322,6 +332,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader12.StylePriority.UseBorders = false;
             this.xrTableCellHeader12.StylePriority.UseFont = false;
             this.xrTableCellHeader12.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader12.Text = "09";
             this.xrTableCellHeader12.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader12.Weight = 0.032051D;
             // 
@@ -336,6 +347,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader13.StylePriority.UseBorders = false;
             this.xrTableCellHeader13.StylePriority.UseFont = false;
             this.xrTableCellHeader13.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader13.Text = "10";
             this.xrTableCellHeader13.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader13.Weight = 0.032051D;
             // 
@@ -350,6 +362,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader14.StylePriority.UseBorders = false;
             this.xrTableCellHeader14.StylePriority.UseFont = false;
             this.xrTableCellHeader14.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader14.Text = "11";
             this.xrTableCellHeader14.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader14.Weight = 0.032051D;
             // 
@@ -364,6 +377,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader15.StylePriority.UseBorders = false;
             this.xrTableCellHeader15.StylePriority.UseFont = false;
             this.xrTableCellHeader15.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader15.Text = "12";
             this.xrTableCellHeader15.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader15.Weight = 0.032051D;
             // 
@@ -378,6 +392,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader16.StylePriority.UseBorders = false;
             this.xrTableCellHeader16.StylePriority.UseFont = false;
             this.xrTableCellHeader16.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader16.Text = "13";
             this.xrTableCellHeader16.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader16.Weight = 0.032051D;
             // 
@@ -392,6 +407,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader17.StylePriority.UseBorders = false;
             this.xrTableCellHeader17.StylePriority.UseFont = false;
             this.xrTableCellHeader17.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader17.Text = "14";
             this.xrTableCellHeader17.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader17.Weight = 0.032051D;
             // 
@@ -406,6 +422,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader18.StylePriority.UseBorders = false;
             this.xrTableCellHeader18.StylePriority.UseFont = false;
             this.xrTableCellHeader18.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader18.Text = "15";
             this.xrTableCellHeader18.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader18.Weight = 0.032051D;
             // 
@@ -420,6 +437,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader19.StylePriority.UseBorders = false;
             this.xrTableCellHeader19.StylePriority.UseFont = false;
             this.xrTableCellHeader19.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader19.Text = "16";
             this.xrTableCellHeader19.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader19.Weight = 0.032051D;
             // 
@@ -434,6 +452,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader20.StylePriority.UseBorders = false;
             this.xrTableCellHeader20.StylePriority.UseFont = false;
             this.xrTableCellHeader20.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader20.Text = "17";
             this.xrTableCellHeader20.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader20.Weight = 0.032051D;
             // 
@@ -448,6 +467,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader21.StylePriority.UseBorders = false;
             this.xrTableCellHeader21.StylePriority.UseFont = false;
             this.xrTableCellHeader21.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader21.Text = "18";
             this.xrTableCellHeader21.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader21.Weight = 0.032051D;
             // 
@@ -462,6 +482,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader22.StylePriority.UseBorders = false;
             this.xrTableCellHeader22.StylePriority.UseFont = false;
             this.xrTableCellHeader22.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader22.Text = "19";
             this.xrTableCellHeader22.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader22.Weight = 0.032051D;
             // 
@@ -476,6 +497,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader23.StylePriority.UseBorders = false;
             this.xrTableCellHeader23.StylePriority.UseFont = false;
             this.xrTableCellHeader23.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader23.Text = "20";
             this.xrTableCellHeader23.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader23.Weight = 0.032051D;
             // 
@@ -490,6 +512,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader24.StylePriority.UseBorders = false;
             this.xrTableCellHeader24.StylePriority.UseFont = false;
             this.xrTableCellHeader24.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader24.Text = "21";
             this.xrTableCellHeader24.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader24.Weight = 0.032051D;
             // 
@@ -504,6 +527,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader25.StylePriority.UseBorders = false;
             this.xrTableCellHeader25.StylePriority.UseFont = false;
             this.xrTableCellHeader25.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader25.Text = "22";
             this.xrTableCellHeader25.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader25.Weight = 0.032051D;
             // 
@@ -518,6 +542,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader26.StylePriority.UseBorders = false;
             this.xrTableCellHeader26.StylePriority.UseFont = false;
             this.xrTableCellHeader26.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader26.Text = "23";
             this.xrTableCellHeader26.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader26.Weight = 0.032051D;
             // 
@@ -972,6 +997,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrLabelReportTitle.SizeF = new System.Drawing.SizeF(446F, 37F);
             this.xrLabelReportTitle.StylePriority.UseFont = false;
             this.xrLabelReportTitle.StylePriority.UseTextAlignment = false;
+            this.xrLabelReportTitle.Text = "Contagem de pessoas";
             this.xrLabelReportTitle.TextAlignment = TextAlignment.TopRight;
             // 
             // xrLabelP

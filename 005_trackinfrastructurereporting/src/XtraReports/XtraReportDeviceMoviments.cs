@@ -27,8 +27,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader1.Text = Resx.Device;
             xrTableCellHeader2.Text = Resx.Number;
             xrTableCellHeader3.Text = Resx.Date;
-            xrTableCellHeader4.Text = "Modo";
-            xrTableCellHeader5.Text = "Verificação";
             xrTableCellHeader6.Text = Resx.Description;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";

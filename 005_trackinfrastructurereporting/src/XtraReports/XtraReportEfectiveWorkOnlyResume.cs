@@ -35,7 +35,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader5.Text = Resx.EffectiveHours;
             xrTableCellHeader6.Text = Resx.ExtraHours;
             xrTableCellHeader7.Text = Resx.Delay;
-            xrTableCellHeader8.Text = "Faltas injustificadas";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

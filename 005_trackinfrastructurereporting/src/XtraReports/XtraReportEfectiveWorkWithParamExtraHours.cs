@@ -37,9 +37,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader2.Text = Resx.Day;
             xrTableCellHeader3.Text = Resx.EffectiveHours;
             xrTableCellHeader4.Text = Resx.ExtraHours;
-            xrTableCellHeader5.Text = "1.ª hora extra";
-            xrTableCellHeader6.Text = "2.ª hora extra";
-            xrTableCellHeader7.Text = "Noturnas";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

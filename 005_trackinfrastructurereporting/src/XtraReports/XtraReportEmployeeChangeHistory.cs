@@ -32,8 +32,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
             xrTableCellHeader4.Text = Resx.Type;
-            xrTableCellHeader5.Text = "Nº relacionado";
-            xrTableCellHeader6.Text = "Nome relacionado";
             xrTableCellHeader7.Text = Resx.StartDate;
             xrTableCellHeader8.Text = Resx.EndDate;
             xrLabel_DateHour.Text = Resx.DateHour + ":";

@@ -33,9 +33,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader3.Text = Resx.Department;
             xrTableCellHeader4.Text = Resx.Schedule;
             xrTableCellHeader5.Text = Resx.Hours;
-            xrTableCellHeader6.Text = "Pausas";
-            xrTableCellHeader7.Text = "Horas de trabalho";
-            xrTableCellHeader8.Text = "Dias efetivos";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

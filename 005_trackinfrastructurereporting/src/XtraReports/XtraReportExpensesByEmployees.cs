@@ -36,7 +36,6 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader1.Text = Resx.Date;
             xrTableCellHeader2.Text = Resx.Type;
             xrTableCellHeader3.Text = Resx.Description;
-            xrTableCellHeader4.Text = "Pedido";
             xrTableCellHeader5.Text = Resx.Approved;
             xrTableCellHeader6.Text = Resx.Status;
             xrLabel_DateHour.Text = Resx.DateHour + ":";

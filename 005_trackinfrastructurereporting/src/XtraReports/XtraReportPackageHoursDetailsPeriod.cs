@@ -28,15 +28,11 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Bolsa de horas";
             xrLabelP.Text = Resx.Period1 + ":";
             xrTableCellEmployeeCaption1.Text = Resx.Number + ":";
             xrTableCellEmployeeCaption2.Text = Resx.Name + ":";
             xrTableCellEmployeeCaption3.Text = Resx.Department + ":";
             xrTableCellHeader1.Text = Resx.Date;
-            xrTableCellHeader2.Text = "Saldo anterior";
-            xrTableCellHeader3.Text = "Horas (-)";
-            xrTableCellHeader4.Text = "Horas (+)";
             xrTableCellHeader5.Text = Resx.Date;
             xrTableCellHeader6.Text = Resx.Balance;
             xrLabel_DateHour.Text = Resx.DateHour + ":";

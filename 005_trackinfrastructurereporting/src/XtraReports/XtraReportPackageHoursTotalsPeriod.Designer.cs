@@ -273,6 +273,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.StylePriority.UseBorders = false;
             this.xrTableCellHeader3.StylePriority.UseFont = false;
             this.xrTableCellHeader3.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader3.Text = "Horas (-)";
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader3.Weight = 0.1D;
             // 
@@ -287,6 +288,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader4.StylePriority.UseBorders = false;
             this.xrTableCellHeader4.StylePriority.UseFont = false;
             this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader4.Text = "Horas (+)";
             this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader4.Weight = 0.1D;
             // 
@@ -329,6 +331,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7.StylePriority.UseBorders = false;
             this.xrTableCellHeader7.StylePriority.UseFont = false;
             this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader7.Text = "Horas (-)";
             this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader7.Weight = 0.1D;
             // 
@@ -343,6 +346,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader8.StylePriority.UseBorders = false;
             this.xrTableCellHeader8.StylePriority.UseFont = false;
             this.xrTableCellHeader8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader8.Text = "Horas (+)";
             this.xrTableCellHeader8.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader8.Weight = 0.1D;
             // 
@@ -573,6 +577,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrLabelReportTitle.SizeF = new System.Drawing.SizeF(446F, 37F);
             this.xrLabelReportTitle.StylePriority.UseFont = false;
             this.xrLabelReportTitle.StylePriority.UseTextAlignment = false;
+            this.xrLabelReportTitle.Text = "Bolsa de horas";
             this.xrLabelReportTitle.TextAlignment = TextAlignment.TopRight;
             // 
             // xrLabelP

@@ -26,13 +26,10 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Prova de vida";
             xrLabelP.Text = Resx.Period1 + ":";
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
-            xrTableCellHeader4.Text = "Prova de vida";
-            xrTableCellHeader5.Text = "Próxima prova";
             xrTableCellHeader6.Text = Resx.Observations;
             xrTableCellHeader7.Text = Resx.Status;
             xrLabel_DateHour.Text = Resx.DateHour + ":";

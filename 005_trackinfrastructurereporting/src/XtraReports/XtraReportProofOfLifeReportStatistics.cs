@@ -22,12 +22,9 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Prova de vida";
             xrLabelP.Text = Resx.Period1 + ":";
             xrTableCellHeader1.Text = Resx.Department;
             xrTableCellHeader2.Text = Resx.Total;
-            xrTableCellHeader3.Text = "Suspensas";
-            xrTableCellHeader4.Text = "Regulares";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

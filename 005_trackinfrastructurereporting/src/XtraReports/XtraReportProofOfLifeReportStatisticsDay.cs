@@ -25,13 +25,10 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Prova de vida";
             xrLabelP.Text = Resx.Period1 + ":";
             xrTableCellHeader1.Text = Resx.Day;
             xrTableCellHeader2.Text = Resx.Department;
             xrTableCellHeader3.Text = Resx.Total;
-            xrTableCellHeader4.Text = "Suspensas";
-            xrTableCellHeader5.Text = "Regulares";
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";
             xrPageInfo.TextFormatString = Resx.Page0Of1;

@@ -26,12 +26,10 @@ namespace track.infrastructure.reporting.XtraReports
         public void InitializeLanguageResource()
         {
             xrLabel_report.Text = Resx.Report;
-            xrLabelReportTitle.Text = "Horas por funcionário/departamento/centro de custo";
             xrLabelP.Text = Resx.Period1 + ":";
             xrTableCellHeader1.Text = Resx.Number;
             xrTableCellHeader2.Text = Resx.Name;
             xrTableCellHeader3.Text = Resx.Department;
-            xrTableCellHeader4.Text = "Centro de custo";
             xrTableCellHeader5.Text = Resx.Week;
             xrTableCellHeader6.Text = Resx.Monday;
             xrTableCellHeader7.Text = Resx.Tuesday;

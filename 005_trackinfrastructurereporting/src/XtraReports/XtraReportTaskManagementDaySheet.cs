@@ -26,13 +26,8 @@ namespace track.infrastructure.reporting.XtraReports
             xrLabelP.Text = Resx.Date + ":";
             xrTableCellHeader1.Text = Resx.Date;
             xrTableCellHeader2.Text = Resx.Task;
-            xrTableCellHeader3.Text = "Código auxiliar";
             xrTableCellHeader4.Text = Resx.Name;
-            xrTableCellHeader5.Text = "Setor";
-            xrTableCellHeader6.Text = "Funcionários";
-            xrTableCellHeader7.Text = "Horas normais";
             xrTableCellHeader8.Text = Resx.ExtraHours;
-            xrTableCellHeader9.Text = "Horas de condução";
             xrTableCellHeader10.Text = Resx.Observations;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";

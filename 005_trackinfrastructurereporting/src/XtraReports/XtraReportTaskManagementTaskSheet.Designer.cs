@@ -145,6 +145,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.StylePriority.UseBorders = false;
             this.xrTableCellHeader3.StylePriority.UseFont = false;
             this.xrTableCellHeader3.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader3.Text = "Código auxiliar";
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader3.Weight = 0.076923D;
             // 
@@ -173,6 +174,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader5.StylePriority.UseBorders = false;
             this.xrTableCellHeader5.StylePriority.UseFont = false;
             this.xrTableCellHeader5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader5.Text = "Setor";
             this.xrTableCellHeader5.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader5.Weight = 0.076923D;
             // 
@@ -187,6 +189,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader6.StylePriority.UseBorders = false;
             this.xrTableCellHeader6.StylePriority.UseFont = false;
             this.xrTableCellHeader6.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader6.Text = "Funcionários";
             this.xrTableCellHeader6.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader6.Weight = 0.153846D;
             // 
@@ -201,6 +204,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7.StylePriority.UseBorders = false;
             this.xrTableCellHeader7.StylePriority.UseFont = false;
             this.xrTableCellHeader7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader7.Text = "Horas normais";
             this.xrTableCellHeader7.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader7.Weight = 0.076923D;
             // 
@@ -229,6 +233,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader9.StylePriority.UseBorders = false;
             this.xrTableCellHeader9.StylePriority.UseFont = false;
             this.xrTableCellHeader9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader9.Text = "Horas de condução";
             this.xrTableCellHeader9.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader9.Weight = 0.076923D;
             // 
