@@ -11,7 +11,7 @@ namespace track.domain.Entities
         public Guid IdAuthenticationPathDevices { get; set; }
         public string DevicesExit { get; set; }
         public string DevicesPair { get; set; }
-        public string DeviceType { get; set; }
+        public int DeviceType { get; set; }
         public Guid IdAuthenticationPath { get; set; }
         public Guid IdDevices { get; set; }
         public Guid IdDevicesDenied { get; set; }
@@ -19,9 +19,9 @@ namespace track.domain.Entities
         public Guid IdDevicesGranted { get; set; }
         public string IdDevicesPair { get; set; }
         public bool IsNew { get; set; }
-        public string OrderPath { get; set; }
-        public string RelayDenied { get; set; }
-        public string RelayGranted { get; set; }
-        public string RelayGrantedExit { get; set; }
+        public int OrderPath { get; set; }
+        public int RelayDenied { get; set; }
+        public int RelayGranted { get; set; }
+        public int RelayGrantedExit { get; set; }
     }
 }

@@ -42,20 +42,20 @@ namespace track.domain.Entities
         public DateTime CreatedAt { get; set; }
         public string DateBirth { get; set; }
         [NotMapped]
-        public string DateBirthDecrypt { get { return CryptorEngine.Decrypt(DateBirth); } set { DateBirth = CryptorEngine.Encrypt(value); } }
+        public DateTime DateBirthDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(DateBirth)); } set { DateBirth = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public int? Deficiency { get; set; }
         public bool Deleted { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string DependenceNumber { get; set; }
         [NotMapped]
-        public string DependenceNumberDecrypt { get { return CryptorEngine.Decrypt(DependenceNumber); } set { DependenceNumber = CryptorEngine.Encrypt(value); } }
+        public int DependenceNumberDecrypt { get { return Conversions.GetInt(CryptorEngine.Decrypt(DependenceNumber)); } set { DependenceNumber = CryptorEngine.Encrypt(value.ToString()); } }
         public string DeviceName { get; set; }
         public string DeviceNumber { get; set; }
         public int DevicePrivilege { get; set; }
         public int DifferentPackageHoursConfigurations { get; set; }
         public int DifferentParameters { get; set; }
-        public string DifferentTypeExtraHours { get; set; }
-        public string Dislocated { get; set; }
+        public bool DifferentTypeExtraHours { get; set; }
+        public bool Dislocated { get; set; }
         public string EmergencyName1 { get; set; }
         [NotMapped]
         public string EmergencyName1Decrypt { get { return CryptorEngine.Decrypt(EmergencyName1); } set { EmergencyName1 = CryptorEngine.Encrypt(value); } }
@@ -75,14 +75,14 @@ namespace track.domain.Entities
         public bool Enable { get; set; }
         public string ExitDate { get; set; }
         [NotMapped]
-        public string ExitDateDecrypt { get { return CryptorEngine.Decrypt(ExitDate); } set { ExitDate = CryptorEngine.Encrypt(value); } }
+        public DateTime ExitDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(ExitDate)); } set { ExitDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string ExternalId { get; set; }
         public string FiscalNumber { get; set; }
         [NotMapped]
         public string FiscalNumberDecrypt { get { return CryptorEngine.Decrypt(FiscalNumber); } set { FiscalNumber = CryptorEngine.Encrypt(value); } }
         public bool FixedCostCenter { get; set; }
         public int Gender { get; set; }
-        public string GenerateRandomQrcode { get; set; }
+        public bool GenerateRandomQrcode { get; set; }
         public bool HasAccess { get; set; }
         public int HoursPackage { get; set; }
         public string HumanResourcesArea { get; set; }
@@ -97,10 +97,10 @@ namespace track.domain.Entities
         public Guid IdDepartment { get; set; }
         public Guid IdEmployee { get; set; }
         public string IdentityTicket { get; set; }
-        public string IdentityTicketCity { get; set; }
+        public Guid IdentityTicketCity { get; set; }
         public string IdentityTicketDate { get; set; }
         [NotMapped]
-        public string IdentityTicketDateDecrypt { get { return CryptorEngine.Decrypt(IdentityTicketDate); } set { IdentityTicketDate = CryptorEngine.Encrypt(value); } }
+        public DateTime IdentityTicketDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(IdentityTicketDate)); } set { IdentityTicketDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         [NotMapped]
         public string IdentityTicketDecrypt { get { return CryptorEngine.Decrypt(IdentityTicket); } set { IdentityTicket = CryptorEngine.Encrypt(value); } }
         public Guid? IdLeaveType { get; set; }
@@ -113,13 +113,13 @@ namespace track.domain.Entities
         public string InsuranceCompanyDecrypt { get { return CryptorEngine.Decrypt(InsuranceCompany); } set { InsuranceCompany = CryptorEngine.Encrypt(value); } }
         public string InsuranceEndDate { get; set; }
         [NotMapped]
-        public string InsuranceEndDateDecrypt { get { return CryptorEngine.Decrypt(InsuranceEndDate); } set { InsuranceEndDate = CryptorEngine.Encrypt(value); } }
+        public DateTime InsuranceEndDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(InsuranceEndDate)); } set { InsuranceEndDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string InsurancePolicy { get; set; }
         [NotMapped]
         public string InsurancePolicyDecrypt { get { return CryptorEngine.Decrypt(InsurancePolicy); } set { InsurancePolicy = CryptorEngine.Encrypt(value); } }
         public string InsuranceStartDate { get; set; }
         [NotMapped]
-        public string InsuranceStartDateDecrypt { get { return CryptorEngine.Decrypt(InsuranceStartDate); } set { InsuranceStartDate = CryptorEngine.Encrypt(value); } }
+        public DateTime InsuranceStartDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(InsuranceStartDate)); } set { InsuranceStartDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public string InsuranceType { get; set; }
         [NotMapped]
         public string InsuranceTypeDecrypt { get { return CryptorEngine.Decrypt(InsuranceType); } set { InsuranceType = CryptorEngine.Encrypt(value); } }
@@ -127,7 +127,7 @@ namespace track.domain.Entities
         public bool IsPensioner { get; set; }
         public string JoinDate { get; set; }
         [NotMapped]
-        public string JoinDateDecrypt { get { return CryptorEngine.Decrypt(JoinDate); } set { JoinDate = CryptorEngine.Encrypt(value); } }
+        public DateTime JoinDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(JoinDate)); } set { JoinDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public int LunchAllowed { get; set; }
         public int LunchEntryAllowed { get; set; }
         public int MaritalStatus { get; set; }
@@ -135,7 +135,7 @@ namespace track.domain.Entities
         public string MeasureDescription { get; set; }
         public string MinWeekHours { get; set; }
         public string Name { get; set; }
-        public string Nationality { get; set; }
+        public Guid Nationality { get; set; }
         public string Nib { get; set; }
         public string Nib2 { get; set; }
         [NotMapped]
@@ -156,7 +156,7 @@ namespace track.domain.Entities
         [NotMapped]
         public string NumberProfessionalSituationDecrypt { get { return CryptorEngine.Decrypt(NumberProfessionalSituation); } set { NumberProfessionalSituation = CryptorEngine.Encrypt(value); } }
         public bool OldEmployee { get; set; }
-        public string PassportCountry { get; set; }
+        public Guid PassportCountry { get; set; }
         public string PassportNumber { get; set; }
         [NotMapped]
         public string PassportNumberDecrypt { get { return CryptorEngine.Decrypt(PassportNumber); } set { PassportNumber = CryptorEngine.Encrypt(value); } }
@@ -193,15 +193,15 @@ namespace track.domain.Entities
         public string ProfessionDescription { get; set; }
         public string PublicFunctionJoinDate { get; set; }
         [NotMapped]
-        public string PublicFunctionJoinDateDecrypt { get { return CryptorEngine.Decrypt(PublicFunctionJoinDate); } set { PublicFunctionJoinDate = CryptorEngine.Encrypt(value); } }
+        public DateTime PublicFunctionJoinDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(PublicFunctionJoinDate)); } set { PublicFunctionJoinDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
         public int? RemoveLunchHour { get; set; }
         public int? RemoveLunchHourWithoutMoviments { get; set; }
         public string RhEmployeeNumber { get; set; }
         public string SocialSecurity { get; set; }
         [NotMapped]
         public string SocialSecurityDecrypt { get { return CryptorEngine.Decrypt(SocialSecurity); } set { SocialSecurity = CryptorEngine.Encrypt(value); } }
-        public string TypeID1 { get; set; }
-        public string TypeID2 { get; set; }
+        public int TypeID1 { get; set; }
+        public int TypeID2 { get; set; }
         public int TypeOfApproval { get; set; }
         public DateTime UpdatedAt { get; set; }
         /// <summary>Takes every stored value of another copy of the same row.</summary>
@@ -210,7 +210,7 @@ namespace track.domain.Entities
             EntityCopy.CopyValues(source, this);
         }
         public int VigilantNumber { get; set; }
-        public string WorkCity { get; set; }
+        public Guid WorkCity { get; set; }
         public string WorkType { get; set; }
         public byte YearVacationDays { get; set; }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Enums;
 
 namespace track.domain.Entities
 {
@@ -13,7 +14,7 @@ namespace track.domain.Entities
         public string Certified { get; set; }
         public int DefaultMinutes { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public string DeliveryType { get; set; }
+        public TrainingDeliveryType DeliveryType { get; set; }
         public string Description { get; set; }
         public string Entity { get; set; }
         public string EntityName { get; set; }

@@ -10,7 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdVacationsConfiguration { get; set; }
-        public string AlertsWhenMovements { get; set; }
+        public bool AlertsWhenMovements { get; set; }
         public bool AllowEmployeesChangeBackVacations { get; set; }
         public string BackColor { get; set; }
         public string BackColorWhenMovements { get; set; }
@@ -19,8 +19,8 @@ namespace track.domain.Entities
         public string ColorWhenMovements { get; set; }
         public int Days { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public string DifferentColorsWhenMovements { get; set; }
-        public string DiscountIfWork { get; set; }
+        public bool DifferentColorsWhenMovements { get; set; }
+        public bool DiscountIfWork { get; set; }
         public int FirstYear { get; set; }
         /// <summary>Whether the row is ticked in the desktop list.</summary>
         [NotMapped]
@@ -44,9 +44,9 @@ namespace track.domain.Entities
         public bool OneDayForEachMonthOfWork { get; set; }
         public bool TwoDay { get; set; }
         public bool TwoDayForEachMonthOfWork { get; set; }
-        public string VacationsCantCancelApproved { get; set; }
+        public bool VacationsCantCancelApproved { get; set; }
         public string VacationsEnhancementRules { get; set; }
         public int VacationsMinConsecutiveDays { get; set; }
-        public string WithoutSchedule { get; set; }
+        public bool WithoutSchedule { get; set; }
     }
 }
