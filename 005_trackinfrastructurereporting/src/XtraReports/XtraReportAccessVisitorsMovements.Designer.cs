@@ -12,7 +12,7 @@ using System.Drawing.Imaging;
 using System.Drawing;
 
 namespace track.infrastructure.reporting.XtraReports {
-    public class AcessVisitorsDeviceReport : DevExpress.XtraReports.UI.XtraReport {
+    public class XtraReportAccessVisitorsMovements : DevExpress.XtraReports.UI.XtraReport {
         private readonly ILogicContext _logic;
         IContainer components;
 
@@ -57,7 +57,7 @@ namespace track.infrastructure.reporting.XtraReports {
         private DevExpress.XtraReports.UI.XRTableCell xrTableCellInfoString;
         private DevExpress.XtraReports.UI.XRTableCell xrTableCellHeaderInfoString;
 
-        public AcessVisitorsDeviceReport(ILogicContext logic) {
+        public XtraReportAccessVisitorsMovements(ILogicContext logic) {
             InitializeComponent();
             _logic = logic;
             setLanguage();
@@ -668,7 +668,7 @@ namespace track.infrastructure.reporting.XtraReports {
             xrTableCellInfoString.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
             xrTableCellInfoString.Weight = 0.13D;
             //
-            // AcessVisitorsDeviceReport
+            // XtraReportAccessVisitorsMovements
             //
             Bands.AddRange(new DevExpress.XtraReports.UI.Band[] {
             Detail,
