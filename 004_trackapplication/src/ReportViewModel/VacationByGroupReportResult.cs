@@ -29,10 +29,10 @@ namespace track.application.ReportViewModel
         public string Department { get; set; } = string.Empty;
         public int Month { get; set; }
         public int Year { get; set; }
-        public List<VacationByGroupReportDayViewModel> Days { get; set; } = new List<VacationByGroupReportDayViewModel>();
+        public List<VacationByGroupDayViewModel> Days { get; set; } = new List<VacationByGroupDayViewModel>();
     }
 
-    public class VacationByGroupReportDayViewModel
+    public class VacationByGroupDayViewModel
     {
         public int Day { get; set; }
         public string Value { get; set; } = string.Empty;
