@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Microsoft.ApplicationBlocks.Data;
-using track.domain.DataModel;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 
@@ -9,11 +8,6 @@ namespace Data
 {
     public partial class AuxTables : MainObject
     {
-
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
 
         private static string QuoteSqlList(string list)
         {

@@ -9,7 +9,6 @@ using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Enums;
-using track.domain.Extensions;
 using static track.infrastructure.logging.AppLog;
 using track.infrastructure.licensing;
 
@@ -17,8 +16,6 @@ namespace track.application.Logic
 {
 	public partial class Core
 	{
-		private readonly ILogicContext _logic;
-
 		#region Vacation
 
 		public VacationResumeDto CalcVacationsResume(Guid idEmployee, int year)

@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using track.domain.Entities;
-using track.infrastructure.licensing.Interfaces;
 using track.application.Dtos;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Core;
-using track.application.Dtos.Mapper;
 using track.application.Enums;
 using track.application.Helpers;
 using track.application.Interfaces;
@@ -17,7 +14,6 @@ using track.domain;
 using track.domain.Enums;
 using track.infrastructure.logging;
 using track.resources;
-using track.resources.Language;
 
 namespace track.application.Logic
 {
@@ -784,11 +780,11 @@ namespace track.application.Logic
     /// </summary>
     public bool VerifyHolidays(DateTime date, string idEmployee)
     {
-      return VerifyHolidaysWithHalfDay(date, Guid.Parse(idEmployee)).isHalfDay;
+      return VerifyHolidaysWithHalfDay(date, Guid.Parse(idEmployee)).IsHoliday;
     }
     public bool VerifyHolidays(DateTime date, Guid idEmployees)
     {
-      return VerifyHolidaysWithHalfDay(date, idEmployees).isHalfDay;
+      return VerifyHolidaysWithHalfDay(date, idEmployees).IsHoliday;
     }
 
     /// <summary>
@@ -798,7 +794,7 @@ namespace track.application.Logic
     /// the second tells whether that holiday is half-day. Exceptions are logged and read as no
     /// holiday.
     /// </summary>
-    public (bool isHalfDay, bool chkHalfDay) VerifyHolidaysWithHalfDay(DateTime date, Guid idEmployees)
+    public (bool IsHoliday, bool IsHalfDay) VerifyHolidaysWithHalfDay(DateTime date, Guid idEmployees)
     {
       try
       {
@@ -851,12 +847,6 @@ namespace track.application.Logic
       AppIdentifiers.idAlertsTypeUnmarkVacations,
       Guid.Empty
     };
-
-    private class DurationValidationResult
-    {
-      public ErrorType ErrorType { get; set; }
-      public string? ErrorMessage { get; set; }
-    }
 
     private sealed class CalendarDayExtraAllocation
     {
