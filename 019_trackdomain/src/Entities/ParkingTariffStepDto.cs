@@ -5,7 +5,10 @@ namespace track.domain.Entities
 {
     public class ParkingTariffStepDto
     {
-        public string FromMinutes { get; set; }
+        public int Amount { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public int FromMinutes { get; set; }
         public Guid IdParkingTariffTables { get; set; }
+        public int? IntervalMinutes { get; set; }
     }
 }

@@ -9,7 +9,8 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdPerformanceSurveyRatingScale { get; set; }
-        public string MaxValue { get; set; }
-        public string MinValue { get; set; }
+        public DateTime? DeletedAt { get; set; }
+        public decimal? MaxValue { get; set; }
+        public decimal? MinValue { get; set; }
     }
 }
