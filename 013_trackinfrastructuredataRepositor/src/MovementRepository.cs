@@ -537,11 +537,11 @@ namespace track.infrastructure.data.Repositories
             // temos de usar um range de verificação mais estrito (pois em app vários utilizadores usam o mesmo device)
             var rangeStart = date.AddSeconds(-1);
             var rangeEnd = date.AddSeconds(1);
-            var list = _repository.GetByFilters<MovimentFromDeviceDto>(
+            var list = _repository.GetByFilters<MovimentFromDeviceDto>(new[] {
                 CrudFilter.Equal(nameof(MovimentFromDeviceDto.IdDevices), idDevices),
                 CrudFilter.Equal(nameof(MovimentFromDeviceDto.DwEnrollNumber), enrollNumber),
                 CrudFilter.Between(nameof(MovimentFromDeviceDto.DwDate), rangeStart, rangeEnd)
-            );
+            });
             // Returns null both for a blank enroll number and when nothing falls in the window, so
             // callers cannot tell the two cases apart.
             if (list == null || list.Count == 0)

@@ -5,7 +5,7 @@ using Dapper;
 using track.application.Interfaces;
 using track.application.Models;
 using track.domain.Entities;
-using track.infrastructure.constants.ENConstants;
+using track.domain.Enums;
 using track.infrastructure.data.BaseDatos;
 
 namespace track.infrastructure.data.Repositories

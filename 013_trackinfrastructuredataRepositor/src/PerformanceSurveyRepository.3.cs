@@ -7,7 +7,6 @@ using track.application.Interfaces;
 using track.application.Models;
 using track.application.Services;
 using track.domain.Entities;
-using track.infrastructure.data.Dapper;
 
 namespace track.infrastructure.data.Repositories
 {

@@ -55,7 +55,7 @@ namespace track.infrastructure.data.Repositories
 
             // Obsolete assignments are soft-deleted here because this call defines the full pool;
             // the periodic sync passes false so it only adds rows.
-            return MergeSurveyAssignments(idPerformanceSurvey, assignments, softDeleteObsolete: true);
+            return MergeSurveyAssignments(idPerformanceSurvey, assignments, removeStaleAssignments: true);
         }
 
         public List<track.domain.Entities.PerformanceSurveyAssignmentDto> PublishSurvey(
@@ -280,7 +280,7 @@ namespace track.infrastructure.data.Repositories
                 var mergeResult = MergeSurveyAssignments(
                     survey.IdPerformanceSurvey,
                     desiredAssignments,
-                    softDeleteObsolete: false);
+                    removeStaleAssignments: false);
 
                 result.InsertedAssignments.AddRange(mergeResult);
                 result.TotalChanges += mergeResult.Count;

@@ -7,7 +7,6 @@ using track.application.Interfaces;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Enumerates;
 
 namespace track.infrastructure.data.Repositories
 {

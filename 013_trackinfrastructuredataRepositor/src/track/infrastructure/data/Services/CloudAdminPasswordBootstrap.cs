@@ -2,6 +2,7 @@ using Dapper;
 using System;
 using System.Data.SqlClient;
 using track.application.Helpers;
+using track.domain;
 using track.domain.Helpers;
 using static track.infrastructure.logging.AppLog;
 
