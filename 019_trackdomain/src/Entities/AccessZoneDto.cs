@@ -15,9 +15,9 @@ namespace track.domain.Entities
         public Guid IdDevicesRelayControl { get; set; }
         public Guid IdDevicesRelayControl2 { get; set; }
         public Guid IdTimeZones { get; set; }
-        public string IgnoreAutomaticClose { get; set; }
-        public string Inverse { get; set; }
-        public string Inverse2 { get; set; }
+        public bool IgnoreAutomaticClose { get; set; }
+        public bool Inverse { get; set; }
+        public bool Inverse2 { get; set; }
         public int MaxCapacity { get; set; }
         public string Name { get; set; }
         public string RelayNumber { get; set; }

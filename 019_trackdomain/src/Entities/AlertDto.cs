@@ -10,9 +10,9 @@ namespace track.domain.Entities
         [Key]
         public Guid IdAlerts { get; set; }
         public int Active { get; set; }
-        public string AssociateWithNewEmployees { get; set; }
+        public bool AssociateWithNewEmployees { get; set; }
         public DateTime Date { get; set; }
-        public string DayOfMonth { get; set; }
+        public int DayOfMonth { get; set; }
         public string DaysToRepeat { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string EmployeesBodyTemplate { get; set; }
@@ -22,9 +22,9 @@ namespace track.domain.Entities
         public DateTime LastProcess { get; set; }
         public bool MergeEmailsIntoOne { get; set; }
         public string Name { get; set; }
-        public string OneTimePerMonth { get; set; }
-        public string OnlySendIfEmployeeHasFingerPrint { get; set; }
-        public string OnlySendOnScheduledTime { get; set; }
+        public bool OneTimePerMonth { get; set; }
+        public bool OnlySendIfEmployeeHasFingerPrint { get; set; }
+        public bool OnlySendOnScheduledTime { get; set; }
         public DateTime Properties { get; set; }
         public int Repeat { get; set; }
         public bool SendToEmployees { get; set; }

@@ -54,8 +54,8 @@ namespace track.domain.Entities
         public int DevicePrivilege { get; set; }
         public int DifferentPackageHoursConfigurations { get; set; }
         public int DifferentParameters { get; set; }
-        public string DifferentTypeExtraHours { get; set; }
-        public string Dislocated { get; set; }
+        public bool DifferentTypeExtraHours { get; set; }
+        public bool Dislocated { get; set; }
         public string EmergencyName1 { get; set; }
         [NotMapped]
         public string EmergencyName1Decrypt { get { return CryptorEngine.Decrypt(EmergencyName1); } set { EmergencyName1 = CryptorEngine.Encrypt(value); } }
@@ -82,7 +82,7 @@ namespace track.domain.Entities
         public string FiscalNumberDecrypt { get { return CryptorEngine.Decrypt(FiscalNumber); } set { FiscalNumber = CryptorEngine.Encrypt(value); } }
         public bool FixedCostCenter { get; set; }
         public int Gender { get; set; }
-        public string GenerateRandomQrcode { get; set; }
+        public bool GenerateRandomQrcode { get; set; }
         public bool HasAccess { get; set; }
         public int HoursPackage { get; set; }
         public string HumanResourcesArea { get; set; }
@@ -97,7 +97,7 @@ namespace track.domain.Entities
         public Guid IdDepartment { get; set; }
         public Guid IdEmployee { get; set; }
         public string IdentityTicket { get; set; }
-        public string IdentityTicketCity { get; set; }
+        public Guid IdentityTicketCity { get; set; }
         public string IdentityTicketDate { get; set; }
         [NotMapped]
         public DateTime IdentityTicketDateDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(IdentityTicketDate)); } set { IdentityTicketDate = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
@@ -135,7 +135,7 @@ namespace track.domain.Entities
         public string MeasureDescription { get; set; }
         public string MinWeekHours { get; set; }
         public string Name { get; set; }
-        public string Nationality { get; set; }
+        public Guid Nationality { get; set; }
         public string Nib { get; set; }
         public string Nib2 { get; set; }
         [NotMapped]
@@ -156,7 +156,7 @@ namespace track.domain.Entities
         [NotMapped]
         public string NumberProfessionalSituationDecrypt { get { return CryptorEngine.Decrypt(NumberProfessionalSituation); } set { NumberProfessionalSituation = CryptorEngine.Encrypt(value); } }
         public bool OldEmployee { get; set; }
-        public string PassportCountry { get; set; }
+        public Guid PassportCountry { get; set; }
         public string PassportNumber { get; set; }
         [NotMapped]
         public string PassportNumberDecrypt { get { return CryptorEngine.Decrypt(PassportNumber); } set { PassportNumber = CryptorEngine.Encrypt(value); } }
@@ -200,8 +200,8 @@ namespace track.domain.Entities
         public string SocialSecurity { get; set; }
         [NotMapped]
         public string SocialSecurityDecrypt { get { return CryptorEngine.Decrypt(SocialSecurity); } set { SocialSecurity = CryptorEngine.Encrypt(value); } }
-        public string TypeID1 { get; set; }
-        public string TypeID2 { get; set; }
+        public int TypeID1 { get; set; }
+        public int TypeID2 { get; set; }
         public int TypeOfApproval { get; set; }
         public DateTime UpdatedAt { get; set; }
         /// <summary>Takes every stored value of another copy of the same row.</summary>
@@ -210,7 +210,7 @@ namespace track.domain.Entities
             EntityCopy.CopyValues(source, this);
         }
         public int VigilantNumber { get; set; }
-        public string WorkCity { get; set; }
+        public Guid WorkCity { get; set; }
         public string WorkType { get; set; }
         public byte YearVacationDays { get; set; }
     }

@@ -53,19 +53,19 @@ namespace track.domain.Entities
         public bool HoursPackageAutomaticallyApproved { get; set; }
         public bool HoursPackageNegativeValues { get; set; }
         public int HoursPackagePercent { get; set; }
-        public string MandatoryChooseTask { get; set; }
+        public bool MandatoryChooseTask { get; set; }
         public bool MandatoryToMake2Movements { get; set; }
         public bool MandatoryToMake4Movements { get; set; }
         public int MinExtraHoursToExport { get; set; }
         public bool NeedToBeInZoneForMovimentsBeAccepted { get; set; }
         public bool NeedToSendDetails { get; set; }
         public bool NotAllowRemoveSendPosition { get; set; }
-        public string NotShowMap { get; set; }
+        public bool NotShowMap { get; set; }
         public bool OneMoveADay { get; set; }
         public bool PackageHourDay { get; set; }
         public bool RejectedMovementsOutsideScheduleCreateMovementOnSchedule { get; set; }
         public bool RequiredApprovalMovementsOutsideSchedule { get; set; }
-        public string SendDriveStatus { get; set; }
+        public bool SendDriveStatus { get; set; }
         public bool TwoMovesADay { get; set; }
     }
 }

@@ -28,7 +28,7 @@ namespace track.domain.Entities
         public int CountAbsenteeism { get; set; }
         public bool CountAsDayOff { get; set; }
         public int CountAsPresence { get; set; }
-        public string CountBalanceReport { get; set; }
+        public bool CountBalanceReport { get; set; }
         public bool CountToEffectiveHours { get; set; }
         public string CustomApprovalLevels { get; set; }
         public string Data { get; set; }
@@ -40,11 +40,11 @@ namespace track.domain.Entities
         public bool DeleteVacationDay { get; set; }
         public string Description { get; set; }
         public int DifferentColorsWhenMovements { get; set; }
-        public string DiscountBalanceReport { get; set; }
+        public bool DiscountBalanceReport { get; set; }
         public bool DiscountFromCompensatoryBreak { get; set; }
         public int DiscountFromExpectedHours { get; set; }
         public int DiscountFromPackageHours { get; set; }
-        public string DiscountFromSalary { get; set; }
+        public bool DiscountFromSalary { get; set; }
         public int DiscountFromVacations { get; set; }
         public int DiscountFromVacationsNextYear { get; set; }
         public string DiscountMealAllowance { get; set; }
@@ -58,8 +58,8 @@ namespace track.domain.Entities
         public Guid Id { get { return IdReasons; } set { IdReasons = value; } }
         public bool IsExported { get; set; }
         public bool IsUnjustifiedAbsence { get; set; }
-        public string JustifiedAbsences { get; set; }
-        public string MandatoryAddJustificationDocument { get; set; }
+        public bool JustifiedAbsences { get; set; }
+        public bool MandatoryAddJustificationDocument { get; set; }
         public int MaxDuration { get; set; }
         public int MaxDurationMinutes { get; set; }
         public int MinDuration { get; set; }
@@ -69,7 +69,7 @@ namespace track.domain.Entities
         public int NumberOfApprovalsRequired { get; set; }
         public int SeparateFixedPeriod { get; set; }
         public int ShowInVacations { get; set; }
-        public string StandardReason { get; set; }
+        public bool StandardReason { get; set; }
         public string TextColor { get; set; }
         public string TextColorAsColor { get; set; }
         public string TextColorWhenMovements { get; set; }

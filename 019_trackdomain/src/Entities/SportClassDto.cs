@@ -16,9 +16,9 @@ namespace track.domain.Entities
         public Guid IdAccessZones { get; set; }
         public Guid? IdEmployees { get; set; }
         public Guid IdSportClasses { get; set; }
-        public string MaxUsers { get; set; }
+        public int MaxUsers { get; set; }
         public string Name { get; set; }
-        public string Start { get; set; }
-        public string Stop { get; set; }
+        public DateTime Start { get; set; }
+        public DateTime Stop { get; set; }
     }
 }
