@@ -41,11 +41,12 @@ CREATE TABLE [AcademicDegree] (
  GO 
 CREATE TABLE [AccessSchedule] (
     [idAccessSchedule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [Code] datetime,
+    [Code] nvarchar(max),
+    [DeletedAt] datetime,
     [Description] nvarchar(max),
     [Enable] bit DEFAULT 0,
     [IdAccessSchedules] uniqueidentifier,
-    [Name] datetime,
+    [Name] nvarchar(max),
     [Start] datetime,
     [Stop] datetime
 )
@@ -60,9 +61,9 @@ CREATE TABLE [AccessZones] (
     [IdDevicesRelayControl] uniqueidentifier,
     [IdDevicesRelayControl2] uniqueidentifier,
     [IdTimeZones] uniqueidentifier,
-    [IgnoreAutomaticClose] nvarchar(max),
-    [Inverse] nvarchar(max),
-    [Inverse2] nvarchar(max),
+    [IgnoreAutomaticClose] bit DEFAULT 0,
+    [Inverse] bit DEFAULT 0,
+    [Inverse2] bit DEFAULT 0,
     [maxCapacity] int DEFAULT 0,
     [name] nvarchar(max),
     [RelayNumber] nvarchar(max),
@@ -99,9 +100,8 @@ CREATE TABLE [Accounts] (
 )
  GO 
 CREATE TABLE [AiEmployeeAllowedSchedule] (
-    [idAiEmployeeAllowedSchedule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [EndDate] datetime,
-    [Id] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [IdSchedule] uniqueidentifier,
     [IsBaseSchedule] bit DEFAULT 0,
@@ -110,12 +110,11 @@ CREATE TABLE [AiEmployeeAllowedSchedule] (
 )
  GO 
 CREATE TABLE [AiEmployeeParameters] (
-    [idAiEmployeeParameters] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [AllowedDays] nvarchar(max),
     [AllowedDaysString] nvarchar(max),
     [deletedAt] datetime,
     [endDate] datetime,
-    [Id] uniqueidentifier,
     [idEmployee] uniqueidentifier,
     [MaxConsecutiveOffDays] int DEFAULT 0,
     [MaxConsecutiveWorkDays] int DEFAULT 0,
@@ -124,10 +123,9 @@ CREATE TABLE [AiEmployeeParameters] (
 )
  GO 
 CREATE TABLE [AiSchedule] (
-    [idAiSchedule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
     [Date] datetime,
-    [Id] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [IdSchedule] uniqueidentifier,
     [IsManual] bit DEFAULT 0,
@@ -137,16 +135,16 @@ CREATE TABLE [AiSchedule] (
 CREATE TABLE [Alarm] (
     [idAlarm] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [active] int DEFAULT 0,
-    [allDevices] nvarchar(max),
+    [allDevices] bit DEFAULT 0,
     [createdAt] datetime,
     [date] datetime,
     [daysToRepeat] nvarchar(max),
     [deletedAt] datetime,
     [devicesIds] nvarchar(max),
     [name] nvarchar(max),
-    [relay] nvarchar(max),
+    [relay] int DEFAULT 0,
     [repeat] int DEFAULT 0,
-    [secondsToPlay] nvarchar(max),
+    [secondsToPlay] int DEFAULT 0,
     [time] nvarchar(max),
     [TimeDateTime] datetime,
     [updatedAt] datetime
@@ -155,10 +153,10 @@ CREATE TABLE [Alarm] (
 CREATE TABLE [Alerts] (
     [idAlerts] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [active] int DEFAULT 0,
-    [associateWithNewEmployees] nvarchar(max),
+    [associateWithNewEmployees] bit DEFAULT 0,
     [createdAt] datetime,
     [date] datetime,
-    [dayOfMonth] nvarchar(max),
+    [dayOfMonth] int DEFAULT 0,
     [daysToRepeat] nvarchar(max),
     [deletedAt] datetime,
     [employeesBodyTemplate] nvarchar(max),
@@ -166,19 +164,19 @@ CREATE TABLE [Alerts] (
     [employeesSubjectTemplate] nvarchar(max),
     [idAlertType] uniqueidentifier,
     [lastProcess] datetime,
-    [mergeEmailsIntoOne] nvarchar(max),
+    [mergeEmailsIntoOne] bit DEFAULT 0,
     [name] nvarchar(max),
-    [oneTimePerMonth] nvarchar(max),
-    [onlySendIfEmployeeHasFingerPrint] nvarchar(max),
-    [onlySendOnScheduledTime] nvarchar(max),
+    [oneTimePerMonth] bit DEFAULT 0,
+    [onlySendIfEmployeeHasFingerPrint] bit DEFAULT 0,
+    [onlySendOnScheduledTime] bit DEFAULT 0,
     [properties] datetime,
     [repeat] int DEFAULT 0,
-    [sendToEmployees] nvarchar(max),
-    [sendToEmployeesSMS] nvarchar(max),
+    [sendToEmployees] bit DEFAULT 0,
+    [sendToEmployeesSMS] bit DEFAULT 0,
     [sendToSpecificEmail] nvarchar(max),
     [sendToSpecificSMS] nvarchar(max),
-    [sendToSuperior] nvarchar(max),
-    [sendToSuperiorSMS] nvarchar(max),
+    [sendToSuperior] bit DEFAULT 0,
+    [sendToSuperiorSMS] bit DEFAULT 0,
     [superiorBodyTemplate] nvarchar(max),
     [SuperiorSmsBodyTemplate] nvarchar(max),
     [superiorSubjectTemplate] nvarchar(max),
@@ -227,16 +225,23 @@ CREATE TABLE [AlertsType] (
     [ResourceKey] nvarchar(max)
 )
  GO 
-CREATE TABLE [Approvals] (
-    [idApprovals] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+CREATE TABLE [Approval] (
+    [idApproval] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Approved] bit DEFAULT 0,
-    [createdAt] datetime,
-    [deletedAt] datetime,
+    [CreatedAt] datetime,
+    [IdApprovals] uniqueidentifier,
     [IdEmployeesWhoApproved] nvarchar(max),
-    [idGeneral] uniqueidentifier,
+    [IdGeneral] uniqueidentifier,
     [LevelOfApproval] int DEFAULT 0,
     [NumberOfApprovals] int DEFAULT 0,
     [TypeOfApproval] nvarchar(max)
+)
+ GO 
+CREATE TABLE [Approvals] (
+    [idApprovals] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [createdAt] datetime,
+    [deletedAt] datetime,
+    [idGeneral] uniqueidentifier
 )
  GO 
 CREATE TABLE [AppsVersion] (
@@ -301,7 +306,7 @@ CREATE TABLE [AuthenticationPathDevices] (
     [device] uniqueidentifier,
     [DevicesExit] nvarchar(max),
     [DevicesPair] nvarchar(max),
-    [deviceType] nvarchar(max),
+    [deviceType] int DEFAULT 0,
     [IdAuthenticationPath] uniqueidentifier,
     [idDevices] uniqueidentifier,
     [IdDevicesDenied] uniqueidentifier,
@@ -309,10 +314,10 @@ CREATE TABLE [AuthenticationPathDevices] (
     [IdDevicesGranted] uniqueidentifier,
     [IdDevicesPair] nvarchar(max),
     [IsNew] bit DEFAULT 0,
-    [OrderPath] nvarchar(max),
-    [RelayDenied] nvarchar(max),
-    [RelayGranted] nvarchar(max),
-    [RelayGrantedExit] nvarchar(max)
+    [OrderPath] int DEFAULT 0,
+    [RelayDenied] int DEFAULT 0,
+    [RelayGranted] int DEFAULT 0,
+    [RelayGrantedExit] int DEFAULT 0
 )
  GO 
 CREATE TABLE [Benefit] (
@@ -353,7 +358,7 @@ CREATE TABLE [Breaks] (
     [StopExitHour] datetime,
     [StopExitHourDate] datetime,
     [TsDuration] time,
-    [TsInterval] nvarchar(max)
+    [TsInterval] time
 )
  GO 
 CREATE TABLE [BreakType] (
@@ -451,29 +456,26 @@ CREATE TABLE [CareerFunction] (
 )
  GO 
 CREATE TABLE [ChatAiMessage] (
-    [idChatAiMessage] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
-    [Id] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [SendDate] datetime
 )
  GO 
 CREATE TABLE [ChatAttachments] (
-    [idChatAttachments] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [FileBytes] varbinary(max),
     [FileName] nvarchar(max),
     [FileSize] int DEFAULT 0,
     [FileType] nvarchar(max),
-    [Id] uniqueidentifier,
     [IdChatMessages] uniqueidentifier
 )
  GO 
 CREATE TABLE [ChatConversationParticipants] (
-    [idChatConversationParticipants] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
     [deletedAt] datetime,
-    [Id] uniqueidentifier,
     [IdChatConversations] uniqueidentifier,
     [idEmployee] uniqueidentifier,
     [IsAdmin] bit DEFAULT 0,
@@ -697,7 +699,7 @@ CREATE TABLE [CostCenter] (
     [Abbreviation] nvarchar(max),
     [Centro] bit DEFAULT 0,
     [code] nvarchar(max),
-    [CostCenterParentId] nvarchar(max),
+    [CostCenterParentId] uniqueidentifier,
     [createdAt] datetime,
     [deletedAt] datetime,
     [description] nvarchar(max),
@@ -714,7 +716,7 @@ CREATE TABLE [CountPeople] (
     [exitValue] int DEFAULT 0,
     [idDevices] uniqueidentifier,
     [registerDate] datetime,
-    [typeRegister] nvarchar(max)
+    [typeRegister] int DEFAULT 0
 )
  GO 
 CREATE TABLE [Country] (
@@ -815,7 +817,7 @@ CREATE TABLE [Devices] (
     [Enable] bit DEFAULT 0,
     [Ethernet] bit DEFAULT 0,
     [ExclusiveTaskDevice] bit DEFAULT 0,
-    [FleetActive] nvarchar(max),
+    [FleetActive] bit DEFAULT 0,
     [FleetImei] nvarchar(max),
     [FleetPassword] nvarchar(max),
     [FleetURL] nvarchar(max),
@@ -825,15 +827,15 @@ CREATE TABLE [Devices] (
     [idCostCenterAffectation] uniqueidentifier,
     [IdDevicesTypeBrand] uniqueidentifier,
     [IdDevicesTypeModel] uniqueidentifier,
-    [ImportFaces] nvarchar(max),
-    [ImportFingerPrints] nvarchar(max),
+    [ImportFaces] bit DEFAULT 0,
+    [ImportFingerPrints] bit DEFAULT 0,
     [ipAddress] nvarchar(max),
     [IsAccessDevice] bit DEFAULT 0,
     [IsAdms] bit DEFAULT 0,
     [IsGPRS] bit DEFAULT 0,
     [IsIntegrated] bit DEFAULT 0,
     [IsTimeDevice] bit DEFAULT 0,
-    [lastCommunication] nvarchar(max),
+    [lastCommunication] datetime,
     [lastEmailSend] datetime,
     [location] nvarchar(max),
     [name] nvarchar(max),
@@ -902,7 +904,7 @@ CREATE TABLE [DevicesTypeBrand] (
     [idDevicesTypeBrand] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [createdAt] datetime,
     [deletedAt] datetime,
-    [name] nvarchar(max)
+    [Name] nvarchar(max)
 )
  GO 
 CREATE TABLE [DevicesTypeModel] (
@@ -984,9 +986,9 @@ CREATE TABLE [EmployeeContract] (
 CREATE TABLE [EmployeeMonthBalance] (
     [idEmployeeMonthBalance] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Balance] int DEFAULT 0,
-    [idEmployees] nvarchar(max),
-    [month] nvarchar(max),
-    [year] nvarchar(max)
+    [IdEmployees] uniqueidentifier,
+    [Month] int DEFAULT 0,
+    [Year] int DEFAULT 0
 )
  GO 
 CREATE TABLE [EmployeeNotAllowVacation] (
@@ -1036,62 +1038,47 @@ CREATE TABLE [Employees] (
     [A1] datetime,
     [activeDirName] nvarchar(max),
     [address] nvarchar(max),
-    [AddressDecrypt] nvarchar(max),
     [AllowAllDocumentsType] bit DEFAULT 0,
     [AllowAllTasks] int DEFAULT 0,
     [AllowAllZones] int DEFAULT 0,
     [Auxiliar] nvarchar(max),
     [bloodType] nvarchar(max),
-    [BloodTypeDecrypt] nvarchar(max),
-    [c] nvarchar(max),
     [City] uniqueidentifier,
     [Code] nvarchar(max),
     [companyEmail] nvarchar(max),
-    [CompanyEmailDecrypt] nvarchar(max),
     [companyMobilePhone] nvarchar(max),
-    [CompanyMobilePhoneDecrypt] nvarchar(max),
     [CompanyName] nvarchar(max),
-    [CompanyNameDecrypt] nvarchar(max),
     [companyNumber] nvarchar(max),
     [companyPhone] nvarchar(max),
-    [CompanyPhoneDecrypt] nvarchar(max),
     [Country] uniqueidentifier,
     [createdAt] datetime,
     [dateBirth] nvarchar(max),
-    [DateBirthDecrypt] datetime,
     [Deficiency] int DEFAULT 0,
     [deleted] bit DEFAULT 0,
     [deletedAt] datetime,
-    [dependenceNumber] int DEFAULT 0,
-    [DependenceNumberDecrypt] int DEFAULT 0,
+    [dependenceNumber] nvarchar(max),
     [deviceName] nvarchar(max),
     [deviceNumber] nvarchar(max),
     [devicePrivilege] int DEFAULT 0,
     [DifferentPackageHoursConfigurations] int DEFAULT 0,
     [differentParameters] int DEFAULT 0,
-    [DifferentTypeExtraHours] nvarchar(max),
-    [Dislocated] nvarchar(max),
+    [DifferentTypeExtraHours] bit DEFAULT 0,
+    [Dislocated] bit DEFAULT 0,
     [emergencyName1] nvarchar(max),
-    [EmergencyName1Decrypt] nvarchar(max),
     [emergencyName2] nvarchar(max),
-    [EmergencyName2Decrypt] nvarchar(max),
     [emergencyPhone1] nvarchar(max),
-    [EmergencyPhone1Decrypt] nvarchar(max),
     [emergencyPhone2] nvarchar(max),
-    [EmergencyPhone2Decrypt] nvarchar(max),
     [employeeGroup] nvarchar(max),
     [employeeGroupDescription] nvarchar(max),
     [EmployeeSubgroup] nvarchar(max),
     [EmployeeSubgroupDescription] nvarchar(max),
     [enable] bit DEFAULT 0,
-    [exitDate] datetime,
-    [ExitDateDecrypt] datetime,
+    [exitDate] nvarchar(max),
     [ExternalId] nvarchar(max),
     [fiscalNumber] nvarchar(max),
-    [FiscalNumberDecrypt] nvarchar(max),
     [FixedCostCenter] bit DEFAULT 0,
     [gender] int DEFAULT 0,
-    [GenerateRandomQrcode] nvarchar(max),
+    [GenerateRandomQrcode] bit DEFAULT 0,
     [hasAccess] bit DEFAULT 0,
     [HoursPackage] int DEFAULT 0,
     [HumanResourcesArea] nvarchar(max),
@@ -1103,12 +1090,11 @@ CREATE TABLE [Employees] (
     [IdCompany] uniqueidentifier,
     [IdCostCenter] uniqueidentifier,
     [idDepartment] uniqueidentifier,
+    [IdEmployee] uniqueidentifier,
     [idEmployeePreferences] uniqueidentifier,
     [identityTicket] nvarchar(max),
-    [identityTicketCity] nvarchar(max),
-    [identityTicketDate] datetime,
-    [IdentityTicketDateDecrypt] datetime,
-    [IdentityTicketDecrypt] nvarchar(max),
+    [identityTicketCity] uniqueidentifier,
+    [identityTicketDate] nvarchar(max),
     [IdLeaveType] uniqueidentifier,
     [idProfile] uniqueidentifier,
     [idSuperior] uniqueidentifier,
@@ -1116,15 +1102,14 @@ CREATE TABLE [Employees] (
     [IgnoreHolidays] bit DEFAULT 0,
     [imported] bit DEFAULT 0,
     [initials] nvarchar(max),
-    [InsuranceCompanyDecrypt] nvarchar(max),
-    [InsuranceEndDateDecrypt] datetime,
-    [InsurancePolicyDecrypt] nvarchar(max),
-    [InsuranceStartDateDecrypt] datetime,
-    [InsuranceTypeDecrypt] nvarchar(max),
+    [InsuranceCompany] nvarchar(max),
+    [InsuranceEndDate] nvarchar(max),
+    [InsurancePolicy] nvarchar(max),
+    [InsuranceStartDate] nvarchar(max),
+    [InsuranceType] nvarchar(max),
     [isDeceased] bit DEFAULT 0,
     [isPensioner] bit DEFAULT 0,
-    [joinDate] datetime,
-    [JoinDateDecrypt] datetime,
+    [joinDate] nvarchar(max),
     [LunchAllowed] int DEFAULT 0,
     [LunchEntryAllowed] int DEFAULT 0,
     [maritalStatus] int DEFAULT 0,
@@ -1132,42 +1117,35 @@ CREATE TABLE [Employees] (
     [MeasureDescription] nvarchar(max),
     [minWeekHours] nvarchar(max),
     [name] nvarchar(max),
-    [Nationality] nvarchar(max),
+    [Nationality] uniqueidentifier,
     [nib] nvarchar(max),
-    [Nib2Decrypt] nvarchar(max),
-    [Nib3Decrypt] nvarchar(max),
-    [Nib4Decrypt] nvarchar(max),
-    [NibDecrypt] nvarchar(max),
+    [Nib2] nvarchar(max),
+    [Nib3] nvarchar(max),
+    [Nib4] nvarchar(max),
     [Notes] nvarchar(max),
-    [NotesDecrypt] nvarchar(max),
     [number] int DEFAULT 0,
-    [NumberProfessionalSituationDecrypt] nvarchar(max),
+    [NumberProfessionalSituation] nvarchar(max),
     [oldEmployee] bit DEFAULT 0,
-    [passportCountry] nvarchar(max),
+    [passportCountry] uniqueidentifier,
     [passportNumber] nvarchar(max),
-    [PassportNumberDecrypt] nvarchar(max),
     [password] nvarchar(max),
     [personalEmail] nvarchar(max),
-    [PersonalEmailDecrypt] nvarchar(max),
     [personalHousePhone] nvarchar(max),
-    [PersonalHousePhoneDecrypt] nvarchar(max),
     [personalMobilePhone] nvarchar(max),
-    [PersonalMobilePhoneDecrypt] nvarchar(max),
-    [PharmaceuticalAssociationProfessionalCardDecrypt] nvarchar(max),
-    [PharmaceuticalAssociationRegistrationNumberDecrypt] nvarchar(max),
+    [PharmaceuticalAssociationProfessionalCard] nvarchar(max),
+    [PharmaceuticalAssociationRegistrationNumber] nvarchar(max),
     [photo] nvarchar(max),
     [PhotoUrl] nvarchar(max),
     [position] nvarchar(max),
     [PositionDescription] nvarchar(max),
     [postalCode] nvarchar(max),
-    [PostalCodeDecrypt] nvarchar(max),
     [price] nvarchar(max),
     [ProcessingArea] nvarchar(max),
     [ProcessingAreaDescription] nvarchar(max),
     [Profession] nvarchar(max),
-    [ProfessionalSituationDecrypt] nvarchar(max),
+    [ProfessionalSituation] nvarchar(max),
     [ProfessionDescription] nvarchar(max),
-    [PublicFunctionJoinDateDecrypt] datetime,
+    [PublicFunctionJoinDate] nvarchar(max),
     [quadro] nvarchar(max),
     [recicleDate] datetime,
     [RemoveLunchHour] int DEFAULT 0,
@@ -1175,13 +1153,12 @@ CREATE TABLE [Employees] (
     [rhEmployeeNumber] nvarchar(max),
     [showdata] bit DEFAULT 0,
     [socialSecurity] nvarchar(max),
-    [SocialSecurityDecrypt] nvarchar(max),
-    [TypeID1] nvarchar(max),
-    [TypeID2] nvarchar(max),
+    [TypeID1] int DEFAULT 0,
+    [TypeID2] int DEFAULT 0,
     [typeOfApproval] int DEFAULT 0,
     [updatedAt] datetime,
     [vigilantNumber] int DEFAULT 0,
-    [WorkCity] nvarchar(max),
+    [WorkCity] uniqueidentifier,
     [workType] nvarchar(max),
     [YearVacationDays] tinyint DEFAULT 0
 )
@@ -1255,15 +1232,14 @@ CREATE TABLE [EmployeesContingentValues] (
     [idEmployeesContingent] uniqueidentifier,
     [manual] int DEFAULT 0,
     [startDate] datetime,
-    [usedDays] bit DEFAULT 0,
-    [usedHours] bit DEFAULT 0
+    [usedDays] float DEFAULT 0,
+    [usedHours] float DEFAULT 0
 )
  GO 
 CREATE TABLE [EmployeesCostCenter] (
-    [idEmployeesCostCenter] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [date] datetime,
     [deletedAt] datetime,
-    [Id] uniqueidentifier,
     [idCostCenter] uniqueidentifier,
     [idEmployees] uniqueidentifier
 )
@@ -1301,9 +1277,8 @@ CREATE TABLE [EmployeesDependencies] (
 )
  GO 
 CREATE TABLE [EmployeesDocumentsType] (
-    [idEmployeesDocumentsType] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
-    [Id] uniqueidentifier,
     [idDocumentsType] uniqueidentifier,
     [idEmployees] uniqueidentifier
 )
@@ -1377,12 +1352,11 @@ CREATE TABLE [EmployeesParameters] (
 )
  GO 
 CREATE TABLE [EmployeesProofOfLife] (
-    [idEmployeesProofOfLife] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [dateNextProofOfLife] datetime,
     [dateProofOfLife] datetime,
     [dateRealProofOfLife] datetime,
     [deletedAt] datetime,
-    [Id] uniqueidentifier,
     [idEmployees] uniqueidentifier,
     [Notes] nvarchar(max),
     [valid] bit DEFAULT 0
@@ -1461,7 +1435,7 @@ CREATE TABLE [EmployeeSuperior] (
     [idEmployeeSuperior] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [createdAt] datetime,
     [deletedAt] datetime,
-    [idEmployees] nvarchar(max),
+    [idEmployees] uniqueidentifier,
     [idEmployeesSuperior] uniqueidentifier,
     [level] int DEFAULT 0,
     [typeOfLevel] nvarchar(max),
@@ -1519,11 +1493,10 @@ CREATE TABLE [EmployeeWarnings] (
 )
  GO 
 CREATE TABLE [EmployeeWorkCity] (
-    [idEmployeeWorkCity] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
     [deletedAt] datetime,
     [endDate] datetime,
-    [Id] uniqueidentifier,
     [idCity] uniqueidentifier,
     [idEmployees] uniqueidentifier,
     [startDate] datetime,
@@ -1531,9 +1504,8 @@ CREATE TABLE [EmployeeWorkCity] (
 )
  GO 
 CREATE TABLE [EmployeeWorkRegime] (
-    [idEmployeeWorkRegime] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [EndDate] datetime,
-    [Id] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [IsActive] bit DEFAULT 0,
     [NumberDays] int DEFAULT 0,
@@ -1556,7 +1528,7 @@ CREATE TABLE [Exceptions] (
     [date] datetime,
     [day] int DEFAULT 0,
     [deletedAt] datetime,
-    [exceptionType] nvarchar(max),
+    [exceptionType] uniqueidentifier,
     [idEmployee] uniqueidentifier,
     [idException] uniqueidentifier,
     [idMoviment] uniqueidentifier,
@@ -1578,31 +1550,29 @@ CREATE TABLE [ExceptionType] (
 CREATE TABLE [ExpenseApprovals] (
     [idExpenseApprovals] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [approvalDate] datetime,
-    [ApprovalLevel] nvarchar(max),
+    [ApprovalLevel] int DEFAULT 0,
     [approvalStatus] bit DEFAULT 0,
     [idEmployees] uniqueidentifier,
     [IdExpenses] uniqueidentifier
 )
  GO 
 CREATE TABLE [ExpenseAttachment] (
-    [idExpenseAttachment] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [FileBytes] nvarchar(max),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [FileBytes] varbinary(max),
     [FileName] nvarchar(max),
-    [Id] uniqueidentifier,
     [IdExpenses] uniqueidentifier,
     [IsDeleted] bit DEFAULT 0,
     [IsNew] bit DEFAULT 0
 )
  GO 
 CREATE TABLE [Expenses] (
-    [idExpenses] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [approvalLevel] int DEFAULT 0,
     [approvedValue] decimal(18, 4) DEFAULT 0,
     [createdAt] datetime,
     [deletedAt] datetime,
     [description] nvarchar(max),
     [expectedPaymentDate] datetime,
-    [id] uniqueidentifier,
     [idEmployees] uniqueidentifier,
     [idExpenseTypes] uniqueidentifier,
     [paid] bit DEFAULT 0,
@@ -1718,13 +1688,13 @@ CREATE TABLE [GatesReaders] (
 CREATE TABLE [Groups] (
     [idGroups] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Code] nvarchar(max),
-    [DaillyEntries] nvarchar(max),
+    [DaillyEntries] int DEFAULT 0,
     [deletedAt] datetime,
     [Description] nvarchar(max),
     [enable] bit DEFAULT 0,
     [IdResp] uniqueidentifier,
     [name] nvarchar(max),
-    [WeekEntries] nvarchar(max)
+    [WeekEntries] int DEFAULT 0
 )
  GO 
 CREATE TABLE [GroupsAccessSchedules] (
@@ -1753,7 +1723,7 @@ CREATE TABLE [Holidays] (
     [deletedAt] datetime,
     [description] nvarchar(max),
     [fixed] bit DEFAULT 0,
-    [halfDay] nvarchar(max),
+    [halfDay] bit DEFAULT 0,
     [holidayCity] uniqueidentifier,
     [month] int DEFAULT 0,
     [name] nvarchar(max),
@@ -2041,7 +2011,6 @@ CREATE TABLE [Moviments] (
     [driveMovement] bit DEFAULT 0,
     [eventType] int DEFAULT 0,
     [exported] bit DEFAULT 0,
-    [i] nvarchar(max),
     [idDoor] uniqueidentifier,
     [idEmployee] uniqueidentifier,
     [idMovimentsDirection] uniqueidentifier,
@@ -2078,6 +2047,7 @@ CREATE TABLE [Moviments] (
 CREATE TABLE [MovimentsDirection] (
     [idMovimentsDirection] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
+    [Name] nvarchar(max),
     [nameMovimentsDirection] nvarchar(max)
 )
  GO 
@@ -2229,19 +2199,20 @@ CREATE TABLE [OnboardingCase] (
     [idOnboardingCase] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [AdmissionDate] datetime,
     [BirthDate] datetime,
-    [CaseType] nvarchar(max),
+    [CaseType] int DEFAULT 0,
     [CompletedAt] datetime,
     [CreatedAt] datetime,
     [DeadlineDate] datetime,
-    [EmployeeNumber] nvarchar(max),
-    [Gender] nvarchar(max),
+    [DeletedAt] datetime,
+    [EmployeeNumber] int DEFAULT 0,
+    [Gender] int DEFAULT 0,
     [IdCareerFunction] uniqueidentifier,
     [IdDepartment] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [IdLeaveType] uniqueidentifier,
     [IdProfile] uniqueidentifier,
     [IdRecruitmentCandidate] uniqueidentifier,
-    [MaritalStatus] nvarchar(max),
+    [MaritalStatus] int DEFAULT 0,
     [PersonEmail] nvarchar(max),
     [PersonName] nvarchar(max),
     [Status] int DEFAULT 0,
@@ -2251,7 +2222,8 @@ CREATE TABLE [OnboardingCase] (
 CREATE TABLE [OnboardingCaseDocument] (
     [idOnboardingCaseDocument] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
-    [ExtractedFieldsJson] nvarchar(max)
+    [ExtractedFieldsJson] nvarchar(max),
+    [IdOnboardingCase] uniqueidentifier
 )
  GO 
 CREATE TABLE [OnboardingCaseTask] (
@@ -2263,7 +2235,7 @@ CREATE TABLE [OnboardingCaseTask] (
     [IdOnboardingTaskTemplate] uniqueidentifier,
     [IsCompleted] bit DEFAULT 0,
     [IsStarted] bit DEFAULT 0,
-    [SortOrder] nvarchar(max),
+    [SortOrder] int DEFAULT 0,
     [Title] nvarchar(max)
 )
  GO 
@@ -2271,6 +2243,7 @@ CREATE TABLE [OnboardingTaskTemplate] (
     [idOnboardingTaskTemplate] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CaseType] int DEFAULT 0,
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [Description] nvarchar(max),
     [IdDepartment] uniqueidentifier,
     [IsActive] bit DEFAULT 0,
@@ -2282,6 +2255,7 @@ CREATE TABLE [OnboardingTaskTemplate] (
 CREATE TABLE [OnboardingTaskTemplateCareerFunction] (
     [idOnboardingTaskTemplateCareerFunction] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdCareerFunction] uniqueidentifier,
     [IdOnboardingTaskTemplate] uniqueidentifier,
     [UpdatedAt] datetime
@@ -2290,12 +2264,16 @@ CREATE TABLE [OnboardingTaskTemplateCareerFunction] (
 CREATE TABLE [OnboardingWelcomeAccess] (
     [idOnboardingWelcomeAccess] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
+    [IdOnboardingCase] uniqueidentifier,
+    [TokenHash] nvarchar(max),
     [UpdatedAt] datetime
 )
  GO 
 CREATE TABLE [OnboardingWelcomePage] (
     [idOnboardingWelcomePage] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [IsActive] bit DEFAULT 0,
     [UpdatedAt] datetime
 )
  GO 
@@ -2375,6 +2353,7 @@ CREATE TABLE [ParkingLotsPanels] (
  GO 
 CREATE TABLE [ParkingTariff] (
     [idParkingTariff] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
     [ExitToleranceMinutes] int DEFAULT 0
 )
  GO 
@@ -2546,10 +2525,10 @@ CREATE TABLE [PerformanceSurvey] (
     [deletedAt] datetime,
     [description] nvarchar(max),
     [DueDate] datetime,
-    [dueDay] nvarchar(max),
-    [dueDayOfMonth] nvarchar(max),
-    [dueDayOfWeek] nvarchar(max),
-    [dueMonth] nvarchar(max),
+    [dueDay] int DEFAULT 0,
+    [dueDayOfMonth] int DEFAULT 0,
+    [dueDayOfWeek] int DEFAULT 0,
+    [dueMonth] int DEFAULT 0,
     [endDate] datetime,
     [evaluationCycleType] int DEFAULT 0,
     [isActive] bit DEFAULT 0,
@@ -2563,6 +2542,7 @@ CREATE TABLE [PerformanceSurvey] (
 CREATE TABLE [PerformanceSurveyAnswer] (
     [idPerformanceSurveyAnswer] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdPerformanceSurveyQuestionSurvey] uniqueidentifier,
     [IdPerformanceSurveySubmission] uniqueidentifier,
     [NumericValue] decimal(18, 4) DEFAULT 0,
@@ -2572,6 +2552,7 @@ CREATE TABLE [PerformanceSurveyAnswer] (
 CREATE TABLE [PerformanceSurveyAnswerEvidence] (
     [idPerformanceSurveyAnswerEvidence] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdPerformanceSurveyAnswer] uniqueidentifier,
     [UpdatedAt] datetime
 )
@@ -2579,6 +2560,7 @@ CREATE TABLE [PerformanceSurveyAnswerEvidence] (
 CREATE TABLE [PerformanceSurveyAnswerOption] (
     [idPerformanceSurveyAnswerOption] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdPerformanceSurveyAnswer] uniqueidentifier,
     [NumericValue] decimal(18, 4) DEFAULT 0,
     [UpdatedAt] datetime
@@ -2642,6 +2624,7 @@ CREATE TABLE [PerformanceSurveyEvaluationType] (
 CREATE TABLE [PerformanceSurveyEvaluationTypeSurvey] (
     [idPerformanceSurveyEvaluationTypeSurvey] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdPerformanceSurvey] uniqueidentifier,
     [IdPerformanceSurveyEvaluationType] uniqueidentifier,
     [Percentage] int DEFAULT 0,
@@ -2661,6 +2644,7 @@ CREATE TABLE [PerformanceSurveyQuestion] (
     [idPerformanceSurveyQuestion] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Code] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [Description] nvarchar(max),
     [IdPerformanceSurveyEvaluationType] uniqueidentifier,
     [IdPerformanceSurveyRatingScale] uniqueidentifier,
@@ -2674,6 +2658,7 @@ CREATE TABLE [PerformanceSurveyQuestion] (
 CREATE TABLE [PerformanceSurveyQuestionOption] (
     [idPerformanceSurveyQuestionOption] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [Description] nvarchar(max),
     [DisplayOrder] nvarchar(max),
     [IdPerformanceSurveyQuestion] uniqueidentifier,
@@ -2706,15 +2691,17 @@ CREATE TABLE [PerformanceSurveyQuestionTranslation] (
  GO 
 CREATE TABLE [PerformanceSurveyRatingScale] (
     [idPerformanceSurveyRatingScale] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [MaxValue] nvarchar(max),
-    [MinValue] nvarchar(max)
+    [DeletedAt] datetime,
+    [MaxValue] decimal(18, 4) DEFAULT 0,
+    [MinValue] decimal(18, 4) DEFAULT 0
 )
  GO 
 CREATE TABLE [PerformanceSurveyRatingScaleOption] (
     [idPerformanceSurveyRatingScaleOption] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
     [DisplayOrder] nvarchar(max),
     [IdPerformanceSurveyRatingScale] uniqueidentifier,
-    [NumericValue] nvarchar(max)
+    [NumericValue] decimal(18, 4) DEFAULT 0
 )
  GO 
 CREATE TABLE [PerformanceSurveySubmission] (
@@ -2809,13 +2796,13 @@ CREATE TABLE [ProfileMonthSchedules] (
 CREATE TABLE [Reasons] (
     [idReasons] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [abbreviation] nvarchar(max),
-    [AbsenceTimeIsAddedToTheEffectiveHoursColumn] nvarchar(max),
+    [AbsenceTimeIsAddedToTheEffectiveHoursColumn] bit DEFAULT 0,
     [AddAbsencesOnHolidaysIfHaveSchedule] bit DEFAULT 0,
     [AddToEffectiveHours] int DEFAULT 0,
     [AdjustFixedPeriod] int DEFAULT 0,
     [AlertsWhenMovements] int DEFAULT 0,
     [AllowEditHours] bit DEFAULT 0,
-    [AllSuperiorLevels] nvarchar(max),
+    [AllSuperiorLevels] bit DEFAULT 0,
     [BackColor] nvarchar(max),
     [BackColorAsColor] nvarchar(max),
     [BackColorWhenMovements] nvarchar(max),
@@ -2824,30 +2811,30 @@ CREATE TABLE [Reasons] (
     [CalendarDays] int DEFAULT 0,
     [code] nvarchar(max),
     [CountAbsenteeism] int DEFAULT 0,
-    [CountAsDayOff] nvarchar(max),
+    [CountAsDayOff] bit DEFAULT 0,
     [CountAsPresence] int DEFAULT 0,
-    [CountBalanceReport] nvarchar(max),
-    [CountToEffectiveHours] nvarchar(max),
+    [CountBalanceReport] bit DEFAULT 0,
+    [CountToEffectiveHours] bit DEFAULT 0,
     [CustomApprovalLevels] nvarchar(max),
     [Data] nvarchar(max),
     [deletedAt] datetime,
     [DeleteVacationDay] bit DEFAULT 0,
     [description] nvarchar(max),
     [DifferentColorsWhenMovements] int DEFAULT 0,
-    [DiscountBalanceReport] nvarchar(max),
-    [DiscountFromCompensatoryBreak] nvarchar(max),
+    [DiscountBalanceReport] bit DEFAULT 0,
+    [DiscountFromCompensatoryBreak] bit DEFAULT 0,
     [DiscountFromExpectedHours] int DEFAULT 0,
     [DiscountFromPackageHours] int DEFAULT 0,
-    [DiscountFromSalary] nvarchar(max),
+    [DiscountFromSalary] bit DEFAULT 0,
     [DiscountFromVacations] int DEFAULT 0,
     [DiscountFromVacationsNextYear] int DEFAULT 0,
     [DiscountMealAllowance] nvarchar(max),
     [ExportedInDays] bit DEFAULT 0,
-    [GroupOnExport] nvarchar(max),
+    [GroupOnExport] bit DEFAULT 0,
     [IsExported] bit DEFAULT 0,
     [IsUnjustifiedAbsence] bit DEFAULT 0,
-    [JustifiedAbsences] nvarchar(max),
-    [MandatoryAddJustificationDocument] nvarchar(max),
+    [JustifiedAbsences] bit DEFAULT 0,
+    [MandatoryAddJustificationDocument] bit DEFAULT 0,
     [MaxDuration] int DEFAULT 0,
     [MaxDurationMinutes] int DEFAULT 0,
     [MinDuration] int DEFAULT 0,
@@ -2857,7 +2844,7 @@ CREATE TABLE [Reasons] (
     [NumberOfApprovalsRequired] int DEFAULT 0,
     [SeparateFixedPeriod] int DEFAULT 0,
     [ShowInVacations] int DEFAULT 0,
-    [StandardReason] nvarchar(max),
+    [StandardReason] bit DEFAULT 0,
     [TextColor] nvarchar(max),
     [TextColorAsColor] nvarchar(max),
     [TextColorWhenMovements] nvarchar(max),
@@ -2878,6 +2865,7 @@ CREATE TABLE [RecruitmentCandidate] (
     [idRecruitmentCandidate] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CandidateName] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [Email] nvarchar(max),
     [IdRecruitmentPipelineStage] uniqueidentifier,
     [IdRecruitmentVacancy] uniqueidentifier,
@@ -2889,13 +2877,16 @@ CREATE TABLE [RecruitmentCandidate] (
 )
  GO 
 CREATE TABLE [RecruitmentCandidateDocument] (
-    [idRecruitmentCandidateDocument] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID()
+    [idRecruitmentCandidateDocument] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [IdRecruitmentCandidate] uniqueidentifier
 )
  GO 
 CREATE TABLE [RecruitmentCandidateRanking] (
     [idRecruitmentCandidateRanking] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdRecruitmentCandidate] uniqueidentifier,
+    [IdRecruitmentVacancy] uniqueidentifier,
     [OverallScore] decimal(18, 4) DEFAULT 0,
     [Rank] nvarchar(max),
     [RankedAt] datetime,
@@ -2905,11 +2896,12 @@ CREATE TABLE [RecruitmentCandidateRanking] (
 CREATE TABLE [RecruitmentInterviewScore] (
     [idRecruitmentInterviewScore] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdRecruitmentCandidate] uniqueidentifier,
     [IdRecruitmentInterviewSession] uniqueidentifier,
     [IdRecruitmentScorecardCriterion] uniqueidentifier,
     [Notes] nvarchar(max),
-    [Score] nvarchar(max),
+    [Score] decimal(18, 4) DEFAULT 0,
     [UpdatedAt] datetime
 )
  GO 
@@ -2917,6 +2909,7 @@ CREATE TABLE [RecruitmentInterviewSession] (
     [idRecruitmentInterviewSession] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CompletedAt] datetime,
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdInterviewerEmployee] uniqueidentifier,
     [IdRecruitmentCandidate] uniqueidentifier,
     [IdRecruitmentScorecardTemplate] uniqueidentifier,
@@ -2928,7 +2921,10 @@ CREATE TABLE [RecruitmentInterviewSession] (
  GO 
 CREATE TABLE [RecruitmentKillerQuestion] (
     [idRecruitmentKillerQuestion] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [ExpectedAnswer] nvarchar(max),
+    [IdRecruitmentVacancy] uniqueidentifier,
     [QuestionText] nvarchar(max),
     [SortOrder] int DEFAULT 0
 )
@@ -2937,6 +2933,7 @@ CREATE TABLE [RecruitmentKillerQuestionAnswer] (
     [idRecruitmentKillerQuestionAnswer] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [AnswerText] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdRecruitmentCandidate] uniqueidentifier,
     [IdRecruitmentKillerQuestion] uniqueidentifier,
     [IsMatch] bit DEFAULT 0,
@@ -2947,6 +2944,7 @@ CREATE TABLE [RecruitmentPipelineStage] (
     [idRecruitmentPipelineStage] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [ChartColor] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IsActive] bit DEFAULT 0,
     [IsDefault] bit DEFAULT 0,
     [Name] nvarchar(max),
@@ -2968,6 +2966,7 @@ CREATE TABLE [RecruitmentPlatformLookupMapping] (
     [idRecruitmentPlatformLookupMapping] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [ClientId] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdRecruitmentPlatformLookupValue] uniqueidentifier,
     [InternalSourceId] uniqueidentifier,
     [InternalSourceKey] nvarchar(max),
@@ -2980,21 +2979,27 @@ CREATE TABLE [RecruitmentPlatformLookupMapping] (
 CREATE TABLE [RecruitmentPlatformLookupValue] (
     [idRecruitmentPlatformLookupValue] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [ExternalCode] nvarchar(max),
     [ExternalLabel] nvarchar(max),
     [IsActive] bit DEFAULT 0,
     [LookupKind] int DEFAULT 0,
     [PlatformCode] nvarchar(max),
+    [SortOrder] int DEFAULT 0,
     [UpdatedAt] datetime
 )
  GO 
 CREATE TABLE [RecruitmentScorecardCriterion] (
     [idRecruitmentScorecardCriterion] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
+    [IdRecruitmentScorecardTemplate] uniqueidentifier,
+    [SortOrder] int DEFAULT 0,
     [Weight] int DEFAULT 0
 )
  GO 
 CREATE TABLE [RecruitmentScorecardTemplate] (
     [idRecruitmentScorecardTemplate] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
     [IsActive] bit DEFAULT 0,
     [MaxScore] decimal(18, 4) DEFAULT 0,
     [MinScore] decimal(18, 4) DEFAULT 0,
@@ -3006,6 +3011,7 @@ CREATE TABLE [RecruitmentVacancy] (
     [CompanyContext] nvarchar(max),
     [CompanyDescription] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdCareerFunction] uniqueidentifier,
     [IdCity] uniqueidentifier,
     [IdContract] uniqueidentifier,
@@ -3022,6 +3028,7 @@ CREATE TABLE [RecruitmentVacancy] (
 CREATE TABLE [RecruitmentVacancyAd] (
     [idRecruitmentVacancyAd] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [GeneratedAt] datetime,
     [IdRecruitmentVacancy] uniqueidentifier,
     [UpdatedAt] datetime
 )
@@ -3041,7 +3048,8 @@ CREATE TABLE [RecruitmentVacancyEducation] (
 )
  GO 
 CREATE TABLE [RecruitmentVacancyPublication] (
-    [idRecruitmentVacancyPublication] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID()
+    [idRecruitmentVacancyPublication] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [IdRecruitmentVacancy] uniqueidentifier
 )
  GO 
 CREATE TABLE [RecruitmentVacancyResponsibility] (
@@ -3222,7 +3230,7 @@ CREATE TABLE [RH_TemplatePayroll] (
  GO 
 CREATE TABLE [Roles] (
     [idRoles] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [AccessControl] nvarchar(max),
+    [AccessControl] bit DEFAULT 0,
     [accessRole] int DEFAULT 0,
     [createdAt] datetime,
     [CreatedBy] nvarchar(max),
@@ -3233,13 +3241,13 @@ CREATE TABLE [Roles] (
     [IdPerson] uniqueidentifier,
     [IdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite] uniqueidentifier,
     [IsAdmin] bit DEFAULT 0,
-    [Manager] nvarchar(max),
+    [Manager] bit DEFAULT 0,
     [ModifiedBy] nvarchar(max),
     [ModifiedOn] nvarchar(max),
     [name] nvarchar(max),
     [onlyIsData] int DEFAULT 0,
     [OnlyIsDataBool] bit DEFAULT 0,
-    [OnlyTimeRoles] nvarchar(max),
+    [OnlyTimeRoles] bit DEFAULT 0,
     [Receive_Email_AccessWithoutAuthorization] bit DEFAULT 0,
     [Receive_Email_AutomaticFormJustification] bit DEFAULT 0,
     [Receive_Email_BimestralTimeBalance] bit DEFAULT 0,
@@ -3351,8 +3359,8 @@ CREATE TABLE [ScalesServices] (
     [idDepartment] uniqueidentifier,
     [IdService] uniqueidentifier,
     [inspPeriod] nvarchar(max),
-    [maxEmpQuant] nvarchar(max),
-    [minEmpQuant] nvarchar(max),
+    [maxEmpQuant] int DEFAULT 0,
+    [minEmpQuant] int DEFAULT 0,
     [name] nvarchar(max),
     [numberOfHoursPerWorkingDay] int DEFAULT 0,
     [observations] nvarchar(max),
@@ -3487,7 +3495,7 @@ CREATE TABLE [Schedules] (
     [ToleranceMonthIsento] datetime,
     [ToleranceWeekIsento] datetime,
     [TsExpectedWorkHours] time,
-    [TsIsentoBreakTime] nvarchar(max),
+    [TsIsentoBreakTime] time,
     [WeeklyComplementaryBreak] bit DEFAULT 0,
     [WeeklyRequiredBreak] bit DEFAULT 0,
     [WeekSchedule] bit DEFAULT 0
@@ -3672,10 +3680,10 @@ CREATE TABLE [SportClass] (
     [IdAccessZones] uniqueidentifier,
     [IdEmployees] uniqueidentifier,
     [IdSportClasses] uniqueidentifier,
-    [MaxUsers] nvarchar(max),
+    [MaxUsers] int DEFAULT 0,
     [Name] nvarchar(max),
-    [Start] nvarchar(max),
-    [Stop] nvarchar(max)
+    [Start] datetime,
+    [Stop] datetime
 )
  GO 
 CREATE TABLE [SportClasses] (
@@ -3683,7 +3691,7 @@ CREATE TABLE [SportClasses] (
     [daysWeek] nvarchar(max),
     [deletedAt] datetime,
     [enable] bit DEFAULT 0,
-    [MaxUsers] nvarchar(max),
+    [MaxUsers] int DEFAULT 0,
     [name] nvarchar(max),
     [start] datetime,
     [stop] datetime
@@ -4036,6 +4044,7 @@ CREATE TABLE [Training] (
     [CreatedAt] datetime,
     [dateTraining] datetime,
     [deletedAt] datetime,
+    [DeliveryType] int DEFAULT 0,
     [Description] nvarchar(max),
     [Efficiency] bit DEFAULT 0,
     [Entity] nvarchar(max),
@@ -4068,7 +4077,7 @@ CREATE TABLE [TrainingCourse] (
     [Certified] nvarchar(max),
     [DefaultMinutes] int DEFAULT 0,
     [deletedAt] datetime,
-    [DeliveryType] nvarchar(max),
+    [DeliveryType] int DEFAULT 0,
     [Description] nvarchar(max),
     [Entity] nvarchar(max),
     [EntityName] nvarchar(max),
@@ -4085,6 +4094,7 @@ CREATE TABLE [TrainingMandatoryPlan] (
     [idTrainingMandatoryPlan] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [AlertDaysBefore] int DEFAULT 0,
     [Area] nvarchar(max),
+    [DeletedAt] datetime,
     [IdTrainingCourse] uniqueidentifier,
     [IsActive] bit DEFAULT 0,
     [Name] nvarchar(max),
@@ -4094,12 +4104,17 @@ CREATE TABLE [TrainingMandatoryPlan] (
  GO 
 CREATE TABLE [TrainingMandatoryPlanCourse] (
     [idTrainingMandatoryPlanCourse] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
+    [IdTrainingCourse] uniqueidentifier,
     [IdTrainingMandatoryPlan] uniqueidentifier
 )
  GO 
 CREATE TABLE [TrainingMandatoryPlanTarget] (
     [idTrainingMandatoryPlanTarget] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [IdTrainingMandatoryPlan] uniqueidentifier
+    [DeletedAt] datetime,
+    [IdTrainingMandatoryPlan] uniqueidentifier,
+    [TargetId] uniqueidentifier,
+    [TargetType] int DEFAULT 0
 )
  GO 
 CREATE TABLE [TruckStation] (
@@ -4136,13 +4151,13 @@ CREATE TABLE [TypeExtraHoursByCountry] (
     [createdAt] datetime,
     [deletedAt] datetime,
     [description] nvarchar(max),
-    [EndTime] nvarchar(max),
+    [EndTime] datetime,
     [factor] decimal(18, 4) DEFAULT 0,
     [idCountry] uniqueidentifier,
     [idTypeExtraHours] uniqueidentifier,
     [IsByPeriod] bit DEFAULT 0,
     [numberHours] int DEFAULT 0,
-    [StartTime] nvarchar(max),
+    [StartTime] datetime,
     [updatedAt] datetime
 )
  GO 
@@ -4251,7 +4266,8 @@ CREATE TABLE [UsersRoles] (
     [createdAt] datetime,
     [deletedAt] datetime,
     [idRoles] uniqueidentifier,
-    [idUsers] uniqueidentifier
+    [idUsers] uniqueidentifier,
+    [Users_Id] uniqueidentifier
 )
  GO 
 CREATE TABLE [UsersScales] (
@@ -4286,10 +4302,9 @@ CREATE TABLE [UsersVerificationCode] (
 )
  GO 
 CREATE TABLE [VacationEnhancementRule] (
-    [idVacationEnhancementRule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
     [FirstYear] int DEFAULT 0,
-    [Id] uniqueidentifier,
     [IdPerson] uniqueidentifier,
     [IsActive] bit DEFAULT 0,
     [MaxAbsences] int DEFAULT 0,
@@ -4322,7 +4337,7 @@ CREATE TABLE [Vacations] (
  GO 
 CREATE TABLE [VacationsConfiguration] (
     [idVacationsConfiguration] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [AlertsWhenMovements] nvarchar(max),
+    [AlertsWhenMovements] bit DEFAULT 0,
     [AllowEmployeesChangeBackVacations] bit DEFAULT 0,
     [BackColor] nvarchar(max),
     [BackColorWhenMovements] nvarchar(max),
@@ -4332,10 +4347,9 @@ CREATE TABLE [VacationsConfiguration] (
     [createdAt] datetime,
     [Days] int DEFAULT 0,
     [deletedAt] datetime,
-    [DifferentColorsWhenMovements] nvarchar(max),
-    [DiscountIfWork] nvarchar(max),
+    [DifferentColorsWhenMovements] bit DEFAULT 0,
+    [DiscountIfWork] bit DEFAULT 0,
     [firstYear] int DEFAULT 0,
-    [Id] uniqueidentifier,
     [IdPerson] uniqueidentifier,
     [lastYear] int DEFAULT 0,
     [numberDaysToAdd] int DEFAULT 0,
@@ -4344,10 +4358,10 @@ CREATE TABLE [VacationsConfiguration] (
     [TwoDay] bit DEFAULT 0,
     [twoDayForEachMonthOfWork] bit DEFAULT 0,
     [updatedAt] datetime,
-    [VacationsCantCancelApproved] nvarchar(max),
+    [VacationsCantCancelApproved] bit DEFAULT 0,
     [VacationsEnhancementRules] nvarchar(max),
     [VacationsMinConsecutiveDays] int DEFAULT 0,
-    [WithoutSchedule] nvarchar(max)
+    [WithoutSchedule] bit DEFAULT 0
 )
  GO 
 CREATE TABLE [VacationsResume] (
@@ -4401,76 +4415,49 @@ CREATE TABLE [Visitors] (
     [idVisitors] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [active] bit DEFAULT 0,
     [address] nvarchar(max),
-    [AddressDecrypt] nvarchar(max),
     [allowAcess] bit DEFAULT 0,
     [allowMasterAssociation] bit DEFAULT 0,
     [allowNegativeBalance] bit DEFAULT 0,
-    [annuity] bit DEFAULT 0,
-    [AnnuityDecrypt] datetime,
+    [annuity] nvarchar(max),
     [cellphone] nvarchar(max),
-    [CellphoneDecrypt] nvarchar(max),
     [company] nvarchar(max),
-    [CompanyDecrypt] nvarchar(max),
     [dateBirth] nvarchar(max),
-    [DateBirthDecrypt] datetime,
-    [dateRegistration] datetime,
-    [DateRegistrationDecrypt] datetime,
+    [dateRegistration] nvarchar(max),
     [deletedAt] datetime,
     [docNumber] nvarchar(max),
-    [DocNumberDecrypt] nvarchar(max),
     [email] nvarchar(max),
-    [EmailDecrypt] nvarchar(max),
     [emergencyName] nvarchar(max),
-    [EmergencyNameDecrypt] nvarchar(max),
     [emergencyPhone] nvarchar(max),
-    [EmergencyPhoneDecrypt] nvarchar(max),
     [family] nvarchar(max),
-    [FamilyDecrypt] nvarchar(max),
     [fiscalNumber] nvarchar(max),
-    [FiscalNumberDecrypt] nvarchar(max),
     [gender] int DEFAULT 0,
-    [GenerateRandomQrcode] nvarchar(max),
+    [GenerateRandomQrcode] bit DEFAULT 0,
     [goals] nvarchar(max),
-    [GoalsDecrypt] nvarchar(max),
     [healthObservations] nvarchar(max),
-    [HealthObservationsDecrypt] nvarchar(max),
     [idCardProfile] uniqueidentifier,
     [idDocuments] uniqueidentifier,
     [idUsers] uniqueidentifier,
     [idVisitorCardRequisition] uniqueidentifier,
     [IsNew] bit DEFAULT 0,
-    [lastPayment] datetime,
-    [LastPaymentDecrypt] datetime,
-    [maritalStatus] int DEFAULT 0,
-    [MaritalStatusDecrypt] nvarchar(max),
+    [lastPayment] nvarchar(max),
+    [maritalStatus] nvarchar(max),
     [master] int DEFAULT 0,
-    [monthlyPayment] decimal(18, 4) DEFAULT 0,
-    [MonthlyPaymentDecrypt] datetime,
+    [monthlyPayment] nvarchar(max),
     [name] nvarchar(max),
     [number] int DEFAULT 0,
     [observations] nvarchar(max),
-    [ObservationsDecrypt] nvarchar(max),
     [oidClientPos] nvarchar(max),
     [package] nvarchar(max),
-    [PackageDecrypt] nvarchar(max),
     [password] nvarchar(max),
     [personalTrainerName] nvarchar(max),
-    [PersonalTrainerNameDecrypt] nvarchar(max),
     [personalTrainerSchedule] nvarchar(max),
-    [PersonalTrainerScheduleDecrypt] nvarchar(max),
     [phone] nvarchar(max),
-    [PhoneDecrypt] nvarchar(max),
     [preferences] nvarchar(max),
-    [PreferencesDecrypt] nvarchar(max),
     [profession] nvarchar(max),
-    [ProfessionDecrypt] nvarchar(max),
     [protocol] nvarchar(max),
-    [ProtocolDecrypt] nvarchar(max),
-    [registerDate] datetime,
-    [RegisterDateDecrypt] datetime,
+    [registerDate] nvarchar(max),
     [template] nvarchar(max),
-    [weight] int DEFAULT 0,
-    [WeightDecrypt] nvarchar(max)
+    [weight] nvarchar(max)
 )
  GO 
 CREATE TABLE [VisitorsAlerts] (
@@ -4644,7 +4631,7 @@ CREATE TABLE [WorkResume] (
     [BreakHours] datetime,
     [BreakHoursTimeSpan] time,
     [BreakHoursToRemoveTimeSpan] time,
-    [ChangedSchedule] nvarchar(max),
+    [ChangedSchedule] bit DEFAULT 0,
     [closed] bit DEFAULT 0,
     [ClosedToEmployees] bit DEFAULT 0,
     [Comments] nvarchar(max),
@@ -4663,7 +4650,7 @@ CREATE TABLE [WorkResume] (
     [EndOfDay] datetime,
     [ExpectedBreakHours] datetime,
     [ExpectedBreakHoursTimeSpan] time,
-    [ExtraDiurnal] nvarchar(max),
+    [ExtraDiurnal] datetime,
     [ExtraDiurnalTimeSpan] time,
     [ExtraEnd] datetime,
     [extraHours] datetime,
@@ -4675,7 +4662,7 @@ CREATE TABLE [WorkResume] (
     [ExtraHoursTimeSpan] time,
     [ExtraHoursToDisplay] nvarchar(max),
     [ExtraHoursToDisplayTimeSpan] time,
-    [ExtraNight] nvarchar(max),
+    [ExtraNight] datetime,
     [ExtraNightEnd] datetime,
     [ExtraNightStart] datetime,
     [ExtraNightTimeSpan] time,
@@ -4689,13 +4676,13 @@ CREATE TABLE [WorkResume] (
     [HasHoursPackageToApprove] bit DEFAULT 0,
     [HasMovementsToApprove] bit DEFAULT 0,
     [HasVacationsToApprove] bit DEFAULT 0,
-    [HolidayAfter8h] nvarchar(max),
+    [HolidayAfter8h] datetime,
     [HolidayAfter8hTimeSpan] time,
-    [HolidayUntil8h] nvarchar(max),
+    [HolidayUntil8h] datetime,
     [HolidayUntil8hTimeSpan] time,
     [HOUR] nvarchar(max),
-    [HoursEfectiveWork] nvarchar(max),
-    [HoursEfectiveWorkManualValue] nvarchar(max),
+    [HoursEfectiveWork] real DEFAULT 0,
+    [HoursEfectiveWorkManualValue] real DEFAULT 0,
     [HoursExpectedWork] real DEFAULT 0,
     [HoursExtra] real DEFAULT 0,
     [HoursLateTime] real DEFAULT 0,
@@ -4728,7 +4715,7 @@ CREATE TABLE [WorkResume] (
     [MinWorkHoursTimeSpan] time,
     [Month] int DEFAULT 0,
     [NightWork] datetime,
-    [NightWorkTimeSpan] nvarchar(max),
+    [NightWorkTimeSpan] time,
     [NotTratedExceptions] bit DEFAULT 0,
     [Observations] nvarchar(max),
     [RemoveBreakHour] bit DEFAULT 0,
@@ -4737,12 +4724,12 @@ CREATE TABLE [WorkResume] (
     [TextColor] nvarchar(max),
     [ValidatedForExport] bit DEFAULT 0,
     [ValidationObs] nvarchar(max),
-    [WeeklyComplementaryBreakAfter8h] nvarchar(max),
+    [WeeklyComplementaryBreakAfter8h] datetime,
     [WeeklyComplementaryBreakAfter8hTimeSpan] time,
-    [WeeklyComplementaryBreakUntil8h] nvarchar(max),
+    [WeeklyComplementaryBreakUntil8h] datetime,
     [WeeklyComplementaryBreakUntil8hTimeSpan] time,
-    [WeeklyRequiredBreakAfter8h] nvarchar(max),
-    [WeeklyRequiredBreakUntil8h] nvarchar(max),
+    [WeeklyRequiredBreakAfter8h] datetime,
+    [WeeklyRequiredBreakUntil8h] datetime,
     [Year] int DEFAULT 0
 )
  GO 

@@ -74,19 +74,21 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID
 IF OBJECT_ID(N'AccessSchedule') IS NULL
 CREATE TABLE [AccessSchedule] (
     [idAccessSchedule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [Code] datetime,
+    [Code] nvarchar(max),
+    [DeletedAt] datetime,
     [Description] nvarchar(max),
     [Enable] bit DEFAULT 0,
     [IdAccessSchedules] uniqueidentifier,
-    [Name] datetime,
+    [Name] nvarchar(max),
     [Start] datetime,
     [Stop] datetime
 )
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Code' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [Code] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Code' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [Code] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [Description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Enable' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [Enable] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdAccessSchedules' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [IdAccessSchedules] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [Name] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [Name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Start' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [Start] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Stop' AND Object_ID = Object_ID(N'AccessSchedule')) ALTER TABLE [AccessSchedule] ADD [Stop] datetime
  GO 
@@ -101,9 +103,9 @@ CREATE TABLE [AccessZones] (
     [IdDevicesRelayControl] uniqueidentifier,
     [IdDevicesRelayControl2] uniqueidentifier,
     [IdTimeZones] uniqueidentifier,
-    [IgnoreAutomaticClose] nvarchar(max),
-    [Inverse] nvarchar(max),
-    [Inverse2] nvarchar(max),
+    [IgnoreAutomaticClose] bit DEFAULT 0,
+    [Inverse] bit DEFAULT 0,
+    [Inverse2] bit DEFAULT 0,
     [maxCapacity] int DEFAULT 0,
     [name] nvarchar(max),
     [RelayNumber] nvarchar(max),
@@ -118,9 +120,9 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'enable' AND Object_ID = 
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDevicesRelayControl' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [IdDevicesRelayControl] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDevicesRelayControl2' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [IdDevicesRelayControl2] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdTimeZones' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [IdTimeZones] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IgnoreAutomaticClose' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [IgnoreAutomaticClose] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Inverse' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [Inverse] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Inverse2' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [Inverse2] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IgnoreAutomaticClose' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [IgnoreAutomaticClose] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Inverse' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [Inverse] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Inverse2' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [Inverse2] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'maxCapacity' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [maxCapacity] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayNumber' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [RelayNumber] nvarchar(max)
@@ -177,9 +179,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'STATE' AND Object_ID = O
  GO 
 IF OBJECT_ID(N'AiEmployeeAllowedSchedule') IS NULL
 CREATE TABLE [AiEmployeeAllowedSchedule] (
-    [idAiEmployeeAllowedSchedule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [EndDate] datetime,
-    [Id] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [IdSchedule] uniqueidentifier,
     [IsBaseSchedule] bit DEFAULT 0,
@@ -187,7 +188,6 @@ CREATE TABLE [AiEmployeeAllowedSchedule] (
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EndDate' AND Object_ID = Object_ID(N'AiEmployeeAllowedSchedule')) ALTER TABLE [AiEmployeeAllowedSchedule] ADD [EndDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'AiEmployeeAllowedSchedule')) ALTER TABLE [AiEmployeeAllowedSchedule] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployee' AND Object_ID = Object_ID(N'AiEmployeeAllowedSchedule')) ALTER TABLE [AiEmployeeAllowedSchedule] ADD [IdEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdSchedule' AND Object_ID = Object_ID(N'AiEmployeeAllowedSchedule')) ALTER TABLE [AiEmployeeAllowedSchedule] ADD [IdSchedule] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsBaseSchedule' AND Object_ID = Object_ID(N'AiEmployeeAllowedSchedule')) ALTER TABLE [AiEmployeeAllowedSchedule] ADD [IsBaseSchedule] bit DEFAULT 0
@@ -196,12 +196,11 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID
  GO 
 IF OBJECT_ID(N'AiEmployeeParameters') IS NULL
 CREATE TABLE [AiEmployeeParameters] (
-    [idAiEmployeeParameters] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [AllowedDays] nvarchar(max),
     [AllowedDaysString] nvarchar(max),
     [deletedAt] datetime,
     [endDate] datetime,
-    [Id] uniqueidentifier,
     [idEmployee] uniqueidentifier,
     [MaxConsecutiveOffDays] int DEFAULT 0,
     [MaxConsecutiveWorkDays] int DEFAULT 0,
@@ -212,7 +211,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AllowedDays' AND Object_
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AllowedDaysString' AND Object_ID = Object_ID(N'AiEmployeeParameters')) ALTER TABLE [AiEmployeeParameters] ADD [AllowedDaysString] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'AiEmployeeParameters')) ALTER TABLE [AiEmployeeParameters] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'endDate' AND Object_ID = Object_ID(N'AiEmployeeParameters')) ALTER TABLE [AiEmployeeParameters] ADD [endDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'AiEmployeeParameters')) ALTER TABLE [AiEmployeeParameters] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployee' AND Object_ID = Object_ID(N'AiEmployeeParameters')) ALTER TABLE [AiEmployeeParameters] ADD [idEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxConsecutiveOffDays' AND Object_ID = Object_ID(N'AiEmployeeParameters')) ALTER TABLE [AiEmployeeParameters] ADD [MaxConsecutiveOffDays] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxConsecutiveWorkDays' AND Object_ID = Object_ID(N'AiEmployeeParameters')) ALTER TABLE [AiEmployeeParameters] ADD [MaxConsecutiveWorkDays] int DEFAULT 0
@@ -221,10 +219,9 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'startDate' AND Object_ID
  GO 
 IF OBJECT_ID(N'AiSchedule') IS NULL
 CREATE TABLE [AiSchedule] (
-    [idAiSchedule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
     [Date] datetime,
-    [Id] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [IdSchedule] uniqueidentifier,
     [IsManual] bit DEFAULT 0,
@@ -232,7 +229,6 @@ CREATE TABLE [AiSchedule] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'AiSchedule')) ALTER TABLE [AiSchedule] ADD [CreatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Date' AND Object_ID = Object_ID(N'AiSchedule')) ALTER TABLE [AiSchedule] ADD [Date] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'AiSchedule')) ALTER TABLE [AiSchedule] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployee' AND Object_ID = Object_ID(N'AiSchedule')) ALTER TABLE [AiSchedule] ADD [IdEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdSchedule' AND Object_ID = Object_ID(N'AiSchedule')) ALTER TABLE [AiSchedule] ADD [IdSchedule] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsManual' AND Object_ID = Object_ID(N'AiSchedule')) ALTER TABLE [AiSchedule] ADD [IsManual] bit DEFAULT 0
@@ -242,31 +238,31 @@ IF OBJECT_ID(N'Alarm') IS NULL
 CREATE TABLE [Alarm] (
     [idAlarm] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [active] int DEFAULT 0,
-    [allDevices] nvarchar(max),
+    [allDevices] bit DEFAULT 0,
     [createdAt] datetime,
     [date] datetime,
     [daysToRepeat] nvarchar(max),
     [deletedAt] datetime,
     [devicesIds] nvarchar(max),
     [name] nvarchar(max),
-    [relay] nvarchar(max),
+    [relay] int DEFAULT 0,
     [repeat] int DEFAULT 0,
-    [secondsToPlay] nvarchar(max),
+    [secondsToPlay] int DEFAULT 0,
     [time] nvarchar(max),
     [TimeDateTime] datetime,
     [updatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'active' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [active] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'allDevices' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [allDevices] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'allDevices' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [allDevices] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'date' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [date] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'daysToRepeat' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [daysToRepeat] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'devicesIds' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [devicesIds] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [name] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'relay' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [relay] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'relay' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [relay] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'repeat' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [repeat] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'secondsToPlay' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [secondsToPlay] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'secondsToPlay' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [secondsToPlay] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'time' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [time] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TimeDateTime' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [TimeDateTime] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'Alarm')) ALTER TABLE [Alarm] ADD [updatedAt] datetime
@@ -275,10 +271,10 @@ IF OBJECT_ID(N'Alerts') IS NULL
 CREATE TABLE [Alerts] (
     [idAlerts] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [active] int DEFAULT 0,
-    [associateWithNewEmployees] nvarchar(max),
+    [associateWithNewEmployees] bit DEFAULT 0,
     [createdAt] datetime,
     [date] datetime,
-    [dayOfMonth] nvarchar(max),
+    [dayOfMonth] int DEFAULT 0,
     [daysToRepeat] nvarchar(max),
     [deletedAt] datetime,
     [employeesBodyTemplate] nvarchar(max),
@@ -286,19 +282,19 @@ CREATE TABLE [Alerts] (
     [employeesSubjectTemplate] nvarchar(max),
     [idAlertType] uniqueidentifier,
     [lastProcess] datetime,
-    [mergeEmailsIntoOne] nvarchar(max),
+    [mergeEmailsIntoOne] bit DEFAULT 0,
     [name] nvarchar(max),
-    [oneTimePerMonth] nvarchar(max),
-    [onlySendIfEmployeeHasFingerPrint] nvarchar(max),
-    [onlySendOnScheduledTime] nvarchar(max),
+    [oneTimePerMonth] bit DEFAULT 0,
+    [onlySendIfEmployeeHasFingerPrint] bit DEFAULT 0,
+    [onlySendOnScheduledTime] bit DEFAULT 0,
     [properties] datetime,
     [repeat] int DEFAULT 0,
-    [sendToEmployees] nvarchar(max),
-    [sendToEmployeesSMS] nvarchar(max),
+    [sendToEmployees] bit DEFAULT 0,
+    [sendToEmployeesSMS] bit DEFAULT 0,
     [sendToSpecificEmail] nvarchar(max),
     [sendToSpecificSMS] nvarchar(max),
-    [sendToSuperior] nvarchar(max),
-    [sendToSuperiorSMS] nvarchar(max),
+    [sendToSuperior] bit DEFAULT 0,
+    [sendToSuperiorSMS] bit DEFAULT 0,
     [superiorBodyTemplate] nvarchar(max),
     [SuperiorSmsBodyTemplate] nvarchar(max),
     [superiorSubjectTemplate] nvarchar(max),
@@ -306,10 +302,10 @@ CREATE TABLE [Alerts] (
     [updatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'active' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [active] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'associateWithNewEmployees' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [associateWithNewEmployees] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'associateWithNewEmployees' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [associateWithNewEmployees] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'date' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [date] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dayOfMonth' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [dayOfMonth] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dayOfMonth' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [dayOfMonth] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'daysToRepeat' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [daysToRepeat] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'employeesBodyTemplate' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [employeesBodyTemplate] nvarchar(max)
@@ -317,19 +313,19 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmployeesSmsBodyTemplate
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'employeesSubjectTemplate' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [employeesSubjectTemplate] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idAlertType' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [idAlertType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'lastProcess' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [lastProcess] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'mergeEmailsIntoOne' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [mergeEmailsIntoOne] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'mergeEmailsIntoOne' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [mergeEmailsIntoOne] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [name] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'oneTimePerMonth' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [oneTimePerMonth] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'onlySendIfEmployeeHasFingerPrint' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [onlySendIfEmployeeHasFingerPrint] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'onlySendOnScheduledTime' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [onlySendOnScheduledTime] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'oneTimePerMonth' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [oneTimePerMonth] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'onlySendIfEmployeeHasFingerPrint' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [onlySendIfEmployeeHasFingerPrint] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'onlySendOnScheduledTime' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [onlySendOnScheduledTime] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'properties' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [properties] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'repeat' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [repeat] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToEmployees' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToEmployees] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToEmployeesSMS' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToEmployeesSMS] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToEmployees' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToEmployees] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToEmployeesSMS' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToEmployeesSMS] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToSpecificEmail' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToSpecificEmail] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToSpecificSMS' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToSpecificSMS] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToSuperior' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToSuperior] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToSuperiorSMS' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToSuperiorSMS] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToSuperior' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToSuperior] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToSuperiorSMS' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToSuperiorSMS] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'superiorBodyTemplate' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [superiorBodyTemplate] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SuperiorSmsBodyTemplate' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [SuperiorSmsBodyTemplate] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'superiorSubjectTemplate' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [superiorSubjectTemplate] nvarchar(max)
@@ -406,26 +402,37 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsTime' AND Object_ID = 
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'AlertsType')) ALTER TABLE [AlertsType] ADD [name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ResourceKey' AND Object_ID = Object_ID(N'AlertsType')) ALTER TABLE [AlertsType] ADD [ResourceKey] nvarchar(max)
  GO 
-IF OBJECT_ID(N'Approvals') IS NULL
-CREATE TABLE [Approvals] (
-    [idApprovals] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+IF OBJECT_ID(N'Approval') IS NULL
+CREATE TABLE [Approval] (
+    [idApproval] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Approved] bit DEFAULT 0,
-    [createdAt] datetime,
-    [deletedAt] datetime,
+    [CreatedAt] datetime,
+    [IdApprovals] uniqueidentifier,
     [IdEmployeesWhoApproved] nvarchar(max),
-    [idGeneral] uniqueidentifier,
+    [IdGeneral] uniqueidentifier,
     [LevelOfApproval] int DEFAULT 0,
     [NumberOfApprovals] int DEFAULT 0,
     [TypeOfApproval] nvarchar(max)
 )
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Approved' AND Object_ID = Object_ID(N'Approvals')) ALTER TABLE [Approvals] ADD [Approved] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Approved' AND Object_ID = Object_ID(N'Approval')) ALTER TABLE [Approval] ADD [Approved] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'Approval')) ALTER TABLE [Approval] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdApprovals' AND Object_ID = Object_ID(N'Approval')) ALTER TABLE [Approval] ADD [IdApprovals] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployeesWhoApproved' AND Object_ID = Object_ID(N'Approval')) ALTER TABLE [Approval] ADD [IdEmployeesWhoApproved] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdGeneral' AND Object_ID = Object_ID(N'Approval')) ALTER TABLE [Approval] ADD [IdGeneral] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'LevelOfApproval' AND Object_ID = Object_ID(N'Approval')) ALTER TABLE [Approval] ADD [LevelOfApproval] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumberOfApprovals' AND Object_ID = Object_ID(N'Approval')) ALTER TABLE [Approval] ADD [NumberOfApprovals] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TypeOfApproval' AND Object_ID = Object_ID(N'Approval')) ALTER TABLE [Approval] ADD [TypeOfApproval] nvarchar(max)
+ GO 
+IF OBJECT_ID(N'Approvals') IS NULL
+CREATE TABLE [Approvals] (
+    [idApprovals] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [createdAt] datetime,
+    [deletedAt] datetime,
+    [idGeneral] uniqueidentifier
+)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'Approvals')) ALTER TABLE [Approvals] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Approvals')) ALTER TABLE [Approvals] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployeesWhoApproved' AND Object_ID = Object_ID(N'Approvals')) ALTER TABLE [Approvals] ADD [IdEmployeesWhoApproved] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGeneral' AND Object_ID = Object_ID(N'Approvals')) ALTER TABLE [Approvals] ADD [idGeneral] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'LevelOfApproval' AND Object_ID = Object_ID(N'Approvals')) ALTER TABLE [Approvals] ADD [LevelOfApproval] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumberOfApprovals' AND Object_ID = Object_ID(N'Approvals')) ALTER TABLE [Approvals] ADD [NumberOfApprovals] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TypeOfApproval' AND Object_ID = Object_ID(N'Approvals')) ALTER TABLE [Approvals] ADD [TypeOfApproval] nvarchar(max)
  GO 
 IF OBJECT_ID(N'AppsVersion') IS NULL
 CREATE TABLE [AppsVersion] (
@@ -532,7 +539,7 @@ CREATE TABLE [AuthenticationPathDevices] (
     [device] uniqueidentifier,
     [DevicesExit] nvarchar(max),
     [DevicesPair] nvarchar(max),
-    [deviceType] nvarchar(max),
+    [deviceType] int DEFAULT 0,
     [IdAuthenticationPath] uniqueidentifier,
     [idDevices] uniqueidentifier,
     [IdDevicesDenied] uniqueidentifier,
@@ -540,15 +547,15 @@ CREATE TABLE [AuthenticationPathDevices] (
     [IdDevicesGranted] uniqueidentifier,
     [IdDevicesPair] nvarchar(max),
     [IsNew] bit DEFAULT 0,
-    [OrderPath] nvarchar(max),
-    [RelayDenied] nvarchar(max),
-    [RelayGranted] nvarchar(max),
-    [RelayGrantedExit] nvarchar(max)
+    [OrderPath] int DEFAULT 0,
+    [RelayDenied] int DEFAULT 0,
+    [RelayGranted] int DEFAULT 0,
+    [RelayGrantedExit] int DEFAULT 0
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'device' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [device] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DevicesExit' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [DevicesExit] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DevicesPair' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [DevicesPair] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deviceType' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [deviceType] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deviceType' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [deviceType] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdAuthenticationPath' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [IdAuthenticationPath] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idDevices' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [idDevices] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDevicesDenied' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [IdDevicesDenied] uniqueidentifier
@@ -556,10 +563,10 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDevicesExit' AND Objec
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDevicesGranted' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [IdDevicesGranted] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDevicesPair' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [IdDevicesPair] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsNew' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [IsNew] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OrderPath' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [OrderPath] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayDenied' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [RelayDenied] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayGranted' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [RelayGranted] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayGrantedExit' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [RelayGrantedExit] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OrderPath' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [OrderPath] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayDenied' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [RelayDenied] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayGranted' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [RelayGranted] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayGrantedExit' AND Object_ID = Object_ID(N'AuthenticationPathDevices')) ALTER TABLE [AuthenticationPathDevices] ADD [RelayGrantedExit] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'Benefit') IS NULL
 CREATE TABLE [Benefit] (
@@ -605,7 +612,7 @@ CREATE TABLE [Breaks] (
     [StopExitHour] datetime,
     [StopExitHourDate] datetime,
     [TsDuration] time,
-    [TsInterval] nvarchar(max)
+    [TsInterval] time
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BreakType' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [BreakType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountToRemoveLunchHour' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [CountToRemoveLunchHour] bit DEFAULT 0
@@ -632,7 +639,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StopEntryHourDate' AND O
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StopExitHour' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [StopExitHour] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StopExitHourDate' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [StopExitHourDate] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsDuration' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [TsDuration] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsInterval' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [TsInterval] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsInterval' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [TsInterval] time
  GO 
 IF OBJECT_ID(N'BreakType') IS NULL
 CREATE TABLE [BreakType] (
@@ -797,26 +804,23 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID
  GO 
 IF OBJECT_ID(N'ChatAiMessage') IS NULL
 CREATE TABLE [ChatAiMessage] (
-    [idChatAiMessage] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
-    [Id] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [SendDate] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'ChatAiMessage')) ALTER TABLE [ChatAiMessage] ADD [CreatedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'ChatAiMessage')) ALTER TABLE [ChatAiMessage] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployee' AND Object_ID = Object_ID(N'ChatAiMessage')) ALTER TABLE [ChatAiMessage] ADD [IdEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SendDate' AND Object_ID = Object_ID(N'ChatAiMessage')) ALTER TABLE [ChatAiMessage] ADD [SendDate] datetime
  GO 
 IF OBJECT_ID(N'ChatAttachments') IS NULL
 CREATE TABLE [ChatAttachments] (
-    [idChatAttachments] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [FileBytes] varbinary(max),
     [FileName] nvarchar(max),
     [FileSize] int DEFAULT 0,
     [FileType] nvarchar(max),
-    [Id] uniqueidentifier,
     [IdChatMessages] uniqueidentifier
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'ChatAttachments')) ALTER TABLE [ChatAttachments] ADD [deletedAt] datetime
@@ -824,15 +828,13 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FileBytes' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FileName' AND Object_ID = Object_ID(N'ChatAttachments')) ALTER TABLE [ChatAttachments] ADD [FileName] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FileSize' AND Object_ID = Object_ID(N'ChatAttachments')) ALTER TABLE [ChatAttachments] ADD [FileSize] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FileType' AND Object_ID = Object_ID(N'ChatAttachments')) ALTER TABLE [ChatAttachments] ADD [FileType] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'ChatAttachments')) ALTER TABLE [ChatAttachments] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdChatMessages' AND Object_ID = Object_ID(N'ChatAttachments')) ALTER TABLE [ChatAttachments] ADD [IdChatMessages] uniqueidentifier
  GO 
 IF OBJECT_ID(N'ChatConversationParticipants') IS NULL
 CREATE TABLE [ChatConversationParticipants] (
-    [idChatConversationParticipants] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
     [deletedAt] datetime,
-    [Id] uniqueidentifier,
     [IdChatConversations] uniqueidentifier,
     [idEmployee] uniqueidentifier,
     [IsAdmin] bit DEFAULT 0,
@@ -840,7 +842,6 @@ CREATE TABLE [ChatConversationParticipants] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'ChatConversationParticipants')) ALTER TABLE [ChatConversationParticipants] ADD [CreatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'ChatConversationParticipants')) ALTER TABLE [ChatConversationParticipants] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'ChatConversationParticipants')) ALTER TABLE [ChatConversationParticipants] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdChatConversations' AND Object_ID = Object_ID(N'ChatConversationParticipants')) ALTER TABLE [ChatConversationParticipants] ADD [IdChatConversations] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployee' AND Object_ID = Object_ID(N'ChatConversationParticipants')) ALTER TABLE [ChatConversationParticipants] ADD [idEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsAdmin' AND Object_ID = Object_ID(N'ChatConversationParticipants')) ALTER TABLE [ChatConversationParticipants] ADD [IsAdmin] bit DEFAULT 0
@@ -1221,7 +1222,7 @@ CREATE TABLE [CostCenter] (
     [Abbreviation] nvarchar(max),
     [Centro] bit DEFAULT 0,
     [code] nvarchar(max),
-    [CostCenterParentId] nvarchar(max),
+    [CostCenterParentId] uniqueidentifier,
     [createdAt] datetime,
     [deletedAt] datetime,
     [description] nvarchar(max),
@@ -1233,7 +1234,7 @@ CREATE TABLE [CostCenter] (
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Abbreviation' AND Object_ID = Object_ID(N'CostCenter')) ALTER TABLE [CostCenter] ADD [Abbreviation] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Centro' AND Object_ID = Object_ID(N'CostCenter')) ALTER TABLE [CostCenter] ADD [Centro] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'code' AND Object_ID = Object_ID(N'CostCenter')) ALTER TABLE [CostCenter] ADD [code] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CostCenterParentId' AND Object_ID = Object_ID(N'CostCenter')) ALTER TABLE [CostCenter] ADD [CostCenterParentId] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CostCenterParentId' AND Object_ID = Object_ID(N'CostCenter')) ALTER TABLE [CostCenter] ADD [CostCenterParentId] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'CostCenter')) ALTER TABLE [CostCenter] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'CostCenter')) ALTER TABLE [CostCenter] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'description' AND Object_ID = Object_ID(N'CostCenter')) ALTER TABLE [CostCenter] ADD [description] nvarchar(max)
@@ -1250,14 +1251,14 @@ CREATE TABLE [CountPeople] (
     [exitValue] int DEFAULT 0,
     [idDevices] uniqueidentifier,
     [registerDate] datetime,
-    [typeRegister] nvarchar(max)
+    [typeRegister] int DEFAULT 0
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'CountPeople')) ALTER TABLE [CountPeople] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'entryValue' AND Object_ID = Object_ID(N'CountPeople')) ALTER TABLE [CountPeople] ADD [entryValue] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'exitValue' AND Object_ID = Object_ID(N'CountPeople')) ALTER TABLE [CountPeople] ADD [exitValue] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idDevices' AND Object_ID = Object_ID(N'CountPeople')) ALTER TABLE [CountPeople] ADD [idDevices] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'registerDate' AND Object_ID = Object_ID(N'CountPeople')) ALTER TABLE [CountPeople] ADD [registerDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'typeRegister' AND Object_ID = Object_ID(N'CountPeople')) ALTER TABLE [CountPeople] ADD [typeRegister] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'typeRegister' AND Object_ID = Object_ID(N'CountPeople')) ALTER TABLE [CountPeople] ADD [typeRegister] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'Country') IS NULL
 CREATE TABLE [Country] (
@@ -1422,7 +1423,7 @@ CREATE TABLE [Devices] (
     [Enable] bit DEFAULT 0,
     [Ethernet] bit DEFAULT 0,
     [ExclusiveTaskDevice] bit DEFAULT 0,
-    [FleetActive] nvarchar(max),
+    [FleetActive] bit DEFAULT 0,
     [FleetImei] nvarchar(max),
     [FleetPassword] nvarchar(max),
     [FleetURL] nvarchar(max),
@@ -1432,15 +1433,15 @@ CREATE TABLE [Devices] (
     [idCostCenterAffectation] uniqueidentifier,
     [IdDevicesTypeBrand] uniqueidentifier,
     [IdDevicesTypeModel] uniqueidentifier,
-    [ImportFaces] nvarchar(max),
-    [ImportFingerPrints] nvarchar(max),
+    [ImportFaces] bit DEFAULT 0,
+    [ImportFingerPrints] bit DEFAULT 0,
     [ipAddress] nvarchar(max),
     [IsAccessDevice] bit DEFAULT 0,
     [IsAdms] bit DEFAULT 0,
     [IsGPRS] bit DEFAULT 0,
     [IsIntegrated] bit DEFAULT 0,
     [IsTimeDevice] bit DEFAULT 0,
-    [lastCommunication] nvarchar(max),
+    [lastCommunication] datetime,
     [lastEmailSend] datetime,
     [location] nvarchar(max),
     [name] nvarchar(max),
@@ -1476,7 +1477,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeviceTimeZone' AND Obje
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Enable' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [Enable] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Ethernet' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [Ethernet] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExclusiveTaskDevice' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [ExclusiveTaskDevice] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FleetActive' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [FleetActive] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FleetActive' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [FleetActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FleetImei' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [FleetImei] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FleetPassword' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [FleetPassword] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FleetURL' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [FleetURL] nvarchar(max)
@@ -1486,15 +1487,15 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idCostCenter' AND Object
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idCostCenterAffectation' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [idCostCenterAffectation] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDevicesTypeBrand' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [IdDevicesTypeBrand] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDevicesTypeModel' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [IdDevicesTypeModel] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ImportFaces' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [ImportFaces] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ImportFingerPrints' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [ImportFingerPrints] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ImportFaces' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [ImportFaces] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ImportFingerPrints' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [ImportFingerPrints] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ipAddress' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [ipAddress] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsAccessDevice' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [IsAccessDevice] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsAdms' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [IsAdms] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsGPRS' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [IsGPRS] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsIntegrated' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [IsIntegrated] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsTimeDevice' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [IsTimeDevice] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'lastCommunication' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [lastCommunication] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'lastCommunication' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [lastCommunication] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'lastEmailSend' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [lastEmailSend] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'location' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [location] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [name] nvarchar(max)
@@ -1594,11 +1595,11 @@ CREATE TABLE [DevicesTypeBrand] (
     [idDevicesTypeBrand] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [createdAt] datetime,
     [deletedAt] datetime,
-    [name] nvarchar(max)
+    [Name] nvarchar(max)
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'DevicesTypeBrand')) ALTER TABLE [DevicesTypeBrand] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'DevicesTypeBrand')) ALTER TABLE [DevicesTypeBrand] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'DevicesTypeBrand')) ALTER TABLE [DevicesTypeBrand] ADD [name] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'DevicesTypeBrand')) ALTER TABLE [DevicesTypeBrand] ADD [Name] nvarchar(max)
  GO 
 IF OBJECT_ID(N'DevicesTypeModel') IS NULL
 CREATE TABLE [DevicesTypeModel] (
@@ -1733,14 +1734,14 @@ IF OBJECT_ID(N'EmployeeMonthBalance') IS NULL
 CREATE TABLE [EmployeeMonthBalance] (
     [idEmployeeMonthBalance] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Balance] int DEFAULT 0,
-    [idEmployees] nvarchar(max),
-    [month] nvarchar(max),
-    [year] nvarchar(max)
+    [IdEmployees] uniqueidentifier,
+    [Month] int DEFAULT 0,
+    [Year] int DEFAULT 0
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Balance' AND Object_ID = Object_ID(N'EmployeeMonthBalance')) ALTER TABLE [EmployeeMonthBalance] ADD [Balance] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeeMonthBalance')) ALTER TABLE [EmployeeMonthBalance] ADD [idEmployees] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'month' AND Object_ID = Object_ID(N'EmployeeMonthBalance')) ALTER TABLE [EmployeeMonthBalance] ADD [month] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'year' AND Object_ID = Object_ID(N'EmployeeMonthBalance')) ALTER TABLE [EmployeeMonthBalance] ADD [year] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployees' AND Object_ID = Object_ID(N'EmployeeMonthBalance')) ALTER TABLE [EmployeeMonthBalance] ADD [IdEmployees] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Month' AND Object_ID = Object_ID(N'EmployeeMonthBalance')) ALTER TABLE [EmployeeMonthBalance] ADD [Month] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Year' AND Object_ID = Object_ID(N'EmployeeMonthBalance')) ALTER TABLE [EmployeeMonthBalance] ADD [Year] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'EmployeeNotAllowVacation') IS NULL
 CREATE TABLE [EmployeeNotAllowVacation] (
@@ -1817,62 +1818,47 @@ CREATE TABLE [Employees] (
     [A1] datetime,
     [activeDirName] nvarchar(max),
     [address] nvarchar(max),
-    [AddressDecrypt] nvarchar(max),
     [AllowAllDocumentsType] bit DEFAULT 0,
     [AllowAllTasks] int DEFAULT 0,
     [AllowAllZones] int DEFAULT 0,
     [Auxiliar] nvarchar(max),
     [bloodType] nvarchar(max),
-    [BloodTypeDecrypt] nvarchar(max),
-    [c] nvarchar(max),
     [City] uniqueidentifier,
     [Code] nvarchar(max),
     [companyEmail] nvarchar(max),
-    [CompanyEmailDecrypt] nvarchar(max),
     [companyMobilePhone] nvarchar(max),
-    [CompanyMobilePhoneDecrypt] nvarchar(max),
     [CompanyName] nvarchar(max),
-    [CompanyNameDecrypt] nvarchar(max),
     [companyNumber] nvarchar(max),
     [companyPhone] nvarchar(max),
-    [CompanyPhoneDecrypt] nvarchar(max),
     [Country] uniqueidentifier,
     [createdAt] datetime,
     [dateBirth] nvarchar(max),
-    [DateBirthDecrypt] datetime,
     [Deficiency] int DEFAULT 0,
     [deleted] bit DEFAULT 0,
     [deletedAt] datetime,
-    [dependenceNumber] int DEFAULT 0,
-    [DependenceNumberDecrypt] int DEFAULT 0,
+    [dependenceNumber] nvarchar(max),
     [deviceName] nvarchar(max),
     [deviceNumber] nvarchar(max),
     [devicePrivilege] int DEFAULT 0,
     [DifferentPackageHoursConfigurations] int DEFAULT 0,
     [differentParameters] int DEFAULT 0,
-    [DifferentTypeExtraHours] nvarchar(max),
-    [Dislocated] nvarchar(max),
+    [DifferentTypeExtraHours] bit DEFAULT 0,
+    [Dislocated] bit DEFAULT 0,
     [emergencyName1] nvarchar(max),
-    [EmergencyName1Decrypt] nvarchar(max),
     [emergencyName2] nvarchar(max),
-    [EmergencyName2Decrypt] nvarchar(max),
     [emergencyPhone1] nvarchar(max),
-    [EmergencyPhone1Decrypt] nvarchar(max),
     [emergencyPhone2] nvarchar(max),
-    [EmergencyPhone2Decrypt] nvarchar(max),
     [employeeGroup] nvarchar(max),
     [employeeGroupDescription] nvarchar(max),
     [EmployeeSubgroup] nvarchar(max),
     [EmployeeSubgroupDescription] nvarchar(max),
     [enable] bit DEFAULT 0,
-    [exitDate] datetime,
-    [ExitDateDecrypt] datetime,
+    [exitDate] nvarchar(max),
     [ExternalId] nvarchar(max),
     [fiscalNumber] nvarchar(max),
-    [FiscalNumberDecrypt] nvarchar(max),
     [FixedCostCenter] bit DEFAULT 0,
     [gender] int DEFAULT 0,
-    [GenerateRandomQrcode] nvarchar(max),
+    [GenerateRandomQrcode] bit DEFAULT 0,
     [hasAccess] bit DEFAULT 0,
     [HoursPackage] int DEFAULT 0,
     [HumanResourcesArea] nvarchar(max),
@@ -1884,12 +1870,11 @@ CREATE TABLE [Employees] (
     [IdCompany] uniqueidentifier,
     [IdCostCenter] uniqueidentifier,
     [idDepartment] uniqueidentifier,
+    [IdEmployee] uniqueidentifier,
     [idEmployeePreferences] uniqueidentifier,
     [identityTicket] nvarchar(max),
-    [identityTicketCity] nvarchar(max),
-    [identityTicketDate] datetime,
-    [IdentityTicketDateDecrypt] datetime,
-    [IdentityTicketDecrypt] nvarchar(max),
+    [identityTicketCity] uniqueidentifier,
+    [identityTicketDate] nvarchar(max),
     [IdLeaveType] uniqueidentifier,
     [idProfile] uniqueidentifier,
     [idSuperior] uniqueidentifier,
@@ -1897,15 +1882,14 @@ CREATE TABLE [Employees] (
     [IgnoreHolidays] bit DEFAULT 0,
     [imported] bit DEFAULT 0,
     [initials] nvarchar(max),
-    [InsuranceCompanyDecrypt] nvarchar(max),
-    [InsuranceEndDateDecrypt] datetime,
-    [InsurancePolicyDecrypt] nvarchar(max),
-    [InsuranceStartDateDecrypt] datetime,
-    [InsuranceTypeDecrypt] nvarchar(max),
+    [InsuranceCompany] nvarchar(max),
+    [InsuranceEndDate] nvarchar(max),
+    [InsurancePolicy] nvarchar(max),
+    [InsuranceStartDate] nvarchar(max),
+    [InsuranceType] nvarchar(max),
     [isDeceased] bit DEFAULT 0,
     [isPensioner] bit DEFAULT 0,
-    [joinDate] datetime,
-    [JoinDateDecrypt] datetime,
+    [joinDate] nvarchar(max),
     [LunchAllowed] int DEFAULT 0,
     [LunchEntryAllowed] int DEFAULT 0,
     [maritalStatus] int DEFAULT 0,
@@ -1913,42 +1897,35 @@ CREATE TABLE [Employees] (
     [MeasureDescription] nvarchar(max),
     [minWeekHours] nvarchar(max),
     [name] nvarchar(max),
-    [Nationality] nvarchar(max),
+    [Nationality] uniqueidentifier,
     [nib] nvarchar(max),
-    [Nib2Decrypt] nvarchar(max),
-    [Nib3Decrypt] nvarchar(max),
-    [Nib4Decrypt] nvarchar(max),
-    [NibDecrypt] nvarchar(max),
+    [Nib2] nvarchar(max),
+    [Nib3] nvarchar(max),
+    [Nib4] nvarchar(max),
     [Notes] nvarchar(max),
-    [NotesDecrypt] nvarchar(max),
     [number] int DEFAULT 0,
-    [NumberProfessionalSituationDecrypt] nvarchar(max),
+    [NumberProfessionalSituation] nvarchar(max),
     [oldEmployee] bit DEFAULT 0,
-    [passportCountry] nvarchar(max),
+    [passportCountry] uniqueidentifier,
     [passportNumber] nvarchar(max),
-    [PassportNumberDecrypt] nvarchar(max),
     [password] nvarchar(max),
     [personalEmail] nvarchar(max),
-    [PersonalEmailDecrypt] nvarchar(max),
     [personalHousePhone] nvarchar(max),
-    [PersonalHousePhoneDecrypt] nvarchar(max),
     [personalMobilePhone] nvarchar(max),
-    [PersonalMobilePhoneDecrypt] nvarchar(max),
-    [PharmaceuticalAssociationProfessionalCardDecrypt] nvarchar(max),
-    [PharmaceuticalAssociationRegistrationNumberDecrypt] nvarchar(max),
+    [PharmaceuticalAssociationProfessionalCard] nvarchar(max),
+    [PharmaceuticalAssociationRegistrationNumber] nvarchar(max),
     [photo] nvarchar(max),
     [PhotoUrl] nvarchar(max),
     [position] nvarchar(max),
     [PositionDescription] nvarchar(max),
     [postalCode] nvarchar(max),
-    [PostalCodeDecrypt] nvarchar(max),
     [price] nvarchar(max),
     [ProcessingArea] nvarchar(max),
     [ProcessingAreaDescription] nvarchar(max),
     [Profession] nvarchar(max),
-    [ProfessionalSituationDecrypt] nvarchar(max),
+    [ProfessionalSituation] nvarchar(max),
     [ProfessionDescription] nvarchar(max),
-    [PublicFunctionJoinDateDecrypt] datetime,
+    [PublicFunctionJoinDate] nvarchar(max),
     [quadro] nvarchar(max),
     [recicleDate] datetime,
     [RemoveLunchHour] int DEFAULT 0,
@@ -1956,75 +1933,59 @@ CREATE TABLE [Employees] (
     [rhEmployeeNumber] nvarchar(max),
     [showdata] bit DEFAULT 0,
     [socialSecurity] nvarchar(max),
-    [SocialSecurityDecrypt] nvarchar(max),
-    [TypeID1] nvarchar(max),
-    [TypeID2] nvarchar(max),
+    [TypeID1] int DEFAULT 0,
+    [TypeID2] int DEFAULT 0,
     [typeOfApproval] int DEFAULT 0,
     [updatedAt] datetime,
     [vigilantNumber] int DEFAULT 0,
-    [WorkCity] nvarchar(max),
+    [WorkCity] uniqueidentifier,
     [workType] nvarchar(max),
     [YearVacationDays] tinyint DEFAULT 0
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'A1' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [A1] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'activeDirName' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [activeDirName] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'address' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [address] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AddressDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [AddressDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AllowAllDocumentsType' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [AllowAllDocumentsType] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AllowAllTasks' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [AllowAllTasks] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AllowAllZones' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [AllowAllZones] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Auxiliar' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Auxiliar] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'bloodType' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [bloodType] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BloodTypeDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [BloodTypeDecrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'c' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [c] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'City' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [City] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Code' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Code] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'companyEmail' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [companyEmail] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompanyEmailDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [CompanyEmailDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'companyMobilePhone' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [companyMobilePhone] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompanyMobilePhoneDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [CompanyMobilePhoneDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompanyName' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [CompanyName] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompanyNameDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [CompanyNameDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'companyNumber' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [companyNumber] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'companyPhone' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [companyPhone] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompanyPhoneDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [CompanyPhoneDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Country' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Country] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateBirth' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [dateBirth] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DateBirthDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [DateBirthDecrypt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Deficiency' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Deficiency] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deleted' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [deleted] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dependenceNumber' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [dependenceNumber] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DependenceNumberDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [DependenceNumberDecrypt] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dependenceNumber' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [dependenceNumber] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deviceName' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [deviceName] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deviceNumber' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [deviceNumber] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'devicePrivilege' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [devicePrivilege] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DifferentPackageHoursConfigurations' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [DifferentPackageHoursConfigurations] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'differentParameters' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [differentParameters] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DifferentTypeExtraHours' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [DifferentTypeExtraHours] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Dislocated' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Dislocated] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DifferentTypeExtraHours' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [DifferentTypeExtraHours] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Dislocated' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Dislocated] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'emergencyName1' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [emergencyName1] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmergencyName1Decrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [EmergencyName1Decrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'emergencyName2' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [emergencyName2] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmergencyName2Decrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [EmergencyName2Decrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'emergencyPhone1' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [emergencyPhone1] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmergencyPhone1Decrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [EmergencyPhone1Decrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'emergencyPhone2' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [emergencyPhone2] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmergencyPhone2Decrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [EmergencyPhone2Decrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'employeeGroup' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [employeeGroup] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'employeeGroupDescription' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [employeeGroupDescription] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmployeeSubgroup' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [EmployeeSubgroup] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmployeeSubgroupDescription' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [EmployeeSubgroupDescription] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'enable' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [enable] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'exitDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [exitDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExitDateDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [ExitDateDecrypt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'exitDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [exitDate] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExternalId' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [ExternalId] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'fiscalNumber' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [fiscalNumber] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FiscalNumberDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [FiscalNumberDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FixedCostCenter' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [FixedCostCenter] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'gender' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [gender] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'GenerateRandomQrcode' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [GenerateRandomQrcode] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'GenerateRandomQrcode' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [GenerateRandomQrcode] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'hasAccess' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [hasAccess] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursPackage' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [HoursPackage] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HumanResourcesArea' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [HumanResourcesArea] nvarchar(max)
@@ -2036,12 +1997,11 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idAcademicDegree' AND Ob
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdCompany' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [IdCompany] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdCostCenter' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [IdCostCenter] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idDepartment' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [idDepartment] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployee' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [IdEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployeePreferences' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [idEmployeePreferences] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'identityTicket' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [identityTicket] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'identityTicketCity' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [identityTicketCity] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'identityTicketDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [identityTicketDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdentityTicketDateDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [IdentityTicketDateDecrypt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdentityTicketDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [IdentityTicketDecrypt] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'identityTicketCity' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [identityTicketCity] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'identityTicketDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [identityTicketDate] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdLeaveType' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [IdLeaveType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idProfile' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [idProfile] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idSuperior' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [idSuperior] uniqueidentifier
@@ -2049,15 +2009,14 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IgnoreExtraHours' AND Ob
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IgnoreHolidays' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [IgnoreHolidays] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'imported' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [imported] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'initials' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [initials] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsuranceCompanyDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsuranceCompanyDecrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsuranceEndDateDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsuranceEndDateDecrypt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsurancePolicyDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsurancePolicyDecrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsuranceStartDateDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsuranceStartDateDecrypt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsuranceTypeDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsuranceTypeDecrypt] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsuranceCompany' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsuranceCompany] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsuranceEndDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsuranceEndDate] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsurancePolicy' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsurancePolicy] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsuranceStartDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsuranceStartDate] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InsuranceType' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [InsuranceType] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'isDeceased' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [isDeceased] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'isPensioner' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [isPensioner] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'joinDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [joinDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'JoinDateDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [JoinDateDecrypt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'joinDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [joinDate] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'LunchAllowed' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [LunchAllowed] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'LunchEntryAllowed' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [LunchEntryAllowed] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'maritalStatus' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [maritalStatus] int DEFAULT 0
@@ -2065,42 +2024,35 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Measure' AND Object_ID =
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MeasureDescription' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [MeasureDescription] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'minWeekHours' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [minWeekHours] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [name] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Nationality' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Nationality] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Nationality' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Nationality] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'nib' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [nib] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Nib2Decrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Nib2Decrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Nib3Decrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Nib3Decrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Nib4Decrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Nib4Decrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NibDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [NibDecrypt] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Nib2' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Nib2] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Nib3' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Nib3] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Nib4' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Nib4] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Notes' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Notes] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NotesDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [NotesDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'number' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [number] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumberProfessionalSituationDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [NumberProfessionalSituationDecrypt] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumberProfessionalSituation' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [NumberProfessionalSituation] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'oldEmployee' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [oldEmployee] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'passportCountry' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [passportCountry] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'passportCountry' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [passportCountry] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'passportNumber' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [passportNumber] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PassportNumberDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PassportNumberDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'password' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [password] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'personalEmail' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [personalEmail] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PersonalEmailDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PersonalEmailDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'personalHousePhone' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [personalHousePhone] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PersonalHousePhoneDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PersonalHousePhoneDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'personalMobilePhone' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [personalMobilePhone] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PersonalMobilePhoneDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PersonalMobilePhoneDecrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PharmaceuticalAssociationProfessionalCardDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PharmaceuticalAssociationProfessionalCardDecrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PharmaceuticalAssociationRegistrationNumberDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PharmaceuticalAssociationRegistrationNumberDecrypt] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PharmaceuticalAssociationProfessionalCard' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PharmaceuticalAssociationProfessionalCard] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PharmaceuticalAssociationRegistrationNumber' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PharmaceuticalAssociationRegistrationNumber] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'photo' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [photo] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PhotoUrl' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PhotoUrl] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'position' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [position] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PositionDescription' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PositionDescription] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'postalCode' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [postalCode] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PostalCodeDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PostalCodeDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'price' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [price] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ProcessingArea' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [ProcessingArea] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ProcessingAreaDescription' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [ProcessingAreaDescription] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Profession' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [Profession] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ProfessionalSituationDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [ProfessionalSituationDecrypt] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ProfessionalSituation' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [ProfessionalSituation] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ProfessionDescription' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [ProfessionDescription] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PublicFunctionJoinDateDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PublicFunctionJoinDateDecrypt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PublicFunctionJoinDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [PublicFunctionJoinDate] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'quadro' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [quadro] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'recicleDate' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [recicleDate] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RemoveLunchHour' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [RemoveLunchHour] int DEFAULT 0
@@ -2108,13 +2060,12 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RemoveLunchHourWithoutMo
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'rhEmployeeNumber' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [rhEmployeeNumber] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'showdata' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [showdata] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'socialSecurity' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [socialSecurity] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SocialSecurityDecrypt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [SocialSecurityDecrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TypeID1' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [TypeID1] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TypeID2' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [TypeID2] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TypeID1' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [TypeID1] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TypeID2' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [TypeID2] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'typeOfApproval' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [typeOfApproval] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [updatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'vigilantNumber' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [vigilantNumber] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WorkCity' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [WorkCity] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WorkCity' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [WorkCity] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'workType' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [workType] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'YearVacationDays' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [YearVacationDays] tinyint DEFAULT 0
  GO 
@@ -2230,8 +2181,8 @@ CREATE TABLE [EmployeesContingentValues] (
     [idEmployeesContingent] uniqueidentifier,
     [manual] int DEFAULT 0,
     [startDate] datetime,
-    [usedDays] bit DEFAULT 0,
-    [usedHours] bit DEFAULT 0
+    [usedDays] float DEFAULT 0,
+    [usedHours] float DEFAULT 0
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'balanceDays' AND Object_ID = Object_ID(N'EmployeesContingentValues')) ALTER TABLE [EmployeesContingentValues] ADD [balanceDays] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'balanceHours' AND Object_ID = Object_ID(N'EmployeesContingentValues')) ALTER TABLE [EmployeesContingentValues] ADD [balanceHours] real DEFAULT 0
@@ -2243,21 +2194,19 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployeesContingent' AND Object_ID = Object_ID(N'EmployeesContingentValues')) ALTER TABLE [EmployeesContingentValues] ADD [idEmployeesContingent] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'manual' AND Object_ID = Object_ID(N'EmployeesContingentValues')) ALTER TABLE [EmployeesContingentValues] ADD [manual] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'startDate' AND Object_ID = Object_ID(N'EmployeesContingentValues')) ALTER TABLE [EmployeesContingentValues] ADD [startDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'usedDays' AND Object_ID = Object_ID(N'EmployeesContingentValues')) ALTER TABLE [EmployeesContingentValues] ADD [usedDays] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'usedHours' AND Object_ID = Object_ID(N'EmployeesContingentValues')) ALTER TABLE [EmployeesContingentValues] ADD [usedHours] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'usedDays' AND Object_ID = Object_ID(N'EmployeesContingentValues')) ALTER TABLE [EmployeesContingentValues] ADD [usedDays] float DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'usedHours' AND Object_ID = Object_ID(N'EmployeesContingentValues')) ALTER TABLE [EmployeesContingentValues] ADD [usedHours] float DEFAULT 0
  GO 
 IF OBJECT_ID(N'EmployeesCostCenter') IS NULL
 CREATE TABLE [EmployeesCostCenter] (
-    [idEmployeesCostCenter] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [date] datetime,
     [deletedAt] datetime,
-    [Id] uniqueidentifier,
     [idCostCenter] uniqueidentifier,
     [idEmployees] uniqueidentifier
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'date' AND Object_ID = Object_ID(N'EmployeesCostCenter')) ALTER TABLE [EmployeesCostCenter] ADD [date] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeesCostCenter')) ALTER TABLE [EmployeesCostCenter] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'EmployeesCostCenter')) ALTER TABLE [EmployeesCostCenter] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idCostCenter' AND Object_ID = Object_ID(N'EmployeesCostCenter')) ALTER TABLE [EmployeesCostCenter] ADD [idCostCenter] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeesCostCenter')) ALTER TABLE [EmployeesCostCenter] ADD [idEmployees] uniqueidentifier
  GO 
@@ -2319,14 +2268,12 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployeesParent' AND O
  GO 
 IF OBJECT_ID(N'EmployeesDocumentsType') IS NULL
 CREATE TABLE [EmployeesDocumentsType] (
-    [idEmployeesDocumentsType] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
-    [Id] uniqueidentifier,
     [idDocumentsType] uniqueidentifier,
     [idEmployees] uniqueidentifier
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeesDocumentsType')) ALTER TABLE [EmployeesDocumentsType] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'EmployeesDocumentsType')) ALTER TABLE [EmployeesDocumentsType] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idDocumentsType' AND Object_ID = Object_ID(N'EmployeesDocumentsType')) ALTER TABLE [EmployeesDocumentsType] ADD [idDocumentsType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeesDocumentsType')) ALTER TABLE [EmployeesDocumentsType] ADD [idEmployees] uniqueidentifier
  GO 
@@ -2444,12 +2391,11 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Value' AND Object_ID = O
  GO 
 IF OBJECT_ID(N'EmployeesProofOfLife') IS NULL
 CREATE TABLE [EmployeesProofOfLife] (
-    [idEmployeesProofOfLife] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [dateNextProofOfLife] datetime,
     [dateProofOfLife] datetime,
     [dateRealProofOfLife] datetime,
     [deletedAt] datetime,
-    [Id] uniqueidentifier,
     [idEmployees] uniqueidentifier,
     [Notes] nvarchar(max),
     [valid] bit DEFAULT 0
@@ -2458,7 +2404,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateNextProofOfLife' AND
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateProofOfLife' AND Object_ID = Object_ID(N'EmployeesProofOfLife')) ALTER TABLE [EmployeesProofOfLife] ADD [dateProofOfLife] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateRealProofOfLife' AND Object_ID = Object_ID(N'EmployeesProofOfLife')) ALTER TABLE [EmployeesProofOfLife] ADD [dateRealProofOfLife] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeesProofOfLife')) ALTER TABLE [EmployeesProofOfLife] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'EmployeesProofOfLife')) ALTER TABLE [EmployeesProofOfLife] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeesProofOfLife')) ALTER TABLE [EmployeesProofOfLife] ADD [idEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Notes' AND Object_ID = Object_ID(N'EmployeesProofOfLife')) ALTER TABLE [EmployeesProofOfLife] ADD [Notes] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'valid' AND Object_ID = Object_ID(N'EmployeesProofOfLife')) ALTER TABLE [EmployeesProofOfLife] ADD [valid] bit DEFAULT 0
@@ -2585,7 +2530,7 @@ CREATE TABLE [EmployeeSuperior] (
     [idEmployeeSuperior] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [createdAt] datetime,
     [deletedAt] datetime,
-    [idEmployees] nvarchar(max),
+    [idEmployees] uniqueidentifier,
     [idEmployeesSuperior] uniqueidentifier,
     [level] int DEFAULT 0,
     [typeOfLevel] nvarchar(max),
@@ -2594,7 +2539,7 @@ CREATE TABLE [EmployeeSuperior] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'EmployeeSuperior')) ALTER TABLE [EmployeeSuperior] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeeSuperior')) ALTER TABLE [EmployeeSuperior] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeeSuperior')) ALTER TABLE [EmployeeSuperior] ADD [idEmployees] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeeSuperior')) ALTER TABLE [EmployeeSuperior] ADD [idEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployeesSuperior' AND Object_ID = Object_ID(N'EmployeeSuperior')) ALTER TABLE [EmployeeSuperior] ADD [idEmployeesSuperior] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'level' AND Object_ID = Object_ID(N'EmployeeSuperior')) ALTER TABLE [EmployeeSuperior] ADD [level] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'typeOfLevel' AND Object_ID = Object_ID(N'EmployeeSuperior')) ALTER TABLE [EmployeeSuperior] ADD [typeOfLevel] nvarchar(max)
@@ -2686,11 +2631,10 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID
  GO 
 IF OBJECT_ID(N'EmployeeWorkCity') IS NULL
 CREATE TABLE [EmployeeWorkCity] (
-    [idEmployeeWorkCity] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
     [deletedAt] datetime,
     [endDate] datetime,
-    [Id] uniqueidentifier,
     [idCity] uniqueidentifier,
     [idEmployees] uniqueidentifier,
     [startDate] datetime,
@@ -2699,7 +2643,6 @@ CREATE TABLE [EmployeeWorkCity] (
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'EmployeeWorkCity')) ALTER TABLE [EmployeeWorkCity] ADD [CreatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeeWorkCity')) ALTER TABLE [EmployeeWorkCity] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'endDate' AND Object_ID = Object_ID(N'EmployeeWorkCity')) ALTER TABLE [EmployeeWorkCity] ADD [endDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'EmployeeWorkCity')) ALTER TABLE [EmployeeWorkCity] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idCity' AND Object_ID = Object_ID(N'EmployeeWorkCity')) ALTER TABLE [EmployeeWorkCity] ADD [idCity] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeeWorkCity')) ALTER TABLE [EmployeeWorkCity] ADD [idEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'startDate' AND Object_ID = Object_ID(N'EmployeeWorkCity')) ALTER TABLE [EmployeeWorkCity] ADD [startDate] datetime
@@ -2707,9 +2650,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID
  GO 
 IF OBJECT_ID(N'EmployeeWorkRegime') IS NULL
 CREATE TABLE [EmployeeWorkRegime] (
-    [idEmployeeWorkRegime] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [EndDate] datetime,
-    [Id] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [IsActive] bit DEFAULT 0,
     [NumberDays] int DEFAULT 0,
@@ -2717,7 +2659,6 @@ CREATE TABLE [EmployeeWorkRegime] (
     [StartDate] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EndDate' AND Object_ID = Object_ID(N'EmployeeWorkRegime')) ALTER TABLE [EmployeeWorkRegime] ADD [EndDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'EmployeeWorkRegime')) ALTER TABLE [EmployeeWorkRegime] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployee' AND Object_ID = Object_ID(N'EmployeeWorkRegime')) ALTER TABLE [EmployeeWorkRegime] ADD [IdEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'EmployeeWorkRegime')) ALTER TABLE [EmployeeWorkRegime] ADD [IsActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumberDays' AND Object_ID = Object_ID(N'EmployeeWorkRegime')) ALTER TABLE [EmployeeWorkRegime] ADD [NumberDays] int DEFAULT 0
@@ -2745,7 +2686,7 @@ CREATE TABLE [Exceptions] (
     [date] datetime,
     [day] int DEFAULT 0,
     [deletedAt] datetime,
-    [exceptionType] nvarchar(max),
+    [exceptionType] uniqueidentifier,
     [idEmployee] uniqueidentifier,
     [idException] uniqueidentifier,
     [idMoviment] uniqueidentifier,
@@ -2761,7 +2702,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'date' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [date] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'day' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [day] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'exceptionType' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [exceptionType] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'exceptionType' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [exceptionType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployee' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [idEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idException' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [idException] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idMoviment' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [idMoviment] uniqueidentifier
@@ -2787,44 +2728,41 @@ IF OBJECT_ID(N'ExpenseApprovals') IS NULL
 CREATE TABLE [ExpenseApprovals] (
     [idExpenseApprovals] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [approvalDate] datetime,
-    [ApprovalLevel] nvarchar(max),
+    [ApprovalLevel] int DEFAULT 0,
     [approvalStatus] bit DEFAULT 0,
     [idEmployees] uniqueidentifier,
     [IdExpenses] uniqueidentifier
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'approvalDate' AND Object_ID = Object_ID(N'ExpenseApprovals')) ALTER TABLE [ExpenseApprovals] ADD [approvalDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ApprovalLevel' AND Object_ID = Object_ID(N'ExpenseApprovals')) ALTER TABLE [ExpenseApprovals] ADD [ApprovalLevel] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ApprovalLevel' AND Object_ID = Object_ID(N'ExpenseApprovals')) ALTER TABLE [ExpenseApprovals] ADD [ApprovalLevel] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'approvalStatus' AND Object_ID = Object_ID(N'ExpenseApprovals')) ALTER TABLE [ExpenseApprovals] ADD [approvalStatus] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'ExpenseApprovals')) ALTER TABLE [ExpenseApprovals] ADD [idEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdExpenses' AND Object_ID = Object_ID(N'ExpenseApprovals')) ALTER TABLE [ExpenseApprovals] ADD [IdExpenses] uniqueidentifier
  GO 
 IF OBJECT_ID(N'ExpenseAttachment') IS NULL
 CREATE TABLE [ExpenseAttachment] (
-    [idExpenseAttachment] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [FileBytes] nvarchar(max),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [FileBytes] varbinary(max),
     [FileName] nvarchar(max),
-    [Id] uniqueidentifier,
     [IdExpenses] uniqueidentifier,
     [IsDeleted] bit DEFAULT 0,
     [IsNew] bit DEFAULT 0
 )
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FileBytes' AND Object_ID = Object_ID(N'ExpenseAttachment')) ALTER TABLE [ExpenseAttachment] ADD [FileBytes] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FileBytes' AND Object_ID = Object_ID(N'ExpenseAttachment')) ALTER TABLE [ExpenseAttachment] ADD [FileBytes] varbinary(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FileName' AND Object_ID = Object_ID(N'ExpenseAttachment')) ALTER TABLE [ExpenseAttachment] ADD [FileName] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'ExpenseAttachment')) ALTER TABLE [ExpenseAttachment] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdExpenses' AND Object_ID = Object_ID(N'ExpenseAttachment')) ALTER TABLE [ExpenseAttachment] ADD [IdExpenses] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsDeleted' AND Object_ID = Object_ID(N'ExpenseAttachment')) ALTER TABLE [ExpenseAttachment] ADD [IsDeleted] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsNew' AND Object_ID = Object_ID(N'ExpenseAttachment')) ALTER TABLE [ExpenseAttachment] ADD [IsNew] bit DEFAULT 0
  GO 
 IF OBJECT_ID(N'Expenses') IS NULL
 CREATE TABLE [Expenses] (
-    [idExpenses] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [approvalLevel] int DEFAULT 0,
     [approvedValue] decimal(18, 4) DEFAULT 0,
     [createdAt] datetime,
     [deletedAt] datetime,
     [description] nvarchar(max),
     [expectedPaymentDate] datetime,
-    [id] uniqueidentifier,
     [idEmployees] uniqueidentifier,
     [idExpenseTypes] uniqueidentifier,
     [paid] bit DEFAULT 0,
@@ -2838,7 +2776,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Expenses')) ALTER TABLE [Expenses] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'description' AND Object_ID = Object_ID(N'Expenses')) ALTER TABLE [Expenses] ADD [description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'expectedPaymentDate' AND Object_ID = Object_ID(N'Expenses')) ALTER TABLE [Expenses] ADD [expectedPaymentDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'id' AND Object_ID = Object_ID(N'Expenses')) ALTER TABLE [Expenses] ADD [id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'Expenses')) ALTER TABLE [Expenses] ADD [idEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idExpenseTypes' AND Object_ID = Object_ID(N'Expenses')) ALTER TABLE [Expenses] ADD [idExpenseTypes] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'paid' AND Object_ID = Object_ID(N'Expenses')) ALTER TABLE [Expenses] ADD [paid] bit DEFAULT 0
@@ -3025,22 +2962,22 @@ IF OBJECT_ID(N'Groups') IS NULL
 CREATE TABLE [Groups] (
     [idGroups] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Code] nvarchar(max),
-    [DaillyEntries] nvarchar(max),
+    [DaillyEntries] int DEFAULT 0,
     [deletedAt] datetime,
     [Description] nvarchar(max),
     [enable] bit DEFAULT 0,
     [IdResp] uniqueidentifier,
     [name] nvarchar(max),
-    [WeekEntries] nvarchar(max)
+    [WeekEntries] int DEFAULT 0
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Code' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [Code] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DaillyEntries' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [DaillyEntries] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DaillyEntries' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [DaillyEntries] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [Description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'enable' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [enable] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdResp' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [IdResp] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [name] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeekEntries' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [WeekEntries] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeekEntries' AND Object_ID = Object_ID(N'Groups')) ALTER TABLE [Groups] ADD [WeekEntries] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'GroupsAccessSchedules') IS NULL
 CREATE TABLE [GroupsAccessSchedules] (
@@ -3081,7 +3018,7 @@ CREATE TABLE [Holidays] (
     [deletedAt] datetime,
     [description] nvarchar(max),
     [fixed] bit DEFAULT 0,
-    [halfDay] nvarchar(max),
+    [halfDay] bit DEFAULT 0,
     [holidayCity] uniqueidentifier,
     [month] int DEFAULT 0,
     [name] nvarchar(max),
@@ -3094,7 +3031,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'day' AND Object_ID = Obj
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Holidays')) ALTER TABLE [Holidays] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'description' AND Object_ID = Object_ID(N'Holidays')) ALTER TABLE [Holidays] ADD [description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'fixed' AND Object_ID = Object_ID(N'Holidays')) ALTER TABLE [Holidays] ADD [fixed] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'halfDay' AND Object_ID = Object_ID(N'Holidays')) ALTER TABLE [Holidays] ADD [halfDay] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'halfDay' AND Object_ID = Object_ID(N'Holidays')) ALTER TABLE [Holidays] ADD [halfDay] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'holidayCity' AND Object_ID = Object_ID(N'Holidays')) ALTER TABLE [Holidays] ADD [holidayCity] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'month' AND Object_ID = Object_ID(N'Holidays')) ALTER TABLE [Holidays] ADD [month] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Holidays')) ALTER TABLE [Holidays] ADD [name] nvarchar(max)
@@ -3582,7 +3519,6 @@ CREATE TABLE [Moviments] (
     [driveMovement] bit DEFAULT 0,
     [eventType] int DEFAULT 0,
     [exported] bit DEFAULT 0,
-    [i] nvarchar(max),
     [idDoor] uniqueidentifier,
     [idEmployee] uniqueidentifier,
     [idMovimentsDirection] uniqueidentifier,
@@ -3637,7 +3573,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'doorID' AND Object_ID = 
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'driveMovement' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [driveMovement] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'eventType' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [eventType] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'exported' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [exported] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'i' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [i] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idDoor' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [idDoor] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployee' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [idEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idMovimentsDirection' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [idMovimentsDirection] uniqueidentifier
@@ -3674,9 +3609,11 @@ IF OBJECT_ID(N'MovimentsDirection') IS NULL
 CREATE TABLE [MovimentsDirection] (
     [idMovimentsDirection] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
+    [Name] nvarchar(max),
     [nameMovimentsDirection] nvarchar(max)
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'MovimentsDirection')) ALTER TABLE [MovimentsDirection] ADD [deletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'MovimentsDirection')) ALTER TABLE [MovimentsDirection] ADD [Name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'nameMovimentsDirection' AND Object_ID = Object_ID(N'MovimentsDirection')) ALTER TABLE [MovimentsDirection] ADD [nameMovimentsDirection] nvarchar(max)
  GO 
 IF OBJECT_ID(N'MovimentsFromDevice') IS NULL
@@ -3938,19 +3875,20 @@ CREATE TABLE [OnboardingCase] (
     [idOnboardingCase] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [AdmissionDate] datetime,
     [BirthDate] datetime,
-    [CaseType] nvarchar(max),
+    [CaseType] int DEFAULT 0,
     [CompletedAt] datetime,
     [CreatedAt] datetime,
     [DeadlineDate] datetime,
-    [EmployeeNumber] nvarchar(max),
-    [Gender] nvarchar(max),
+    [DeletedAt] datetime,
+    [EmployeeNumber] int DEFAULT 0,
+    [Gender] int DEFAULT 0,
     [IdCareerFunction] uniqueidentifier,
     [IdDepartment] uniqueidentifier,
     [IdEmployee] uniqueidentifier,
     [IdLeaveType] uniqueidentifier,
     [IdProfile] uniqueidentifier,
     [IdRecruitmentCandidate] uniqueidentifier,
-    [MaritalStatus] nvarchar(max),
+    [MaritalStatus] int DEFAULT 0,
     [PersonEmail] nvarchar(max),
     [PersonName] nvarchar(max),
     [Status] int DEFAULT 0,
@@ -3958,19 +3896,20 @@ CREATE TABLE [OnboardingCase] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AdmissionDate' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [AdmissionDate] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BirthDate' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [BirthDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CaseType' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [CaseType] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CaseType' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [CaseType] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompletedAt' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [CompletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [CreatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeadlineDate' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [DeadlineDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmployeeNumber' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [EmployeeNumber] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Gender' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [Gender] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [DeletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmployeeNumber' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [EmployeeNumber] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Gender' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [Gender] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdCareerFunction' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [IdCareerFunction] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDepartment' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [IdDepartment] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployee' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [IdEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdLeaveType' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [IdLeaveType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdProfile' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [IdProfile] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentCandidate' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [IdRecruitmentCandidate] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaritalStatus' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [MaritalStatus] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaritalStatus' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [MaritalStatus] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PersonEmail' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [PersonEmail] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PersonName' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [PersonName] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Status' AND Object_ID = Object_ID(N'OnboardingCase')) ALTER TABLE [OnboardingCase] ADD [Status] int DEFAULT 0
@@ -3980,10 +3919,12 @@ IF OBJECT_ID(N'OnboardingCaseDocument') IS NULL
 CREATE TABLE [OnboardingCaseDocument] (
     [idOnboardingCaseDocument] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
-    [ExtractedFieldsJson] nvarchar(max)
+    [ExtractedFieldsJson] nvarchar(max),
+    [IdOnboardingCase] uniqueidentifier
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'OnboardingCaseDocument')) ALTER TABLE [OnboardingCaseDocument] ADD [CreatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtractedFieldsJson' AND Object_ID = Object_ID(N'OnboardingCaseDocument')) ALTER TABLE [OnboardingCaseDocument] ADD [ExtractedFieldsJson] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdOnboardingCase' AND Object_ID = Object_ID(N'OnboardingCaseDocument')) ALTER TABLE [OnboardingCaseDocument] ADD [IdOnboardingCase] uniqueidentifier
  GO 
 IF OBJECT_ID(N'OnboardingCaseTask') IS NULL
 CREATE TABLE [OnboardingCaseTask] (
@@ -3995,7 +3936,7 @@ CREATE TABLE [OnboardingCaseTask] (
     [IdOnboardingTaskTemplate] uniqueidentifier,
     [IsCompleted] bit DEFAULT 0,
     [IsStarted] bit DEFAULT 0,
-    [SortOrder] nvarchar(max),
+    [SortOrder] int DEFAULT 0,
     [Title] nvarchar(max)
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'OnboardingCaseTask')) ALTER TABLE [OnboardingCaseTask] ADD [CreatedAt] datetime
@@ -4005,7 +3946,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdOnboardingCase' AND Ob
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdOnboardingTaskTemplate' AND Object_ID = Object_ID(N'OnboardingCaseTask')) ALTER TABLE [OnboardingCaseTask] ADD [IdOnboardingTaskTemplate] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsCompleted' AND Object_ID = Object_ID(N'OnboardingCaseTask')) ALTER TABLE [OnboardingCaseTask] ADD [IsCompleted] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsStarted' AND Object_ID = Object_ID(N'OnboardingCaseTask')) ALTER TABLE [OnboardingCaseTask] ADD [IsStarted] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SortOrder' AND Object_ID = Object_ID(N'OnboardingCaseTask')) ALTER TABLE [OnboardingCaseTask] ADD [SortOrder] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SortOrder' AND Object_ID = Object_ID(N'OnboardingCaseTask')) ALTER TABLE [OnboardingCaseTask] ADD [SortOrder] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Title' AND Object_ID = Object_ID(N'OnboardingCaseTask')) ALTER TABLE [OnboardingCaseTask] ADD [Title] nvarchar(max)
  GO 
 IF OBJECT_ID(N'OnboardingTaskTemplate') IS NULL
@@ -4013,6 +3954,7 @@ CREATE TABLE [OnboardingTaskTemplate] (
     [idOnboardingTaskTemplate] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CaseType] int DEFAULT 0,
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [Description] nvarchar(max),
     [IdDepartment] uniqueidentifier,
     [IsActive] bit DEFAULT 0,
@@ -4022,6 +3964,7 @@ CREATE TABLE [OnboardingTaskTemplate] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CaseType' AND Object_ID = Object_ID(N'OnboardingTaskTemplate')) ALTER TABLE [OnboardingTaskTemplate] ADD [CaseType] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'OnboardingTaskTemplate')) ALTER TABLE [OnboardingTaskTemplate] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'OnboardingTaskTemplate')) ALTER TABLE [OnboardingTaskTemplate] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'OnboardingTaskTemplate')) ALTER TABLE [OnboardingTaskTemplate] ADD [Description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdDepartment' AND Object_ID = Object_ID(N'OnboardingTaskTemplate')) ALTER TABLE [OnboardingTaskTemplate] ADD [IdDepartment] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'OnboardingTaskTemplate')) ALTER TABLE [OnboardingTaskTemplate] ADD [IsActive] bit DEFAULT 0
@@ -4033,11 +3976,13 @@ IF OBJECT_ID(N'OnboardingTaskTemplateCareerFunction') IS NULL
 CREATE TABLE [OnboardingTaskTemplateCareerFunction] (
     [idOnboardingTaskTemplateCareerFunction] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdCareerFunction] uniqueidentifier,
     [IdOnboardingTaskTemplate] uniqueidentifier,
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'OnboardingTaskTemplateCareerFunction')) ALTER TABLE [OnboardingTaskTemplateCareerFunction] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'OnboardingTaskTemplateCareerFunction')) ALTER TABLE [OnboardingTaskTemplateCareerFunction] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdCareerFunction' AND Object_ID = Object_ID(N'OnboardingTaskTemplateCareerFunction')) ALTER TABLE [OnboardingTaskTemplateCareerFunction] ADD [IdCareerFunction] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdOnboardingTaskTemplate' AND Object_ID = Object_ID(N'OnboardingTaskTemplateCareerFunction')) ALTER TABLE [OnboardingTaskTemplateCareerFunction] ADD [IdOnboardingTaskTemplate] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID = Object_ID(N'OnboardingTaskTemplateCareerFunction')) ALTER TABLE [OnboardingTaskTemplateCareerFunction] ADD [UpdatedAt] datetime
@@ -4046,18 +3991,26 @@ IF OBJECT_ID(N'OnboardingWelcomeAccess') IS NULL
 CREATE TABLE [OnboardingWelcomeAccess] (
     [idOnboardingWelcomeAccess] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
+    [IdOnboardingCase] uniqueidentifier,
+    [TokenHash] nvarchar(max),
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'OnboardingWelcomeAccess')) ALTER TABLE [OnboardingWelcomeAccess] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'OnboardingWelcomeAccess')) ALTER TABLE [OnboardingWelcomeAccess] ADD [DeletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdOnboardingCase' AND Object_ID = Object_ID(N'OnboardingWelcomeAccess')) ALTER TABLE [OnboardingWelcomeAccess] ADD [IdOnboardingCase] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TokenHash' AND Object_ID = Object_ID(N'OnboardingWelcomeAccess')) ALTER TABLE [OnboardingWelcomeAccess] ADD [TokenHash] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID = Object_ID(N'OnboardingWelcomeAccess')) ALTER TABLE [OnboardingWelcomeAccess] ADD [UpdatedAt] datetime
  GO 
 IF OBJECT_ID(N'OnboardingWelcomePage') IS NULL
 CREATE TABLE [OnboardingWelcomePage] (
     [idOnboardingWelcomePage] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [IsActive] bit DEFAULT 0,
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'OnboardingWelcomePage')) ALTER TABLE [OnboardingWelcomePage] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'OnboardingWelcomePage')) ALTER TABLE [OnboardingWelcomePage] ADD [IsActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID = Object_ID(N'OnboardingWelcomePage')) ALTER TABLE [OnboardingWelcomePage] ADD [UpdatedAt] datetime
  GO 
 IF OBJECT_ID(N'OperationalRequirements') IS NULL
@@ -4191,8 +4144,10 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID
 IF OBJECT_ID(N'ParkingTariff') IS NULL
 CREATE TABLE [ParkingTariff] (
     [idParkingTariff] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
     [ExitToleranceMinutes] int DEFAULT 0
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'ParkingTariff')) ALTER TABLE [ParkingTariff] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExitToleranceMinutes' AND Object_ID = Object_ID(N'ParkingTariff')) ALTER TABLE [ParkingTariff] ADD [ExitToleranceMinutes] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'ParkingTariffSteps') IS NULL
@@ -4483,10 +4438,10 @@ CREATE TABLE [PerformanceSurvey] (
     [deletedAt] datetime,
     [description] nvarchar(max),
     [DueDate] datetime,
-    [dueDay] nvarchar(max),
-    [dueDayOfMonth] nvarchar(max),
-    [dueDayOfWeek] nvarchar(max),
-    [dueMonth] nvarchar(max),
+    [dueDay] int DEFAULT 0,
+    [dueDayOfMonth] int DEFAULT 0,
+    [dueDayOfWeek] int DEFAULT 0,
+    [dueMonth] int DEFAULT 0,
     [endDate] datetime,
     [evaluationCycleType] int DEFAULT 0,
     [isActive] bit DEFAULT 0,
@@ -4500,10 +4455,10 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'description' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DueDate' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [DueDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dueDay' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [dueDay] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dueDayOfMonth' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [dueDayOfMonth] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dueDayOfWeek' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [dueDayOfWeek] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dueMonth' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [dueMonth] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dueDay' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [dueDay] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dueDayOfMonth' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [dueDayOfMonth] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dueDayOfWeek' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [dueDayOfWeek] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dueMonth' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [dueMonth] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'endDate' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [endDate] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'evaluationCycleType' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [evaluationCycleType] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'isActive' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [isActive] bit DEFAULT 0
@@ -4517,12 +4472,14 @@ IF OBJECT_ID(N'PerformanceSurveyAnswer') IS NULL
 CREATE TABLE [PerformanceSurveyAnswer] (
     [idPerformanceSurveyAnswer] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdPerformanceSurveyQuestionSurvey] uniqueidentifier,
     [IdPerformanceSurveySubmission] uniqueidentifier,
     [NumericValue] decimal(18, 4) DEFAULT 0,
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'PerformanceSurveyAnswer')) ALTER TABLE [PerformanceSurveyAnswer] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'PerformanceSurveyAnswer')) ALTER TABLE [PerformanceSurveyAnswer] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurveyQuestionSurvey' AND Object_ID = Object_ID(N'PerformanceSurveyAnswer')) ALTER TABLE [PerformanceSurveyAnswer] ADD [IdPerformanceSurveyQuestionSurvey] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurveySubmission' AND Object_ID = Object_ID(N'PerformanceSurveyAnswer')) ALTER TABLE [PerformanceSurveyAnswer] ADD [IdPerformanceSurveySubmission] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumericValue' AND Object_ID = Object_ID(N'PerformanceSurveyAnswer')) ALTER TABLE [PerformanceSurveyAnswer] ADD [NumericValue] decimal(18, 4) DEFAULT 0
@@ -4532,10 +4489,12 @@ IF OBJECT_ID(N'PerformanceSurveyAnswerEvidence') IS NULL
 CREATE TABLE [PerformanceSurveyAnswerEvidence] (
     [idPerformanceSurveyAnswerEvidence] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdPerformanceSurveyAnswer] uniqueidentifier,
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'PerformanceSurveyAnswerEvidence')) ALTER TABLE [PerformanceSurveyAnswerEvidence] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'PerformanceSurveyAnswerEvidence')) ALTER TABLE [PerformanceSurveyAnswerEvidence] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurveyAnswer' AND Object_ID = Object_ID(N'PerformanceSurveyAnswerEvidence')) ALTER TABLE [PerformanceSurveyAnswerEvidence] ADD [IdPerformanceSurveyAnswer] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID = Object_ID(N'PerformanceSurveyAnswerEvidence')) ALTER TABLE [PerformanceSurveyAnswerEvidence] ADD [UpdatedAt] datetime
  GO 
@@ -4543,11 +4502,13 @@ IF OBJECT_ID(N'PerformanceSurveyAnswerOption') IS NULL
 CREATE TABLE [PerformanceSurveyAnswerOption] (
     [idPerformanceSurveyAnswerOption] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdPerformanceSurveyAnswer] uniqueidentifier,
     [NumericValue] decimal(18, 4) DEFAULT 0,
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'PerformanceSurveyAnswerOption')) ALTER TABLE [PerformanceSurveyAnswerOption] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'PerformanceSurveyAnswerOption')) ALTER TABLE [PerformanceSurveyAnswerOption] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurveyAnswer' AND Object_ID = Object_ID(N'PerformanceSurveyAnswerOption')) ALTER TABLE [PerformanceSurveyAnswerOption] ADD [IdPerformanceSurveyAnswer] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumericValue' AND Object_ID = Object_ID(N'PerformanceSurveyAnswerOption')) ALTER TABLE [PerformanceSurveyAnswerOption] ADD [NumericValue] decimal(18, 4) DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID = Object_ID(N'PerformanceSurveyAnswerOption')) ALTER TABLE [PerformanceSurveyAnswerOption] ADD [UpdatedAt] datetime
@@ -4648,12 +4609,14 @@ IF OBJECT_ID(N'PerformanceSurveyEvaluationTypeSurvey') IS NULL
 CREATE TABLE [PerformanceSurveyEvaluationTypeSurvey] (
     [idPerformanceSurveyEvaluationTypeSurvey] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdPerformanceSurvey] uniqueidentifier,
     [IdPerformanceSurveyEvaluationType] uniqueidentifier,
     [Percentage] int DEFAULT 0,
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'PerformanceSurveyEvaluationTypeSurvey')) ALTER TABLE [PerformanceSurveyEvaluationTypeSurvey] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'PerformanceSurveyEvaluationTypeSurvey')) ALTER TABLE [PerformanceSurveyEvaluationTypeSurvey] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurvey' AND Object_ID = Object_ID(N'PerformanceSurveyEvaluationTypeSurvey')) ALTER TABLE [PerformanceSurveyEvaluationTypeSurvey] ADD [IdPerformanceSurvey] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurveyEvaluationType' AND Object_ID = Object_ID(N'PerformanceSurveyEvaluationTypeSurvey')) ALTER TABLE [PerformanceSurveyEvaluationTypeSurvey] ADD [IdPerformanceSurveyEvaluationType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Percentage' AND Object_ID = Object_ID(N'PerformanceSurveyEvaluationTypeSurvey')) ALTER TABLE [PerformanceSurveyEvaluationTypeSurvey] ADD [Percentage] int DEFAULT 0
@@ -4679,6 +4642,7 @@ CREATE TABLE [PerformanceSurveyQuestion] (
     [idPerformanceSurveyQuestion] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Code] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [Description] nvarchar(max),
     [IdPerformanceSurveyEvaluationType] uniqueidentifier,
     [IdPerformanceSurveyRatingScale] uniqueidentifier,
@@ -4690,6 +4654,7 @@ CREATE TABLE [PerformanceSurveyQuestion] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Code' AND Object_ID = Object_ID(N'PerformanceSurveyQuestion')) ALTER TABLE [PerformanceSurveyQuestion] ADD [Code] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'PerformanceSurveyQuestion')) ALTER TABLE [PerformanceSurveyQuestion] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'PerformanceSurveyQuestion')) ALTER TABLE [PerformanceSurveyQuestion] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'PerformanceSurveyQuestion')) ALTER TABLE [PerformanceSurveyQuestion] ADD [Description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurveyEvaluationType' AND Object_ID = Object_ID(N'PerformanceSurveyQuestion')) ALTER TABLE [PerformanceSurveyQuestion] ADD [IdPerformanceSurveyEvaluationType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurveyRatingScale' AND Object_ID = Object_ID(N'PerformanceSurveyQuestion')) ALTER TABLE [PerformanceSurveyQuestion] ADD [IdPerformanceSurveyRatingScale] uniqueidentifier
@@ -4703,6 +4668,7 @@ IF OBJECT_ID(N'PerformanceSurveyQuestionOption') IS NULL
 CREATE TABLE [PerformanceSurveyQuestionOption] (
     [idPerformanceSurveyQuestionOption] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [Description] nvarchar(max),
     [DisplayOrder] nvarchar(max),
     [IdPerformanceSurveyQuestion] uniqueidentifier,
@@ -4713,6 +4679,7 @@ CREATE TABLE [PerformanceSurveyQuestionOption] (
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'PerformanceSurveyQuestionOption')) ALTER TABLE [PerformanceSurveyQuestionOption] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'PerformanceSurveyQuestionOption')) ALTER TABLE [PerformanceSurveyQuestionOption] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'PerformanceSurveyQuestionOption')) ALTER TABLE [PerformanceSurveyQuestionOption] ADD [Description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DisplayOrder' AND Object_ID = Object_ID(N'PerformanceSurveyQuestionOption')) ALTER TABLE [PerformanceSurveyQuestionOption] ADD [DisplayOrder] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurveyQuestion' AND Object_ID = Object_ID(N'PerformanceSurveyQuestionOption')) ALTER TABLE [PerformanceSurveyQuestionOption] ADD [IdPerformanceSurveyQuestion] uniqueidentifier
@@ -4759,22 +4726,26 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID
 IF OBJECT_ID(N'PerformanceSurveyRatingScale') IS NULL
 CREATE TABLE [PerformanceSurveyRatingScale] (
     [idPerformanceSurveyRatingScale] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [MaxValue] nvarchar(max),
-    [MinValue] nvarchar(max)
+    [DeletedAt] datetime,
+    [MaxValue] decimal(18, 4) DEFAULT 0,
+    [MinValue] decimal(18, 4) DEFAULT 0
 )
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxValue' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScale')) ALTER TABLE [PerformanceSurveyRatingScale] ADD [MaxValue] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinValue' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScale')) ALTER TABLE [PerformanceSurveyRatingScale] ADD [MinValue] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScale')) ALTER TABLE [PerformanceSurveyRatingScale] ADD [DeletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxValue' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScale')) ALTER TABLE [PerformanceSurveyRatingScale] ADD [MaxValue] decimal(18, 4) DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinValue' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScale')) ALTER TABLE [PerformanceSurveyRatingScale] ADD [MinValue] decimal(18, 4) DEFAULT 0
  GO 
 IF OBJECT_ID(N'PerformanceSurveyRatingScaleOption') IS NULL
 CREATE TABLE [PerformanceSurveyRatingScaleOption] (
     [idPerformanceSurveyRatingScaleOption] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
     [DisplayOrder] nvarchar(max),
     [IdPerformanceSurveyRatingScale] uniqueidentifier,
-    [NumericValue] nvarchar(max)
+    [NumericValue] decimal(18, 4) DEFAULT 0
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScaleOption')) ALTER TABLE [PerformanceSurveyRatingScaleOption] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DisplayOrder' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScaleOption')) ALTER TABLE [PerformanceSurveyRatingScaleOption] ADD [DisplayOrder] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerformanceSurveyRatingScale' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScaleOption')) ALTER TABLE [PerformanceSurveyRatingScaleOption] ADD [IdPerformanceSurveyRatingScale] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumericValue' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScaleOption')) ALTER TABLE [PerformanceSurveyRatingScaleOption] ADD [NumericValue] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumericValue' AND Object_ID = Object_ID(N'PerformanceSurveyRatingScaleOption')) ALTER TABLE [PerformanceSurveyRatingScaleOption] ADD [NumericValue] decimal(18, 4) DEFAULT 0
  GO 
 IF OBJECT_ID(N'PerformanceSurveySubmission') IS NULL
 CREATE TABLE [PerformanceSurveySubmission] (
@@ -4932,13 +4903,13 @@ IF OBJECT_ID(N'Reasons') IS NULL
 CREATE TABLE [Reasons] (
     [idReasons] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [abbreviation] nvarchar(max),
-    [AbsenceTimeIsAddedToTheEffectiveHoursColumn] nvarchar(max),
+    [AbsenceTimeIsAddedToTheEffectiveHoursColumn] bit DEFAULT 0,
     [AddAbsencesOnHolidaysIfHaveSchedule] bit DEFAULT 0,
     [AddToEffectiveHours] int DEFAULT 0,
     [AdjustFixedPeriod] int DEFAULT 0,
     [AlertsWhenMovements] int DEFAULT 0,
     [AllowEditHours] bit DEFAULT 0,
-    [AllSuperiorLevels] nvarchar(max),
+    [AllSuperiorLevels] bit DEFAULT 0,
     [BackColor] nvarchar(max),
     [BackColorAsColor] nvarchar(max),
     [BackColorWhenMovements] nvarchar(max),
@@ -4947,30 +4918,30 @@ CREATE TABLE [Reasons] (
     [CalendarDays] int DEFAULT 0,
     [code] nvarchar(max),
     [CountAbsenteeism] int DEFAULT 0,
-    [CountAsDayOff] nvarchar(max),
+    [CountAsDayOff] bit DEFAULT 0,
     [CountAsPresence] int DEFAULT 0,
-    [CountBalanceReport] nvarchar(max),
-    [CountToEffectiveHours] nvarchar(max),
+    [CountBalanceReport] bit DEFAULT 0,
+    [CountToEffectiveHours] bit DEFAULT 0,
     [CustomApprovalLevels] nvarchar(max),
     [Data] nvarchar(max),
     [deletedAt] datetime,
     [DeleteVacationDay] bit DEFAULT 0,
     [description] nvarchar(max),
     [DifferentColorsWhenMovements] int DEFAULT 0,
-    [DiscountBalanceReport] nvarchar(max),
-    [DiscountFromCompensatoryBreak] nvarchar(max),
+    [DiscountBalanceReport] bit DEFAULT 0,
+    [DiscountFromCompensatoryBreak] bit DEFAULT 0,
     [DiscountFromExpectedHours] int DEFAULT 0,
     [DiscountFromPackageHours] int DEFAULT 0,
-    [DiscountFromSalary] nvarchar(max),
+    [DiscountFromSalary] bit DEFAULT 0,
     [DiscountFromVacations] int DEFAULT 0,
     [DiscountFromVacationsNextYear] int DEFAULT 0,
     [DiscountMealAllowance] nvarchar(max),
     [ExportedInDays] bit DEFAULT 0,
-    [GroupOnExport] nvarchar(max),
+    [GroupOnExport] bit DEFAULT 0,
     [IsExported] bit DEFAULT 0,
     [IsUnjustifiedAbsence] bit DEFAULT 0,
-    [JustifiedAbsences] nvarchar(max),
-    [MandatoryAddJustificationDocument] nvarchar(max),
+    [JustifiedAbsences] bit DEFAULT 0,
+    [MandatoryAddJustificationDocument] bit DEFAULT 0,
     [MaxDuration] int DEFAULT 0,
     [MaxDurationMinutes] int DEFAULT 0,
     [MinDuration] int DEFAULT 0,
@@ -4980,7 +4951,7 @@ CREATE TABLE [Reasons] (
     [NumberOfApprovalsRequired] int DEFAULT 0,
     [SeparateFixedPeriod] int DEFAULT 0,
     [ShowInVacations] int DEFAULT 0,
-    [StandardReason] nvarchar(max),
+    [StandardReason] bit DEFAULT 0,
     [TextColor] nvarchar(max),
     [TextColorAsColor] nvarchar(max),
     [TextColorWhenMovements] nvarchar(max),
@@ -4989,13 +4960,13 @@ CREATE TABLE [Reasons] (
     [WorkDays] int DEFAULT 0
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'abbreviation' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [abbreviation] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AbsenceTimeIsAddedToTheEffectiveHoursColumn' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [AbsenceTimeIsAddedToTheEffectiveHoursColumn] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AbsenceTimeIsAddedToTheEffectiveHoursColumn' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [AbsenceTimeIsAddedToTheEffectiveHoursColumn] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AddAbsencesOnHolidaysIfHaveSchedule' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [AddAbsencesOnHolidaysIfHaveSchedule] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AddToEffectiveHours' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [AddToEffectiveHours] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AdjustFixedPeriod' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [AdjustFixedPeriod] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AlertsWhenMovements' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [AlertsWhenMovements] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AllowEditHours' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [AllowEditHours] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AllSuperiorLevels' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [AllSuperiorLevels] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AllSuperiorLevels' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [AllSuperiorLevels] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BackColor' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [BackColor] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BackColorAsColor' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [BackColorAsColor] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BackColorWhenMovements' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [BackColorWhenMovements] nvarchar(max)
@@ -5004,30 +4975,30 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BackColorYellowExportGer
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CalendarDays' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CalendarDays] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'code' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [code] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountAbsenteeism' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CountAbsenteeism] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountAsDayOff' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CountAsDayOff] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountAsDayOff' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CountAsDayOff] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountAsPresence' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CountAsPresence] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountBalanceReport' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CountBalanceReport] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountToEffectiveHours' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CountToEffectiveHours] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountBalanceReport' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CountBalanceReport] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountToEffectiveHours' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CountToEffectiveHours] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CustomApprovalLevels' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [CustomApprovalLevels] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Data' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [Data] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeleteVacationDay' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DeleteVacationDay] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'description' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DifferentColorsWhenMovements' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DifferentColorsWhenMovements] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountBalanceReport' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountBalanceReport] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountFromCompensatoryBreak' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountFromCompensatoryBreak] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountBalanceReport' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountBalanceReport] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountFromCompensatoryBreak' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountFromCompensatoryBreak] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountFromExpectedHours' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountFromExpectedHours] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountFromPackageHours' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountFromPackageHours] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountFromSalary' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountFromSalary] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountFromSalary' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountFromSalary] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountFromVacations' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountFromVacations] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountFromVacationsNextYear' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountFromVacationsNextYear] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountMealAllowance' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [DiscountMealAllowance] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExportedInDays' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [ExportedInDays] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'GroupOnExport' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [GroupOnExport] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'GroupOnExport' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [GroupOnExport] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsExported' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [IsExported] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsUnjustifiedAbsence' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [IsUnjustifiedAbsence] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'JustifiedAbsences' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [JustifiedAbsences] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MandatoryAddJustificationDocument' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [MandatoryAddJustificationDocument] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'JustifiedAbsences' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [JustifiedAbsences] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MandatoryAddJustificationDocument' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [MandatoryAddJustificationDocument] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxDuration' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [MaxDuration] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxDurationMinutes' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [MaxDurationMinutes] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinDuration' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [MinDuration] int DEFAULT 0
@@ -5037,7 +5008,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NeedContingent' AND Obje
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NumberOfApprovalsRequired' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [NumberOfApprovalsRequired] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SeparateFixedPeriod' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [SeparateFixedPeriod] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ShowInVacations' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [ShowInVacations] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StandardReason' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [StandardReason] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StandardReason' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [StandardReason] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TextColor' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [TextColor] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TextColorAsColor' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [TextColorAsColor] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TextColorWhenMovements' AND Object_ID = Object_ID(N'Reasons')) ALTER TABLE [Reasons] ADD [TextColorWhenMovements] nvarchar(max)
@@ -5063,6 +5034,7 @@ CREATE TABLE [RecruitmentCandidate] (
     [idRecruitmentCandidate] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CandidateName] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [Email] nvarchar(max),
     [IdRecruitmentPipelineStage] uniqueidentifier,
     [IdRecruitmentVacancy] uniqueidentifier,
@@ -5074,6 +5046,7 @@ CREATE TABLE [RecruitmentCandidate] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CandidateName' AND Object_ID = Object_ID(N'RecruitmentCandidate')) ALTER TABLE [RecruitmentCandidate] ADD [CandidateName] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentCandidate')) ALTER TABLE [RecruitmentCandidate] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentCandidate')) ALTER TABLE [RecruitmentCandidate] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Email' AND Object_ID = Object_ID(N'RecruitmentCandidate')) ALTER TABLE [RecruitmentCandidate] ADD [Email] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentPipelineStage' AND Object_ID = Object_ID(N'RecruitmentCandidate')) ALTER TABLE [RecruitmentCandidate] ADD [IdRecruitmentPipelineStage] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentVacancy' AND Object_ID = Object_ID(N'RecruitmentCandidate')) ALTER TABLE [RecruitmentCandidate] ADD [IdRecruitmentVacancy] uniqueidentifier
@@ -5085,21 +5058,27 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID
  GO 
 IF OBJECT_ID(N'RecruitmentCandidateDocument') IS NULL
 CREATE TABLE [RecruitmentCandidateDocument] (
-    [idRecruitmentCandidateDocument] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID()
+    [idRecruitmentCandidateDocument] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [IdRecruitmentCandidate] uniqueidentifier
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentCandidate' AND Object_ID = Object_ID(N'RecruitmentCandidateDocument')) ALTER TABLE [RecruitmentCandidateDocument] ADD [IdRecruitmentCandidate] uniqueidentifier
  GO 
 IF OBJECT_ID(N'RecruitmentCandidateRanking') IS NULL
 CREATE TABLE [RecruitmentCandidateRanking] (
     [idRecruitmentCandidateRanking] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdRecruitmentCandidate] uniqueidentifier,
+    [IdRecruitmentVacancy] uniqueidentifier,
     [OverallScore] decimal(18, 4) DEFAULT 0,
     [Rank] nvarchar(max),
     [RankedAt] datetime,
     [Recommendation] nvarchar(max)
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentCandidateRanking')) ALTER TABLE [RecruitmentCandidateRanking] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentCandidateRanking')) ALTER TABLE [RecruitmentCandidateRanking] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentCandidate' AND Object_ID = Object_ID(N'RecruitmentCandidateRanking')) ALTER TABLE [RecruitmentCandidateRanking] ADD [IdRecruitmentCandidate] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentVacancy' AND Object_ID = Object_ID(N'RecruitmentCandidateRanking')) ALTER TABLE [RecruitmentCandidateRanking] ADD [IdRecruitmentVacancy] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OverallScore' AND Object_ID = Object_ID(N'RecruitmentCandidateRanking')) ALTER TABLE [RecruitmentCandidateRanking] ADD [OverallScore] decimal(18, 4) DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Rank' AND Object_ID = Object_ID(N'RecruitmentCandidateRanking')) ALTER TABLE [RecruitmentCandidateRanking] ADD [Rank] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RankedAt' AND Object_ID = Object_ID(N'RecruitmentCandidateRanking')) ALTER TABLE [RecruitmentCandidateRanking] ADD [RankedAt] datetime
@@ -5109,19 +5088,21 @@ IF OBJECT_ID(N'RecruitmentInterviewScore') IS NULL
 CREATE TABLE [RecruitmentInterviewScore] (
     [idRecruitmentInterviewScore] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdRecruitmentCandidate] uniqueidentifier,
     [IdRecruitmentInterviewSession] uniqueidentifier,
     [IdRecruitmentScorecardCriterion] uniqueidentifier,
     [Notes] nvarchar(max),
-    [Score] nvarchar(max),
+    [Score] decimal(18, 4) DEFAULT 0,
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentInterviewScore')) ALTER TABLE [RecruitmentInterviewScore] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentInterviewScore')) ALTER TABLE [RecruitmentInterviewScore] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentCandidate' AND Object_ID = Object_ID(N'RecruitmentInterviewScore')) ALTER TABLE [RecruitmentInterviewScore] ADD [IdRecruitmentCandidate] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentInterviewSession' AND Object_ID = Object_ID(N'RecruitmentInterviewScore')) ALTER TABLE [RecruitmentInterviewScore] ADD [IdRecruitmentInterviewSession] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentScorecardCriterion' AND Object_ID = Object_ID(N'RecruitmentInterviewScore')) ALTER TABLE [RecruitmentInterviewScore] ADD [IdRecruitmentScorecardCriterion] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Notes' AND Object_ID = Object_ID(N'RecruitmentInterviewScore')) ALTER TABLE [RecruitmentInterviewScore] ADD [Notes] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Score' AND Object_ID = Object_ID(N'RecruitmentInterviewScore')) ALTER TABLE [RecruitmentInterviewScore] ADD [Score] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Score' AND Object_ID = Object_ID(N'RecruitmentInterviewScore')) ALTER TABLE [RecruitmentInterviewScore] ADD [Score] decimal(18, 4) DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID = Object_ID(N'RecruitmentInterviewScore')) ALTER TABLE [RecruitmentInterviewScore] ADD [UpdatedAt] datetime
  GO 
 IF OBJECT_ID(N'RecruitmentInterviewSession') IS NULL
@@ -5129,6 +5110,7 @@ CREATE TABLE [RecruitmentInterviewSession] (
     [idRecruitmentInterviewSession] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CompletedAt] datetime,
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdInterviewerEmployee] uniqueidentifier,
     [IdRecruitmentCandidate] uniqueidentifier,
     [IdRecruitmentScorecardTemplate] uniqueidentifier,
@@ -5139,6 +5121,7 @@ CREATE TABLE [RecruitmentInterviewSession] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompletedAt' AND Object_ID = Object_ID(N'RecruitmentInterviewSession')) ALTER TABLE [RecruitmentInterviewSession] ADD [CompletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentInterviewSession')) ALTER TABLE [RecruitmentInterviewSession] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentInterviewSession')) ALTER TABLE [RecruitmentInterviewSession] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdInterviewerEmployee' AND Object_ID = Object_ID(N'RecruitmentInterviewSession')) ALTER TABLE [RecruitmentInterviewSession] ADD [IdInterviewerEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentCandidate' AND Object_ID = Object_ID(N'RecruitmentInterviewSession')) ALTER TABLE [RecruitmentInterviewSession] ADD [IdRecruitmentCandidate] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentScorecardTemplate' AND Object_ID = Object_ID(N'RecruitmentInterviewSession')) ALTER TABLE [RecruitmentInterviewSession] ADD [IdRecruitmentScorecardTemplate] uniqueidentifier
@@ -5150,11 +5133,17 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID
 IF OBJECT_ID(N'RecruitmentKillerQuestion') IS NULL
 CREATE TABLE [RecruitmentKillerQuestion] (
     [idRecruitmentKillerQuestion] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [ExpectedAnswer] nvarchar(max),
+    [IdRecruitmentVacancy] uniqueidentifier,
     [QuestionText] nvarchar(max),
     [SortOrder] int DEFAULT 0
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentKillerQuestion')) ALTER TABLE [RecruitmentKillerQuestion] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentKillerQuestion')) ALTER TABLE [RecruitmentKillerQuestion] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExpectedAnswer' AND Object_ID = Object_ID(N'RecruitmentKillerQuestion')) ALTER TABLE [RecruitmentKillerQuestion] ADD [ExpectedAnswer] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentVacancy' AND Object_ID = Object_ID(N'RecruitmentKillerQuestion')) ALTER TABLE [RecruitmentKillerQuestion] ADD [IdRecruitmentVacancy] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'QuestionText' AND Object_ID = Object_ID(N'RecruitmentKillerQuestion')) ALTER TABLE [RecruitmentKillerQuestion] ADD [QuestionText] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SortOrder' AND Object_ID = Object_ID(N'RecruitmentKillerQuestion')) ALTER TABLE [RecruitmentKillerQuestion] ADD [SortOrder] int DEFAULT 0
  GO 
@@ -5163,6 +5152,7 @@ CREATE TABLE [RecruitmentKillerQuestionAnswer] (
     [idRecruitmentKillerQuestionAnswer] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [AnswerText] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdRecruitmentCandidate] uniqueidentifier,
     [IdRecruitmentKillerQuestion] uniqueidentifier,
     [IsMatch] bit DEFAULT 0,
@@ -5170,6 +5160,7 @@ CREATE TABLE [RecruitmentKillerQuestionAnswer] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AnswerText' AND Object_ID = Object_ID(N'RecruitmentKillerQuestionAnswer')) ALTER TABLE [RecruitmentKillerQuestionAnswer] ADD [AnswerText] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentKillerQuestionAnswer')) ALTER TABLE [RecruitmentKillerQuestionAnswer] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentKillerQuestionAnswer')) ALTER TABLE [RecruitmentKillerQuestionAnswer] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentCandidate' AND Object_ID = Object_ID(N'RecruitmentKillerQuestionAnswer')) ALTER TABLE [RecruitmentKillerQuestionAnswer] ADD [IdRecruitmentCandidate] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentKillerQuestion' AND Object_ID = Object_ID(N'RecruitmentKillerQuestionAnswer')) ALTER TABLE [RecruitmentKillerQuestionAnswer] ADD [IdRecruitmentKillerQuestion] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsMatch' AND Object_ID = Object_ID(N'RecruitmentKillerQuestionAnswer')) ALTER TABLE [RecruitmentKillerQuestionAnswer] ADD [IsMatch] bit DEFAULT 0
@@ -5180,6 +5171,7 @@ CREATE TABLE [RecruitmentPipelineStage] (
     [idRecruitmentPipelineStage] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [ChartColor] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IsActive] bit DEFAULT 0,
     [IsDefault] bit DEFAULT 0,
     [Name] nvarchar(max),
@@ -5189,6 +5181,7 @@ CREATE TABLE [RecruitmentPipelineStage] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ChartColor' AND Object_ID = Object_ID(N'RecruitmentPipelineStage')) ALTER TABLE [RecruitmentPipelineStage] ADD [ChartColor] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentPipelineStage')) ALTER TABLE [RecruitmentPipelineStage] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentPipelineStage')) ALTER TABLE [RecruitmentPipelineStage] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'RecruitmentPipelineStage')) ALTER TABLE [RecruitmentPipelineStage] ADD [IsActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsDefault' AND Object_ID = Object_ID(N'RecruitmentPipelineStage')) ALTER TABLE [RecruitmentPipelineStage] ADD [IsDefault] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'RecruitmentPipelineStage')) ALTER TABLE [RecruitmentPipelineStage] ADD [Name] nvarchar(max)
@@ -5216,6 +5209,7 @@ CREATE TABLE [RecruitmentPlatformLookupMapping] (
     [idRecruitmentPlatformLookupMapping] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [ClientId] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdRecruitmentPlatformLookupValue] uniqueidentifier,
     [InternalSourceId] uniqueidentifier,
     [InternalSourceKey] nvarchar(max),
@@ -5226,6 +5220,7 @@ CREATE TABLE [RecruitmentPlatformLookupMapping] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ClientId' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupMapping')) ALTER TABLE [RecruitmentPlatformLookupMapping] ADD [ClientId] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupMapping')) ALTER TABLE [RecruitmentPlatformLookupMapping] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupMapping')) ALTER TABLE [RecruitmentPlatformLookupMapping] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentPlatformLookupValue' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupMapping')) ALTER TABLE [RecruitmentPlatformLookupMapping] ADD [IdRecruitmentPlatformLookupValue] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InternalSourceId' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupMapping')) ALTER TABLE [RecruitmentPlatformLookupMapping] ADD [InternalSourceId] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'InternalSourceKey' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupMapping')) ALTER TABLE [RecruitmentPlatformLookupMapping] ADD [InternalSourceKey] nvarchar(max)
@@ -5238,36 +5233,48 @@ IF OBJECT_ID(N'RecruitmentPlatformLookupValue') IS NULL
 CREATE TABLE [RecruitmentPlatformLookupValue] (
     [idRecruitmentPlatformLookupValue] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [ExternalCode] nvarchar(max),
     [ExternalLabel] nvarchar(max),
     [IsActive] bit DEFAULT 0,
     [LookupKind] int DEFAULT 0,
     [PlatformCode] nvarchar(max),
+    [SortOrder] int DEFAULT 0,
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupValue')) ALTER TABLE [RecruitmentPlatformLookupValue] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupValue')) ALTER TABLE [RecruitmentPlatformLookupValue] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExternalCode' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupValue')) ALTER TABLE [RecruitmentPlatformLookupValue] ADD [ExternalCode] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExternalLabel' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupValue')) ALTER TABLE [RecruitmentPlatformLookupValue] ADD [ExternalLabel] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupValue')) ALTER TABLE [RecruitmentPlatformLookupValue] ADD [IsActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'LookupKind' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupValue')) ALTER TABLE [RecruitmentPlatformLookupValue] ADD [LookupKind] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PlatformCode' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupValue')) ALTER TABLE [RecruitmentPlatformLookupValue] ADD [PlatformCode] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SortOrder' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupValue')) ALTER TABLE [RecruitmentPlatformLookupValue] ADD [SortOrder] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID = Object_ID(N'RecruitmentPlatformLookupValue')) ALTER TABLE [RecruitmentPlatformLookupValue] ADD [UpdatedAt] datetime
  GO 
 IF OBJECT_ID(N'RecruitmentScorecardCriterion') IS NULL
 CREATE TABLE [RecruitmentScorecardCriterion] (
     [idRecruitmentScorecardCriterion] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
+    [IdRecruitmentScorecardTemplate] uniqueidentifier,
+    [SortOrder] int DEFAULT 0,
     [Weight] int DEFAULT 0
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentScorecardCriterion')) ALTER TABLE [RecruitmentScorecardCriterion] ADD [DeletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentScorecardTemplate' AND Object_ID = Object_ID(N'RecruitmentScorecardCriterion')) ALTER TABLE [RecruitmentScorecardCriterion] ADD [IdRecruitmentScorecardTemplate] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SortOrder' AND Object_ID = Object_ID(N'RecruitmentScorecardCriterion')) ALTER TABLE [RecruitmentScorecardCriterion] ADD [SortOrder] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Weight' AND Object_ID = Object_ID(N'RecruitmentScorecardCriterion')) ALTER TABLE [RecruitmentScorecardCriterion] ADD [Weight] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'RecruitmentScorecardTemplate') IS NULL
 CREATE TABLE [RecruitmentScorecardTemplate] (
     [idRecruitmentScorecardTemplate] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
     [IsActive] bit DEFAULT 0,
     [MaxScore] decimal(18, 4) DEFAULT 0,
     [MinScore] decimal(18, 4) DEFAULT 0,
     [Name] nvarchar(max)
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentScorecardTemplate')) ALTER TABLE [RecruitmentScorecardTemplate] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'RecruitmentScorecardTemplate')) ALTER TABLE [RecruitmentScorecardTemplate] ADD [IsActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxScore' AND Object_ID = Object_ID(N'RecruitmentScorecardTemplate')) ALTER TABLE [RecruitmentScorecardTemplate] ADD [MaxScore] decimal(18, 4) DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinScore' AND Object_ID = Object_ID(N'RecruitmentScorecardTemplate')) ALTER TABLE [RecruitmentScorecardTemplate] ADD [MinScore] decimal(18, 4) DEFAULT 0
@@ -5279,6 +5286,7 @@ CREATE TABLE [RecruitmentVacancy] (
     [CompanyContext] nvarchar(max),
     [CompanyDescription] nvarchar(max),
     [CreatedAt] datetime,
+    [DeletedAt] datetime,
     [IdCareerFunction] uniqueidentifier,
     [IdCity] uniqueidentifier,
     [IdContract] uniqueidentifier,
@@ -5294,6 +5302,7 @@ CREATE TABLE [RecruitmentVacancy] (
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompanyContext' AND Object_ID = Object_ID(N'RecruitmentVacancy')) ALTER TABLE [RecruitmentVacancy] ADD [CompanyContext] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompanyDescription' AND Object_ID = Object_ID(N'RecruitmentVacancy')) ALTER TABLE [RecruitmentVacancy] ADD [CompanyDescription] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentVacancy')) ALTER TABLE [RecruitmentVacancy] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'RecruitmentVacancy')) ALTER TABLE [RecruitmentVacancy] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdCareerFunction' AND Object_ID = Object_ID(N'RecruitmentVacancy')) ALTER TABLE [RecruitmentVacancy] ADD [IdCareerFunction] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdCity' AND Object_ID = Object_ID(N'RecruitmentVacancy')) ALTER TABLE [RecruitmentVacancy] ADD [IdCity] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdContract' AND Object_ID = Object_ID(N'RecruitmentVacancy')) ALTER TABLE [RecruitmentVacancy] ADD [IdContract] uniqueidentifier
@@ -5310,10 +5319,12 @@ IF OBJECT_ID(N'RecruitmentVacancyAd') IS NULL
 CREATE TABLE [RecruitmentVacancyAd] (
     [idRecruitmentVacancyAd] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
+    [GeneratedAt] datetime,
     [IdRecruitmentVacancy] uniqueidentifier,
     [UpdatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'RecruitmentVacancyAd')) ALTER TABLE [RecruitmentVacancyAd] ADD [CreatedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'GeneratedAt' AND Object_ID = Object_ID(N'RecruitmentVacancyAd')) ALTER TABLE [RecruitmentVacancyAd] ADD [GeneratedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentVacancy' AND Object_ID = Object_ID(N'RecruitmentVacancyAd')) ALTER TABLE [RecruitmentVacancyAd] ADD [IdRecruitmentVacancy] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID = Object_ID(N'RecruitmentVacancyAd')) ALTER TABLE [RecruitmentVacancyAd] ADD [UpdatedAt] datetime
  GO 
@@ -5341,8 +5352,10 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentVacancy' AN
  GO 
 IF OBJECT_ID(N'RecruitmentVacancyPublication') IS NULL
 CREATE TABLE [RecruitmentVacancyPublication] (
-    [idRecruitmentVacancyPublication] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID()
+    [idRecruitmentVacancyPublication] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [IdRecruitmentVacancy] uniqueidentifier
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdRecruitmentVacancy' AND Object_ID = Object_ID(N'RecruitmentVacancyPublication')) ALTER TABLE [RecruitmentVacancyPublication] ADD [IdRecruitmentVacancy] uniqueidentifier
  GO 
 IF OBJECT_ID(N'RecruitmentVacancyResponsibility') IS NULL
 CREATE TABLE [RecruitmentVacancyResponsibility] (
@@ -5661,7 +5674,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'type' AND Object_ID = Ob
 IF OBJECT_ID(N'Roles') IS NULL
 CREATE TABLE [Roles] (
     [idRoles] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [AccessControl] nvarchar(max),
+    [AccessControl] bit DEFAULT 0,
     [accessRole] int DEFAULT 0,
     [createdAt] datetime,
     [CreatedBy] nvarchar(max),
@@ -5672,13 +5685,13 @@ CREATE TABLE [Roles] (
     [IdPerson] uniqueidentifier,
     [IdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite] uniqueidentifier,
     [IsAdmin] bit DEFAULT 0,
-    [Manager] nvarchar(max),
+    [Manager] bit DEFAULT 0,
     [ModifiedBy] nvarchar(max),
     [ModifiedOn] nvarchar(max),
     [name] nvarchar(max),
     [onlyIsData] int DEFAULT 0,
     [OnlyIsDataBool] bit DEFAULT 0,
-    [OnlyTimeRoles] nvarchar(max),
+    [OnlyTimeRoles] bit DEFAULT 0,
     [Receive_Email_AccessWithoutAuthorization] bit DEFAULT 0,
     [Receive_Email_AutomaticFormJustification] bit DEFAULT 0,
     [Receive_Email_BimestralTimeBalance] bit DEFAULT 0,
@@ -5728,7 +5741,7 @@ CREATE TABLE [Roles] (
     [WarnAboutVacationRequest] bit DEFAULT 0,
     [WarnSchedOutsideGuestsVisits] bit DEFAULT 0
 )
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AccessControl' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [AccessControl] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AccessControl' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [AccessControl] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'accessRole' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [accessRole] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedBy' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [CreatedBy] nvarchar(max)
@@ -5739,13 +5752,13 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Error' AND Object_ID = O
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerson' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [IdPerson] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [IdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsAdmin' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [IsAdmin] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Manager' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [Manager] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Manager' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [Manager] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ModifiedBy' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [ModifiedBy] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ModifiedOn' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [ModifiedOn] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'onlyIsData' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [onlyIsData] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OnlyIsDataBool' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [OnlyIsDataBool] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OnlyTimeRoles' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [OnlyTimeRoles] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OnlyTimeRoles' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [OnlyTimeRoles] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Receive_Email_AccessWithoutAuthorization' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [Receive_Email_AccessWithoutAuthorization] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Receive_Email_AutomaticFormJustification' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [Receive_Email_AutomaticFormJustification] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Receive_Email_BimestralTimeBalance' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [Receive_Email_BimestralTimeBalance] bit DEFAULT 0
@@ -5883,8 +5896,8 @@ CREATE TABLE [ScalesServices] (
     [idDepartment] uniqueidentifier,
     [IdService] uniqueidentifier,
     [inspPeriod] nvarchar(max),
-    [maxEmpQuant] nvarchar(max),
-    [minEmpQuant] nvarchar(max),
+    [maxEmpQuant] int DEFAULT 0,
+    [minEmpQuant] int DEFAULT 0,
     [name] nvarchar(max),
     [numberOfHoursPerWorkingDay] int DEFAULT 0,
     [observations] nvarchar(max),
@@ -5920,8 +5933,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'id_ScalesServices' AND O
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idDepartment' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [idDepartment] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdService' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [IdService] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'inspPeriod' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [inspPeriod] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'maxEmpQuant' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [maxEmpQuant] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'minEmpQuant' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [minEmpQuant] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'maxEmpQuant' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [maxEmpQuant] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'minEmpQuant' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [minEmpQuant] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'numberOfHoursPerWorkingDay' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [numberOfHoursPerWorkingDay] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'observations' AND Object_ID = Object_ID(N'ScalesServices')) ALTER TABLE [ScalesServices] ADD [observations] nvarchar(max)
@@ -6094,7 +6107,7 @@ CREATE TABLE [Schedules] (
     [ToleranceMonthIsento] datetime,
     [ToleranceWeekIsento] datetime,
     [TsExpectedWorkHours] time,
-    [TsIsentoBreakTime] nvarchar(max),
+    [TsIsentoBreakTime] time,
     [WeeklyComplementaryBreak] bit DEFAULT 0,
     [WeeklyRequiredBreak] bit DEFAULT 0,
     [WeekSchedule] bit DEFAULT 0
@@ -6160,7 +6173,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TextColorAsColor' AND Ob
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ToleranceMonthIsento' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [ToleranceMonthIsento] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ToleranceWeekIsento' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [ToleranceWeekIsento] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsExpectedWorkHours' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [TsExpectedWorkHours] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsIsentoBreakTime' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [TsIsentoBreakTime] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsIsentoBreakTime' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [TsIsentoBreakTime] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreak' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [WeeklyComplementaryBreak] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyRequiredBreak' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [WeeklyRequiredBreak] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeekSchedule' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [WeekSchedule] bit DEFAULT 0
@@ -6471,10 +6484,10 @@ CREATE TABLE [SportClass] (
     [IdAccessZones] uniqueidentifier,
     [IdEmployees] uniqueidentifier,
     [IdSportClasses] uniqueidentifier,
-    [MaxUsers] nvarchar(max),
+    [MaxUsers] int DEFAULT 0,
     [Name] nvarchar(max),
-    [Start] nvarchar(max),
-    [Stop] nvarchar(max)
+    [Start] datetime,
+    [Stop] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Code' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Code] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DaysWeek' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [DaysWeek] nvarchar(max)
@@ -6483,10 +6496,10 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Enable' AND Object_ID = 
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdAccessZones' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [IdAccessZones] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployees' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [IdEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdSportClasses' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [IdSportClasses] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxUsers' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [MaxUsers] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxUsers' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [MaxUsers] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Name] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Start' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Start] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Stop' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Stop] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Start' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Start] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Stop' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Stop] datetime
  GO 
 IF OBJECT_ID(N'SportClasses') IS NULL
 CREATE TABLE [SportClasses] (
@@ -6494,7 +6507,7 @@ CREATE TABLE [SportClasses] (
     [daysWeek] nvarchar(max),
     [deletedAt] datetime,
     [enable] bit DEFAULT 0,
-    [MaxUsers] nvarchar(max),
+    [MaxUsers] int DEFAULT 0,
     [name] nvarchar(max),
     [start] datetime,
     [stop] datetime
@@ -6502,7 +6515,7 @@ CREATE TABLE [SportClasses] (
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'daysWeek' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [daysWeek] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'enable' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [enable] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxUsers' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [MaxUsers] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxUsers' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [MaxUsers] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'start' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [start] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'stop' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [stop] datetime
@@ -7125,6 +7138,7 @@ CREATE TABLE [Training] (
     [CreatedAt] datetime,
     [dateTraining] datetime,
     [deletedAt] datetime,
+    [DeliveryType] int DEFAULT 0,
     [Description] nvarchar(max),
     [Efficiency] bit DEFAULT 0,
     [Entity] nvarchar(max),
@@ -7145,6 +7159,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Certified' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'Training')) ALTER TABLE [Training] ADD [CreatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateTraining' AND Object_ID = Object_ID(N'Training')) ALTER TABLE [Training] ADD [dateTraining] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Training')) ALTER TABLE [Training] ADD [deletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeliveryType' AND Object_ID = Object_ID(N'Training')) ALTER TABLE [Training] ADD [DeliveryType] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'Training')) ALTER TABLE [Training] ADD [Description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Efficiency' AND Object_ID = Object_ID(N'Training')) ALTER TABLE [Training] ADD [Efficiency] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Entity' AND Object_ID = Object_ID(N'Training')) ALTER TABLE [Training] ADD [Entity] nvarchar(max)
@@ -7184,7 +7199,7 @@ CREATE TABLE [TrainingCourse] (
     [Certified] nvarchar(max),
     [DefaultMinutes] int DEFAULT 0,
     [deletedAt] datetime,
-    [DeliveryType] nvarchar(max),
+    [DeliveryType] int DEFAULT 0,
     [Description] nvarchar(max),
     [Entity] nvarchar(max),
     [EntityName] nvarchar(max),
@@ -7200,7 +7215,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Area' AND Object_ID = Ob
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Certified' AND Object_ID = Object_ID(N'TrainingCourse')) ALTER TABLE [TrainingCourse] ADD [Certified] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DefaultMinutes' AND Object_ID = Object_ID(N'TrainingCourse')) ALTER TABLE [TrainingCourse] ADD [DefaultMinutes] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'TrainingCourse')) ALTER TABLE [TrainingCourse] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeliveryType' AND Object_ID = Object_ID(N'TrainingCourse')) ALTER TABLE [TrainingCourse] ADD [DeliveryType] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeliveryType' AND Object_ID = Object_ID(N'TrainingCourse')) ALTER TABLE [TrainingCourse] ADD [DeliveryType] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'TrainingCourse')) ALTER TABLE [TrainingCourse] ADD [Description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Entity' AND Object_ID = Object_ID(N'TrainingCourse')) ALTER TABLE [TrainingCourse] ADD [Entity] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EntityName' AND Object_ID = Object_ID(N'TrainingCourse')) ALTER TABLE [TrainingCourse] ADD [EntityName] nvarchar(max)
@@ -7217,6 +7232,7 @@ CREATE TABLE [TrainingMandatoryPlan] (
     [idTrainingMandatoryPlan] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [AlertDaysBefore] int DEFAULT 0,
     [Area] nvarchar(max),
+    [DeletedAt] datetime,
     [IdTrainingCourse] uniqueidentifier,
     [IsActive] bit DEFAULT 0,
     [Name] nvarchar(max),
@@ -7225,6 +7241,7 @@ CREATE TABLE [TrainingMandatoryPlan] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AlertDaysBefore' AND Object_ID = Object_ID(N'TrainingMandatoryPlan')) ALTER TABLE [TrainingMandatoryPlan] ADD [AlertDaysBefore] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Area' AND Object_ID = Object_ID(N'TrainingMandatoryPlan')) ALTER TABLE [TrainingMandatoryPlan] ADD [Area] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'TrainingMandatoryPlan')) ALTER TABLE [TrainingMandatoryPlan] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdTrainingCourse' AND Object_ID = Object_ID(N'TrainingMandatoryPlan')) ALTER TABLE [TrainingMandatoryPlan] ADD [IdTrainingCourse] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'TrainingMandatoryPlan')) ALTER TABLE [TrainingMandatoryPlan] ADD [IsActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'TrainingMandatoryPlan')) ALTER TABLE [TrainingMandatoryPlan] ADD [Name] nvarchar(max)
@@ -7234,16 +7251,26 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ValidityMonths' AND Obje
 IF OBJECT_ID(N'TrainingMandatoryPlanCourse') IS NULL
 CREATE TABLE [TrainingMandatoryPlanCourse] (
     [idTrainingMandatoryPlanCourse] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [DeletedAt] datetime,
+    [IdTrainingCourse] uniqueidentifier,
     [IdTrainingMandatoryPlan] uniqueidentifier
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'TrainingMandatoryPlanCourse')) ALTER TABLE [TrainingMandatoryPlanCourse] ADD [DeletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdTrainingCourse' AND Object_ID = Object_ID(N'TrainingMandatoryPlanCourse')) ALTER TABLE [TrainingMandatoryPlanCourse] ADD [IdTrainingCourse] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdTrainingMandatoryPlan' AND Object_ID = Object_ID(N'TrainingMandatoryPlanCourse')) ALTER TABLE [TrainingMandatoryPlanCourse] ADD [IdTrainingMandatoryPlan] uniqueidentifier
  GO 
 IF OBJECT_ID(N'TrainingMandatoryPlanTarget') IS NULL
 CREATE TABLE [TrainingMandatoryPlanTarget] (
     [idTrainingMandatoryPlanTarget] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [IdTrainingMandatoryPlan] uniqueidentifier
+    [DeletedAt] datetime,
+    [IdTrainingMandatoryPlan] uniqueidentifier,
+    [TargetId] uniqueidentifier,
+    [TargetType] int DEFAULT 0
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeletedAt' AND Object_ID = Object_ID(N'TrainingMandatoryPlanTarget')) ALTER TABLE [TrainingMandatoryPlanTarget] ADD [DeletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdTrainingMandatoryPlan' AND Object_ID = Object_ID(N'TrainingMandatoryPlanTarget')) ALTER TABLE [TrainingMandatoryPlanTarget] ADD [IdTrainingMandatoryPlan] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TargetId' AND Object_ID = Object_ID(N'TrainingMandatoryPlanTarget')) ALTER TABLE [TrainingMandatoryPlanTarget] ADD [TargetId] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TargetType' AND Object_ID = Object_ID(N'TrainingMandatoryPlanTarget')) ALTER TABLE [TrainingMandatoryPlanTarget] ADD [TargetType] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'TruckStation') IS NULL
 CREATE TABLE [TruckStation] (
@@ -7302,26 +7329,26 @@ CREATE TABLE [TypeExtraHoursByCountry] (
     [createdAt] datetime,
     [deletedAt] datetime,
     [description] nvarchar(max),
-    [EndTime] nvarchar(max),
+    [EndTime] datetime,
     [factor] decimal(18, 4) DEFAULT 0,
     [idCountry] uniqueidentifier,
     [idTypeExtraHours] uniqueidentifier,
     [IsByPeriod] bit DEFAULT 0,
     [numberHours] int DEFAULT 0,
-    [StartTime] nvarchar(max),
+    [StartTime] datetime,
     [updatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'code' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [code] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'description' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [description] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EndTime' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [EndTime] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EndTime' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [EndTime] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'factor' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [factor] decimal(18, 4) DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idCountry' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [idCountry] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idTypeExtraHours' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [idTypeExtraHours] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsByPeriod' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [IsByPeriod] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'numberHours' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [numberHours] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StartTime' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [StartTime] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StartTime' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [StartTime] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'TypeExtraHoursByCountry')) ALTER TABLE [TypeExtraHoursByCountry] ADD [updatedAt] datetime
  GO 
 IF OBJECT_ID(N'Users') IS NULL
@@ -7504,12 +7531,14 @@ CREATE TABLE [UsersRoles] (
     [createdAt] datetime,
     [deletedAt] datetime,
     [idRoles] uniqueidentifier,
-    [idUsers] uniqueidentifier
+    [idUsers] uniqueidentifier,
+    [Users_Id] uniqueidentifier
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'UsersRoles')) ALTER TABLE [UsersRoles] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'UsersRoles')) ALTER TABLE [UsersRoles] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idRoles' AND Object_ID = Object_ID(N'UsersRoles')) ALTER TABLE [UsersRoles] ADD [idRoles] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idUsers' AND Object_ID = Object_ID(N'UsersRoles')) ALTER TABLE [UsersRoles] ADD [idUsers] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Users_Id' AND Object_ID = Object_ID(N'UsersRoles')) ALTER TABLE [UsersRoles] ADD [Users_Id] uniqueidentifier
  GO 
 IF OBJECT_ID(N'UsersScales') IS NULL
 CREATE TABLE [UsersScales] (
@@ -7563,10 +7592,9 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idUsers' AND Object_ID =
  GO 
 IF OBJECT_ID(N'VacationEnhancementRule') IS NULL
 CREATE TABLE [VacationEnhancementRule] (
-    [idVacationEnhancementRule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
     [FirstYear] int DEFAULT 0,
-    [Id] uniqueidentifier,
     [IdPerson] uniqueidentifier,
     [IsActive] bit DEFAULT 0,
     [MaxAbsences] int DEFAULT 0,
@@ -7574,7 +7602,6 @@ CREATE TABLE [VacationEnhancementRule] (
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CreatedAt' AND Object_ID = Object_ID(N'VacationEnhancementRule')) ALTER TABLE [VacationEnhancementRule] ADD [CreatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FirstYear' AND Object_ID = Object_ID(N'VacationEnhancementRule')) ALTER TABLE [VacationEnhancementRule] ADD [FirstYear] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'VacationEnhancementRule')) ALTER TABLE [VacationEnhancementRule] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerson' AND Object_ID = Object_ID(N'VacationEnhancementRule')) ALTER TABLE [VacationEnhancementRule] ADD [IdPerson] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'VacationEnhancementRule')) ALTER TABLE [VacationEnhancementRule] ADD [IsActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxAbsences' AND Object_ID = Object_ID(N'VacationEnhancementRule')) ALTER TABLE [VacationEnhancementRule] ADD [MaxAbsences] int DEFAULT 0
@@ -7628,7 +7655,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID
 IF OBJECT_ID(N'VacationsConfiguration') IS NULL
 CREATE TABLE [VacationsConfiguration] (
     [idVacationsConfiguration] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [AlertsWhenMovements] nvarchar(max),
+    [AlertsWhenMovements] bit DEFAULT 0,
     [AllowEmployeesChangeBackVacations] bit DEFAULT 0,
     [BackColor] nvarchar(max),
     [BackColorWhenMovements] nvarchar(max),
@@ -7638,10 +7665,9 @@ CREATE TABLE [VacationsConfiguration] (
     [createdAt] datetime,
     [Days] int DEFAULT 0,
     [deletedAt] datetime,
-    [DifferentColorsWhenMovements] nvarchar(max),
-    [DiscountIfWork] nvarchar(max),
+    [DifferentColorsWhenMovements] bit DEFAULT 0,
+    [DiscountIfWork] bit DEFAULT 0,
     [firstYear] int DEFAULT 0,
-    [Id] uniqueidentifier,
     [IdPerson] uniqueidentifier,
     [lastYear] int DEFAULT 0,
     [numberDaysToAdd] int DEFAULT 0,
@@ -7650,12 +7676,12 @@ CREATE TABLE [VacationsConfiguration] (
     [TwoDay] bit DEFAULT 0,
     [twoDayForEachMonthOfWork] bit DEFAULT 0,
     [updatedAt] datetime,
-    [VacationsCantCancelApproved] nvarchar(max),
+    [VacationsCantCancelApproved] bit DEFAULT 0,
     [VacationsEnhancementRules] nvarchar(max),
     [VacationsMinConsecutiveDays] int DEFAULT 0,
-    [WithoutSchedule] nvarchar(max)
+    [WithoutSchedule] bit DEFAULT 0
 )
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AlertsWhenMovements' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [AlertsWhenMovements] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AlertsWhenMovements' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [AlertsWhenMovements] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AllowEmployeesChangeBackVacations' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [AllowEmployeesChangeBackVacations] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BackColor' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [BackColor] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BackColorWhenMovements' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [BackColorWhenMovements] nvarchar(max)
@@ -7665,10 +7691,9 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ColorWhenMovements' AND 
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Days' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [Days] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DifferentColorsWhenMovements' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [DifferentColorsWhenMovements] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountIfWork' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [DiscountIfWork] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DifferentColorsWhenMovements' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [DifferentColorsWhenMovements] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DiscountIfWork' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [DiscountIfWork] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'firstYear' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [firstYear] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Id' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [Id] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdPerson' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [IdPerson] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'lastYear' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [lastYear] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'numberDaysToAdd' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [numberDaysToAdd] int DEFAULT 0
@@ -7677,10 +7702,10 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'oneDayForEachMonthOfWork
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TwoDay' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [TwoDay] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'twoDayForEachMonthOfWork' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [twoDayForEachMonthOfWork] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [updatedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'VacationsCantCancelApproved' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [VacationsCantCancelApproved] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'VacationsCantCancelApproved' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [VacationsCantCancelApproved] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'VacationsEnhancementRules' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [VacationsEnhancementRules] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'VacationsMinConsecutiveDays' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [VacationsMinConsecutiveDays] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WithoutSchedule' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [WithoutSchedule] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WithoutSchedule' AND Object_ID = Object_ID(N'VacationsConfiguration')) ALTER TABLE [VacationsConfiguration] ADD [WithoutSchedule] bit DEFAULT 0
  GO 
 IF OBJECT_ID(N'VacationsResume') IS NULL
 CREATE TABLE [VacationsResume] (
@@ -7770,149 +7795,95 @@ CREATE TABLE [Visitors] (
     [idVisitors] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [active] bit DEFAULT 0,
     [address] nvarchar(max),
-    [AddressDecrypt] nvarchar(max),
     [allowAcess] bit DEFAULT 0,
     [allowMasterAssociation] bit DEFAULT 0,
     [allowNegativeBalance] bit DEFAULT 0,
-    [annuity] bit DEFAULT 0,
-    [AnnuityDecrypt] datetime,
+    [annuity] nvarchar(max),
     [cellphone] nvarchar(max),
-    [CellphoneDecrypt] nvarchar(max),
     [company] nvarchar(max),
-    [CompanyDecrypt] nvarchar(max),
     [dateBirth] nvarchar(max),
-    [DateBirthDecrypt] datetime,
-    [dateRegistration] datetime,
-    [DateRegistrationDecrypt] datetime,
+    [dateRegistration] nvarchar(max),
     [deletedAt] datetime,
     [docNumber] nvarchar(max),
-    [DocNumberDecrypt] nvarchar(max),
     [email] nvarchar(max),
-    [EmailDecrypt] nvarchar(max),
     [emergencyName] nvarchar(max),
-    [EmergencyNameDecrypt] nvarchar(max),
     [emergencyPhone] nvarchar(max),
-    [EmergencyPhoneDecrypt] nvarchar(max),
     [family] nvarchar(max),
-    [FamilyDecrypt] nvarchar(max),
     [fiscalNumber] nvarchar(max),
-    [FiscalNumberDecrypt] nvarchar(max),
     [gender] int DEFAULT 0,
-    [GenerateRandomQrcode] nvarchar(max),
+    [GenerateRandomQrcode] bit DEFAULT 0,
     [goals] nvarchar(max),
-    [GoalsDecrypt] nvarchar(max),
     [healthObservations] nvarchar(max),
-    [HealthObservationsDecrypt] nvarchar(max),
     [idCardProfile] uniqueidentifier,
     [idDocuments] uniqueidentifier,
     [idUsers] uniqueidentifier,
     [idVisitorCardRequisition] uniqueidentifier,
     [IsNew] bit DEFAULT 0,
-    [lastPayment] datetime,
-    [LastPaymentDecrypt] datetime,
-    [maritalStatus] int DEFAULT 0,
-    [MaritalStatusDecrypt] nvarchar(max),
+    [lastPayment] nvarchar(max),
+    [maritalStatus] nvarchar(max),
     [master] int DEFAULT 0,
-    [monthlyPayment] decimal(18, 4) DEFAULT 0,
-    [MonthlyPaymentDecrypt] datetime,
+    [monthlyPayment] nvarchar(max),
     [name] nvarchar(max),
     [number] int DEFAULT 0,
     [observations] nvarchar(max),
-    [ObservationsDecrypt] nvarchar(max),
     [oidClientPos] nvarchar(max),
     [package] nvarchar(max),
-    [PackageDecrypt] nvarchar(max),
     [password] nvarchar(max),
     [personalTrainerName] nvarchar(max),
-    [PersonalTrainerNameDecrypt] nvarchar(max),
     [personalTrainerSchedule] nvarchar(max),
-    [PersonalTrainerScheduleDecrypt] nvarchar(max),
     [phone] nvarchar(max),
-    [PhoneDecrypt] nvarchar(max),
     [preferences] nvarchar(max),
-    [PreferencesDecrypt] nvarchar(max),
     [profession] nvarchar(max),
-    [ProfessionDecrypt] nvarchar(max),
     [protocol] nvarchar(max),
-    [ProtocolDecrypt] nvarchar(max),
-    [registerDate] datetime,
-    [RegisterDateDecrypt] datetime,
+    [registerDate] nvarchar(max),
     [template] nvarchar(max),
-    [weight] int DEFAULT 0,
-    [WeightDecrypt] nvarchar(max)
+    [weight] nvarchar(max)
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'active' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [active] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'address' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [address] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AddressDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [AddressDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'allowAcess' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [allowAcess] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'allowMasterAssociation' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [allowMasterAssociation] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'allowNegativeBalance' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [allowNegativeBalance] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'annuity' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [annuity] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AnnuityDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [AnnuityDecrypt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'annuity' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [annuity] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'cellphone' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [cellphone] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CellphoneDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [CellphoneDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'company' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [company] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CompanyDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [CompanyDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateBirth' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [dateBirth] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DateBirthDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [DateBirthDecrypt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateRegistration' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [dateRegistration] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DateRegistrationDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [DateRegistrationDecrypt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateRegistration' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [dateRegistration] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'docNumber' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [docNumber] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DocNumberDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [DocNumberDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'email' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [email] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmailDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [EmailDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'emergencyName' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [emergencyName] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmergencyNameDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [EmergencyNameDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'emergencyPhone' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [emergencyPhone] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EmergencyPhoneDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [EmergencyPhoneDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'family' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [family] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FamilyDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [FamilyDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'fiscalNumber' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [fiscalNumber] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FiscalNumberDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [FiscalNumberDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'gender' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [gender] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'GenerateRandomQrcode' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [GenerateRandomQrcode] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'GenerateRandomQrcode' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [GenerateRandomQrcode] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'goals' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [goals] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'GoalsDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [GoalsDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'healthObservations' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [healthObservations] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HealthObservationsDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [HealthObservationsDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idCardProfile' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [idCardProfile] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idDocuments' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [idDocuments] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idUsers' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [idUsers] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idVisitorCardRequisition' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [idVisitorCardRequisition] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsNew' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [IsNew] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'lastPayment' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [lastPayment] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'LastPaymentDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [LastPaymentDecrypt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'maritalStatus' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [maritalStatus] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaritalStatusDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [MaritalStatusDecrypt] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'lastPayment' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [lastPayment] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'maritalStatus' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [maritalStatus] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'master' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [master] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'monthlyPayment' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [monthlyPayment] decimal(18, 4) DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MonthlyPaymentDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [MonthlyPaymentDecrypt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'monthlyPayment' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [monthlyPayment] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'number' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [number] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'observations' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [observations] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ObservationsDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [ObservationsDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'oidClientPos' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [oidClientPos] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'package' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [package] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PackageDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [PackageDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'password' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [password] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'personalTrainerName' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [personalTrainerName] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PersonalTrainerNameDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [PersonalTrainerNameDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'personalTrainerSchedule' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [personalTrainerSchedule] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PersonalTrainerScheduleDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [PersonalTrainerScheduleDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'phone' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [phone] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PhoneDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [PhoneDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'preferences' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [preferences] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'PreferencesDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [PreferencesDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'profession' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [profession] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ProfessionDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [ProfessionDecrypt] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'protocol' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [protocol] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ProtocolDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [ProtocolDecrypt] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'registerDate' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [registerDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RegisterDateDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [RegisterDateDecrypt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'registerDate' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [registerDate] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'template' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [template] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'weight' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [weight] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeightDecrypt' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [WeightDecrypt] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'weight' AND Object_ID = Object_ID(N'Visitors')) ALTER TABLE [Visitors] ADD [weight] nvarchar(max)
  GO 
 IF OBJECT_ID(N'VisitorsAlerts') IS NULL
 CREATE TABLE [VisitorsAlerts] (
@@ -8201,7 +8172,7 @@ CREATE TABLE [WorkResume] (
     [BreakHours] datetime,
     [BreakHoursTimeSpan] time,
     [BreakHoursToRemoveTimeSpan] time,
-    [ChangedSchedule] nvarchar(max),
+    [ChangedSchedule] bit DEFAULT 0,
     [closed] bit DEFAULT 0,
     [ClosedToEmployees] bit DEFAULT 0,
     [Comments] nvarchar(max),
@@ -8220,7 +8191,7 @@ CREATE TABLE [WorkResume] (
     [EndOfDay] datetime,
     [ExpectedBreakHours] datetime,
     [ExpectedBreakHoursTimeSpan] time,
-    [ExtraDiurnal] nvarchar(max),
+    [ExtraDiurnal] datetime,
     [ExtraDiurnalTimeSpan] time,
     [ExtraEnd] datetime,
     [extraHours] datetime,
@@ -8232,7 +8203,7 @@ CREATE TABLE [WorkResume] (
     [ExtraHoursTimeSpan] time,
     [ExtraHoursToDisplay] nvarchar(max),
     [ExtraHoursToDisplayTimeSpan] time,
-    [ExtraNight] nvarchar(max),
+    [ExtraNight] datetime,
     [ExtraNightEnd] datetime,
     [ExtraNightStart] datetime,
     [ExtraNightTimeSpan] time,
@@ -8246,13 +8217,13 @@ CREATE TABLE [WorkResume] (
     [HasHoursPackageToApprove] bit DEFAULT 0,
     [HasMovementsToApprove] bit DEFAULT 0,
     [HasVacationsToApprove] bit DEFAULT 0,
-    [HolidayAfter8h] nvarchar(max),
+    [HolidayAfter8h] datetime,
     [HolidayAfter8hTimeSpan] time,
-    [HolidayUntil8h] nvarchar(max),
+    [HolidayUntil8h] datetime,
     [HolidayUntil8hTimeSpan] time,
     [HOUR] nvarchar(max),
-    [HoursEfectiveWork] nvarchar(max),
-    [HoursEfectiveWorkManualValue] nvarchar(max),
+    [HoursEfectiveWork] real DEFAULT 0,
+    [HoursEfectiveWorkManualValue] real DEFAULT 0,
     [HoursExpectedWork] real DEFAULT 0,
     [HoursExtra] real DEFAULT 0,
     [HoursLateTime] real DEFAULT 0,
@@ -8285,7 +8256,7 @@ CREATE TABLE [WorkResume] (
     [MinWorkHoursTimeSpan] time,
     [Month] int DEFAULT 0,
     [NightWork] datetime,
-    [NightWorkTimeSpan] nvarchar(max),
+    [NightWorkTimeSpan] time,
     [NotTratedExceptions] bit DEFAULT 0,
     [Observations] nvarchar(max),
     [RemoveBreakHour] bit DEFAULT 0,
@@ -8294,12 +8265,12 @@ CREATE TABLE [WorkResume] (
     [TextColor] nvarchar(max),
     [ValidatedForExport] bit DEFAULT 0,
     [ValidationObs] nvarchar(max),
-    [WeeklyComplementaryBreakAfter8h] nvarchar(max),
+    [WeeklyComplementaryBreakAfter8h] datetime,
     [WeeklyComplementaryBreakAfter8hTimeSpan] time,
-    [WeeklyComplementaryBreakUntil8h] nvarchar(max),
+    [WeeklyComplementaryBreakUntil8h] datetime,
     [WeeklyComplementaryBreakUntil8hTimeSpan] time,
-    [WeeklyRequiredBreakAfter8h] nvarchar(max),
-    [WeeklyRequiredBreakUntil8h] nvarchar(max),
+    [WeeklyRequiredBreakAfter8h] datetime,
+    [WeeklyRequiredBreakUntil8h] datetime,
     [Year] int DEFAULT 0
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AbsenceDescription' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [AbsenceDescription] nvarchar(max)
@@ -8312,7 +8283,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BackColor' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BreakHours' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [BreakHours] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BreakHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [BreakHoursTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BreakHoursToRemoveTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [BreakHoursToRemoveTimeSpan] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ChangedSchedule' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ChangedSchedule] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ChangedSchedule' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ChangedSchedule] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'closed' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [closed] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ClosedToEmployees' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ClosedToEmployees] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Comments' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Comments] nvarchar(max)
@@ -8331,7 +8302,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EfectiveWorkHoursTimeSpa
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EndOfDay' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [EndOfDay] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExpectedBreakHours' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExpectedBreakHours] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExpectedBreakHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExpectedBreakHoursTimeSpan] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraDiurnal' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraDiurnal] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraDiurnal' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraDiurnal] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraDiurnalTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraDiurnalTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraEnd' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraEnd] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'extraHours' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [extraHours] datetime
@@ -8343,7 +8314,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursOriginalValue'
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursToDisplay' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursToDisplay] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursToDisplayTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursToDisplayTimeSpan] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraNight' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraNight] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraNight' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraNight] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraNightEnd' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraNightEnd] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraNightStart' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraNightStart] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraNightTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraNightTimeSpan] time
@@ -8357,13 +8328,13 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HasExceptions' AND Objec
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HasHoursPackageToApprove' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HasHoursPackageToApprove] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HasMovementsToApprove' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HasMovementsToApprove] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HasVacationsToApprove' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HasVacationsToApprove] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayAfter8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayAfter8h] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayAfter8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayAfter8h] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayAfter8hTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayAfter8hTimeSpan] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayUntil8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayUntil8h] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayUntil8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayUntil8h] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayUntil8hTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayUntil8hTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HOUR' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HOUR] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursEfectiveWork' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursEfectiveWork] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursEfectiveWorkManualValue' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursEfectiveWorkManualValue] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursEfectiveWork' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursEfectiveWork] real DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursEfectiveWorkManualValue' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursEfectiveWorkManualValue] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursExpectedWork' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursExpectedWork] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursExtra' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursExtra] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursLateTime' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursLateTime] real DEFAULT 0
@@ -8396,7 +8367,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinWorkHours' AND Object
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinWorkHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [MinWorkHoursTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Month' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Month] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NightWork' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [NightWork] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NightWorkTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [NightWorkTimeSpan] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NightWorkTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [NightWorkTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NotTratedExceptions' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [NotTratedExceptions] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Observations' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Observations] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RemoveBreakHour' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [RemoveBreakHour] bit DEFAULT 0
@@ -8405,12 +8376,12 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SystemAbsencesDeleted' A
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TextColor' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [TextColor] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ValidatedForExport' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ValidatedForExport] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ValidationObs' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ValidationObs] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakAfter8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakAfter8h] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakAfter8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakAfter8h] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakAfter8hTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakAfter8hTimeSpan] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakUntil8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakUntil8h] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakUntil8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakUntil8h] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakUntil8hTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakUntil8hTimeSpan] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyRequiredBreakAfter8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyRequiredBreakAfter8h] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyRequiredBreakUntil8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyRequiredBreakUntil8h] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyRequiredBreakAfter8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyRequiredBreakAfter8h] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyRequiredBreakUntil8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyRequiredBreakUntil8h] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Year' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Year] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'WorkResumeExtraHours') IS NULL
