@@ -66,11 +66,16 @@ public static class TrainingRecertificationAlertNotifier
                 status.IdEmployee,
                 AppIdentifiers.idAlertsTypeTrainingRecertification,
                 occurrenceDate,
+                movimentFailure: string.Empty,
+                alertLimit: string.Empty,
+                hoursTotal: string.Empty,
                 daysTotal: daysTotal,
-                templateCourse: courseDescription,
-                templateIdTrainingMandatoryCourse: status.IdTrainingMandatoryPlan,
-                customUrlPath: DashboardUrlPath,
-                portalBaseUrl: portalBaseUrl ?? string.Empty);
+                documentType: courseDescription,
+                idGeneral: status.IdTrainingMandatoryPlan,
+                strApprovedDeleted: string.Empty,
+                urlPath: DashboardUrlPath,
+                listOfDates: string.Empty,
+                timetrackPortalURL: portalBaseUrl ?? string.Empty);
             return true;
         }
         catch (Exception ex)

@@ -1,0 +1,108 @@
+using System;
+using System.Linq;
+using Data;
+using track.composition;
+using track.domain;
+using track.domain.Entities;
+using track.infrastructure.migration;
+using Xunit;
+
+namespace Data.Tests
+{
+    /// <summary>
+    /// The database jobs on the SQL Server stand-in that .ci/run starts (127.0.0.1, port
+    /// SQLSERVER_PORT or 1433), each test on a new database of its own, with the scripts of
+    /// 016_DataLayer\Database beside the test assembly as beside each program.
+    /// </summary>
+    public class DatabaseTests
+    {
+        internal static string NewConnectionString()
+        {
+            string port = Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433";
+            return $"Server=127.0.0.1,{port};Database=datatests{Guid.NewGuid():N};User Id=sa;Password=x";
+        }
+
+        /// <summary>Logic as the service and the portal create it: checking the database, then loading the parameters.</summary>
+        internal static Logic CreateLogic(string connectionString)
+        {
+            var logic = new Logic("", "", connectionString, false, AppDomain.CurrentDomain.BaseDirectory, "pt-PT", MigrationRunner.Version, true);
+            logic.LoadParameters("", false);
+            return logic;
+        }
+
+        [Fact]
+        public void Logic_creates_a_missing_database_stamped_with_the_current_version_and_its_first_run_admin()
+        {
+            string connectionString = NewConnectionString();
+            var auxTables = new AuxTables(connectionString);
+            Assert.False(auxTables.CheckDatabaseExists());
+
+            var logic = CreateLogic(connectionString);
+
+            Assert.Null(logic.MigrationError);
+            Assert.True(auxTables.CheckDatabaseExists());
+            Assert.Equal(MigrationRunner.Version, auxTables.GetDatabaseVersion());
+            var admin = logic.UserService.GetByCredentials("admin", "admin");
+            Assert.Equal(AppIdentifiers.idUsers, admin.IdUsers);
+            Assert.Equal(AppIdentifiers.idRolesAdmin, logic.UserService.GetRoleByUserDto(admin.IdUsers).IdRoles);
+        }
+
+        [Fact]
+        public void CheckDatabaseVersion_leaves_a_database_of_the_current_version_as_it_is()
+        {
+            string connectionString = NewConnectionString();
+            var logic = CreateLogic(connectionString);
+            // A table the scripts create, gone: only update.sql would bring it back.
+            logic.ExecuteCustom("DROP TABLE [Tag]");
+
+            new DataLayer.DataLayer("", "", connectionString, false, "").CheckDatabaseVersion(AppDomain.CurrentDomain.BaseDirectory, "PT", MigrationRunner.Version);
+
+            Assert.Equal(MigrationRunner.Version, new AuxTables(connectionString).GetDatabaseVersion());
+            Assert.Equal(0, logic.QueryCustom<TableRow>("SELECT name FROM sys.tables WHERE name = 'Tag'").Count());
+            Assert.Equal(2, logic.CrudService.Count<UserDto>());
+        }
+
+        [Fact]
+        public void An_older_database_is_brought_to_the_current_version_by_update_sql()
+        {
+            string connectionString = NewConnectionString();
+            var logic = CreateLogic(connectionString);
+            logic.ExecuteCustom("DROP TABLE [Tag]");
+            logic.ExecuteCustom("UPDATE DBVersion SET version = '0.9.0' WHERE app = 'time'");
+
+            Assert.True(new MigrationRunner(connectionString, "PT").Execute());
+
+            Assert.Equal(MigrationRunner.Version, new AuxTables(connectionString).GetDatabaseVersion());
+            Assert.Equal(1, logic.QueryCustom<TableRow>("SELECT name FROM sys.tables WHERE name = 'Tag'").Count());
+            Assert.Equal(2, logic.CrudService.Count<UserDto>());
+        }
+
+        [Fact]
+        public void CrudService_adds_reads_updates_and_soft_deletes_an_employee()
+        {
+            var logic = CreateLogic(NewConnectionString());
+            var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 7, Name = "Ana Silva", Enable = true, CreatedAt = DateTime.Now };
+
+            Assert.True(logic.CrudService.Add(employee));
+            var read = logic.CrudService.Get<EmployeeDto>(employee.IdEmployees);
+            Assert.Equal("Ana Silva", read.Name);
+            Assert.Equal(7, read.Number);
+            Assert.True(read.Enable);
+
+            read.Name = "Ana Sousa";
+            Assert.True(logic.CrudService.Update(read));
+            Assert.Equal("Ana Sousa", logic.CrudService.Get<EmployeeDto>(employee.IdEmployees).Name);
+
+            Assert.True(logic.CrudService.Delete<EmployeeDto>(employee.IdEmployees));
+            Assert.Null(logic.CrudService.Get<EmployeeDto>(employee.IdEmployees));
+            var row = logic.QueryCustom<EmployeeDto>("SELECT * FROM Employees WHERE idEmployees = @Id", new { Id = employee.IdEmployees }).Single();
+            Assert.NotNull(row.DeletedAt);
+            Assert.Equal("Ana Sousa", row.Name);
+        }
+
+        private class TableRow
+        {
+            public string Name { get; set; }
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using track.application.Models;
+using track.domain;
+using track.domain.Entities;
+using Xunit;
+
+namespace Data.Tests
+{
+    /// <summary>
+    /// Core.RecalcData through Logic on the SQL Server stand-in: an employee whose profile gives a
+    /// 09:00-18:00 plan (8 hours, lunch 13:00-14:00) on a Monday, and the four clockings of that day.
+    /// </summary>
+    public class RecalcDataTests
+    {
+        private static readonly DateTime Day = new DateTime(2024, 3, 4);
+        private static DateTime Time(int hour, int minute = 0) => new DateTime(1900, 1, 1, hour, minute, 0);
+
+        [Fact]
+        public void RecalcData_turns_the_plan_and_four_clockings_of_a_day_into_its_work_resume_and_extra_hours()
+        {
+            var logic = DatabaseTests.CreateLogic(DatabaseTests.NewConnectionString());
+            var repository = logic.GenericRepository;
+            Guid employee = Guid.NewGuid(), schedule = Guid.NewGuid(), profile = Guid.NewGuid(), month = Guid.NewGuid();
+
+            repository.ExecuteCustom("INSERT INTO Employees (idEmployees, number, name, enable, createdAt) VALUES (@Id, 1, 'Ana Silva', 1, @Now)",
+                new { Id = employee, Now = DateTime.Now });
+            repository.ExecuteCustom(@"INSERT INTO Schedules (idSchedules, name, abbreviation, entryHour, exitHour, minWorkHours, startEntryHour, stopEntryHour,
+                    startExitHour, stopExitHour, hourToChangeDay, enabled)
+                VALUES (@Id, 'Normal', 'N', @Entry, @Exit, @Work, @Zero, @Zero, @Zero, @Zero, @Zero, 1)",
+                new { Id = schedule, Entry = Time(9), Exit = Time(18), Work = Time(8), Zero = Time(0) });
+            repository.ExecuteCustom(@"INSERT INTO Breaks (idBreaks, idSchedules, breakType, entryHour, exitHour, duration, startEntryHour, stopEntryHour,
+                    startExitHour, stopExitHour)
+                VALUES (NEWID(), @Schedule, @Lunch, @Start, @End, @Duration, @Zero, @Zero, @Zero, @Zero)",
+                new { Schedule = schedule, Lunch = AppIdentifiers.idBreakTypeLunch, Start = Time(13), End = Time(14), Duration = Time(1), Zero = Time(0) });
+            repository.ExecuteCustom("INSERT INTO Profile (idProfile, name, createdAt) VALUES (@Id, 'Office', @Now)", new { Id = profile, Now = DateTime.Now });
+            repository.ExecuteCustom("INSERT INTO MonthSchedules (idMonthSchedules, year, month, day4) VALUES (@Id, 2024, 3, @Schedule)",
+                new { Id = month, Schedule = schedule });
+            repository.ExecuteCustom("INSERT INTO ProfileMonthSchedules (idProfileMonthSchedules, idProfile, idMonthSchedules, year, month) VALUES (NEWID(), @Profile, @Month, 2024, 3)",
+                new { Profile = profile, Month = month });
+            repository.ExecuteCustom("INSERT INTO EmployeeProfile (idEmployeeProfile, idEmployee, idProfile, dataInit, dataEnd) VALUES (NEWID(), @Employee, @Profile, @Start, @End)",
+                new { Employee = employee, Profile = profile, Start = new DateTime(2024, 1, 1), End = new DateTime(2024, 12, 31) });
+            foreach (var (clocking, direction) in new[] { (Time(9), AppIdentifiers.idMovimentsDirectionEntry), (Time(13), AppIdentifiers.idMovimentsDirectionExit),
+                (Time(14), AppIdentifiers.idMovimentsDirectionEntry), (Time(19), AppIdentifiers.idMovimentsDirectionExit) })
+            {
+                var date = Day.Add(clocking.TimeOfDay);
+                repository.ExecuteCustom(@"INSERT INTO Moviments (idMoviments, idEmployee, date, day, month, year, idMovimentsDirection, device, isTimeMoviment,
+                        approved, approvedBySuperior, ignored, createdAt)
+                    VALUES (NEWID(), @Employee, @Date, @DayOfMonth, @Month, @Year, @Direction, @Device, 1, 1, 1, 0, @Now)",
+                    new { Employee = employee, Date = date, DayOfMonth = date.Day, Month = date.Month, Year = date.Year, Direction = direction, Device = AppIdentifiers.idDevices, Now = DateTime.Now });
+            }
+            // Clockings are classified as entries and exits by the system (the setting's page does this update).
+            repository.ExecuteCustom("UPDATE [Parameters] SET value = 'True' WHERE name = @Name", new { Name = "AutomaticAnalyseMovs" });
+            logic.LoadParameters("", false);
+
+            logic.Core.RecalcData(employee, Day, true);
+
+            // The clockings, in order: entry, exit for the break, entry after the break, exit.
+            var types = logic.MovementRepository.GetList(new System.Collections.Generic.List<Guid> { employee }, Day, Day.AddDays(1)).Select(x => x.MovimentType);
+            Assert.Equal(new[] { AppIdentifiers.idMovimentsTypeEntryWork, AppIdentifiers.idMovimentsTypeExitForBreak, AppIdentifiers.idMovimentsTypeEntryAfterBreak,
+                AppIdentifiers.idMovimentsTypeExitWork }, types);
+            // Worked 09:00-13:00 and 14:00-19:00: 9 hours, the 8 the plan expects and 1 extra hour, 18:00-19:00.
+            var resume = logic.CrudService.GetByFilters<WorkResumeDto>(new[] { CrudFilter.Equal("IdEmployee", employee), CrudFilter.Equal("Date", Day) }).Single();
+            Assert.Equal(schedule, resume.IdSchedule);
+            Assert.Equal(TimeSpan.FromHours(9), resume.FullEfectiveWorkHours.TimeOfDay);
+            Assert.Equal(TimeSpan.FromHours(8), resume.EfectiveWorkHours.TimeOfDay);
+            Assert.Equal(TimeSpan.FromHours(1), resume.ExtraHours.TimeOfDay);
+            Assert.False(resume.Late);
+            Assert.False(resume.Fault);
+            var extra = logic.CrudService.GetByColumn<WorkResumeExtraHourDto>(resume.IdWorkResume, "IdWorkResume").Single();
+            Assert.Equal(Day.AddHours(18), extra.ExtraStart);
+            Assert.Equal(Day.AddHours(19), extra.ExtraEnd);
+            Assert.Equal(TimeSpan.FromHours(1), extra.ExtraHours.TimeOfDay);
+        }
+    }
+}
