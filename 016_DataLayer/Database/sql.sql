@@ -169,7 +169,7 @@ CREATE TABLE [Alerts] (
     [oneTimePerMonth] bit DEFAULT 0,
     [onlySendIfEmployeeHasFingerPrint] bit DEFAULT 0,
     [onlySendOnScheduledTime] bit DEFAULT 0,
-    [properties] datetime,
+    [properties] nvarchar(max),
     [repeat] int DEFAULT 0,
     [sendToEmployees] bit DEFAULT 0,
     [sendToEmployeesSMS] bit DEFAULT 0,
@@ -1619,7 +1619,7 @@ CREATE TABLE [ExtraHours] (
     [idTypeExtraHours] uniqueidentifier,
     [IdTypeExtraHoursByCountry] uniqueidentifier,
     [isManual] bit DEFAULT 0,
-    [Quantity] int DEFAULT 0,
+    [Quantity] decimal(18, 4) DEFAULT 0,
     [QuantityDouble] float DEFAULT 0
 )
  GO 
@@ -1803,8 +1803,8 @@ CREATE TABLE [HoursPackageResume] (
     [manual] bit DEFAULT 0,
     [month] int DEFAULT 0,
     [notesByEmployee] nvarchar(max),
-    [Total] int DEFAULT 0,
-    [totalManual] int DEFAULT 0,
+    [Total] real DEFAULT 0,
+    [totalManual] real DEFAULT 0,
     [updatedAt] datetime,
     [year] int DEFAULT 0
 )
@@ -2533,7 +2533,7 @@ CREATE TABLE [PerformanceSurvey] (
     [evaluationCycleType] int DEFAULT 0,
     [isActive] bit DEFAULT 0,
     [name] nvarchar(max),
-    [recurrenceType] nvarchar(max),
+    [recurrenceType] int DEFAULT 0,
     [startDate] datetime,
     [status] int DEFAULT 0,
     [updatedAt] datetime

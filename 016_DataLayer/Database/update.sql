@@ -287,7 +287,7 @@ CREATE TABLE [Alerts] (
     [oneTimePerMonth] bit DEFAULT 0,
     [onlySendIfEmployeeHasFingerPrint] bit DEFAULT 0,
     [onlySendOnScheduledTime] bit DEFAULT 0,
-    [properties] datetime,
+    [properties] nvarchar(max),
     [repeat] int DEFAULT 0,
     [sendToEmployees] bit DEFAULT 0,
     [sendToEmployeesSMS] bit DEFAULT 0,
@@ -318,7 +318,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Ob
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'oneTimePerMonth' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [oneTimePerMonth] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'onlySendIfEmployeeHasFingerPrint' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [onlySendIfEmployeeHasFingerPrint] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'onlySendOnScheduledTime' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [onlySendOnScheduledTime] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'properties' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [properties] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'properties' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [properties] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'repeat' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [repeat] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToEmployees' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToEmployees] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendToEmployeesSMS' AND Object_ID = Object_ID(N'Alerts')) ALTER TABLE [Alerts] ADD [sendToEmployeesSMS] bit DEFAULT 0
@@ -2840,7 +2840,7 @@ CREATE TABLE [ExtraHours] (
     [idTypeExtraHours] uniqueidentifier,
     [IdTypeExtraHoursByCountry] uniqueidentifier,
     [isManual] bit DEFAULT 0,
-    [Quantity] int DEFAULT 0,
+    [Quantity] decimal(18, 4) DEFAULT 0,
     [QuantityDouble] float DEFAULT 0
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'date' AND Object_ID = Object_ID(N'ExtraHours')) ALTER TABLE [ExtraHours] ADD [date] datetime
@@ -2851,7 +2851,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idTypeExtraHours' AND Object_ID = Object_ID(N'ExtraHours')) ALTER TABLE [ExtraHours] ADD [idTypeExtraHours] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdTypeExtraHoursByCountry' AND Object_ID = Object_ID(N'ExtraHours')) ALTER TABLE [ExtraHours] ADD [IdTypeExtraHoursByCountry] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'isManual' AND Object_ID = Object_ID(N'ExtraHours')) ALTER TABLE [ExtraHours] ADD [isManual] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Quantity' AND Object_ID = Object_ID(N'ExtraHours')) ALTER TABLE [ExtraHours] ADD [Quantity] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Quantity' AND Object_ID = Object_ID(N'ExtraHours')) ALTER TABLE [ExtraHours] ADD [Quantity] decimal(18, 4) DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'QuantityDouble' AND Object_ID = Object_ID(N'ExtraHours')) ALTER TABLE [ExtraHours] ADD [QuantityDouble] float DEFAULT 0
  GO 
 IF OBJECT_ID(N'Face') IS NULL
@@ -3154,8 +3154,8 @@ CREATE TABLE [HoursPackageResume] (
     [manual] bit DEFAULT 0,
     [month] int DEFAULT 0,
     [notesByEmployee] nvarchar(max),
-    [Total] int DEFAULT 0,
-    [totalManual] int DEFAULT 0,
+    [Total] real DEFAULT 0,
+    [totalManual] real DEFAULT 0,
     [updatedAt] datetime,
     [year] int DEFAULT 0
 )
@@ -3172,8 +3172,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'locked' AND Object_ID = 
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'manual' AND Object_ID = Object_ID(N'HoursPackageResume')) ALTER TABLE [HoursPackageResume] ADD [manual] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'month' AND Object_ID = Object_ID(N'HoursPackageResume')) ALTER TABLE [HoursPackageResume] ADD [month] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'notesByEmployee' AND Object_ID = Object_ID(N'HoursPackageResume')) ALTER TABLE [HoursPackageResume] ADD [notesByEmployee] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Total' AND Object_ID = Object_ID(N'HoursPackageResume')) ALTER TABLE [HoursPackageResume] ADD [Total] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'totalManual' AND Object_ID = Object_ID(N'HoursPackageResume')) ALTER TABLE [HoursPackageResume] ADD [totalManual] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Total' AND Object_ID = Object_ID(N'HoursPackageResume')) ALTER TABLE [HoursPackageResume] ADD [Total] real DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'totalManual' AND Object_ID = Object_ID(N'HoursPackageResume')) ALTER TABLE [HoursPackageResume] ADD [totalManual] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'HoursPackageResume')) ALTER TABLE [HoursPackageResume] ADD [updatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'year' AND Object_ID = Object_ID(N'HoursPackageResume')) ALTER TABLE [HoursPackageResume] ADD [year] int DEFAULT 0
  GO 
@@ -4446,7 +4446,7 @@ CREATE TABLE [PerformanceSurvey] (
     [evaluationCycleType] int DEFAULT 0,
     [isActive] bit DEFAULT 0,
     [name] nvarchar(max),
-    [recurrenceType] nvarchar(max),
+    [recurrenceType] int DEFAULT 0,
     [startDate] datetime,
     [status] int DEFAULT 0,
     [updatedAt] datetime
@@ -4463,7 +4463,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'endDate' AND Object_ID =
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'evaluationCycleType' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [evaluationCycleType] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'isActive' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [isActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [name] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'recurrenceType' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [recurrenceType] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'recurrenceType' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [recurrenceType] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'startDate' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [startDate] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'status' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [status] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'PerformanceSurvey')) ALTER TABLE [PerformanceSurvey] ADD [updatedAt] datetime
