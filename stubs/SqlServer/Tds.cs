@@ -68,6 +68,11 @@ public sealed class TdsConnection : IResultSink
         }
         catch (IOException) { }
         catch (SocketException) { }
+        catch (Exception e)
+        {
+            // A malformed request ends this connection only, not the server.
+            Console.WriteLine($"Connection closed after an error: {e.Message}");
+        }
         finally
         {
             _session?.Dispose();
@@ -84,7 +89,13 @@ public sealed class TdsConnection : IResultSink
         while (true)
         {
             if (!ReadExactly(header, 8)) return false;
-            if (first) { type = header[0]; status = header[1]; first = false; }
+            if (first || header[0] == PacketAttention)
+            {
+                // An attention sent in the middle of a request cancels it: the part read so far
+                // is dropped and the attention is the message.
+                type = header[0]; status = header[1]; first = false;
+                body.SetLength(0);
+            }
             int length = BinaryPrimitives.ReadUInt16BigEndian(header.AsSpan(2));
             var part = new byte[length - 8];
             if (!ReadExactly(part, part.Length)) return false;
