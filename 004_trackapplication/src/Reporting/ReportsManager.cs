@@ -12,6 +12,8 @@ namespace track.application.Reporting
             WorkResume = new WorkResumeReport(logic);
             Schedule = new ScheduleReport(logic);
             TaskManagement = new TaskManagementReport(logic);
+            Absence = new AbsenceReport(logic);
+            Employee = new EmployeeReport(logic);
         }
 
         public WorkResumeReport WorkResume { get; }
@@ -19,5 +21,9 @@ namespace track.application.Reporting
         public ScheduleReport Schedule { get; }
 
         public TaskManagementReport TaskManagement { get; }
+
+        public AbsenceReport Absence { get; }
+
+        public EmployeeReport Employee { get; }
     }
 }
