@@ -43,6 +43,22 @@ namespace Application.Tests
         }
 
         [Fact]
+        public void Comma_file_from_a_table_negates_the_duration_and_keeps_every_separator()
+        {
+            var table = new System.Data.DataTable();
+            foreach (var column in new[] { "Departamento", "SubDepartamento", "Funcionario", "Codigo", "Duracao", "HorasFaltas" })
+                table.Columns.Add(column);
+            table.Columns.Add("Data", typeof(DateTime));
+            table.Rows.Add("D1", "S1", "42", "F01", "7.5", "1", new DateTime(2024, 3, 5));
+
+            var bytes = SendysPortalExport.BuildExportFileUtf8(table);
+
+            // 7.5 hours as "7.50" with a minus; 8 commas after the second sub-department, the
+            // date as yyyyMMdd, 6 closing commas.
+            Assert.Equal(Encoding.UTF8.GetBytes("D1,S1,42,F01,0.00,0.0000,-7.50,0.0,0.00,D1,S1,,,,,,,,20240305,,,,,," + NL), bytes);
+        }
+
+        [Fact]
         public void Semicolon_file_starts_with_a_byte_order_mark()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
