@@ -56,7 +56,7 @@ namespace track.application.Interfaces
         /// When randomGeneration is true the codes are produced on the fly rather than read as
         /// stored.
         /// </summary>
-        List<EmployeeQRCodeDto> GetEmployeeQRCodeListDto(List<Guid> idEmployeesList, bool randomGeneration);
+        List<EmployeeQRCodeDto> GetEmployeeQRCodeListDto(List<Guid> idEmployeesList, bool randomGeneration = false);
 		#endregion
     }
 }

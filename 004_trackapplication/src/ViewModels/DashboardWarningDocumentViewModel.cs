@@ -5,7 +5,7 @@ namespace track.application.ViewModels
 {
     public class DashboardWarningDocumentViewModel
     {
-        public string DocumentEmployeeId { get; set; } = string.Empty;
+        public Guid DocumentEmployeeId { get; set; }
         public string FileName { get; set; } = string.Empty;
         public bool HasReadTracking { get; set; }
         public Guid IdWarningsDocuments { get; set; }

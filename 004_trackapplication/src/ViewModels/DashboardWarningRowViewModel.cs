@@ -11,9 +11,9 @@ namespace track.application.ViewModels
         public string EmployeeName { get; set; } = string.Empty;
         public Guid IdWarnings { get; set; }
         public bool IsRead { get; set; }
-        public DateTime PublishDate { get; set; }
+        public string PublishDate { get; set; } = string.Empty;
         public bool RequiresReadConfirm { get; set; }
         public string Title { get; set; } = string.Empty;
-        public string WarningReadConfirmId { get; set; } = string.Empty;
+        public Guid WarningReadConfirmId { get; set; }
     }
 }

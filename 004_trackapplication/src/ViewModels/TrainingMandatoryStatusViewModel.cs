@@ -14,9 +14,9 @@ namespace track.application.ViewModels
         public Guid IdTrainingMandatoryPlan { get; set; }
         public DateTime? LastCompletionDate { get; set; }
         public string Name { get; set; } = string.Empty;
-        public DateTime NextDueDate { get; set; }
+        public DateTime? NextDueDate { get; set; }
         public int Number { get; set; }
         public string PlanName { get; set; } = string.Empty;
-        public string Status { get; set; } = string.Empty;
+        public TrainingMandatoryStatus Status { get; set; }
     }
 }
