@@ -508,7 +508,7 @@ namespace track.application.Logic
         /// the selected list. An explicit idEmployeesList overrides all of them.
         /// selectedIdEmployees must not be null when the other two sources are empty.
         /// </summary>
-        public void RecalcData(DataTable dtEmployees, string idEmployees, DateTime startDate, DateTime endDate, bool recalcMovements, ArrayList selectedIdEmployees, List<Guid> idEmployeesList = null)
+        public void RecalcData(DataTable dtEmployees, string idEmployees, DateTime startDate, DateTime endDate, bool recalcMovements, ArrayList selectedIdEmployees = null, List<Guid> idEmployeesList = null)
         {
             if (idEmployeesList == null)
             {
@@ -533,7 +533,7 @@ namespace track.application.Logic
         }
 
 
-        public void RecalcData(Guid idEmployee, DateTime date, bool recalcMovements)
+        public void RecalcData(Guid idEmployee, DateTime date, bool recalcMovements = false)
         {
             RecalcData(new List<Guid>() { idEmployee }, date, date, recalcMovements);
         }

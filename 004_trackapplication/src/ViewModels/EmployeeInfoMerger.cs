@@ -11,7 +11,7 @@ namespace track.application.ViewModels
 		/// Copies number, name, photo and department onto each target whose IdEmployee matches an
 		/// aggregate; unmatched targets keep their current values. Null inputs do nothing.
 		/// </summary>
-		public static void MergeEmployeeDisplayInfo<T>(IEnumerable<T> targets, IEnumerable<EmployeeAggregateDto> aggregates) where T : IHasEmployeeDisplayInfo
+		public static void MergeEmployeeDisplayInfo<T>(this IEnumerable<T> targets, IEnumerable<EmployeeAggregateDto> aggregates) where T : IHasEmployeeDisplayInfo
 		{
 			if (targets == null || aggregates == null) return;
 			// Duplicate employee ids among the aggregates make ToDictionary throw.

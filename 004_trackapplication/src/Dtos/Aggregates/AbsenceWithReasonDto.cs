@@ -1,3 +1,4 @@
+using track.application.Interfaces;
 using track.domain.Entities;
 
 namespace track.application.Dtos.Aggregates;
@@ -5,9 +6,10 @@ namespace track.application.Dtos.Aggregates;
 /// <summary>
 /// An absence with its reason. The absence fields read and write through to Absence; the reason
 /// fields read from Reason and are empty while it is null. Absence starts as a new instance, so the
-/// pass-through members work on a freshly created object.
+/// pass-through members work on a freshly created object. The employee's display fields are
+/// merged in by the pages that list it.
 /// </summary>
-public class AbsenceWithReasonDto
+public class AbsenceWithReasonDto : IHasEmployeeDisplayInfo
 {
     public AbsenceDto Absence { get; set; } = new AbsenceDto();
     public ReasonDto Reason { get; set; }
@@ -25,4 +27,9 @@ public class AbsenceWithReasonDto
     public string ReasonCode => Reason?.Code;
     public string ReasonName => Reason?.Name;
     public string Abbreviation => Reason?.Abbreviation;
+
+    public int Number { get; set; }
+    public string Name { get; set; } = string.Empty;
+    public string PhotoUrl { get; set; } = string.Empty;
+    public string DepartmentName { get; set; } = string.Empty;
 }
