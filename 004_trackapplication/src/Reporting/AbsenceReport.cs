@@ -333,7 +333,7 @@ namespace track.application.Reporting
                     for (int dayNumber = 1; dayNumber <= daysInMonth; dayNumber++)
                     {
                         var date = new DateTime(year, month, dayNumber);
-                        var day = new VacationByGroupReportDayViewModel { Day = dayNumber, BackColor = "White", TextColor = "Black" };
+                        var day = new VacationByGroupDayViewModel { Day = dayNumber, BackColor = "White", TextColor = "Black" };
                         var dayVacations = vacations.Where(v => v.IdEmployees == employee.IdEmployees && VacationHelper.IsSameVacationCalendarDate(v, date)).ToList();
 
                         if (dayVacations.Count > 0)
