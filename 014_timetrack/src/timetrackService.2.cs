@@ -442,7 +442,7 @@ namespace time.track
                                 pathDirectory,
                                 language,
                                 version,
-                                gettingParams: true);
+                                checkDatabase: true);
 
                             seedLogic.LoadParameters(string.Empty, false);
                             global::track.application.Demo.PortalDemoSeeder.Ensure(seedLogic, false);

@@ -9,7 +9,7 @@ namespace track.application.Helpers
     {
         #region String
 
-        public static string DateTimeToString(this DateTime date)
+        public static string DateTimeToString(DateTime date)
         {
             return Conversions.DateTimeToString(date, "yyyy-MM-dd HH:mm:ss");
         }

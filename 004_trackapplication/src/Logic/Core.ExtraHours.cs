@@ -5,6 +5,7 @@ using System.Linq;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
+using track.domain.Helpers;
 using track.application.Helpers;
 using track.application.Logic;
 using track.application.Models;

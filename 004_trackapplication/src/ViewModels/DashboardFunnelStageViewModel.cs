@@ -8,6 +8,6 @@ namespace track.application.ViewModels
         public string Color { get; set; } = string.Empty;
         public int Count { get; set; }
         public string Label { get; set; } = string.Empty;
-        public string SortOrder { get; set; } = string.Empty;
+        public int SortOrder { get; set; }
     }
 }

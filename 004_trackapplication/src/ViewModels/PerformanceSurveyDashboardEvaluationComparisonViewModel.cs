@@ -5,7 +5,7 @@ namespace track.application.ViewModels
 {
     public class PerformanceSurveyDashboardEvaluationComparisonViewModel
     {
-        public string CategoryLabels { get; set; } = string.Empty;
+        public List<string> CategoryLabels { get; set; } = new List<string>();
         public List<PerformanceSurveyDashboardComparisonSeriesViewModel> Series { get; set; } = new List<PerformanceSurveyDashboardComparisonSeriesViewModel>();
     }
 }

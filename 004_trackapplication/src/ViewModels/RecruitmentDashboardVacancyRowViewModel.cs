@@ -6,7 +6,7 @@ namespace track.application.ViewModels
     public class RecruitmentDashboardVacancyRowViewModel
     {
         public int CandidateCount { get; set; }
-        public string DaysOpen { get; set; } = string.Empty;
+        public int DaysOpen { get; set; }
         public string DepartmentName { get; set; } = string.Empty;
         public Guid IdRecruitmentVacancy { get; set; }
         public string JobTitle { get; set; } = string.Empty;

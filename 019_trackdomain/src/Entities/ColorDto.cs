@@ -5,6 +5,11 @@ namespace track.domain.Entities
 {
     public class ColorDto
     {
+        public string Name { get; set; }
 
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 }
