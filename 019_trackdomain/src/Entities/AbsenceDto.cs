@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -12,10 +13,10 @@ namespace track.domain.Entities
         public bool Approved { get; set; }
         public bool ApprovedBySuperior { get; set; }
         public string Comments { get; set; }
-        public DateTime DateOfProccess { get; set; }
+        public DateTime DateOfProccess { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
-        public DateTime EndDate { get; set; }
-        public DateTime EndDay { get; set; }
+        public DateTime EndDate { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime EndDay { get; set; } = AppConstants.GetMinimunDate();
         public int Hours { get; set; }
         public Guid IdEmployees { get; set; }
         public bool IsNew { get; set; }
@@ -24,7 +25,7 @@ namespace track.domain.Entities
         public int NumberDays { get; set; }
         public Guid Reason { get; set; }
         public bool SetBySoftware { get; set; }
-        public DateTime StartDate { get; set; }
-        public DateTime StartDay { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime StartDay { get; set; } = AppConstants.GetMinimunDate();
     }
 }

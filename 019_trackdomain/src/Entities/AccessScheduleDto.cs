@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -15,7 +16,7 @@ namespace track.domain.Entities
         public bool Enable { get; set; }
         public Guid IdAccessSchedules { get; set; }
         public string Name { get; set; }
-        public DateTime Start { get; set; }
-        public DateTime Stop { get; set; }
+        public DateTime Start { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime Stop { get; set; } = AppConstants.GetMinimunDate();
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -13,7 +14,7 @@ namespace track.domain.Entities
         public Guid IdEmployee { get; set; }
         public Guid IdSchedule { get; set; }
         public bool IsBaseSchedule { get; set; }
-        public DateTime StartDate { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime? UpdatedAt { get; set; }
     }
 }

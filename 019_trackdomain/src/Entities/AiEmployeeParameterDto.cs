@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -17,6 +18,6 @@ namespace track.domain.Entities
         public int MaxConsecutiveOffDays { get; set; }
         public int MaxConsecutiveWorkDays { get; set; }
         public int MinConsecutiveWorkDays { get; set; }
-        public DateTime StartDate { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
     }
 }

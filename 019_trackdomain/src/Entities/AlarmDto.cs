@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -11,7 +12,7 @@ namespace track.domain.Entities
         public Guid IdAlarm { get; set; }
         public int Active { get; set; }
         public bool AllDevices { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
         public string DaysToRepeat { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string DevicesIds { get; set; }
@@ -20,6 +21,6 @@ namespace track.domain.Entities
         public int Repeat { get; set; }
         public int SecondsToPlay { get; set; }
         public string Time { get; set; }
-        public DateTime TimeDateTime { get; set; }
+        public DateTime TimeDateTime { get; set; } = AppConstants.GetMinimunDate();
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -11,7 +12,7 @@ namespace track.domain.Entities
         public Guid IdAlerts { get; set; }
         public int Active { get; set; }
         public bool AssociateWithNewEmployees { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
         public int DayOfMonth { get; set; }
         public string DaysToRepeat { get; set; }
         public DateTime? DeletedAt { get; set; }
@@ -19,7 +20,7 @@ namespace track.domain.Entities
         public string EmployeesSmsBodyTemplate { get; set; }
         public string EmployeesSubjectTemplate { get; set; }
         public Guid IdAlertType { get; set; }
-        public DateTime LastProcess { get; set; }
+        public DateTime LastProcess { get; set; } = AppConstants.GetMinimunDate();
         public bool MergeEmailsIntoOne { get; set; }
         public string Name { get; set; }
         public bool OneTimePerMonth { get; set; }

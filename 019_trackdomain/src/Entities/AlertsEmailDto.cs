@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -11,12 +12,12 @@ namespace track.domain.Entities
         public Guid IdAlertsEmail { get; set; }
         public string AttachPath { get; set; }
         public string BodyToSend { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DateSend { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string EmailsToSend { get; set; }
         public Guid IdEmployeesAlerts { get; set; }
         public string SubjecToSend { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 
 namespace track.domain.Entities
@@ -11,7 +12,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdApproval { get; set; }
         public bool Approved { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdApprovals { get; set; }
         public string IdEmployeesWhoApproved { get; set; }
         public Guid IdGeneral { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,7 +11,7 @@ namespace track.domain.Entities
         [Key]
         public Guid Id { get; set; }
         public string Action { get; set; }
-        public DateTime ActionDate { get; set; }
+        public DateTime ActionDate { get; set; } = AppConstants.GetMinimunDate();
         public string App { get; set; }
         public string Browser { get; set; }
         public string Device { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,8 +11,8 @@ namespace track.domain.Entities
         [Key]
         public Guid Id { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public DateTime EndTime { get; set; }
+        public DateTime EndTime { get; set; } = AppConstants.GetMinimunDate();
         public string Name { get; set; }
-        public DateTime StartTime { get; set; }
+        public DateTime StartTime { get; set; } = AppConstants.GetMinimunDate();
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,7 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdCanteenMovement { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdCanteenMovements { get; set; }
         public Guid IdEmployees { get; set; }
         public string TypeMovement { get; set; }

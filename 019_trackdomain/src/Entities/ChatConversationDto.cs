@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,12 +10,12 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid Id { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployeeWhoCreated { get; set; }
         public bool IsGroup { get; set; }
-        public DateTime LastMessageAt { get; set; }
+        public DateTime LastMessageAt { get; set; } = AppConstants.GetMinimunDate();
         public string Name { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

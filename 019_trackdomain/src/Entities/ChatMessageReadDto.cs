@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -12,6 +13,6 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public Guid IdChatMessages { get; set; }
         public Guid IdEmployee { get; set; }
-        public DateTime ReadAt { get; set; }
+        public DateTime ReadAt { get; set; } = AppConstants.GetMinimunDate();
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 
 namespace track.domain.Entities
@@ -14,7 +15,7 @@ namespace track.domain.Entities
         public int EntryValue { get; set; }
         public int ExitValue { get; set; }
         public Guid IdDevices { get; set; }
-        public DateTime RegisterDate { get; set; }
+        public DateTime RegisterDate { get; set; } = AppConstants.GetMinimunDate();
         public CountPeopleType TypeRegister { get; set; }
     }
 }

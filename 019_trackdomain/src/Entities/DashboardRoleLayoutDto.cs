@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,10 +11,10 @@ namespace track.domain.Entities
         [Key]
         public Guid IdDashboardRoleLayout { get; set; }
         public bool AllowUserChange { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public string DashboardKey { get; set; }
         public Guid IdRoles { get; set; }
         public string LayoutJson { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Helpers;
 
 namespace track.domain.Entities
@@ -25,7 +26,7 @@ namespace track.domain.Entities
         public string Name { get; set; }
         public Guid ParentId { get; set; }
         public int Status { get; set; }
-        public DateTime UpdateDate { get; set; }
+        public DateTime UpdateDate { get; set; } = AppConstants.GetMinimunDate();
         /// <summary>Takes every stored value of another copy of the same row.</summary>
         public void UpdateFrom(DepartmentDto source)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -11,7 +12,7 @@ namespace track.domain.Entities
         public Guid IdDocuments { get; set; }
         public DateTime? DeletedAt { get; set; }
         public byte[] DocumentBytes { get; set; }
-        public DateTime ExpirationDate { get; set; }
+        public DateTime ExpirationDate { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdDocumentsType { get; set; }
         public Guid IdEmployee { get; set; }
         public string Name { get; set; }

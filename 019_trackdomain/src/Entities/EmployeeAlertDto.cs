@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -12,6 +13,6 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public Guid IdAlerts { get; set; }
         public Guid IdEmployees { get; set; }
-        public DateTime LastProcess { get; set; }
+        public DateTime LastProcess { get; set; } = AppConstants.GetMinimunDate();
     }
 }

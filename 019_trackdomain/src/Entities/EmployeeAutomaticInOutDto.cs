@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -13,15 +14,15 @@ namespace track.domain.Entities
         public int Active { get; set; }
         public bool AddBreakMovements { get; set; }
         public bool AddEntryExitMovements { get; set; }
-        public DateTime BeginDate { get; set; }
+        public DateTime BeginDate { get; set; } = AppConstants.GetMinimunDate();
         public string DaysToRepeat { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public DateTime EndDate { get; set; }
+        public DateTime EndDate { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdEmployee { get; set; }
-        public DateTime LastRun { get; set; }
+        public DateTime LastRun { get; set; } = AppConstants.GetMinimunDate();
         public Guid MovimentType { get; set; }
         public bool OnlyAddIfHaveMovements { get; set; }
-        public DateTime RandomTime { get; set; }
+        public DateTime RandomTime { get; set; } = AppConstants.GetMinimunDate();
         public string Time { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -12,12 +13,12 @@ namespace track.domain.Entities
         public float BalanceDays { get; set; }
         public float BalanceHours { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public DateTime EndDate { get; set; }
+        public DateTime EndDate { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdContingent { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdEmployeesContingent { get; set; }
         public int Manual { get; set; }
-        public DateTime StartDate { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
         public double UsedDays { get; set; }
         public double UsedHours { get; set; }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -13,7 +14,7 @@ namespace track.domain.Entities
         public DateTime? EndDate { get; set; }
         public Guid IdContract { get; set; }
         public Guid IdEmployee { get; set; }
-        public DateTime StartDate { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime? UpdatedAt { get; set; }
     }
 }

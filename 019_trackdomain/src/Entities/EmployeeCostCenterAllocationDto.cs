@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -16,6 +17,6 @@ namespace track.domain.Entities
         public Guid IdEmployees { get; set; }
         public bool ManualChange { get; set; }
         public int Percentage { get; set; }
-        public DateTime StartDate { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
     }
 }

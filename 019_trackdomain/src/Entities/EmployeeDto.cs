@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 using track.domain.Helpers;
 
@@ -39,7 +40,7 @@ namespace track.domain.Entities
         [NotMapped]
         public string CompanyPhoneDecrypt { get { return CryptorEngine.Decrypt(CompanyPhone); } set { CompanyPhone = CryptorEngine.Encrypt(value); } }
         public Guid Country { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public string DateBirth { get; set; }
         [NotMapped]
         public DateTime DateBirthDecrypt { get { return Conversions.GetDateTime(CryptorEngine.Decrypt(DateBirth)); } set { DateBirth = CryptorEngine.Encrypt(Conversions.DateTimeToString(value, "yyyy-MM-dd HH:mm:ss")); } }
@@ -203,7 +204,7 @@ namespace track.domain.Entities
         public int TypeID1 { get; set; }
         public int TypeID2 { get; set; }
         public int TypeOfApproval { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
         /// <summary>Takes every stored value of another copy of the same row.</summary>
         public void UpdateFrom(EmployeeDto source)
         {

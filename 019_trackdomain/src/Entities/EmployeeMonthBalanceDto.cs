@@ -11,10 +11,7 @@ namespace track.domain.Entities
         public Guid IdEmployeeMonthBalance { get; set; }
         public int Balance { get; set; }
         public Guid IdEmployees { get; set; }
-        public string idEmployees { get; set; }
         public int Month { get; set; }
-        public string month { get; set; }
         public int Year { get; set; }
-        public string year { get; set; }
     }
 }

@@ -1,16 +1,17 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
-    [TableName("EmployeeNotAllowVacation")]
+    [TableName("EmployeesNotAllowVacations")]
     public class EmployeeNotAllowVacationDto
     {
         [Key]
-        public Guid IdEmployeeNotAllowVacation { get; set; }
-        public DateTime EndDate { get; set; }
+        public Guid IdEmployeesNotAllowVacations { get; set; }
+        public DateTime EndDate { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdEmployees { get; set; }
-        public DateTime StartDate { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
     }
 }

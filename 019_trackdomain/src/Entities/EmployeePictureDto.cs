@@ -4,11 +4,11 @@ using track.domain.Attributes;
 
 namespace track.domain.Entities
 {
-    [TableName("EmployeePicture")]
+    [TableName("EmployeesPicture")]
     public class EmployeePictureDto
     {
         [Key]
-        public Guid IdEmployeePicture { get; set; }
+        public Guid IdEmployeesPicture { get; set; }
         public Guid IdEmployee { get; set; }
         public byte[] ImageBytes { get; set; }
         public string ImageName { get; set; }

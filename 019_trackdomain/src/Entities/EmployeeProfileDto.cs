@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,8 +10,8 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdEmployeeProfile { get; set; }
-        public DateTime DataEnd { get; set; }
-        public DateTime DataInit { get; set; }
+        public DateTime DataEnd { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DataInit { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployee { get; set; }
         public Guid IdProfile { get; set; }

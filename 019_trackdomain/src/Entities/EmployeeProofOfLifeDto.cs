@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,9 +10,9 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid Id { get; set; }
-        public DateTime DateNextProofOfLife { get; set; }
-        public DateTime DateProofOfLife { get; set; }
-        public DateTime DateRealProofOfLife { get; set; }
+        public DateTime DateNextProofOfLife { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DateProofOfLife { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DateRealProofOfLife { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployees { get; set; }
         public string Notes { get; set; }

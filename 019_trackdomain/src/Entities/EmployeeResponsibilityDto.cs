@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,7 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdEmployeeResponsibility { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdEmployee { get; set; }
         public Guid IdResponsibility { get; set; }
     }

@@ -11,7 +11,6 @@ namespace track.domain.Entities
         public Guid IdEmployeeSuperior { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployees { get; set; }
-        public string idEmployees { get; set; }
         public Guid IdEmployeesSuperior { get; set; }
         public int Level { get; set; }
         public string TypeOfLevel { get; set; }

@@ -4,11 +4,11 @@ using track.domain.Attributes;
 
 namespace track.domain.Entities
 {
-    [TableName("EmployeeTaskManagementIndex")]
+    [TableName("EmployeesTaskManagementIndex")]
     public class EmployeeTaskManagementIndexDto
     {
         [Key]
-        public Guid IdEmployeeTaskManagementIndex { get; set; }
+        public Guid IdEmployeesTaskManagementIndex { get; set; }
         public int TaskManagementIndexType { get; set; }
         public double TaskManagementIndexValue { get; set; }
     }

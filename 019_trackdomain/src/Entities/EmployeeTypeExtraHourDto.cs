@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -12,13 +13,13 @@ namespace track.domain.Entities
         public string Code { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
-        public DateTime EndTime { get; set; }
+        public DateTime EndTime { get; set; } = AppConstants.GetMinimunDate();
         public decimal Factor { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdTypeExtraHours { get; set; }
         public bool IsByPeriod { get; set; }
         public int NumberHours { get; set; }
-        public DateTime StartTime { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime StartTime { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime? UpdatedAt { get; set; }
     }
 }

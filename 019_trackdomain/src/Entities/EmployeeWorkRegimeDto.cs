@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -14,6 +15,6 @@ namespace track.domain.Entities
         public bool IsActive { get; set; }
         public int NumberDays { get; set; }
         public int PeriodType { get; set; }
-        public DateTime StartDate { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
     }
 }

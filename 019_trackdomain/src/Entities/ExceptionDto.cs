@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,7 +11,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdExceptions { get; set; }
         public string Comments { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
         public int Day { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid ExceptionType { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,7 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdExpenseApprovals { get; set; }
-        public DateTime ApprovalDate { get; set; }
+        public DateTime ApprovalDate { get; set; } = AppConstants.GetMinimunDate();
         public int ApprovalLevel { get; set; }
         public bool ApprovalStatus { get; set; }
         public Guid IdEmployees { get; set; }

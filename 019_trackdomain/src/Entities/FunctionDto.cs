@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -14,6 +15,6 @@ namespace track.domain.Entities
         [NotMapped]
         public Guid Id { get { return IdFunctions; } set { IdFunctions = value; } }
         public string Name { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -11,8 +12,8 @@ namespace track.domain.Entities
         public Guid IdHoursPackage { get; set; }
         public float Balance { get; set; }
         public string BalanceHoursFormat { get; set; }
-        public DateTime CreatedAt { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployee { get; set; }
         public int Month { get; set; }

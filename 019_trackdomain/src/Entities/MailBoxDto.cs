@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -12,7 +13,7 @@ namespace track.domain.Entities
         public Guid IdEmployees { get; set; }
         public Guid IdEmployeesSuperior { get; set; }
         public string Message { get; set; }
-        public DateTime OccurrenceDate { get; set; }
+        public DateTime OccurrenceDate { get; set; } = AppConstants.GetMinimunDate();
         public int Readed { get; set; }
         public string TypeMailBox { get; set; }
     }

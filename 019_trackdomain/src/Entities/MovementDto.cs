@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 using track.domain.Helpers;
 
@@ -26,11 +27,11 @@ namespace track.domain.Entities
         public int AprovmentLevel { get; set; }
         public int AutomaticInOut { get; set; }
         public bool AutomaticMoviment { get; set; }
-        public DateTime CreatedAt { get; set; }
-        public DateTime Date { get; set; }
-        public DateTime DateAdd { get; set; }
-        public DateTime DatePointPt { get; set; }
-        public DateTime DateWithoutSeconds { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DateAdd { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DatePointPt { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DateWithoutSeconds { get; set; } = AppConstants.GetMinimunDate();
         public int Day { get; set; }
         public MovementDto DeepClone()
         {
@@ -74,8 +75,9 @@ namespace track.domain.Entities
         public string Photo { get; set; }
         public bool SentToEticadata { get; set; }
         public string StreetName { get; set; }
-        public DateTime Time { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        [NotMapped]
+        public DateTime Time { get { return Date; } set { Date = value; } }
+        public DateTime? UpdatedAt { get; set; }
         public string WorkCode { get; set; }
         public int Year { get; set; }
     }

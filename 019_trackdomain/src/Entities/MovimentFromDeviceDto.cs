@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 
 namespace track.domain.Entities
@@ -13,7 +14,7 @@ namespace track.domain.Entities
         public DateTime? CreatedAt { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string DoorID { get; set; }
-        public DateTime DwDate { get; set; }
+        public DateTime DwDate { get; set; } = AppConstants.GetMinimunDate();
         public string DwEnrollNumber { get; set; }
         public string DwInOUTMode { get; set; }
         public string DwVerifyMode { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 
 namespace track.domain.Entities
@@ -15,7 +16,7 @@ namespace track.domain.Entities
         public OnboardingCaseType CaseType { get; set; }
         public DateTime? CompletedAt { get; set; }
         public DateTime? CreatedAt { get; set; }
-        public DateTime DeadlineDate { get; set; }
+        public DateTime DeadlineDate { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public int? EmployeeNumber { get; set; }
         public int? Gender { get; set; }
@@ -29,6 +30,6 @@ namespace track.domain.Entities
         public string PersonEmail { get; set; }
         public string PersonName { get; set; }
         public OnboardingCaseStatus Status { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

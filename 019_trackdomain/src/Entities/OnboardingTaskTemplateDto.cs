@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 
 namespace track.domain.Entities
@@ -18,6 +19,6 @@ namespace track.domain.Entities
         public bool IsActive { get; set; }
         public string Name { get; set; }
         public int SortOrder { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -13,6 +14,6 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public Guid IdOnboardingCase { get; set; }
         public string TokenHash { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,7 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdOperationalRequirements { get; set; }
-        public DateTime AddedHour { get; set; }
+        public DateTime AddedHour { get; set; } = AppConstants.GetMinimunDate();
         public string AddedUser { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Name { get; set; }

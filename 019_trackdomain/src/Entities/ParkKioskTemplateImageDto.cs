@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -12,10 +13,10 @@ namespace track.domain.Entities
         public byte[] Bytes { get; set; }
         public string ContentHash { get; set; }
         public string ContentType { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public string FileName { get; set; }
         public Guid IdParkKioskTemplates { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 
 namespace track.domain.Entities
@@ -31,6 +32,6 @@ namespace track.domain.Entities
             Published = 1,
             Finished = 2
         }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

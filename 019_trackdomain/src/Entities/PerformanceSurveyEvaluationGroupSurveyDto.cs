@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,11 +10,11 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdPerformanceSurveyEvaluationGroupSurvey { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
         public Guid IdPerformanceSurveyEvaluationGroup { get; set; }
         public int Percentage { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

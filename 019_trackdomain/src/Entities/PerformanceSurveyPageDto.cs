@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,10 +10,10 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdPerformanceSurveyPage { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public int DisplayOrder { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
         public string Name { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

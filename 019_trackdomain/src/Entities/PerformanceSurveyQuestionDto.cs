@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,7 +11,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdPerformanceSurveyQuestion { get; set; }
         public string Code { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public Guid? IdPerformanceSurveyEvaluationType { get; set; }
@@ -19,6 +20,6 @@ namespace track.domain.Entities
         public string QuestionText { get; set; }
         public byte QuestionType { get; set; }
         public bool ShowDescription { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,7 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdPerformanceSurveyQuestionOption { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public string DisplayOrder { get; set; }
@@ -18,6 +19,6 @@ namespace track.domain.Entities
         public string NumericValue { get; set; }
         public string OptionValue { get; set; }
         public string Text { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,13 +10,13 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdPerformanceSurveySubmission { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployeesEvaluator { get; set; }
         public Guid IdEmployeesSubject { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
         public short Status { get; set; }
         public DateTime? SubmittedAt { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

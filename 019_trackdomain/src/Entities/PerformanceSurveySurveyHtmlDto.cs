@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,12 +10,12 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdPerformanceSurveySurveyHtml { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public int DisplayOrder { get; set; }
         public string HtmlContent { get; set; }
         public Guid IdPerformanceSurvey { get; set; }
         public Guid? IdPerformanceSurveyPage { get; set; }
         public int Section { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -17,6 +18,6 @@ namespace track.domain.Entities
         public string Name { get; set; }
         public bool ShowInFunnelChart { get; set; }
         public int SortOrder { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 
 namespace track.domain.Entities
@@ -11,7 +12,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdRecruitmentPlatformLookupMapping { get; set; }
         public string ClientId { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid IdRecruitmentPlatformLookupValue { get; set; }
         public Guid InternalSourceId { get; set; }
@@ -19,6 +20,6 @@ namespace track.domain.Entities
         public RecruitmentInternalSourceType InternalSourceType { get; set; }
         public RecruitmentPlatformLookupKind LookupKind { get; set; }
         public string PlatformCode { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

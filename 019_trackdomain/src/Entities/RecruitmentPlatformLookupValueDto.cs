@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 
 namespace track.domain.Entities
@@ -10,7 +11,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentPlatformLookupValue { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public string ExternalCode { get; set; }
         public string ExternalLabel { get; set; }
@@ -18,6 +19,6 @@ namespace track.domain.Entities
         public RecruitmentPlatformLookupKind LookupKind { get; set; }
         public string PlatformCode { get; set; }
         public int SortOrder { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

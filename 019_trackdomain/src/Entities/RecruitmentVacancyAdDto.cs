@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,9 +10,9 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdRecruitmentVacancyAd { get; set; }
-        public DateTime CreatedAt { get; set; }
-        public DateTime GeneratedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime GeneratedAt { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdRecruitmentVacancy { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

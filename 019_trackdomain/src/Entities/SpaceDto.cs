@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -12,10 +13,10 @@ namespace track.domain.Entities
         public bool Active { get; set; }
         public string Code { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public DateTime EndDate { get; set; }
+        public DateTime EndDate { get; set; } = AppConstants.GetMinimunDate();
         public int MaxDuration { get; set; }
         public int MinDuration { get; set; }
         public string Name { get; set; }
-        public DateTime StartDate { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,7 +11,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdStatistics { get; set; }
         public string ConnectedDevices { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
         public string EmployeesAbsences { get; set; }
         public string EmployeesExtraHours { get; set; }
         public string EmployeesFault { get; set; }

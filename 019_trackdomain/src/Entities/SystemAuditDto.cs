@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -11,7 +12,7 @@ namespace track.domain.Entities
         public Guid IdSystemAudit { get; set; }
         public string App { get; set; }
         public Guid CreatedBy { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public string DescriptionEN { get; set; }
         public string DescriptionES { get; set; }

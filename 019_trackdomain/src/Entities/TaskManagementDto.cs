@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -16,7 +17,7 @@ namespace track.domain.Entities
         public string CodeAndName { get; set; }
         public string CodeAuxiliar { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public DateTime ExpectedHours { get; set; }
+        public DateTime ExpectedHours { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdCostCenter { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdMachine { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,7 +11,7 @@ namespace track.domain.Entities
         [Key]
         public Guid IdTaskManagementMoviments { get; set; }
         public string CardNumber { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
         public int Imported { get; set; }
         public string Ip { get; set; }
         public string TaskNumber { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,7 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdTimeZonesSchedules { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid Fri { get; set; }
         public Guid Hol { get; set; }
@@ -19,7 +20,7 @@ namespace track.domain.Entities
         public Guid Sun { get; set; }
         public Guid Thu { get; set; }
         public Guid Tue { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
         public Guid Wed { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,9 +11,9 @@ namespace track.domain.Entities
         [Key]
         public Guid IdTrackingRequests { get; set; }
         public string ApprovedRejected { get; set; }
-        public DateTime DateApprovedRejected { get; set; }
-        public DateTime DateDeleted { get; set; }
-        public DateTime DateRequest { get; set; }
+        public DateTime DateApprovedRejected { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DateDeleted { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DateRequest { get; set; } = AppConstants.GetMinimunDate();
         public string Deleted { get; set; }
         public string IdEmployeesApprovedRejected { get; set; }
         public string IdEmployeesDeleted { get; set; }

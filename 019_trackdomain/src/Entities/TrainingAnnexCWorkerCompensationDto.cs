@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,10 +11,10 @@ namespace track.domain.Entities
         [Key]
         public Guid IdTrainingAnnexCWorkerCompensation { get; set; }
         public int CompensationMinutes { get; set; }
-        public DateTime CreatedAt { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployee { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
         public int Year { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 using track.domain.Enums;
 
 namespace track.domain.Entities
@@ -12,8 +13,8 @@ namespace track.domain.Entities
         public Guid IdTraining { get; set; }
         public string Area { get; set; }
         public string Certified { get; set; }
-        public DateTime CreatedAt { get; set; }
-        public DateTime DateTraining { get; set; }
+        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DateTraining { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public TrainingDeliveryType DeliveryType { get; set; }
         public string Description { get; set; }

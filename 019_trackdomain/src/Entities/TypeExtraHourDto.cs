@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -11,14 +12,14 @@ namespace track.domain.Entities
         public Guid IdTypeExtraHours { get; set; }
         public string Code { get; set; }
         public string Description { get; set; }
-        public DateTime EndTime { get; set; }
+        public DateTime EndTime { get; set; } = AppConstants.GetMinimunDate();
         public decimal Factor { get; set; }
         [NotMapped]
         public Guid Id { get { return IdTypeExtraHours; } set { IdTypeExtraHours = value; } }
         public Guid? IdTypeExtraHoursByCountry { get; set; }
         public bool IsByPeriod { get; set; }
         public int NumberHours { get; set; }
-        public DateTime StartTime { get; set; }
+        public DateTime StartTime { get; set; } = AppConstants.GetMinimunDate();
         /// <summary>A new row giving one employee this type with its own factor.</summary>
         public EmployeeTypeExtraHourDto ToEmployeeTypeExtraHourDto(Guid idEmployees)
         {
@@ -53,6 +54,6 @@ namespace track.domain.Entities
                 IsByPeriod = IsByPeriod
             };
         }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -30,7 +31,7 @@ namespace track.domain.Entities
         public string Phone { get; set; }
         public bool ShowAllSectorOnSectorsAddMovements { get; set; }
         public bool ShowAllTasks { get; set; }
-        public DateTime UpdatedAt { get; set; }
+        public DateTime? UpdatedAt { get; set; }
         public string Username { get; set; }
         public string UsernameAD { get; set; }
     }

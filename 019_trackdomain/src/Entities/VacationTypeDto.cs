@@ -4,11 +4,11 @@ using track.domain.Attributes;
 
 namespace track.domain.Entities
 {
-    [TableName("VacationType")]
+    [TableName("VacationsType")]
     public class VacationTypeDto
     {
         [Key]
-        public Guid IdVacationType { get; set; }
+        public Guid IdVacationsType { get; set; }
         public string VacationsDescription { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -12,12 +13,12 @@ namespace track.domain.Entities
         public string Balance { get; set; }
         public string CardNumber { get; set; }
         public DateTime? DeletedAt { get; set; }
-        public DateTime ExpiringDate { get; set; }
+        public DateTime ExpiringDate { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdCardProfile { get; set; }
         public Guid IdDevicesType { get; set; }
         public Guid IdVisitor { get; set; }
         public string OriginalNumber { get; set; }
-        public DateTime RequisitionDate { get; set; }
-        public DateTime ReturnDate { get; set; }
+        public DateTime RequisitionDate { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime ReturnDate { get; set; } = AppConstants.GetMinimunDate();
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -10,10 +11,10 @@ namespace track.domain.Entities
         [Key]
         public Guid IdVisitorSport { get; set; }
         public int DaillyEntries { get; set; }
-        public DateTime EndDate { get; set; }
+        public DateTime EndDate { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdVisitors { get; set; }
         public Guid IdVisitorsSport { get; set; }
-        public DateTime StartDate { get; set; }
+        public DateTime StartDate { get; set; } = AppConstants.GetMinimunDate();
         public int WeekEntries { get; set; }
     }
 }

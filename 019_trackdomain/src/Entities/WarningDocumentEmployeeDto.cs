@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -9,8 +10,8 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid Id { get; set; }
-        public DateTime DateDownload { get; set; }
-        public DateTime DateReaded { get; set; }
+        public DateTime DateDownload { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime DateReaded { get; set; } = AppConstants.GetMinimunDate();
         public bool Download { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdWarningsDocuments { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Constants;
 
 namespace track.domain.Entities
 {
@@ -11,9 +12,9 @@ namespace track.domain.Entities
         public Guid IdWarnings { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
-        public DateTime EntryDate { get; set; }
+        public DateTime EntryDate { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdEmployees { get; set; }
-        public DateTime PublishDate { get; set; }
+        public DateTime PublishDate { get; set; } = AppConstants.GetMinimunDate();
         public string Title { get; set; }
     }
 }
