@@ -763,9 +763,9 @@ INSERT INTO [TypeExtraHours] ([idTypeExtraHours], [description], [createdAt]) VA
 INSERT INTO [TypeExtraHours] ([idTypeExtraHours], [description], [createdAt]) VALUES (N'c290f03a-be75-582e-bdf9-5df5d458755c', N'Work on saturdays', GETDATE())
 INSERT INTO [TypeExtraHours] ([idTypeExtraHours], [description], [createdAt]) VALUES (N'4ec480e9-0e7d-52aa-b837-b6f1e46e3ae5', N'Work on sundays', GETDATE())
  GO 
-INSERT INTO [VacationType] ([idVacationType], [VacationsDescription], [createdAt]) VALUES (N'e941ceb4-2d19-532f-a0a1-dd428995839a', N'Afternoon', GETDATE())
-INSERT INTO [VacationType] ([idVacationType], [VacationsDescription], [createdAt]) VALUES (N'7c2bf9cf-2b05-50fa-a506-6d5a7d8ca2ed', N'Day', GETDATE())
-INSERT INTO [VacationType] ([idVacationType], [VacationsDescription], [createdAt]) VALUES (N'1444c4c2-908a-5d48-a865-805df6effdd2', N'Morning', GETDATE())
+INSERT INTO [VacationsType] ([idVacationsType], [VacationsDescription], [createdAt]) VALUES (N'e941ceb4-2d19-532f-a0a1-dd428995839a', N'Afternoon', GETDATE())
+INSERT INTO [VacationsType] ([idVacationsType], [VacationsDescription], [createdAt]) VALUES (N'7c2bf9cf-2b05-50fa-a506-6d5a7d8ca2ed', N'Day', GETDATE())
+INSERT INTO [VacationsType] ([idVacationsType], [VacationsDescription], [createdAt]) VALUES (N'1444c4c2-908a-5d48-a865-805df6effdd2', N'Morning', GETDATE())
  GO 
 INSERT INTO [WorkInformation] ([idWorkInformation], [name], [createdAt]) VALUES (N'de14899d-c1eb-589c-bcd6-0573a268950a', N'Default', GETDATE())
 INSERT INTO [WorkInformation] ([idWorkInformation], [name], [createdAt]) VALUES (N'423ae150-0ff2-5927-9c7b-d47578667510', N'Extra hours', GETDATE())

@@ -356,9 +356,7 @@ CREATE TABLE [Breaks] (
     [StopEntryHour] datetime,
     [StopEntryHourDate] datetime,
     [StopExitHour] datetime,
-    [StopExitHourDate] datetime,
-    [TsDuration] time,
-    [TsInterval] time
+    [StopExitHourDate] datetime
 )
  GO 
 CREATE TABLE [BreakType] (
@@ -991,30 +989,12 @@ CREATE TABLE [EmployeeMonthBalance] (
     [Year] int DEFAULT 0
 )
  GO 
-CREATE TABLE [EmployeeNotAllowVacation] (
-    [idEmployeeNotAllowVacation] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [deletedAt] datetime,
-    [EndDate] datetime,
-    [idEmployees] uniqueidentifier,
-    [startDate] datetime
-)
- GO 
 CREATE TABLE [EmployeeOperationalSkill] (
     [idEmployeeOperationalSkill] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [dateEnd] datetime,
     [deletedAt] datetime,
     [idEmployees] uniqueidentifier,
     [idOperationalRequirements] uniqueidentifier
-)
- GO 
-CREATE TABLE [EmployeePicture] (
-    [idEmployeePicture] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [createdAt] datetime,
-    [deletedAt] datetime,
-    [idEmployee] uniqueidentifier,
-    [imageBytes] varbinary(max),
-    [imageName] nvarchar(max),
-    [updatedAt] datetime
 )
  GO 
 CREATE TABLE [EmployeeProfile] (
@@ -1331,6 +1311,14 @@ CREATE TABLE [EmployeeSkill] (
     [recicleDate] datetime
 )
  GO 
+CREATE TABLE [EmployeesNotAllowVacations] (
+    [idEmployeesNotAllowVacations] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [deletedAt] datetime,
+    [EndDate] datetime,
+    [idEmployees] uniqueidentifier,
+    [startDate] datetime
+)
+ GO 
 CREATE TABLE [EmployeesPackageHours] (
     [idEmployeesPackageHours] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [CreatedAt] datetime,
@@ -1349,6 +1337,16 @@ CREATE TABLE [EmployeesParameters] (
     [name] nvarchar(max),
     [UpdatedAt] datetime,
     [Value] nvarchar(max)
+)
+ GO 
+CREATE TABLE [EmployeesPicture] (
+    [idEmployeesPicture] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [createdAt] datetime,
+    [deletedAt] datetime,
+    [idEmployee] uniqueidentifier,
+    [imageBytes] varbinary(max),
+    [imageName] nvarchar(max),
+    [updatedAt] datetime
 )
  GO 
 CREATE TABLE [EmployeesProofOfLife] (
@@ -1410,6 +1408,17 @@ CREATE TABLE [EmployeesTaskManagement] (
     [idTaskManagement] uniqueidentifier
 )
  GO 
+CREATE TABLE [EmployeesTaskManagementIndex] (
+    [idEmployeesTaskManagementIndex] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [createdAt] datetime,
+    [deletedAt] datetime,
+    [idEmployees] uniqueidentifier,
+    [idTaskManagement] uniqueidentifier,
+    [taskManagementIndexType] int DEFAULT 0,
+    [taskManagementIndexValue] float DEFAULT 0,
+    [updatedAt] datetime
+)
+ GO 
 CREATE TABLE [EmployeesToDelete] (
     [idEmployeesToDelete] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [number] int DEFAULT 0
@@ -1448,17 +1457,6 @@ CREATE TABLE [EmployeesZones] (
     [deletedAt] datetime,
     [idEmployees] uniqueidentifier,
     [idZones] uniqueidentifier
-)
- GO 
-CREATE TABLE [EmployeeTaskManagementIndex] (
-    [idEmployeeTaskManagementIndex] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [createdAt] datetime,
-    [deletedAt] datetime,
-    [idEmployees] uniqueidentifier,
-    [idTaskManagement] uniqueidentifier,
-    [taskManagementIndexType] int DEFAULT 0,
-    [taskManagementIndexValue] float DEFAULT 0,
-    [updatedAt] datetime
 )
  GO 
 CREATE TABLE [EmployeeTrainingTarget] (
@@ -1588,17 +1586,20 @@ CREATE TABLE [ExpenseTypes] (
  GO 
 CREATE TABLE [ExportFieldCatalog] (
     [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [dataType] int DEFAULT 0,
+    [dataType] nvarchar(max),
     [deletedAt] datetime,
-    [entityType] int DEFAULT 0,
+    [entityType] nvarchar(max),
     [fieldKey] nvarchar(max)
 )
  GO 
 CREATE TABLE [ExportModel] (
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [createdAt] datetime,
     [deletedAt] datetime,
-    [entityType] int DEFAULT 0,
+    [entityType] nvarchar(max),
+    [FileNamePattern] nvarchar(max),
     [idExportModelGroup] uniqueidentifier,
+    [IsActive] bit DEFAULT 0,
     [outputFormat] nvarchar(max)
 )
  GO 
@@ -1607,6 +1608,14 @@ CREATE TABLE [ExportModelField] (
     [fieldOrder] int DEFAULT 0,
     [idExportFieldCatalog] uniqueidentifier,
     [idExportModel] uniqueidentifier
+)
+ GO 
+CREATE TABLE [ExportModelGroup] (
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [Category] nvarchar(max),
+    [Description] nvarchar(max),
+    [IsActive] bit DEFAULT 0,
+    [Name] nvarchar(max)
 )
  GO 
 CREATE TABLE [ExtraHours] (
@@ -2038,7 +2047,6 @@ CREATE TABLE [Moviments] (
     [photo] nvarchar(max),
     [sentToEticadata] bit DEFAULT 0,
     [streetName] nvarchar(max),
-    [Time] datetime,
     [updatedAt] datetime,
     [workcode] nvarchar(max),
     [year] int DEFAULT 0
@@ -3472,7 +3480,6 @@ CREATE TABLE [Schedules] (
     [MinMonthWorkHours] datetime,
     [MinutesMinWeekWorkHours] float DEFAULT 0,
     [MinWeekWorkHours] datetime,
-    [MinWeekWorkHoursTimeSpan] time,
     [minWorkHours] datetime,
     [MonthIsento] bit DEFAULT 0,
     [name] nvarchar(max),
@@ -3494,8 +3501,6 @@ CREATE TABLE [Schedules] (
     [TextColorAsColor] nvarchar(max),
     [ToleranceMonthIsento] datetime,
     [ToleranceWeekIsento] datetime,
-    [TsExpectedWorkHours] time,
-    [TsIsentoBreakTime] time,
     [WeeklyComplementaryBreak] bit DEFAULT 0,
     [WeeklyRequiredBreak] bit DEFAULT 0,
     [WeekSchedule] bit DEFAULT 0
@@ -3671,26 +3676,15 @@ CREATE TABLE [SpacesPlaces] (
     [name] nvarchar(max)
 )
  GO 
-CREATE TABLE [SportClass] (
-    [idSportClass] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [Code] nvarchar(max),
-    [DaysWeek] nvarchar(max),
-    [Description] nvarchar(max),
-    [Enable] bit DEFAULT 0,
-    [IdAccessZones] uniqueidentifier,
-    [IdEmployees] uniqueidentifier,
-    [IdSportClasses] uniqueidentifier,
-    [MaxUsers] int DEFAULT 0,
-    [Name] nvarchar(max),
-    [Start] datetime,
-    [Stop] datetime
-)
- GO 
 CREATE TABLE [SportClasses] (
     [idSportClasses] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [Code] nvarchar(max),
     [daysWeek] nvarchar(max),
     [deletedAt] datetime,
+    [Description] nvarchar(max),
     [enable] bit DEFAULT 0,
+    [IdAccessZones] uniqueidentifier,
+    [IdEmployees] uniqueidentifier,
     [MaxUsers] int DEFAULT 0,
     [name] nvarchar(max),
     [start] datetime,
@@ -4380,8 +4374,8 @@ CREATE TABLE [VacationsResume] (
     [year] int DEFAULT 0
 )
  GO 
-CREATE TABLE [VacationType] (
-    [idVacationType] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+CREATE TABLE [VacationsType] (
+    [idVacationsType] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [createdAt] datetime,
     [deletedAt] datetime,
     [VacationsDescription] nvarchar(max)
@@ -4629,8 +4623,6 @@ CREATE TABLE [WorkResume] (
     [AbsenceMinutes] int DEFAULT 0,
     [BackColor] nvarchar(max),
     [BreakHours] datetime,
-    [BreakHoursTimeSpan] time,
-    [BreakHoursToRemoveTimeSpan] time,
     [ChangedSchedule] bit DEFAULT 0,
     [closed] bit DEFAULT 0,
     [ClosedToEmployees] bit DEFAULT 0,
@@ -4645,31 +4637,22 @@ CREATE TABLE [WorkResume] (
     [EfectiveWorkHours] datetime,
     [EfectiveWorkHoursManual] bit DEFAULT 0,
     [EfectiveWorkHoursManualValue] datetime,
-    [EfectiveWorkHoursManualValueTimeSpan] time,
-    [EfectiveWorkHoursTimeSpan] time,
     [EndOfDay] datetime,
     [ExpectedBreakHours] datetime,
-    [ExpectedBreakHoursTimeSpan] time,
     [ExtraDiurnal] datetime,
-    [ExtraDiurnalTimeSpan] time,
     [ExtraEnd] datetime,
     [extraHours] datetime,
     [ExtraHoursAproved] bit DEFAULT 0,
     [ExtraHoursManual] bit DEFAULT 0,
     [ExtraHoursManualValue] datetime,
-    [ExtraHoursManualValueTimeSpan] time,
     [ExtraHoursOriginalValue] datetime,
-    [ExtraHoursTimeSpan] time,
     [ExtraHoursToDisplay] nvarchar(max),
-    [ExtraHoursToDisplayTimeSpan] time,
     [ExtraNight] datetime,
     [ExtraNightEnd] datetime,
     [ExtraNightStart] datetime,
-    [ExtraNightTimeSpan] time,
     [ExtraStart] datetime,
     [Fault] bit DEFAULT 0,
     [FullEfectiveWorkHours] datetime,
-    [FullEfectiveWorkHoursTimeSpan] time,
     [Fundament] nvarchar(max),
     [HasAbsencesToApprove] bit DEFAULT 0,
     [HasExceptions] int DEFAULT 0,
@@ -4677,9 +4660,7 @@ CREATE TABLE [WorkResume] (
     [HasMovementsToApprove] bit DEFAULT 0,
     [HasVacationsToApprove] bit DEFAULT 0,
     [HolidayAfter8h] datetime,
-    [HolidayAfter8hTimeSpan] time,
     [HolidayUntil8h] datetime,
-    [HolidayUntil8hTimeSpan] time,
     [HOUR] nvarchar(max),
     [HoursEfectiveWork] real DEFAULT 0,
     [HoursEfectiveWorkManualValue] real DEFAULT 0,
@@ -4698,7 +4679,6 @@ CREATE TABLE [WorkResume] (
     [IsTeleworkDay] bit DEFAULT 0,
     [Late] bit DEFAULT 0,
     [LateTime] datetime,
-    [LateTimeTimeSpan] time,
     [M1] datetime,
     [M10] datetime,
     [M2] datetime,
@@ -4712,10 +4692,8 @@ CREATE TABLE [WorkResume] (
     [meal] int DEFAULT 0,
     [minute] nvarchar(max),
     [MinWorkHours] datetime,
-    [MinWorkHoursTimeSpan] time,
     [Month] int DEFAULT 0,
     [NightWork] datetime,
-    [NightWorkTimeSpan] time,
     [NotTratedExceptions] bit DEFAULT 0,
     [Observations] nvarchar(max),
     [RemoveBreakHour] bit DEFAULT 0,
@@ -4725,9 +4703,7 @@ CREATE TABLE [WorkResume] (
     [ValidatedForExport] bit DEFAULT 0,
     [ValidationObs] nvarchar(max),
     [WeeklyComplementaryBreakAfter8h] datetime,
-    [WeeklyComplementaryBreakAfter8hTimeSpan] time,
     [WeeklyComplementaryBreakUntil8h] datetime,
-    [WeeklyComplementaryBreakUntil8hTimeSpan] time,
     [WeeklyRequiredBreakAfter8h] datetime,
     [WeeklyRequiredBreakUntil8h] datetime,
     [Year] int DEFAULT 0

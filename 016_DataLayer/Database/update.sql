@@ -610,9 +610,7 @@ CREATE TABLE [Breaks] (
     [StopEntryHour] datetime,
     [StopEntryHourDate] datetime,
     [StopExitHour] datetime,
-    [StopExitHourDate] datetime,
-    [TsDuration] time,
-    [TsInterval] time
+    [StopExitHourDate] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BreakType' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [BreakType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CountToRemoveLunchHour' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [CountToRemoveLunchHour] bit DEFAULT 0
@@ -638,8 +636,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StopEntryHour' AND Objec
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StopEntryHourDate' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [StopEntryHourDate] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StopExitHour' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [StopExitHour] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StopExitHourDate' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [StopExitHourDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsDuration' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [TsDuration] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsInterval' AND Object_ID = Object_ID(N'Breaks')) ALTER TABLE [Breaks] ADD [TsInterval] time
  GO 
 IF OBJECT_ID(N'BreakType') IS NULL
 CREATE TABLE [BreakType] (
@@ -1743,19 +1739,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployees' AND Object_
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Month' AND Object_ID = Object_ID(N'EmployeeMonthBalance')) ALTER TABLE [EmployeeMonthBalance] ADD [Month] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Year' AND Object_ID = Object_ID(N'EmployeeMonthBalance')) ALTER TABLE [EmployeeMonthBalance] ADD [Year] int DEFAULT 0
  GO 
-IF OBJECT_ID(N'EmployeeNotAllowVacation') IS NULL
-CREATE TABLE [EmployeeNotAllowVacation] (
-    [idEmployeeNotAllowVacation] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [deletedAt] datetime,
-    [EndDate] datetime,
-    [idEmployees] uniqueidentifier,
-    [startDate] datetime
-)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeeNotAllowVacation')) ALTER TABLE [EmployeeNotAllowVacation] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EndDate' AND Object_ID = Object_ID(N'EmployeeNotAllowVacation')) ALTER TABLE [EmployeeNotAllowVacation] ADD [EndDate] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeeNotAllowVacation')) ALTER TABLE [EmployeeNotAllowVacation] ADD [idEmployees] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'startDate' AND Object_ID = Object_ID(N'EmployeeNotAllowVacation')) ALTER TABLE [EmployeeNotAllowVacation] ADD [startDate] datetime
- GO 
 IF OBJECT_ID(N'EmployeeOperationalSkill') IS NULL
 CREATE TABLE [EmployeeOperationalSkill] (
     [idEmployeeOperationalSkill] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
@@ -1768,23 +1751,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateEnd' AND Object_ID =
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeeOperationalSkill')) ALTER TABLE [EmployeeOperationalSkill] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeeOperationalSkill')) ALTER TABLE [EmployeeOperationalSkill] ADD [idEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idOperationalRequirements' AND Object_ID = Object_ID(N'EmployeeOperationalSkill')) ALTER TABLE [EmployeeOperationalSkill] ADD [idOperationalRequirements] uniqueidentifier
- GO 
-IF OBJECT_ID(N'EmployeePicture') IS NULL
-CREATE TABLE [EmployeePicture] (
-    [idEmployeePicture] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [createdAt] datetime,
-    [deletedAt] datetime,
-    [idEmployee] uniqueidentifier,
-    [imageBytes] varbinary(max),
-    [imageName] nvarchar(max),
-    [updatedAt] datetime
-)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'EmployeePicture')) ALTER TABLE [EmployeePicture] ADD [createdAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeePicture')) ALTER TABLE [EmployeePicture] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployee' AND Object_ID = Object_ID(N'EmployeePicture')) ALTER TABLE [EmployeePicture] ADD [idEmployee] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'imageBytes' AND Object_ID = Object_ID(N'EmployeePicture')) ALTER TABLE [EmployeePicture] ADD [imageBytes] varbinary(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'imageName' AND Object_ID = Object_ID(N'EmployeePicture')) ALTER TABLE [EmployeePicture] ADD [imageName] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'EmployeePicture')) ALTER TABLE [EmployeePicture] ADD [updatedAt] datetime
  GO 
 IF OBJECT_ID(N'EmployeeProfile') IS NULL
 CREATE TABLE [EmployeeProfile] (
@@ -2355,6 +2321,19 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployee' AND Object_I
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idSkill' AND Object_ID = Object_ID(N'EmployeeSkill')) ALTER TABLE [EmployeeSkill] ADD [idSkill] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'recicleDate' AND Object_ID = Object_ID(N'EmployeeSkill')) ALTER TABLE [EmployeeSkill] ADD [recicleDate] datetime
  GO 
+IF OBJECT_ID(N'EmployeesNotAllowVacations') IS NULL
+CREATE TABLE [EmployeesNotAllowVacations] (
+    [idEmployeesNotAllowVacations] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [deletedAt] datetime,
+    [EndDate] datetime,
+    [idEmployees] uniqueidentifier,
+    [startDate] datetime
+)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeesNotAllowVacations')) ALTER TABLE [EmployeesNotAllowVacations] ADD [deletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EndDate' AND Object_ID = Object_ID(N'EmployeesNotAllowVacations')) ALTER TABLE [EmployeesNotAllowVacations] ADD [EndDate] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeesNotAllowVacations')) ALTER TABLE [EmployeesNotAllowVacations] ADD [idEmployees] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'startDate' AND Object_ID = Object_ID(N'EmployeesNotAllowVacations')) ALTER TABLE [EmployeesNotAllowVacations] ADD [startDate] datetime
+ GO 
 IF OBJECT_ID(N'EmployeesPackageHours') IS NULL
 CREATE TABLE [EmployeesPackageHours] (
     [idEmployeesPackageHours] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
@@ -2388,6 +2367,23 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'EmployeesParameters')) ALTER TABLE [EmployeesParameters] ADD [name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'UpdatedAt' AND Object_ID = Object_ID(N'EmployeesParameters')) ALTER TABLE [EmployeesParameters] ADD [UpdatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Value' AND Object_ID = Object_ID(N'EmployeesParameters')) ALTER TABLE [EmployeesParameters] ADD [Value] nvarchar(max)
+ GO 
+IF OBJECT_ID(N'EmployeesPicture') IS NULL
+CREATE TABLE [EmployeesPicture] (
+    [idEmployeesPicture] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [createdAt] datetime,
+    [deletedAt] datetime,
+    [idEmployee] uniqueidentifier,
+    [imageBytes] varbinary(max),
+    [imageName] nvarchar(max),
+    [updatedAt] datetime
+)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'EmployeesPicture')) ALTER TABLE [EmployeesPicture] ADD [createdAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeesPicture')) ALTER TABLE [EmployeesPicture] ADD [deletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployee' AND Object_ID = Object_ID(N'EmployeesPicture')) ALTER TABLE [EmployeesPicture] ADD [idEmployee] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'imageBytes' AND Object_ID = Object_ID(N'EmployeesPicture')) ALTER TABLE [EmployeesPicture] ADD [imageBytes] varbinary(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'imageName' AND Object_ID = Object_ID(N'EmployeesPicture')) ALTER TABLE [EmployeesPicture] ADD [imageName] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'EmployeesPicture')) ALTER TABLE [EmployeesPicture] ADD [updatedAt] datetime
  GO 
 IF OBJECT_ID(N'EmployeesProofOfLife') IS NULL
 CREATE TABLE [EmployeesProofOfLife] (
@@ -2489,6 +2485,25 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeesTaskManagement')) ALTER TABLE [EmployeesTaskManagement] ADD [idEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idTaskManagement' AND Object_ID = Object_ID(N'EmployeesTaskManagement')) ALTER TABLE [EmployeesTaskManagement] ADD [idTaskManagement] uniqueidentifier
  GO 
+IF OBJECT_ID(N'EmployeesTaskManagementIndex') IS NULL
+CREATE TABLE [EmployeesTaskManagementIndex] (
+    [idEmployeesTaskManagementIndex] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [createdAt] datetime,
+    [deletedAt] datetime,
+    [idEmployees] uniqueidentifier,
+    [idTaskManagement] uniqueidentifier,
+    [taskManagementIndexType] int DEFAULT 0,
+    [taskManagementIndexValue] float DEFAULT 0,
+    [updatedAt] datetime
+)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'EmployeesTaskManagementIndex')) ALTER TABLE [EmployeesTaskManagementIndex] ADD [createdAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeesTaskManagementIndex')) ALTER TABLE [EmployeesTaskManagementIndex] ADD [deletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeesTaskManagementIndex')) ALTER TABLE [EmployeesTaskManagementIndex] ADD [idEmployees] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idTaskManagement' AND Object_ID = Object_ID(N'EmployeesTaskManagementIndex')) ALTER TABLE [EmployeesTaskManagementIndex] ADD [idTaskManagement] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'taskManagementIndexType' AND Object_ID = Object_ID(N'EmployeesTaskManagementIndex')) ALTER TABLE [EmployeesTaskManagementIndex] ADD [taskManagementIndexType] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'taskManagementIndexValue' AND Object_ID = Object_ID(N'EmployeesTaskManagementIndex')) ALTER TABLE [EmployeesTaskManagementIndex] ADD [taskManagementIndexValue] float DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'EmployeesTaskManagementIndex')) ALTER TABLE [EmployeesTaskManagementIndex] ADD [updatedAt] datetime
+ GO 
 IF OBJECT_ID(N'EmployeesToDelete') IS NULL
 CREATE TABLE [EmployeesToDelete] (
     [idEmployeesToDelete] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
@@ -2556,25 +2571,6 @@ CREATE TABLE [EmployeesZones] (
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeesZones')) ALTER TABLE [EmployeesZones] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeesZones')) ALTER TABLE [EmployeesZones] ADD [idEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idZones' AND Object_ID = Object_ID(N'EmployeesZones')) ALTER TABLE [EmployeesZones] ADD [idZones] uniqueidentifier
- GO 
-IF OBJECT_ID(N'EmployeeTaskManagementIndex') IS NULL
-CREATE TABLE [EmployeeTaskManagementIndex] (
-    [idEmployeeTaskManagementIndex] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [createdAt] datetime,
-    [deletedAt] datetime,
-    [idEmployees] uniqueidentifier,
-    [idTaskManagement] uniqueidentifier,
-    [taskManagementIndexType] int DEFAULT 0,
-    [taskManagementIndexValue] float DEFAULT 0,
-    [updatedAt] datetime
-)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'EmployeeTaskManagementIndex')) ALTER TABLE [EmployeeTaskManagementIndex] ADD [createdAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeeTaskManagementIndex')) ALTER TABLE [EmployeeTaskManagementIndex] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'EmployeeTaskManagementIndex')) ALTER TABLE [EmployeeTaskManagementIndex] ADD [idEmployees] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idTaskManagement' AND Object_ID = Object_ID(N'EmployeeTaskManagementIndex')) ALTER TABLE [EmployeeTaskManagementIndex] ADD [idTaskManagement] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'taskManagementIndexType' AND Object_ID = Object_ID(N'EmployeeTaskManagementIndex')) ALTER TABLE [EmployeeTaskManagementIndex] ADD [taskManagementIndexType] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'taskManagementIndexValue' AND Object_ID = Object_ID(N'EmployeeTaskManagementIndex')) ALTER TABLE [EmployeeTaskManagementIndex] ADD [taskManagementIndexValue] float DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'EmployeeTaskManagementIndex')) ALTER TABLE [EmployeeTaskManagementIndex] ADD [updatedAt] datetime
  GO 
 IF OBJECT_ID(N'EmployeeTrainingTarget') IS NULL
 CREATE TABLE [EmployeeTrainingTarget] (
@@ -2793,28 +2789,33 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Ob
 IF OBJECT_ID(N'ExportFieldCatalog') IS NULL
 CREATE TABLE [ExportFieldCatalog] (
     [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [dataType] int DEFAULT 0,
+    [dataType] nvarchar(max),
     [deletedAt] datetime,
-    [entityType] int DEFAULT 0,
+    [entityType] nvarchar(max),
     [fieldKey] nvarchar(max)
 )
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dataType' AND Object_ID = Object_ID(N'ExportFieldCatalog')) ALTER TABLE [ExportFieldCatalog] ADD [dataType] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dataType' AND Object_ID = Object_ID(N'ExportFieldCatalog')) ALTER TABLE [ExportFieldCatalog] ADD [dataType] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'ExportFieldCatalog')) ALTER TABLE [ExportFieldCatalog] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'entityType' AND Object_ID = Object_ID(N'ExportFieldCatalog')) ALTER TABLE [ExportFieldCatalog] ADD [entityType] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'entityType' AND Object_ID = Object_ID(N'ExportFieldCatalog')) ALTER TABLE [ExportFieldCatalog] ADD [entityType] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'fieldKey' AND Object_ID = Object_ID(N'ExportFieldCatalog')) ALTER TABLE [ExportFieldCatalog] ADD [fieldKey] nvarchar(max)
  GO 
 IF OBJECT_ID(N'ExportModel') IS NULL
 CREATE TABLE [ExportModel] (
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [createdAt] datetime,
     [deletedAt] datetime,
-    [entityType] int DEFAULT 0,
+    [entityType] nvarchar(max),
+    [FileNamePattern] nvarchar(max),
     [idExportModelGroup] uniqueidentifier,
+    [IsActive] bit DEFAULT 0,
     [outputFormat] nvarchar(max)
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'ExportModel')) ALTER TABLE [ExportModel] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'ExportModel')) ALTER TABLE [ExportModel] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'entityType' AND Object_ID = Object_ID(N'ExportModel')) ALTER TABLE [ExportModel] ADD [entityType] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'entityType' AND Object_ID = Object_ID(N'ExportModel')) ALTER TABLE [ExportModel] ADD [entityType] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FileNamePattern' AND Object_ID = Object_ID(N'ExportModel')) ALTER TABLE [ExportModel] ADD [FileNamePattern] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idExportModelGroup' AND Object_ID = Object_ID(N'ExportModel')) ALTER TABLE [ExportModel] ADD [idExportModelGroup] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'ExportModel')) ALTER TABLE [ExportModel] ADD [IsActive] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'outputFormat' AND Object_ID = Object_ID(N'ExportModel')) ALTER TABLE [ExportModel] ADD [outputFormat] nvarchar(max)
  GO 
 IF OBJECT_ID(N'ExportModelField') IS NULL
@@ -2828,6 +2829,19 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'fieldOrder' AND Object_ID = Object_ID(N'ExportModelField')) ALTER TABLE [ExportModelField] ADD [fieldOrder] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idExportFieldCatalog' AND Object_ID = Object_ID(N'ExportModelField')) ALTER TABLE [ExportModelField] ADD [idExportFieldCatalog] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idExportModel' AND Object_ID = Object_ID(N'ExportModelField')) ALTER TABLE [ExportModelField] ADD [idExportModel] uniqueidentifier
+ GO 
+IF OBJECT_ID(N'ExportModelGroup') IS NULL
+CREATE TABLE [ExportModelGroup] (
+    [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [Category] nvarchar(max),
+    [Description] nvarchar(max),
+    [IsActive] bit DEFAULT 0,
+    [Name] nvarchar(max)
+)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Category' AND Object_ID = Object_ID(N'ExportModelGroup')) ALTER TABLE [ExportModelGroup] ADD [Category] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'ExportModelGroup')) ALTER TABLE [ExportModelGroup] ADD [Description] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsActive' AND Object_ID = Object_ID(N'ExportModelGroup')) ALTER TABLE [ExportModelGroup] ADD [IsActive] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'ExportModelGroup')) ALTER TABLE [ExportModelGroup] ADD [Name] nvarchar(max)
  GO 
 IF OBJECT_ID(N'ExtraHours') IS NULL
 CREATE TABLE [ExtraHours] (
@@ -3546,7 +3560,6 @@ CREATE TABLE [Moviments] (
     [photo] nvarchar(max),
     [sentToEticadata] bit DEFAULT 0,
     [streetName] nvarchar(max),
-    [Time] datetime,
     [updatedAt] datetime,
     [workcode] nvarchar(max),
     [year] int DEFAULT 0
@@ -3600,7 +3613,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'movimentType' AND Object
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'photo' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [photo] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sentToEticadata' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [sentToEticadata] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'streetName' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [streetName] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Time' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [Time] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [updatedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'workcode' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [workcode] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'year' AND Object_ID = Object_ID(N'Moviments')) ALTER TABLE [Moviments] ADD [year] int DEFAULT 0
@@ -6084,7 +6096,6 @@ CREATE TABLE [Schedules] (
     [MinMonthWorkHours] datetime,
     [MinutesMinWeekWorkHours] float DEFAULT 0,
     [MinWeekWorkHours] datetime,
-    [MinWeekWorkHoursTimeSpan] time,
     [minWorkHours] datetime,
     [MonthIsento] bit DEFAULT 0,
     [name] nvarchar(max),
@@ -6106,8 +6117,6 @@ CREATE TABLE [Schedules] (
     [TextColorAsColor] nvarchar(max),
     [ToleranceMonthIsento] datetime,
     [ToleranceWeekIsento] datetime,
-    [TsExpectedWorkHours] time,
-    [TsIsentoBreakTime] time,
     [WeeklyComplementaryBreak] bit DEFAULT 0,
     [WeeklyRequiredBreak] bit DEFAULT 0,
     [WeekSchedule] bit DEFAULT 0
@@ -6150,7 +6159,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'minEmpQuant' AND Object_
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinMonthWorkHours' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [MinMonthWorkHours] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinutesMinWeekWorkHours' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [MinutesMinWeekWorkHours] float DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinWeekWorkHours' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [MinWeekWorkHours] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinWeekWorkHoursTimeSpan' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [MinWeekWorkHoursTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'minWorkHours' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [minWorkHours] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MonthIsento' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [MonthIsento] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [name] nvarchar(max)
@@ -6172,8 +6180,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'textColor' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TextColorAsColor' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [TextColorAsColor] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ToleranceMonthIsento' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [ToleranceMonthIsento] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ToleranceWeekIsento' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [ToleranceWeekIsento] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsExpectedWorkHours' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [TsExpectedWorkHours] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TsIsentoBreakTime' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [TsIsentoBreakTime] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreak' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [WeeklyComplementaryBreak] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyRequiredBreak' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [WeeklyRequiredBreak] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeekSchedule' AND Object_ID = Object_ID(N'Schedules')) ALTER TABLE [Schedules] ADD [WeekSchedule] bit DEFAULT 0
@@ -6474,47 +6480,28 @@ CREATE TABLE [SpacesPlaces] (
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'SpacesPlaces')) ALTER TABLE [SpacesPlaces] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'SpacesPlaces')) ALTER TABLE [SpacesPlaces] ADD [name] nvarchar(max)
  GO 
-IF OBJECT_ID(N'SportClass') IS NULL
-CREATE TABLE [SportClass] (
-    [idSportClass] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [Code] nvarchar(max),
-    [DaysWeek] nvarchar(max),
-    [Description] nvarchar(max),
-    [Enable] bit DEFAULT 0,
-    [IdAccessZones] uniqueidentifier,
-    [IdEmployees] uniqueidentifier,
-    [IdSportClasses] uniqueidentifier,
-    [MaxUsers] int DEFAULT 0,
-    [Name] nvarchar(max),
-    [Start] datetime,
-    [Stop] datetime
-)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Code' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Code] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DaysWeek' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [DaysWeek] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Description] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Enable' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Enable] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdAccessZones' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [IdAccessZones] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployees' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [IdEmployees] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdSportClasses' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [IdSportClasses] uniqueidentifier
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxUsers' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [MaxUsers] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Name] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Start' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Start] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Stop' AND Object_ID = Object_ID(N'SportClass')) ALTER TABLE [SportClass] ADD [Stop] datetime
- GO 
 IF OBJECT_ID(N'SportClasses') IS NULL
 CREATE TABLE [SportClasses] (
     [idSportClasses] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [Code] nvarchar(max),
     [daysWeek] nvarchar(max),
     [deletedAt] datetime,
+    [Description] nvarchar(max),
     [enable] bit DEFAULT 0,
+    [IdAccessZones] uniqueidentifier,
+    [IdEmployees] uniqueidentifier,
     [MaxUsers] int DEFAULT 0,
     [name] nvarchar(max),
     [start] datetime,
     [stop] datetime
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Code' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [Code] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'daysWeek' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [daysWeek] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [deletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Description' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [Description] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'enable' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [enable] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdAccessZones' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [IdAccessZones] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdEmployees' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [IdEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MaxUsers' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [MaxUsers] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'start' AND Object_ID = Object_ID(N'SportClasses')) ALTER TABLE [SportClasses] ADD [start] datetime
@@ -7736,16 +7723,16 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Total' AND Object_ID = O
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Used' AND Object_ID = Object_ID(N'VacationsResume')) ALTER TABLE [VacationsResume] ADD [Used] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'year' AND Object_ID = Object_ID(N'VacationsResume')) ALTER TABLE [VacationsResume] ADD [year] int DEFAULT 0
  GO 
-IF OBJECT_ID(N'VacationType') IS NULL
-CREATE TABLE [VacationType] (
-    [idVacationType] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+IF OBJECT_ID(N'VacationsType') IS NULL
+CREATE TABLE [VacationsType] (
+    [idVacationsType] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [createdAt] datetime,
     [deletedAt] datetime,
     [VacationsDescription] nvarchar(max)
 )
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'VacationType')) ALTER TABLE [VacationType] ADD [createdAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'VacationType')) ALTER TABLE [VacationType] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'VacationsDescription' AND Object_ID = Object_ID(N'VacationType')) ALTER TABLE [VacationType] ADD [VacationsDescription] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'VacationsType')) ALTER TABLE [VacationsType] ADD [createdAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'VacationsType')) ALTER TABLE [VacationsType] ADD [deletedAt] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'VacationsDescription' AND Object_ID = Object_ID(N'VacationsType')) ALTER TABLE [VacationsType] ADD [VacationsDescription] nvarchar(max)
  GO 
 IF OBJECT_ID(N'VisitorAssociation') IS NULL
 CREATE TABLE [VisitorAssociation] (
@@ -8170,8 +8157,6 @@ CREATE TABLE [WorkResume] (
     [AbsenceMinutes] int DEFAULT 0,
     [BackColor] nvarchar(max),
     [BreakHours] datetime,
-    [BreakHoursTimeSpan] time,
-    [BreakHoursToRemoveTimeSpan] time,
     [ChangedSchedule] bit DEFAULT 0,
     [closed] bit DEFAULT 0,
     [ClosedToEmployees] bit DEFAULT 0,
@@ -8186,31 +8171,22 @@ CREATE TABLE [WorkResume] (
     [EfectiveWorkHours] datetime,
     [EfectiveWorkHoursManual] bit DEFAULT 0,
     [EfectiveWorkHoursManualValue] datetime,
-    [EfectiveWorkHoursManualValueTimeSpan] time,
-    [EfectiveWorkHoursTimeSpan] time,
     [EndOfDay] datetime,
     [ExpectedBreakHours] datetime,
-    [ExpectedBreakHoursTimeSpan] time,
     [ExtraDiurnal] datetime,
-    [ExtraDiurnalTimeSpan] time,
     [ExtraEnd] datetime,
     [extraHours] datetime,
     [ExtraHoursAproved] bit DEFAULT 0,
     [ExtraHoursManual] bit DEFAULT 0,
     [ExtraHoursManualValue] datetime,
-    [ExtraHoursManualValueTimeSpan] time,
     [ExtraHoursOriginalValue] datetime,
-    [ExtraHoursTimeSpan] time,
     [ExtraHoursToDisplay] nvarchar(max),
-    [ExtraHoursToDisplayTimeSpan] time,
     [ExtraNight] datetime,
     [ExtraNightEnd] datetime,
     [ExtraNightStart] datetime,
-    [ExtraNightTimeSpan] time,
     [ExtraStart] datetime,
     [Fault] bit DEFAULT 0,
     [FullEfectiveWorkHours] datetime,
-    [FullEfectiveWorkHoursTimeSpan] time,
     [Fundament] nvarchar(max),
     [HasAbsencesToApprove] bit DEFAULT 0,
     [HasExceptions] int DEFAULT 0,
@@ -8218,9 +8194,7 @@ CREATE TABLE [WorkResume] (
     [HasMovementsToApprove] bit DEFAULT 0,
     [HasVacationsToApprove] bit DEFAULT 0,
     [HolidayAfter8h] datetime,
-    [HolidayAfter8hTimeSpan] time,
     [HolidayUntil8h] datetime,
-    [HolidayUntil8hTimeSpan] time,
     [HOUR] nvarchar(max),
     [HoursEfectiveWork] real DEFAULT 0,
     [HoursEfectiveWorkManualValue] real DEFAULT 0,
@@ -8239,7 +8213,6 @@ CREATE TABLE [WorkResume] (
     [IsTeleworkDay] bit DEFAULT 0,
     [Late] bit DEFAULT 0,
     [LateTime] datetime,
-    [LateTimeTimeSpan] time,
     [M1] datetime,
     [M10] datetime,
     [M2] datetime,
@@ -8253,10 +8226,8 @@ CREATE TABLE [WorkResume] (
     [meal] int DEFAULT 0,
     [minute] nvarchar(max),
     [MinWorkHours] datetime,
-    [MinWorkHoursTimeSpan] time,
     [Month] int DEFAULT 0,
     [NightWork] datetime,
-    [NightWorkTimeSpan] time,
     [NotTratedExceptions] bit DEFAULT 0,
     [Observations] nvarchar(max),
     [RemoveBreakHour] bit DEFAULT 0,
@@ -8266,9 +8237,7 @@ CREATE TABLE [WorkResume] (
     [ValidatedForExport] bit DEFAULT 0,
     [ValidationObs] nvarchar(max),
     [WeeklyComplementaryBreakAfter8h] datetime,
-    [WeeklyComplementaryBreakAfter8hTimeSpan] time,
     [WeeklyComplementaryBreakUntil8h] datetime,
-    [WeeklyComplementaryBreakUntil8hTimeSpan] time,
     [WeeklyRequiredBreakAfter8h] datetime,
     [WeeklyRequiredBreakUntil8h] datetime,
     [Year] int DEFAULT 0
@@ -8281,8 +8250,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AbsenceHours' AND Object
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AbsenceMinutes' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [AbsenceMinutes] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BackColor' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [BackColor] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BreakHours' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [BreakHours] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BreakHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [BreakHoursTimeSpan] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'BreakHoursToRemoveTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [BreakHoursToRemoveTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ChangedSchedule' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ChangedSchedule] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'closed' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [closed] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ClosedToEmployees' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ClosedToEmployees] bit DEFAULT 0
@@ -8297,31 +8264,22 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DriveHour' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EfectiveWorkHours' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [EfectiveWorkHours] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EfectiveWorkHoursManual' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [EfectiveWorkHoursManual] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EfectiveWorkHoursManualValue' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [EfectiveWorkHoursManualValue] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EfectiveWorkHoursManualValueTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [EfectiveWorkHoursManualValueTimeSpan] time
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EfectiveWorkHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [EfectiveWorkHoursTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'EndOfDay' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [EndOfDay] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExpectedBreakHours' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExpectedBreakHours] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExpectedBreakHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExpectedBreakHoursTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraDiurnal' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraDiurnal] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraDiurnalTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraDiurnalTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraEnd' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraEnd] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'extraHours' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [extraHours] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursAproved' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursAproved] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursManual' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursManual] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursManualValue' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursManualValue] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursManualValueTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursManualValueTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursOriginalValue' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursOriginalValue] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursToDisplay' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursToDisplay] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraHoursToDisplayTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraHoursToDisplayTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraNight' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraNight] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraNightEnd' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraNightEnd] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraNightStart' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraNightStart] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraNightTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraNightTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ExtraStart' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ExtraStart] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Fault' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Fault] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FullEfectiveWorkHours' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [FullEfectiveWorkHours] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'FullEfectiveWorkHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [FullEfectiveWorkHoursTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Fundament' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Fundament] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HasAbsencesToApprove' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HasAbsencesToApprove] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HasExceptions' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HasExceptions] int DEFAULT 0
@@ -8329,9 +8287,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HasHoursPackageToApprove
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HasMovementsToApprove' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HasMovementsToApprove] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HasVacationsToApprove' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HasVacationsToApprove] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayAfter8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayAfter8h] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayAfter8hTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayAfter8hTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayUntil8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayUntil8h] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HolidayUntil8hTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HolidayUntil8hTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HOUR' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HOUR] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursEfectiveWork' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursEfectiveWork] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursEfectiveWorkManualValue' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursEfectiveWorkManualValue] real DEFAULT 0
@@ -8350,7 +8306,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsPackageHoursDay' AND O
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IsTeleworkDay' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [IsTeleworkDay] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Late' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Late] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'LateTime' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [LateTime] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'LateTimeTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [LateTimeTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'M1' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [M1] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'M10' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [M10] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'M2' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [M2] datetime
@@ -8364,10 +8319,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'M9' AND Object_ID = Obje
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'meal' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [meal] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'minute' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [minute] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinWorkHours' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [MinWorkHours] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'MinWorkHoursTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [MinWorkHoursTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Month' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Month] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NightWork' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [NightWork] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NightWorkTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [NightWorkTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'NotTratedExceptions' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [NotTratedExceptions] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Observations' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Observations] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RemoveBreakHour' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [RemoveBreakHour] bit DEFAULT 0
@@ -8377,9 +8330,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'TextColor' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ValidatedForExport' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ValidatedForExport] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ValidationObs' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [ValidationObs] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakAfter8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakAfter8h] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakAfter8hTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakAfter8hTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakUntil8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakUntil8h] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyComplementaryBreakUntil8hTimeSpan' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyComplementaryBreakUntil8hTimeSpan] time
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyRequiredBreakAfter8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyRequiredBreakAfter8h] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WeeklyRequiredBreakUntil8h' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [WeeklyRequiredBreakUntil8h] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Year' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [Year] int DEFAULT 0
