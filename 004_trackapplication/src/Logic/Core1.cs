@@ -207,7 +207,7 @@ namespace track.application.Logic
                                     if (levels.Length > 0 && !int.TryParse(levels[levels.Length - 1], out approveLevels)) approveLevels = -1;
                                 }
                             }
-                            var superiors = _logic.CrudService.GetByColumn<EmployeeSuperiorDto>(idEmployeeForWichIsRequest, nameof(EmployeeSuperiorDto.IdEmployees)).OrderBy(x => x.Level).ToList();
+                            var superiors = _logic.CrudService.GetByColumn<EmployeeSuperiorDto>(idEmployeeForWichIsRequest, nameof(EmployeeSuperiorDto.idEmployees)).OrderBy(x => x.Level).ToList();
                             // The approver's own level counts only while approving, and only if it
                             // raises the stored level; superiors are read in ascending level
                             // order, so the first match is the approver's lowest level.
@@ -306,7 +306,7 @@ namespace track.application.Logic
 
         private void AdjustLevelOfApproval(ApprovalDto approvalDto, string type, bool approved, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, Guid? idReason)
         {
-            foreach (var item in _logic.CrudService.GetByColumn<EmployeeSuperiorDto>(idEmployeeForWichIsRequest, nameof(EmployeeSuperiorDto.IdEmployees)).ToList())
+            foreach (var item in _logic.CrudService.GetByColumn<EmployeeSuperiorDto>(idEmployeeForWichIsRequest, nameof(EmployeeSuperiorDto.idEmployees)).ToList())
             {
                 if (item.IdEmployeesSuperior == idEmployeeMakesRequest && approvalDto.LevelOfApproval < item.Level)
                 {

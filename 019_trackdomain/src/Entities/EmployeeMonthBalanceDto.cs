@@ -13,5 +13,13 @@ namespace track.domain.Entities
         public Guid IdEmployees { get; set; }
         public int Month { get; set; }
         public int Year { get; set; }
+
+        // The same columns under the names some callers use.
+        [NotMapped]
+        public Guid idEmployees { get => IdEmployees; set => IdEmployees = value; }
+        [NotMapped]
+        public int month { get => Month; set => Month = value; }
+        [NotMapped]
+        public int year { get => Year; set => Year = value; }
     }
 }

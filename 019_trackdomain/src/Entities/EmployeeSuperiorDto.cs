@@ -11,6 +11,12 @@ namespace track.domain.Entities
         public Guid IdEmployeeSuperior { get; set; }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployees { get; set; }
+
+        /// <summary>
+        /// The same column under the name some callers use.
+        /// </summary>
+        [NotMapped]
+        public Guid idEmployees { get => IdEmployees; set => IdEmployees = value; }
         public Guid IdEmployeesSuperior { get; set; }
         public int Level { get; set; }
         public string TypeOfLevel { get; set; }
