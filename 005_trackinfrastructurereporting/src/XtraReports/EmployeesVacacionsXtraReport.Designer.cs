@@ -36,13 +36,35 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader1 = new XRTableCell();
             this.xrTableCellHeader2 = new XRTableCell();
             this.xrTableCellHeader3 = new XRTableCell();
-            this.xrTableCellHeader4 = new XRTableCell();
+            this.xrTableCellHeaderMonth1 = new XRTableCell();
+            this.xrTableCellHeaderMonth2 = new XRTableCell();
+            this.xrTableCellHeaderMonth3 = new XRTableCell();
+            this.xrTableCellHeaderMonth4 = new XRTableCell();
+            this.xrTableCellHeaderMonth5 = new XRTableCell();
+            this.xrTableCellHeaderMonth6 = new XRTableCell();
+            this.xrTableCellHeaderMonth7 = new XRTableCell();
+            this.xrTableCellHeaderMonth8 = new XRTableCell();
+            this.xrTableCellHeaderMonth9 = new XRTableCell();
+            this.xrTableCellHeaderMonth10 = new XRTableCell();
+            this.xrTableCellHeaderMonth11 = new XRTableCell();
+            this.xrTableCellHeaderMonth12 = new XRTableCell();
             this.xrTableDetail = new XRTable();
             this.xrTableRowDetail = new XRTableRow();
             this.xrTableCellNumber = new XRTableCell();
             this.xrTableCellName = new XRTableCell();
             this.xrTableCellDays = new XRTableCell();
-            this.xrTableCellVacations = new XRTableCell();
+            this.xrTableCellMonth1 = new XRTableCell();
+            this.xrTableCellMonth2 = new XRTableCell();
+            this.xrTableCellMonth3 = new XRTableCell();
+            this.xrTableCellMonth4 = new XRTableCell();
+            this.xrTableCellMonth5 = new XRTableCell();
+            this.xrTableCellMonth6 = new XRTableCell();
+            this.xrTableCellMonth7 = new XRTableCell();
+            this.xrTableCellMonth8 = new XRTableCell();
+            this.xrTableCellMonth9 = new XRTableCell();
+            this.xrTableCellMonth10 = new XRTableCell();
+            this.xrTableCellMonth11 = new XRTableCell();
+            this.xrTableCellMonth12 = new XRTableCell();
             this.PageFooter = new PageFooterBand();
             this.xrLine3 = new XRLine();
             this.xrLabel_DateHour = new XRLabel();
@@ -83,8 +105,19 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableRowHeader.Cells.AddRange(new XRTableCell[] {
             this.xrTableCellHeader1,
             this.xrTableCellHeader2,
-            this.xrTableCellHeader3,
-            this.xrTableCellHeader4});
+            this.xrTableCellHeaderMonth1,
+            this.xrTableCellHeaderMonth2,
+            this.xrTableCellHeaderMonth3,
+            this.xrTableCellHeaderMonth4,
+            this.xrTableCellHeaderMonth5,
+            this.xrTableCellHeaderMonth6,
+            this.xrTableCellHeaderMonth7,
+            this.xrTableCellHeaderMonth8,
+            this.xrTableCellHeaderMonth9,
+            this.xrTableCellHeaderMonth10,
+            this.xrTableCellHeaderMonth11,
+            this.xrTableCellHeaderMonth12,
+            this.xrTableCellHeader3});
             this.xrTableRowHeader.Name = "xrTableRowHeader";
             this.xrTableRowHeader.Weight = 1D;
             // 
@@ -131,19 +164,173 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader3.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader3.Weight = 0.131579D;
             // 
-            // xrTableCellHeader4
+            // xrTableCellHeaderMonth1
             // 
-            this.xrTableCellHeader4.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.xrTableCellHeader4.Borders = BorderSide.All;
-            this.xrTableCellHeader4.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
-            this.xrTableCellHeader4.Name = "xrTableCellHeader4";
-            this.xrTableCellHeader4.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellHeader4.StylePriority.UseBackColor = false;
-            this.xrTableCellHeader4.StylePriority.UseBorders = false;
-            this.xrTableCellHeader4.StylePriority.UseFont = false;
-            this.xrTableCellHeader4.StylePriority.UseTextAlignment = false;
-            this.xrTableCellHeader4.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader4.Weight = 0.526316D;
+            this.xrTableCellHeaderMonth1.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth1.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth1.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth1.Name = "xrTableCellHeaderMonth1";
+            this.xrTableCellHeaderMonth1.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth1.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth1.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth1.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth1.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth1.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth1.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth2
+            // 
+            this.xrTableCellHeaderMonth2.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth2.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth2.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth2.Name = "xrTableCellHeaderMonth2";
+            this.xrTableCellHeaderMonth2.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth2.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth2.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth2.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth2.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth2.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth2.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth3
+            // 
+            this.xrTableCellHeaderMonth3.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth3.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth3.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth3.Name = "xrTableCellHeaderMonth3";
+            this.xrTableCellHeaderMonth3.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth3.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth3.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth3.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth3.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth3.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth3.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth4
+            // 
+            this.xrTableCellHeaderMonth4.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth4.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth4.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth4.Name = "xrTableCellHeaderMonth4";
+            this.xrTableCellHeaderMonth4.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth4.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth4.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth4.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth4.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth4.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth4.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth5
+            // 
+            this.xrTableCellHeaderMonth5.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth5.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth5.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth5.Name = "xrTableCellHeaderMonth5";
+            this.xrTableCellHeaderMonth5.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth5.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth5.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth5.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth5.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth5.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth6
+            // 
+            this.xrTableCellHeaderMonth6.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth6.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth6.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth6.Name = "xrTableCellHeaderMonth6";
+            this.xrTableCellHeaderMonth6.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth6.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth6.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth6.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth6.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth6.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth6.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth7
+            // 
+            this.xrTableCellHeaderMonth7.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth7.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth7.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth7.Name = "xrTableCellHeaderMonth7";
+            this.xrTableCellHeaderMonth7.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth7.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth7.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth7.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth7.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth7.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth8
+            // 
+            this.xrTableCellHeaderMonth8.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth8.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth8.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth8.Name = "xrTableCellHeaderMonth8";
+            this.xrTableCellHeaderMonth8.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth8.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth8.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth8.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth8.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth8.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth9
+            // 
+            this.xrTableCellHeaderMonth9.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth9.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth9.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth9.Name = "xrTableCellHeaderMonth9";
+            this.xrTableCellHeaderMonth9.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth9.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth9.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth9.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth9.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth9.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth10
+            // 
+            this.xrTableCellHeaderMonth10.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth10.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth10.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth10.Name = "xrTableCellHeaderMonth10";
+            this.xrTableCellHeaderMonth10.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth10.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth10.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth10.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth10.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth10.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth11
+            // 
+            this.xrTableCellHeaderMonth11.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth11.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth11.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth11.Name = "xrTableCellHeaderMonth11";
+            this.xrTableCellHeaderMonth11.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth11.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth11.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth11.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth11.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth11.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth11.Weight = 0.04386D;
+            // 
+            // xrTableCellHeaderMonth12
+            // 
+            this.xrTableCellHeaderMonth12.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeaderMonth12.Borders = BorderSide.All;
+            this.xrTableCellHeaderMonth12.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeaderMonth12.Name = "xrTableCellHeaderMonth12";
+            this.xrTableCellHeaderMonth12.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeaderMonth12.StylePriority.UseBackColor = false;
+            this.xrTableCellHeaderMonth12.StylePriority.UseBorders = false;
+            this.xrTableCellHeaderMonth12.StylePriority.UseFont = false;
+            this.xrTableCellHeaderMonth12.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeaderMonth12.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeaderMonth12.Weight = 0.04386D;
             // 
             // xrTableDetail
             // 
@@ -159,8 +346,19 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableRowDetail.Cells.AddRange(new XRTableCell[] {
             this.xrTableCellNumber,
             this.xrTableCellName,
-            this.xrTableCellDays,
-            this.xrTableCellVacations});
+            this.xrTableCellMonth1,
+            this.xrTableCellMonth2,
+            this.xrTableCellMonth3,
+            this.xrTableCellMonth4,
+            this.xrTableCellMonth5,
+            this.xrTableCellMonth6,
+            this.xrTableCellMonth7,
+            this.xrTableCellMonth8,
+            this.xrTableCellMonth9,
+            this.xrTableCellMonth10,
+            this.xrTableCellMonth11,
+            this.xrTableCellMonth12,
+            this.xrTableCellDays});
             this.xrTableRowDetail.Name = "xrTableRowDetail";
             this.xrTableRowDetail.Weight = 1D;
             // 
@@ -199,22 +397,165 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellDays.StylePriority.UseBorders = false;
             this.xrTableCellDays.StylePriority.UseFont = false;
             this.xrTableCellDays.StylePriority.UseTextAlignment = false;
-            this.xrTableCellDays.Text = "[days]";
+            this.xrTableCellDays.Text = "[total]";
             this.xrTableCellDays.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellDays.Weight = 0.131579D;
             // 
-            // xrTableCellVacations
+            // xrTableCellMonth1
             // 
-            this.xrTableCellVacations.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
-            this.xrTableCellVacations.Font = new DXFont("Arial", 8F);
-            this.xrTableCellVacations.Name = "xrTableCellVacations";
-            this.xrTableCellVacations.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            this.xrTableCellVacations.StylePriority.UseBorders = false;
-            this.xrTableCellVacations.StylePriority.UseFont = false;
-            this.xrTableCellVacations.StylePriority.UseTextAlignment = false;
-            this.xrTableCellVacations.Text = "[vacations]";
-            this.xrTableCellVacations.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellVacations.Weight = 0.526316D;
+            this.xrTableCellMonth1.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth1.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth1.Name = "xrTableCellMonth1";
+            this.xrTableCellMonth1.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth1.StylePriority.UseBorders = false;
+            this.xrTableCellMonth1.StylePriority.UseFont = false;
+            this.xrTableCellMonth1.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth1.Text = "[month1]";
+            this.xrTableCellMonth1.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth1.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth2
+            // 
+            this.xrTableCellMonth2.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth2.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth2.Name = "xrTableCellMonth2";
+            this.xrTableCellMonth2.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth2.StylePriority.UseBorders = false;
+            this.xrTableCellMonth2.StylePriority.UseFont = false;
+            this.xrTableCellMonth2.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth2.Text = "[month2]";
+            this.xrTableCellMonth2.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth2.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth3
+            // 
+            this.xrTableCellMonth3.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth3.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth3.Name = "xrTableCellMonth3";
+            this.xrTableCellMonth3.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth3.StylePriority.UseBorders = false;
+            this.xrTableCellMonth3.StylePriority.UseFont = false;
+            this.xrTableCellMonth3.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth3.Text = "[month3]";
+            this.xrTableCellMonth3.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth3.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth4
+            // 
+            this.xrTableCellMonth4.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth4.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth4.Name = "xrTableCellMonth4";
+            this.xrTableCellMonth4.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth4.StylePriority.UseBorders = false;
+            this.xrTableCellMonth4.StylePriority.UseFont = false;
+            this.xrTableCellMonth4.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth4.Text = "[month4]";
+            this.xrTableCellMonth4.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth4.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth5
+            // 
+            this.xrTableCellMonth5.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth5.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth5.Name = "xrTableCellMonth5";
+            this.xrTableCellMonth5.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth5.StylePriority.UseBorders = false;
+            this.xrTableCellMonth5.StylePriority.UseFont = false;
+            this.xrTableCellMonth5.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth5.Text = "[month5]";
+            this.xrTableCellMonth5.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth5.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth6
+            // 
+            this.xrTableCellMonth6.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth6.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth6.Name = "xrTableCellMonth6";
+            this.xrTableCellMonth6.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth6.StylePriority.UseBorders = false;
+            this.xrTableCellMonth6.StylePriority.UseFont = false;
+            this.xrTableCellMonth6.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth6.Text = "[month6]";
+            this.xrTableCellMonth6.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth6.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth7
+            // 
+            this.xrTableCellMonth7.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth7.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth7.Name = "xrTableCellMonth7";
+            this.xrTableCellMonth7.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth7.StylePriority.UseBorders = false;
+            this.xrTableCellMonth7.StylePriority.UseFont = false;
+            this.xrTableCellMonth7.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth7.Text = "[month7]";
+            this.xrTableCellMonth7.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth7.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth8
+            // 
+            this.xrTableCellMonth8.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth8.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth8.Name = "xrTableCellMonth8";
+            this.xrTableCellMonth8.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth8.StylePriority.UseBorders = false;
+            this.xrTableCellMonth8.StylePriority.UseFont = false;
+            this.xrTableCellMonth8.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth8.Text = "[month8]";
+            this.xrTableCellMonth8.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth8.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth9
+            // 
+            this.xrTableCellMonth9.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth9.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth9.Name = "xrTableCellMonth9";
+            this.xrTableCellMonth9.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth9.StylePriority.UseBorders = false;
+            this.xrTableCellMonth9.StylePriority.UseFont = false;
+            this.xrTableCellMonth9.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth9.Text = "[month9]";
+            this.xrTableCellMonth9.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth9.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth10
+            // 
+            this.xrTableCellMonth10.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth10.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth10.Name = "xrTableCellMonth10";
+            this.xrTableCellMonth10.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth10.StylePriority.UseBorders = false;
+            this.xrTableCellMonth10.StylePriority.UseFont = false;
+            this.xrTableCellMonth10.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth10.Text = "[month10]";
+            this.xrTableCellMonth10.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth10.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth11
+            // 
+            this.xrTableCellMonth11.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth11.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth11.Name = "xrTableCellMonth11";
+            this.xrTableCellMonth11.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth11.StylePriority.UseBorders = false;
+            this.xrTableCellMonth11.StylePriority.UseFont = false;
+            this.xrTableCellMonth11.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth11.Text = "[month11]";
+            this.xrTableCellMonth11.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth11.Weight = 0.04386D;
+            // 
+            // xrTableCellMonth12
+            // 
+            this.xrTableCellMonth12.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellMonth12.Font = new DXFont("Arial", 8F);
+            this.xrTableCellMonth12.Name = "xrTableCellMonth12";
+            this.xrTableCellMonth12.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellMonth12.StylePriority.UseBorders = false;
+            this.xrTableCellMonth12.StylePriority.UseFont = false;
+            this.xrTableCellMonth12.StylePriority.UseTextAlignment = false;
+            this.xrTableCellMonth12.Text = "[month12]";
+            this.xrTableCellMonth12.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellMonth12.Weight = 0.04386D;
             // 
             // TopMargin
             // 
@@ -397,13 +738,35 @@ namespace track.infrastructure.reporting.XtraReports
         private XRTableCell xrTableCellHeader1;
         private XRTableCell xrTableCellHeader2;
         private XRTableCell xrTableCellHeader3;
-        private XRTableCell xrTableCellHeader4;
+        private XRTableCell xrTableCellHeaderMonth1;
+        private XRTableCell xrTableCellHeaderMonth2;
+        private XRTableCell xrTableCellHeaderMonth3;
+        private XRTableCell xrTableCellHeaderMonth4;
+        private XRTableCell xrTableCellHeaderMonth5;
+        private XRTableCell xrTableCellHeaderMonth6;
+        private XRTableCell xrTableCellHeaderMonth7;
+        private XRTableCell xrTableCellHeaderMonth8;
+        private XRTableCell xrTableCellHeaderMonth9;
+        private XRTableCell xrTableCellHeaderMonth10;
+        private XRTableCell xrTableCellHeaderMonth11;
+        private XRTableCell xrTableCellHeaderMonth12;
         private XRTable xrTableDetail;
         private XRTableRow xrTableRowDetail;
         private XRTableCell xrTableCellNumber;
         private XRTableCell xrTableCellName;
         private XRTableCell xrTableCellDays;
-        private XRTableCell xrTableCellVacations;
+        private XRTableCell xrTableCellMonth1;
+        private XRTableCell xrTableCellMonth2;
+        private XRTableCell xrTableCellMonth3;
+        private XRTableCell xrTableCellMonth4;
+        private XRTableCell xrTableCellMonth5;
+        private XRTableCell xrTableCellMonth6;
+        private XRTableCell xrTableCellMonth7;
+        private XRTableCell xrTableCellMonth8;
+        private XRTableCell xrTableCellMonth9;
+        private XRTableCell xrTableCellMonth10;
+        private XRTableCell xrTableCellMonth11;
+        private XRTableCell xrTableCellMonth12;
         private PageFooterBand PageFooter;
         private XRLine xrLine3;
         private XRLabel xrLabel_DateHour;
