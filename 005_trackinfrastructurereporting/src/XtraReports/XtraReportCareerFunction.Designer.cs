@@ -230,7 +230,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellCareerFunction.StylePriority.UseBorders = false;
             this.xrTableCellCareerFunction.StylePriority.UseFont = false;
             this.xrTableCellCareerFunction.StylePriority.UseTextAlignment = false;
-            this.xrTableCellCareerFunction.Text = "[careerFunction]";
+            this.xrTableCellCareerFunction.Text = "[careerFunctionName]";
             this.xrTableCellCareerFunction.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellCareerFunction.Weight = 0.28169D;
             // 

@@ -231,7 +231,7 @@ namespace track.infrastructure.reporting.XtraReports
       this.xrTableCell6.StylePriority.UseBorders = false;
       this.xrTableCell6.StylePriority.UseFont = false;
       this.xrTableCell6.StylePriority.UseTextAlignment = false;
-      this.xrTableCell6.Text = "[dateDevice]";
+      this.xrTableCell6.Text = "[Date]";
       this.xrTableCell6.TextAlignment = TextAlignment.MiddleCenter;
       this.xrTableCell6.Weight = 0.10508243303546745;
       this.xrTableCell14.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
@@ -250,7 +250,7 @@ namespace track.infrastructure.reporting.XtraReports
       this.xrTableCell7.StylePriority.UseBorders = false;
       this.xrTableCell7.StylePriority.UseFont = false;
       this.xrTableCell7.StylePriority.UseTextAlignment = false;
-      this.xrTableCell7.Text = "[nameDevice]";
+      this.xrTableCell7.Text = "[DeviceName]";
       this.xrTableCell7.TextAlignment = TextAlignment.MiddleCenter;
       this.xrTableCell7.Weight = 0.10964566290264074;
       this.xrTableCell16.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
