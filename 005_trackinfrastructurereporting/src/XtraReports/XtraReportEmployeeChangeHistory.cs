@@ -17,10 +17,6 @@ namespace track.infrastructure.reporting.XtraReports
 
             _logic = logic;
             InitializeLanguageResource();
-
-            // The number cell shows the HR number instead when the company chose so.
-            if (_logic.Parameters.ParametersDto.ShowRhNumberInsteadNumberOnReports)
-                xrTableCellNumber.Text = "[rhEmployeeNumber]";
         }
 
         public void InitializeLanguageResource()

@@ -19,10 +19,6 @@ namespace track.infrastructure.reporting.XtraReports
 
             _logic = logic;
             InitializeLanguageResource();
-
-            // The number cell shows the HR number instead when the company chose so.
-            if (_logic.Parameters.ParametersDto.ShowRhNumberInsteadNumberOnReports)
-                xrTableCellEmployeeNumber.Text = "[rhEmployeeNumber]";
         }
 
         public void InitializeLanguageResource()
