@@ -6,6 +6,7 @@ using System.Linq;
 using track.application.Dtos.Reports;
 using track.application.ReportViewModel;
 using track.infrastructure.reporting.XtraReports;
+using track.resources.Resources.Localization;
 using Xunit;
 using static Reporting.Tests.ReportSheet;
 
@@ -209,6 +210,54 @@ namespace Reporting.Tests
 
             IndexOf(rows, "55", "Luís Tavares", "Qualidade", "15-03-2019", "luis.tavares@empresa.pt", "02-07-1985", "Rua Direita 10", "Lisboa", "123456789");
             IndexOf(rows, "gestor");
+        }
+
+        [Fact]
+        public void Vacations_report_puts_each_month_days_in_its_column_and_the_year_total()
+        {
+            var report = new EmployeesVacacionsXtraReport(Logic());
+            report.AddData(new List<VacationReportViewModel>
+            {
+                new VacationReportViewModel { Number = 21, Name = "Rita Alves", Month2 = "12-16", Month8 = "1-10; 28", Total = "16" }
+            }, 2024, "gestor", "", false);
+
+            var rows = Rows(report);
+
+            // February's and August's days in their month columns, the year's total days last.
+            int rita = IndexOf(rows, "21", "Rita Alves", "12-16", "1-10; 28", "16");
+            Assert.Equal(new[] { "21", "Rita Alves", "12-16", "1-10; 28", "16" }, rows[rita].Where(c => c != ""));
+            int months = IndexOf(rows, Resx.January, Resx.February, Resx.August, Resx.December);
+            Assert.Equal(rows[months].IndexOf(Resx.February), rows[rita].IndexOf("12-16"));
+            Assert.Equal(rows[months].IndexOf(Resx.August), rows[rita].IndexOf("1-10; 28"));
+        }
+
+        [Fact]
+        public void Visitors_parking_report_shows_the_access_date_and_device()
+        {
+            var report = new XtraReportLprVisitors(Logic());
+            report.addReportData(new List<ReportLprVisitorAccessRowDto>
+            {
+                new ReportLprVisitorAccessRowDto { Number = 5, Name = "Tiago Rocha", Plate = "AA-00-BB", AccessLabel = "Autorizado", Date = new DateTime(2024, 1, 11, 9, 30, 0), DeviceName = "Cancela Norte", MovimentDirection = "Entrada", Location = "Parque" }
+            }, "2024-01-01 - 2024-01-31", false);
+
+            var rows = Rows(report);
+
+            int tiago = IndexOf(rows, "5", "Tiago Rocha", "Autorizado", "AA-00-BB", "Cancela Norte", "Entrada", "Parque");
+            Assert.Contains(rows[tiago], c => c.Contains("2024"));
+        }
+
+        [Fact]
+        public void Career_function_report_shows_each_employee_function()
+        {
+            var report = new XtraReportCareerFunction(Logic());
+            report.AddData(new List<CareerFunctionReportViewModel>
+            {
+                new CareerFunctionReportViewModel { Number = 9, Name = "Nuno Pires", Department = "Manutenção", CareerFunctionCode = "T2", CareerFunctionName = "Técnico de 2.ª", StartDate = new DateTime(2021, 6, 1) }
+            }, new DateTime(2024, 1, 31), "", false);
+
+            var rows = Rows(report);
+
+            IndexOf(rows, "9", "Nuno Pires", "Manutenção", "Técnico de 2.ª", "01-06-2021");
         }
     }
 }
