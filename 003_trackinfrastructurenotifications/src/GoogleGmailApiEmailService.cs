@@ -17,11 +17,7 @@ namespace track.infrastructure.notifications
     /// </summary>
     public static class GoogleGmailApiEmailService
     {
-        /// <summary>
-        /// The Gmail send address comes from the GmailSendUrl setting, Google's own by default.
-        /// </summary>
-        private static string GmailSendUrl =>
-            System.Configuration.ConfigurationManager.AppSettings["GmailSendUrl"] ?? "https://gmail.googleapis.com/gmail/v1/users/me/messages/send";
+        private const string GmailSendUrl = "https://gmail.googleapis.com/gmail/v1/users/me/messages/send";
 
         public static async Task<bool> SendEmailAsync(
             GoogleEmailSettings settings,

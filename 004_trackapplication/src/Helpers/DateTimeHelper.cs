@@ -34,7 +34,7 @@ namespace track.application.Helpers
             return Conversions.DateTimeToStringOnlyHour(date);
         }
 
-        public static string DateTimeToStringOnlyHourAbbreviated(this DateTime date, bool addDaysAsHours = false)
+        public static string DateTimeToStringOnlyHourAbbreviated(DateTime date, bool addDaysAsHours = false)
         {
             if (addDaysAsHours == true)
             {
@@ -55,29 +55,29 @@ namespace track.application.Helpers
             switch (date.Month)
             {
                 case 1:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.January3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.January3;
                 case 2:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.February3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.February3;
                 case 3:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.March3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.March3;
                 case 4:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.April3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.April3;
                 case 5:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.May3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.May3;
                 case 6:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.June3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.June3;
                 case 7:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.July3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.July3;
                 case 8:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.August3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.August3;
                 case 9:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.September3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.September3;
                 case 10:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.October3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.October3;
                 case 11:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.November3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.November3;
                 case 12:
-                    return date.Day.ToString() + " " + track.resources.Resources.Localization.Resx.December3;
+                    return date.Day.ToString() + " " + resources.Localization.Resx.December3;
                 default:
                     // Not reachable for a valid DateTime, since Month is always 1 to 12.
                     return date.ToString("yyyy-MM-dd");

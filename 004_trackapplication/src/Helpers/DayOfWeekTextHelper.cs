@@ -16,45 +16,45 @@ namespace track.application.Helpers
                 case DayOfWeek.Monday:
                     if (!all)
                     {
-                        return track.resources.Resources.Localization.Resx.Monday3;
+                        return resources.Localization.Resx.Monday3;
                     }
-                    return track.resources.Resources.Localization.Resx.Monday;
+                    return resources.Localization.Resx.Monday;
                 case DayOfWeek.Tuesday:
                     if (!all)
                     {
-                        return track.resources.Resources.Localization.Resx.Tuesday3;
+                        return resources.Localization.Resx.Tuesday3;
                     }
-                    return track.resources.Resources.Localization.Resx.Tuesday;
+                    return resources.Localization.Resx.Tuesday;
                 case DayOfWeek.Wednesday:
                     if (!all)
                     {
-                        return track.resources.Resources.Localization.Resx.Wednesday3;
+                        return resources.Localization.Resx.Wednesday3;
                     }
-                    return track.resources.Resources.Localization.Resx.Wednesday;
+                    return resources.Localization.Resx.Wednesday;
                 case DayOfWeek.Thursday:
                     if (!all)
                     {
-                        return track.resources.Resources.Localization.Resx.Thursday3;
+                        return resources.Localization.Resx.Thursday3;
                     }
-                    return track.resources.Resources.Localization.Resx.Thursday;
+                    return resources.Localization.Resx.Thursday;
                 case DayOfWeek.Friday:
                     if (!all)
                     {
-                        return track.resources.Resources.Localization.Resx.Friday3;
+                        return resources.Localization.Resx.Friday3;
                     }
-                    return track.resources.Resources.Localization.Resx.Friday;
+                    return resources.Localization.Resx.Friday;
                 case DayOfWeek.Saturday:
                     if (!all)
                     {
-                        return track.resources.Resources.Localization.Resx.Saturday3;
+                        return resources.Localization.Resx.Saturday3;
                     }
-                    return track.resources.Resources.Localization.Resx.Saturday;
+                    return resources.Localization.Resx.Saturday;
                 case DayOfWeek.Sunday:
                     if (!all)
                     {
-                        return track.resources.Resources.Localization.Resx.Sunday3;
+                        return resources.Localization.Resx.Sunday3;
                     }
-                    return track.resources.Resources.Localization.Resx.Sunday;
+                    return resources.Localization.Resx.Sunday;
                 default:
                     // Not reachable for a defined DayOfWeek value; only out-of-range casts land
                     // here.
