@@ -684,7 +684,7 @@ namespace track.composition
             employeeAggregateDto.TrainingList = new BindingList<TrainingDto>(CrudService.GetByFilter<TrainingDto>(CrudFilter.In("IdEmployee", employeeIdList), CrudOrderBy.Ascending("IdEmployee"), CrudOrderBy.Ascending("DateTraining")).ToList());
 
             employeeAggregateDto.RfidCardList = new BindingList<RfidCardDto>(BiometricRepository.GetRfidCardListDto(employeeIdList));
-            employeeAggregateDto.EmployeeQRCodeList = new BindingList<EmployeeQRCodeDto>(BiometricRepository.GetEmployeeQRCodeListDto(employeeIdList, false));
+            employeeAggregateDto.EmployeeQRCodeList = new BindingList<EmployeeQRCodeDto>(BiometricRepository.GetEmployeeQRCodeListDto(employeeIdList));
             employeeAggregateDto.PlateList = new BindingList<PlateDto>(CrudService.GetByFilter<PlateDto>(CrudFilter.In("idEmployees", employeeIdList)).ToList());
             employeeAggregateDto.TagList = new BindingList<TagDto>(CrudService.GetByFilter<TagDto>(CrudFilter.In("idEmployees", employeeIdList)).ToList());
 

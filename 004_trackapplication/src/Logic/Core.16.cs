@@ -6,7 +6,7 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using System.Data;
 using track.domain.Enums;
-using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 using System.Linq;
 using System.Net.Http;
 using Newtonsoft.Json;
@@ -19,7 +19,6 @@ using track.domain;
 using System.Diagnostics;
 using System.Drawing;
 using track.infrastructure;
-using track.infrastructure.logging;
 
 namespace track.application.Logic
 {
@@ -126,7 +125,7 @@ namespace track.application.Logic
             else return Color.Black;
         }
 
-        public void RefreshVacationsResume(string idEmployee, int year, string notes = "-1")
+        public void RefreshVacationsResume(string idEmployee, int year, string notes)
         {
             RefreshVacationsResume(Guid.Parse(idEmployee), year, notes);
         }
