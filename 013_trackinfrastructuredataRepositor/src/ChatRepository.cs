@@ -9,7 +9,6 @@ using track.application.Interfaces;
 using track.application.Services;
 using track.domain.Entities;
 using track.infrastructure.logging;
-using static track.infrastructure.logging.AppLog;
 
 namespace track.infrastructure.data.Repositories
 {

@@ -11,7 +11,6 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.data.Repositories;
 using track.infrastructure.logging;
-using static track.infrastructure.logging.AppLog;
 
 namespace track.infrastructure.data.Repositories
 {

@@ -17,7 +17,6 @@ using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.licensing;
-using static track.infrastructure.logging.AppLog;
 using track.infrastructure.logging;
 
 #endregion

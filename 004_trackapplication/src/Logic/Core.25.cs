@@ -15,7 +15,6 @@ using track.application.Services;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Enums;
-using static track.infrastructure.logging.AppLog;
 using track.infrastructure.logging;
 
 namespace track.application.Logic

@@ -6,10 +6,9 @@ using track.application.Models;
 using track.application.Dtos.Aggregates;
 using track.domain;
 using track.domain.Entities;
-using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 using track.application.Interfaces;
 using System.Collections.Concurrent;
-using track.infrastructure.logging;
 
 namespace track.application.Logic
 {

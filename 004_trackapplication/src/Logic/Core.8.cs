@@ -9,9 +9,8 @@ using track.application.Interfaces;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
-using static track.infrastructure.logging.AppLog;
-using track.resources;
 using track.infrastructure.logging;
+using track.resources;
 
 namespace track.application.Logic
 {

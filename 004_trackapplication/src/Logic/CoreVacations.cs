@@ -9,7 +9,6 @@ using track.application.Models;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using static track.infrastructure.logging.AppLog;
 using track.infrastructure.logging;
 
 namespace track.application.Logic

@@ -8,7 +8,6 @@ using track.application.Dtos.Aggregates;
 using track.domain.Entities;
 using track.domain;
 using track.application.Interfaces;
-using static track.infrastructure.logging.AppLog;
 using track.infrastructure.logging;
 
 namespace track.application.Reporting

@@ -8,10 +8,9 @@ using track.domain.Entities;
 using track.application.Helpers;
 using track.application.Models;
 using track.application.Dtos.Aggregates;
-using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 using System.Linq;
 using track.application.Interfaces;
-using track.infrastructure.logging;
 
 namespace track.application.Reporting
 {

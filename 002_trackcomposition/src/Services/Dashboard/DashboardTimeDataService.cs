@@ -17,7 +17,6 @@ using track.domain.Entities;
 using track.domain.Enums;
 using track.domain.Helpers;
 using track.infrastructure.logging;
-using static track.infrastructure.logging.AppLog;
 using track.resources.Resources.Localization;
 using Resources = track.resources.Resources;
 

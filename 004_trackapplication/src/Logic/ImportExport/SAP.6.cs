@@ -11,11 +11,10 @@ using track.domain.Entities;
 using track.application.ViewModels;
 using SapViewModel = track.application.ViewModels.SapViewModel;
 using track.application.Interfaces;
-using static track.infrastructure.logging.AppLog;
+using track.infrastructure.logging;
 using track.application.Models;
 
 using System.Net;
-using track.infrastructure.logging;
 
 namespace track.application.Logic.ImportExport
 {
