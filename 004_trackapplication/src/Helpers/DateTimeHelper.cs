@@ -1,10 +1,10 @@
 using System;
 using track.domain.Constants;
 using track.domain.Helpers;
-using resources = track.resources.Resources;
 
 namespace track.application.Helpers
 {
+    using resources = track.resources.Resources;
     public static class DateTimeHelper
     {
         #region String
@@ -34,7 +34,7 @@ namespace track.application.Helpers
             return Conversions.DateTimeToStringOnlyHour(date);
         }
 
-        public static string DateTimeToStringOnlyHourAbbreviated(DateTime date, bool addDaysAsHours = false)
+        public static string DateTimeToStringOnlyHourAbbreviated(this DateTime date, bool addDaysAsHours = false)
         {
             if (addDaysAsHours == true)
             {

@@ -1,8 +1,8 @@
 using System;
-using resources = track.resources.Resources;
 
 namespace track.application.Helpers
 {
+    using resources = track.resources.Resources;
     public static class DayOfWeekTextHelper
     {
         /// <summary>

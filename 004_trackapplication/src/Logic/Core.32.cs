@@ -856,7 +856,7 @@ namespace track.application.Logic
       /// Get-only and initialised, so the list is never null; callers fill it rather than replace
       /// it.
       /// </summary>
-      public List<(DateTime Start, DateTime End)> Intervals { get; } = new();
+      public List<(DateTime start, DateTime end)> Intervals { get; } = new();
     }
   }
 }

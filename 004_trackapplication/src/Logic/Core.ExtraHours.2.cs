@@ -249,7 +249,7 @@ namespace track.application.Logic
 
 				// An interval's share is capped by the hours still unassigned, so windows cannot
 				// claim more than the slice holds.
-				decimal remaining = Math.Round(Convert.ToDecimal((interval.End - interval.Start).TotalHours), 2);
+				decimal remaining = Math.Round(Convert.ToDecimal((interval.end - interval.start).TotalHours), 2);
 
 				if (remaining > numbExtraHours)
 					remaining = numbExtraHours;
@@ -265,8 +265,8 @@ namespace track.application.Logic
 					// The window is tested both as anchored on this day and as starting the
 					// previous day. This catches a window such as 22:00–06:00 that began yesterday
 					// and covers this morning. The larger overlap wins; the two are not summed.
-					decimal overlapHoursOnCalendarDay = OverlapHoursWithExtraHourPeriod(interval.Start, interval.End, periodType, allocation.Day);
-					decimal overlapHoursOnPreviousCalendarDay = OverlapHoursWithExtraHourPeriod(interval.Start, interval.End, periodType, allocation.Day.AddDays(-1));
+					decimal overlapHoursOnCalendarDay = OverlapHoursWithExtraHourPeriod(interval.start, interval.end, periodType, allocation.Day);
+					decimal overlapHoursOnPreviousCalendarDay = OverlapHoursWithExtraHourPeriod(interval.start, interval.end, periodType, allocation.Day.AddDays(-1));
 					decimal overlapHours = overlapHoursOnCalendarDay;
 
 					if (overlapHoursOnPreviousCalendarDay > overlapHours)
