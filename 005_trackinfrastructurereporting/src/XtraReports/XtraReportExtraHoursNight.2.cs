@@ -3,7 +3,6 @@ using System.Data;
 using DevExpress.XtraReports.UI;
 using track.application.Helpers;
 using static track.infrastructure.logging.AppLog;
-using static track.infrastructure.logging.AppLog;
 
 namespace track.infrastructure.reporting.XtraReports
 {
