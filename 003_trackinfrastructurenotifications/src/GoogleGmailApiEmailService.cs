@@ -17,7 +17,7 @@ namespace track.infrastructure.notifications
     /// </summary>
     public static class GoogleGmailApiEmailService
     {
-        private const string GmailSendUrl = "https://gmail.googleapis.com/gmail/v1/users/me/messages/send";
+        private static readonly string GmailSendUrl = System.Configuration.ConfigurationManager.AppSettings["GmailSendUrl"] ?? "https://gmail.googleapis.com/gmail/v1/users/me/messages/send";
 
         public static async Task<bool> SendEmailAsync(
             GoogleEmailSettings settings,
