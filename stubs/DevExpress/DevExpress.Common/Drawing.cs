@@ -112,11 +112,6 @@ namespace DevExpress.Drawing
         {
             return font == null ? null : new DXFont(font.Name, font.SizeInPoints, (DXFontStyle)(int)font.Style);
         }
-
-        public Font ToFont()
-        {
-            return new Font(Name, SizeInPoints, (FontStyle)(int)Style, GraphicsUnit.Point);
-        }
     }
 
     public class DXMargins

@@ -370,24 +370,9 @@ namespace DevExpress.Web
             return Keys.Contains(_grid.KeyText(visibleIndex));
         }
 
-        public bool IsRowSelectedByKey(object keyValue)
-        {
-            return Keys.Contains(ListEditState.Key(keyValue));
-        }
-
         public void SelectRow(int visibleIndex)
         {
             SetSelection(visibleIndex, true);
-        }
-
-        public void UnselectRow(int visibleIndex)
-        {
-            SetSelection(visibleIndex, false);
-        }
-
-        public void SelectRowByKey(object keyValue)
-        {
-            Keys.Add(ListEditState.Key(keyValue));
         }
 
         public void SetSelection(int visibleIndex, bool selected)
@@ -411,31 +396,11 @@ namespace DevExpress.Web
         }
     }
 
-    /// <summary>Which rows have their detail row expanded (the grid renders no detail rows).</summary>
+    /// <summary>The grid's detail rows: the grid renders none, so there is nothing to collapse.</summary>
     public class GridViewDetailRows
     {
-        private readonly HashSet<int> _expanded = new HashSet<int>();
-
-        public int VisibleCount => _expanded.Count;
-
-        public bool IsVisible(int visibleIndex)
-        {
-            return _expanded.Contains(visibleIndex);
-        }
-
-        public void ExpandRow(int visibleIndex)
-        {
-            _expanded.Add(visibleIndex);
-        }
-
-        public void CollapseRow(int visibleIndex)
-        {
-            _expanded.Remove(visibleIndex);
-        }
-
         public void CollapseAllRows()
         {
-            _expanded.Clear();
         }
     }
 
@@ -594,7 +559,6 @@ namespace DevExpress.Web
         public GridViewDataColumn Column { get; }
         public int ListSourceRowIndex { get; }
         public bool IsGetData => true;
-        public bool IsSetData => false;
         public object Value { get; set; }
 
         public object GetListSourceFieldValue(string fieldName)

@@ -113,11 +113,6 @@ namespace DevExpress.XtraReports.Web.WebDocumentViewer
         {
             return ex?.Message;
         }
-
-        public virtual string GetUnknownExceptionMessage(Exception ex)
-        {
-            return GetExceptionMessage(ex);
-        }
     }
 }
 
@@ -187,11 +182,6 @@ namespace DevExpress.Web
         public void WritePdfToResponse(string fileName)
         {
             Write(fileName, ".pdf", "application/pdf", WritePdf);
-        }
-
-        public void WriteXlsxToResponse(string fileName)
-        {
-            Write(fileName, ".xlsx", "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", WriteXlsx);
         }
 
         private void Write(string fileName, string extension, string contentType, Action<Stream> write)
@@ -367,11 +357,6 @@ namespace DevExpress.DashboardWeb
         }
 
         public string WorkingDirectory { get; }
-
-        public IEnumerable<string> GetAvailableDashboardIds()
-        {
-            return Directory.Exists(WorkingDirectory) ? Directory.GetFiles(WorkingDirectory, "*.xml").Select(Path.GetFileNameWithoutExtension) : Enumerable.Empty<string>();
-        }
     }
 
     public class DataSourceInMemoryStorage

@@ -362,7 +362,6 @@ namespace DevExpress.XtraReports.UI
 
         public int Count => _table.Controls.Count;
         public XRTableRow this[int index] => (XRTableRow)_table.Controls[index];
-        public XRTableRow FirstRow => Count > 0 ? this[0] : null;
         public XRTableRow LastRow => Count > 0 ? this[Count - 1] : null;
 
         public void Add(XRTableRow row)

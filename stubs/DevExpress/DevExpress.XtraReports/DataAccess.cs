@@ -178,12 +178,6 @@ namespace DevExpress.DataAccess.Sql
             return this;
         }
 
-        public SelectQueryFluentBuilder SelectColumns(params string[] columns)
-        {
-            _query.Columns.AddRange(columns);
-            return this;
-        }
-
         public SelectQueryFluentBuilder SortBy(string column, ListSortDirection direction)
         {
             _query.Sorting.Add(System.Tuple.Create(column, direction));

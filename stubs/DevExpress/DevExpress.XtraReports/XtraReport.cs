@@ -55,11 +55,6 @@ namespace DevExpress.XtraReports.UI
             return _rows[_currentRowIndex];
         }
 
-        public object GetCurrentColumnValue(string columnName)
-        {
-            return DataFields.GetValue(GetCurrentRow(), columnName);
-        }
-
         internal void SetRows(IList<object> rows)
         {
             _rows = rows;
@@ -158,12 +153,6 @@ namespace DevExpress.XtraReports.UI
 
         public void EndInit()
         {
-        }
-
-        /// <summary>Runs the report over its data: bands in order, print events raised, values bound.</summary>
-        public void CreateDocument()
-        {
-            new ReportRenderer(this).Render();
         }
 
         internal ReportDocument BuildDocument()
