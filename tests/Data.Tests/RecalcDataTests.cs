@@ -72,5 +72,32 @@ namespace Data.Tests
             Assert.Equal(Day.AddHours(19), extra.ExtraEnd);
             Assert.Equal(TimeSpan.FromHours(1), extra.ExtraHours.TimeOfDay);
         }
+
+        [Fact]
+        public void Before_a_recalculation_the_system_absences_of_the_period_go_and_the_commented_or_other_ones_stay()
+        {
+            var logic = DatabaseTests.CreateLogic(DatabaseTests.NewConnectionString());
+            Guid employee = Guid.NewGuid(), medical = Guid.NewGuid();
+            logic.GenericRepository.ExecuteCustom("INSERT INTO Reasons (idReasons, name) VALUES (@Id, 'Medical')", new { Id = medical });
+            AbsenceDto Absence(Guid reason, string comments)
+            {
+                var absence = new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee, Reason = reason, Comments = comments,
+                    StartDate = Day.AddHours(9), EndDate = Day.AddHours(10), DateOfProccess = Day.AddHours(12) };
+                Assert.True(logic.CrudService.Add(absence));
+                return absence;
+            }
+            // A fault the recalculation re-tagged as taken from the hours balance is the system's too.
+            var balance = Absence(AppIdentifiers.idReasonsHoursBalance, null);
+            var late = Absence(AppIdentifiers.idReasonsLate, "");
+            var commented = Absence(AppIdentifiers.idReasonsFault, "Justified by phone");
+            var medicalAbsence = Absence(medical, null);
+
+            Assert.True(logic.EmployeeRepository.DeleteSystemFaults(new System.Collections.Generic.List<Guid> { employee }, Day, Day.AddDays(1).AddSeconds(-1)));
+
+            Assert.Null(logic.CrudService.Get<AbsenceDto>(balance.IdAbsences));
+            Assert.Null(logic.CrudService.Get<AbsenceDto>(late.IdAbsences));
+            Assert.NotNull(logic.CrudService.Get<AbsenceDto>(commented.IdAbsences));
+            Assert.NotNull(logic.CrudService.Get<AbsenceDto>(medicalAbsence.IdAbsences));
+        }
     }
 }

@@ -30,15 +30,15 @@ namespace track.domain.Constants
         }
 
         /// <summary>
-        /// The reasons the system records by itself (fault, late, early exit, ...) as a quoted SQL
-        /// IN list.
+        /// The reasons the system records by itself (fault, late, early exit, ..., and the
+        /// hours-balance one a fault is re-tagged with) as a quoted SQL IN list.
         /// </summary>
         public static string GetQuerySystemFault()
         {
             var ids = new[]
             {
                 AppIdentifiers.idReasonsEarlyExit, AppIdentifiers.idReasonsFault, AppIdentifiers.idReasonsFaultFixedSchedule,
-                AppIdentifiers.idReasonsLate, AppIdentifiers.idReasonsMonthAbsence
+                AppIdentifiers.idReasonsHoursBalance, AppIdentifiers.idReasonsLate, AppIdentifiers.idReasonsMonthAbsence
             };
             return string.Join(",", ids.Select(id => "'" + id + "'"));
         }
