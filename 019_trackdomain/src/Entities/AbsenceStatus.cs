@@ -2,7 +2,6 @@ namespace track.domain.Entities
 {
     public enum AbsenceStatus
     {
-        Accepted,
-        Approved
+        Approved = 1
     }
 }
