@@ -15,12 +15,6 @@ namespace Data
             SetConnection(conn);
         }
 
-        private DataTable GetTable(string sql, params SqlParameter[] parameters)
-        {
-            DataSet ds = GetFromDB(sql, parameters);
-            return ds != null && ds.Tables.Count > 0 ? ds.Tables[0] : null;
-        }
-
         public DataTable GetAllDevices()
         {
             return GetTable("SELECT * FROM Devices WHERE deletedAt IS NULL ORDER BY name");

@@ -38,15 +38,6 @@ namespace Data
             "insurancePolicy", "insuranceStartDate", "insuranceEndDate", "companyName", "exitDate"
         };
 
-        /// <summary>
-        /// First table of the query, or null on failure.
-        /// </summary>
-        private DataTable GetTable(string sql, params SqlParameter[] parameters)
-        {
-            DataSet ds = GetFromDB(sql, parameters);
-            return ds != null && ds.Tables.Count > 0 ? ds.Tables[0] : null;
-        }
-
         private static DataTable Decrypt(DataTable dt)
         {
             if (dt == null)

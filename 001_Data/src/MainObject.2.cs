@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Linq;
@@ -41,6 +42,15 @@ namespace Data
                 sendToCloud("SET DATEFORMAT ymd " + strSql);
             }
             return ret;
+        }
+
+        /// <summary>
+        /// First table of the query, or null on failure.
+        /// </summary>
+        protected DataTable GetTable(string sql, params SqlParameter[] parameters)
+        {
+            DataSet ds = GetFromDB(sql, parameters);
+            return ds != null && ds.Tables.Count > 0 ? ds.Tables[0] : null;
         }
 
         protected static SqlParameter Param(string name, object value) => new SqlParameter(name, value ?? DBNull.Value);

@@ -16,12 +16,6 @@ namespace Data
             SetConnection(conn);
         }
 
-        private DataTable GetTable(string sql, params SqlParameter[] parameters)
-        {
-            DataSet ds = GetFromDB(sql, parameters);
-            return ds != null && ds.Tables.Count > 0 ? ds.Tables[0] : null;
-        }
-
         /// <summary>
         /// The employee's scale days in the period, with the schedule of each day.
         /// </summary>
