@@ -772,7 +772,7 @@ INSERT INTO [WorkInformation] ([idWorkInformation], [name], [createdAt]) VALUES 
 INSERT INTO [WorkInformation] ([idWorkInformation], [name], [createdAt]) VALUES (N'1d6463d0-0864-51f9-a192-8726969eaf7a', N'Incomplet', GETDATE())
 INSERT INTO [WorkInformation] ([idWorkInformation], [name], [createdAt]) VALUES (N'5b76c935-8a23-5e1e-a539-138bb2490639', N'Normal', GETDATE())
  GO 
-INSERT INTO [Employees] ([idEmployees], [number], [name], [enable], [createdAt]) VALUES (N'2f890c23-f934-4b95-ad6d-8a7cbda52b22', 0, N'Administrator', 1, GETDATE())
+INSERT INTO [Employees] ([idEmployees], [number], [name], [enable], [idDepartment], [createdAt]) VALUES (N'2f890c23-f934-4b95-ad6d-8a7cbda52b22', 0, N'Administrator', 1, N'623e6c22-5f51-469d-851e-818b95d5bf33', GETDATE())
  GO 
 INSERT INTO [Users] ([idUsers], [name], [username], [password], [active], [idEmployees], [adminApproval], [createdAt]) VALUES (N'4a4ba34f-3395-4544-843c-db227dd9c1fb', N'Administrator', N'admin', N'21232f297a57a5a743894a0e4a801fc3', 1, N'2f890c23-f934-4b95-ad6d-8a7cbda52b22', -1, GETDATE())
 INSERT INTO [Users] ([idUsers], [name], [username], [active], [idEmployees], [adminApproval], [createdAt]) VALUES (N'37997823-06a9-5d73-ae23-5f3ae894b155', N'LP', N'lp', 0, N'2f890c23-f934-4b95-ad6d-8a7cbda52b22', -1, GETDATE())

@@ -613,6 +613,7 @@ CREATE TABLE [CommandsDevicesType] (
 )
  GO 
 CREATE TABLE [CommandsGRPS] (
+    [idCommandsGRPS] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [COMMAND] nvarchar(max),
     [createdAt] datetime,
     [serialNumber] nvarchar(max),

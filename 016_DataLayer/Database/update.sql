@@ -1076,6 +1076,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Ob
  GO 
 IF OBJECT_ID(N'CommandsGRPS') IS NULL
 CREATE TABLE [CommandsGRPS] (
+    [idCommandsGRPS] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [COMMAND] nvarchar(max),
     [createdAt] datetime,
     [serialNumber] nvarchar(max),
@@ -1085,6 +1086,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'COMMAND' AND Object_ID =
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'CommandsGRPS')) ALTER TABLE [CommandsGRPS] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'serialNumber' AND Object_ID = Object_ID(N'CommandsGRPS')) ALTER TABLE [CommandsGRPS] ADD [serialNumber] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'STATE' AND Object_ID = Object_ID(N'CommandsGRPS')) ALTER TABLE [CommandsGRPS] ADD [STATE] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idCommandsGRPS' AND Object_ID = Object_ID(N'CommandsGRPS')) ALTER TABLE [CommandsGRPS] ADD [idCommandsGRPS] uniqueidentifier DEFAULT NEWID()
  GO 
 IF OBJECT_ID(N'CompensatoryBreakManualAdjustments') IS NULL
 CREATE TABLE [CompensatoryBreakManualAdjustments] (
