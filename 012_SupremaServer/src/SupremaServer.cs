@@ -9,8 +9,9 @@ using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Timers;
-using log4net;
 using AccessUtils;
+using DayScheduleBlock = track.application.Models.ZkDayScheduleBlock;
+using DayScheduleBlockCollection = track.application.Models.ZkDayScheduleBlockCollection;
 
 
 
@@ -820,7 +821,7 @@ namespace SupremaServer
                             {
                             for (int i = 0; i < nNumUser; i++)
                             {
-                                allUsers[i] = (BSSDK.BEUserHdr)Marshal.PtrToStructure(new IntPtr(userPtr.ToInt32() + (i * Marshal.SizeOf(typeof(BSSDK.BEUserHdr)))), typeof(BSSDK.BEUserHdr));
+                                allUsers[i] = (BSSDK.BEUserHdr)Marshal.PtrToStructure(new IntPtr(userPtr.ToInt64() + (i * Marshal.SizeOf(typeof(BSSDK.BEUserHdr)))), typeof(BSSDK.BEUserHdr));
                                 
                                 if (getFingerPrints)
                                 {
@@ -1097,7 +1098,7 @@ namespace SupremaServer
 
                 do
                 {
-                    IntPtr target = new IntPtr(logPtr.ToInt32() + (readCount * Marshal.SizeOf(typeof(BSSDK.BSLogRecord))));
+                    IntPtr target = new IntPtr(logPtr.ToInt64() + (readCount * Marshal.SizeOf(typeof(BSSDK.BSLogRecord))));
 
                     if (readCount == 0)
                     {
@@ -1119,7 +1120,7 @@ namespace SupremaServer
 
                 for (int i = 0; i < readCount; i++)
                 {
-                    BSSDK.BSLogRecord record = (BSSDK.BSLogRecord)Marshal.PtrToStructure(new IntPtr(logPtr.ToInt32() + (i * Marshal.SizeOf(typeof(BSSDK.BSLogRecord)))), typeof(BSSDK.BSLogRecord));
+                    BSSDK.BSLogRecord record = (BSSDK.BSLogRecord)Marshal.PtrToStructure(new IntPtr(logPtr.ToInt64() + (i * Marshal.SizeOf(typeof(BSSDK.BSLogRecord)))), typeof(BSSDK.BSLogRecord));
 
                     // User IDs of 0 and anything at int.MaxValue or above are skipped.
                     if (record.userID > 0 && record.userID < 2147483647)//Int.MAX
