@@ -7,47 +7,24 @@ using System.IO.Ports;
 using System.Linq;
 using System.Net.Mail;
 using System.ServiceProcess;
-using track.application.Cards;
 using track.application.Helpers;
-using track.application.PushNotifications;
-using track.application.WebServices;
 using track.composition;
 using track.domain;
-using track.domain.Configuration;
 using track.domain.Entities;
 using track.domain.Enums;
 using track.domain.Helpers;
-using track.domain.Utilities;
 using track.infrastructure;
-using track.infrastructure.devices;
-using track.infrastructure.distributedControl;
-using track.infrastructure.distributedControl.Clients;
 using track.infrastructure.integration;
-using track.infrastructure.integration.control;
-using track.infrastructure.integration.Export;
 using track.infrastructure.licensing;
 using track.infrastructure.logging;
 using track.infrastructure.notifications;
 using track.infrastructure.reporting;
-using track.infrastructure.search;
-using track.infrastructure.staging;
-using track.infrastructure.search.Movements;
-using track.application.Exports.ExportManager;
-using track.infrastructure.tts;
-using track.application.devices;
-using track.infrastructure.security;
-using track.domain.security;
-using track.infrastructure.paymentGateways;
-using track.infrastructure.paymentGateways.Payshop;
-using Track.Extensions;
-using track.domain.resources;
 using Newtonsoft.Json;
-using track.application.erp;
 using SupremaServer;
 
 namespace time.track
 {
-    partial class ixbeDex : ServiceBase
+    partial class timetrackService : ServiceBase
     {
         /// <summary>
         /// Runs one pass over every alert kind: employee alerts first, then visitor alerts, then
@@ -58,7 +35,7 @@ namespace time.track
         /// </summary>
         private void CheckAlerts()
         {
-            // Passed by ref to IsEmployeeOnVacations and shared by every employee in every branch,
+            // Passed as out to IsEmployeeOnVacations and shared by every employee in every branch,
             // so it holds whatever the last vacation check wrote; nothing in this method reads it
             // afterwards.
             int absencesId = 0;
@@ -151,10 +128,10 @@ namespace time.track
                                             // The visitor row goes in the visitor slot of the
                                             // template call; the employee table is null because
                                             // this alert is about a visitor.
-                                            string subject = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
-                                                              DateTime.Now, "", "", "", "", "", dtVisitorsToNotify.Rows[j], "", "", "", "", PrinedexPortalURL);
-                                            string body = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
-                                                              DateTime.Now, "", "", "", "", "", dtVisitorsToNotify.Rows[j], "", "", "", "", PrinedexPortalURL);
+                                            string subject = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
+                                                              DateTime.Now, "", "", "", "", "", dtVisitorsToNotify.Rows[j], "", "", "", "", TimetrackPortalURL);
+                                            string body = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
+                                                              DateTime.Now, "", "", "", "", "", dtVisitorsToNotify.Rows[j], "", "", "", "", TimetrackPortalURL);
 
                                             if (subject != "" && body != "")
                                             {
@@ -241,10 +218,10 @@ namespace time.track
                                                     }
                                                 }
 
-                                                string subject = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(dtEmployee, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
-                                                              DateTime.Now, "", "", "", "", "", null, "", "", deviceName, "", PrinedexPortalURL);
-                                                string body = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(dtEmployee, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
-                                                              DateTime.Now, "", "", "", "", "", null, "", "", deviceName, "", PrinedexPortalURL);
+                                                string subject = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(dtEmployee, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
+                                                              DateTime.Now, "", "", "", "", "", null, "", "", deviceName, "", TimetrackPortalURL);
+                                                string body = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(dtEmployee, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
+                                                              DateTime.Now, "", "", "", "", "", null, "", "", deviceName, "", TimetrackPortalURL);
 
                                                 if (dtAlerts.Rows[i]["sendToSpecificEmail"].ToString() != "" && subject != "" && body != "")
                                                 {
@@ -285,10 +262,10 @@ namespace time.track
                                             DataTable dtVisitor = DbMethods.getVisitor(dtMoviments.Rows[j]["idVisitors"].ToString());
                                             if (dtVisitor != null && dtVisitor.Rows.Count > 0)
                                             {
-                                                string subject = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
-                                                              DateTime.Now, "", "", "", "", "", dtVisitor.Rows[0], "", "", "", "", PrinedexPortalURL);
-                                                string body = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
-                                                              DateTime.Now, "", "", "", "", "", dtVisitor.Rows[0], "", "", "", "", PrinedexPortalURL);
+                                                string subject = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
+                                                              DateTime.Now, "", "", "", "", "", dtVisitor.Rows[0], "", "", "", "", TimetrackPortalURL);
+                                                string body = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
+                                                              DateTime.Now, "", "", "", "", "", dtVisitor.Rows[0], "", "", "", "", TimetrackPortalURL);
 
                                                 if (dtAlerts.Rows[i]["sendToSpecificEmail"].ToString() != "" && subject != "" && body != "")
                                                 {
@@ -389,10 +366,10 @@ namespace time.track
 
                                                     if (dtAlerts.Rows[i]["sendToSpecificEmail"].ToString() != "" || dtAlerts.Rows[i]["sendToSpecificSMS"].ToString() != "")
                                                     {
-                                                        string subject = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
-                                                                      DateTime.Now, "", "", "", "", "", null, "", "", dtr["name"].ToString(), "", PrinedexPortalURL);
-                                                        string body = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
-                                                                      DateTime.Now, "", "", "", "", "", null, "", "", dtr["name"].ToString(), "", PrinedexPortalURL);
+                                                        string subject = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
+                                                                      DateTime.Now, "", "", "", "", "", null, "", "", dtr["name"].ToString(), "", TimetrackPortalURL);
+                                                        string body = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
+                                                                      DateTime.Now, "", "", "", "", "", null, "", "", dtr["name"].ToString(), "", TimetrackPortalURL);
 
                                                         if (dtAlerts.Rows[i]["sendToSpecificEmail"].ToString() != "" && subject != "" && body != "")
                                                         {
@@ -449,10 +426,10 @@ namespace time.track
                                     {
                                         if (dtAlerts.Rows[i]["sendToSpecificEmail"].ToString() != "" || dtAlerts.Rows[i]["sendToSpecificSMS"].ToString() != "")
                                         {
-                                            string subject = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
-                                                          DateTime.Now, "", "", "", "", "", null, "", "", dtTemperatureRecord.Rows[j]["device"].ToString(), "", PrinedexPortalURL);
-                                            string body = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
-                                                          DateTime.Now, "", "", "", "", "", null, "", "", dtTemperatureRecord.Rows[j]["device"].ToString(), "", PrinedexPortalURL);
+                                            string subject = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
+                                                          DateTime.Now, "", "", "", "", "", null, "", "", dtTemperatureRecord.Rows[j]["device"].ToString(), "", TimetrackPortalURL);
+                                            string body = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
+                                                          DateTime.Now, "", "", "", "", "", null, "", "", dtTemperatureRecord.Rows[j]["device"].ToString(), "", TimetrackPortalURL);
 
                                             if (dtAlerts.Rows[i]["sendToSpecificEmail"].ToString() != "" && subject != "" && body != "")
                                             {
@@ -633,7 +610,7 @@ namespace time.track
 
                                         var today = Logic.Core.VerifyHolidays(proccessDate, idEmployees);
                                         if (today) continue;
-                                        var onVacation = Logic.Core.IsEmployeeOnVacations(idEmployees, proccessDate, ref absencesId);
+                                        var onVacation = Logic.Core.IsEmployeeOnVacations(idEmployees, proccessDate, out absencesId);
                                         if (onVacation) continue;
 
                                         ScheduleDto oSchedule = Logic.Core.GetScheduleFromDate(idEmployees, proccessDate);
@@ -753,7 +730,7 @@ namespace time.track
                                             AppLog.Log.Debug(string.Format("{0} idEmployees: {1}", UseCloud ? ClientId : "", idEmployees));
 
                                             ScheduleDto oSchedule = Logic.Core.GetScheduleFromDate(dtr["idEmployees"].ToString(), proccessDate);
-                                            if (oSchedule != null && oSchedule.EmployeeHasSchedule && !Logic.Core.VerifyHolidays(proccessDate, idEmployees) && !Logic.Core.IsEmployeeOnVacations(idEmployees, proccessDate, ref absencesId))
+                                            if (oSchedule != null && oSchedule.EmployeeHasSchedule && !Logic.Core.VerifyHolidays(proccessDate, idEmployees) && !Logic.Core.IsEmployeeOnVacations(idEmployees, proccessDate, out absencesId))
                                             {
                                                 AppLog.Log.Debug(string.Format("{0} proccess", UseCloud ? ClientId : ""));
                                                 if (!oSchedule.Isento)
@@ -977,10 +954,10 @@ namespace time.track
                                                     // Neither the zone nor the count is passed to the
                                                     // template, so every zone that triggers produces the
                                                     // same message.
-                                                    string subject = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
-                                                     DateTime.Now, "", "", "", "", "", null, "", "", "", "", PrinedexPortalURL);
-                                                    string body = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
-                                                                  DateTime.Now, "", "", "", "", "", null, "", "", "", "", PrinedexPortalURL);
+                                                    string subject = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
+                                                     DateTime.Now, "", "", "", "", "", null, "", "", "", "", TimetrackPortalURL);
+                                                    string body = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(null, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
+                                                                  DateTime.Now, "", "", "", "", "", null, "", "", "", "", TimetrackPortalURL);
 
                                                     if (dtAlerts.Rows[i]["sendToSpecificEmail"].ToString() != "" && subject != "" && body != "")
                                                     {
@@ -1036,7 +1013,7 @@ namespace time.track
 
                                         var today = Logic.Core.VerifyHolidays(proccessDate, idEmployees);
                                         if (today) continue;
-                                        var onVacation = Logic.Core.IsEmployeeOnVacations(idEmployees, proccessDate, ref absencesId);
+                                        var onVacation = Logic.Core.IsEmployeeOnVacations(idEmployees, proccessDate, out absencesId);
                                         if (onVacation) continue;
 
                                         ScheduleDto oSchedule = Logic.Core.GetScheduleFromDate(idEmployees, proccessDate);
@@ -1114,10 +1091,10 @@ namespace time.track
                                                     // which is passed to the templates.
                                                     DataTable todayMoviments = DbMethods.getEmployee(dtrMov["idEmployees"].ToString(), true);
                                                     string doorid = dtrMov["doorID"].ToString();
-                                                    string subject = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(todayMoviments, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
-                                                                   DateTime.Now, "", "", "", "", "", null, "", "", "", "", PrinedexPortalURL, "", doorid == "1" ? "Entrada" : "Saída");
-                                                    string body = track.application.Helpers.TemplateHelper.ReplaceStringTemplates(todayMoviments, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
-                                                                  DateTime.Now, "", "", "", "", "", null, "", "", "", "", PrinedexPortalURL, "", doorid == "1" ? "Entrada" : "Saída");
+                                                    string subject = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(todayMoviments, dtAlerts.Rows[i]["superiorSubjectTemplate"].ToString(),
+                                                                   DateTime.Now, "", "", "", "", "", null, "", "", "", "", TimetrackPortalURL, "", doorid == "1" ? "Entrada" : "Saída");
+                                                    string body = global::track.application.Helpers.TemplateHelper.ReplaceStringTemplates(todayMoviments, dtAlerts.Rows[i]["superiorBodyTemplate"].ToString(),
+                                                                  DateTime.Now, "", "", "", "", "", null, "", "", "", "", TimetrackPortalURL, "", doorid == "1" ? "Entrada" : "Saída");
 
                                                     if (body != "")
                                                     {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 using DataLayer;
-using time.track.app.client;
 using track.application.Helpers;
 using track.application.Services;
 using AppLog = track.infrastructure.logging.AppLog;
@@ -12,27 +11,17 @@ using System.Timers;
 using Microsoft.ApplicationBlocks.Data;
 using track.domain.Helpers;
 using System.Diagnostics;
-using track.infrastructure.notifications.Services;
 using track.infrastructure.notifications;
 using track.application;
 using System.Runtime.InteropServices;
 using System.Data.OleDb;
-using track.domain.DataClasses;
 using DeviceConnections;
 using track.domain;
-using track.infrastructure.integration.interfaces;
 using track.infrastructure.integration;
 using System.Data.SqlClient;
-using track.domain.Models;
-using track.domain.CommunicationServices.Post;
-using track.domain.Dtos;
-using track.infrastructure.reporting.Interfaces;
-using track.infrastructure.reporting.Enums;
-using track.domain.CommunicationServices;
 using track.infrastructure.licensing;
 using track.infrastructure.licensing.Services;
 using track.infrastructure.export;
-using track.infrastructure.export.Interfaces;
 using ClosedXML.Excel;
 
 namespace time.track
@@ -363,8 +352,8 @@ namespace time.track
         /// go into the first row of _dtEmployeesMissingSchedule instead of being queued, so that
         /// table must already hold at least one row.
         /// </summary>
-        void NeedToSendEmails(System.Data.DataRow drAlert, DateTime occurrenceDate, string movimentFailure, string alertLimit, string hoursTotal, string daysTotal,
-            string attachPath, bool checkOnlyEmail, bool checkEmailSendOnDate, string documentType = "", bool sendEmailScheduleFailure = true, string deviceName = "", 
+        void NeedToSendEmails(System.Data.DataRow drAlert, DateTime occurrenceDate, string movimentFailure = "", string alertLimit = "", string hoursTotal = "", string daysTotal = "",
+            string attachPath = "", bool checkOnlyEmail = false, bool checkEmailSendOnDate = false, string documentType = "", bool sendEmailScheduleFailure = true, string deviceName = "", 
             string lateTotalTime = "")
         {
             try

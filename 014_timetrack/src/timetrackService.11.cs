@@ -3,21 +3,15 @@ using System.Data;
 using System.Reflection;
 using System.IO;
 using System.Threading;
-using track.application.AppTasks;
 using track.application.Helpers;
 using track.application.Logic;
 using track.infrastructure.logging;
-using track.infrastructure.notifications.Data;
 using track.domain.Entities;
 using track.domain.Enums;
-using track.application.PersonalDataExport;
 using track.infrastructure.export;
-using track.infrastructure.export.SchedulePdf;
-using track.infrastructure.export.PersonalDataExport;
 using track.application.Reporting;
 using track.infrastructure.reporting.XtraReports;
 using track.infrastructure.notifications;
-using track.application.AppTasks.Interfaces;
 using track.composition;
 
 namespace time.track

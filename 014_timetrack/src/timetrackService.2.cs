@@ -17,17 +17,11 @@ using Microsoft.ApplicationBlocks.Data;
 using System.Collections.Generic;
 using track.domain;
 using track.application;
-using track.application.Devices;
-using track.infrastructure.Integration;
-using track.application.Dto;
 using track.composition;
 using DeviceConnections;
-using track.infrastructure.Licensing.Services;
 using track.infrastructure.logging;
 using RestSharp;
 using track.application.Helpers;
-using track.domain.Services.Messaging;
-using track.domain.Cloud;
 
 namespace time.track
 {

@@ -791,7 +791,7 @@ namespace time.track
                             {
                                 // Marked imported only when NewMoviment returns true; rows that
                                 // fail stay Pending and are retried on the next run.
-                                itensAfter += $"UPDATE [MovimentsFromDevice] SET imported = 1, description = '{"Movimento importado com sucesso"}', updatedAt = '{DateTimeHelper.DateTimeNowToString()}' WHERE idDevices = '{device.IdDevice}' AND dwEnrollNumber = '{EscapeSql(deviceMovs.Rows[i]["dwEnrollNumber"])}' AND dwDate = '{DateTimeHelper.DateTimeToString(Convert.ToDateTime(deviceMovs.Rows[i]["dwDate"]))}';\\n";
+                                itensAfter += $"UPDATE [MovimentsFromDevice] SET imported = 1, description = '{"Movimento importado com sucesso"}', updatedAt = '{DateTimeHelper.DateTimeNowToString()}' WHERE idDevices = '{device.IdDevice}' AND dwEnrollNumber = '{EscapeSql(deviceMovs.Rows[i]["dwEnrollNumber"])}' AND dwDate = '{DateTimeHelper.DateTimeToString(Convert.ToDateTime(deviceMovs.Rows[i]["dwDate"]))}';\n";
                             }
                         }
                         catch (Exception ex)

@@ -18,30 +18,17 @@ using System.ServiceProcess;
 using System.Timers;
 using track.application.Helpers;
 using track.application.Logic;
-using track.application.Logic.DeviceCommunication;
-using track.application.Logic.DeviceCommunication.Protocol;
-using track.application.Logic.Import;
 using track.application.Logic.ImportExport;
-using track.application.Logic.Reports;
-using track.application.Modules.DeviceCommunication.Models;
-using track.application.Modules.DeviceCommunication.Services;
 using track.application.Models;
-using track.common.data.DataLayer;
 using track.composition;
-using track.composition.Account;
-using track.composition.Authentication;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.data;
 using track.infrastructure.export;
-using track.infrastructure.expression;
 using track.infrastructure.integration;
 using track.infrastructure.logging;
 using track.infrastructure.notifications;
-using track.infrastructure.report;
 using track.infrastructure.reporting;
-using track.list;
-using track.service;
 
 namespace time.track
 {

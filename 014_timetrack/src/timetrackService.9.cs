@@ -1,4 +1,3 @@
-using Logic;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,6 +7,7 @@ using System.Timers;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
+using Constants = track.domain.Constants;
 using time.track;
 
 namespace time.track
@@ -91,7 +91,7 @@ namespace time.track
                                 if (schedule.EmployeeHasSchedule)
                                 {
                                     //recalc day before
-                                    Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                    Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                     try
                                     {
@@ -146,7 +146,7 @@ namespace time.track
                                 if (schedule.EmployeeHasSchedule)
                                 {
                                     //recalc day before
-                                    Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                    Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
 
                                     try
@@ -260,7 +260,7 @@ namespace time.track
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
                                 //recalc day before
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                 //get the lates for the month              
                                 try
@@ -314,7 +314,7 @@ namespace time.track
                         {
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                 //get extra hours
                                 try
@@ -358,7 +358,7 @@ namespace time.track
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
                                 //recalc day before
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                 //get faults
                                 try
@@ -448,7 +448,7 @@ namespace time.track
                         {
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                 //get extra hours
                                 try
@@ -488,7 +488,7 @@ namespace time.track
                         {
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                 //get faults
                                 try
@@ -572,7 +572,7 @@ namespace time.track
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
                                 //recalc day before
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                 //get the lates for the month              
                                 try
@@ -648,7 +648,7 @@ namespace time.track
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
                                 //recalc day before
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                 try
                                 {
@@ -672,7 +672,7 @@ namespace time.track
                                             if (!Convert.ToBoolean(dt_WorkResume.Rows[w]["monthIsento"]))
                                             {
                                                 //Verify if is holiday
-                                                bool passAlert = Core.GetHolidayFromWorkResume(dt_WorkResume.Rows[w], yesterday, idEmployee);
+                                                bool passAlert = Logic.Core.GetHolidayFromWorkResume(dt_WorkResume.Rows[w], yesterday, idEmployee);
 
                                                 //verify if is vacations
                                                 bool isOnAbsences = Convert.ToBoolean(dt_WorkResume.Rows[w]["isOnAbsences"]) && !Convert.ToBoolean(dt_WorkResume.Rows[w]["fault"]);
@@ -725,7 +725,7 @@ namespace time.track
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
                                 //recalc day before
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                 //get the lates for the day              
                                 try
@@ -768,7 +768,7 @@ namespace time.track
                                     DateTime endWeek = Constants.AppConstants.GetEndDay(yesterday);
                                     // The schedule is read as of the Monday. A change of schedule
                                     // during the week is not seen.
-                                    ScheduleDto schedule = Core.GetScheduleFromDate(Guid.Parse(idEmployee), startOfWeek);
+                                    ScheduleDto schedule = Logic.Core.GetScheduleFromDate(Guid.Parse(idEmployee), startOfWeek);
                                     if (schedule != null)
                                     {
                                         bool isWeekSchedule = schedule.WeekSchedule;
@@ -798,12 +798,12 @@ namespace time.track
                                                         maxDateTime = maxDateTime.Subtract(TimeSpan.FromHours(8));
                                                     }
                                                 }
-                                                // acertCount is passed by reference only to satisfy
+                                                // acertCount is passed as out only to satisfy
                                                 // the call; it is not read afterwards.
                                                 int acertCount = 0;
 
                                                 //VERIFY VACATIONS
-                                                if (Logic.Core.IsEmployeeOnVacations(idEmployee, w, ref acertCount))
+                                                if (Logic.Core.IsEmployeeOnVacations(idEmployee, w, out acertCount))
                                                 {
                                                     // A vacation day and a holiday on the same date each
                                                     // lower the target by 8 hours, independently of any
@@ -1017,7 +1017,7 @@ namespace time.track
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
                                 //recalc day before
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
 
                                 //get faults
                                 try
@@ -1159,9 +1159,9 @@ namespace time.track
                         {
                             if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto schedule, datenow))
                             {
-                                Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
                                 //verify if has schedule and is not on holidays, vacations or absences
-                                if (Core.EmployeeHasScheduleAndIsNotHolidaysVacationOrAbsence(yesterday, idEmployee, ref schedule))
+                                if (Logic.Core.EmployeeHasScheduleAndIsNotHolidaysVacationOrAbsence(yesterday, idEmployee, ref schedule))
                                 {
                                     DataTable dt_movimentsOfEmployee = DbMethods.GetAllLastEmployeeMovimentsFrominterval(idEmployee, schedule.StartOfDay, schedule.EndOfDay);
                                     // A null table is treated as unknown and sends nothing. Only
@@ -1238,10 +1238,10 @@ namespace time.track
                                 if (numDaysBeforeDeadline > 0)
                                 {
                                     DateTime targetDeadlineDate = datenow.Date.AddDays(numDaysBeforeDeadline);
-                                    var assignments = PerformanceSurveyRepository.GetAssignmentsWithPeriodEndOn(Guid.Parse(idEmployee), targetDeadlineDate);
+                                    var assignments = Logic.PerformanceSurveyRepository.GetAssignmentsWithPeriodEndOn(Guid.Parse(idEmployee), targetDeadlineDate);
                                     foreach (var assignment in assignments)
                                     {
-                                        var survey = CrudService.Get<PerformanceSurveyDto>(assignment.IdPerformanceSurvey);
+                                        var survey = Logic.CrudService.Get<PerformanceSurveyDto>(assignment.IdPerformanceSurvey);
                                         // Surveys that are missing, soft-deleted or inactive are
                                         // skipped. Each remaining assignment is notified through
                                         // the survey notifier rather than through
@@ -1444,7 +1444,7 @@ namespace time.track
                             {
                                 ScheduleDto schedule = null;
                                 //verify if has schedule and is not on holidays, vacations or absences
-                                if (Core.EmployeeHasScheduleAndIsNotHolidaysVacationOrAbsence(yesterday, idEmployee, ref schedule))
+                                if (Logic.Core.EmployeeHasScheduleAndIsNotHolidaysVacationOrAbsence(yesterday, idEmployee, ref schedule))
                                 {
                                     DataTable dt_movimentsOfEmployee = DbMethods.GetAllLastEmployeeMovimentsFrominterval(idEmployee, schedule.StartOfDay, schedule.EndOfDay);
                                     if (dt_movimentsOfEmployee == null || dt_movimentsOfEmployee.Rows.Count == 0)
@@ -1457,9 +1457,9 @@ namespace time.track
                                 // AlertCanBeProcessed returns false, only the first check has run.
                                 if (AlertCanBeProcessed(idEmployee, yesterday, out ScheduleDto processSchedule, datenow))
                                 {
-                                    Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
+                                    Logic.Core.RecalcData(null, idEmployee, yesterday, yesterday, true);
                                     //verify again after recalc
-                                    if (Core.EmployeeHasScheduleAndIsNotHolidaysVacationOrAbsence(yesterday, idEmployee, ref processSchedule))
+                                    if (Logic.Core.EmployeeHasScheduleAndIsNotHolidaysVacationOrAbsence(yesterday, idEmployee, ref processSchedule))
                                     {
                                         DataTable dt_movimentsAfterRecalc = DbMethods.GetAllLastEmployeeMovimentsFrominterval(idEmployee, processSchedule.StartOfDay, processSchedule.EndOfDay);
                                         if (dt_movimentsAfterRecalc != null && dt_movimentsAfterRecalc.Rows.Count == 0)

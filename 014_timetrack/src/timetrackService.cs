@@ -17,13 +17,10 @@ using track.application.Logic;
 using track.application.Helpers;
 using track.application.Interfaces;
 using track.application.Logic.ImportExport;
-using track.application.Logic.Notifications;
-using track.application.Logic.Support;
 using track.composition;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
-using time.track.Reports;
 
 namespace time.track
 {

@@ -22,6 +22,15 @@ namespace track.infrastructure.migration
             _language = language;
         }
 
+        /// <summary>Opens and closes a connection with the given string; throws when the server refuses it.</summary>
+        public static void TestSqlConnection(string connectionString)
+        {
+            using (var connection = new System.Data.SqlClient.SqlConnection(connectionString))
+            {
+                connection.Open();
+            }
+        }
+
         /// <summary>True when the database ends stamped with this version.</summary>
         public bool Execute()
         {

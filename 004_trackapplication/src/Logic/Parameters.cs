@@ -63,7 +63,11 @@ namespace track.application.Logic
             pt_PT,
             en_GB,
             fr_FR,
-            es_ES
+            es_ES,
+            English = en_GB,
+            Portuguese = pt_PT,
+            Spanish = es_ES,
+            Polish
         }
 
         public AppLanguage Language { get; set; }

@@ -12,7 +12,11 @@ public class Version
         BLOCK = 25,
         PARTNER = 31,
         DEMO = 33,
-        LITE = 34
+        LITE = 34,
+        Expired,
+        TimeTrackLoginExpired,
+        Timeprogress,
+        CONFIG
     }
 
     private string _version;

@@ -9,6 +9,9 @@ namespace track.domain.Constants
         public const string Error = "Error";
         public const string Success = "Success";
 
+        /// <summary>The empty id (Guid.Empty): as an employee list it stands for no filter.</summary>
+        public const string EMPTY_ID = "00000000-0000-0000-0000-000000000000";
+
         /// <summary>
         /// The base date of every time-of-day and duration kept as a date (01-01-1900, SQL Server's
         /// zero date): eight hours of work is GetMinimunDate().AddHours(8).

@@ -1,0 +1,8 @@
+namespace track.application.DataAccess
+{
+    /// <summary>The names of the data resources that commands (delete, undo) act on.</summary>
+    public static class Resources
+    {
+        public const string Departments = "Departments";
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using track.domain;
+using Xunit;
+
+namespace Service.Tests
+{
+    /// <summary>
+    /// The scheduled jobs through the service as its host runs it: the punches of a stand-in
+    /// terminal (stubs/Devices) imported and the day recomputed, after one tick.
+    /// </summary>
+    public class DeviceImportTests
+    {
+        private static DateTime Time(int hour) => new DateTime(1900, 1, 1, hour, 0, 0);
+
+        [Fact]
+        public void One_tick_imports_a_terminals_two_punches_as_movements_and_recomputes_their_day()
+        {
+            DateTime day = DateTime.Today.AddDays(-1);
+            string terminals = Path.Combine(Path.GetTempPath(), "svc-terminals-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(terminals, "10.0.0.7"));
+            File.WriteAllLines(Path.Combine(terminals, "10.0.0.7", "punches.txt"), new[] { $"7|{day:yyyy-MM-dd} 09:00:00", $"7|{day:yyyy-MM-dd} 17:00:00" });
+            Environment.SetEnvironmentVariable("DEVICES_STANDIN_DIR", terminals);
+
+            using (var service = new ServiceTry())
+            {
+                Guid employee = Guid.NewGuid();
+                service.Execute("INSERT INTO Employees (idEmployees, number, name, enable, createdAt) VALUES (@Id, 7, 'Ana Silva', 1, @Now)", new { Id = employee, Now = DateTime.Now });
+                service.Execute(@"INSERT INTO Devices (idDevices, name, Enable, Ethernet, ipAddress, Port, number, type, IsTimeDevice)
+                    VALUES (NEWID(), 'Entrance', 1, 1, '10.0.0.7', 4370, 1, @Type, 1)", new { Type = AppIdentifiers.idDevicesTypeZKBio });
+                service.AddDueService(AppIdentifiers.idCloudServiceTypeImportMoviments, "A import", numberDaysBack: 3);
+                service.Start();
+
+                service.Tick();
+
+                Assert.Equal(2, service.Scalar<int>("SELECT COUNT(*) FROM Moviments WHERE idEmployee = @Id AND deletedAt IS NULL", new { Id = employee }));
+                Assert.Equal(0, service.Scalar<int>("SELECT COUNT(*) FROM MovimentsFromDevice WHERE imported <> 1"));
+
+                // The recalculation job of the next tick: the days back to yesterday.
+                service.AddDueService(AppIdentifiers.idCloudServiceTypeRecalcData, "B recalc", numberDaysBack: 3);
+                service.Tick();
+
+                Assert.Equal(1, service.Scalar<int>("SELECT COUNT(*) FROM WorkResume WHERE idEmployee = @Id AND date = @Day AND deletedAt IS NULL", new { Id = employee, Day = day }));
+            }
+        }
+    }
+}
