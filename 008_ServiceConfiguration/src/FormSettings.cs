@@ -1,4 +1,3 @@
-using track.application.Enumerators;
 using track.application.Helpers;
 using track.infrastructure.logging;
 using track.infrastructure.migration;

@@ -22,9 +22,11 @@ namespace track.infrastructure.migration
             _language = language;
         }
 
-        /// <summary>Opens and closes a connection with the given string; throws when the server refuses it.</summary>
+        /// <summary>Opens and closes a connection with the given string; throws when it names no server or the server refuses it.</summary>
         public static void TestSqlConnection(string connectionString)
         {
+            if (string.IsNullOrWhiteSpace(new System.Data.SqlClient.SqlConnectionStringBuilder(connectionString).DataSource))
+                throw new ArgumentException("No server name given.");
             using (var connection = new System.Data.SqlClient.SqlConnection(connectionString))
             {
                 connection.Open();

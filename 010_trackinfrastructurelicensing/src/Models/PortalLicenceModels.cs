@@ -100,6 +100,11 @@ public sealed class VerifyUpdatesAvailabilityRequest
 
 public sealed class AddMessageRequest
 {
+    public string HardwareID { get; set; } = string.Empty;
+    public string Type { get; set; } = string.Empty;
+    public string Number { get; set; } = string.Empty;
+    public string Message { get; set; } = string.Empty;
+    public string Client { get; set; } = string.Empty;
 }
 
 public sealed class TryClaimCloudReportRequest
