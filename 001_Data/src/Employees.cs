@@ -403,13 +403,18 @@ namespace Data
         }
 
         /// <summary>
-        /// Employee data changes with the given approval; deleted also lists removed ones.
+        /// Employee data changes with the given approval; deleted also lists removed ones. Each
+        /// row carries the employee's number, name and current personal data, which the service
+        /// sends to SAP beside the changed value.
         /// </summary>
         public DataSet getEmployeesDataChanged(bool approved, bool deleted, string order)
         {
             string sqlOrder = string.Equals(order?.Trim(), "DESC", StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC";
-            return GetFromDB($"SELECT edc.* FROM EmployeesDataChanged edc WHERE {(deleted ? "" : "edc.deletedAt IS NULL AND ")}edc.approved = @approved ORDER BY edc.createdAt {sqlOrder}",
-                Param("@approved", approved));
+            return Decrypt(GetFromDB($@"SELECT edc.*, e.number, e.name AS employeeName, e.address, e.city, e.postalCode, e.personalHousePhone, e.personalMobilePhone,
+                e.identityTicket, e.identityTicketCity, e.identityTicketDate, e.maritalStatus, e.dependenceNumber, e.vigilantNumber
+                FROM EmployeesDataChanged edc INNER JOIN Employees e ON e.idEmployees = edc.idEmployees
+                WHERE {(deleted ? "" : "edc.deletedAt IS NULL AND ")}edc.approved = @approved ORDER BY edc.createdAt {sqlOrder}",
+                Param("@approved", approved)));
         }
 
         public int deleteEmployeesDataChanged(string idEmployeesDataChanged)

@@ -1255,7 +1255,7 @@ ORDER BY t.UserType, t.Number";
             return result;
         }
 
-        public List<EmployeeDataChangedDto> GetEmployeeDataChangedListDto(bool approved, bool deleted, string order)
+        public List<EmployeeDataChangedDto> GetEmployeeDataChangedListDto(bool approved = false, bool deleted = false, string order = "ASC")
         {
             var sqlDeleted = "";
             // When deleted is true, the deletedAt test is dropped, so both live and deleted rows

@@ -409,7 +409,7 @@ namespace time.track
                 }
 
                 AppLog.Log.Debug((UseCloud ? ClientId : "") + " Generate file of moviments");
-                primavera.generateFile(dtPrimavera, PrimaveraFilename, PrimaveraFolderLocation, true);
+                primavera.generateFile(dtPrimavera, PrimaveraFolderLocation + "\\" + PrimaveraFilename, "", true);
                 return true;
             }
             catch (Exception ex)

@@ -655,6 +655,8 @@ INSERT INTO [Functions] ([idFunctions], [name]) VALUES (N'6f1aae2f-6a00-5504-960
 INSERT INTO [Functions] ([idFunctions], [name]) VALUES (N'fbe6f2c2-d698-539b-94f0-c5a9d60ec977', N'Timetrack portal task management report hours by employees')
 INSERT INTO [Functions] ([idFunctions], [name]) VALUES (N'73d2b657-2c41-5400-9965-0d613832174e', N'Timetrack portal task management report hours per task')
 INSERT INTO [Functions] ([idFunctions], [name]) VALUES (N'39640b70-3e14-5193-8052-2c796dd280a1', N'Timetrack portal task management report movements')
+INSERT INTO [Functions] ([idFunctions], [name]) VALUES (N'ec16e8a7-a502-590b-8ffe-f947c10b0c2c', N'Timetrack portal task management report movements week view')
+INSERT INTO [Functions] ([idFunctions], [name]) VALUES (N'72df0199-e8ee-5def-b976-5196150988b6', N'Timetrack portal task management validated for export')
 INSERT INTO [Functions] ([idFunctions], [name]) VALUES (N'ceee6d9c-7dfd-5faf-a90b-b12fee0dcf6e', N'Timetrack portal task management report task management day sheet')
 INSERT INTO [Functions] ([idFunctions], [name]) VALUES (N'8d39f5a7-3d5b-5aa3-9774-e41bdc735989', N'Timetrack portal task management report task management task sheet')
 INSERT INTO [Functions] ([idFunctions], [name]) VALUES (N'f0b45381-8f25-5682-90c3-07dcb3638eba', N'Timetrack portal task management sectors add movements')

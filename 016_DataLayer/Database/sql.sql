@@ -16,7 +16,8 @@ CREATE TABLE [Absences] (
     [reason] uniqueidentifier,
     [SetBySoftware] bit DEFAULT 0,
     [startDate] datetime,
-    [StartDay] datetime
+    [StartDay] datetime,
+    [updatedAt] datetime
 )
  GO 
 CREATE TABLE [AbsencesJustification] (
@@ -66,8 +67,8 @@ CREATE TABLE [AccessZones] (
     [Inverse2] bit DEFAULT 0,
     [maxCapacity] int DEFAULT 0,
     [name] nvarchar(max),
-    [RelayNumber] nvarchar(max),
-    [RelayNumber2] nvarchar(max),
+    [RelayNumber] int,
+    [RelayNumber2] int,
     [updatedAt] datetime
 )
  GO 
@@ -910,7 +911,9 @@ CREATE TABLE [DevicesTypeModel] (
     [idDevicesTypeModel] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [ImageUrl] nvarchar(max),
-    [name] nvarchar(max)
+    [name] nvarchar(max),
+    [deviceType] bit DEFAULT 0,
+    [idDevicesTypeBrand] uniqueidentifier
 )
  GO 
 CREATE TABLE [Documents] (
@@ -1004,7 +1007,8 @@ CREATE TABLE [EmployeeProfile] (
     [dataInit] datetime,
     [deletedAt] datetime,
     [idEmployee] uniqueidentifier,
-    [idProfile] uniqueidentifier
+    [idProfile] uniqueidentifier,
+    [updatedAt] datetime
 )
  GO 
 CREATE TABLE [EmployeeResponsibility] (
@@ -1099,6 +1103,7 @@ CREATE TABLE [Employees] (
     [minWeekHours] nvarchar(max),
     [name] nvarchar(max),
     [Nationality] uniqueidentifier,
+    [needConfirmData] bit DEFAULT 0,
     [nib] nvarchar(max),
     [Nib2] nvarchar(max),
     [Nib3] nvarchar(max),
@@ -1134,6 +1139,10 @@ CREATE TABLE [Employees] (
     [rhEmployeeNumber] nvarchar(max),
     [showdata] bit DEFAULT 0,
     [socialSecurity] nvarchar(max),
+    [syncDatabase] nvarchar(max),
+    [taskManagementDifferentValue] bit DEFAULT 0,
+    [taskManagementIndexType] int DEFAULT 0,
+    [taskManagementIndexValue] int DEFAULT 0,
     [TypeID1] int DEFAULT 0,
     [TypeID2] int DEFAULT 0,
     [typeOfApproval] int DEFAULT 0,
@@ -3534,7 +3543,8 @@ CREATE TABLE [SchedulesChangesRequests] (
     [idSchedulesEmployee1] uniqueidentifier,
     [idSchedulesEmployee2] uniqueidentifier,
     [status] int DEFAULT 0,
-    [statusSuperior] nvarchar(max)
+    [statusSuperior] int DEFAULT 0,
+    [updatedAt] datetime
 )
  GO 
 CREATE TABLE [SchedulesDepartments] (
@@ -4667,6 +4677,8 @@ CREATE TABLE [WorkResume] (
     [HoursEfectiveWorkManualValue] real DEFAULT 0,
     [HoursExpectedWork] real DEFAULT 0,
     [HoursExtra] real DEFAULT 0,
+    [HoursExtraManual] real DEFAULT 0,
+    [HoursExtraOriginal] real DEFAULT 0,
     [HoursLateTime] real DEFAULT 0,
     [idEmployee] uniqueidentifier,
     [idSchedule] uniqueidentifier,

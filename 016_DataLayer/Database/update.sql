@@ -17,7 +17,8 @@ CREATE TABLE [Absences] (
     [reason] uniqueidentifier,
     [SetBySoftware] bit DEFAULT 0,
     [startDate] datetime,
-    [StartDay] datetime
+    [StartDay] datetime,
+    [updatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'approved' AND Object_ID = Object_ID(N'Absences')) ALTER TABLE [Absences] ADD [approved] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'approvedBySuperior' AND Object_ID = Object_ID(N'Absences')) ALTER TABLE [Absences] ADD [approvedBySuperior] bit DEFAULT 0
@@ -36,6 +37,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'reason' AND Object_ID = 
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'SetBySoftware' AND Object_ID = Object_ID(N'Absences')) ALTER TABLE [Absences] ADD [SetBySoftware] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'startDate' AND Object_ID = Object_ID(N'Absences')) ALTER TABLE [Absences] ADD [startDate] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'StartDay' AND Object_ID = Object_ID(N'Absences')) ALTER TABLE [Absences] ADD [StartDay] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'Absences')) ALTER TABLE [Absences] ADD [updatedAt] datetime
  GO 
 IF OBJECT_ID(N'AbsencesJustification') IS NULL
 CREATE TABLE [AbsencesJustification] (
@@ -108,8 +110,8 @@ CREATE TABLE [AccessZones] (
     [Inverse2] bit DEFAULT 0,
     [maxCapacity] int DEFAULT 0,
     [name] nvarchar(max),
-    [RelayNumber] nvarchar(max),
-    [RelayNumber2] nvarchar(max),
+    [RelayNumber] int,
+    [RelayNumber2] int,
     [updatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'code' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [code] nvarchar(max)
@@ -125,8 +127,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Inverse' AND Object_ID =
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Inverse2' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [Inverse2] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'maxCapacity' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [maxCapacity] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [name] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayNumber' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [RelayNumber] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayNumber2' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [RelayNumber2] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayNumber' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [RelayNumber] int
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'RelayNumber2' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [RelayNumber2] int
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'AccessZones')) ALTER TABLE [AccessZones] ADD [updatedAt] datetime
  GO 
 IF OBJECT_ID(N'AccessZonesCapacityLog') IS NULL
@@ -1604,11 +1606,15 @@ CREATE TABLE [DevicesTypeModel] (
     [idDevicesTypeModel] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [ImageUrl] nvarchar(max),
-    [name] nvarchar(max)
+    [name] nvarchar(max),
+    [deviceType] bit DEFAULT 0,
+    [idDevicesTypeBrand] uniqueidentifier
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'DevicesTypeModel')) ALTER TABLE [DevicesTypeModel] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ImageUrl' AND Object_ID = Object_ID(N'DevicesTypeModel')) ALTER TABLE [DevicesTypeModel] ADD [ImageUrl] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'DevicesTypeModel')) ALTER TABLE [DevicesTypeModel] ADD [name] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deviceType' AND Object_ID = Object_ID(N'DevicesTypeModel')) ALTER TABLE [DevicesTypeModel] ADD [deviceType] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idDevicesTypeBrand' AND Object_ID = Object_ID(N'DevicesTypeModel')) ALTER TABLE [DevicesTypeModel] ADD [idDevicesTypeBrand] uniqueidentifier
  GO 
 IF OBJECT_ID(N'Documents') IS NULL
 CREATE TABLE [Documents] (
@@ -1761,13 +1767,15 @@ CREATE TABLE [EmployeeProfile] (
     [dataInit] datetime,
     [deletedAt] datetime,
     [idEmployee] uniqueidentifier,
-    [idProfile] uniqueidentifier
+    [idProfile] uniqueidentifier,
+    [updatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dataEnd' AND Object_ID = Object_ID(N'EmployeeProfile')) ALTER TABLE [EmployeeProfile] ADD [dataEnd] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dataInit' AND Object_ID = Object_ID(N'EmployeeProfile')) ALTER TABLE [EmployeeProfile] ADD [dataInit] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'EmployeeProfile')) ALTER TABLE [EmployeeProfile] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployee' AND Object_ID = Object_ID(N'EmployeeProfile')) ALTER TABLE [EmployeeProfile] ADD [idEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idProfile' AND Object_ID = Object_ID(N'EmployeeProfile')) ALTER TABLE [EmployeeProfile] ADD [idProfile] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'EmployeeProfile')) ALTER TABLE [EmployeeProfile] ADD [updatedAt] datetime
  GO 
 IF OBJECT_ID(N'EmployeeResponsibility') IS NULL
 CREATE TABLE [EmployeeResponsibility] (
@@ -1866,6 +1874,7 @@ CREATE TABLE [Employees] (
     [minWeekHours] nvarchar(max),
     [name] nvarchar(max),
     [Nationality] uniqueidentifier,
+    [needConfirmData] bit DEFAULT 0,
     [nib] nvarchar(max),
     [Nib2] nvarchar(max),
     [Nib3] nvarchar(max),
@@ -1901,6 +1910,10 @@ CREATE TABLE [Employees] (
     [rhEmployeeNumber] nvarchar(max),
     [showdata] bit DEFAULT 0,
     [socialSecurity] nvarchar(max),
+    [syncDatabase] nvarchar(max),
+    [taskManagementDifferentValue] bit DEFAULT 0,
+    [taskManagementIndexType] int DEFAULT 0,
+    [taskManagementIndexValue] int DEFAULT 0,
     [TypeID1] int DEFAULT 0,
     [TypeID2] int DEFAULT 0,
     [typeOfApproval] int DEFAULT 0,
@@ -2036,6 +2049,11 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'vigilantNumber' AND Obje
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'WorkCity' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [WorkCity] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'workType' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [workType] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'YearVacationDays' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [YearVacationDays] tinyint DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'needConfirmData' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [needConfirmData] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'syncDatabase' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [syncDatabase] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'taskManagementDifferentValue' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [taskManagementDifferentValue] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'taskManagementIndexType' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [taskManagementIndexType] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'taskManagementIndexValue' AND Object_ID = Object_ID(N'Employees')) ALTER TABLE [Employees] ADD [taskManagementIndexValue] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'EmployeesAlerts') IS NULL
 CREATE TABLE [EmployeesAlerts] (
@@ -6227,7 +6245,8 @@ CREATE TABLE [SchedulesChangesRequests] (
     [idSchedulesEmployee1] uniqueidentifier,
     [idSchedulesEmployee2] uniqueidentifier,
     [status] int DEFAULT 0,
-    [statusSuperior] nvarchar(max)
+    [statusSuperior] int DEFAULT 0,
+    [updatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'SchedulesChangesRequests')) ALTER TABLE [SchedulesChangesRequests] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'date' AND Object_ID = Object_ID(N'SchedulesChangesRequests')) ALTER TABLE [SchedulesChangesRequests] ADD [date] datetime
@@ -6238,7 +6257,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployeesTarget2' AND 
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idSchedulesEmployee1' AND Object_ID = Object_ID(N'SchedulesChangesRequests')) ALTER TABLE [SchedulesChangesRequests] ADD [idSchedulesEmployee1] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idSchedulesEmployee2' AND Object_ID = Object_ID(N'SchedulesChangesRequests')) ALTER TABLE [SchedulesChangesRequests] ADD [idSchedulesEmployee2] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'status' AND Object_ID = Object_ID(N'SchedulesChangesRequests')) ALTER TABLE [SchedulesChangesRequests] ADD [status] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'statusSuperior' AND Object_ID = Object_ID(N'SchedulesChangesRequests')) ALTER TABLE [SchedulesChangesRequests] ADD [statusSuperior] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'statusSuperior' AND Object_ID = Object_ID(N'SchedulesChangesRequests')) ALTER TABLE [SchedulesChangesRequests] ADD [statusSuperior] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID = Object_ID(N'SchedulesChangesRequests')) ALTER TABLE [SchedulesChangesRequests] ADD [updatedAt] datetime
  GO 
 IF OBJECT_ID(N'SchedulesDepartments') IS NULL
 CREATE TABLE [SchedulesDepartments] (
@@ -8202,6 +8222,8 @@ CREATE TABLE [WorkResume] (
     [HoursEfectiveWorkManualValue] real DEFAULT 0,
     [HoursExpectedWork] real DEFAULT 0,
     [HoursExtra] real DEFAULT 0,
+    [HoursExtraManual] real DEFAULT 0,
+    [HoursExtraOriginal] real DEFAULT 0,
     [HoursLateTime] real DEFAULT 0,
     [idEmployee] uniqueidentifier,
     [idSchedule] uniqueidentifier,
@@ -8295,6 +8317,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursEfectiveWork' AND O
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursEfectiveWorkManualValue' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursEfectiveWorkManualValue] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursExpectedWork' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursExpectedWork] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursExtra' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursExtra] real DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursExtraManual' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursExtraManual] real DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursExtraOriginal' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursExtraOriginal] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'HoursLateTime' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [HoursLateTime] real DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployee' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [idEmployee] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idSchedule' AND Object_ID = Object_ID(N'WorkResume')) ALTER TABLE [WorkResume] ADD [idSchedule] uniqueidentifier

@@ -2506,7 +2506,7 @@ namespace DataLayer
             return dbMoviments.GetMovimentDetailsByID(idMoviment);
         }
 
-        public DataTable GetSystemAuditByDate(DateTime startDate, DateTime endDate, string listEmployees, int numberOfRegisters)
+        public DataTable GetSystemAuditByDate(DateTime startDate, DateTime endDate, string listEmployees, int numberOfRegisters = 0)
         {
             return dbAuxTables.GetSystemAuditByDate(startDate, endDate, listEmployees, numberOfRegisters);
         }
@@ -3270,7 +3270,7 @@ namespace DataLayer
             return dbAuxTables.GetCloudServiceTaskByName(name);
         }
 
-        public DataTable GetSectors(string idSectors, int number)
+        public DataTable GetSectors(string idSectors, int number = -1)
         {
             return dbTaskManagement.GetSectors(idSectors, number);
         }

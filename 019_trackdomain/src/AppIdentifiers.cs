@@ -658,6 +658,7 @@ namespace track.domain
         public static readonly Guid idFunctionstimetrackPortalTaskManagementReportHoursByEmployees = new Guid("fbe6f2c2-d698-539b-94f0-c5a9d60ec977");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementReportHoursPerTask = new Guid("73d2b657-2c41-5400-9965-0d613832174e");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementReportMovements = new Guid("39640b70-3e14-5193-8052-2c796dd280a1");
+        public static readonly Guid idFunctionstimetrackPortalTaskManagementReportMovementsWeekView = new Guid("ec16e8a7-a502-590b-8ffe-f947c10b0c2c");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementReportTaskManagementDaySheet = new Guid("ceee6d9c-7dfd-5faf-a90b-b12fee0dcf6e");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementReportTaskManagementTaskSheet = new Guid("8d39f5a7-3d5b-5aa3-9774-e41bdc735989");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementSectorsAddMovements = new Guid("f0b45381-8f25-5682-90c3-07dcb3638eba");
@@ -668,6 +669,7 @@ namespace track.domain
         public static readonly Guid idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationEditEdit = new Guid("f546c5a0-9b11-5e38-ad47-df4e879f86ea");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationEditOptions = new Guid("67e1e754-fb3f-5aab-833f-eed15119be9d");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationOptions = new Guid("378d3fe1-dca1-58ef-aa84-c5f5908d51f0");
+        public static readonly Guid idFunctionstimetrackPortalTaskManagementValidatedForExport = new Guid("72df0199-e8ee-5def-b976-5196150988b6");
         public static readonly Guid idFunctionstimetrackPortalTaskManagementUnits = new Guid("1425f96b-b090-5d81-8c17-04ab2b133f66");
         public static readonly Guid idFunctionstimetrackPortalTrackingRequests = new Guid("05c81448-f135-502d-b477-b3c141db03ea");
         public static readonly Guid idFunctionstimetrackPortalTruckStationConsult = new Guid("0928ab00-9d64-599d-82d0-82245679287f");

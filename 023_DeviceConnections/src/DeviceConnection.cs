@@ -8,7 +8,7 @@ namespace DeviceConnections
     /// the connection, the punch log, the clock, users, work codes and doors. SuportedDevices
     /// creates the connector of each device type.
     /// </summary>
-    public abstract class DeviceConnection
+    public abstract partial class DeviceConnection
     {
         public enum TimeTrackDevicesType
         {

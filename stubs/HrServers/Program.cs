@@ -1,6 +1,7 @@
 // Stand-ins for the outside HR/ERP servers that 006's clients call: Talentia (REST), uMan (SOAP),
-// Unikpeople (OAuth + REST) and SGM (REST). One listener on 127.0.0.1 at the port given on the
-// command line serves them under /talentia/, /uman/, /unikpeople/ and /sgm/; each client's base
+// Unikpeople (OAuth + REST) and SGM (REST), and the SAP HR web service 014 calls (SOAP). One
+// listener on 127.0.0.1 at the port given on the command line serves them under /talentia/,
+// /uman/, /unikpeople/, /sgm/ and /sap/; each client's base
 // URL setting points at its folder. Each server keeps the staff (SGM: work orders) it is given
 // with PUT /<server>/_staff (SGM: PUT /sgm/_workorders), answers the client's calls from that and
 // from what the call sends, and keeps what is posted to it, readable with GET /<server>/_received.
@@ -12,14 +13,15 @@ var port = args.Length > 0 ? int.Parse(args[0]) : 5091;
 var listener = new HttpListener();
 listener.Prefixes.Add($"http://127.0.0.1:{port}/");
 listener.Start();
-Console.WriteLine($"HR server stand-ins on http://127.0.0.1:{port}/ (talentia, uman, unikpeople, sgm)");
+Console.WriteLine($"HR server stand-ins on http://127.0.0.1:{port}/ (talentia, uman, unikpeople, sgm, sap)");
 
 var servers = new Dictionary<string, HrServer>(StringComparer.OrdinalIgnoreCase)
 {
     ["talentia"] = new Talentia(),
     ["uman"] = new UMan(),
     ["unikpeople"] = new Unikpeople(),
-    ["sgm"] = new Sgm()
+    ["sgm"] = new Sgm(),
+    ["sap"] = new Sap()
 };
 
 while (true)
@@ -47,6 +49,7 @@ async Task Serve(HttpListenerContext context)
     var bytes = Encoding.UTF8.GetBytes(reply.Body);
     context.Response.StatusCode = reply.StatusCode;
     context.Response.ContentType = reply.ContentType;
+    if (reply.Challenge != null) context.Response.AddHeader("WWW-Authenticate", reply.Challenge);
     context.Response.ContentLength64 = bytes.Length;
     await context.Response.OutputStream.WriteAsync(bytes);
     context.Response.Close();
@@ -81,6 +84,7 @@ public sealed class HrReply
     public int StatusCode { get; init; } = 200;
     public string ContentType { get; init; } = "application/json";
     public string Body { get; init; } = string.Empty;
+    public string Challenge { get; init; }
 
     public static HrReply Json(JsonNode node, int statusCode = 200) => new() { StatusCode = statusCode, Body = node?.ToJsonString() ?? "null" };
     public static HrReply Xml(string xml, int statusCode = 200) => new() { StatusCode = statusCode, ContentType = "text/xml; charset=utf-8", Body = xml };

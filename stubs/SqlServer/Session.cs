@@ -748,7 +748,7 @@ public sealed class Session : IDisposable
         var device = devices.FirstOrDefault() ?? throw new SqlError(3206, "No entry in sysdevices for backup device. Update sysdevices and rerun statement.");
         object value = device.PhysicalDevice != null ? Evaluate(device.PhysicalDevice, out _) : device.LogicalDevice?.Value;
         string path = Values.ToText(value, 0);
-        if (!File.Exists(path) && !Directory.Exists(Path.GetDirectoryName(path) ?? ".")) path = path.Replace('\\', '/');
+        if (!File.Exists(path)) path = path.Replace('\\', '/');
         return path;
     }
 

@@ -49,9 +49,11 @@ namespace Service.Tests
             foreach (var (field, value) in settings) fields[field] = value;
             File.WriteAllText(Path.Combine(Folder, "AppSettings.txt"), Globals.Encode(string.Join("|", fields), Folder));
 
-            string config = Path.Combine(Folder, "service-try.config");
+            // The service's appSettings (its timetrackService.exe.config) point at the stand-ins.
+            string config = Path.Combine(Folder, "timetrackService.exe.config");
             File.WriteAllText(config, "<?xml version=\"1.0\"?><configuration><appSettings>" +
                 $"<add key=\"SmsGatewayUrl\" value=\"{Environment.GetEnvironmentVariable("SMS_STANDIN_URL") ?? "http://127.0.0.1:5093/"}\" />" +
+                $"<add key=\"timetrackService_TalrirelSAP_ZWS_HR_EMPLOYEE\" value=\"{(Environment.GetEnvironmentVariable("HR_STANDIN_URL") ?? "http://127.0.0.1:5091/").TrimEnd('/')}/sap/\" />" +
                 "</appSettings></configuration>");
             _domain = AppDomain.CreateDomain("service " + Guid.NewGuid(), null, new AppDomainSetup { ApplicationBase = Folder, ConfigurationFile = config });
             _domain.ExecuteAssembly(Path.Combine(Folder, "timetrackService.exe"));
@@ -65,6 +67,9 @@ namespace Service.Tests
         internal T Scalar<T>(string sql, object parameters = null) => Logic.GenericRepository.QueryScalar<T>(sql, parameters);
 
         internal void Execute(string sql, object parameters = null) => Logic.GenericRepository.ExecuteCustom(sql, parameters);
+
+        /// <summary>A row of the Parameters table, as the portal's configuration pages save it.</summary>
+        internal void SetParameter(string name, string value) => Execute("UPDATE Parameters SET value = @Value WHERE name = @Name", new { Name = name, Value = value });
 
         /// <summary>A scheduled service row of the given type, due now.</summary>
         internal Guid AddDueService(Guid type, string name, int numberDaysBack = 0, string fileName = "", string apiUrl = "", string login = "", string pass = "")

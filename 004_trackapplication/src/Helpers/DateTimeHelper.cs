@@ -24,7 +24,7 @@ namespace track.application.Helpers
             return Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false);
         }
 
-        public static string DateTimeToStringToShowToUser(DateTime date)
+        public static string DateTimeToStringToShowToUser(this DateTime date)
         {
             return date.ToString("yyyy-MM-dd");
         }

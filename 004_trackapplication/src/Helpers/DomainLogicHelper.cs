@@ -220,7 +220,7 @@ namespace track.application.Helpers
         /// <summary>
         /// The hours-balance reason counts as a system fault only when includePackageHours is true.
         /// </summary>
-        public static bool IsSystemFault(Guid idReasons, bool includePackageHours = false)
+        public static bool IsSystemFault(this Guid idReasons, bool includePackageHours = false)
         {
             if (idReasons == AppIdentifiers.idReasonsEarlyExit
                 || idReasons == AppIdentifiers.idReasonsFault

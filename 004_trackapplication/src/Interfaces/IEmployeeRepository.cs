@@ -97,7 +97,7 @@ namespace track.application.Interfaces
         /// <summary>
         /// order is passed as a string that picks the sort order.
         /// </summary>
-        List<EmployeeDataChangedDto> GetEmployeeDataChangedListDto(bool approved, bool deleted, string order);
+        List<EmployeeDataChangedDto> GetEmployeeDataChangedListDto(bool approved = false, bool deleted = false, string order = "ASC");
 
         int GetMaxEmployeeSuperior();
 

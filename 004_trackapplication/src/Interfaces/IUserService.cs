@@ -21,8 +21,8 @@ namespace track.application.Interfaces
       UserDto GetByVisitorId(Guid visitorId);
       RoleDto GetRoleByUserDto(Guid idUsers);
       List<FunctionDto> GetFunctionListDto(Guid idRoles);
-      List<DepartmentDto> GetDepartmentListDtoByUser(Guid idUsers, bool isAdmin);
-      List<CostCenterDto> GetCostCenterListDtoByUser(Guid idUsers, bool isAdmin);
+      List<DepartmentDto> GetDepartmentListDtoByUser(Guid idUsers, bool isAdmin = false);
+      List<CostCenterDto> GetCostCenterListDtoByUser(Guid idUsers, bool isAdmin = false);
       List<SectorDto> GetSectorListDtoByUser(Guid idUsers);
       List<EmployeeAggregateDto> GetEmployeeListDtoByUser(Guid idUsers, bool isAdmin, bool onlyIsData, Guid idEmployees);
       List<TaskManagementDto> GetTaskManagementListDtoByUser(Guid idUsers, bool isAdmin);

@@ -422,7 +422,7 @@ namespace track.application.Logic
         }
 
         public bool CheckApprovedOrNot(string type, string idGeneral, string idEmployeeMakesRequest, string idEmployeeForWichIsRequest,
-            bool automaticApproval, bool insert, bool isToApprove)
+            bool automaticApproval, bool insert = false, bool isToApprove = false)
         {
             // "-1" maps to Guid.Empty. If the requester id cannot be parsed, it falls back to the
             // current employee.
@@ -434,7 +434,7 @@ namespace track.application.Logic
         /// <param name="idEmployeeForWichIsRequest">For who is doing the request</param>
         /// <returns>1: OK; -2: Employee Already Processed the Request</returns>
         public int AddOrUpdateApprovals(string type, string idGeneral, string idEmployeeMakesRequest, string idEmployeeForWichIsRequest,
-            bool approved, bool isToApprove)
+            bool approved, bool isToApprove = false)
         {
             try
             {
@@ -584,7 +584,7 @@ namespace track.application.Logic
             }
         }
 
-        public void CheckTrackingRequests(string idGeneral, string type, string idEmployee, bool approved, bool delete, string idEmployeeApproveReject = "")
+        public void CheckTrackingRequests(string idGeneral, string type, string idEmployee, bool approved, bool delete = false, string idEmployeeApproveReject = "")
         {
             try
             {

@@ -545,7 +545,7 @@ namespace track.application.Logic
         }
 
 
-        public void RecalcData(List<Guid> idEmployeesList, DateTime date, bool recalcMovements)
+        public void RecalcData(List<Guid> idEmployeesList, DateTime date, bool recalcMovements = false)
         {
             RecalcData(idEmployeesList, date, date, recalcMovements);
         }

@@ -24,7 +24,7 @@ namespace track.application.Logic
     {
         #region Functions
 
-        public void CheckMovementsParametersDto(List<MovementDto> movementsOfDay, MovementDto movement, ScheduleDto schedule)
+        public void CheckMovementsParametersDto(List<MovementDto> movementsOfDay, MovementDto movement, ScheduleDto schedule = null)
         {
             try
             {

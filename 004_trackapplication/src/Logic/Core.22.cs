@@ -140,7 +140,7 @@ namespace track.application.Logic
         /// Failures are logged and not rethrown, so the caller never sees them.
         /// </summary>
         public void NeedToSendAlert(Guid idEmployee, Guid idAlertsType, DateTime occurrenceDate, string movimentFailure, string alertLimit,
-                string hoursTotal, string daysTotal, string documentType, Guid idGeneral, string strApprovedDeleted, string urlPath, string listOfDates, string timetrackPortalURL,
+                string hoursTotal, string daysTotal, string documentType, Guid idGeneral, string strApprovedDeleted, string urlPath, string listOfDates = "", string timetrackPortalURL = "",
                 string absencesVacationsMovements = "", string reasonName = "", int expenseLevel = -1,
                 string surveyName = "", string surveyPeriodStart = "", string surveyPeriodEnd = "", string evaluatorName = "", string evaluatedEmployeeName = "",
                 string overlappingEmployees = "")

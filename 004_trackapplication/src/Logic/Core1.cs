@@ -154,7 +154,7 @@ namespace track.application.Logic
 
         #region Approval and Tracking requests
 
-        public bool CheckApprovedOrNot(string type, Guid idGeneral, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, bool automaticApproval, bool insert, bool isToApprove = false, Guid? idReason = null)
+        public bool CheckApprovedOrNot(string type, Guid idGeneral, Guid idEmployeeMakesRequest, Guid idEmployeeForWichIsRequest, bool automaticApproval, bool insert = false, bool isToApprove = false, Guid? idReason = null)
         {
             var result = false;
 
@@ -326,7 +326,7 @@ namespace track.application.Logic
                         approvalDto.LevelOfApproval++;
             }
         }
-        public void CheckTrackingRequests(Guid idGeneral, string type, Guid idEmployee, bool approved, bool delete, Guid idEmployeeApproveReject)
+        public void CheckTrackingRequests(Guid idGeneral, string type, Guid idEmployee, bool approved, bool delete = false, Guid idEmployeeApproveReject = default)
         {
             try
             {

@@ -52,12 +52,12 @@ namespace track.application.Services
             return _userRepository.GetFunctionListDto(idRoles);
         }
 
-        public List<DepartmentDto> GetDepartmentListDtoByUser(Guid idUsers, bool isAdmin)
+        public List<DepartmentDto> GetDepartmentListDtoByUser(Guid idUsers, bool isAdmin = false)
         {
             return _userRepository.GetDepartmentListDtoByUser(idUsers, isAdmin);
         }
 
-        public List<CostCenterDto> GetCostCenterListDtoByUser(Guid idUsers, bool isAdmin)
+        public List<CostCenterDto> GetCostCenterListDtoByUser(Guid idUsers, bool isAdmin = false)
         {
             return _userRepository.GetCostCenterListDtoByUser(idUsers, isAdmin);
         }

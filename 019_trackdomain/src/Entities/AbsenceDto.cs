@@ -8,6 +8,7 @@ namespace track.domain.Entities
     [TableName("Absences")]
     public class AbsenceDto
     {
+        public DateTime? UpdatedAt { get; set; }
         [Key]
         public Guid IdAbsences { get; set; }
         public bool Approved { get; set; }

@@ -20,7 +20,7 @@ namespace track.domain.Entities
         public bool Inverse2 { get; set; }
         public int MaxCapacity { get; set; }
         public string Name { get; set; }
-        public string RelayNumber { get; set; }
-        public string RelayNumber2 { get; set; }
+        public int RelayNumber { get; set; }
+        public int RelayNumber2 { get; set; }
     }
 }

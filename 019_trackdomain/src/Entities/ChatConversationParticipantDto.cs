@@ -8,6 +8,9 @@ namespace track.domain.Entities
     [TableName("ChatConversationParticipants")]
     public class ChatConversationParticipantDto
     {
+        /// <summary>Read by the chat queries (column alias), not stored.</summary>
+        [NotMapped]
+        public string ParticipantName { get; set; }
         [Key]
         public Guid Id { get; set; }
         public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();

@@ -8,6 +8,12 @@ namespace track.domain.Entities
     [TableName("ChatMessages")]
     public class ChatMessageDto
     {
+        /// <summary>Read by the chat queries (column alias), not stored.</summary>
+        [NotMapped]
+        public string SenderName { get; set; }
+        /// <summary>Read by the chat queries (column alias), not stored.</summary>
+        [NotMapped]
+        public bool WasRead { get; set; }
         [Key]
         public Guid Id { get; set; }
         public string Content { get; set; }

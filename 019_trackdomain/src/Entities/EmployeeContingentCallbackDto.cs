@@ -5,7 +5,7 @@ namespace track.domain.Entities
 {
     public class EmployeeContingentCallbackDto
     {
-        public string ContingentId { get; set; }
+        public Guid ContingentId { get; set; }
         public DateTime EndDate { get; set; }
         public DateTime StartDate { get; set; }
     }

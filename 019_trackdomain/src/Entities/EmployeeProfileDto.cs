@@ -8,6 +8,7 @@ namespace track.domain.Entities
     [TableName("EmployeeProfile")]
     public class EmployeeProfileDto
     {
+        public DateTime? UpdatedAt { get; set; }
         [Key]
         public Guid IdEmployeeProfile { get; set; }
         public DateTime DataEnd { get; set; } = AppConstants.GetMinimunDate();

@@ -13,7 +13,7 @@ namespace track.domain.Entities
         public int ApprovalLevel { get; set; }
         public decimal ApprovedValue { get; set; }
         public string Description { get; set; }
-        public DateTime ExpectedPaymentDate { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime? ExpectedPaymentDate { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdEmployees { get; set; }
         public Guid IdExpenseTypes { get; set; }
         public bool Paid { get; set; }

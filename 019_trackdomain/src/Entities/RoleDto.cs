@@ -27,7 +27,9 @@ namespace track.domain.Entities
         [NotMapped]
         public Guid Id { get { return IdRoles; } set { IdRoles = value; } }
         public Guid? IdPerson { get; set; }
-        public Guid IdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite { get; set; }
+        /// <summary>The states (sites) the role is told about, as the desktop's roles screen sets them; stored as text in StringIdStates….</summary>
+        [NotMapped]
+        public List<Guid> IdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite { get; set; } = new List<Guid>();
         public bool IsAdmin { get; set; }
         public bool Manager { get; set; }
         public string ModifiedBy { get; set; }

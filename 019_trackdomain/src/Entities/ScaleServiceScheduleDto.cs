@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
+using track.domain.Attributes;
 
 namespace track.domain.Entities
 {
+    [TableName("ScalesServicesSchedules")]
     public class ScaleServiceScheduleDto
     {
         public bool Dom { get; set; }
         public bool Fer { get; set; }
+        [Key]
         public Guid IdScalesServicesSchedules { get; set; }
+        public Guid Id_ScalesServices { get; set; }
         public Guid IdSchedules { get; set; }
         public int NumberOfEmpl { get; set; }
         public int NumberOfHoursCompensation { get; set; }

@@ -7,6 +7,7 @@ namespace track.domain.Entities
     [TableName("Sectors")]
     public class SectorDto
     {
+        public bool Active { get; set; }
         [Key]
         public Guid IdSectors { get; set; }
         public DateTime? DeletedAt { get; set; }

@@ -5,7 +5,7 @@ namespace track.domain.Entities
 {
     public class SportTeamClassSportClassDto
     {
-        public DateTime CreatedAt { get; set; }
+        public DateTime? CreatedAt { get; set; }
         public Guid Fri { get; set; }
         public Guid IdSportTeamClasses { get; set; }
         public Guid IdSportTeamClassesSportClasses { get; set; }

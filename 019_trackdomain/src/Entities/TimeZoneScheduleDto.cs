@@ -10,7 +10,7 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdTimeZonesSchedules { get; set; }
-        public DateTime CreatedAt { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime? CreatedAt { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid Fri { get; set; }
         public Guid Hol { get; set; }

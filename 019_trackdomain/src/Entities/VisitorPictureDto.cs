@@ -6,7 +6,7 @@ namespace track.domain.Entities
     public class VisitorPictureDto
     {
         public Guid IdVisitors { get; set; }
-        public string ImageBytes { get; set; }
+        public byte[] ImageBytes { get; set; }
         public string ImageName { get; set; }
     }
 }

@@ -86,6 +86,8 @@ namespace track.domain.Entities
         public float HoursEfectiveWorkManualValue { get; set; }
         public float HoursExpectedWork { get; set; }
         public float HoursExtra { get; set; }
+        public float HoursExtraManual { get; set; }
+        public float HoursExtraOriginal { get; set; }
         public float HoursLateTime { get; set; }
         public Guid IdEmployee { get; set; }
         public Guid IdSchedule { get; set; }

@@ -187,6 +187,8 @@ namespace DevExpress.Web
         public string Text { get; set; }
         public bool Visible { get; set; } = true;
         public bool ClientVisible { get; set; } = true;
+        /// <summary>A disabled tab is shown but its link does not switch to it.</summary>
+        public bool Enabled { get; set; } = true;
 
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public ContentCollection ContentCollection { get; } = new ContentCollection();
@@ -276,6 +278,9 @@ namespace DevExpress.Web
                 writer.AddStyleAttribute("display", page.ClientVisible ? "inline-block" : "none");
                 writer.RenderBeginTag(HtmlTextWriterTag.Li);
                 writer.AddAttribute(HtmlTextWriterAttribute.Href, "#");
+                if (!page.Enabled)
+                    writer.AddAttribute(HtmlTextWriterAttribute.Onclick, "return false;");
+                else
                 writer.AddAttribute(HtmlTextWriterAttribute.Onclick, "var r=document.getElementById('" + ClientID + "');document.getElementById('" + ClientID + "_ATI').value=" + i +
                     ";for(var j=0;j<" + TabPages.Count + ";j++){var c=document.getElementById('" + ClientID + "_C'+j);if(c)c.style.display=(j==" + i + ")?'':'none';}return false;");
                 writer.RenderBeginTag(HtmlTextWriterTag.A);

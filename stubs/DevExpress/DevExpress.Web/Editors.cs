@@ -420,11 +420,22 @@ namespace DevExpress.Web
         public string ClientInstanceName { get; set; }
         public string NullText { get; set; }
         public bool ClientVisible { get; set; } = true;
+        /// <summary>False renders the editor disabled.</summary>
+        public bool ClientEnabled { get; set; } = true;
 
         public virtual object Value
         {
             get { return string.IsNullOrEmpty(Text) ? null : Text; }
             set { Text = System.Convert.ToString(value, CultureInfo.CurrentCulture); }
+        }
+
+        /// <summary>Raised with TextChanged: the posted value differs from the one rendered.</summary>
+        public event EventHandler ValueChanged;
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            ValueChanged?.Invoke(this, e);
         }
 
         protected override void OnPreRender(EventArgs e)
@@ -451,7 +462,7 @@ namespace DevExpress.Web
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, CssClass);
             if (!string.IsNullOrEmpty(ToolTip))
                 writer.AddAttribute(HtmlTextWriterAttribute.Title, ToolTip);
-            if (!IsEnabled)
+            if (!IsEnabled || !ClientEnabled)
                 writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
             if (ReadOnly)
                 writer.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
@@ -504,6 +515,15 @@ namespace DevExpress.Web
     /// <summary>A date input (yyyy-MM-dd on the wire); Date is DateTime.MinValue when empty.</summary>
     public class ASPxDateEdit : ASPxTextEdit
     {
+        /// <summary>Raised with ValueChanged: the posted date differs from the one rendered.</summary>
+        public event EventHandler DateChanged;
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            DateChanged?.Invoke(this, e);
+        }
+
         public DateTime MinDate { get; set; } = DateTime.MinValue;
         public DateTime MaxDate { get; set; } = DateTime.MaxValue;
         public string EditFormatString { get; set; }
@@ -675,6 +695,15 @@ namespace DevExpress.Web
         public bool ClientVisible { get; set; } = true;
 
         public event CallbackEventHandlerBase Callback;
+
+        /// <summary>Raised with SelectedIndexChanged: another item was posted.</summary>
+        public event EventHandler ValueChanged;
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            ValueChanged?.Invoke(this, e);
+        }
 
         public new ListEditItem SelectedItem
         {

@@ -217,7 +217,14 @@ namespace DevExpress.Web
     {
         public string ID { get; set; }
         public string Text { get; set; }
-        public bool Visibility { get; set; } = true;
+        public GridViewCustomButtonVisibility Visibility { get; set; } = GridViewCustomButtonVisibility.AllDataRows;
+    }
+
+    /// <summary>Where a custom command button shows: in every data row, or nowhere.</summary>
+    public enum GridViewCustomButtonVisibility
+    {
+        AllDataRows,
+        Invisible
     }
 
     public class GridViewCommandColumnCustomButtonCollection : List<GridViewCommandColumnCustomButton>
@@ -648,6 +655,14 @@ namespace DevExpress.Web
         public event ASPxGridViewCustomButtonEventHandler CustomButtonInitialize;
         public event ASPxGridViewCustomCallbackEventHandler CustomCallback;
         public event ASPxGridViewTableRowEventHandler HtmlRowPrepared;
+        /// <summary>Raised for each rendered row just before HtmlRowPrepared, with the same arguments.</summary>
+        public event ASPxGridViewTableRowEventHandler HtmlRowCreated;
+
+        private void RaiseRowEvents(ASPxGridViewTableRowEventArgs args)
+        {
+            HtmlRowCreated?.Invoke(this, args);
+            HtmlRowPrepared?.Invoke(this, args);
+        }
         public event ASPxGridViewTableDataCellEventHandler HtmlDataCellPrepared;
         public event ASPxGridViewEditorEventHandler CellEditorInitialize;
         public event ASPxGridViewColumnDataEventHandler CustomUnboundColumnData;
@@ -1109,7 +1124,7 @@ namespace DevExpress.Web
                     cell.Controls.Add(new LiteralControl(" " + Link(SettingsCommandButton.NewButton.Text, "NEW", null)));
                 header.Cells.Add(cell);
             }
-            HtmlRowPrepared?.Invoke(this, new ASPxGridViewTableRowEventArgs(this, header, GridViewRowType.Header, -1));
+            RaiseRowEvents(new ASPxGridViewTableRowEventArgs(this, header, GridViewRowType.Header, -1));
             header.RenderControl(writer);
 
             if (IsNewRowEditing)
@@ -1130,7 +1145,7 @@ namespace DevExpress.Web
             {
                 TableRow empty = new TableRow();
                 empty.Cells.Add(new TableCell { ColumnSpan = Math.Max(columns.Count, 1), Text = HttpUtility.HtmlEncode(SettingsText.EmptyDataRow ?? string.Empty) });
-                HtmlRowPrepared?.Invoke(this, new ASPxGridViewTableRowEventArgs(this, empty, GridViewRowType.EmptyDataRow, -1));
+                RaiseRowEvents(new ASPxGridViewTableRowEventArgs(this, empty, GridViewRowType.EmptyDataRow, -1));
                 empty.RenderControl(writer);
             }
             RenderFooter(writer, columns);
@@ -1176,7 +1191,7 @@ namespace DevExpress.Web
             }
             foreach (KeyValuePair<TableCell, GridViewDataColumn> pair in dataCells)
                 HtmlDataCellPrepared?.Invoke(this, new ASPxGridViewTableDataCellEventArgs(this, pair.Key, pair.Value, index, CellValue(pair.Value, index)));
-            HtmlRowPrepared?.Invoke(this, new ASPxGridViewTableRowEventArgs(this, row, GridViewRowType.Data, index));
+            RaiseRowEvents(new ASPxGridViewTableRowEventArgs(this, row, GridViewRowType.Data, index));
             row.RenderControl(writer);
         }
 
@@ -1218,7 +1233,7 @@ namespace DevExpress.Web
             {
                 ASPxGridViewCustomButtonEventArgs args = new ASPxGridViewCustomButtonEventArgs(button.ID, index, command) { Text = button.Text };
                 CustomButtonInitialize?.Invoke(this, args);
-                if (args.Visible == DefaultBoolean.False || (args.Visible == DefaultBoolean.Default && !button.Visibility))
+                if (args.Visible == DefaultBoolean.False || (args.Visible == DefaultBoolean.Default && button.Visibility == GridViewCustomButtonVisibility.Invisible))
                     continue;
                 parts.Add(Link(args.Text, "CUSTOM|" + button.ID + "|" + index, null));
             }
@@ -1253,7 +1268,7 @@ namespace DevExpress.Web
                     cell.Text = HttpUtility.HtmlEncode(DisplayText(dataColumn, index));
                 row.Cells.Add(cell);
             }
-            HtmlRowPrepared?.Invoke(this, new ASPxGridViewTableRowEventArgs(this, row, GridViewRowType.InlineEdit, index));
+            RaiseRowEvents(new ASPxGridViewTableRowEventArgs(this, row, GridViewRowType.InlineEdit, index));
             row.RenderControl(writer);
             if (!string.IsNullOrEmpty(_rowError))
             {
@@ -1274,7 +1289,7 @@ namespace DevExpress.Web
                 IEnumerable<ASPxSummaryItem> items = TotalSummary.Where(s => (s.ShowInColumn ?? s.FieldName) == field || (!string.IsNullOrEmpty(column.Name) && s.ShowInColumn == column.Name));
                 footer.Cells.Add(new TableCell { Text = HttpUtility.HtmlEncode(string.Join(" ", items.Select(Summary))) });
             }
-            HtmlRowPrepared?.Invoke(this, new ASPxGridViewTableRowEventArgs(this, footer, GridViewRowType.Footer, -1));
+            RaiseRowEvents(new ASPxGridViewTableRowEventArgs(this, footer, GridViewRowType.Footer, -1));
             footer.RenderControl(writer);
         }
 

@@ -63,7 +63,26 @@ namespace DevExpress.Web.ASPxTreeList
             _owner.FocusedNodeKey = Key;
         }
 
-        public object this[string fieldName] => GetValue(fieldName);
+        public object this[string fieldName]
+        {
+            get { return GetValue(fieldName); }
+            set { SetValue(fieldName, value); }
+        }
+
+        /// <summary>Writes a field of the node's data item (a DataRowView's column or a property), else keeps it on the node.</summary>
+        public void SetValue(string fieldName, object value)
+        {
+            if (DataItem is System.Data.DataRowView row && row.Row.Table.Columns.Contains(fieldName))
+            {
+                row.Row[fieldName] = value ?? DBNull.Value;
+                return;
+            }
+            var property = DataItem?.GetType().GetProperty(fieldName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
+            if (property != null && property.CanWrite)
+                property.SetValue(DataItem, value);
+            else
+                Values[fieldName] = value;
+        }
 
         public object GetValue(string fieldName)
         {

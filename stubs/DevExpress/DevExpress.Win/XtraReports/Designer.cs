@@ -29,6 +29,9 @@ namespace DevExpress.XtraReports.UserDesigner
             BarManager = new XRDesignBarManager { Form = this };
             foreach (var name in new[] { "Main Menu", "Toolbar", "Formatting Toolbar", "Layout Toolbar", "Zoom Toolbar", "Status Bar" })
                 new Bar(BarManager, name);
+            // The designer's commands on its toolbar, by caption (they edit nothing here).
+            foreach (var caption in new[] { "New", "Open", "Save", "Save As", "Undo", "Redo", "Cut", "Copy", "Paste", "Add New Page", "Select", "Open Image Editor", "Edit Bindings..." })
+                BarManager.Bars[1].AddItem(new BarButtonItem { Caption = caption });
             var panel = new XRDesignPanel { Dock = DockStyle.Fill };
             designPanels.Add(panel);
             Controls.Add(panel);

@@ -1,0 +1,8 @@
+namespace track.domain.Entities
+{
+    /// <summary>An exception as the desktop's exceptions screen names it to its services: by its code (the exception's id as text).</summary>
+    public class ExceptionsDto
+    {
+        public string Code { get; set; }
+    }
+}

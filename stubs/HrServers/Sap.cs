@@ -1,0 +1,66 @@
+// Stand-in for the SAP HR web service ZWS_HR_EMPLOYEE (document/literal SOAP, Basic
+// authentication) that 014's TalrirelSAP proxy calls: the six ZhrFmUpdate* functions. A call for a
+// personnel number (PPernr) among the staff it was given ([{"pernr": "7"}]) is kept, with its
+// fields, and answered with no return message, which the client takes as success; any other
+// personnel number gets an error return (type E), as SAP answers for an unknown employee.
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Xml.Linq;
+
+public sealed class Sap : HrServer
+{
+    private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
+    private static readonly XNamespace Functions = "urn:sap-com:document:sap:soap:functions:mc-style";
+
+    private static readonly string[] Calls =
+    {
+        "ZhrFmUpdateAddressData", "ZhrFmUpdateBankData", "ZhrFmUpdateFiscalData", "ZhrFmUpdatePersonalData", "ZhrFmUpdateCommData", "ZhrFmUpdateDocument"
+    };
+
+    protected override HrReply AnswerClient(HrRequest request)
+    {
+        if (!request.Authorization.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase)
+            || Encoding.ASCII.GetString(Convert.FromBase64String(request.Authorization.Substring(6).Trim())).IndexOf(':') <= 0)
+        {
+            return new HrReply { StatusCode = 401, Challenge = "Basic realm=\"SAP\"", Body = "{\"message\":\"Basic authentication required.\"}" };
+        }
+
+        var call = request.Method == "POST" ? XDocument.Parse(request.Body).Root?.Element(Soap + "Body")?.Elements().FirstOrDefault() : null;
+        if (call == null || call.Name.Namespace != Functions || !Calls.Contains(call.Name.LocalName))
+        {
+            return Envelope(new XElement(Soap + "Fault", new XElement("faultcode", "soap-env:Client"),
+                new XElement("faultstring", "Unknown SAP call: " + call?.Name)), 500);
+        }
+
+        string pernr = (string)call.Element("PPernr") ?? string.Empty;
+        var response = new XElement(Functions + (call.Name.LocalName + "Response"));
+        if (Staff.Any(e => Text(e, "pernr") == pernr))
+        {
+            var kept = new JsonObject { ["function"] = call.Name.LocalName };
+            foreach (var field in call.Elements())
+            {
+                kept[field.Name.LocalName] = field.Value;
+            }
+
+            Received.Add(kept);
+        }
+        else
+        {
+            // The address function returns a BAPIRET2 (mixed-case fields), the others a BAPIRETURN1.
+            bool ret2 = call.Name.LocalName == "ZhrFmUpdateAddressData";
+            response.Add(new XElement("ObjReturn",
+                new XElement(ret2 ? "Type" : "TYPE", "E"),
+                new XElement(ret2 ? "Id" : "ID", "PG"),
+                new XElement(ret2 ? "Number" : "NUMBER", "001"),
+                new XElement(ret2 ? "Message" : "MESSAGE", "Personnel number " + pernr + " does not exist")));
+        }
+
+        return Envelope(response, 200);
+    }
+
+    private static HrReply Envelope(XElement content, int statusCode) =>
+        HrReply.Xml(new XDocument(new XElement(Soap + "Envelope",
+            new XAttribute(XNamespace.Xmlns + "soap-env", Soap),
+            new XAttribute(XNamespace.Xmlns + "n0", Functions),
+            new XElement(Soap + "Body", content))).ToString(), statusCode);
+}
