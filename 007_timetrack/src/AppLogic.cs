@@ -1,7 +1,6 @@
 using DataLayer;
 using System.Security.Principal;
 using track.composition;
-using track.domain.Interfaces;
 using time.track.framework;
 
 namespace time.track
@@ -21,6 +20,10 @@ namespace time.track
 
             public AppLogic(string clientID, string picturesLocattion,string sqlConnectionString, bool useCloud, string path, string language)
             {
+                // The database is checked (created or upgraded) as the other programs do.
+                _logic = new Logic(clientID, picturesLocattion, sqlConnectionString, useCloud, path, language, System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(), true);
+                _dbMethods = new DataLayer.DataLayer(clientID, picturesLocattion, sqlConnectionString, useCloud, "");
+                _licence = new Licence();
         }
     }
 }

@@ -6,7 +6,6 @@ using track.domain.Entities;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraEditors.TextEditController;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace time.track

@@ -6,11 +6,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
-using track.application.Adapters;
-using track.domain.Dtos;
 using track.domain.Entities;
-using track.domain.Entities.Services.Interfaces;
-using track.presentation.Extensions;
 
 namespace time.track
 {

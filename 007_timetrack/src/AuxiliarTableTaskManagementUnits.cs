@@ -66,7 +66,8 @@ namespace time.track
 
         private void simpleButtonNew_Click(object sender, EventArgs e)
         {
-          
+            bindingList.Add(new TaskManagementUnitDto());
+            main.bindingSourceUnidadeGestao.MoveLast();
         }
 
         /// <summary>
@@ -101,6 +102,16 @@ namespace time.track
 
         private bool EditsOnTaskManagementUnits(TaskManagementUnitDto entity)
         {
+            // A unit not stored yet is created, a stored one edited; the change is committed at once.
+            if (entity.Id != Guid.Empty && main.unitTaskManagementBLL.Exists(entity.Id))
+            {
+                main.unitTaskManagementBLL.edit(entity);
+            }
+            else
+            {
+                entity.Id = main.unitTaskManagementBLL.create(entity, Guid.NewGuid());
+            }
+            main.unitTaskManagementBLL.Save();
             return true;
         }
         /// <summary>

@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraReports.UI;
-using time.track.Functionalities.Employees_and_OtherPeople;
 using track.domain.Entities;
 
 namespace time.track

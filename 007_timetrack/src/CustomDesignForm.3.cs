@@ -1,17 +1,9 @@
-using DevExpress.Data.Extensions;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using DevExpress.XtraReports.UserDesigner;
-using DevExpress.XtraReports.UserDesigner.Native;
 using System.Runtime.ConstrainedExecution;
 using System.Timers;
 using System.Windows.Forms;
-using track.infrastructure.logging;
-using track.resources.img.designer;
-using track.resources.Wait;
-using track.time;
-using track.track;
 
 namespace time.track
 {

@@ -13,8 +13,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.Utils;
-using track.infrastructure.export.Extensions;
-using track.infrastructure.export.Services;
 
 namespace time.track
 {
@@ -708,7 +706,7 @@ namespace time.track
                     department.Name = (string)treeList1.FocusedNode[treeListColumnName];
                     department.Code = (string)treeList1.FocusedNode[treeListColumnCode];
                     department.Description = (string)treeList1.FocusedNode[treeListColumnDescription];
-                    department.IdFather = (Guid)treeList1.FocusedNode.ParentNode.Tag;
+                    department.IdFather = ((DepartmentDto)treeList1.FocusedNode.ParentNode?.Tag)?.Id;
                     main.updateDepartments(department, true);
 
                 }

@@ -1,8 +1,6 @@
 using DataLayer;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using ExcelDataReader;
-using pteidlib;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -104,6 +102,7 @@ namespace time.track
 
         public DeviceLogsSynchronize()
         {
+            this.InitializeComponent();
             FormMain.SetInitialFormStatus(this);
         }
 

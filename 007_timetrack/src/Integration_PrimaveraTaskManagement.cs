@@ -6,8 +6,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using track.resources;
-using track.resources.Language;
-using track.time.track.Properties;
 using DevExpress.XtraLayout;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -16,19 +14,13 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.LookAndFeel;
 using System.Linq;
-using track.application.Dto;
-using track.infrastructure.integration.Acordo;
 
 using Newtonsoft.Json;
 using track.domain.Entities;
-using track.presentation;
 using System.Xml.Linq;
 using track.domain.Enums;
-using track.infrastructure.export;
-using track.domain.DTO.ApiDtos;
 using track.infrastructure.integration;
 
-using track.application.Functions.EmployeeSchedule;
 
 namespace time.track
 {
@@ -113,7 +105,7 @@ namespace time.track
         public void InitializeLanguageResource()
         {
 
-            groupControlMain.Text = track.resources.Language.mnuPrimaveraTaskManagmnet;
+            groupControlMain.Text = global::track.resources.Language.mnuPrimaveraTaskManagmnet;
             layoutControlItem1.Text = Language.cmnDepartmentAD;
             layoutControlItem2.Text = Language.cmnStartDate;
             layoutControlItem9.Text = Language.cmnStopDate;
@@ -137,7 +129,7 @@ namespace time.track
             if (gridView1.RowCount <= 0)
             {
                 gridView1.FocusedRowHandle = 0;
-                XtraMessageBox.Show(track.presentation.SmartLocalizer.GetString(Language.msgYouNeedToSelectOneEmployeeAtLeast, Language.cmnCaption), track.resources.Language.cmnCaption);
+                XtraMessageBox.Show(global::track.presentation.SmartLocalizer.GetString(Language.msgYouNeedToSelectOneEmployeeAtLeast, Language.cmnCaption), global::track.resources.Language.cmnCaption);
                 return;
             }
 
@@ -158,7 +150,7 @@ namespace time.track
             }
 
             ExportExcelFactory factory = new ExportExcelFactory();
-            factory.CreatePrimaveraMapSchedulesList(_dtResult, folderPath);
+            factory.CreatePrimaveraMapSchedulesList((PrimaveraMapSchedulesDto[])gridControl1.DataSource, folderPath);
         }
 
         /// <summary>
@@ -189,7 +181,7 @@ namespace time.track
                     // The permission check runs on every call, before the guard is set.
                     if (Integration.CheckPermition() == false)
                     {
-                        XtraMessageBox.Show(track.presentation.SmartLocalizer.GetString(Language.msgItDoesntHavePermissionToSyncData, Language.cmnCaption), track.resources.Language.cmnCaption);
+                        XtraMessageBox.Show(global::track.presentation.SmartLocalizer.GetString(Language.msgItDoesntHavePermissionToSyncData, Language.cmnCaption), global::track.resources.Language.cmnCaption);
                         _isAction = false;
                         return;
                     }

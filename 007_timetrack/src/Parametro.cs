@@ -1,20 +1,10 @@
 using DataLayer;
 using DevExpress.XtraEditors;
-using DevExpress.XtraScheduler.Localization;
 using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
-using track.application.AppLogic;
-using track.application.Dtos.DataPayroll;
-using track.application.Resources.Language;
-using track.application.Resources.Parameters;
-using track.application.Resources.StartUp;
 using track.composition;
-using track.composition.Resources.Integrations;
 using track.domain.Entities;
-using Permission = track.domain.Entities.Permission;
-using User = track.domain.Entities.User;
-using track.application.Dtos.Employee;
 
 namespace time.track
 {
@@ -58,27 +48,52 @@ namespace time.track
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Parametro()
         {
+            appParameters = new time.track.Core.AppParameters();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void LoadParameters()
         {
+            // A failure leaves appLogic null, which Main checks before going on.
+            try
+            {
+                appLogic = new AppLogic(ClientID ?? "", appParameters.PicturesLocattion ?? "", appParameters.SqlConnectionString, appParameters.UseCloud, appParameters.PathToExe, appParameters.Language ?? "");
+            }
+            catch (Exception ex)
+            {
+                global::track.infrastructure.logging.AppLog.Log.Error("LoadParameters", ex);
+                appLogic = null;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void InitializeLanguageResource()
         {
+            if (!string.IsNullOrEmpty(appParameters.AppLanguage))
+            {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(appParameters.AppLanguage);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetMainReference(FormMain fMainRef)
         {
+            fMain = fMainRef;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool LoadParametro()
         {
-            return true;
+            try
+            {
+                appLogic.Logic.LoadParameters(appParameters.PicturesLocattion ?? "");
+                return true;
+            }
+            catch (Exception ex)
+            {
+                global::track.infrastructure.logging.AppLog.Log.Error("LoadParametro", ex);
+                return false;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -116,7 +131,7 @@ namespace time.track
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int BoolToInt(bool value)
         {
-            return 0;
+            return value ? 1 : 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -128,13 +143,20 @@ namespace time.track
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int ConvertToInt32(object integrer, int exReturnValue)
         {
-            return 0;
+            try
+            {
+                return Convert.ToInt32(integrer);
+            }
+            catch
+            {
+                return exReturnValue;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static System.Windows.Forms.DialogResult ShowMessage(string text, string caption, System.Windows.Forms.MessageBoxButtons buttons, System.Windows.Forms.MessageBoxIcon icon)
         {
-            return default(System.Windows.Forms.DialogResult);
+            return XtraMessageBox.Show(text, caption, buttons, icon);
         }
 
         /// <summary>

@@ -10,10 +10,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using track.infrastructure.export;
 using track.resources;
-using track.resources.Language;
-using track.time.track.Properties;
 using track.domain.Entities;
 
 namespace time.track

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using track.domain.Domain;
 using DevExpress.XtraBars;
 using DevExpress.XtraTreeList.Nodes;
 using track.application.Logic.Objects;

@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.Data;
 using System.Resources;
 using System.Windows.Forms;
-using time.track.Code;
 using track.application.ReportViewModel;
 using track.application.Services;
 using track.infrastructure.logging;
-using track.infrastructure.reporting.Reports;
-using track.service.Container;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using track.application;
@@ -16,9 +13,6 @@ using DevExpress.Utils;
 using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraGrid.Views.Grid;
 using track.infrastructure.reporting;
-using track.resources.document_attachments_test_two;
-using track.resources.reports;
-using track.resources.reports.system_audit;
 
 namespace time.track
 {

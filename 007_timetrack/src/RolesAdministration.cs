@@ -12,7 +12,6 @@ namespace time.track
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;
     using DevExpress.XtraLayout;
-    using DevExpress.XtraLayout.Helpers;
     using global::track.domain.Entities;
     using time.track.Properties;
 

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using track.application.Logic.ImportExport;
 using track.application.ViewModels;
-using track.infrastructure.export;
 using track.infrastructure.logging;
 
 namespace time.track
@@ -18,7 +17,7 @@ namespace time.track
         /// Screen that loads schedule changes for the checked employees over a date range into the
         /// grid, then writes the loaded rows to a text file in the chosen folder.
         /// </summary>
-        private readonly SAP sap;
+        private readonly SAP sap = new SAP(Parametro.appLogic.Logic);
         private readonly FormMain main;
 
         /// <summary>

@@ -13,10 +13,7 @@ using System.Diagnostics.CodeAnalysis;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraScheduler;
-using DevExpress.XtraEditors.Calendar;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraGrid;
-using time.track.Utils;
 using track.application.ViewModels;
 using track.domain.Entities;
 

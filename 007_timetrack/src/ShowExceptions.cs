@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-using DevExpress.XtraBars.Docking2010.Views.Widget;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -12,17 +11,10 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraScheduler;
 using track.resources;
-using track.infrastructure.reporting.templates;
-using track.domain.interfaces.services;
 using track.composition;
 using DevExpress.Utils;
-using track.infrastructure.reporting.view.preview;
-using track.application.services;
-using track.infrastructure.reporting;
 using DevExpress.XtraEditors.DXErrorProvider;
-using track.domain.custom.util;
 using DevExpress.XtraReports.Parameters;
-using track.infrastructure.export.file;
 using track.domain.Entities;
 
 namespace time.track {
@@ -149,7 +141,7 @@ namespace time.track {
           
             // Rows are deleted while looping. Visiting higher handles first keeps the handles
             // still to be visited pointing at the same rows.
-            foreach (int a in selectedRows.Reverse()) {
+            foreach (int a in Enumerable.Reverse(selectedRows)) {
                 global::track.domain.Entities.ExceptionsDto exceptionsDto = new global::track.domain.Entities.ExceptionsDto
                 {
                     Code = Convert.ToString(gridView1.GetRowCellValue(a, "ID_Excepcao")),

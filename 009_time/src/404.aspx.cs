@@ -3,7 +3,6 @@ using time.track.framework;
 using track.infrastructure.logging;
 using track.application.Models;
 using track.infrastructure.reporting.XtraReports;
-using TimeTrackLogic.Logic;
 using track.resources.Resources.Localization;
 
 public partial class Page404 : BasePageExtended

@@ -9,12 +9,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using time.track.framework;
-using track.application.Models.Hr;
 using track.domain.Constants;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.ExternalEntities;
 using track.application.Models;
-using track.application.Sort;
 using track.domain.Entities;
 
 using track.infrastructure.logging;
@@ -26,25 +23,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 
-using track.application.Models.Hr;
 
 using track.domain.Constants;
 
 using track.application.Models;
-using track.application.Sort;
 using track.domain.Entities;
 
 using track.infrastructure.logging;
 using track.domain;
 using track.application.ViewModels;
-using track.application.Factories;
 using track.application.Helpers;
 using track.resources.Resources.Localization;
 
-using time.track.framework.helpers;
-using TimeTrackLogic.Logic;
 
-using track.application.Models.AccessControl;
 
 using track.application.Interfaces;
 
@@ -53,8 +44,6 @@ using track.infrastructure.reporting.XtraReports;
 using track.infrastructure.export;
 using DevExpress.XtraReports.Web;
 using DevExpress.XtraReports.Web.WebDocumentViewer;
-using time.track.framework.helpers;
-using Microsoft.AspNet.SignalR;
 using track.domain;
 
 public partial class AccessMovements : BasePageExtended

@@ -6,9 +6,8 @@ using DevExpress.Web;
 using track.application.Dtos.Helpers;
 using track.composition;
 using track.domain;
-using track.domain.Identities;
 using track.infrastructure.logging;
-using track.portal.Classes;
+using track.domain.Entities;
 using Conversions = track.domain.Helpers.Conversions;
 
 #endregion

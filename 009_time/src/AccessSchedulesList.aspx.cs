@@ -9,7 +9,6 @@ using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Identities;
 using track.infrastructure.logging;
 
 #endregion
@@ -88,17 +87,17 @@ public class AccessSchedulesList : BasePageExtended
         if (option == "1")
         {
             UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.Visitors, PageHeaderLabel.Text);
-            SetActiveMenuItems("ParentVisitors", "VisitorsDailySchedule", "");
+            SetActiveMenuItems("ParentVisitors", "VisitorsDailySchedule");
         }
         else if (option == "2")
         {
             UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.Sport, PageHeaderLabel.Text);
-            SetActiveMenuItems("ParentSport", "SportDailySchedule", "");
+            SetActiveMenuItems("ParentSport", "SportDailySchedule");
         }
         else
         {
             UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.AccessManagement, PageHeaderLabel.Text);
-            SetActiveMenuItems("ParentAccessControl", "DailySchedule", "");
+            SetActiveMenuItems("ParentAccessControl", "DailySchedule");
         }
 
         base.ConfigureGridResources(ASPxGridView1);

@@ -92,12 +92,12 @@ public partial class AccessZoneDetails : BasePageExtended
         ASPxComboBoxDevicesRelayControl2.DataBind();
 
         // Load relay numbers
-        var relayNumbers = new List<track.application.Dtos.Helpers.GenericDto>
+        var relayNumbers = new List<track.domain.Entities.GenericDto>
         {
-            new track.application.Dtos.Helpers.GenericDto { Number = 1, Name = track.resources.Resources.Localization.Resx.Relay + " 1" },
-            new track.application.Dtos.Helpers.GenericDto { Number = 2, Name = track.resources.Resources.Localization.Resx.Relay + " 2" },
-            new track.application.Dtos.Helpers.GenericDto { Number = 3, Name = track.resources.Resources.Localization.Resx.Relay + " 3" },
-            new track.application.Dtos.Helpers.GenericDto { Number = 4, Name = track.resources.Resources.Localization.Resx.Relay + " 4" }
+            new track.domain.Entities.GenericDto { Number = 1, Name = track.resources.Resources.Localization.Resx.Relay + " 1" },
+            new track.domain.Entities.GenericDto { Number = 2, Name = track.resources.Resources.Localization.Resx.Relay + " 2" },
+            new track.domain.Entities.GenericDto { Number = 3, Name = track.resources.Resources.Localization.Resx.Relay + " 3" },
+            new track.domain.Entities.GenericDto { Number = 4, Name = track.resources.Resources.Localization.Resx.Relay + " 4" }
         };
 
         ASPxComboBoxRelayNumber.DataSource = relayNumbers;

@@ -1,11 +1,6 @@
-using DevExpress.DataProcessing;
-using DevExpress.Entity.ProjectModel;
 using DevExpress.Utils;
-using DevExpress.Utils.Text.Internal;
 using DevExpress.Web;
 using DevExpress.Web.Data;
-using DevExpress.Web.Internal.XhtmlTemplates;
-using DevExpress.Web.Rendering;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,12 +11,10 @@ using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Models;
 using track.infrastructure.logging;
 using track.infrastructure.notifications;
-using track.infrastructure.notifications.Industrial;
-using track.infrastructure.notifications.Legal;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 /// <summary>
 /// Page listing automatically assigned daily schedules. Query results live in session, so postbacks

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TimeTrackLogic;
 using DevExpress.Web;
 using track.domain.Entities;
 using track.infrastructure.logging;

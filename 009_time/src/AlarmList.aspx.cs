@@ -7,12 +7,11 @@ using track.application.Helpers;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Enumerates;
 using track.domain.Helpers;
 using track.infrastructure.export;
 using track.infrastructure.logging;
-using track.application.Services.Legacy;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public partial class AlarmList : BasePageExtended
 {

@@ -12,7 +12,6 @@ using track.domain.Enums;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using TimeTrackLogic;
 
 public partial class AlertDetails : BasePageExtended
 {
@@ -533,7 +532,7 @@ public partial class AlertDetails : BasePageExtended
 
         // Only employee nodes count. A department ticked with no employees under it still fails
         // this check.
-        var selectedItems = GetSelectedItems(SelectionTree.TreeDeps, selectionType: TreeChildType.Employee);
+        var selectedItems = GetSelectedItems(SelectionTree.TreeDeps, type: TreeChildType.Employee);
         if (selectedItems.Count == 0)
         {
             ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning", "");

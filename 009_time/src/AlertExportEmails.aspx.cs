@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using DevExpress.Web;
 using track.application.Dtos.Aggregates;
-using TimeTrackLogic;
 using track.application.ViewModels;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public partial class AlertExportEmails : BasePageExtended
 {

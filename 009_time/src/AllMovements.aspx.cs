@@ -6,7 +6,6 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using track.domain;
 using track.infrastructure.logging;
-using track.infrastructure.logging.util;
 using track.application.ViewModels;
 
 /// <summary>
@@ -193,7 +192,7 @@ public partial class AllMovements : BasePageExtended
                         }
                     }
 
-                    streetName = track.application.Helpers.NetworkHelper.GetResult(
+                    streetName = GetStreetNameFromApi(
                         movementWithoutStreet.Latitude.ToString().Replace(",", "."),
                         movementWithoutStreet.Longitude.ToString().Replace(",", "."));
                     lastReverseGeocodingRequestAt = DateTime.UtcNow;

@@ -11,8 +11,7 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using track.user.component;
-using track.user.component.CRUD;
+using Resources = track.resources.Resources;
 
 public partial class ApproveAbsencesAdmin : BasePageExtended
 {

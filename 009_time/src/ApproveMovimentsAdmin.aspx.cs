@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using track.application.ViewModels;
-using track.domain.Builders;
 using track.domain.Entities;
 using track.domain.Helpers;
 
@@ -167,11 +166,11 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
             // Envia email
             TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeApprovedRejectedInfo, date, "", "", "", "", "", idMoviments, track.resources.Resources.Localization.Resx.Approved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee + "&date=" + date.ToString("yyyy-MM-dd"),
-                                                                                                PortalUrl: TimeTrackLogic.PortalUrl, objectTypeName: track.resources.Resources.Localization.Resx.Movement);
+                                                                                                timetrackPortalURL: TimeTrackLogic.PortalUrl, absencesVacationsMovements: track.resources.Resources.Localization.Resx.Movement);
 
             // Envia notificação
             TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeApproveMoviments, date, "", "", "", "", "", idMoviments, track.resources.Resources.Localization.Resx.Approved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee + "&date=" + date.ToString("yyyy-MM-dd"),
-                                                                                                PortalUrl: TimeTrackLogic.PortalUrl, objectTypeName: track.resources.Resources.Localization.Resx.Movement);
+                                                                                                timetrackPortalURL: TimeTrackLogic.PortalUrl, absencesVacationsMovements: track.resources.Resources.Localization.Resx.Movement);
         }
         else
         {
@@ -190,11 +189,11 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
 
             // Envia email
             TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeApprovedRejectedInfo, date, "", "", "", "", "", idMoviments, track.resources.Resources.Localization.Resx.Disapproved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee + "&date=" + date.ToString("yyyy-MM-dd"), 
-                                                                                                    PortalUrl: TimeTrackLogic.PortalUrl, objectTypeName: track.resources.Resources.Localization.Resx.Movement);
+                                                                                                    timetrackPortalURL: TimeTrackLogic.PortalUrl, absencesVacationsMovements: track.resources.Resources.Localization.Resx.Movement);
 
             // Envia notificação
             TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeApproveMoviments, date, "", "", "", "", "", idMoviments, track.resources.Resources.Localization.Resx.Disapproved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee + "&date=" + date.ToString("yyyy-MM-dd"),
-                                                                                                    PortalUrl: TimeTrackLogic.PortalUrl, objectTypeName: track.resources.Resources.Localization.Resx.Movement);
+                                                                                                    timetrackPortalURL: TimeTrackLogic.PortalUrl, absencesVacationsMovements: track.resources.Resources.Localization.Resx.Movement);
         }
 
         // Reloads from the repository after every single decision, so a bulk action reloads once

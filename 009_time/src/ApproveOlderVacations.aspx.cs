@@ -10,10 +10,11 @@ using System.Web.UI.WebControls;
 using track.application.Constants;
 using track.application.Dtos.Aggregates;
 using track.application.Dtos.Helpers;
-using track.application.Parameters;
 using track.application.ViewModels;
 using track.domain.Helpers;
 using track.infrastructure.logging;
+using track.domain.Entities;
+using track.application.Models;
 
     public partial class ApproveOlderVacations : BasePageExtended
     {
@@ -106,7 +107,7 @@ using track.infrastructure.logging;
                 track.application.Models.CrudFilter.Equal("Year", year)
             ).Where(x => x.Older > 0 && !x.OlderApproved).ToList();
             
-          ApproveOlderVacationsList = ViewModelFactory.CreateMany<track.domain.Entities.VacationResumeDto, VacationResumeViewModel>(vacationlist);
+          ApproveOlderVacationsList = ViewModelFactory.CreateMany(vacationlist);
           // Display info is merged after the view models are created, because the repository rows
           // carry only employee ids.
           EmployeeInfoMerger.MergeEmployeeDisplayInfo(ApproveOlderVacationsList, TimeTrackLogic.Logic.EmployeeDetails.EmployeeList);

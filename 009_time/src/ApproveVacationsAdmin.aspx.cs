@@ -10,10 +10,10 @@ using System.Web.UI.WebControls;
 using track.application.Constants;
 using track.application.Dtos.Aggregates;
 using track.application.Dtos.Helpers;
-using track.application.Parameters;
 using track.application.ViewModels;
 using track.domain.Helpers;
 using track.infrastructure.logging;
+using track.domain.Entities;
 
     public partial class ApproveVacationsAdmin : BasePageExtended
     {
@@ -90,7 +90,7 @@ using track.infrastructure.logging;
 
             // The argument 2 is passed to the repository as shown. The list holds whatever
             // vacations it returns for the selected employees.
-            ApproveVacationsAdminList = ViewModelFactory.CreateMany<track.domain.Entities.VacationDto, VacationViewModel>(TimeTrackLogic.Logic.VacationRepository.GetVacationListDto(idEmployees, null, null, 2));
+            ApproveVacationsAdminList = ViewModelFactory.CreateMany(TimeTrackLogic.Logic.VacationRepository.GetVacationListDto(idEmployees, null, null, 2));
 
             
             EmployeeInfoMerger.MergeEmployeeDisplayInfo(ApproveVacationsAdminList, TimeTrackLogic.Logic.EmployeeDetails.EmployeeList);

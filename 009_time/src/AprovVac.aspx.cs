@@ -7,6 +7,7 @@ using track.application.Dtos.Aggregates;
 using track.application.ViewModels;
 using track.domain.Helpers;
 using Resources = track.resources.Resources;
+using track.application.Models;
 
 public partial class WorkFlow_AprovVac : BasePageExtended
 {
@@ -65,7 +66,7 @@ public partial class WorkFlow_AprovVac : BasePageExtended
 
     private void InitData()
     {
-        ASPxComboBoxYear.DataSource = track.application.Dtos.Helpers.YearDto.GetData(2010, 2050);
+        ASPxComboBoxYear.DataSource = track.domain.Entities.YearDto.GetData(2010, 2050);
         ASPxComboBoxYear.DataBind();
         ASPxComboBoxYear.Value = DateTime.Now.Year;
 

@@ -2,11 +2,11 @@ using System;
 using System.Linq;
 using DevExpress.Web;
 using DevExpress.Web.Data;
-using TimeTrackLogic;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public partial class AuxiliaryTables_AptitudeExams : BasePageExtended
 {

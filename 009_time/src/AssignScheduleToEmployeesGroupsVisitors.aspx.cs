@@ -4,7 +4,6 @@ using DevExpress.Web;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using time.track.framework.core.Services;
 using track.application.Dtos.Helpers;
 using track.application.Helpers;
 using track.application.Models;

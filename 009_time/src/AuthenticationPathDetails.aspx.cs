@@ -5,14 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track_portal.Settings;
 using track.application.Dtos.Helpers;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
 using static track.infrastructure.logging.AppLog;
 using track.resources.Resources.Localization;
-using TimeTrackLogic.Logic;
+using track.infrastructure.logging;
 
 public partial class AuthenticationPathDetails : BasePageExtended
 {

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;using System.Threading;
-using time.track.framework.helpers;using Microsoft.AspNet.SignalR.Infrastructure;using System.Text.RegularExpressions;
+using System.Text.RegularExpressions;
 using track.application.Interfaces;
 using track.application.Models;
 using track.domain.Constants;
 using track.application.ViewModels;
-using track.application.Factories;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using DevExpress.Web;
@@ -14,15 +13,11 @@ using DevExpress.Web.Data;
 using track.resources.Resources.Localization;
 using track.application.Helpers;
 using track.domain;
-using TimeTrackLogic.Logic;
 using time.track.framework;
 using track.time.track_portal;
 using track.infrastructure.reporting.XtraReports;
-using time.track.framework.helpers;
 using track.infrastructure.export;
-using track.application.Hubs;
 using System.Data.SqlClient;
-using Microsoft.AspNet.SignalR;
 
 public partial class AuthenticationPathList : BasePageExtended
 {

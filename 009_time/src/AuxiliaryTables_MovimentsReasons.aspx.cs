@@ -6,8 +6,6 @@ using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 using DevExpress.Web;
 using DevExpress.Web.Data;
-using time.track.portal.Pages;
-using static TimeTrackLogic.Logic;
 
 public partial class AuxiliaryTables_MovimentsReasons : BasePageExtended
 {
@@ -16,7 +14,7 @@ public partial class AuxiliaryTables_MovimentsReasons : BasePageExtended
     protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
     protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
     protected global::DevExpress.Web.GridViewCommandColumnCustomButton deleteButton;
-    protected global::time.track.portal.Pages.GenericExport btnExport;
+    protected global::GenericExport btnExport;
     protected global::DevExpress.Web.ASPxButton ASPxButtonDelete;
 
     protected void Page_Load(object sender, EventArgs e)

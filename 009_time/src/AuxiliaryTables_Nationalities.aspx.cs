@@ -3,12 +3,10 @@ using DevExpress.Web.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using time.track.portal.Pages;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using static TimeTrackLogic.Logic;
 
 public partial class AuxiliaryTables_Nationalities : BasePageExtended
 {
@@ -17,7 +15,7 @@ public partial class AuxiliaryTables_Nationalities : BasePageExtended
     protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
     protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
     protected global::DevExpress.Web.GridViewCommandColumnCustomButton deleteButton;
-    protected global::time.track.portal.Pages.GenericExport btnExport;
+    protected global::GenericExport btnExport;
     protected global::DevExpress.Web.ASPxButton ASPxButtonDelete;
 
     protected void Page_Load(object sender, EventArgs e)

@@ -3,12 +3,10 @@ using DevExpress.Web.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using time.track.portal.Pages;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using static TimeTrackLogic.Logic;
 
 public partial class AuxiliaryTables_ProfessionalCategory : BasePageExtended
 {
@@ -17,7 +15,7 @@ public partial class AuxiliaryTables_ProfessionalCategory : BasePageExtended
     protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
     protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
     protected global::DevExpress.Web.GridViewCommandColumnCustomButton deleteButton;
-    protected global::time.track.portal.Pages.GenericExport Export1;
+    protected global::GenericExport Export1;
     protected global::DevExpress.Web.ASPxButton ASPxButtonDelete;
 
     protected void Page_Load(object sender, EventArgs e)

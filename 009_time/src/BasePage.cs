@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using track.domain;
-using track.application.Dtos.WebApi;
 using track.domain.Entities;
 using track.infrastructure.integration;
 

@@ -32,7 +32,6 @@ using track.application.ViewModels;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Enums;
-using track.domain.Models;
 using track.infrastructure.export.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
@@ -97,6 +96,14 @@ public class BasePageExtended : BasePage
     public IUserService UserService => TimeTrackLogic?.Logic?.UserService;
 
     public ICrudService CrudService => TimeTrackLogic?.Logic?.CrudService;
+
+    public track.composition.Logic Logic => TimeTrackLogic?.Logic;
+
+    public track.application.Logic.Parameters Parameters => TimeTrackLogic?.Logic?.Parameters;
+
+    public DataLayer.DataLayer DbMethods => TimeTrackLogic?.DbMethods;
+
+    public bool BrandConfig => TimeTrackLogic?.BrandConfig ?? false;
 
     public List<EmployeeTreatmentViewModel> EmployeesTreatmentList
     {
@@ -2196,7 +2203,7 @@ public class BasePageExtended : BasePage
             .ToList();
     }
 
-    public void RefreshEmployeesDepartmentsData(bool loadEmployees, bool loadDepartments)
+    public void RefreshEmployeesDepartmentsData(bool loadEmployees = true, bool loadDepartments = true)
     {
         if (loadEmployees)
         {
@@ -2297,7 +2304,7 @@ public class BasePageExtended : BasePage
         }
     }
 
-    protected void UpdateBreadcrumbText(string textParent, string textChild)
+    protected void UpdateBreadcrumbText(string textParent = "", string textChild = "")
     {
         if (Master is Site masterPage)
         {
@@ -2306,13 +2313,13 @@ public class BasePageExtended : BasePage
         }
     }
 
-    public void SetActiveMenuItems(string parentMenuItemId, string childMenuItemId)
+    public void SetActiveMenuItems(string parentMenuItemId, string childMenuItemId = "")
     {
         Session["ActiveParentMenuItemId"] = parentMenuItemId;
         Session["ActiveChildMenuItemId"] = childMenuItemId;
     }
 
-    public void ShowAlertBox(string message, string type, string location = "")
+    public void ShowAlertBox(string message, string type = "", string location = "")
     {
         var icon = type.ToLower() switch
         {
@@ -2479,7 +2486,7 @@ public class BasePageExtended : BasePage
 
     #region TimeTrackLogic
 
-    public bool LoadTimeTrack(bool checkLicence, string clientId)
+    public bool LoadTimeTrack(bool checkLicence, string clientId = "")
     {
         AppLog.Log.Debug("initialize APP");
         var appPath = Server.MapPath("~");

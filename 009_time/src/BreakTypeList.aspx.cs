@@ -13,6 +13,7 @@ using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public class BreakTypeList : BasePageExtended
 {

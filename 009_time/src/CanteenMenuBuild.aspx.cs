@@ -1,4 +1,3 @@
-using TimeTrackLogic;
 using System;
 using System.Linq;
 using System.Data;
@@ -12,11 +11,11 @@ using track.domain;
 using track.resources.Resources.Localization;
 
 using DevExpress.Web;
-using track.infrastructure.export.Excel.Export;
 using track.application.Dtos.Helpers;
 
 using track.domain.Enums;
 using DevExpress.Web.Data;
+using track.domain.Entities;
 
 
 public partial class CanteenMenuBuild : BasePageExtended

@@ -6,6 +6,7 @@ using track.application.Logic;
 using track.domain;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using track.domain.Entities;
 
 public partial class CanteenMenuCreateEdit : BasePageExtended
 {
@@ -27,7 +28,7 @@ public partial class CanteenMenuCreateEdit : BasePageExtended
         {
             try
             {
-            if (!ValidateUserAccess(canteen: TimeTrackLogic?.fLicence?.ModuleCanteen))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.fLicence?.ModuleCanteen))
             {
                 return;
             }

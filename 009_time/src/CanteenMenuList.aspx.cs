@@ -18,7 +18,7 @@ public partial class CanteenMenuList : BasePageExtended
         {
         try
         {
-            if (!ValidateUserAccess(canteen: TimeTrackLogic?.fLicence?.ModuleCanteen))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.fLicence?.ModuleCanteen))
             {
                 return;
             }

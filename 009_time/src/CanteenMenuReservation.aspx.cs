@@ -9,6 +9,7 @@ using track.domain;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 using System.Web.UI.WebControls;
+using track.domain.Entities;
 
 public partial class CanteenMenuReservation : BasePageExtended
 {
@@ -28,7 +29,7 @@ public partial class CanteenMenuReservation : BasePageExtended
         {
         try
         {
-            if (!ValidateUserAccess(canteen: TimeTrackLogic?.fLicence?.ModuleCanteen))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.fLicence?.ModuleCanteen))
             {
                 return;
             }

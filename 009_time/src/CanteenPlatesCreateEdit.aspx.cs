@@ -14,6 +14,8 @@ using track.infrastructure;
 using track.infrastructure.logging;
 
 using track.resources;
+using track.domain.Entities;
+using track.application.Logic;
 
 public partial class CanteenPlatesCreateEdit : BasePageExtended
 {
@@ -89,10 +91,10 @@ public partial class CanteenPlatesCreateEdit : BasePageExtended
         if ((this.dtCanteenPlatesCreateEdit != null) && (this.dtCanteenPlatesCreateEdit.Rows.Count > 0))
         {
             // Audit
-            string valuesPT = string.Format(Logic.Shared.Rm_GetString(nameof(Nationality), "PT") + " {0}", dtCanteenPlatesCreateEdit.Rows[0]["name"].ToString());
-            string valuesEN = string.Format(Logic.Shared.Rm_GetString(nameof(Nationality), "EN") + " {0}", dtCanteenPlatesCreateEdit.Rows[0]["name"].ToString());
-            string valuesFR = string.Format(Logic.Shared.Rm_GetString(nameof(Nationality), "FR") + " {0}", dtCanteenPlatesCreateEdit.Rows[0]["name"].ToString());
-            string valuesES = string.Format(Logic.Shared.Rm_GetString(nameof(Nationality), "ES") + " {0}", dtCanteenPlatesCreateEdit.Rows[0]["name"].ToString());
+            string valuesPT = string.Format(Shared.Rm_GetString("Nationality", "PT") + " {0}", dtCanteenPlatesCreateEdit.Rows[0]["name"].ToString());
+            string valuesEN = string.Format(Shared.Rm_GetString("Nationality", "EN") + " {0}", dtCanteenPlatesCreateEdit.Rows[0]["name"].ToString());
+            string valuesFR = string.Format(Shared.Rm_GetString("Nationality", "FR") + " {0}", dtCanteenPlatesCreateEdit.Rows[0]["name"].ToString());
+            string valuesES = string.Format(Shared.Rm_GetString("Nationality", "ES") + " {0}", dtCanteenPlatesCreateEdit.Rows[0]["name"].ToString());
             TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeRead, valuesPT, valuesEN, valuesFR, valuesES,
                                                       TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 

@@ -14,6 +14,7 @@ using track.infrastructure;
 using track.infrastructure.logging;
 
 using track.resources;
+using track.domain.Entities;
 
 public partial class CanteenPlatesList : BasePageExtended
 {

@@ -15,6 +15,8 @@ using track.infrastructure.logging;
 
 using DevExpress.Web.ASPxTreeList;
 using track.infrastructure.export;
+using track.domain.Entities;
+using track.application.Logic;
 
 public partial class CanteenPlatesTypeCreateEdit : BasePageExtended
 {
@@ -85,10 +87,10 @@ public partial class CanteenPlatesTypeCreateEdit : BasePageExtended
         if ((dtCanteenPlatesTypeDetails != null) && (dtCanteenPlatesTypeDetails.Rows.Count > 0))
         {
             // Audit
-            string valuesPT = string.Format(Logic.Shared.Rm_GetString(nameof(Department), "PT") + " {0}", dtCanteenPlatesTypeDetails.Rows[0]["name"]);
-            string valuesEN = string.Format(Logic.Shared.Rm_GetString(nameof(Department), "EN") + " {0}", dtCanteenPlatesTypeDetails.Rows[0]["name"]);
-            string valuesFR = string.Format(Logic.Shared.Rm_GetString(nameof(Department), "FR") + " {0}", dtCanteenPlatesTypeDetails.Rows[0]["name"]);
-            string valuesES = string.Format(Logic.Shared.Rm_GetString(nameof(Department), "ES") + " {0}", dtCanteenPlatesTypeDetails.Rows[0]["name"]);
+            string valuesPT = string.Format(Shared.Rm_GetString("Department", "PT") + " {0}", dtCanteenPlatesTypeDetails.Rows[0]["name"]);
+            string valuesEN = string.Format(Shared.Rm_GetString("Department", "EN") + " {0}", dtCanteenPlatesTypeDetails.Rows[0]["name"]);
+            string valuesFR = string.Format(Shared.Rm_GetString("Department", "FR") + " {0}", dtCanteenPlatesTypeDetails.Rows[0]["name"]);
+            string valuesES = string.Format(Shared.Rm_GetString("Department", "ES") + " {0}", dtCanteenPlatesTypeDetails.Rows[0]["name"]);
             TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeRead, valuesPT, valuesEN, valuesFR, valuesES,
                                                       TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 

@@ -67,6 +67,18 @@ public partial class CanteenPlatesTypeList : BasePageExtended
         }
     }
 
+    /// <summary>Captions of the page, as on the plate type editor.</summary>
+    private void loadLanguageResources()
+    {
+        UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.Canteen, "Tipos de prato");
+
+        SetActiveMenuItems("ParentCanteen", "PlatesTypes");
+
+        this.PageHeaderLabel.Text = "Tipos de pratos";
+        this.ButtonNew.Text = track.resources.Resources.Localization.Resx.New;
+        this.ButtonSave.Text = track.resources.Resources.Localization.Resx.Save;
+    }
+
     private void LoadData()
     {
         dtCanteenPlatesType = TimeTrackLogic.DbMethods.GetCanteenPlatesType("");

@@ -1,5 +1,3 @@
-using DevExpress.Data.Utils;
-using DevExpress.Drawing.Internal.Text;
 using DevExpress.Web;
 using System;
 using System.Web;
@@ -7,8 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using track.domain;
 using track.domain.Entities;
-using track.domain.Services;
-using track.infrastructure.integration.GPT;
 
 public partial class ChatAI : BasePageExtended
 {

@@ -3,10 +3,10 @@ using System.Linq;
 using DevExpress.Web;
 using DevExpress.Web.Data;
 using track.domain;
-using TimeTrackLogic;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public partial class AuxiliaryTables_Cities : BasePageExtended
 {

@@ -7,13 +7,10 @@ using System.Drawing;
 using System.Linq;
 using System.Web.UI;
 using DevExpress.Web;
-using track.application.Modules.Functions.Commands;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using time.track.Extesions;
-using time.track.Managers;
 
 #endregion
 public partial class Configuration : BasePageExtended

@@ -2,25 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using DevExpress.Web;
 using track.application;
-using track.application.authentication;
-using track.application.exports;
-using track.application.registries;
-using track.application.settings;
-using track.application.statistics;
-using track.application.utils;
-using track.domain.dataLayer;
-using track.domain.models.configuration;
-using track.domain.models.reports;
-using track.domain.models.updates;
-using track.infrastructure.integration.credentials;
-using track.infrastructure.integration.dTos;
-using track.infrastructure.reporting.reports;
-using track.security;
-using track.security.accessM;
 using track.infrastructure.integration;
-using track.infrastructure.settings;
-using track.portal.authentication;
-using track.portal.helpers;
 using track.resources.Resources.Localization;
 
 

@@ -8,16 +8,12 @@ using System.IO;
 using System.Linq;
 using System.Web.UI.WebControls;
 using time.track_portal;
-using track.application.Dtos.Entities;
 using track.application.Dtos.Helpers;
-using track.application.Services.Helpers;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Notifier;
 using track.infrastructure.export.Helpers;
 using track.resources.Resources.Localization;
-using static TimeTrackLogic;
 
 #endregion
 
@@ -713,7 +709,7 @@ public partial class Configuration : BasePageExtended
         Logic.Parameters.SaveParameters(Logic.Parameters.ParametersDto, parameters);
         // Reloads from storage, so the cloud flag below reads the saved value rather than the
         // copy.
-        Logic.LoadParameters(PicturesPath, true);
+        Logic.LoadParameters(TimeTrackLogic.PicturesPath, true);
 
         // Pushes the cloud flag to the database layer after the reload, so it matches what was
         // stored.

@@ -8,13 +8,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using TimeTrackLogic.Logic;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using System.Web.Script;
 using System.Data.SqlClient;
 using track.resources.Resources.Localization;
-using track.application.Configuration;
 
 public partial class Configuration : BasePageExtended
 {
@@ -503,7 +501,7 @@ public partial class Configuration : BasePageExtended
         var vacationsnhancementRule = new VacationEnhancementRuleDto();
         // MaxAbsences is read as a decimal, so fractional absence counts are accepted. The number
         // of days to add is a whole number.
-        vacationsnhancementRule.MaxAbsences = Convert.ToDecimal(e.NewValues["MaxAbsences"].ToString());
+        vacationsnhancementRule.MaxAbsences = (int)Convert.ToDecimal(e.NewValues["MaxAbsences"].ToString());
         vacationsnhancementRule.NumberDaysToAdd = Convert.ToInt32(e.NewValues["NumberDaysToAdd"].ToString());
         vacationsnhancementRule.IsActive = Convert.ToBoolean(e.NewValues["IsActive"].ToString());
 
@@ -538,7 +536,7 @@ public partial class Configuration : BasePageExtended
 
         if (itemToUpdate != null)
         {
-            itemToUpdate.MaxAbsences = Convert.ToDecimal(e.NewValues["MaxAbsences"].ToString());
+            itemToUpdate.MaxAbsences = (int)Convert.ToDecimal(e.NewValues["MaxAbsences"].ToString());
             itemToUpdate.NumberDaysToAdd = Convert.ToInt32(e.NewValues["NumberDaysToAdd"].ToString());
             itemToUpdate.IsActive = Convert.ToBoolean(e.NewValues["IsActive"].ToString());
 

@@ -7,12 +7,6 @@ using System.Web.Routing;
 using System.Web.UI;
 using DevExpress.Web;
 using DevExpress.Web.Data;
-using track.domain.filterandorder;
-using track.domain.filterandorder.Extensions;
-using track.framework.entities;
-using framework.entities.utils;
-using time.track.entities;
-using track.infrastructure.webforms;
 
 public partial class Configuration : BasePageExtended
 {
@@ -532,6 +526,10 @@ public partial class Configuration : BasePageExtended
     protected ASPxLabel ASPxLabelTimeInSecondsToRefreshCountPeopleDashboard;
     protected ASPxSpinEdit ASPxSpinEditTimeInSecondsToRefreshCountPeopleDashboard;
 
+    // Left out of the build (README): this legacy version's Page_Load, FillPage, ButtonSave_Click and
+    // ASPxButtonTestSendEmail_Click, written for another framework; Configuration.2, .4 and .5 hold the
+    // fuller Page_Load, ButtonSave_Click and ASPxButtonTestSendEmail_Click that are built.
+#if CONFIGURATION_LEGACY
     /// <summary>
     /// Initiate the page
     /// </summary>
@@ -1676,4 +1674,5 @@ public partial class Configuration : BasePageExtended
         else
             this.ASPxButtonTestSendEmail.JSProperties.Add("cpMessageSave", Common.Resources.Configuration.Configuration.EmailSetingsAreWrong);
     }
+#endif
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using track.domain.Helpers;
 using track.application.ViewModels;
+using track.application.ReportViewModel;
 using Resources = track.resources.Resources;
 
 public partial class ConsultTrackingRequests : BasePageExtended

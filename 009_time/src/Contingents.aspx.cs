@@ -11,6 +11,7 @@ using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public partial class AuxiliaryTables_Contingents : BasePageExtended
 {

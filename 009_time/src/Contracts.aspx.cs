@@ -1,4 +1,3 @@
-using DevExpress.Data.Linq.Helpers;
 using DevExpress.Web;
 using DevExpress.Web.Data;
 using System;
@@ -13,6 +12,7 @@ using track.domain.Entities;
 using track.infrastructure.export;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public partial class AuxiliaryTables_Contracts : BasePageExtended
 {

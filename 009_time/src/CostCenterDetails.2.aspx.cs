@@ -6,7 +6,6 @@ using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using TimeTrackLogic;
 
 /// <summary>
 /// Lists cost centres for editing and deletion; the entry matching AppIdentifiers.idCostCenter is

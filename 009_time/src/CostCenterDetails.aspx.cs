@@ -12,6 +12,7 @@ using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 using track.domain.Entities;
 using track.application.Dtos.Helpers;
+using Resources = track.resources.Resources;
 
 public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
 {

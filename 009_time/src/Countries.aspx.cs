@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using track.infrastructure.logging;
-using TimeTrackLogic;
 using track.domain.Entities;
 using track.resources.Resources.Localization;
 using track.domain;

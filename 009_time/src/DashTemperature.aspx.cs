@@ -8,6 +8,7 @@ using track.resources.Resources.Localization;
 using track.application.Logic;
 using Log = track.infrastructure.logging.AppLog;
 using track.domain;
+using Resources = track.resources.Resources;
 
 public class Common_DashTemperature : BasePageExtended
 {

@@ -9,8 +9,8 @@ using System.Web.UI.WebControls;
 using time.track_portal.Common;
 using track.domain.Entities;
 using track.resources.Resources;
-using static track.resources.Resources.Localization;
 using Convert = System.Convert;
+using track.resources.Resources.Localization;
 
 #endregion
 

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Web;
-using TimeTrackLogic;
 using track.application.Dtos.Helpers;
-using track.application.Dtos.Root;
 using track.domain;
-using track.domain.CreationModels;
 using track.domain.Entities;
-using track.domain.Filters;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 

@@ -7,6 +7,7 @@ using track.domain;
 using track.infrastructure.logging;
 using track.resources;
 using track.domain.Constants;
+using Resources = track.resources.Resources;
 
 public partial class DashboardImportExport : BasePageExtended
 {

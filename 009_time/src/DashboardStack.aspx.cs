@@ -1,5 +1,4 @@
 using DevExpress.Web;
-using DevExpress.Web.Internal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,12 +8,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using time.track_portal.Common;
-using TimeTrackLogic;
 using track.domain.Entities;
-using track.domain.Enumerations;
 using track.resources.Resources.Localization;
 using track.domain.Helpers;
-using time.track.framework.Web;
+using TimeTrackLogic = TimeLogic.TimeTrack;
 
 public class Common_DashboardStack : BasePageExtended
 {

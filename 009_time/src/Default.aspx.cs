@@ -15,7 +15,6 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using static TimeTrackLogic.Logic;
 using track.application.Logic;
 using track.domain;
 using track.application.Models;
@@ -132,7 +131,7 @@ public partial class Schedules_Default : BasePageExtended
                 comboBoxEditMonth.SelectedIndex = DateTime.UtcNow.Month - 1;
 
                 // ComboBox year
-                ASPxComboBoxYear.DataSource = track.application.Dtos.Helpers.YearDto.GetData(2010, 2050);
+                ASPxComboBoxYear.DataSource = track.domain.Entities.YearDto.GetData(2010, 2050);
                 ASPxComboBoxYear.DataBind();
                 ASPxComboBoxYear.Value = DateTime.Now.Year;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TimeTrackLogic;
 using track.domain;
 using track.domain.Entities;
 using track.application.Dtos.Helpers;

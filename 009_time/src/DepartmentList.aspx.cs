@@ -70,6 +70,17 @@ public partial class DepartmentList : BasePageExtended
         }
     }
 
+    /// <summary>Captions of the page, as on the department editor.</summary>
+    private void loadLanguageResources()
+    {
+        UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.Settings, track.resources.Resources.Localization.Resx.Departments);
+
+        SetActiveMenuItems("ParentSettings", "Departments");
+        PageHeaderLabel.Text = track.resources.Resources.Localization.Resx.Departments;
+        ButtonNew.Text = track.resources.Resources.Localization.Resx.New;
+        ButtonSave.Text = track.resources.Resources.Localization.Resx.Save;
+    }
+
     /// <summary>
     /// Method to bind the grid view
     /// </summary>

@@ -7,8 +7,6 @@ using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using static TimeTrackLogic;
-using track.application.Extensions;
 
 
 public partial class DeviceDetails : BasePageExtended

@@ -7,12 +7,12 @@ using DevExpress.Web;
 using track.application.Interfaces;
 using track.application.Models;
 using track.domain;
-using track.domain.DTOs.Requests;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.infrastructure.reporting;
 using track.resources;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public class DeviceList : BasePageExtended
 {

@@ -2,13 +2,9 @@ using System;
 using DevExpress.Web;
 using track.domain.Entities;
 using track.domain.Helpers;
-using time.track.framework.Web;
-using TimeTrackLogic;
-using track.application.Interfaces_Services;
-using TimeTrackLogic.Logic.Auxiliar;
-using TimeTrackLogic.Services;
 using track.resources.Resources.Localization;
 using System.Web.UI.WebControls;
+using TimeTrackLogic = TimeLogic.TimeTrack;
 
 public class Common_EditAcount : BasePageExtended
 {

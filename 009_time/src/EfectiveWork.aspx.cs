@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DevExpress.Web;
-using static TimeTrackLogic;
 using track.domain.Helpers;
 using track.resources.Resources.Localization;
 using track.domain;

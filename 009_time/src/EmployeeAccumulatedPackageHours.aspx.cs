@@ -1,4 +1,3 @@
-using static TimeTrackLogic;
 using System;
 using System.Web;
 using System.Web.SessionState;

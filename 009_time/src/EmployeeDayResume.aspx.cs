@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DevExpress.Web;
 using track.infrastructure.reporting.XtraReports;
-using static TimeTrackLogic;
 using track.domain.Helpers;
 using track.resources.Resources.Localization;
 using track.domain;

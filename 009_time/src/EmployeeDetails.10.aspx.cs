@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
-using time.track_portal.Interfaces;
 using track.application.Dtos.Aggregates;
 using track.application.Helpers;
 using track.domain.Entities;

@@ -7,7 +7,6 @@ using DevExpress.Web.Data;
 using track.application.Dtos.Aggregates;
 using track.domain.Entities;
 
-using TimeTrackLogic.Logic;
 
 using track.infrastructure.logging;
 using track.domain.Helpers;

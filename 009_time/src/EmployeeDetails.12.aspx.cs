@@ -11,20 +11,13 @@ using System.Web.UI.WebControls;
 using DevExpress.Web;
 using track.domain;
 using track.domain.Entities;
-using track.domain.FilterObjects.LeaveBalanceEvent;
 using track.domain.Helpers;
 using track.infrastructure.export.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using TimeTrackLogic;
-using TimeTrackLogic.Integration;
-using track.domain.Dtos.Aggregates;
 using DevExpress.Data;
-using track.domain.Dtos.Plugs.Request;
-using track.domain.Dtos.Plugs.Response;
 using track.application.Dtos.Aggregates;
-using track.domain.Enums.EnumProcessHour;
-using track.domain.FilterObjects;
+using Resources = track.resources.Resources;
 
 public partial class EmployeeDetails : BasePageExtended
 {

@@ -12,21 +12,11 @@ using track.infrastructure.logging;
 using track.domain;
 using track.domain.Helpers;
 using track.domain.Constants;
-using TimeTrackLogic.Logic;
 using System.Data.SqlClient;
-using track.domain.Logic;
-using track.resources.Factories;
 using track.resources.Resources.Localization;
-using track.infrastructure.export.Factories;
-using track.infrastructure.export.Templates;
-using track.infrastructure.export.ViewModels;
 using DevExpress.DataAccess.Sql;
-using track.infrastructure.reporting.Reporting.XtraReports;
 using track.application.Dtos.Aggregates;
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 using track.infrastructure.migration;
-using track.application.Ai;
 using track.domain.Entities;
 
 public partial class EmployeeDetails : BasePageExtended

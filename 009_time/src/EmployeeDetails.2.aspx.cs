@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 
 
-using TimeTrackLogic.Logic;
 using track.domain.Constants;
 using track.domain.Entities;
 
@@ -139,10 +138,7 @@ public partial class EmployeeDetails : BasePageExtended
             new List<Guid> { employeeId },
             movementDateFrom,
             DateTime.Now,
-            includeHistoric: true,
-            includeOnlySchedule: false,
-            limitQuery: 1,
-            showCentroCusto: false);
+            onlyTimeMovements: false);
 
         // Keeps the latest date per device. Movements for devices the employee is not enrolled on
         // end up in the dictionary but are never looked up.

@@ -6,28 +6,15 @@ using System.Web.UI.WebControls;
 using DevExpress.Web;
 using System.Data;
 using System.Text.Json;
-using DevExpress.Data.Utils;
-using Microsoft.AspNet.SignalR;
-using track.application.Adapters;
-using track.application.Comparers;
 using track.application.Dtos;
 using track.application.Dtos.Helpers;
-using track.application.Dtos.Info;
-using track.application.Dtos.Queries;
-using track.application.Dtos.Queries.View;
 using track.application.Helpers;
-using track.application.Utils;
 using track.domain;
 using track.domain.Entities;
-using track.domain.Hubs;
 using track.infrastructure.integration;
 using track.infrastructure.logging;
 using track.resources;
-using static TimeTrackLogic.Logic.CaptureProcesses.CaptureProcessAzureD;
 using System.Collections.Concurrent;
-using track.domain.AppConstants;
-using track.domain.Queries.View;
-using track.application.Dtos.Info.Process;
 using track.infrastructure.notifications;
 
 public partial class EmployeeDetails : BasePageExtended

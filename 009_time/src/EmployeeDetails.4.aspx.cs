@@ -15,7 +15,7 @@ using track.domain.Entities;
 using track.infrastructure.export.Helpers;
 using static track.infrastructure.logging.AppLog;
 using track.resources.Resources.Localization;
-using DevExpress.Web.Internal;
+using track.infrastructure.logging;
 
 
 public partial class EmployeeDetails : BasePageExtended

@@ -6,22 +6,13 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
-using DevExpress.Web.Internal;
 using track.resources;
-using Resources;
-using track.application.Dtos.FeatureCalendarReport;
 using track.application.Dtos.Helpers;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Interfaces;
-using track.domain.Logic;
-using track.infrastructure.exporter;
 using track.infrastructure.logging;
+using track.domain;
 
-using track.presentation.Components;
-using track.presentation.Components.movement.consult;
-using track.presentation.Controls.edit_form;
-using track.presentation.Structs.calendar;
 
 public partial class EmployeeDetails : BasePageExtended
 {

@@ -1,30 +1,15 @@
 using ClosedXML.Excel;
-using DevExpress.Data.Extensions;
 using DevExpress.Web;
 using DevExpress.Web.Data;
-using DevExpress.Web.Internal;
 using DevExpress.XtraReports;
 using DevExpress.XtraReports.UI;
 using ExcelDataReader;
 using time.track.framework;
-using track.application.CargoService;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Entities;
-using track.application.Services.Interfaces;
 using track.domain;
 using track.domain.Entities;
-using track.infrastructure.export.Exporters;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using TimeTrackAPI;
-using TimeTrackLogic;
-using TimeTrackLogic.Logic;
-using TimeTrackLogic.Logic.Auth;
-using TimeTrackLogic.Logic.GlobalParameters;
-using TimeTrackLogic.Logic.Parameters;
-using TimeTrackLogic.Logic.pelmeVik;
-using TimeTrackReports.ClockingHours;
-using TimeTrackReports.News;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -38,8 +23,6 @@ using System.Web.UI.HtmlControls;
 using System.Xml.Linq;
 using System.Web.UI.WebControls;
 using track.application.Services;
-using track.infrastructure.Parameters.Interfaces;
-using track.infrastructure.Ui.Serializers;
 
 public partial class EmployeeDetails : BasePageExtended
 {

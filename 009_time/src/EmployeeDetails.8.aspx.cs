@@ -1,13 +1,11 @@
 using System;
 using System.Text.Json;
 using System.Collections.Generic;
-using DevExpress.Export;
 using DevExpress.XtraPrinting;
 using DevExpress.Web;
 using DevExpress.XtraReports.UI;
 using track.application.Dtos.Helpers;
 using track.resources.Resources.Localization;
-using TimeTrackLogic.Logic;
 using System.Linq;
 using track.application.Dtos.Aggregates;
 using track.domain.Entities;

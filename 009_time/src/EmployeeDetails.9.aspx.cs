@@ -10,7 +10,6 @@ using track.application.Dtos.Aggregates;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
-using TimeTrackLogic.Logic;
 
 public partial class EmployeeDetails : BasePageExtended
 {
@@ -53,7 +52,7 @@ public partial class EmployeeDetails : BasePageExtended
             // The value list is reloaded from the repository, not patched in memory, so the grid
             // shows exactly what the recalculations above produced for this one employee.
             EmployeeAggregate.EmployeeContingentValueList = new System.ComponentModel.BindingList<EmployeeContingentValueDto>(
-                EmployeeRepository.GetEmployeeContingentValueListDto(new List<Guid> { EmployeeAggregate.Employee.IdEmployees }));
+                Logic.EmployeeRepository.GetEmployeeContingentValueListDto(new List<Guid> { EmployeeAggregate.Employee.IdEmployees }));
 
             BindEmployeeContingentValue();
 

@@ -1,10 +1,5 @@
-using DevExpress.Utils.ConditionalFormatting;
 using DevExpress.Web;
 using DevExpress.XtraPrinting;
-using GestaoHorario.Data;
-using GestaoHorario.Logic;
-using GestaoHorario.Utils;
-using GestaoHorario.Web.Common.Controls;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -19,6 +14,7 @@ using track.infrastructure.export;
 using track.infrastructure.logging;
 using track.infrastructure.notifications;
 using System.Drawing.Printing;
+using Resources = track.resources.Resources;
 
 public partial class EmployeeDetails : BasePageExtended
 {

@@ -4,10 +4,7 @@ using DevExpress.Web;
 using System.Collections.Generic;
 using track.domain.Entities;
 using track.domain;
-using static track.application.Logic.DataLogic.EmployeeLogic;
 using track.application.Dtos.Helpers;
-using TimeTrackLogic.Logic;
-using track.domain.Entities.Telvaza;
 
 public partial class EmployeeDetails : BasePageExtended
 {

@@ -8,7 +8,6 @@ using track.application.Dtos.Helpers;
 using track.domain;
 using track.domain.Entities;
 using track.resources.Resources.Localization;
-using time.track.portal.Components;
 using track.application.Dtos.Aggregates;
 
 public partial class EmployeeList : BasePageExtended
@@ -223,7 +222,7 @@ public partial class EmployeeList : BasePageExtended
                 TimeTrackLogic.Logic.CrudService.Update(dto.Employee);
 
                 ShowAlertBox(value ? Resx.EmployeeSuccessfullyActivated : Resx.EmployeeDisableSuccessfully, "Success");
-                RefreshEmployeesDepartmentsData(refreshEmployees: true);
+                RefreshEmployeesDepartmentsData(loadEmployees: true);
                 RefreshGridView();
             }
             else

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track_portal.SharedUtils;
 using track.application.Dtos.Aggregates;
 using track.application.Dtos.Helpers;
 using track.application.Logic;
@@ -17,6 +16,7 @@ using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;
+using track.application.Helpers;
 
 /// <summary>
 /// Page to alter the movements.
@@ -551,7 +551,7 @@ public partial class Employees_EmployeeMovements : BasePageExtended
                                 movColumn += " (NA)";
                             }
 
-                            if ( SharedUtils.GetBool( dtm.Rows[ j ][ "isTelework" ], false ) )
+                            if ( Conversions.GetBool( dtm.Rows[ j ][ "isTelework" ], false ) )
                                 movColumn += " (TT)";
 
                             movs[ j ] = movColumn;

@@ -9,7 +9,6 @@ using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.resources.Resources.Localization;
-using time.track.portal.Components;
 using System.Linq;
 
 public partial class EmployeeWorkResume : BasePageExtended
@@ -127,7 +126,7 @@ public partial class EmployeeWorkResume : BasePageExtended
         }
 
         var source = TimeTrackLogic.Logic.WorkResumeRepository.GetWorkResumeAggregate(idEmployeeList, startDay, finishDay, false,false,false,false,false,false,false);
-        var extraHoursByWorkResume = WorkResumeDisplayHoursHelper.GroupByWorkResume<WorkResumeExtraHourDto>(
+        var extraHoursByWorkResume = WorkResumeDisplayHoursHelper.GroupByWorkResume(
             TimeTrackLogic.Logic.WorkResumeRepository.GetWorkResumeExtraHoursListDto(
                 source.Select(x => x.WorkResume.IdWorkResume).ToList()));
         var parameters = TimeTrackLogic.Logic.Parameters.ParametersDto;

@@ -1,5 +1,3 @@
-using DevExpress.Security.Resources;
-using DevExpress.Utils.About;
 using DevExpress.Web;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using track.application.Models;
 using track.domain;
-using track.application.ViewModels.TimeTrack;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Enums;

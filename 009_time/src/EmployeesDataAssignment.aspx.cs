@@ -5,14 +5,12 @@ using System.Web.UI;
 using DevExpress.Web;
 using DevExpress.Web.Data;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Items;
-using track.application.Dtos.ItemsData;
 using track.application.Dtos.Helpers;
 using track.domain;
 using track.domain.Enums;
 using track.domain.Helpers;
-using track.domain.LimitFields;
 using track.resources.Resources.Localization;
+using track.domain.Entities;
 
 public partial class EmployeesDataAssignment : BasePageExtended
 {

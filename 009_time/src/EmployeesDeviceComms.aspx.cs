@@ -10,7 +10,6 @@ using track.application.Logic;
 using track.domain;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using TimeTrackLogic;
 
 public partial class EmployeesDeviceComms : BasePageExtended
 {

@@ -10,10 +10,8 @@ using track.application.Logic;
 using track.application.Models;
 using track.domain;
 using track.domain.Entities;
-using track.infrastructure.integration.Clients;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using TimeTrackLogic;
 
 public partial class EmployeesDeviceSync : BasePageExtended
 {

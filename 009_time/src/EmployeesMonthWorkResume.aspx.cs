@@ -1,12 +1,12 @@
 using System;
 using DevExpress.Web;
-using TimeTrackLogic.Logic;
 using track.application.ReportViewModel;
 using track.resources.Resources.Localization;
 using track.domain;
 using System.Web.UI;
 using track.infrastructure.reporting.XtraReports;
 using DevExpress.XtraReports.Web;
+using Resources = track.resources.Resources;
 
 public partial class EmployeesMonthWorkResume : BasePageExtended
 {
@@ -75,7 +75,7 @@ public partial class EmployeesMonthWorkResume : BasePageExtended
         }
 
         RelEmplMonthWorkResume report = new RelEmplMonthWorkResume(Logic);
-        report.AddData(EmployeesMonthWorkResumeList, ASPxDateEditStartDate.Date, ASPxDateEditEndDate.Date, Resources.Localization.Resx.MonthlySummary , Logic.BrandConfig);
+        report.AddData(EmployeesMonthWorkResumeList, ASPxDateEditStartDate.Date, ASPxDateEditEndDate.Date, Resources.Localization.Resx.MonthlySummary , BrandConfig);
 
         ASPxWebDocumentViewer1.Visible = true;
         var cachedReport = new CachedReportSourceWeb(report);

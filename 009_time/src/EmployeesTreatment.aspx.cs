@@ -8,7 +8,6 @@ using track.application.ViewModels;
 using track.domain.Entities;
 using track.domain.Enums;
 using track.resources.Resources.Localization;
-using TimeTrackLogic;
 using System.Diagnostics;
 using static track.infrastructure.logging.AppLog;
 using track.application.Dtos.Helpers;
@@ -17,6 +16,8 @@ using System.Drawing;
 using track.domain.Constants;
 using track.domain.Helpers;
 using track.application.Helpers;
+using Resources = track.resources.Resources;
+using track.infrastructure.logging;
 
 public partial class EmployeesTreatment : BasePageExtended
 {

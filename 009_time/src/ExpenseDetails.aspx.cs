@@ -11,9 +11,6 @@ using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using System.IO;
-using track.infrastructure.integration.Dal;
-using TimeTrackLogic;
-using TimeTrackLogic.Logic;
 using Resources = track.resources.Resources;
 
 public partial class ExpenseDetails : BasePageExtended

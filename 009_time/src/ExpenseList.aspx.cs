@@ -6,11 +6,11 @@ using System.Web.UI.WebControls;
 using System.Web.UI;
 using track.application.Dtos.Aggregates;
 using track.domain;
-using TimeTrackLogic;
 using track.domain.Entities;
 using track.domain.Constants;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 
 public partial class ExpenseList : BasePageExtended

@@ -9,6 +9,7 @@ using track.domain;
 using track.domain.Constants;
 using track.infrastructure.logging;
 using track.resources;
+using Resources = track.resources.Resources;
 
 public partial class ExportMovementsCsv : BasePageExtended
 {

@@ -362,7 +362,7 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
 
                     // Insert a Employee's Absences
                     list = TimeTrackLogic.Logic.Core.ProcessAbsencesToDB(idEmployee, dateStartAux, dateEndAux, idReasons, observations, autoApproved,
-                        addAbsence, idAproval, countNumberDays, allFiles, adminApproval, idEmployeeString != TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), ref idApprovals, "", "Portal");
+                        addAbsence, idAproval, countNumberDays, allFiles, adminApproval, idEmployeeString != TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), out idApprovals, "", "Portal");
 
                     if (!autoApproved)
                     {

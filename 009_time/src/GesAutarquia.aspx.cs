@@ -8,6 +8,7 @@ using track.composition;
 using track.domain;
 using track.domain.Constants;
 using track.resources;
+using Resources = track.resources.Resources;
 
 public partial class GesAutarquia : BasePageExtended
 {

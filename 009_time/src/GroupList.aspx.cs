@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
-using time.track.framework.core.Services;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Enums;

@@ -1,4 +1,3 @@
-using DevExpress.Dashboard;
 using DevExpress.Web;
 using OfficeOpenXml;
 using track.application;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web.UI;
-using static track.domain.BizzException;
 
 
 public class HolidayList : BasePageExtended
@@ -58,9 +56,9 @@ public class HolidayList : BasePageExtended
         UpdateBreadcrumbText(Resx.Settings, Resx.Holidays);
         SetActiveMenuItems("ParentSettings", "Holidays");
         PageHeaderLabel.Text = Resx.Holidays;
-        ConfigureGridResources(ASPxGridView1, updateButton: AppIdentifiers.idFunctionstimetrackPortalConfigurationsHolidaysUpdate,
-            deleteButton: AppIdentifiers.idFunctionstimetrackPortalConfigurationsHolidaysDelete,
-            newButton: AppIdentifiers.idFunctionstimetrackPortalConfigurationsHolidaysCreate);
+        ConfigureGridResources(ASPxGridView1, editOid: AppIdentifiers.idFunctionstimetrackPortalConfigurationsHolidaysUpdate,
+            deleteOid: AppIdentifiers.idFunctionstimetrackPortalConfigurationsHolidaysDelete,
+            addOid: AppIdentifiers.idFunctionstimetrackPortalConfigurationsHolidaysCreate);
     }
 
     private void BindGridView()

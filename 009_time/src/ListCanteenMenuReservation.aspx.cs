@@ -11,9 +11,8 @@ using track.resources.Resources.Localization;
 using track.application.Dtos.Helpers;
 using DevExpress.XtraReports.Web;
 using track.infrastructure.reporting.XtraReports;
-using track.application.Lib;
-using DevExpress.Web.Rendering;
-using DevExpress.Data.Filtering;
+using Resources = track.resources.Resources;
+using track.domain.Entities;
 
 public partial class ListCanteenMenuReservation : BasePageExtended
 {

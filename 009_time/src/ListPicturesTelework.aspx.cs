@@ -11,6 +11,7 @@ using track.resources.Resources.Localization;
 using System.IO;
 using track.infrastructure.logging;
 using track.infrastructure.export.Helpers;
+using Resources = track.resources.Resources;
 
 public class Telework_ListPicturesTelework : BasePageExtended
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Web;
-using DevExpress.Export;
 using DevExpress.Web;
 using DevExpress.XtraPrinting;
-using time.track.Logic;
 using track.application.Dtos;
 using track.domain;
 using track.domain.Entities;
@@ -30,7 +28,7 @@ public partial class TaskManagement_MachinesList : BasePageExtended
             // A null licence object yields a null flag, which ValidateUserAccess receives as is;
             // when access is refused the rest of the page setup is skipped.
             var hasLicence = TimeTrackLogic?.fLicence?.ModuleTaskManagement;
-            if (!ValidateUserAccess(hasLicenceAccess: hasLicence)) return;
+            if (!ValidateUserAccess(module: hasLicence)) return;
 
             loadLanguageResources();
 

@@ -1,11 +1,9 @@
-using DevExpress.Utils.About;
 using DevExpress.Web;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 using track.domain.Entities;
-using track.domain.Extensions;
 using track.domain.Helpers;
 
 public partial class MailBox : BasePageExtended

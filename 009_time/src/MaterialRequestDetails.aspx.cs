@@ -6,13 +6,11 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using TimeTrackLogic.Logic;
 using track.application.Dtos.Helpers;
 using track.application.Helpers;
 using track.application.Interfaces;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Security;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using DevExpress.Data.WebClientUIControl;
 using DevExpress.Web;
-using time.track.framework.core;
-using track.application.EntityMappers;
 using track.application.ViewModels;
-using track.domain.AppIdentifiers;
 using track.domain.Entities;
-using track.domain.Extensions;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using track.domain;
 
 
 /// <summary>
@@ -143,7 +139,7 @@ public class MaterialRequestList : BasePageExtended
         
         // This replaces the cached list. Any request updated before this call is read back from
         // the repository rather than kept from the old list.
-        MaterialRequestViewModel = ViewModelFactory.CreateMany<MaterialRequestDto, MaterialRequestViewModel>(materialRequestListDto);
+        MaterialRequestViewModel = ViewModelFactory.CreateMany(materialRequestListDto);
         
         EmployeeInfoMerger.MergeEmployeeDisplayInfo(MaterialRequestViewModel, TimeTrackLogic.Logic.EmployeeDetails.EmployeeList);
         

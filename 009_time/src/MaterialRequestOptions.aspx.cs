@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TimeTrackLogic;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 using track.domain;

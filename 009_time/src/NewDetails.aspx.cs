@@ -1,13 +1,12 @@
 using System;
 using System.Web.UI;
-using DevExpress.Data.WebClientUIControl;
 using DevExpress.Web;
-using track.domain.AppIdentifiers;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using track.domain;
 
 
 /// <summary>

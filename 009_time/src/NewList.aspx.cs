@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using DevExpress.Web;
-using track.domain.AppIdentifiers;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using track.domain;
 
 
 /// <summary>

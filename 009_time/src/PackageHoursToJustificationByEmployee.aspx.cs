@@ -11,6 +11,7 @@ using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources;
+using Resources = track.resources.Resources;
 
 public class PackageHoursToJustificationByEmployee : BasePageExtended
 {

@@ -15,7 +15,6 @@ using track.domain.Entities;
 using track.domain.Enums;
 using track.domain.Helpers;
 using track.infrastructure.logging;
-using TimeTrackLogic;
 
 public partial class PanelAbsenceList : BasePageExtended
 {

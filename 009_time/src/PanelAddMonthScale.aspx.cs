@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Entities;
-using TimeTrackLogic;
 using System.Linq;
 using track.application.Dtos.Helpers;
 using track.infrastructure.logging;

@@ -7,6 +7,7 @@ using track.domain.Constants;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using track.domain.Entities;
 
 public partial class PanelVacationDetails : BasePageExtended
 {

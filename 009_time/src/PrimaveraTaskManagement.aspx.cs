@@ -13,7 +13,6 @@ using QRCoder;
 using DevExpress.Web;
 using DevExpress.Web.Data;
 using DevExpress.Web.ASPxTreeList;
-using DevExpress.Dashboard.Configuration;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using Newtonsoft.Json;
@@ -22,22 +21,13 @@ using OfficeOpenXml.Style;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.infrastructure.logging;
-using track.domain.Implementations;
 using track.domain;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Util;
-using track.application.Reports.ExcelExports;
-using track.infrastructure.reporting.ReportModels;
-using track.infrastructure.integration.Implementations;
 using track.infrastructure.integration;//ImportExcel
-using track.infrastructure.dashboards;
 using track.infrastructure.reporting;
 using track.composition;
 using track.infrastructure.export;
 using track.infrastructure.migration;
-using track.infrastructure.export.Implementations;
-using track.infrastructure.export.GT100;
-using track.presentation.helper;
 
 public partial class PrimaveraTaskManagement : BasePageExtended
 {

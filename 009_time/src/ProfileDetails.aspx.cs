@@ -6,7 +6,7 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.resources;
 using track.resources.Resources.Localization;
-using TimeTrackLogic.Logic;
+using Resources = track.resources.Resources;
 
 public partial class ProfileDetails : BasePageExtended
 {

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.ComponentModel;
 using track.domain;
 using track.domain.Entities;
-using static TimeLogic.Logic;
 using track.resources.Resources.Localization;
 
 public class ProfileList : BasePageExtended

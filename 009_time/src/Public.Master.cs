@@ -4,9 +4,7 @@ using TimeLogic;
 using track.domain.Constants;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using track.application.Queries;
 using track.domain;
-using track.domain.Providers;
 
 public partial class Public : System.Web.UI.MasterPage
 {

@@ -215,14 +215,14 @@ public partial class ReasonDetails : BasePageExtended
 
         // Each colour combo keeps its name as Text and shows the colour itself as its BackColor.
         // The previews are refreshed afterwards so they match the bound values.
-        ASPxComboBoxColor.BackColor = reasonDto.BackColorAsColor;
+        ASPxComboBoxColor.BackColor = System.Drawing.ColorTranslator.FromHtml(reasonDto.BackColorAsColor);
         ASPxComboBoxColor.Text = reasonDto.BackColor;
-        ASPxComboBoxTextColor.BackColor = reasonDto.TextColorAsColor;
+        ASPxComboBoxTextColor.BackColor = System.Drawing.ColorTranslator.FromHtml(reasonDto.TextColorAsColor);
         ASPxComboBoxTextColor.Text = reasonDto.TextColor;
 
-        ASPxComboBoxBackColorWhenMovements.BackColor = reasonDto.BackColorWhenMovementsAsColor;
+        ASPxComboBoxBackColorWhenMovements.BackColor = System.Drawing.ColorTranslator.FromHtml(reasonDto.BackColorWhenMovementsAsColor);
         ASPxComboBoxBackColorWhenMovements.Text = reasonDto.BackColorWhenMovements;
-        ASPxComboBoxTextColorWhenMovements.BackColor = reasonDto.TextColorWhenMovementsAsColor;
+        ASPxComboBoxTextColorWhenMovements.BackColor = System.Drawing.ColorTranslator.FromHtml(reasonDto.TextColorWhenMovementsAsColor);
         ASPxComboBoxTextColorWhenMovements.Text = reasonDto.TextColorWhenMovements;
         UpdatePreviewColors();
         UpdatePreviewColorsWhenMovements();
@@ -249,7 +249,7 @@ public partial class ReasonDetails : BasePageExtended
         ASPxCheckBoxAbsenceExport.Checked = reasonDto.CountAsPresence == 1;
         ASPxCheckBoxPHCDiscountSalary.Checked = reasonDto.DiscountFromSalary;
         ASPxCheckBoxPHCjustify.Checked = reasonDto.JustifiedAbsences;
-        ASPxCheckBoxPHCdiscountMeal.Checked = reasonDto.DiscountMealAllowance;
+        ASPxCheckBoxPHCdiscountMeal.Checked = track.domain.Helpers.Conversions.GetBool(reasonDto.DiscountMealAllowance);
         ASPxCheckBoxCountPositiveValue.Checked = reasonDto.CountBalanceReport;
         ASPxCheckBoxNegativeReport.Checked = reasonDto.DiscountBalanceReport;
         ASPxCheckBoxIsentWeek.Checked = reasonDto.CountToEffectiveHours;
@@ -265,7 +265,7 @@ public partial class ReasonDetails : BasePageExtended
         ASPxCheckBoxAllSuperiorLevels.Checked = reasonDto.AllSuperiorLevels;
 
 
-        ASPxCheckBoxIgnorePause.Checked = reasonDto.DiscountMealAllowance;
+        ASPxCheckBoxIgnorePause.Checked = track.domain.Helpers.Conversions.GetBool(reasonDto.DiscountMealAllowance);
         ASPxCheckBoxDiscountOneHolidayNextYear.Checked = reasonDto.DiscountFromVacationsNextYear == 1;
         ASPxCheckBoxAbsenceHolidayMap.Checked = reasonDto.ShowInVacations == 1;
 
@@ -352,14 +352,14 @@ public partial class ReasonDetails : BasePageExtended
         reasonDto.Code = ASPxTextBoxCode.Text;
 
         reasonDto.BackColor = ASPxComboBoxColor.Text;
-        reasonDto.BackColorAsColor = ASPxComboBoxColor.BackColor;
+        reasonDto.BackColorAsColor = System.Drawing.ColorTranslator.ToHtml(ASPxComboBoxColor.BackColor);
         reasonDto.TextColor = ASPxComboBoxTextColor.Text;
-        reasonDto.TextColorAsColor = ASPxComboBoxTextColor.BackColor;
+        reasonDto.TextColorAsColor = System.Drawing.ColorTranslator.ToHtml(ASPxComboBoxTextColor.BackColor);
 
         reasonDto.BackColorWhenMovements = ASPxComboBoxBackColorWhenMovements.Text;
-        reasonDto.BackColorWhenMovementsAsColor = ASPxComboBoxBackColorWhenMovements.BackColor;
+        reasonDto.BackColorWhenMovementsAsColor = System.Drawing.ColorTranslator.ToHtml(ASPxComboBoxBackColorWhenMovements.BackColor);
         reasonDto.TextColorWhenMovements = ASPxComboBoxTextColorWhenMovements.Text;
-        reasonDto.TextColorWhenMovementsAsColor = ASPxComboBoxTextColorWhenMovements.BackColor;
+        reasonDto.TextColorWhenMovementsAsColor = System.Drawing.ColorTranslator.ToHtml(ASPxComboBoxTextColorWhenMovements.BackColor);
 
         // Convert.ToInt32 turns an empty spin value, which is null, into 0.
         reasonDto.MinDuration = Convert.ToInt32(ASPxSpinEditHourPackageMinDayMinutes.Value);
@@ -384,7 +384,7 @@ public partial class ReasonDetails : BasePageExtended
 
         reasonDto.DiscountFromSalary = ASPxCheckBoxPHCDiscountSalary.Checked;
         reasonDto.JustifiedAbsences = ASPxCheckBoxPHCjustify.Checked;
-        reasonDto.DiscountMealAllowance = ASPxCheckBoxPHCdiscountMeal.Checked;
+        reasonDto.DiscountMealAllowance = ASPxCheckBoxPHCdiscountMeal.Checked.ToString();
         reasonDto.CountBalanceReport = ASPxCheckBoxCountPositiveValue.Checked;
         reasonDto.DiscountBalanceReport = ASPxCheckBoxNegativeReport.Checked;
         reasonDto.CountToEffectiveHours = ASPxCheckBoxIsentWeek.Checked;

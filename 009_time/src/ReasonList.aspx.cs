@@ -8,8 +8,8 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.export;
 using track.infrastructure.logging;
-using track.application.Services.Legacy;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public partial class ReasonList : BasePageExtended
 {
@@ -149,8 +149,8 @@ public partial class ReasonList : BasePageExtended
                     var item = TimeTrackLogic.Logic.EmployeeDetails.ReasonList[e.VisibleIndex];
                     if (item != null)
                     {
-                        e.Cell.BackColor = item.BackColorAsColor;
-                        e.Cell.ForeColor = item.TextColorAsColor;
+                        e.Cell.BackColor = System.Drawing.ColorTranslator.FromHtml(item.BackColorAsColor);
+                        e.Cell.ForeColor = System.Drawing.ColorTranslator.FromHtml(item.TextColorAsColor);
 
                         // Texto para mostrar na célula
                         string cellText = "";

@@ -7,12 +7,10 @@ using System.Web.UI.WebControls;
 using System.Collections;
 using TimeLogic;
 using track.application.Dtos.Aggregates;
-using track.application.Queries;
 using track.domain;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
-using TimeAttendanceReport = track.infrastructure.reporting.Reports.TimeAttendance;
 
 public partial class ReportAccessEmployeeDetails : BasePageExtended
 {

@@ -5,12 +5,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using TimeLogic;
 using track.application.Dtos.Reports;
-using track.application.Queries;
 using track.domain.Constants;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
-using TimeAttendanceReport = track.infrastructure.reporting.Reports.TimeAttendance;
 
 public partial class ReportAccessEmployeeMovements : BasePageExtended
 {

@@ -5,7 +5,6 @@ using track.domain;
 using track.domain.Constants;
 using DevExpress.XtraReports.Web;
 using track.infrastructure.logging;
-using TimeTrackLogic;
 using track.infrastructure.reporting.XtraReports;
 using DevExpress.Web;
 using track.application.Dtos.Reports;

@@ -4,7 +4,6 @@ using System.Linq;
 using track.domain;
 using DevExpress.XtraReports.Web;
 using track.infrastructure.logging;
-using TimeTrackLogic;
 using track.infrastructure.reporting.XtraReports;
 using DevExpress.Web;
 using track.application.Dtos.Reports;

@@ -4,7 +4,6 @@ using track.domain;
 using track.domain.Constants;
 using DevExpress.XtraReports.Web;
 using track.infrastructure.logging;
-using TimeTrackLogic;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
 using track.application.Dtos.Reports;

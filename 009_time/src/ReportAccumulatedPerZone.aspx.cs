@@ -4,8 +4,6 @@ using System;
 using System.Collections;
 using System.Data;
 using time.track_portal;
-using time.track_portal.Model;
-using time.track_portal.WebServices;
 using track.application;
 using track.application.Reporting;
 using track.domain;
@@ -13,6 +11,7 @@ using track.infrastructure.export;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources;
+using Resources = track.resources.Resources;
 
 
 public partial class ReportAccumulatedPerZone : BasePageExtended

@@ -4,14 +4,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using time.track_portal;
-using time.track_portal.Model;
-using time.track_portal.WebServices;
 using track.application;
 using track.application.Reporting;
 using track.domain;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources;
+using Resources = track.resources.Resources;
 
 
 public partial class ReportBalance : BasePageExtended

@@ -1,7 +1,6 @@
 using DevExpress.Web;
 using System;
 using System.Collections.Generic;
-using time.track.portal.Components;
 using track.application.ReportViewModel;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;

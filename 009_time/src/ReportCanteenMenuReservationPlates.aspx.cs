@@ -10,9 +10,8 @@ using track.resources.Resources.Localization;
 using track.application.Dtos.Helpers;
 using DevExpress.XtraReports.Web;
 using track.infrastructure.reporting.XtraReports;
-using DevExpress.Web.Rendering;
 using track.application.Dtos;
-using track.application.Lib;
+using Resources = track.resources.Resources;
 
 public partial class ReportCanteenMenuReservationPlates : BasePageExtended
 {

@@ -1,4 +1,3 @@
-using DevExpress.Data.Linq.Helpers;
 using DevExpress.Web;
 using DevExpress.XtraReports;
 using DevExpress.XtraReports.UI;
@@ -8,7 +7,6 @@ using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track_portal.Classes;
 using track.application.Interfaces;
 using track.application.Logic;
 using track.domain;
@@ -16,6 +14,7 @@ using track.infrastructure.export;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources;
+using Resources = track.resources.Resources;
 
 /// <summary>
 /// Page that lists clock movements for the chosen devices over a date range and shows them in the

@@ -8,7 +8,6 @@ using track.application.Models;
 using track.domain.Constants;
 using track.application.Dtos.Aggregates;
 using track.infrastructure.logging;
-using DevExpress.XtraReports.Web.ClientControls;
 
 using System;
 using System.Collections.Generic;
@@ -20,24 +19,17 @@ using track.infrastructure.logging;
 
 using track.application.ViewModels;
 
-using track.application.Dtos.ExternalEntities;
 using track.resources.Resources.Localization;
 
-using track.application.Factories;
 
 using track.application.Helpers;
-using track.application.Sort;
 
 using time.track.framework;
-using TimeTrackLogic.Logic;
 using track.time.track_portal;
 using track.infrastructure.reporting.XtraReports;
 using DevExpress.XtraReports.Web;
 
-using time.track.framework.helpers;
-using track.application.Dtos.ExternalEntities;
 using track.domain;
-using Microsoft.AspNet.SignalR;
 using track.infrastructure.export;
 
 public partial class ReportEmployeeChangeHistory : BasePageExtended

@@ -7,15 +7,14 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track_portal.Classes;
 using track.application.Logic;
 using track.application.Reporting;
 using track.domain;
-using track.domain.Models;
 using track.infrastructure.export;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources;
+using Resources = track.resources.Resources;
 
 /// <summary>
 /// Page showing a daily summary of clock movements per employee over a date range, without schedule

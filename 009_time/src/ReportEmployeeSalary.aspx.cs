@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using DevExpress.Web;
-using TimeTrackLogic.Logic;
 using track.application.ReportViewModel;
 using System.Web.UI;
 using track.domain;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
 using DevExpress.XtraReports.Web;
+using Resources = track.resources.Resources;
 
 public partial class ReportEmployeeSalary : BasePageExtended
 {
@@ -93,7 +93,7 @@ public partial class ReportEmployeeSalary : BasePageExtended
 
         XtraReportSalary report = new XtraReportSalary(Logic);
         // The report gets the date without its time part.
-        report.AddData(this.ReportEmployeeSalaryList, ASPxDateEdit1.Date.Date, "", Logic.BrandConfig);
+        report.AddData(this.ReportEmployeeSalaryList, ASPxDateEdit1.Date.Date, "", BrandConfig);
 
         ASPxWebDocumentViewer1.Visible = true;
         var cachedReport = new CachedReportSourceWeb(report);

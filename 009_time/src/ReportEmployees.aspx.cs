@@ -5,12 +5,11 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track_portal.Classes;
 using track.application.ReportViewModel;
 using track.domain;
-using track.domain.Models;
 using track.infrastructure.reporting.XtraReports;
 using track.resources;
+using Resources = track.resources.Resources;
 
 /// <summary>
 /// Page giving a detailed report of the selected employees, or only the user's own when the role is

@@ -3,18 +3,15 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using track.application.ActionNotifications;
 using track.application.Reporting;
 using track.application.ReportViewModel;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Tools;
 using track.infrastructure.export;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
-using DevExpress.Export;
 using DevExpress.Web;
 using DevExpress.XtraReports.Web;
 

@@ -7,17 +7,16 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track_portal.Classes;
 using track.application.Logic;
 using track.application.ReportViewModel;
 using track.domain;
 using track.domain.Helpers;
-using track.domain.Models;
 using track.infrastructure.export;
 using track.infrastructure.logging;
 using track.infrastructure.reporting;
 using track.infrastructure.reporting.XtraReports;
 using track.resources;
+using Resources = track.resources.Resources;
 
 /// <summary>
 /// Page reporting absences of the chosen reasons for employees over a date range, with or without a

@@ -1,6 +1,5 @@
 using System;
 using DevExpress.Web;
-using TimeTrackLogic.Logic;
 using track.resources.Resources.Localization;
 using track.domain;
 using System.Web.UI;
@@ -10,6 +9,7 @@ using track.application.ReportViewModel;
 using track.domain.Constants;
 using track.infrastructure.reporting.XtraReports;
 using DevExpress.XtraReports.Web;
+using Resources = track.resources.Resources;
 
 public partial class ReportEmployeesChanges : BasePageExtended
 {
@@ -112,7 +112,7 @@ public partial class ReportEmployeesChanges : BasePageExtended
         // The period label shows the raw control dates, not the widened filter values.
         var strPeriod = DateTimeHelper.DateTimeToStringToShowToUser(ASPxDateEditStartDate.Date) + " - " + DateTimeHelper.DateTimeToStringToShowToUser(ASPxDateEditEndDate.Date);
         var report = new EmployeesChangesXtraReport(Logic);
-        report.AddReportData(ReportEmployeesChangesList, strPeriod, Resources.Localization.Resx.Scales, Logic.BrandConfig);
+        report.AddReportData(ReportEmployeesChangesList, strPeriod, Resources.Localization.Resx.Scales, BrandConfig);
 
         ASPxWebDocumentViewer1.Visible = true;
 

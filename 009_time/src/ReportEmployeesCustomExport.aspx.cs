@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using track.application.Models;
 using track.domain;
-using track.application.ReportModel;
 using track.application.ReportViewModel;
 using track.domain.Constants;
 using track.infrastructure.logging;

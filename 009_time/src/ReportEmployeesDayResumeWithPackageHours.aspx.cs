@@ -2,7 +2,6 @@ using DevExpress.XtraReports.UI;
 using System;
 using System.Web.UI;
 using DevExpress.Web;
-using time.track.portal.Logic;
 using track.domain;
 using track.infrastructure.reporting.XtraReports;
 using DevExpress.XtraReports.Web;
@@ -11,6 +10,7 @@ using track.infrastructure.logging;
 using track.composition;
 using track.application.Interfaces;
 using track.application.Reporting;
+using Resources = track.resources.Resources;
 
 public class ReportEmployeesDayResumeWithPackageHours : BasePageExtended
 {

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using DevExpress.Web;
-using TimeTrackLogic.Logic;
 using track.application.ReportViewModel;
 using track.domain;
 using System.Web.UI;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
 using DevExpress.XtraReports.Web;
+using Resources = track.resources.Resources;
 
 public partial class ReportEmployeesDetail : BasePageExtended
 {
@@ -80,7 +80,7 @@ public partial class ReportEmployeesDetail : BasePageExtended
 
         Report_EmployeesDetail report = new Report_EmployeesDetail(Logic);
         // The current username is passed to the report along with the rows.
-        report.AddData(ReportEmployeesDetailList, Logic.EmployeeDetails.User.Username, Logic.BrandConfig);
+        report.AddData(ReportEmployeesDetailList, Logic.EmployeeDetails.User.Username, BrandConfig);
 
         ASPxWebDocumentViewer1.Visible = true;
         var cachedReport = new CachedReportSourceWeb(report);

@@ -1,6 +1,5 @@
 using System;
 using DevExpress.Web;
-using TimeTrackLogic.Logic;
 using track.resources.Resources.Localization;
 using track.domain;
 using System.Web.UI;
@@ -10,6 +9,7 @@ using track.application.ReportViewModel;
 using track.domain.Constants;
 using track.infrastructure.reporting.XtraReports;
 using DevExpress.XtraReports.Web;
+using Resources = track.resources.Resources;
 
 public partial class ReportEmployeesScales : BasePageExtended
 {
@@ -109,7 +109,7 @@ public partial class ReportEmployeesScales : BasePageExtended
         // as the close of that day.
         var strPeriod = DateTimeHelper.DateTimeToStringToShowToUser(EmployeeDetails.StartDateFilters) + " - " + DateTimeHelper.DateTimeToStringToShowToUser(EmployeeDetails.EndDateFilters);
         var report = new EmployeesScalesXtraReport(Logic);
-        report.AddReportData(ReportEmployeesScalesList, strPeriod, Resources.Localization.Resx.Scales, Logic.BrandConfig);
+        report.AddReportData(ReportEmployeesScalesList, strPeriod, Resources.Localization.Resx.Scales, BrandConfig);
 
         ASPxWebDocumentViewer1.Visible = true;
 

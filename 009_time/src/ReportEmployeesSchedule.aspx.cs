@@ -9,6 +9,7 @@ using track.application.ReportViewModel;
 using track.domain;
 using track.domain.Helpers;
 using track.infrastructure.reporting.XtraReports;
+using track.domain.Entities;
 using Resources = track.resources.Resources;
 
 public partial class ReportEmployeesSchedule : BasePageExtended {

@@ -9,6 +9,7 @@ using track.domain;
 using track.domain.Helpers;
 using track.infrastructure.reporting.XtraReports;
 using Resources = track.resources.Resources;
+using track.domain.Entities;
 
 public partial class ReportEmployeesScheduleYear : BasePageExtended {
 

@@ -1,5 +1,3 @@
-using DevExpress.Security.Resources;
-using DevExpress.Utils.About;
 using DevExpress.Web;
 using System;
 using System.Collections.Generic;
@@ -9,17 +7,13 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using track.application.Dtos.Views;
 using track.application.Logic;
 using track.application.Reporting;
 using track.application.ReportViewModel;
 using track.domain;
 using track.domain.Constants;
-using track.domain.Dtos.Views;
 using track.domain.Entities;
-using track.domain.Extensions;
 using track.domain.Helpers;
-using track.domain.ViewModels;
 
 
 public partial class ReportEmployeesSubordinate : BasePageExtended 

@@ -1,7 +1,6 @@
 using DevExpress.Web;
 using System;
 using System.Collections.Generic;
-using time.track.portal.Components;
 using track.application.ReportViewModel;
 using track.resources.Resources.Localization;
 
@@ -62,7 +61,7 @@ public partial class ReportEmployeesSuperior : BasePageExtended
         ReportEmployeesSuperiorList = TimeTrackLogic.Logic.ReportRepository.GetEmployeesSuperiorReportViewModelList(
             TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool
                                 ? EmployeeDetails.IdEmployeeList
-                                : SelectionTree.GetSelectedEmployees(),onlyShowHierarchicalTopLevel: !ASPxCheckBoxShowEmployeesWithoutSuperior.Checked);
+                                : SelectionTree.GetSelectedEmployees(),hasSuperior: !ASPxCheckBoxShowEmployeesWithoutSuperior.Checked);
 
         // An empty result leaves the session list empty, so later postbacks bind an empty grid.
         if (ReportEmployeesSuperiorList == null || ReportEmployeesSuperiorList.Count == 0)

@@ -5,16 +5,13 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
-using TimeTrackLogic.Logic;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Filters;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 using System.Linq;
-using track.domain.Security;
 using track.infrastructure.reporting.XtraReports;
 using track.application.Helpers;
 

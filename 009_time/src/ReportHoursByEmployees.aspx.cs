@@ -1,8 +1,6 @@
 using System;
 using DevExpress.XtraReports.Web;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.UserDesigner;
-using DevExpress.XtraReports.Web.ReportDesigner;
 using System.Web.UI;
 using DevExpress.Web;
 
@@ -33,7 +31,7 @@ public partial class ReportHoursByEmployees : BasePageExtended
     private void Page_Load(object sender, EventArgs e)
     {
         bool? hasLicence = TimeTrackLogic?.fLicence?.ModuleTaskManagement;
-        if (!ValidateUserAccess(hasLicenceAccess: hasLicence)) return;
+        if (!ValidateUserAccess(module: hasLicence)) return;
 
         loadLanguageResources();
         if (!IsCallback && !IsPostBack)

@@ -1,8 +1,6 @@
 using System;
 using DevExpress.XtraReports.Web;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.UserDesigner;
-using DevExpress.XtraReports.Web.ReportDesigner;
 using System.Web.UI;
 using DevExpress.Web;
 
@@ -33,7 +31,7 @@ public partial class ReportHoursByEmployeesWhitoutSchedule : BasePageExtended
     {
         // A missing licence object gives a null flag; pages the user cannot reach stop here.
         bool? hasLicence = TimeTrackLogic?.fLicence?.ModuleTaskManagement;
-        if (!ValidateUserAccess(hasLicenceAccess: hasLicence)) return;
+        if (!ValidateUserAccess(module: hasLicence)) return;
 
         loadLanguageResources();
         if (!IsCallback && !IsPostBack)

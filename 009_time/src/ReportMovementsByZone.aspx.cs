@@ -7,12 +7,6 @@ using System.Collections;
 
 using System.Web.UI.WebControls;
 using System.Web.UI;
-using time.track.portal.Resources;
-using track.main.Core;
-using TimeTrackLogic;
-using TimeTrackData;
-using TimeTrackModels.Common;
-using TimeTrackModels.ModelView;
 using track.domain;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;

@@ -14,23 +14,16 @@ using System.Web.UI;
 
 using System.Web.UI.WebControls;
 using time.track.portal;
-using time.track.portal.Resources;
 using track.application.ReportViewModel;
-using track.application.Reports.Service.Common;
-using track.application.Reports.Service.Common.Models;
 using track.domain.Helpers;
-using track.infrastructure.reporting.models;
 using track.infrastructure.reporting.XtraReports;
-using track.main.Core;
 using track.resources.Resources.Localization;
-using TimeTrackData;
-using TimeTrackLogic;
-using TimeTrackModels.Common;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Filters;
 using track.application.Dtos.Helpers;
 using track.infrastructure.logging;
 using DataTable = System.Data.DataTable;
+using track.domain;
+using track.domain.Entities;
 
 public partial class ReportSchedulesMonthWithTotals : BasePageExtended
 {

@@ -1,8 +1,5 @@
-using DevExpress.ClipboardSource.SpreadsheetML;
 using DevExpress.Web;
-using DevExpress.XtraCharts.Web;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Web.ReportDesigner;
 using DevExpress.XtraReports.Web;
 using System;
 using track.application;
@@ -11,23 +8,18 @@ using track.application.ReportViewModel;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
-using DevExpress.Charts.Native;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 
 
 using DevExpress.XtraPrinting;
-using track.domain.Entities.Aggregates;
-using DevExpress.CodeParser;
 using System.Net.NetworkInformation;
 using System.Web.UI.WebControls;
 using track.infrastructure.notifications;
-using time.track.Emails;
 using track.domain.Enums;
 using track.application.Dtos;
 using track.application.Dtos.Helpers;
 using track.application.Dtos.Aggregates;
-using DevExpress.XtraRichEdit.Model;
 using track.domain.Constants;
 using Resources = track.resources.Resources.Localization.Resx;
 
@@ -45,7 +37,7 @@ public partial class ReportTaskManagement : BasePageExtended
     private void Page_Load(object sender, EventArgs e)
     {
         bool? hasLicence = TimeTrackLogic?.fLicence?.ModuleTaskManagement;
-        if (!ValidateUserAccess(hasLicenceAccess: hasLicence)) return;
+        if (!ValidateUserAccess(module: hasLicence)) return;
 
         loadLanguageResources();
         if (!IsCallback && !IsPostBack)

@@ -1,7 +1,5 @@
-using DevExpress.ClipboardSource.SpreadsheetML;
 using DevExpress.Web;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Web.ReportDesigner;
 using DevExpress.XtraReports.Web;
 using System;
 using System.Data;
@@ -12,28 +10,22 @@ using track.application.ReportViewModel;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
-using DevExpress.Charts.Native;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 
 using DevExpress.XtraPrinting;
-using track.domain.Entities.Aggregates;
-using DevExpress.CodeParser;
 using System.Net.NetworkInformation;
 using System.Web.UI.WebControls;
 using track.infrastructure.notifications;
-using time.track.Emails;
 using track.domain.Enums;
 using track.application.Dtos;
 using track.application.Dtos.Helpers;
 using track.application.Dtos.Aggregates;
-using DevExpress.XtraRichEdit.Model;
 using track.domain.Constants;
-using DevExpress.Web.Templates;
 using Newtonsoft.Json;
-using DevExpress.XtraSpreadsheet.Import.OpenXml;
 using Resources = track.resources.Resources.Localization.Resx;
+using track.domain.Entities;
 
 public partial class ReportTaskManagementByDepartment : BasePageExtended
 {
@@ -48,7 +40,7 @@ public partial class ReportTaskManagementByDepartment : BasePageExtended
     private void Page_Load(object sender, EventArgs e)
     {
         bool? hasLicence = TimeTrackLogic?.fLicence?.ModuleTaskManagement;
-        if (!ValidateUserAccess(hasLicenceAccess: hasLicence)) return;
+        if (!ValidateUserAccess(module: hasLicence)) return;
 
         loadLanguageResources();
         if (!IsCallback && !IsPostBack)

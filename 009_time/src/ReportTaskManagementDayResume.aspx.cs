@@ -1,10 +1,8 @@
 using System;
 using System.Data;
 using System.Web;
-using Microsoft.Owin.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Web.UI.SessionState;
 using System.Collections.Generic;
 using DevExpress.Web;
 using DevExpress.XtraReports.Web;

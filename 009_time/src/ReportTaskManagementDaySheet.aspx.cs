@@ -2,11 +2,9 @@ using System;
 using System.Data;
 using System.Web;
 using System.Linq;
-using Microsoft.Owin.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using System.Web.UI.SessionState;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
 using DevExpress.Web;
@@ -76,7 +74,7 @@ public class ReportTaskManagementDaySheet : BasePageExtended
             {
                 if (taskIds != "")
                     taskIds += ", ";
-                taskIds += $"'{((track.application.Dtos.Helpers.TreeDto)node.DataItem).Id.ToString()}'";
+                taskIds += $"'{((track.domain.Entities.TreeDto)node.DataItem).Id.ToString()}'";
             }
 
             // Only the dropdown text is checked. The loop above may still yield an empty id list.

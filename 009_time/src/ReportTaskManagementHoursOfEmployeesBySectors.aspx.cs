@@ -2,12 +2,10 @@ using System;
 using System.Data;
 using System.Web;
 using System.Web.Security;
-using Microsoft.Owin.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using System.Web.UI.SessionState;
 using DevExpress.Web;
 using DevExpress.Web.ASPxTreeList;
 using track.infrastructure.logging;
@@ -123,7 +121,7 @@ public class ReportTaskManagementHoursOfEmployeesBySectors : BasePageExtended
                 if (taskIds != "")
                     taskIds += ", ";
                 // Builds a quoted, comma-separated list of the selected tree node ids.
-                taskIds += $"'{((track.application.Dtos.Helpers.TreeDto)node.DataItem).Id.ToString()}'";
+                taskIds += $"'{((track.domain.Entities.TreeDto)node.DataItem).Id.ToString()}'";
             }
 
             // The query only runs when the dropdown shows a selection.

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Web.UI;
 using track.application.Models;
-using track.application.Models.SearchModels;
 using track.domain;
 using track.domain.Helpers;
 using track.infrastructure.export;
@@ -13,11 +12,7 @@ using track.domain.Constants;
 using track.application.Dtos;
 using System.Drawing;
 using System.Web.UI.WebControls;
-using static track.application.FilterModels.TaskManagementQueueFilterModel;
-using DevExpress.Utils.Extensions;
-using DevExpress.Data.Extensions;
 using DevExpress.Utils;
-using track.infrastructure.reporting.XtraReports.TaskManagementReports;
 public partial class ReportTaskManagementHoursPerSectors : BasePageExtended
 {
     protected System.Web.UI.UpdatePanel UpdatePanel1;

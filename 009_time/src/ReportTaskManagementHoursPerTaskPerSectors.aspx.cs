@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Web.UI;
 using track.application.Models;
-using track.application.Models.SearchModels;
 using track.domain;
 using track.domain.Helpers;
 using track.infrastructure.export;
@@ -12,11 +11,7 @@ using DevExpress.Web;
 using track.domain.Constants;
 using track.application.Dtos;
 using System.Web.UI.WebControls;
-using static track.application.FilterModels.TaskManagementQueueFilterModel;
-using DevExpress.Utils.Extensions;
-using DevExpress.Data.Extensions;
 using DevExpress.Utils;
-using track.infrastructure.reporting.XtraReports.TaskManagementReports;
 public partial class ReportTaskManagementHoursPerTaskPerSectors : BasePageExtended
 {
     protected System.Web.UI.UpdatePanel UpdatePanel1;
@@ -128,7 +123,7 @@ public partial class ReportTaskManagementHoursPerTaskPerSectors : BasePageExtend
                 {
                     ids += ", ";
                 }
-                ids += string.Format("'{0}'", ((track.application.Dtos.Helpers.TreeDto)tln.DataItem).Id.ToString());
+                ids += string.Format("'{0}'", ((track.domain.Entities.TreeDto)tln.DataItem).Id.ToString());
 
             }
 

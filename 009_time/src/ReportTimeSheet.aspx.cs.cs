@@ -8,13 +8,10 @@ using track.domain;
 using track.resources;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Entities.Analytics;
 using DevExpress.XtraReports.Web;
-using TimeTrackLogic;
 using track.application;
-using track.application.Dtos.Analytics;
-using track.application.Application;
 using track.infrastructure.logging;
+using Resources = track.resources.Resources;
 
 public partial class ReportTimeSheet : BasePageExtended
 {

@@ -13,6 +13,8 @@ using track.domain.Helpers;
 using track.infrastructure.reporting.XtraReports;
 using track.resources;
 using track.resources.Resources;
+using Localization = track.resources.Resources.Localization;
+using track.domain.Entities;
 
 public partial class ReportVacacions : BasePageExtended
 {

@@ -10,8 +10,7 @@ using track.domain.Constants;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using track.user.component;
-using track.user.component.CRUD;
+using Resources = track.resources.Resources;
 
 public partial class ReportWarningsDocumentsEmployees : BasePageExtended
 {

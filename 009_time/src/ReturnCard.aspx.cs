@@ -10,7 +10,6 @@ using track.application.Dtos.Pages;
 using track.application.Models;
 using track.domain;
 using track.domain.Entities;
-using track.domain.Extensions;
 using track.infrastructure.export;
 using track.infrastructure.logging;
 

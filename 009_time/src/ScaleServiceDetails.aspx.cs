@@ -9,10 +9,8 @@ using track.application.Dtos.Helpers;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Response;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using track.security.DataLayer.DataContracts;
 
 public partial class ScaleServiceDetails : BasePageExtended
 {

@@ -9,7 +9,6 @@ using track.domain;
 using track.application;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Serialization;
 using track.domain.Helpers;
 using System.Security;
 using track.application.Dtos.Helpers;

@@ -12,7 +12,6 @@ using track.domain.Entities;
 using track.infrastructure.logging;
 
 using track.resources.Resources;
-using track.trackweb.Helpers;
 
 using domain = track.domain;
 using Resources = track.resources.Resources;
@@ -137,8 +136,8 @@ public partial class ScheduleList : BasePageExtended
 
                 if (row != null)
                 {
-                    e.Cell.BackColor = row.BackColorAsColor;
-                    e.Cell.ForeColor = row.TextColorAsColor;
+                    e.Cell.BackColor = System.Drawing.ColorTranslator.FromHtml(row.BackColorAsColor);
+                    e.Cell.ForeColor = System.Drawing.ColorTranslator.FromHtml(row.TextColorAsColor);
 
                     //Text to display
                     string displayText = "";

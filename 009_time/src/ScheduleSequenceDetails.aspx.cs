@@ -11,6 +11,7 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 /// <summary>
 /// Editor for one schedule sequence: a code, a name, a day count and one element per day. The

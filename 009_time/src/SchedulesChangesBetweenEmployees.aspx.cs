@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Web.UI.WebControls;
-using time.track.client.Common;
-using time.track.client.Resources.Portal;
 using track.application.Models;
 using track.domain;
 using track.domain.Constants;
@@ -12,7 +10,6 @@ using track.infrastructure;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 using System.Web.UI;
-using time.track.client.Resources.Mobile;
 using System.Security.Policy;
 
 public partial class Schedules_SchedulesChangesBetweenEmployees : BasePageExtended

@@ -1,13 +1,9 @@
-using DevExpress.Data.Filtering;
 using DevExpress.Web;
-using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraReports.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track.client.Common;
-using time.track.client.Resources.Portal;
 using track.application.ViewModels;
 using track.domain;
 using track.domain.Constants;

@@ -12,6 +12,7 @@ using track.infrastructure.reporting;
 using track.resources;
 using track.resources.Resources;
 using GridViewDataColumn = DevExpress.Web.GridViewDataColumn;
+using Localization = track.resources.Resources.Localization;
 
 public partial class SchedulesChangesRequestsList : BasePageExtended
 {

@@ -11,7 +11,6 @@ using track.application.Dtos.Helpers;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Enums;
-using track.domain.Exceptions;
 using track.resources.Resources.Localization;
 using TimeLogic;
 

@@ -6,7 +6,6 @@ using DevExpress.Web;
 using track.application.Dtos.Helpers;
 using track.application.Helpers;
 using track.domain;
-using track.domain.Authorization;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;

@@ -4,15 +4,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using track.application.Helpers;
-using track.application.Services.Legacy;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Enumerates;
 using track.domain.Helpers;
 using track.infrastructure.export;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 public partial class ServiceList : BasePageExtended
 {

@@ -9,7 +9,6 @@ using track.application.ViewModels;
 using track.domain.Helpers;
 
 using track.resources.Resources;
-using track.trackweb.Helpers;
 
 using domain = track.domain;
 using Resources = track.resources.Resources;

@@ -5,7 +5,6 @@ using DevExpress.Web;
 using DevExpress.Web.Data;
 using track.infrastructure.logging;
 using System.Web.UI;
-using TimeTrackLogic;
 using track.resources.Resources.Localization;
 using track.domain;
 using track.domain.Entities;

@@ -11,7 +11,6 @@ using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.infrastructure.notifications;
 using track.resources.Resources.Localization;
-using track_application;
 
 #endregion
 

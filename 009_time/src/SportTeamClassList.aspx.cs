@@ -10,7 +10,6 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using track_application;
 
 #endregion
 

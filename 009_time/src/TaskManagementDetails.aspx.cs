@@ -3,12 +3,9 @@ using track.application.Dtos.Aggregates;
 using track.application.Dtos.Helpers;
 using track.application.Helpers;
 using track.application.Logic;
-using track.application.Logic.AuxiliarTables;
-using track.application.Logic.Helpers;
 using track.domain;
 using track.domain.Helpers;
 using track.infrastructure.logging;
-using track.infrastructure.reporting.Lists;
 using Resources = track.resources.Resources;
 using System;
 using System.Collections.Generic;
@@ -16,6 +13,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using track.domain.Entities;
 
 public class TaskManagement_TaskManagementDetails : BasePageExtended
 {

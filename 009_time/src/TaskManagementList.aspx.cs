@@ -13,8 +13,8 @@ using DevExpress.XtraReports.UI;
 using track.infrastructure.export;
 using track.infrastructure.reporting;
 using DevExpress.XtraPrinting;
-using track.application.Logic.Extensions;
 using track.application.Dtos.Helpers;
+using Resources = track.resources.Resources;
 
 public partial class TaskManagement_TaskManagementList : BasePageExtended
 {

@@ -13,12 +13,12 @@ using DevExpress.Web;
 using System.Linq;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
-using track.application.Logic.Extensions;
 using System.Drawing;
 using track.application.Dtos.Aggregates;
 using track.application.Dtos.Helpers;
 using System.Collections.Generic;
 using track.infrastructure.export;
+using Resources = track.resources.Resources;
 
 public partial class TaskManagement_TaskManagementMovements : BasePageExtended
 {

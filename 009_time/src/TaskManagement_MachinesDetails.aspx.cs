@@ -11,6 +11,7 @@ using track.infrastructure.logging;
 using track.infrastructure.export.Helpers;
 using time.track_portal;
 using track.resources.Resources;
+using Resources = track.resources.Resources;
 
 public class TaskManagement_MachinesDetails : BasePageExtended
 {
@@ -42,7 +43,7 @@ public class TaskManagement_MachinesDetails : BasePageExtended
     {
         try
         {
-            if (!ValidateUserAccess(taskManagerAccess: TimeTrackLogic?.fLicence?.ModuleTaskManagement))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.fLicence?.ModuleTaskManagement))
                 return;
 
             try

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources;
+using Resources = track.resources.Resources;
 
 public partial class TaskManagement_TaskManagementProfileList : BasePageExtended
 {

@@ -181,7 +181,7 @@ public partial class TaskManagementSectorsValidationEdit : BasePageExtended
         catch (Exception ex)
         {
             // The log message carries the source line of the first stack frame and the row index.
-            AppLog.Log.Error($"{new StackTrace(ex, true).GetFrame(0).GetFileLineNumber()} {e.Row.VisibleIndex}", ex);
+            AppLog.Log.Error($"{new StackTrace(ex, true).GetFrame(0).GetFileLineNumber()} {e.VisibleIndex}", ex);
         }
     }
 

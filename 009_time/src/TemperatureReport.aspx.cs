@@ -8,6 +8,7 @@ using track.resources.Resources.Localization;
 using Log = track.infrastructure.logging.AppLog;
 using track.domain;
 using track.infrastructure.reporting.XtraReports;
+using Resources = track.resources.Resources;
 
 public class TemperatureReport : BasePageExtended
 {

@@ -1,4 +1,3 @@
-using DevExpress.Drawing.Internal.Text;
 using DevExpress.Web;
 using System;
 using System.Collections.Generic;

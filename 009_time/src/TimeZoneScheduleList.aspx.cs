@@ -1,4 +1,3 @@
-using DevExpress.Utils.Extensions;
 using DevExpress.Web;
 using DevExpress.Web.Data;
 using System;

@@ -1,4 +1,3 @@
-using DevExpress.Dashboard;
 using DevExpress.Web;
 using track.application;
 using track.application.Dtos.Helpers;

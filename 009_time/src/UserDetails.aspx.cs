@@ -8,11 +8,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
 using time.track.portal;
-using track.application.Mappers;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.infrastructure.integration.Storage;
 using track.resources.Resources.Localization;
 
 public partial class UserDetails : BasePageExtended

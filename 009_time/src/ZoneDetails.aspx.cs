@@ -10,7 +10,6 @@ using System.Web.Services;
 using track.domain;
 using track.application.Dtos.Helpers;
 using track.application.Logic.Objects;
-using track.application.Requests;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Enums;

@@ -4,17 +4,15 @@ using DevExpress.Data;
 using track.domain;
 using track.domain.Entities;
 using time.track.framework;
-using track.domain.Services;
 using track.infrastructure.reporting;
 using System.Web.UI;
 using System.Web;
-using track.infrastructure.reporting.Models;
 using track.infrastructure.migration;
 using static track.infrastructure.logging.AppLog;
 using track.infrastructure.integration;
-using track.composition.DI;
-using track.application.ServicesApp;
 using track.resources.Resources;
+using Localization = track.resources.Resources.Localization;
+using track.infrastructure.logging;
 
 public partial class EmployeeDetails : BasePageExtended
 {

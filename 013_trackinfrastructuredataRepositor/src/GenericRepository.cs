@@ -1134,10 +1134,12 @@ namespace track.infrastructure.data.Repositories
         private static void EnsureGuidPrimaryKeyBeforeInsert<T>(T entity) where T : class
         {
             var keyProperty = GetKeyPropertyStatic(typeof(T));
-            if (keyProperty == null || keyProperty.PropertyType != typeof(Guid) || !keyProperty.CanWrite)
+            if (keyProperty == null || (keyProperty.PropertyType != typeof(Guid) && keyProperty.PropertyType != typeof(Guid?)) || !keyProperty.CanWrite)
                 return;
 
-            if (keyProperty.GetValue(entity) is Guid keyValue && keyValue == Guid.Empty)
+            // A Guid? key (CityDto) left null is as unassigned as an empty Guid.
+            var keyValue = keyProperty.GetValue(entity) as Guid?;
+            if (keyValue == null || keyValue == Guid.Empty)
                 keyProperty.SetValue(entity, Guid.NewGuid());
         }
 

@@ -24,7 +24,7 @@ public static class TaskManagementPortalListHelper
         // A task must pass every check to be listed: not deleted, no machine, and profile and cost
         // center both in the valid sets.
         if (task.DeletedAt.HasValue) return false;
-        if (task.IdMachine != Guid.Empty) return false;
+        if (task.IdMachine.GetValueOrDefault() != Guid.Empty) return false;
         if (!validProfileIds.Contains(task.IdTaskManagementProfile)) return false;
         if (!validCostCenterIds.Contains(task.IdCostCenter)) return false;
         return true;

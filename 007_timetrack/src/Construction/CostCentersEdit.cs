@@ -9,8 +9,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using time.track.Construction;
-using track.application.Construction.CostCentersManagement.Dtos;
-using track.application.Construction.GetBackOfficeMenu.Dtos;
 using track.domain.Entities;
 
 
@@ -53,7 +51,7 @@ namespace time.track.Construction
         public  CostCentersEdit()
 
         {
-      
+            InitializeComponent();
         }
         public void InitializeLanguageResource()
 

@@ -335,21 +335,21 @@ namespace time.track.Core
         /// </summary>
         /// <value>The pictures location.</value>
         
-        public string PicturesLocattion { get => null; set => _picturesLocattion = value; }
+        public string PicturesLocattion { get => _picturesLocattion; set => _picturesLocattion = value; }
         
         /// <summary>
         /// Reports Path
         /// </summary>
         /// <value>The reports path.</value>        
         
-        public string Reports { get => null; set => _reports = value; }
+        public string Reports { get => _reports; set => _reports = value; }
         
         /// <summary>
         /// Report Path
         /// </summary>
         /// <value>The report path.</value>
         
-        public string ReportPath { get => null; set => _reportPath = value; }
+        public string ReportPath { get => _reportPath; set => _reportPath = value; }
 
         #endregion
 
@@ -362,28 +362,28 @@ namespace time.track.Core
         /// The default appearance.
         /// </value>        
         
-        public string DefaultLookAndFeel { get => null; set => _defaultLookAndFeel = value; }
+        public string DefaultLookAndFeel { get => _defaultLookAndFeel; set => _defaultLookAndFeel = value; }
 
         /// <summary>
         /// App Language: pt-PT, en-EN
         /// </summary>
         /// <value>The app language.</value>        
         
-        public string AppLanguage { get => null; set => _appLanguage = value; }
+        public string AppLanguage { get => _appLanguage; set => _appLanguage = value; }
         
         /// <summary>
         /// Login caching
         /// </summary>
         /// <value>The login.</value>        
         
-        public string Login { get => null; set => _login = value; }
+        public string Login { get => _login; set => _login = value; }
         
         /// <summary>
         /// Password Caching
         /// </summary>
         /// <value>The password.</value>        
         
-        public string Password { get => null; set => _password = value; }
+        public string Password { get => _password; set => _password = value; }
 
         #endregion
 
@@ -398,7 +398,7 @@ namespace time.track.Core
         /// </summary>
         /// <value><c>true</c> if [automatic hide]; otherwise, <c>false</c>.</value>
         
-        public bool AutoHide { get => true; set => _autoHide = value; }
+        public bool AutoHide { get => _autoHide; set => _autoHide = value; }
 
         #endregion
         
@@ -410,7 +410,7 @@ namespace time.track.Core
         /// </summary>
         /// <value><c>true</c> if [connect to all]; otherwise, <c>false</c>.</value>
         
-        public bool ConnectToAll { get => true; set => _connectToAll = value; }
+        public bool ConnectToAll { get => _connectToAll; set => _connectToAll = value; }
         
         /// <summary>
         /// IdDevices comma separated to connect if not connectToAll
@@ -419,14 +419,14 @@ namespace time.track.Core
         /// The device ids to sync.
         /// </value>
         
-        public string IdDevicesToSync { get => null; set => _idDevicesToSync = value; }
+        public string IdDevicesToSync { get => _idDevicesToSync; set => _idDevicesToSync = value; }
         
         /// <summary>
         /// Ignore statistics response from points to save time
         /// </summary>
         /// <value><c>true</c> if [ignore statistics]; otherwise, <c>false</c>.</value>
         
-        public bool IgnoreStatistics { get => true; set => _ignoreStatistics = value; }        
+        public bool IgnoreStatistics { get => _ignoreStatistics; set => _ignoreStatistics = value; }        
 
         #endregion        
       
@@ -436,21 +436,21 @@ namespace time.track.Core
         /// <value>
         /// The first day of week.
         /// </value>
-        public int FirstDayOfWeek { get =>  0; set => _firstDayOfWeek = value; }
+        public int FirstDayOfWeek { get => _firstDayOfWeek; set => _firstDayOfWeek = value; }
 
         /// <summary>
         /// TTPortal URL address to be configured on login
         /// </summary>
         /// <value>The portal URL.</value>
         
-        public string TimetrackPortalURL { get => null; set => _timetrackPortalUrl = value; }
+        public string TimetrackPortalURL { get => _timetrackPortalUrl; set => _timetrackPortalUrl = value; }
 
         /// <summary>
         /// App Password Regex for validation
         /// </summary>
         /// <value>The password regex.</value>
         
-        public string PasswordRegex { get => null; set => _passwordRegex = value; }
+        public string PasswordRegex { get => _passwordRegex; set => _passwordRegex = value; }
 
         #endregion
 
@@ -462,112 +462,112 @@ namespace time.track.Core
         /// </summary>
         /// <value><c>true</c> if [tsr]; otherwise, <c>false</c>.</value>
         
-        public bool TSR { get => true; set => _tsr = value; }
+        public bool TSR { get => _tsr; set => _tsr = value; }
         
         /// <summary>
         /// PHC
         /// </summary>
         /// <value><c>true</c> if [phc]; otherwise, <c>false</c>.</value>
         
-        public bool PHC { get => true; set => _phc = value; }
+        public bool PHC { get => _phc; set => _phc = value; }
         
         /// <summary>
         /// Primavera
         /// </summary>
         /// <value><c>true</c> if [primavera]; otherwise, <c>false</c>.</value>
         
-        public bool Primavera { get => true; set => _primavera = value; }
+        public bool Primavera { get => _primavera; set => _primavera = value; }
         
         /// <summary>
         /// PrimaveraWS
         /// </summary>
         /// <value><c>true</c> if [primaveraWS]; otherwise, <c>false</c>.</value>
         
-        public bool PrimaveraWS { get => true; set => _primaveraWs = value; }
+        public bool PrimaveraWS { get => _primaveraWs; set => _primaveraWs = value; }
         
         /// <summary>
         /// PrimaveraTask
         /// </summary>
         /// <value><c>true</c> if [primaveraTask]; otherwise, <c>false</c>.</value>
         
-        public bool PrimaveraTask { get => true; set => _primaveraTask = value; }
+        public bool PrimaveraTask { get => _primaveraTask; set => _primaveraTask = value; }
         
         /// <summary>
         /// 2Soft
         /// </summary>
         /// <value><c>true</c> if [two soft]; otherwise, <c>false</c>.</value>
         
-        public bool TwoSoft { get => true; set => _twoSoft = value; }         
+        public bool TwoSoft { get => _twoSoft; set => _twoSoft = value; }         
         
         /// <summary>
         /// KamaeGest
         /// </summary>
         /// <value><c>true</c> if [kamae gest]; otherwise, <c>false</c>.</value>
         
-        public bool KamaeGest { get => true; set => _kamaeGest = value; }
+        public bool KamaeGest { get => _kamaeGest; set => _kamaeGest = value; }
         
         /// <summary>
         /// SiRHus
         /// </summary>
         /// <value><c>true</c> if [sir hus]; otherwise, <c>false</c>.</value>
         
-        public bool SiRHus { get => true; set => _sirHus = value; }
+        public bool SiRHus { get => _sirHus; set => _sirHus = value; }
         
         /// <summary>
         /// META4
         /// </summary>
         /// <value><c>true</c> if [me TA4]; otherwise, <c>false</c>.</value>
         
-        public bool META4 { get => true; set => _meta4 = value; }
+        public bool META4 { get => _meta4; set => _meta4 = value; }
         
         /// <summary>
         /// Medidata
         /// </summary>
         /// <value><c>true</c> if [medidata]; otherwise, <c>false</c>.</value>
         
-        public bool MEDIDATA { get => true; set => _medidata = value; }
+        public bool MEDIDATA { get => _medidata; set => _medidata = value; }
         
         /// <summary>
         /// Microsoft Access
         /// </summary>
         /// <value><c>true</c> if [microsoft access]; otherwise, <c>false</c>.</value>
         
-        public bool MicrosoftAccess { get => true; set => _microsoftAccess = value; }
+        public bool MicrosoftAccess { get => _microsoftAccess; set => _microsoftAccess = value; }
         
         /// <summary>
         /// Infos Multivalor
         /// </summary>
         /// <value><c>true</c> if [info multi]; otherwise, <c>false</c>.</value>
         
-        public bool INFOSMulti { get => true; set => _infos = value; }
+        public bool INFOSMulti { get => _infos; set => _infos = value; }
         
         /// <summary>
         /// WinGSL
         /// </summary>
         /// <value><c>true</c> if [win G S L]; otherwise, <c>false</c>.</value>
         
-        public bool WinGSL { get => true; set => _WinGsl = value; }
+        public bool WinGSL { get => _WinGsl; set => _WinGsl = value; }
         
         /// <summary>
         /// Caso
         /// </summary>
         /// <value><c>true</c> if [caso]; otherwise, <c>false</c>.</value>
         
-        public bool CASO { get => true; set => _caso = value; }        
+        public bool CASO { get => _caso; set => _caso = value; }        
 
         /// <summary>
         /// Minimal
         /// </summary>
         /// <value><c>true</c> if [minimal]; otherwise, <c>false</c>.</value>
         
-        public bool MINIMAL { get => true; set => _minimal = value; }
+        public bool MINIMAL { get => _minimal; set => _minimal = value; }
 
         /// <summary>
         /// AIRC
         /// </summary>
         /// <value><c>true</c> if [AIRC]; otherwise, <c>false</c>.</value>
         
-        public bool AIRC { get => true; set => _airc = value; }
+        public bool AIRC { get => _airc; set => _airc = value; }
 
         #endregion
 
@@ -578,140 +578,140 @@ namespace time.track.Core
         /// </summary>
         /// <value><c>true</c> if [microsoft excel]; otherwise, <c>false</c>.</value>
         
-        public bool MicrosoftExcel { get => true; set => _microsoftExcel = value; }
+        public bool MicrosoftExcel { get => _microsoftExcel; set => _microsoftExcel = value; }
         
         /// <summary>
         /// Sendys Import
         /// </summary>
         /// <value><c>true</c> if [sendys import employees]; otherwise, <c>false</c>.</value>
         
-        public bool SendysImportEmployees { get => true; set => _sendysImport = value; }
+        public bool SendysImportEmployees { get => _sendysImport; set => _sendysImport = value; }
         
         /// <summary>
         /// Sendys Export
         /// </summary>
         /// <value><c>true</c> if [sendys export employees]; otherwise, <c>false</c>.</value>
         
-        public bool SendysExportEmployees { get => true; set => _sendysExport = value; }
+        public bool SendysExportEmployees { get => _sendysExport; set => _sendysExport = value; }
 
         /// <summary>
         /// Sage
         /// </summary>
         /// <value><c>true</c> if [sage]; otherwise, <c>false</c>.</value>
         
-        public bool Sage { get => true; set => _sage = value; }
+        public bool Sage { get => _sage; set => _sage = value; }
 
         /// <summary>
         /// Sage RH
         /// </summary>
         /// <value><c>true</c> if [sage RH]; otherwise, <c>false</c>.</value>
         
-        public bool SageRH { get => true; set => _sageRH = value; }
+        public bool SageRH { get => _sageRH; set => _sageRH = value; }
 
         /// <summary>
         /// Dynamics
         /// </summary>
         /// <value><c>true</c> if [Dynamics]; otherwise, <c>false</c>.</value>
         
-        public bool Dynamics { get => true; set => _dynamics = value; }
+        public bool Dynamics { get => _dynamics; set => _dynamics = value; }
 
         /// <summary>
         /// SAP
         /// </summary>
         /// <value><c>true</c> if [SAP]; otherwise, <c>false</c>.</value>
         
-        public bool SAP { get => true; set => _SAP = value; }
+        public bool SAP { get => _SAP; set => _SAP = value; }
 
         /// <summary>
         /// Drarilin
         /// </summary>
         /// <value><c>true</c> if [drarilin]; otherwise, <c>false</c>.</value>
         
-        public bool Drarilin { get => true; set => _drarilin = value; }
+        public bool Drarilin { get => _drarilin; set => _drarilin = value; }
 
         /// <summary>
         /// Eticadata
         /// </summary>
         /// <value><c>true</c> if [eticadata]; otherwise, <c>false</c>.</value>
         
-        public bool Eticadata { get => true; set => _eticadata = value; }
+        public bool Eticadata { get => _eticadata; set => _eticadata = value; }
 
         /// <summary>
         /// EticadataSQL
         /// </summary>
         /// <value><c>true</c> if [eticadataSQL]; otherwise, <c>false</c>.</value>
         
-        public bool EticadataSQL { get => true; set => _eticadataSQL = value; }
+        public bool EticadataSQL { get => _eticadataSQL; set => _eticadataSQL = value; }
 
         /// <summary>
         /// CustomExcel
         /// </summary>
         /// <value><c>true</c> if [customExcel]; otherwise, <c>false</c>.</value>
         
-        public bool CustomExcel { get => true; set => _customExcel = value; }
+        public bool CustomExcel { get => _customExcel; set => _customExcel = value; }
 
         /// <summary>
         /// GeRHuP Absences
         /// </summary>
         /// <value><c>true</c> if [GeRHuP_Absences]; otherwise, <c>false</c>.</value>
         
-        public bool GeRHuPAbsences { get => true; set => _GeRHuPAbsences = value; }
+        public bool GeRHuPAbsences { get => _GeRHuPAbsences; set => _GeRHuPAbsences = value; }
 
         /// <summary>
         /// GeRHuP Presences
         /// </summary>
         /// <value><c>true</c> if [GeRHuP_Presences]; otherwise, <c>false</c>.</value>
         
-        public bool GeRHuPPresences { get => true; set => _GeRHuPPresences = value; }
+        public bool GeRHuPPresences { get => _GeRHuPPresences; set => _GeRHuPPresences = value; }
 
         /// <summary>
         /// Scales Excel
         /// </summary>
         /// <value><c>true</c> if [scales_Excel]; otherwise, <c>false</c>.</value>
         
-        public bool ScalesExcel { get => true; set => _scalesExcel = value; }
+        public bool ScalesExcel { get => _scalesExcel; set => _scalesExcel = value; }
 
         /// <summary>
         /// Calvafen
         /// </summary>
         /// <value><c>true</c> if [Calvafen]; otherwise, <c>false</c>.</value>
         
-        public bool Calvafen { get => true; set => _calvafen = value; }
+        public bool Calvafen { get => _calvafen; set => _calvafen = value; }
 
         /// <summary>
         /// Renvelin
         /// </summary>
         /// <value><c>true</c> if [renvelin]; otherwise, <c>false</c>.</value>
         
-        public bool Renvelin { get => true; set => _renvelin = value; }
+        public bool Renvelin { get => _renvelin; set => _renvelin = value; }
 
         /// <summary>
         /// Tasks
         /// </summary>
         /// <value><c>true</c> if [tasks]; otherwise, <c>false</c>.</value>
         
-        public bool Tasks { get => true; set => _tasks = value; }
+        public bool Tasks { get => _tasks; set => _tasks = value; }
 
         /// <summary>
         /// CezanneHR
         /// </summary>
         /// <value><c>true</c> if [cezanneHR]; otherwise, <c>false</c>.</value>
         
-        public bool CezanneHR { get => true; set => _cezanneHR = value; }
+        public bool CezanneHR { get => _cezanneHR; set => _cezanneHR = value; }
 
         /// <summary>
         /// Filosoft
         /// </summary>
         /// <value><c>true</c> if [filosoft]; otherwise, <c>false</c>.</value>
         
-        public bool Filosoft { get => true; set => _filosoft = value; }
+        public bool Filosoft { get => _filosoft; set => _filosoft = value; }
 
         /// <summary>
         /// Freesoft
         /// </summary>
         /// <value><c>true</c> if [freesoft]; otherwise, <c>false</c>.</value>
         
-        public bool Freesoft { get => true; set => _freesoft = value; }
+        public bool Freesoft { get => _freesoft; set => _freesoft = value; }
         #endregion
 
         #endregion
@@ -722,12 +722,12 @@ namespace time.track.Core
                 
         // Toast Windows
         
-        public bool ShowWindowsToast { get => true; set => _showWindowsToast = value; }
+        public bool ShowWindowsToast { get => _showWindowsToast; set => _showWindowsToast = value; }
 
         
         // Alert Position
         
-        public AlertFormLocation AlertLocation { get => default; set => _alertLocation = value; }
+        public AlertFormLocation AlertLocation { get => _alertLocation; set => _alertLocation = value; }
         #endregion
         #endregion
 
@@ -739,7 +739,7 @@ namespace time.track.Core
         
         // Absence
         
-        public bool AbsencesChooseOptionOneByOne { get => true; set => _absencesChooseOptionOneByOne = value; }
+        public bool AbsencesChooseOptionOneByOne { get => _absencesChooseOptionOneByOne; set => _absencesChooseOptionOneByOne = value; }
         #endregion        
         #endregion
 
@@ -754,76 +754,76 @@ namespace time.track.Core
         /// </summary>
         /// <value></value>
         
-        public string SyncDatabaseServerName { get => null; set => _syncDatabaseServerName = value; }
+        public string SyncDatabaseServerName { get => _syncDatabaseServerName; set => _syncDatabaseServerName = value; }
         
         /// <summary>
         /// Server Login
         /// </summary>
         /// <value></value>
         
-        public string SyncDatabaseServerLogin { get => null; set => _syncDatabaseServerLogin = value; }
+        public string SyncDatabaseServerLogin { get => _syncDatabaseServerLogin; set => _syncDatabaseServerLogin = value; }
         
         /// <summary>
         /// Server password
         /// </summary>
         /// <value></value>
         
-        public string SyncDatabaseServerPassword { get => null; set => _syncDatabaseServerPassword = value; }
+        public string SyncDatabaseServerPassword { get => _syncDatabaseServerPassword; set => _syncDatabaseServerPassword = value; }
 
         
         /// <summary>
         /// Database name
         /// </summary>
         /// <value></value>
-        public string SyncDatabaseServerDatabase { get => null; set => _syncDatabaseServerDatabase = value; }
+        public string SyncDatabaseServerDatabase { get => _syncDatabaseServerDatabase; set => _syncDatabaseServerDatabase = value; }
 
         
         /// <summary>
         /// Instance Name
         /// </summary>
         /// <value></value>        
-        public string AppInstanceName { get => null; set => _appInstanceName = value; }
+        public string AppInstanceName { get => _appInstanceName; set => _appInstanceName = value; }
         
         /// <summary>
         /// Path for manual upload
         /// </summary>
         /// <value></value>        
-        public string ManualPath { get => null; set => _manualPath = value; }
+        public string ManualPath { get => _manualPath; set => _manualPath = value; }
 
         
         /// <summary>
         /// Sage for accountants
         /// </summary>
         /// <value></value>
-        public bool SageForAccountants { get => true; set => _sageForAccountants = value; }
+        public bool SageForAccountants { get => _sageForAccountants; set => _sageForAccountants = value; }
 
         
         /// <summary>
         /// Artsoft
         /// </summary>
         /// <value></value>
-        public bool Artsoft { get => true; set => _artsoft = value; }
+        public bool Artsoft { get => _artsoft; set => _artsoft = value; }
 
         
         /// <summary>
         /// TOConline
         /// </summary>
         /// <value></value>
-        public bool TOConline { get => true; set => _toconline = value; }
+        public bool TOConline { get => _toconline; set => _toconline = value; }
 
         
         /// <summary>
         /// Geo Permutations
         /// </summary>
         /// <value></value>
-        public bool SGM { get => true; set => _sgm = value; }
+        public bool SGM { get => _sgm; set => _sgm = value; }
 
         
         /// <summary>
         /// Movements Excel
         /// </summary>
         /// <value></value>
-        public bool MovementsExcel { get => true; set => _movementsExcel = value; }
+        public bool MovementsExcel { get => _movementsExcel; set => _movementsExcel = value; }
 
         #endregion
 
@@ -835,7 +835,7 @@ namespace time.track.Core
         /// <value>
         /// The giaf.
         /// </value>
-        public bool GIAF { get => true; set => _giaf = value; }
+        public bool GIAF { get => _giaf; set => _giaf = value; }
 
         #endregion
 
@@ -847,7 +847,7 @@ namespace time.track.Core
         /// <value>
         /// The wintouch.
         /// </value>
-        public bool Wintouch { get => true; set => _wintouch = value; }
+        public bool Wintouch { get => _wintouch; set => _wintouch = value; }
 
         #endregion
 
@@ -859,7 +859,7 @@ namespace time.track.Core
         /// <value>
         /// The talentia.
         /// </value>
-        public bool Talentia { get => true; set => _talentia = value; }
+        public bool Talentia { get => _talentia; set => _talentia = value; }
         #endregion
 
         #region PowerGest
@@ -870,7 +870,7 @@ namespace time.track.Core
         /// <value>
         /// The powergest.
         /// </value>
-        public bool PowerGest { get => true; set => _powerGest = value; }
+        public bool PowerGest { get => _powerGest; set => _powerGest = value; }
 
         #endregion
         #region CentralGest
@@ -881,7 +881,7 @@ namespace time.track.Core
         /// <value>
         /// The centralgest.
         /// </value>
-        public bool CentralGest { get => true; set => _centralGest = value; }
+        public bool CentralGest { get => _centralGest; set => _centralGest = value; }
 
         #endregion
         #region uMan
@@ -892,7 +892,7 @@ namespace time.track.Core
         /// <value>
         /// The uman.
         /// </value>
-        public bool uMan { get => true; set => _uMan = value; }
+        public bool uMan { get => _uMan; set => _uMan = value; }
 
         #endregion
         #region Macwin
@@ -903,7 +903,7 @@ namespace time.track.Core
         /// <value>
         /// The macwin.
         /// </value>
-        public bool Macwin { get => true; set => _macwin = value; }
+        public bool Macwin { get => _macwin; set => _macwin = value; }
 
         #endregion
 
@@ -915,7 +915,7 @@ namespace time.track.Core
         /// <value>
         /// The prirerel.
         /// </value>
-        public bool Prirerel { get => true; set => _prirerel = value; }
+        public bool Prirerel { get => _prirerel; set => _prirerel = value; }
 
         #endregion
 
@@ -924,7 +924,7 @@ namespace time.track.Core
         /// <summary>
         /// The sql connection string
         /// </summary>
-        public string SqlConnectionString { get => null; set => _sqlConnectionString = value; }
+        public string SqlConnectionString { get => _sqlConnectionString; set => _sqlConnectionString = value; }
 
         /// <summary>
         /// Gets or sets whether the cloud is used.
@@ -932,28 +932,28 @@ namespace time.track.Core
         /// <value>
         /// <c>true</c> if [use cloud]; otherwise, <c>false</c>.
         /// </value>
-        public bool UseCloud { get => true; set => _useCloud = value; }
+        public bool UseCloud { get => _useCloud; set => _useCloud = value; }
         /// <summary>
         /// Gets or sets the path to exe.
         /// </summary>
         /// <value>
         /// The path to exe.
         /// </value>
-        public string PathToExe { get => null; set => _pathToExe = value; }
+        public string PathToExe { get => _pathToExe; set => _pathToExe = value; }
         /// <summary>
         /// Gets or sets the language.
         /// </summary>
         /// <value>
         /// The language.
         /// </value>
-        public string Language { get => null; set => _language = value; }
+        public string Language { get => _language; set => _language = value; }
         /// <summary>
         /// Gets or sets the root folder.
         /// </summary>
         /// <value>
         /// The root folder.
         /// </value>
-        public string RootFolder { get => null; set => _rootFolder = value; }
+        public string RootFolder { get => _rootFolder; set => _rootFolder = value; }
 
         #region Logics and Branding
 
@@ -965,7 +965,7 @@ namespace time.track.Core
         /// <value>
         ///   <c>true</c> if [brand configuration]; otherwise, <c>false</c>.
         /// </value>
-        public bool BrandConfig { get => true; set => _brandConfig = value; }
+        public bool BrandConfig { get => _brandConfig; set => _brandConfig = value; }
 
         #endregion
         #region Branding
@@ -977,7 +977,7 @@ namespace time.track.Core
         /// The path brand help.
         /// </value>
         
-        public string PathBrandHelp { get => null; set => _pathBrandHELP = value; }
+        public string PathBrandHelp { get => _pathBrandHELP; set => _pathBrandHELP = value; }
 
 
         /// <summary>
@@ -987,7 +987,7 @@ namespace time.track.Core
         /// The path brand iniapp.
         /// </value>
         
-        public string PathBrandIniapp { get => null; set => _pathBrandINIAPP = value; }
+        public string PathBrandIniapp { get => _pathBrandINIAPP; set => _pathBrandINIAPP = value; }
 
 
         /// <summary>
@@ -997,7 +997,7 @@ namespace time.track.Core
         /// The path brand login.
         /// </value>
         
-        public string PathBrandLogin { get => null; set => _pathBrandLOGIN = value; }
+        public string PathBrandLogin { get => _pathBrandLOGIN; set => _pathBrandLOGIN = value; }
 
 
         /// <summary>
@@ -1007,7 +1007,7 @@ namespace time.track.Core
         /// The path brand license.
         /// </value>
         
-        public string PathBrandLicense { get => null; set => _pathBrandLICENSE = value; }
+        public string PathBrandLicense { get => _pathBrandLICENSE; set => _pathBrandLICENSE = value; }
 
 
         /// <summary>
@@ -1017,7 +1017,7 @@ namespace time.track.Core
         /// The path brand logo.
         /// </value>
         
-        public string PathBrandLogo { get => null; set => _pathBrandLOGO = value; }
+        public string PathBrandLogo { get => _pathBrandLOGO; set => _pathBrandLOGO = value; }
 
 
         /// <summary>
@@ -1027,7 +1027,7 @@ namespace time.track.Core
         /// The path brand splash.
         /// </value>
         
-        public string PathBrandSplash { get => null; set => _pathBrandSPLASH = value; }
+        public string PathBrandSplash { get => _pathBrandSPLASH; set => _pathBrandSPLASH = value; }
 
 
         /// <summary>
@@ -1037,7 +1037,7 @@ namespace time.track.Core
         /// The path brand about.
         /// </value>
         
-        public string PathBrandAbout { get => null; set => _pathBrandABOUT = value; }
+        public string PathBrandAbout { get => _pathBrandABOUT; set => _pathBrandABOUT = value; }
 
 
         /// <summary>
@@ -1047,7 +1047,7 @@ namespace time.track.Core
         /// The path brand icon.
         /// </value>
         
-        public string PathBrandIco { get => null; set => _pathBrandICO = value; }
+        public string PathBrandIco { get => _pathBrandICO; set => _pathBrandICO = value; }
 
 
         /// <summary>
@@ -1057,7 +1057,7 @@ namespace time.track.Core
         /// The path brand ribbon icon.
         /// </value>
         
-        public string PathBrandRibbonIco { get => null; set => _pathBrandRIBBONICO = value; }
+        public string PathBrandRibbonIco { get => _pathBrandRIBBONICO; set => _pathBrandRIBBONICO = value; }
 
 
         /// <summary>
@@ -1067,7 +1067,7 @@ namespace time.track.Core
         /// The logic phone brand.
         /// </value>
         
-        public string LogicPhoneBrand { get => null; set => _logicPhoneBrand = value; }
+        public string LogicPhoneBrand { get => _logicPhoneBrand; set => _logicPhoneBrand = value; }
 
 
         /// <summary>
@@ -1077,7 +1077,7 @@ namespace time.track.Core
         /// The logic fax brand.
         /// </value>
         
-        public string LogicFaxBrand { get => null; set => _logicFaxBrand = value; }
+        public string LogicFaxBrand { get => _logicFaxBrand; set => _logicFaxBrand = value; }
 
 
         /// <summary>
@@ -1087,7 +1087,7 @@ namespace time.track.Core
         /// The logic email brand.
         /// </value>
         
-        public string LogicEmailBrand { get => null; set => _logicEmailBrand = value; }
+        public string LogicEmailBrand { get => _logicEmailBrand; set => _logicEmailBrand = value; }
 
 
         /// <summary>
@@ -1097,7 +1097,7 @@ namespace time.track.Core
         /// The logic web site brand.
         /// </value>
         
-        public string LogicWebSiteBrand { get => null; set => _logicWebSiteBrand = value; }
+        public string LogicWebSiteBrand { get => _logicWebSiteBrand; set => _logicWebSiteBrand = value; }
 
 
         /// <summary>
@@ -1107,7 +1107,7 @@ namespace time.track.Core
         /// The help brand.
         /// </value>
         
-        public string HelpBrand { get => null; set => _helpBrand = value; }
+        public string HelpBrand { get => _helpBrand; set => _helpBrand = value; }
 
 
         /// <summary>
@@ -1117,7 +1117,7 @@ namespace time.track.Core
         /// The licence brand.
         /// </value>
         
-        public string LicenceBrand { get => null; set => _licenceBrand = value; }
+        public string LicenceBrand { get => _licenceBrand; set => _licenceBrand = value; }
 
 
         /// <summary>
@@ -1127,7 +1127,7 @@ namespace time.track.Core
         /// The name of the brand app.
         /// </value>
         
-        public string BrandAppName { get => null; set => _brandAppName = value; }
+        public string BrandAppName { get => _brandAppName; set => _brandAppName = value; }
 
 
         /// <summary>
@@ -1137,7 +1137,7 @@ namespace time.track.Core
         /// The name of the brand.
         /// </value>
         
-        public string BrandName { get => null; set => _brandName = value; }
+        public string BrandName { get => _brandName; set => _brandName = value; }
 
 
         /// <summary>
@@ -1147,7 +1147,7 @@ namespace time.track.Core
         /// The name of the brand long.
         /// </value>
         
-        public string BrandNameLong { get => null; set => _brandNameLong = value; }
+        public string BrandNameLong { get => _brandNameLong; set => _brandNameLong = value; }
 
 
         /// <summary>
@@ -1157,7 +1157,7 @@ namespace time.track.Core
         /// The name of the product.
         /// </value>
         
-        public string ProductName { get => null; set => _productName = value; }
+        public string ProductName { get => _productName; set => _productName = value; }
 
 
         /// <summary>
@@ -1167,7 +1167,7 @@ namespace time.track.Core
         /// The brand form licence.
         /// </value>
         
-        public string BrandFormLicence { get => null; set => _brandFormLicence = value; }
+        public string BrandFormLicence { get => _brandFormLicence; set => _brandFormLicence = value; }
 
 
         /// <summary>
@@ -1177,7 +1177,7 @@ namespace time.track.Core
         /// The brand form licence2.
         /// </value>
         
-        public string BrandFormLicence2 { get => null; set => _brandFormLicence2 = value; }
+        public string BrandFormLicence2 { get => _brandFormLicence2; set => _brandFormLicence2 = value; }
 
 
         /// <summary>
@@ -1187,7 +1187,7 @@ namespace time.track.Core
         /// The brand app unique identifier.
         /// </value>
         
-        public string BrandAppGuid { get => null; set => _brandAppGuid = value; }
+        public string BrandAppGuid { get => _brandAppGuid; set => _brandAppGuid = value; }
 
 
         /// <summary>
@@ -1197,7 +1197,7 @@ namespace time.track.Core
         /// The assembly version.
         /// </value>
         
-        public string AssemblyVersion { get => null; set => _assemblyVersion = value; }
+        public string AssemblyVersion { get => _assemblyVersion; set => _assemblyVersion = value; }
 
         #endregion
         #endregion
@@ -1207,7 +1207,25 @@ namespace time.track.Core
         /// Initializes a new instance.
         /// </summary>
         public AppParameters()
-        { }
+        {
+            // The program's settings (appSettings of timetrack.exe.config), each under its
+            // property's name; a property with no setting keeps its default.
+            _appLanguage = "";
+            _defaultLookAndFeel = "";
+            _appInstanceName = "timetrack";
+            _assemblyVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            _pathToExe = System.AppDomain.CurrentDomain.BaseDirectory;
+            _rootFolder = _pathToExe;
+            _showWindowsToast = true;
+            foreach (var property in GetType().GetProperties())
+            {
+                string value = System.Configuration.ConfigurationManager.AppSettings[property.Name];
+                if (value != null && property.CanWrite)
+                {
+                    property.SetValue(this, System.Convert.ChangeType(value, property.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                }
+            }
+        }
 
 
         /// <summary>

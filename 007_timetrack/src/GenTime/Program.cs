@@ -19,6 +19,7 @@ using track.infrastructure.logging;
 using track.application.Helpers;
 using track.application.Logic;
 using track.resources;
+using Resources = track.resources.Resources;
 
 namespace GenTime
 {

@@ -206,6 +206,11 @@ namespace TimeLogic
         public bool AccessBrand { get; set; }
         public bool NexusBrand { get; set; }
         public bool SeltelinBrand { get; set; }
+        // The Seltelin brand is the Casulo Software one (its company site).
+        public bool CasuloBrand => SeltelinBrand;
+        public TimeTrackApp App { get; } = new TimeTrackApp();
+        /// <summary>The session object of the current request, for static page methods.</summary>
+        public static TimeTrack TimeTrackLogic => System.Web.HttpContext.Current?.Session?["timeTrackLogic"] as TimeTrack;
         public string PortalUrl { get; set; }
         public string PicturesPath { get; set; }
         public string PicturesUrl { get; set; }
@@ -522,5 +527,11 @@ namespace TimeLogic
             return defaultEmployeePhotoUrl;
         }
         #endregion
+    }
+
+    /// <summary>Application run-time switches of the portal; debug modes are off.</summary>
+    public class TimeTrackApp
+    {
+        public bool DebugClosedSourceMode { get; set; }
     }
 }

@@ -12,7 +12,6 @@ using track.resources.Resources.Localization;
 using track.infrastructure.integration;
 using track.domain;
 using track.domain.Helpers;
-using TimeTrackLogic;
 using DevExpress.Data;
 
 namespace Web

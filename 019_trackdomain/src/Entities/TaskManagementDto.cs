@@ -20,7 +20,7 @@ namespace track.domain.Entities
         public DateTime ExpectedHours { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdCostCenter { get; set; }
         public Guid IdEmployees { get; set; }
-        public Guid IdMachine { get; set; }
+        public Guid? IdMachine { get; set; }
         public Guid? IdParent { get; set; }
         public Guid IdTaskManagementProfile { get; set; }
         public Guid IdTaskManagementUnits { get; set; }

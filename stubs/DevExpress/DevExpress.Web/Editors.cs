@@ -338,6 +338,13 @@ namespace DevExpress.Web
             ClientSideEvents.AddAttributes(writer);
             base.AddAttributesToRender(writer);
         }
+
+        /// <summary>A disabled button raises no click, even when its name is posted.</summary>
+        protected override void RaisePostBackEvent(string eventArgument)
+        {
+            if (IsEnabled)
+                base.RaisePostBackEvent(eventArgument);
+        }
     }
 
     public class ASPxLabel : Label

@@ -174,6 +174,7 @@ namespace DevExpress.Web
         public object DataSource { get; set; }
         public string TextField { get; set; }
         public string ValueField { get; set; }
+        [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
     }
 
@@ -786,6 +787,8 @@ namespace DevExpress.Web
         {
             EnsureChildControls();
             GridViewDataItemTemplateContainer container;
+            if (column == null) // no column: the first template cell of the row holding the control
+                return _cellTemplates.Where(t => t.Key.StartsWith(visibleIndex + "_")).Select(t => t.Value.FindControl(id)).FirstOrDefault(c => c != null);
             return _cellTemplates.TryGetValue(visibleIndex + "_" + Columns.IndexOf(column), out container) ? container.FindControl(id) : null;
         }
 
@@ -938,18 +941,30 @@ namespace DevExpress.Web
             CreateEditRow();
         }
 
+        private readonly Dictionary<string, string> _templateKeys = new Dictionary<string, string>();
+
+        /// <summary>A row whose key is unchanged keeps its template controls across a rebind, so a
+        /// button posted from it (found before Page_Load rebinds) is still in the tree when its event is raised.</summary>
         private void CreateRowTemplates()
         {
+            Dictionary<string, GridViewDataItemTemplateContainer> old = new Dictionary<string, GridViewDataItemTemplateContainer>(_cellTemplates);
             _rowTemplates.Controls.Clear();
             _cellTemplates.Clear();
             for (int row = 0; row < VisibleRowCount; row++)
             {
                 foreach (GridViewDataColumn column in DataColumns.Where(c => c.DataItemTemplate != null))
                 {
-                    GridViewDataItemTemplateContainer container = new GridViewDataItemTemplateContainer(this, column, row) { ID = "R" + row + "C" + Columns.IndexOf(column) };
-                    column.DataItemTemplate.InstantiateIn(container);
+                    string cell = row + "_" + Columns.IndexOf(column);
+                    GridViewDataItemTemplateContainer container;
+                    string key;
+                    if (!old.TryGetValue(cell, out container) || container.Column != column || !_templateKeys.TryGetValue(cell, out key) || key != KeyText(row))
+                    {
+                        container = new GridViewDataItemTemplateContainer(this, column, row) { ID = "R" + row + "C" + Columns.IndexOf(column) };
+                        column.DataItemTemplate.InstantiateIn(container);
+                    }
                     _rowTemplates.Controls.Add(container);
-                    _cellTemplates[row + "_" + Columns.IndexOf(column)] = container;
+                    _cellTemplates[cell] = container;
+                    _templateKeys[cell] = KeyText(row);
                 }
             }
         }

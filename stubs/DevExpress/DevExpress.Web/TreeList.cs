@@ -318,7 +318,8 @@ namespace DevExpress.Web.ASPxTreeList
         {
             string[] fields = Fields.ToArray();
             object[] nodes = _all.Select(n => (object)new object[] { n.Key, n.ParentNode?.Key, n.Expanded, fields.Select(f => (object)Convert.ToString(n.GetValue(f), CultureInfo.InvariantCulture)).ToArray() }).ToArray();
-            return new object[] { base.SaveViewState(), fields, nodes, SelectedKeys.ToArray() };
+            // The selection and focus settings are kept too: the post is read before the page sets them again.
+            return new object[] { base.SaveViewState(), fields, nodes, SelectedKeys.ToArray(), SettingsSelection.Enabled, SettingsBehavior.AllowFocusedNode };
         }
 
         protected override void LoadViewState(object savedState)
@@ -348,6 +349,11 @@ namespace DevExpress.Web.ASPxTreeList
             SelectedKeys.Clear();
             foreach (string key in (string[])state[3])
                 SelectedKeys.Add(key);
+            if (state.Length > 5)
+            {
+                SettingsSelection.Enabled = (bool)state[4];
+                SettingsBehavior.AllowFocusedNode = (bool)state[5];
+            }
         }
 
         protected override void OnInit(EventArgs e)

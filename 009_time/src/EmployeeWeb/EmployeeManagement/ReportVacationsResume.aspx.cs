@@ -9,12 +9,11 @@ using track.domain;
 using track.domain.Helpers;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;
-using TimeTrackLogic;
-using track.domain.Entities.Analytics;
-using EmployeeWeb.Identity;
 using track.resources;
 using track.application.Dtos.Helpers;
 using track.application.ReportViewModel;
+using Resources = track.resources.Resources;
+using track.domain.Entities;
 
 namespace EmployeeWeb.EmployeeManagement
 {

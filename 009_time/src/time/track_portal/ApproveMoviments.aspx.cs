@@ -202,8 +202,8 @@ namespace time.track_portal
 					// approvers are alerted.
 					if (TimeTrackLogic.Logic.Parameters.ParametersDto.ApprovalByLevels && TimeTrackLogic.Logic.Parameters.ParametersDto.ApprovalByLevelsMoviments && TimeTrackLogic.Logic.Parameters.ParametersDto.ApprovalLevelUp)
 					{
-						TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeEmployeesVacationsFaults, date, "", "", "", "", "", idMoviments, "", "Attendance/ApproveMovements?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
-						TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeMarkMoviments, date, "", "", "", "", "", idMoviments, "", "Attendance/ApproveMovements?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
+						TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, global::track.domain.AppIdentifiers.idAlertsTypeEmployeesVacationsFaults, date, "", "", "", "", "", idMoviments, "", "Attendance/ApproveMovements?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
+						TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, global::track.domain.AppIdentifiers.idAlertsTypeMarkMoviments, date, "", "", "", "", "", idMoviments, "", "Attendance/ApproveMovements?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
 					}
 				}
 				else
@@ -221,8 +221,8 @@ namespace time.track_portal
 						Core.RecalcData(idEmployee, date, true);
 					}
 					TimeTrackLogic.Logic.Core.CheckTrackingRequests(idMoviments, "moviments", idEmployee, approved, false, EmployeeDetails.Employee.IdEmployees);
-					TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeApprovedRejectedInfo, date, "", "", "", "", "", idMoviments, track.resources.Resources.Localization.Resx.Approved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
-					TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeApproveMoviments, date, "", "", "", "", "", idMoviments, track.resources.Resources.Localization.Resx.Approved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
+					TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, global::track.domain.AppIdentifiers.idAlertsTypeApprovedRejectedInfo, date, "", "", "", "", "", idMoviments, global::track.resources.Resources.Localization.Resx.Approved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
+					TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, global::track.domain.AppIdentifiers.idAlertsTypeApproveMoviments, date, "", "", "", "", "", idMoviments, global::track.resources.Resources.Localization.Resx.Approved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
 				}
 			}
 			else
@@ -238,8 +238,8 @@ namespace time.track_portal
 					Core.RecalcData(idEmployee, date, true);
 				}
 				TimeTrackLogic.Logic.Core.CheckTrackingRequests(idMoviments, "moviments", idEmployee, false, true, EmployeeDetails.Employee.IdEmployees);
-				TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeApprovedRejectedInfo, date, "", "", "", "", "", idMoviments, track.resources.Resources.Localization.Resx.Disapproved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
-				TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, track.domain.AppIdentifiers.idAlertsTypeApproveMoviments, date, "", "", "", "", "", idMoviments, track.resources.Resources.Localization.Resx.Disapproved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
+				TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, global::track.domain.AppIdentifiers.idAlertsTypeApprovedRejectedInfo, date, "", "", "", "", "", idMoviments, global::track.resources.Resources.Localization.Resx.Disapproved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
+				TimeTrackLogic.Logic.Core.NeedToSendAlert(idEmployee, global::track.domain.AppIdentifiers.idAlertsTypeApproveMoviments, date, "", "", "", "", "", idMoviments, global::track.resources.Resources.Localization.Resx.Disapproved, "Attendance/EmployeeMovements.aspx?idEmployee=" + idEmployee.ToString() + "&date=" + date.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Movement, "", -1);
 			}
 			// Because this rebuilds the session list, a bulk loop's later lookups read rows that
 			// have already been refreshed.

@@ -7,12 +7,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using DataLayer;
 using System.Net.Mail;
-using track.infrastructure.notifications.WebPush;
 using track.infrastructure.notifications;
 using track.domain;
 using track.resources.Resources.Localization;
-using track.domain.InfoClasses;
-using track.infrastructure.notifications.Notifications;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal
 {
@@ -55,9 +53,9 @@ namespace time.track_portal
             SetActiveMenuItems("ParentEmployees", "ProofOfLifeDashboard");
             PageHeaderLabel.Text = Resources.Localization.Resx.Dashboard;
 
-            titleProofOfLifeList = track.resources.Resources.Localization.Resx.ProofOfLife.ToUpper();
-            titleProofOfLifePie = track.resources.Resources.Localization.Resx.Suspended_RegularPerPeriod.ToUpper();
-            titleProofOfLifeLine = track.resources.Resources.Localization.Resx.TotalLifeTestsPerformed.ToUpper();
+            titleProofOfLifeList = global::track.resources.Resources.Localization.Resx.ProofOfLife.ToUpper();
+            titleProofOfLifePie = global::track.resources.Resources.Localization.Resx.Suspended_RegularPerPeriod.ToUpper();
+            titleProofOfLifeLine = global::track.resources.Resources.Localization.Resx.TotalLifeTestsPerformed.ToUpper();
             titleProofOfLifeBar = Resources.Localization.Resx.TotalsPerYear.ToUpper();
 
             textMore = Resources.Localization.Resx.More;

@@ -8,9 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Linq;
 using System.DirectoryServices.AccountManagement;
 using DevExpress.Web;
-using track.application.Util;
 using track.domain.Entities;
-using DevExpress.Web.Internal;
 using track.infrastructure.logging;
 using track.domain;
 using track.resources.Resources.Localization;
@@ -125,16 +123,16 @@ namespace time.track_portal
                 }
 
 
-                if (TimeTrackLogic.Logic.Parameters.TimeTrackPermitions.AppVersionType == track.application.Logic.Version.VersionType.Expired)
+                if (TimeTrackLogic.Logic.Parameters.TimeTrackPermitions.AppVersionType == global::track.application.Logic.Version.VersionType.Expired)
                 {
-                    track.infrastructure.logging.AppLog.Log.Debug("Licence BLOCK");
+                    global::track.infrastructure.logging.AppLog.Log.Debug("Licence BLOCK");
                     ShowAlertBox("Não tem permissões para utilizar a aplicação! Contacte o fornecedor!", "error", "");
                      Response.Redirect("http://www.google.com");
                     return;
                 }
                 if (!TimeTrackLogic.fLicence.ModulePortal)
                 {
-                    track.infrastructure.logging.AppLog.Log.Debug("module portal is not enabled");
+                    global::track.infrastructure.logging.AppLog.Log.Debug("module portal is not enabled");
                     ShowAlertBox("Não tem permissões para utilizar o Portal! Contacte o fornecedor!", "error", "");
                     ButtonOk.Enabled = false;
                     txtBoxLogin1.Enabled = false;
@@ -159,9 +157,9 @@ namespace time.track_portal
                         }
                         if (Request.QueryString["iPass"] != null)
                         {
-                            track.infrastructure.logging.AppLog.Log.Debug("Password received");
+                            global::track.infrastructure.logging.AppLog.Log.Debug("Password received");
                             iPass = DecryptStringAES(Request.QueryString["iPass"].ToString());
-                            track.infrastructure.logging.AppLog.Log.Debug("Password decrypted");
+                            global::track.infrastructure.logging.AppLog.Log.Debug("Password decrypted");
                         }
                         if (Request.QueryString["iClientID"] != null)
                         {
@@ -201,11 +199,11 @@ namespace time.track_portal
                         {
                             if (h.Contains("PASSWORD") || h.Contains("COOKIE") || h.Contains("AUTHORIZATION") || h.StartsWith("ALL_"))
                                 continue;
-                            track.infrastructure.logging.AppLog.Log.Debug(h + ": " + Request[h]);
+                            global::track.infrastructure.logging.AppLog.Log.Debug(h + ": " + Request[h]);
 
                         }
 
-                        track.infrastructure.logging.AppLog.Log.Debug("AUTH_USER " + user);
+                        global::track.infrastructure.logging.AppLog.Log.Debug("AUTH_USER " + user);
 
                         if (user != null && user != "")
                         {
@@ -228,7 +226,7 @@ namespace time.track_portal
             catch (Exception ex)
             {
              string message= "Error on login page: " + ex.Message + " | StackTrace: " + ex.StackTrace;
-                track.infrastructure.logging.AppLog.Log.Error(message, ex);
+                global::track.infrastructure.logging.AppLog.Log.Error(message, ex);
             }
         }
 
@@ -370,7 +368,7 @@ namespace time.track_portal
             }
             catch (Exception ex)
             {
-                track.infrastructure.logging.AppLog.Log.Error("", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("", ex);
             }
         }
         /// <summary>
@@ -401,7 +399,7 @@ namespace time.track_portal
             }
             catch (Exception ex)
             {
-                track.infrastructure.logging.AppLog.Log.Error("cmdLogin_Click: ", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("cmdLogin_Click: ", ex);
             }
         }
 
@@ -436,7 +434,7 @@ namespace time.track_portal
                 userDto = null;
                 //Iniciar Sessão
 
-                track.infrastructure.logging.AppLog.Log.Debug("Login: " + login);
+                global::track.infrastructure.logging.AppLog.Log.Debug("Login: " + login);
 
                 if (TimeTrackLogic.Logic.Parameters.ParametersDto.ShowActiveDirectoryLoginPage && !CheckBoxLoginManual.Checked)
                 {
@@ -463,7 +461,7 @@ namespace time.track_portal
                     {
                         RecordPortalLoginFailure(login, AuthenticationMethod.WindowsAd, Resx.UserPasswordIncorrect);
                         txtBoxPassword1.Text = string.Empty;
-                        track.infrastructure.logging.AppLog.Log.Info("Login failed: " + login);
+                        global::track.infrastructure.logging.AppLog.Log.Info("Login failed: " + login);
                         ShowAlertBox(Resx.UserPasswordIncorrect, "Warning", "");
                         return;
 
@@ -474,7 +472,7 @@ namespace time.track_portal
                     {
                         RecordPortalLoginFailure(login, AuthenticationMethod.WindowsAd, "User not found in application after AD login.");
                         txtBoxPassword1.Text = string.Empty;
-                        track.infrastructure.logging.AppLog.Log.Info("Login failed: " + login);
+                        global::track.infrastructure.logging.AppLog.Log.Info("Login failed: " + login);
                         ShowAlertBox("Login no active directory (AD) efetuado com sucesso, no entanto não foi encontrado o utilizador criado na aplicação!", "Warning", "");
                         return;
 
@@ -501,7 +499,7 @@ namespace time.track_portal
 
                     if (!TimeTrackLogic.Logic.EmployeeDetails.User.Active || (!TimeTrackLogic.Logic.EmployeeDetails.Employee.Enable && TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees != AppIdentifiers.idEmployee))
                     {
-                        track.infrastructure.logging.AppLog.Log.Info("User without permissions " + login);
+                        global::track.infrastructure.logging.AppLog.Log.Info("User without permissions " + login);
 
                         ShowAlertBox (Resx.ItHasNoApplicationAccessPermissions, "Warning", "");
                         return;
@@ -509,7 +507,7 @@ namespace time.track_portal
 
 
 
-                    track.infrastructure.logging.AppLog.Log.Info("Login success: " + login);
+                    global::track.infrastructure.logging.AppLog.Log.Info("Login success: " + login);
 
                     //reload parameters
                     TimeTrackLogic.LoadParameters(true);
@@ -520,7 +518,7 @@ namespace time.track_portal
 
                         txtBoxLogin1.Text = string.Empty;
                         txtBoxPassword1.Text = string.Empty;
-                        track.infrastructure.logging.AppLog.Log.Info("User does not have any function: " + login);
+                        global::track.infrastructure.logging.AppLog.Log.Info("User does not have any function: " + login);
                         ShowAlertBox(Resx.ItHasNoApplicationAccessPermissions, "Warning", "");
                         return;
                     }
@@ -544,16 +542,16 @@ namespace time.track_portal
                             if (aiResult.Success && !string.IsNullOrWhiteSpace(aiResult.AccessToken))
                             {
                                 AiAccessToken = aiResult.AccessToken;
-                                track.infrastructure.logging.AppLog.Log.Debug("AI login successful for user: " + login);
+                                global::track.infrastructure.logging.AppLog.Log.Debug("AI login successful for user: " + login);
                             }
                             else
                             {
-                                track.infrastructure.logging.AppLog.Log.Debug("AI login failed or not configured for user: " + login + ". Error: " + aiResult.ErrorMessage);
+                                global::track.infrastructure.logging.AppLog.Log.Debug("AI login failed or not configured for user: " + login + ". Error: " + aiResult.ErrorMessage);
                             }
                         }
                         catch (Exception aiEx)
                         {
-                            track.infrastructure.logging.AppLog.Log.Debug("AI login integration error for user " + login + ": " + aiEx.Message);
+                            global::track.infrastructure.logging.AppLog.Log.Debug("AI login integration error for user " + login + ": " + aiEx.Message);
                         }
                     }
 
@@ -623,7 +621,7 @@ namespace time.track_portal
                 {
                     RecordPortalLoginFailure(login, ResolvePortalLoginMethod(loginAD), Resx.UserPasswordIncorrect);
                     txtBoxPassword1.Text = string.Empty;
-                    track.infrastructure.logging.AppLog.Log.Info("Login failed: " + login);
+                    global::track.infrastructure.logging.AppLog.Log.Info("Login failed: " + login);
                     ShowAlertBox(Resx.UserPasswordIncorrect, "Warning", "");
 
                 }
@@ -632,7 +630,7 @@ namespace time.track_portal
             {
                 RecordPortalLoginFailure(login, ResolvePortalLoginMethod(loginAD), Resx.UserPasswordIncorrect);
                 ShowAlertBox(Resx.UserPasswordIncorrect, "Warning", "");
-                track.infrastructure.logging.AppLog.Log.Error("Error in login", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("Error in login", ex);
             }
 
         }
@@ -693,31 +691,31 @@ namespace time.track_portal
 
         private void RecordPortalLoginSuccess(string login, UserDto userDto, AuthenticationMethod method)
         {
-            var context = track.application.Services.AuthenticationAuditService.CreateWebContextFromClient(
+            var context = global::track.application.Services.AuthenticationAuditService.CreateWebContextFromClient(
                 "Portal",
                 login,
                 userDto.IdUsers,
                 TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees,
                 method,
                 "~/Common/FormLogin.aspx",
-                track.application.Helpers.ClientAuditContextHolder.Current);
+                global::track.application.Helpers.ClientAuditContextHolder.Current);
 
-            track.application.Services.AuthenticationAuditService.RecordLoginSuccess(TimeTrackLogic.Logic, context);
+            global::track.application.Services.AuthenticationAuditService.RecordLoginSuccess(TimeTrackLogic.Logic, context);
         }
 
         private void RecordPortalLoginFailure(string login, AuthenticationMethod method, string failureReason)
         {
-            var context = track.application.Services.AuthenticationAuditService.CreateWebContextFromClient(
+            var context = global::track.application.Services.AuthenticationAuditService.CreateWebContextFromClient(
                 "Portal",
                 login,
                 Guid.Empty,
                 Guid.Empty,
                 method,
                 "~/Common/FormLogin.aspx",
-                track.application.Helpers.ClientAuditContextHolder.Current);
+                global::track.application.Helpers.ClientAuditContextHolder.Current);
 
             context.FailureReason = failureReason ?? string.Empty;
-            track.application.Services.AuthenticationAuditService.RecordLoginFailure(TimeTrackLogic.Logic, context);
+            global::track.application.Services.AuthenticationAuditService.RecordLoginFailure(TimeTrackLogic.Logic, context);
         }
 
     }

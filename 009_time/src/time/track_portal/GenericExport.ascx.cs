@@ -1,5 +1,3 @@
-namespace time.track_portal
-{
     using DevExpress.Web;
     using System;
     using System.Collections.Generic;
@@ -8,8 +6,8 @@ namespace time.track_portal
     using System.Linq;
     using System.Web.UI;
     using System.Web.UI.WebControls;
-    using track.infrastructure.logging;
-    using track.resources.Resources.Localization;
+    using global::track.infrastructure.logging;
+    using global::track.resources.Resources.Localization;
 
     public partial class GenericExport : UserControl
     {
@@ -427,4 +425,3 @@ namespace time.track_portal
         }
 
     }
-}

@@ -1,5 +1,3 @@
-namespace time.track_portal
-{
     using System.Web.UI.WebControls;
 
     public partial class GenericExport
@@ -8,4 +6,3 @@ namespace time.track_portal
 
         protected ImageButton ImageButtonXLS;
     }
-}

@@ -3,11 +3,11 @@ namespace time.track_portal
     using System;
     using System.Web;
     using System.Web.Security;
-    using track.application.Helpers;
-    using track.application.Models;
-    using track.application.Services;
-    using track.domain.Entities;
-    using track.infrastructure.logging;
+    using global::track.application.Helpers;
+    using global::track.application.Models;
+    using global::track.application.Services;
+    using global::track.domain.Entities;
+    using global::track.infrastructure.logging;
 
     public partial class LogOut : BasePageExtended
     {

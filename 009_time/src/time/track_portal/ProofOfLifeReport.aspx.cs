@@ -10,7 +10,7 @@ using track.infrastructure.reporting.XtraReports;
 using DevExpress.XtraReports.Web;
 using track.resources.Resources.Localization;
 using track.domain;
-using track.domain.InfoClasses;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal
 {

@@ -4,6 +4,7 @@ using System.Web.UI;
 using track.application.Interfaces;
 using track.domain;
 using track.infrastructure.reporting.XtraReports;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal
 {

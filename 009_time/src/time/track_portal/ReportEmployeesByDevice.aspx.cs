@@ -1,13 +1,14 @@
+using Resources = track.resources.Resources;
 namespace time.track_portal
 {
-    using track.application;
-    using track.application.Interfaces;
-    using track.application.Logic;
-    using track.application.Reporting;
-    using track.domain;
-    using track.infrastructure.logging;
-    using track.infrastructure.reporting.XtraReports;
-    using track.resources.Resources.Localization;
+    using global::track.application;
+    using global::track.application.Interfaces;
+    using global::track.application.Logic;
+    using global::track.application.Reporting;
+    using global::track.domain;
+    using global::track.infrastructure.logging;
+    using global::track.infrastructure.reporting.XtraReports;
+    using global::track.resources.Resources.Localization;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -15,7 +16,6 @@ namespace time.track_portal
     using System.Web.UI;
     using DevExpress.Web;
     using DevExpress.XtraReports.Web;
-    using TimeTrackLogic;
     using System.Resources;
     using System.Linq;
 
@@ -262,9 +262,9 @@ namespace time.track_portal
                 {
                     // Departments are collected without repeats, so two employees in one
                     // department add that department once.
-                    List<track.application.Dtos.Aggregates.EmployeeReportDto> selectedEmployees = SelectionTree.GetSelectedNodesReport();
+                    List<global::track.application.Dtos.Aggregates.EmployeeReportDto> selectedEmployees = SelectionTree.GetSelectedNodesReport();
                       
-                    foreach (track.application.Dtos.Aggregates.EmployeeReportDto item in selectedEmployees)
+                    foreach (global::track.application.Dtos.Aggregates.EmployeeReportDto item in selectedEmployees)
                     {
                         selectedEmployee += selectedEmployee == "" ? string.Format("'{0}'", item.IdEmployees) : string.Format(", '{0}'", item.IdEmployees);
 

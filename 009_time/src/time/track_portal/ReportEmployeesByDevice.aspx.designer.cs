@@ -1,6 +1,5 @@
 namespace time.track_portal
 {
-    using time.track_portal.UI.WebForms.UserControls;
 
     public partial class ReportEmployeesByDevice
     {

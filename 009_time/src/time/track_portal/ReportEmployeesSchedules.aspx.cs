@@ -6,6 +6,7 @@ using track.application.ReportViewModel;
 using track.domain;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal
 {

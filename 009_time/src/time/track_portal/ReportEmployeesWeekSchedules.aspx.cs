@@ -1,16 +1,18 @@
+using Resources = track.resources.Resources;
 namespace time.track_portal
 {
-    using track.application;
-    using track.application.Dtos.Aggregates;
-    using track.application.Dtos.Helpers;
-    using track.application.Interfaces;
-    using track.application.Logic;
-    using track.application.ReportViewModel;
-    using track.domain;
-    using track.domain.Helpers;
-    using track.infrastructure.logging;
-    using track.infrastructure.reporting.XtraReports;
-    using track.resources.Resources.Localization;
+    using global::track.application;
+    using global::track.application.Dtos.Aggregates;
+    using global::track.application.Dtos.Helpers;
+    using global::track.application.Interfaces;
+    using global::track.application.Logic;
+    using global::track.application.ReportViewModel;
+    using global::track.domain;
+    using global::track.domain.Entities;
+    using global::track.domain.Helpers;
+    using global::track.infrastructure.logging;
+    using global::track.infrastructure.reporting.XtraReports;
+    using global::track.resources.Resources.Localization;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -19,15 +21,8 @@ namespace time.track_portal
     using System.Web.UI;
     using DevExpress.Web;
     using DevExpress.XtraReports.Web;
-    using TimeTrackLogic;
     using System.Web.Services;
-    using track.domain.Generated;
-    using track.infrastructure.reporting.XtraReports.ControlReports;
-    using track.application.Dtos.ApresentationDtos;
-    using track.infrastructure.data.Generated.Models;
-    using track.infrastructure.Casl;
     using DataLayer;
-    using DevExpress.Printing.Utils;
 
     public partial class ReportEmployeesWeekSchedules : BasePageExtended
     {

@@ -1,7 +1,8 @@
+using Resources = track.resources.Resources;
 namespace time.track_portal
 {
-    using track.infrastructure.reporting.XtraReports;
-    using track.resources.Resources.Localization;
+    using global::track.infrastructure.reporting.XtraReports;
+    using global::track.resources.Resources.Localization;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -9,15 +10,12 @@ namespace time.track_portal
     using System.Web.UI;
     using DevExpress.Web;
     using DevExpress.XtraReports.Web;
-    using track.application;
-    using track.domain;
-    using track.application.Logic;
-    using TimeTrackLogic;
-    using time.track_portal.UI.WebForms.UserControls;
-    using track.application.Interfaces;
-    using track.application.Reporting;
-    using track.infrastructure.logging;
-    using track.domain.desktop.DetailsComponents;
+    using global::track.application;
+    using global::track.domain;
+    using global::track.application.Logic;
+    using global::track.application.Interfaces;
+    using global::track.application.Reporting;
+    using global::track.infrastructure.logging;
     using DataLayer;
 
     public partial class ReportMonthlyTimeSheet : BasePageExtended

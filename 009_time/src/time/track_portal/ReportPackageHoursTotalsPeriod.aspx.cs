@@ -14,11 +14,10 @@ using DevExpress.XtraReports.Web;
 using track.application.Interfaces;
 using track.application.Reporting;
 using track.domain;
-using track.framework;
-using track.framework.ProceduresControl.Report;
 using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 
 namespace time.track_portal

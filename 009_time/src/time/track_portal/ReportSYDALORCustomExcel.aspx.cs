@@ -10,6 +10,7 @@ using track.domain.Constants;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal
 {

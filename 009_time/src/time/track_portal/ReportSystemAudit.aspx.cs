@@ -5,6 +5,7 @@ using track.domain;
 using track.domain.Constants;
 using track.infrastructure.reporting.XtraReports;
 using track.resources.Resources;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal
 {
@@ -114,7 +115,7 @@ namespace time.track_portal
             }
             else if (this.TimeTrackLogic.Logic.EmployeeDetails.Role.IsAdmin == false)
             {
-                foreach (track.application.Dtos.Aggregates.EmployeeAggregateDto employee in EmployeeDetails.EmployeeEnabledList)
+                foreach (global::track.application.Dtos.Aggregates.EmployeeAggregateDto employee in EmployeeDetails.EmployeeEnabledList)
                 {
                     idEmployeeList += (idEmployeeList == "" ? "" : ", ") + string.Format("'{0}'", employee.IdEmployees.ToString());
                 }

@@ -8,11 +8,6 @@ using track.application.Dtos.Helpers;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Interfaces;
-using track.domain.Interfaces.AccessControl;
-using track.domain.Interfaces.Employees;
-using track.domain.Interfaces.Precedencies;
-using track.domain.Interfaces.Schedules;
 using track.resources.Resources.Localization;
 
 namespace time.track_portal

@@ -7,7 +7,6 @@ using System.Web.UI;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Interfaces;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;

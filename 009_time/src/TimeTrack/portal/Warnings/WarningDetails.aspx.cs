@@ -5,20 +5,15 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using DevExpress.Export;
 using DevExpress.Web;
 using track.domain;
-using track.domain.Dashboard;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Logic;
 
-namespace TimeTrack.portal.Warnings
-{
     public partial class WarningDetails : BasePageExtended
 
     {
-        protected Common_Loading Loading1;
+        protected global::time.track_portal.Common_Loading Loading1;
         protected UpdatePanel UpdatePanel1;
         protected ASPxImage PageHeaderImage;
         protected ASPxLabel PageHeaderLabel;
@@ -138,7 +133,7 @@ namespace TimeTrack.portal.Warnings
 
             EmployeeWarningDtoList = TimeTrackLogic.Logic.CrudService.GetByColumn<EmployeeWarningDto>(warningDto.IdWarnings, "idWarnings").ToList();
 
-            List<track.application.Dtos.Helpers.TreeDto> selectedEmployees = new List<track.application.Dtos.Helpers.TreeDto>();
+            List<track.domain.Entities.TreeDto> selectedEmployees = new List<track.domain.Entities.TreeDto>();
             if (EmployeeWarningDtoList != null && EmployeeWarningDtoList.Count > 0)
             {
                 // Recipients whose employee id is not among the employees in
@@ -151,7 +146,7 @@ namespace TimeTrack.portal.Warnings
                 {
                     if (employeeDict.TryGetValue(employee.IdEmployees, out string employeeName))
                     {
-                        selectedEmployees.Add(new track.application.Dtos.Helpers.TreeDto { Id = employee.IdEmployees, Name = employeeName });
+                        selectedEmployees.Add(new track.domain.Entities.TreeDto { Id = employee.IdEmployees, Name = employeeName });
                     }
                 }
             }
@@ -500,4 +495,3 @@ namespace TimeTrack.portal.Warnings
         }
         #endregion
     }
-}

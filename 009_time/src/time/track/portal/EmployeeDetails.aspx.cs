@@ -8,15 +8,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using track.application.Dtos.Aggregates;
-using track.application.InputModels;
 using track.application.Models;
 using track.domain.Entities;
 using track.resources.Resources.Localization;
-using track.security;
 using static System.DateTime;
 
-namespace time.track.portal
-{
     public partial class EmployeeDetails : BasePageExtended
     {
         #region Vacation Resume
@@ -624,4 +620,3 @@ namespace time.track.portal
         }
         #endregion
     }
-}

@@ -7,7 +7,6 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using DevExpress.Web;
-using Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -18,6 +17,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 namespace time.track.portal
 {
@@ -110,7 +110,7 @@ namespace time.track.portal
         {
             try
             {
-                if (!ValidateUserAccess(moduleScalesServices: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleScalesServices == true)) return;
+                if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleScalesServices == true)) return;
 
                 loadLanguageResources();
 

@@ -53,22 +53,22 @@ namespace time.track.portal
 
         void LoadLanguageResources()
         {
-            UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.Schedules, track.resources.Resources.Localization.Resx.ApplySequentialScales);
+            UpdateBreadcrumbText(global::track.resources.Resources.Localization.Resx.Schedules, global::track.resources.Resources.Localization.Resx.ApplySequentialScales);
             SetActiveMenuItems("ParentSchedules", "ScheduleSequenceApply");
             ConfigureGridResources(ASPxGridViewSequentialScales);
 
-            PageHeaderLabel.Text = track.resources.Resources.Localization.Resx.ApplySequentialScales;
-            LabelSeparatorScheduleSequence.Text = track.resources.Resources.Localization.Resx.SequentialPlanSelected;
-            ASPxButtonClear.Text = track.resources.Resources.Localization.Resx.Clean;
-            ButtonSave.Text = track.resources.Resources.Localization.Resx.Save;
+            PageHeaderLabel.Text = global::track.resources.Resources.Localization.Resx.ApplySequentialScales;
+            LabelSeparatorScheduleSequence.Text = global::track.resources.Resources.Localization.Resx.SequentialPlanSelected;
+            ASPxButtonClear.Text = global::track.resources.Resources.Localization.Resx.Clean;
+            ButtonSave.Text = global::track.resources.Resources.Localization.Resx.Save;
 
-            ASPxLabelStartDate.Text = track.resources.Resources.Localization.Resx.StartDate + ":";
-            ASPxLabelEndDate.Text = track.resources.Resources.Localization.Resx.EndDate + ":";
-            ASPxLabelScheduleSequence.Text = track.resources.Resources.Localization.Resx.SequentialPlan + ":";
-            ASPxLabelScale.Text = track.resources.Resources.Localization.Resx.MonthlyScale + ":";
-            ASPxLabelNumber.Text = track.resources.Resources.Localization.Resx.SequenceStartN + ":";
-            ASPxCheckBoxSequence.Text = track.resources.Resources.Localization.Resx.CyclicSequence;
-            ASPxLabelDaysToUse.Text = track.resources.Resources.Localization.Resx.DaysOfTheWeekWhereThePlanIsApplied + ":";
+            ASPxLabelStartDate.Text = global::track.resources.Resources.Localization.Resx.StartDate + ":";
+            ASPxLabelEndDate.Text = global::track.resources.Resources.Localization.Resx.EndDate + ":";
+            ASPxLabelScheduleSequence.Text = global::track.resources.Resources.Localization.Resx.SequentialPlan + ":";
+            ASPxLabelScale.Text = global::track.resources.Resources.Localization.Resx.MonthlyScale + ":";
+            ASPxLabelNumber.Text = global::track.resources.Resources.Localization.Resx.SequenceStartN + ":";
+            ASPxCheckBoxSequence.Text = global::track.resources.Resources.Localization.Resx.CyclicSequence;
+            ASPxLabelDaysToUse.Text = global::track.resources.Resources.Localization.Resx.DaysOfTheWeekWhereThePlanIsApplied + ":";
         }
 
         void LoadData()
@@ -121,13 +121,13 @@ namespace time.track.portal
 
             if (beginDateTime > finalDateTime)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.TheBeginDateHasToBeHigherThanTheEndDate);
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheBeginDateHasToBeHigherThanTheEndDate);
                 return;
             }
 
             if (ASPxComboBoxScale.SelectedItem == null)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAMonthlyScale);
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouMustSelectAMonthlyScale);
                 return;
             }
 
@@ -136,7 +136,7 @@ namespace time.track.portal
             // scale.
             if (idProfile == AppIdentifiers.idProfile)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAMonthlyScale);
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouMustSelectAMonthlyScale);
                 return;
             }
 
@@ -144,7 +144,7 @@ namespace time.track.portal
 
             if (l.Count == 0)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneDayAWeekWhereThePlanWillBeApplied);
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneDayAWeekWhereThePlanWillBeApplied);
                 return;
             }
 
@@ -237,7 +237,7 @@ namespace time.track.portal
             // Sunday with only Monday selected.
             if (days.Count == 0)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.ImpossibleToApplySequenceTheNumberOfAccordingDayOptionsIs0);
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.ImpossibleToApplySequenceTheNumberOfAccordingDayOptionsIs0);
                 return;
             }
 
@@ -249,7 +249,7 @@ namespace time.track.portal
             // elements remain, so the run is rejected.
             if (!ASPxCheckBoxSequence.Checked && ScheduleSequenceApplyList.Count - scheduleSequenceNumber < days.Count)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.TheNumberOfDaysToImplementTheSequenceIsLessThanTheNumberOfDaysAvailableInTheSequencePleaseSelectTheOptionCyclicSequence);
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheNumberOfDaysToImplementTheSequenceIsLessThanTheNumberOfDaysAvailableInTheSequencePleaseSelectTheOptionCyclicSequence);
                 return;
             }
 
@@ -337,7 +337,7 @@ namespace time.track.portal
                 }
             }
 
-            this.ShowAlertBox(track.resources.Resources.Localization.Resx.WereUpdated + " " + number.ToString() + " " + track.resources.Resources.Localization.Resx.MonthlyDaysScaleSet, "Success");
+            this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.WereUpdated + " " + number.ToString() + " " + global::track.resources.Resources.Localization.Resx.MonthlyDaysScaleSet, "Success");
         }
 
         protected void ASPxButtonClear_Click(object sender, EventArgs e)

@@ -4,14 +4,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web.UI.WebControls;
-using time.track.WebApplicationBase;
-using time.track.PortalBase;
 using track.domain.Entities;
-using track.infrastructure.export.ExcelExportContainer;
-using track.infrastructure.export.Export;
 using track.domain;
 using track.application.Dtos.Aggregates;
-using time.track.Framework;
 using track.domain.Constants;
 
 namespace time.track.Portal
@@ -36,7 +31,7 @@ namespace time.track.Portal
         /// </summary>
         private void Page_Load(object sender, EventArgs e)
         {
-            if (!ValidateUserAccess((Guid?)track.domain.AppIdentifiers.idFunctionstimetrackPortalTaskManagementValidatedForExport))
+            if (!ValidateUserAccess((Guid?)global::track.domain.AppIdentifiers.idFunctionstimetrackPortalTaskManagementValidatedForExport))
             {
                 return;
             }
@@ -73,21 +68,21 @@ namespace time.track.Portal
 
         private void loadLanguageResources()
         {
-            UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.TaskManagement, "Validar movimentos para exportação");
+            UpdateBreadcrumbText(global::track.resources.Resources.Localization.Resx.TaskManagement, "Validar movimentos para exportação");
             SetActiveMenuItems("ParentTaskManagement", "ValidatedForExport");
 
             ConfigureGridResources(ASPxGridView1);
 
             PageHeaderLabel.Text = "Validar movimentos para exportação";
-            ASPxLabelDepartamento.Text = track.resources.Resources.Localization.Resx.Employees + ":";
-            ASPxButton2.Text = track.resources.Resources.Localization.Resx.Consult;
-            ASPxLabel3.Text = track.resources.Resources.Localization.Resx.StartDate + ":";
-            ASPxLabel2.Text = track.resources.Resources.Localization.Resx.EndDate + ":";
+            ASPxLabelDepartamento.Text = global::track.resources.Resources.Localization.Resx.Employees + ":";
+            ASPxButton2.Text = global::track.resources.Resources.Localization.Resx.Consult;
+            ASPxLabel3.Text = global::track.resources.Resources.Localization.Resx.StartDate + ":";
+            ASPxLabel2.Text = global::track.resources.Resources.Localization.Resx.EndDate + ":";
         
-            delete = track.resources.Resources.Localization.Resx.DeleteQuestion;
-            refuse = track.resources.Resources.Localization.Resx.YouWillFailTheRequestForMissingIntendsToContinue;
-            yes = track.resources.Resources.Localization.Resx.Confirm;
-            no = track.resources.Resources.Localization.Resx.Cancel;
+            delete = global::track.resources.Resources.Localization.Resx.DeleteQuestion;
+            refuse = global::track.resources.Resources.Localization.Resx.YouWillFailTheRequestForMissingIntendsToContinue;
+            yes = global::track.resources.Resources.Localization.Resx.Confirm;
+            no = global::track.resources.Resources.Localization.Resx.Cancel;
         }
 
         /// <summary>
@@ -191,7 +186,7 @@ namespace time.track.Portal
             // screen.
             if (empsList.Count == 0)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
                 return;
             }
 
@@ -303,7 +298,7 @@ namespace time.track.Portal
                 List<Object> keyFieldValues = ASPxGridView1.GetSelectedFieldValues(new string[] { "idWorkResume" });
                 if (keyFieldValues.Count == 0)
                 {
-                    ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
                     return;
                 }
 
@@ -325,7 +320,7 @@ namespace time.track.Portal
             }
             catch (Exception ex)
             {
-                track.infrastructure.logging.AppLog.Log.Error("", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("", ex);
             }
         }
 
@@ -340,7 +335,7 @@ namespace time.track.Portal
                 List<Object> keyFieldValues = ASPxGridView1.GetSelectedFieldValues(new string[] { "idWorkResume" });
                 if (keyFieldValues.Count == 0)
                 {
-                    ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
                     return;
                 }
 
@@ -359,7 +354,7 @@ namespace time.track.Portal
             }
             catch (Exception ex)
             {
-                track.infrastructure.logging.AppLog.Log.Error("", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("", ex);
             }
         }
 

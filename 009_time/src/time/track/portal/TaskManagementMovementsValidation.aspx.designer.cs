@@ -1,6 +1,3 @@
-using time.track.WebApplicationBase;
-using time.track.PortalBase;
-using track.infrastructure.export.Export;
 
 namespace time.track.Portal
 {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web.UI.WebControls;
-using time.track.WebApplicationBase;
-using time.track.PortalBase;
 using track.domain.Entities;
 using track.domain;
 using track.application.Dtos.Aggregates;
@@ -28,7 +26,7 @@ namespace time.track.Portal
         /// </summary>
         private void Page_Load(object sender, EventArgs e)
         {
-            if (!ValidateUserAccess((Guid?)track.domain.AppIdentifiers.idFunctionstimetrackPortalTaskManagementReportMovementsWeekView))
+            if (!ValidateUserAccess((Guid?)global::track.domain.AppIdentifiers.idFunctionstimetrackPortalTaskManagementReportMovementsWeekView))
             {
                 return;
             }
@@ -56,20 +54,20 @@ namespace time.track.Portal
 
         private void loadLanguageResources()
         {
-            UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.TaskManagement, "Movimentos por semana");
+            UpdateBreadcrumbText(global::track.resources.Resources.Localization.Resx.TaskManagement, "Movimentos por semana");
             SetActiveMenuItems("ParentTaskManagement", "ReportMovimentsByWeek");
 
             ConfigureGridResources(ASPxGridView1);
 
             PageHeaderLabel.Text = "Movimentos por semana";
-            ASPxLabelDepartamento.Text = track.resources.Resources.Localization.Resx.Employees + ":";
-            ASPxButton2.Text = track.resources.Resources.Localization.Resx.Consult;
-            ASPxLabel3.Text = track.resources.Resources.Localization.Resx.Week + ":";
+            ASPxLabelDepartamento.Text = global::track.resources.Resources.Localization.Resx.Employees + ":";
+            ASPxButton2.Text = global::track.resources.Resources.Localization.Resx.Consult;
+            ASPxLabel3.Text = global::track.resources.Resources.Localization.Resx.Week + ":";
         
-            delete = track.resources.Resources.Localization.Resx.DeleteQuestion;
-            refuse = track.resources.Resources.Localization.Resx.YouWillFailTheRequestForMissingIntendsToContinue;
-            yes = track.resources.Resources.Localization.Resx.Confirm;
-            no = track.resources.Resources.Localization.Resx.Cancel;
+            delete = global::track.resources.Resources.Localization.Resx.DeleteQuestion;
+            refuse = global::track.resources.Resources.Localization.Resx.YouWillFailTheRequestForMissingIntendsToContinue;
+            yes = global::track.resources.Resources.Localization.Resx.Confirm;
+            no = global::track.resources.Resources.Localization.Resx.Cancel;
         }
 
         protected void ASPxButtonConsult_Click(object sender, EventArgs e)
@@ -119,7 +117,7 @@ namespace time.track.Portal
             {
                 if (SelectionTree.TreeDeps.GetSelectedNodes().Count == 0)
                 {
-                    ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
                     return;
                 }
 

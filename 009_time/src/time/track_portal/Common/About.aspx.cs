@@ -7,7 +7,6 @@ using time.track.framework;
 using System.Reflection;
 using track.resources;
 using track.application;
-using track.domain.Maps;
 
 namespace time.track_portal.Common
 {
@@ -36,7 +35,7 @@ namespace time.track_portal.Common
             ASPxLabelVersion.Text = TimeTrackLogic.fLicence.Version + ": v" + Assembly.GetExecutingAssembly().GetName().Version+"";
             // The year is read from the server clock on each request.
             ASPxLabelCopyright.Text = DateTime.Now.Year + " Copyright © " + TimeTrackLogic.TitleApplication + " ";
-            ASPxLabelHardwareID.Text = track.framework.Licence.GetHardwareID();
+            ASPxLabelHardwareID.Text = time.track.framework.Licence.GetHardwareID();
 
             //Alert SMS contabilization
             var lSMSAlert = CrudService.GetAll<AlertsSMSDto>().ToList().Count;

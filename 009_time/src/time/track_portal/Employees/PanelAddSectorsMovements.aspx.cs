@@ -1,10 +1,9 @@
 using System;
 using time.track_portal;
 using Resources = track.resources.Resources.Localization.Resx;
-using TimeTrackLogic;
-using TimeTrackLogic.Logic;
 using track.infrastructure;
 using track.application.Dtos.Helpers;
+using track.domain.Entities;
 
 namespace time.track_portal.Employees
 {

@@ -1,9 +1,7 @@
 using System;
 using time.track_portal;
 using Resources = track.resources.Resources.Localization.Resx;
-using TimeTrackLogic;
 using track.infrastructure;
-using TimeTrackLogic.Logic;
 
 namespace time.track_portal.Employees
 {

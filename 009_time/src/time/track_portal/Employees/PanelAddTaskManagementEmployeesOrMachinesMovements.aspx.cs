@@ -5,9 +5,7 @@ using DevExpress.Web;
 using time.track_portal;
 using track.domain;
 using Resources = track.resources.Resources.Localization.Resx;
-using TimeTrackLogic;
 using track.infrastructure;
-using TimeTrackLogic.Logic;
 using track.domain.Entities;
 
 namespace time.track_portal.Employees

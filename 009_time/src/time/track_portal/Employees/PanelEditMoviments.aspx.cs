@@ -5,26 +5,16 @@ using System.Security.Principal;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
-using track.application.DataHelper;
 using track.application.Helpers;
 using track.application.Models;
 using track.domain;
-using track.domain.AppInfo.Types;
 using track.domain.Helpers;
-using track.domain.Resources;
-using track.service.Auxiliars;
-using track.service.Helpers;
 using track.domain.Entities;
-using track.domain.Constants.Options;
 using track.domain.Constants;
 using System;
 using track.resources;
-using track.infrastructure.export.Grid;
 using track.application;
-using track.application.Employees;
-using track.domain.Constants.Filters;
 using track.infrastructure.notifications;
-using track.infrastructure.notifications.Models;
 using Localization = track.resources.Resources.Localization;
 
 

@@ -5,7 +5,6 @@ using DevExpress.Web;
 using track.domain.Entities;
 using time.track_portal;
 using Resources = track.resources.Resources.Localization.Resx;
-using TimeTrackLogic.Logic;
 using track.infrastructure;
 
 namespace time.track_portal.Employees

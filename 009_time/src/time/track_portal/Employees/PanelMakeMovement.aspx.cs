@@ -11,6 +11,7 @@ using System.Web.Services;
 using time.track_portal;
 using track.domain;
 using track.domain.Helpers;
+using track.domain.Entities;
 
 namespace time.track_portal.Employees
 {
@@ -268,7 +269,7 @@ namespace time.track_portal.Employees
                     return Resx.SessionExpired;
                 }
 
-                track.application.Dtos.Helpers.ResultDto<track.domain.Entities.MovementDto> result = timeTrack.Logic.Core.CheckMovementToAdd(
+                global::track.domain.Entities.ResultDto<global::track.domain.Entities.MovementDto> result = timeTrack.Logic.Core.CheckMovementToAdd(
                     timeTrack.Logic.EmployeeDetails.Employee.IdEmployees,
                     MovementSource.Manual,
                     null,

@@ -1,4 +1,3 @@
-using DevExpress.Utils.Extensions;
 using DevExpress.Web;
 using System;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track_portal.Code;
 using track.application.Dtos.Helpers;
 using track.application.Interfaces;
 using track.domain;
@@ -15,10 +13,8 @@ using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;
-using TimeTrackLogic;
-using TimeTrackLogic.Logic;
-using TimeTrackView;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

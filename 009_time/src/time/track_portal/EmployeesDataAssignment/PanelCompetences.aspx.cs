@@ -1,12 +1,11 @@
 using DevExpress.Web;
 using System;
-using time.track_portal.Code;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.resources.Resources.Localization;
-using TimeTrackLogic.Logic;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

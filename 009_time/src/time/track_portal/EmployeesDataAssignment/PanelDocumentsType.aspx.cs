@@ -3,15 +3,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using time.track_portal.Code;
 using track.application.Dtos.Helpers;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.resources.Resources.Localization;
-using TimeTrackLogic;
-using TimeTrackLogic.Logic;
-using TimeTrackView;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

@@ -1,13 +1,12 @@
 using DevExpress.Web;
 using System;
 using System.Linq;
-using time.track_portal.Code;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
-using TimeTrackLogic.Logic;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

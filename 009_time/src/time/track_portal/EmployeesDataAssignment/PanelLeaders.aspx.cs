@@ -4,7 +4,6 @@ namespace time.track_portal.EmployeesDataAssignment
     using System.Linq;
     using global::track.domain.Entities;
     using global::track.domain.Helpers;
-    using global::track.domain.TimeTrack;
 
     public partial class PanelLeaders : BasePageExtended
     {

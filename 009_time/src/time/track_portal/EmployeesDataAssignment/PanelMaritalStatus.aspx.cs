@@ -2,7 +2,6 @@ namespace time.track_portal.EmployeesDataAssignment
 {
     using System;
     using System.Linq;
-    using global::track.domain.TimeTrack;
 
     public partial class PanelMaritalStatus : BasePageExtended
     {

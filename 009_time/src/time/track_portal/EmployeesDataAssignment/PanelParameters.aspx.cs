@@ -1,7 +1,6 @@
 using DevExpress.Web;
 using System;
 using System.Linq;
-using TimeTrackLogic.Logic;
 using track.application.Dtos.Helpers;
 using track.domain.Helpers;
 using track.domain.Entities;

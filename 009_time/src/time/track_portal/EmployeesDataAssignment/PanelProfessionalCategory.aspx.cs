@@ -1,5 +1,4 @@
 using System;
-using TimeTrackLogic.Logic;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;

@@ -1,7 +1,6 @@
 using DevExpress.Web;
 using System;
 using System.Linq;
-using TimeTrackLogic.Logic;
 using track.domain.Entities;
 using track.domain.Helpers;
 using Resx = track.resources.Resources.Localization.Resx;

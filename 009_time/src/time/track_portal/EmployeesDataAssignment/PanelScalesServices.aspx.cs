@@ -1,6 +1,5 @@
 using DevExpress.Web;
 using System;
-using TimeTrackLogic.Logic;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;

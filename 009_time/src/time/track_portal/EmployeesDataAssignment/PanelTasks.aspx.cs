@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using track.domain.Helpers;
 using track.resources.Resources.Localization;
-using TimeTrackLogic.Logic;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using track.resources.Resources.Localization;
-using TimeTrackLogic.Logic;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

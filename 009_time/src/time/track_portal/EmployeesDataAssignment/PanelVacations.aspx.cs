@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using track.resources.Resources.Localization;
 using track.domain.Helpers;
+using track.domain.Entities;
 
 namespace time.track_portal.EmployeesDataAssignment
 {

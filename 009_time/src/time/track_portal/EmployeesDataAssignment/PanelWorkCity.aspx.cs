@@ -1,7 +1,6 @@
 using track.domain;
 using track.domain.Helpers;
 using track.resources.Resources.Localization;
-using TimeTrackLogic.Logic;
 using System;
 using System.Collections.Generic;
 using System.Linq;

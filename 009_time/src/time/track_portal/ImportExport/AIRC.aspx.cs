@@ -5,11 +5,11 @@ namespace time.track_portal.ImportExport
     using System.Data;
     using System.IO;
     using System.Linq;
-    using track.application.Models;
-    using track.domain;
-    using track.domain.Constants;
-    using track.domain.Entities;
-    using track.infrastructure.logging;
+    using global::track.application.Models;
+    using global::track.domain;
+    using global::track.domain.Constants;
+    using global::track.domain.Entities;
+    using global::track.infrastructure.logging;
 
 
     public class AIRC : BasePageExtended
@@ -59,20 +59,20 @@ namespace time.track_portal.ImportExport
 
         private void loadLanguageResources()
         {
-            this.UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.ImportExport, "AIRC");
+            this.UpdateBreadcrumbText(global::track.resources.Resources.Localization.Resx.ImportExport, "AIRC");
             this.SetActiveMenuItems("ParentImportExport", "AIRC");
             this.ConfigureGridResources(this.ASPxGridView1);
             this.PageHeaderLabel.Text = "AIRC";
-            this.ASPxLabel3.Text = track.resources.Resources.Localization.Resx.ExportType + ":";
-            this.ASPxRadioButtonList1.Items[0].Text = track.resources.Resources.Localization.Resx.AllM;
-            this.ASPxRadioButtonList1.Items[1].Text = track.resources.Resources.Localization.Resx.ExtraHours;
-            this.ASPxRadioButtonList1.Items[2].Text = track.resources.Resources.Localization.Resx.Absences;
-            this.ASPxLabel1.Text = track.resources.Resources.Localization.Resx.EndDate + ":";
-            this.ASPxLabel5.Text = track.resources.Resources.Localization.Resx.StartDate + ":";
-            this.ASPxLabel2.Text = track.resources.Resources.Localization.Resx.Employees + ":";
+            this.ASPxLabel3.Text = global::track.resources.Resources.Localization.Resx.ExportType + ":";
+            this.ASPxRadioButtonList1.Items[0].Text = global::track.resources.Resources.Localization.Resx.AllM;
+            this.ASPxRadioButtonList1.Items[1].Text = global::track.resources.Resources.Localization.Resx.ExtraHours;
+            this.ASPxRadioButtonList1.Items[2].Text = global::track.resources.Resources.Localization.Resx.Absences;
+            this.ASPxLabel1.Text = global::track.resources.Resources.Localization.Resx.EndDate + ":";
+            this.ASPxLabel5.Text = global::track.resources.Resources.Localization.Resx.StartDate + ":";
+            this.ASPxLabel2.Text = global::track.resources.Resources.Localization.Resx.Employees + ":";
 
-            this.ButtonImport.Text = track.resources.Resources.Localization.Resx.Consult;
-            this.ButtonCreate.Text = track.resources.Resources.Localization.Resx.CreateFile;
+            this.ButtonImport.Text = global::track.resources.Resources.Localization.Resx.Consult;
+            this.ButtonCreate.Text = global::track.resources.Resources.Localization.Resx.CreateFile;
         }
 
         private void LoadInitialData()
@@ -111,7 +111,7 @@ namespace time.track_portal.ImportExport
             // single-day query.
             if (this.ASPxDateEdit2.Date < this.ASPxDateEdit1.Date)
             {
-                this.ShowAlertBox(track.resources.Resources.Localization.Resx.TheStartDateMayNotExceedTheEndDate, "Error");
+                this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheStartDateMayNotExceedTheEndDate, "Error");
                 return;
             }
 
@@ -126,11 +126,11 @@ namespace time.track_portal.ImportExport
 
             // The same audit text is built in four languages, and all four are stored with one
             // audit entry.
-            string desc1 = string.Format(track.application.Logic.Shared.Rm_GetString("ConsultEticadata", "PT"), "AIRC", this.ASPxRadioButtonList1.SelectedItem.Text, this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
-            string desc2 = string.Format(track.application.Logic.Shared.Rm_GetString("ConsultEticadata", "EN"), "AIRC", this.ASPxRadioButtonList1.SelectedItem.Text, this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
-            string desc3 = string.Format(track.application.Logic.Shared.Rm_GetString("ConsultEticadata", "FR"), "AIRC", this.ASPxRadioButtonList1.SelectedItem.Text, this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
-            string desc4 = string.Format(track.application.Logic.Shared.Rm_GetString("ConsultEticadata", "ES"), "AIRC", this.ASPxRadioButtonList1.SelectedItem.Text, this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
-            TimeTrackLogic.Logic.Core.addSystemAudit(track.domain.AppIdentifiers.idSystemAuditTypeAction, desc1, desc2, desc3, desc4, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
+            string desc1 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ConsultEticadata", "PT"), "AIRC", this.ASPxRadioButtonList1.SelectedItem.Text, this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
+            string desc2 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ConsultEticadata", "EN"), "AIRC", this.ASPxRadioButtonList1.SelectedItem.Text, this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
+            string desc3 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ConsultEticadata", "FR"), "AIRC", this.ASPxRadioButtonList1.SelectedItem.Text, this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
+            string desc4 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ConsultEticadata", "ES"), "AIRC", this.ASPxRadioButtonList1.SelectedItem.Text, this.SelectionTree.DdNodes.Text, this.ASPxDateEdit1.Text, this.ASPxDateEdit2.Text);
+            TimeTrackLogic.Logic.Core.addSystemAudit(global::track.domain.AppIdentifiers.idSystemAuditTypeAction, desc1, desc2, desc3, desc4, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
             this.loadData();
             this.ASPxGridView1.DataSource = _finalresultForm9; this.ASPxGridView1.DataBind();
@@ -328,7 +328,7 @@ namespace time.track_portal.ImportExport
             // produced rows.
             if (_finalresult12.Rows.Count == 0)
             {
-                this.ShowAlertBox(track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error");
+                this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error");
                 return;
             }
             this.BuildConfFile1();
@@ -338,18 +338,18 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                string desc1 = string.Format(track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "AIRC");
-                string desc2 = string.Format(track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "AIRC");
-                string desc3 = string.Format(track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "AIRC");
-                string desc4 = string.Format(track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "AIRC");
-                TimeTrackLogic.Logic.Core.addSystemAudit(track.domain.AppIdentifiers.idSystemAuditTypeAction, desc1, desc2, desc3, desc4, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
+                string desc1 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "AIRC");
+                string desc2 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "AIRC");
+                string desc3 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "AIRC");
+                string desc4 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "AIRC");
+                TimeTrackLogic.Logic.Core.addSystemAudit(global::track.domain.AppIdentifiers.idSystemAuditTypeAction, desc1, desc2, desc3, desc4, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
                 StreamWriter sw;
                 // The name has minute resolution and is prefixed with the localized word for
                 // absences. File.CreateText overwrites an existing file, so two exports in the
                 // same minute replace each other.
                 string fileName = "AIRC" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
-                fileName = track.resources.Resources.Localization.Resx.Absences + fileName;
+                fileName = global::track.resources.Resources.Localization.Resx.Absences + fileName;
                 string fileName2 = Path.Combine(TimeTrackLogic.DownloadsPath, fileName);
                 sw = File.CreateText(fileName2);
 
@@ -395,13 +395,13 @@ namespace time.track_portal.ImportExport
                         // file exists on disk.
                         System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + reportpath + "','_blank');", true);
                     }
-                    this.ShowAlertBox(track.resources.Resources.Localization.Resx.FileCreatedSuccess, "Success");
+                    this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.FileCreatedSuccess, "Success");
                     lstFaltasHoras?.Dispose();
                 }
                 catch (Exception ex)
                 {
                     AppLog.Log.Error("BuildConfFile1", ex);
-                    this.ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error");
+                    this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error");
                 }
 
                 // The writer is closed only after the inner try/catch. An error in the loop is
@@ -412,7 +412,7 @@ namespace time.track_portal.ImportExport
             catch (Exception ex)
             {
                 AppLog.Log.Error("BuildConfFile1", ex);
-                this.ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error");
+                this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error");
             }
         }
 

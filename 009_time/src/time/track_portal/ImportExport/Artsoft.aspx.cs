@@ -16,6 +16,7 @@ using track.resources.Resources;
 using track.infrastructure.logging;
 using System.Web.UI;
 using track.application.Models;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -25,7 +26,7 @@ namespace time.track_portal.ImportExport
         {
 			// Export access requires either a cloud deployment or a licence that includes the
 			// exportation module.
-			if (!this.ValidateUserAccess(moduleExportation: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true))
+			if (!this.ValidateUserAccess(module: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true))
 				return;
 
 			this.loadLanguageResources();

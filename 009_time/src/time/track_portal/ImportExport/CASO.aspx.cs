@@ -7,7 +7,6 @@ using DevExpress.Web;
 using track.application.Logic;
 using track.domain.Constants;
 using track.resources.Resources.Localization;
-using TimeTrack;
 
 namespace time.track_portal.ImportExport
 {
@@ -28,7 +27,7 @@ namespace time.track_portal.ImportExport
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!ValidateUserAccess(supportValidateOperationsAdministrationTerminal: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
                 return;
             loadLanguageResources();
 

@@ -8,7 +8,6 @@ using track.application.Logic;
 using track.application.Logic.ImportExport;
 using track.domain;
 using track.resources.Resources.Localization;
-using TimeTrack;
 
 namespace time.track_portal.ImportExport
 {
@@ -33,7 +32,7 @@ namespace time.track_portal.ImportExport
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!ValidateUserAccess(supportValidateOperationsAdministrationTerminal: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
                 return;
             loadLanguageResources();
 

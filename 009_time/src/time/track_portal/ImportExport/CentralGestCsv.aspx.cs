@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Web.UI;
 using DevExpress.Web;
-using time.track_portal.UserControls;
 using track.application.Dtos.Aggregates;
 using track.application.Logic.ImportExport;
 using track.application.ReportViewModel;
@@ -12,6 +11,7 @@ using track.domain.Constants;
 using track.resources.Resources;
 using track.infrastructure.logging;
 using track.application.Helpers;
+using Localization = track.resources.Resources.Localization;
 
 namespace time.track_portal.ImportExport
 {
@@ -39,7 +39,7 @@ namespace time.track_portal.ImportExport
             // Cloud installs always pass; on-premise installs need the export module in the
             // licence. A null logic object counts as not cloud and, with a null licence, denies
             // access.
-            if (!ValidateUserAccess(isWeb: TimeTrackLogic?.IsCloud() != true ? TimeTrackLogic?.fLicence?.ModuleExportation == true : true))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() != true ? TimeTrackLogic?.fLicence?.ModuleExportation == true : true))
             {
                 return;
             }

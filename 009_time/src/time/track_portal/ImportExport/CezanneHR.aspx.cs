@@ -4,51 +4,27 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DevExpress.Data;
-using DevExpress.Export;
-using DevExpress.Printing;
 using DevExpress.Web;
 using DevExpress.XtraPrinting;
 using System.Data.SqlClient;
-using track.domain.multitenant.Exceptions;
-using track.domain.multitenant.Interfaces;
-using track.domain.multitenant.Interfaces.Repositories;
-using track.domain.multitenant.Interfaces.Service;
-using track.domain.multitenant.Entities;
 using track.application.Logic;
-using track.infrastructure.Audit.Common;
-using track.infrastructure.crosscutting;
-using track.infrastructure.crosscutting.Enum;
 using Console = System.Diagnostics.Debug;
 using track.infrastructure.logging;
-using track.domain.Utils;
 using track.domain;
 using track.application;
-using track.infrastructure.repository.Implementations;
-using static track.domain.multitenant.Entities.Swipe;
 
-using track.infrastructure.persistence.Entities.AttendanceCompany;
-using track.infrastructure.export.Classes;
-using track.infrastructure.export.Types;
-using track.ExportData.Entities;
 using System.Web.UI.HtmlControls;
 using System.IO;
-using track.portal.Controls;
 using System.Web.Services.Description;
 using track.infrastructure.notifications;
 using static System.Collections.Specialized.BitVector32;
-using track.portal.Helpers;
 
 using ClosedXML.Excel;
 using ExcelDataReader;
-using track.domain.multitenant.OTE;
-using track.domain.multitenant.OTE_Schedule;
-using track.domain.multitenant.ResourceAssets;
 
 using Microsoft.Owin;
 
-using track.portal.XML;
 
-using track.resources.Excel;
 
 namespace time.track_portal.ImportExport
 {
@@ -69,7 +45,7 @@ namespace time.track_portal.ImportExport
 
             // Processing stops for users without access, before any controls or audit entries are
             // touched.
-            if (!ValidateUserAccess(null, mod: moduleCheck)) return;
+            if (!ValidateUserAccess(null, module: moduleCheck)) return;
 
             // load language resources
             this.loadLanguageResources();

@@ -14,6 +14,7 @@ using track.application.Logic;
 using track.resources.Resources;
 using track.application.Helpers;
 using track.application.Dtos.Aggregates;
+using Localization = track.resources.Resources.Localization;
 
 namespace time.track_portal.ImportExport
 {

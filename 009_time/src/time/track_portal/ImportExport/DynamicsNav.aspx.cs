@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using time.track_portal.Helpers;
-using time.track_portal.UserControls;
 using track.application.Dtos.Aggregates;
 using track.application.Dtos.Helpers;
 using track.application.Helpers;

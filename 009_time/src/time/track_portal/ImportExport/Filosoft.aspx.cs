@@ -6,20 +6,17 @@ namespace time.track_portal.ImportExport
     using System.Web.UI;
     using System.Web.UI.WebControls;
     using DataLayer;
-    using track.infrastructure.logging;
-    using time.track_portal.logic.Auxiliar;
-    using track.resources.Resources.Localization;
-    using track.domain;
+    using global::track.infrastructure.logging;
+    using global::track.resources.Resources.Localization;
+    using global::track.domain;
     using System.Data;
     using System.Linq;
-    using time.track_portal.Integration;
-    using track.application.Models;
-    using track.domain.Entities;
-    using track.domain.Services;
+    using global::track.application.Models;
+    using global::track.domain.Entities;
     using System.Collections.Generic;
-    using track.application.Dtos.Aggregates;
-    using track.domain.Helpers;
-    using track.domain.Constants;
+    using global::track.application.Dtos.Aggregates;
+    using global::track.domain.Helpers;
+    using global::track.domain.Constants;
 
     /// <summary>
     /// Represents a way to export other program files.
@@ -42,7 +39,7 @@ namespace time.track_portal.ImportExport
         {
             // notes on page architecture: server-side code runs first, then any dynamically built controls are loaded, then client-side code runs
             // note that building controls as such allows the dynamically built controls to grab values from ViewState loaded in previously during the server-side code
-            if (!ValidateUserAccess(logic: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true)) { return; }
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true)) { return; }
 
             loadLanguageResources();
 
@@ -338,7 +335,7 @@ namespace time.track_portal.ImportExport
                 if (ASPxRadioButtonList1.Value.ToString().CompareTo("3") == 0 || all)
                 {
                     #region Preenche table de vacações
-                    DataLayer.DataLayer dataLayer = TimeTrackLogic.DbMethods;
+                    global::DataLayer.DataLayer dataLayer = TimeTrackLogic.DbMethods;
                     // The end bound is the last second of the filter end day, the same instant
                     // GetEndDay is used for elsewhere in this method.
                     DataTable resF = dataLayer.getEmployeeVacationsByPeriodToPrimavera(idEmployee, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1));
@@ -560,10 +557,10 @@ namespace time.track_portal.ImportExport
                     // throwing. It is recorded in four languages.
                     DownloadExcelFile(Resx.ExcelFile, excelNewResult);
 
-                    string descPT1 = string.Format(track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Filosoft");
-                    string descEN1 = string.Format(track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Filosoft");
-                    string descFR1 = string.Format(track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Filosoft");
-                    string descES1 = string.Format(track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Filosoft");
+                    string descPT1 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "PT"), "Filosoft");
+                    string descEN1 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "EN"), "Filosoft");
+                    string descFR1 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "FR"), "Filosoft");
+                    string descES1 = string.Format(global::track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "Filosoft");
 
                     TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, descPT1, descEN1, descFR1, descES1, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
                     ShowAlertBox(Resx.FileCreatedSuccess, "Success", "");

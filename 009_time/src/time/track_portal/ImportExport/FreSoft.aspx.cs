@@ -11,11 +11,11 @@ using track.application.Dtos.Aggregates;
 using track.application.Logic;
 using track.application.Models;
 using track.domain;
-using time.track_portal.Logic;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -198,7 +198,7 @@ namespace time.track_portal.ImportExport
                                 }
                                 catch (Exception ex)
                                 {
-                                    track.infrastructure.logging.AppLog.Log.Error("", ex);
+                                    global::track.infrastructure.logging.AppLog.Log.Error("", ex);
                                 }
                             }
 
@@ -220,7 +220,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                track.infrastructure.logging.AppLog.Log.Error("Adding GetEmployeeDatePeriodExtraHours Sage Soft", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("Adding GetEmployeeDatePeriodExtraHours Sage Soft", ex);
             }
             
             try
@@ -258,7 +258,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                track.infrastructure.logging.AppLog.Log.Error("Adding GetEmployeeDatePeriodAbsences Sage Soft", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("Adding GetEmployeeDatePeriodAbsences Sage Soft", ex);
             }
 
             try
@@ -325,7 +325,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                track.infrastructure.logging.AppLog.Log.Error("Adding GetEmployeeDatePeriodAbsences Sage Soft", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("Adding GetEmployeeDatePeriodAbsences Sage Soft", ex);
             }
         }
 
@@ -443,7 +443,7 @@ namespace time.track_portal.ImportExport
                     // same second would share a name.
                     string path = "FreSoft_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt";
                     string pathToSave = System.IO.Path.Combine(TimeTrackLogic.DownloadsPath, path);
-                    track.infrastructure.logging.AppLog.Log.Debug("FileName: " + path);
+                    global::track.infrastructure.logging.AppLog.Log.Debug("FileName: " + path);
 
                     StreamWriter sw = File.CreateText(pathToSave);
                     for (int i = 0; i < _finalresult19.Rows.Count; i++)
@@ -492,7 +492,7 @@ namespace time.track_portal.ImportExport
                 catch (Exception ex)
                 {
                     ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
-                    track.infrastructure.logging.AppLog.Log.Error("", ex);
+                    global::track.infrastructure.logging.AppLog.Log.Error("", ex);
                 }
             }
             else

@@ -10,21 +10,9 @@ using DevExpress.Web;
 using time.track_portal;
 using track.application;
 using track.application.Logic;
-using track.application.Params;
-using track.application.Resx;
 using track.domain;
-using track.domain.Infrastructure;
-using track.domain.Tools;
 using track.resources.Resources.Localization;
-using track.infrastructure.integration.base64;
-using track.infrastructure.integration.Base64;
 using track.infrastructure.logging;
-using track.infrastructure.logging.activities;
-using track.infrastructure.object_cache;
-using track.infrastructure.security;
-using track.infrastructure.Web.webapp.Common;
-using track.infrastructure.Web.webapp.GridViews;
-using track.infrastructure.Web.webapp.Helpers;
 
 namespace time.track_portal.ImportExport
 {

@@ -18,6 +18,13 @@ namespace time.track_portal.ImportExport
 {
     public partial class GerhupPresences : BasePageExtended
     {
+        /// <summary>The table built by the last search, kept in the session for postbacks and the export.</summary>
+        private System.Data.DataTable finalResult
+        {
+            get => GetSessionValue<System.Data.DataTable>("GerhupPresencesfinalResult");
+            set => SetSessionValue("GerhupPresencesfinalResult", value);
+        }
+
         protected void Page_Load(object sender, EventArgs e)
         {
             // Access needs the exportation licence module on-premises, and is always granted in

@@ -2,10 +2,8 @@ using System;
 using System.Data;
 using System.IO;
 using System.Web.UI;
-using time.track_portal.Utilities;
 using track.application.Dtos.Aggregates;
 using track.application.Logic.ImportExport;
-using track.domain.DtoAggregates;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 

@@ -1,4 +1,3 @@
-using time.track_portal.Utilities;
 
 namespace time.track_portal.ImportExport
 {

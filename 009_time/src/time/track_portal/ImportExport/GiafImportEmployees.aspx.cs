@@ -1,10 +1,7 @@
-using DevExpress.Data.Helpers;
 using DevExpress.Web;
 using System;
 using System.Data;
-using time.track_portal.Utilities;
 using track.application.Logic.ImportExport;
-using track.domain.DtoAggregates;
 using track.resources.Resources.Localization;
 
 namespace time.track_portal.ImportExport
@@ -13,8 +10,8 @@ namespace time.track_portal.ImportExport
     {
         public string GiafImportEmployeesFileName
         {
-            get => GetSessionValue<string>();
-            set => SetSessionValue(value);
+            get => GetSessionValue<string>("GiafImportEmployeesFileName");
+            set => SetSessionValue("GiafImportEmployeesFileName", value);
         }
 
         protected void Page_Load(object sender, EventArgs e)

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.IO;
-using time.track_portal.Utilities;
 using track.domain;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
@@ -12,8 +11,8 @@ namespace time.track_portal.ImportExport
     {
         public string ImportTasksTxtFileName
         {
-            get => GetSessionValue<string>();
-            set => SetSessionValue(value);
+            get => GetSessionValue<string>("ImportTasksTxtFileName");
+            set => SetSessionValue("ImportTasksTxtFileName", value);
         }
 
         protected void Page_Load(object sender, EventArgs e)

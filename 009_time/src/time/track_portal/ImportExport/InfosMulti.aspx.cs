@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Web.UI;
 using track.resources.Resources.Localization;
-using time.track_portal.Extended;
 using DevExpress.Web;
 using track.domain;
 using track.infrastructure.logging;
@@ -19,7 +18,7 @@ namespace time.track_portal.ImportExport
         {
             // Cloud installations always pass the module check; other installations need the
             // export module in their licence.
-            if (!ValidateUserAccess(isCloudModule: !(TimeTrackLogic?.IsCloud() ?? false) ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
+            if (!ValidateUserAccess(module: !(TimeTrackLogic?.IsCloud() ?? false) ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true))
                 return;
 
             loadLanguageResources();
@@ -156,8 +155,8 @@ namespace time.track_portal.ImportExport
 
         private void loadData()
         {
-            List<track.application.Dtos.Aggregates.EmployeeReportDto> Lemployees = this.SelectionTree.GetSelectedNodesReport();
-            foreach (track.application.Dtos.Aggregates.EmployeeReportDto emp1 in Lemployees)
+            List<global::track.application.Dtos.Aggregates.EmployeeReportDto> Lemployees = this.SelectionTree.GetSelectedNodesReport();
+            foreach (global::track.application.Dtos.Aggregates.EmployeeReportDto emp1 in Lemployees)
             {
                 _emplIds.Add(emp1.IdEmployees.ToString());
             }

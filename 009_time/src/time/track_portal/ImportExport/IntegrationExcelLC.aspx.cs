@@ -14,6 +14,7 @@ using track.application.Logic;
 using track.application.Logic.ImportExport;
 using System.Linq;
 using static QRCoder.QRCodeGenerator;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {

@@ -18,7 +18,6 @@ using track.application.Services;
 using track.domain;
 using track.domain.Entities;
 using track.domain.Helpers;
-using track.domain.Model;
 using track.infrastructure.logging;
 
 namespace time.track_portal.ImportExport

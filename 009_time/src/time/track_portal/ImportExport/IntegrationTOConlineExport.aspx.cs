@@ -12,17 +12,10 @@ using track.application.Helpers;
 using track.application.Models;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Entities.Parameter;
-using track.domain.Exceptions;
 using track.domain.Helpers;
-using track.domain.MultiTenant;
 using track.infrastructure.export;
-using track.infrastructure.integration.Primavera;
 using track.infrastructure.logging;
 using track.infrastructure.reporting;
-using track.infrastructure.reporting.EmployeeSchedule;
-using track.infrastructure.reporting.EmployeeSchedule.ConfigurationParameters;
-using track.presentation.Helpers;
 using track.resources.Resources;
 using track.resources.Resources.Localization;
 using Parameters = track.application.Logic.Parameters;
@@ -86,7 +79,6 @@ namespace time.track_portal.ImportExport
             try
             {
                 var fi = new FileInfo(fullPathTocExport);
-                ExcelPackage.LicenseContext = LicenseContext.NonCommercial;
                 using (var excel = new ExcelPackage(fi))
                 {
                     foreach (var worksheet in excel.Workbook.Worksheets)
@@ -496,7 +488,6 @@ namespace time.track_portal.ImportExport
                 // efetuar Export
                 var fi = new FileInfo(localDownloadsPath);
 
-                ExcelPackage.LicenseContext = LicenseContext.NonCommercial;
 
                 using (var excel = new ExcelPackage(fi))
                 {

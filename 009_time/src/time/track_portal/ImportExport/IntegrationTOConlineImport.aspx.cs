@@ -9,9 +9,9 @@ using track.application.Helpers;
 using track.application.Logic;
 using track.domain;
 using track.domain.Entities;
-using track.domain.Enumerations;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {

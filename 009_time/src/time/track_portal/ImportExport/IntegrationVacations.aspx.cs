@@ -15,6 +15,7 @@ using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.domain.Helpers;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {

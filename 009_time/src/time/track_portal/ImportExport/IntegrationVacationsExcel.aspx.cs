@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using time.track.framework;
-using time.track.framework.Helpers;
 using track.application.Dtos.Helpers;
 using track.domain;
 using track.domain.Constants;

@@ -16,7 +16,6 @@ using track.domain;
 using track.infrastructure.logging;
 using track.infrastructure.reporting;
 using track.resources.Resources.Localization;
-using track_portal.Common;
 
 namespace time.track_portal.ImportExport
 {

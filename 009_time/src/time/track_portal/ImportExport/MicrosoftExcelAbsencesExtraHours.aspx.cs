@@ -8,7 +8,6 @@ using System.Linq;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using DataLayer.DataLayerProvider;
 using track.application.Services;
 using track.infrastructure.logging;
 using track.application.Models;
@@ -17,18 +16,10 @@ using track.domain.Constants;
 using track.domain.Helpers;
 using track.application.Dtos.Aggregates;
 using track.domain.Entities;
-using track.domain.Requests;
-using track.domain.Responses;
-using track.infrastructure.notifications.Services.Base;
-using track.infrastructure.notifications.Dtos.Notifications;
-using track.infrastructure.notifications.Factories;
-using track.application.IServices.Integrations;
-using track.application.DtoMappers.Base;
-using track.application.IQueryHandlers.Base;
-using track.application.IQueryHandlers;
 using track.infrastructure.migration;
 using track.resources.Resources.Localization;
 using track.application.Helpers;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -151,10 +142,10 @@ namespace time.track_portal.ImportExport
 
             // One audit text is built per language, PT, EN, FR and ES, from the same five
             // arguments. The resource strings must keep matching placeholders {0} to {4}.
-            string description = string.Format(track.application.Logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "PT"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string descriptionEN = string.Format(track.application.Logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "EN"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string descriptionFR = string.Format(track.application.Logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "FR"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string descriptionES = string.Format(track.application.Logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "ES"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string description = string.Format(global::track.application.Logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "PT"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string descriptionEN = string.Format(global::track.application.Logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "EN"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string descriptionFR = string.Format(global::track.application.Logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "FR"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string descriptionES = string.Format(global::track.application.Logic.Shared.Rm_GetString("ConsultMicrosoftExcelAbsencesExtraHours", "ES"), "MicrosoftExcelAbsencesExtraHours", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
             TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, description, descriptionEN, descriptionFR, descriptionES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
             ASPxGridView1.DataSource = _finalresult3;

@@ -11,22 +11,13 @@ using track.infrastructure.export.Helpers;
 using track.application.Models;
 using track.application.Services;
 using track.infrastructure.logging;
-using track.application.Validators;
 using track.domain;
 using track.domain.Constants;
 using track.application.Dtos.Aggregates;
 using track.domain.Entities;
-using track.domain.Requests;
-using track.domain.Responses;
-using track.infrastructure.notifications.Services.Base;
-using track.infrastructure.notifications.Dtos.Notifications;
-using track.infrastructure.notifications.Factories;
-using track.application.IServices.Integrations;
-using track.application.DtoMappers.Base;
-using track.application.IQueryHandlers.Base;
-using track.application.IQueryHandlers;
 using track.infrastructure.migration;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -50,7 +41,7 @@ namespace time.track_portal.ImportExport
         public string MinimalFileName
         {
             get { return GetSessionValue<string>("MinimalFileName"); }
-            set { SetSessionValue<string>("MinimalFileName", value); }
+            set { SetSessionValue("MinimalFileName", value); }
         }
         #endregion
 
@@ -220,10 +211,10 @@ namespace time.track_portal.ImportExport
             // and changed records.
             RefreshEmployeesDepartmentsData(true);
 
-            string description = string.Format(track.application.Logic.Shared.Rm_GetString("ImportEmployeesIntegration", "PT"), "CSV Minimal");
-            string descriptionEN = string.Format(track.application.Logic.Shared.Rm_GetString("ImportEmployeesIntegration", "EN"), "CSV Minimal");
-            string descriptionFR = string.Format(track.application.Logic.Shared.Rm_GetString("ImportEmployeesIntegration", "FR"), "CSV Minimal");
-            string descriptionES = string.Format(track.application.Logic.Shared.Rm_GetString("ImportEmployeesIntegration", "ES"), "CSV Minimal");
+            string description = string.Format(global::track.application.Logic.Shared.Rm_GetString("ImportEmployeesIntegration", "PT"), "CSV Minimal");
+            string descriptionEN = string.Format(global::track.application.Logic.Shared.Rm_GetString("ImportEmployeesIntegration", "EN"), "CSV Minimal");
+            string descriptionFR = string.Format(global::track.application.Logic.Shared.Rm_GetString("ImportEmployeesIntegration", "FR"), "CSV Minimal");
+            string descriptionES = string.Format(global::track.application.Logic.Shared.Rm_GetString("ImportEmployeesIntegration", "ES"), "CSV Minimal");
             TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, description, descriptionEN, descriptionFR, descriptionES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
             ShowAlertBox(Resources.Localization.Resx.DateAdded.ToString()
@@ -243,10 +234,10 @@ namespace time.track_portal.ImportExport
                     string name = ASPxGridView1.GetRowValues(i, "name").ToString();
                     ASPxGridView1.DeleteRow(i);
 
-                    string description = string.Format(track.application.Logic.Shared.Rm_GetString("DailyPlan", "PT") + " {0}", name);
-                    string descriptionEN = string.Format(track.application.Logic.Shared.Rm_GetString("DailyPlan", "EN") + " {0}", name);
-                    string descriptionFR = string.Format(track.application.Logic.Shared.Rm_GetString("DailyPlan", "FR") + " {0}", name);
-                    string descriptionES = string.Format(track.application.Logic.Shared.Rm_GetString("DailyPlan", "ES") + " {0}", name);
+                    string description = string.Format(global::track.application.Logic.Shared.Rm_GetString("DailyPlan", "PT") + " {0}", name);
+                    string descriptionEN = string.Format(global::track.application.Logic.Shared.Rm_GetString("DailyPlan", "EN") + " {0}", name);
+                    string descriptionFR = string.Format(global::track.application.Logic.Shared.Rm_GetString("DailyPlan", "FR") + " {0}", name);
+                    string descriptionES = string.Format(global::track.application.Logic.Shared.Rm_GetString("DailyPlan", "ES") + " {0}", name);
                     TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeDelete, description, descriptionEN, descriptionFR, descriptionES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
                 }
                 #endregion

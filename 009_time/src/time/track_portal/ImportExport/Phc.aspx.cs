@@ -181,7 +181,7 @@ namespace time.track_portal.ImportExport
 					List<ExtraHourDto> extraHours = CrudService.GetByFilters<ExtraHourDto>(new[] { CrudFilter.In("IdEmployees", idEmployees), CrudFilter.Between("Date", start, end) }, new[] { CrudOrderBy.Ascending("Date") });
 					if (extraHours != null && extraHours.Count > 0)
 					{
-                        List<WorkResumeAggregateDto> workResumes = TimeTrackLogic.Logic.WorkResumeRepository.GetWorkResumeAggregate(idEmployees, start, end, false, onlyApproved: false);
+                        List<WorkResumeAggregateDto> workResumes = TimeTrackLogic.Logic.WorkResumeRepository.GetWorkResumeAggregate(idEmployees, start, end, false, onlyExtraHoursApproved: false);
 						int minToExport = Core.GetMinExtraHoursToExport(employeeDto);
 						foreach (ExtraHourDto extraHour in extraHours)
 						{

@@ -16,6 +16,7 @@ using track.application.Helpers;
 using track.application.Dtos.Aggregates;
 using track.infrastructure.integration;
 using track.application.Models;
+using Localization = track.resources.Resources.Localization;
 
 namespace time.track_portal.ImportExport
 {

@@ -16,11 +16,11 @@ using track.application.Helpers;
 using track.application.Logic;
 using track.application.Logic.ImportExport;
 using track.application.Models;
-using track.application.Models.DomainLogicResults;
 using track.domain.Constants;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Localization = track.resources.Resources.Localization;
 
 namespace time.track_portal.ImportExport
 {
@@ -31,7 +31,7 @@ namespace time.track_portal.ImportExport
     {
         #region Campos
 
-        private Primavera primavera;
+        private global::track.application.Logic.ImportExport.Primavera primavera;
 
         protected UpdatePanel UpdatePanel1;
         protected ASPxImage PageHeaderImage;
@@ -83,7 +83,7 @@ namespace time.track_portal.ImportExport
                 ASPxDateEdit2.Date = TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters;
                 LoadInitialData();
                 // Inicializar instância da classe Primavera para exportação.
-                primavera = new Primavera();
+                primavera = new global::track.application.Logic.ImportExport.Primavera();
             }
             else if (_finalresultForm != null)
             {
@@ -109,11 +109,7 @@ namespace time.track_portal.ImportExport
             SetActiveMenuItems("ParentImportExport", "Wintouch");
             // Configure grid with breadcrumb resources
             ConfigureGridResources(
-                ASPxGridView1,
-                breadcrumbParentId: null,
-                breadcrumbTitle: null,
-                breadcrumbHrefParent: null,
-                breadcrumbHrefSelected: null
+                ASPxGridView1
             );
 
             PageHeaderLabel.Text = "Wintouch";
@@ -1086,7 +1082,7 @@ namespace time.track_portal.ImportExport
 
                     // A new exporter is created per click because the instance set in Page_Load
                     // does not survive postbacks.
-                    primavera = new Primavera();
+                    primavera = new global::track.application.Logic.ImportExport.Primavera();
                     primavera.generateFile(_finalresult, diskFilename, "", true);
 
                     FileInfo fiFile = new FileInfo(diskFilename);

@@ -1,5 +1,4 @@
 using DevExpress.Web;
-using DevExpress.XtraPrinting.Native;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,9 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Web.UI;
 using time.track_portal;
-using time.track_portal.Services;
-using time.track_portal.Services.Models;
-using time.track_portal.Services.Models.Dashboard;
 using track.application.Dtos.Aggregates;
 using track.application.Dtos.Helpers;
 using track.application.Helpers;
@@ -22,6 +18,7 @@ using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources;
 using track.application.Constants;
+using Localization = track.resources.Resources.Localization;
 
 namespace time.track_portal.ImportExport
 {
@@ -37,7 +34,7 @@ namespace time.track_portal.ImportExport
         {
             // Cloud installs always pass this gate. Other installs need the exportation module in
             // the licence. When access is refused, nothing else on the page is set up.
-            if (!ValidateUserAccess(acessRestrictionValue: TimeTrackLogic?.IsCloud() == true ? true : TimeTrackLogic?.fLicence?.ModuleExportation == true))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() == true ? true : TimeTrackLogic?.fLicence?.ModuleExportation == true))
                 return;
 
             // Labels are set on every request, callbacks included, so the page shows its localized

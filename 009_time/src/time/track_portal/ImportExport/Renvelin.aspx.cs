@@ -18,6 +18,13 @@ namespace time.track_portal.ImportExport
 {
     public partial class Renvelin : BasePageExtended
     {
+        /// <summary>The table built by the last search, kept in the session for postbacks and the export.</summary>
+        private System.Data.DataTable finalresult
+        {
+            get => GetSessionValue<System.Data.DataTable>("Renvelinfinalresult");
+            set => SetSessionValue("Renvelinfinalresult", value);
+        }
+
         protected void Page_Load(object sender, EventArgs e)
         {
             // On cloud installs the export module is always treated as licensed; otherwise the
@@ -48,17 +55,17 @@ namespace time.track_portal.ImportExport
 
         private void loadLanguageResources()
         {
-            UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.ImportExport, track.resources.Resources.Localization.Resx.Renvelin);
+            UpdateBreadcrumbText(global::track.resources.Resources.Localization.Resx.ImportExport, global::track.resources.Resources.Localization.Resx.Renvelin);
             SetActiveMenuItems("ParentImportExport", "Renvelin");
 
             ConfigureGridResources(ASPxGridView1);
 
-            PageHeaderLabel.Text = track.resources.Resources.Localization.Resx.Renvelin;
-            ASPxLabel1.Text = track.resources.Resources.Localization.Resx.EndDate + ":";
-            ASPxLabel5.Text = track.resources.Resources.Localization.Resx.StartDate + ":";
-            ASPxLabel2.Text = track.resources.Resources.Localization.Resx.Employees + ":";
-            ButtonImport.Text = track.resources.Resources.Localization.Resx.Consult;
-            ButtonCreate.Text = track.resources.Resources.Localization.Resx.CreateFile;
+            PageHeaderLabel.Text = global::track.resources.Resources.Localization.Resx.Renvelin;
+            ASPxLabel1.Text = global::track.resources.Resources.Localization.Resx.EndDate + ":";
+            ASPxLabel5.Text = global::track.resources.Resources.Localization.Resx.StartDate + ":";
+            ASPxLabel2.Text = global::track.resources.Resources.Localization.Resx.Employees + ":";
+            ButtonImport.Text = global::track.resources.Resources.Localization.Resx.Consult;
+            ButtonCreate.Text = global::track.resources.Resources.Localization.Resx.CreateFile;
         }
 
         private void LoadInitialData()
@@ -79,7 +86,7 @@ namespace time.track_portal.ImportExport
             // The request is refused when the second date edit is earlier than the first one.
             if (ASPxDateEdit2.Date < ASPxDateEdit1.Date)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.TheStartDateMayNotExceedTheEndDate, "Error", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheStartDateMayNotExceedTheEndDate, "Error", "");
                 return;
             }
 
@@ -146,7 +153,7 @@ namespace time.track_portal.ImportExport
         {
             if (finalresult.Rows.Count == 0)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error", "");
                 return;
             }
 
@@ -183,11 +190,11 @@ namespace time.track_portal.ImportExport
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + urlName + "','_blank');", true);
                 }
 
-                ShowAlertBox(track.resources.Resources.Localization.Resx.FileCreatedSuccess, "Success", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.FileCreatedSuccess, "Success", "");
             }
             catch (Exception)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
             }
         }
 

@@ -54,24 +54,24 @@ namespace time.track_portal.ImportExport
 
         private void loadLanguageResources()
         {
-            UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.ImportExport, track.resources.Resources.Localization.Resx.SAGE);
+            UpdateBreadcrumbText(global::track.resources.Resources.Localization.Resx.ImportExport, global::track.resources.Resources.Localization.Resx.SAGE);
             SetActiveMenuItems("ParentImportExport", "SAGE");
 
             ConfigureGridResources(ASPxGridView1);
 
-            PageHeaderLabel.Text = track.resources.Resources.Localization.Resx.SAGE;
-            ASPxLabel3.Text = track.resources.Resources.Localization.Resx.ExportType + ":";
-            ASPxRadioButtonList1.Items[0].Text = track.resources.Resources.Localization.Resx.AllM;
-            ASPxRadioButtonList1.Items[1].Text = track.resources.Resources.Localization.Resx.ExtraHours;
-            ASPxRadioButtonList1.Items[2].Text = track.resources.Resources.Localization.Resx.Absences;
-            ASPxRadioButtonList1.Items[3].Text = track.resources.Resources.Localization.Resx.Vacations;
-            ASPxCheckBoxCreate.Text = track.resources.Resources.Localization.Resx.ExportDateEqualEnd;
-            ASPxCheckBoxExportHolidays.Text = track.resources.Resources.Localization.Resx.GroupAbsences;
-            ASPxLabel1.Text = track.resources.Resources.Localization.Resx.EndDate + ":";
-            ASPxLabel5.Text = track.resources.Resources.Localization.Resx.StartDate + ":";
-            ASPxLabel2.Text = track.resources.Resources.Localization.Resx.Employees + ":";
-            ButtonImport.Text = track.resources.Resources.Localization.Resx.Consult;
-            ButtonCreate.Text = track.resources.Resources.Localization.Resx.CreateFile;
+            PageHeaderLabel.Text = global::track.resources.Resources.Localization.Resx.SAGE;
+            ASPxLabel3.Text = global::track.resources.Resources.Localization.Resx.ExportType + ":";
+            ASPxRadioButtonList1.Items[0].Text = global::track.resources.Resources.Localization.Resx.AllM;
+            ASPxRadioButtonList1.Items[1].Text = global::track.resources.Resources.Localization.Resx.ExtraHours;
+            ASPxRadioButtonList1.Items[2].Text = global::track.resources.Resources.Localization.Resx.Absences;
+            ASPxRadioButtonList1.Items[3].Text = global::track.resources.Resources.Localization.Resx.Vacations;
+            ASPxCheckBoxCreate.Text = global::track.resources.Resources.Localization.Resx.ExportDateEqualEnd;
+            ASPxCheckBoxExportHolidays.Text = global::track.resources.Resources.Localization.Resx.GroupAbsences;
+            ASPxLabel1.Text = global::track.resources.Resources.Localization.Resx.EndDate + ":";
+            ASPxLabel5.Text = global::track.resources.Resources.Localization.Resx.StartDate + ":";
+            ASPxLabel2.Text = global::track.resources.Resources.Localization.Resx.Employees + ":";
+            ButtonImport.Text = global::track.resources.Resources.Localization.Resx.Consult;
+            ButtonCreate.Text = global::track.resources.Resources.Localization.Resx.CreateFile;
         }
 
 
@@ -131,13 +131,13 @@ namespace time.track_portal.ImportExport
             // Reject a reversed range before anything is queried or stored.
             if (ASPxDateEdit2.Date < ASPxDateEdit1.Date)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.TheStartDateMayNotExceedTheEndDate);
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheStartDateMayNotExceedTheEndDate);
                 return;
             }
 
             if (this.SelectionTree.TreeDeps.GetSelectedNodes().Count == 0)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
                 return;
             }
 
@@ -159,7 +159,7 @@ namespace time.track_portal.ImportExport
         private void loadData()
         {
             // Each selected employee is processed in turn, and rows are appended in that order.
-            foreach (track.application.Dtos.Aggregates.EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
+            foreach (global::track.application.Dtos.Aggregates.EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {
                 string solution = node.IdEmployees.ToString();
                 doSomething(solution);
@@ -687,7 +687,7 @@ namespace time.track_portal.ImportExport
             // both must hold the same number of rows.
             if (_finalresultForm11.Rows.Count == 0)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.TheTableHasNoData);
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheTableHasNoData);
                 return;
             }
             // Write the fixed-width file and offer it for download.
@@ -719,10 +719,10 @@ namespace time.track_portal.ImportExport
                     case 0:
                         break;
                     case 1:
-                        filename = track.resources.Resources.Localization.Resx.ExtraHrs.Replace(" ", "") + filename;
+                        filename = global::track.resources.Resources.Localization.Resx.ExtraHrs.Replace(" ", "") + filename;
                         break;
                     case 2:
-                        filename = track.resources.Resources.Localization.Resx.Absences + filename;
+                        filename = global::track.resources.Resources.Localization.Resx.Absences + filename;
                         break;
                     case 3:
                         break;
@@ -732,7 +732,7 @@ namespace time.track_portal.ImportExport
 
                 string pathName = System.IO.Path.Combine(TimeTrackLogic.DownloadsPath, filename);
 
-                track.application.Helpers.FileHelper.EnsureDirectoryExists(pathName);
+                global::track.application.Helpers.FileHelper.EnsureDirectoryExists(pathName);
 
                 myWriter = File.CreateText(pathName);
 
@@ -771,7 +771,7 @@ namespace time.track_portal.ImportExport
                             // uses a dot.
                             result = result.Replace('.', ',');
 
-                            result = track.application.Helpers.StringHelper.FormatQuantity(result);
+                            result = global::track.application.Helpers.StringHelper.FormatQuantity(result);
 
                             employeeNumber += QuantityBuilder(result);
 
@@ -790,7 +790,7 @@ namespace time.track_portal.ImportExport
                         ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + fullFilePath + "','_blank');", true);
                     }
 
-                    ShowAlertBox(track.resources.Resources.Localization.Resx.FileCreatedSuccess, "Success");
+                    ShowAlertBox(global::track.resources.Resources.Localization.Resx.FileCreatedSuccess, "Success");
 
                     // The grid's data source is the display table, so disposing it here disposes
                     // that table.
@@ -799,7 +799,7 @@ namespace time.track_portal.ImportExport
                 catch (System.Exception ex)
                 {
                     AppLog.Log.Error("BuildConfFile1", ex);
-                    ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile);
+                    ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile);
                 }
 
                 // The writer is closed after the inner try whether or not writing failed. A
@@ -812,7 +812,7 @@ namespace time.track_portal.ImportExport
             catch (System.Exception ex)
             {
                 AppLog.Log.Error("BuildConfFile1", ex);
-                ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile);
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile);
             }
         }
 

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.IO;
 using System.Web.UI;
-using time.track_portal.Code;
 using track.application.Dtos.Aggregates;
 using track.application.Helpers;
 using track.application.Models;
@@ -17,6 +16,7 @@ using track.domain.Entities;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using track.resources;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -197,7 +197,7 @@ namespace time.track_portal.ImportExport
                 if (ASPxRadioButtonList1.Value.ToString().CompareTo("1") == 0 || export == true)
                 {
                     List<ExtraHourDto> eh1 = CrudService.GetByFilters<ExtraHourDto>(
-                        CrudFilter.In(nameof(ShiftDtoBase.IdEmployees), xx),
+                        CrudFilter.In(nameof(ExtraHourDto.IdEmployees), xx),
                         CrudFilter.Between(nameof(ExtraHourDto.Date), startDate, endDate))
                         .OrderBy(x => x.Date)
                         .ToList();

@@ -30,7 +30,7 @@ namespace time.track_portal.ImportExport
         {
             // In cloud mode the module check always passes; otherwise the licence must enable
             // exportation.
-            if (!ValidateUserAccess(bModuleValidate: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true)) return;
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true)) return;
 
             loadLanguageResources();
 

@@ -1,15 +1,13 @@
 using System;
 using System.Data;
 using DevExpress.Web;
-using time.track_portal.Helpers;
 using track.application.Dtos.Aggregates;
 using track.application.Helpers;
-using track.application.Interfaces.Abstractions;
 using track.application.Logic.ImportExport;
 using track.domain.Helpers;
-using track.domain.Models;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -26,7 +24,7 @@ namespace time.track_portal.ImportExport
             // Access is granted on cloud installations or when the licence includes the
             // exportation module. Returning here skips all page setup, including creating sap.
             if (!ValidateUserAccess(
-                moduleAccess: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
+                module: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
             {
                 return;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Web.UI;
-using time.track_portal.Components;
 using track.application.ViewModels.SapViewModel;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
@@ -12,15 +11,15 @@ namespace time.track_portal.ImportExport
     public partial class SAPExportMoviments : BasePageExtended
     {
         // add SAP attribute
-        private track.application.Logic.ImportExport.SAP sap;
+        private global::track.application.Logic.ImportExport.SAP sap;
 
         /// <summary>
         /// The list lives in session under a fixed key, so it survives postbacks and callbacks.
         /// Every tab of the same session shares it.
         /// </summary>
-        public List<track.application.ViewModels.SapViewModel.SapMovement> SapMovementList
+        public List<global::track.application.ViewModels.SapViewModel.SapMovement> SapMovementList
         {
-            get { return GetSessionValue<List<track.application.ViewModels.SapViewModel.SapMovement>>("SapMovementList"); }
+            get { return GetSessionValue<List<global::track.application.ViewModels.SapViewModel.SapMovement>>("SapMovementList"); }
             set { SetSessionValue("SapMovementList", value); }
         }
 
@@ -34,7 +33,7 @@ namespace time.track_portal.ImportExport
             loadLanguageResources();
 
             //init sap logic
-            sap = new track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
+            sap = new global::track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
 
             if (!IsCallback && !IsPostBack)
             {
@@ -122,12 +121,12 @@ namespace time.track_portal.ImportExport
             if (result != null && result.Count > 0)
             {
                 //Add
-                List<track.application.ViewModels.SapViewModel.SapMovement> tmpList;
+                List<global::track.application.ViewModels.SapViewModel.SapMovement> tmpList;
                 // The null branch covers a session value that is missing or has expired. Writing
                 // the list back keeps the session entry pointing at it.
                 if (this.SapMovementList == null)
                 {
-                    tmpList = new List<track.application.ViewModels.SapViewModel.SapMovement>();
+                    tmpList = new List<global::track.application.ViewModels.SapViewModel.SapMovement>();
                 }
                 else
                 {

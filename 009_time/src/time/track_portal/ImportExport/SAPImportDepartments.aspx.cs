@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using time.track_portal.Components;
-using track.application.ViewModels.Configuration;
 using track.infrastructure.logging;
 
 namespace time.track_portal.ImportExport
@@ -11,7 +9,7 @@ namespace time.track_portal.ImportExport
     public partial class SAPImportDepartments : BasePageExtended
     {
         //add SAP attribute
-        private track.application.Logic.ImportExport.SAP sap;
+        private global::track.application.Logic.ImportExport.SAP sap;
 
         /// <summary>
         /// The parsed spreadsheet is kept in session so the import click, on a later postback, can
@@ -37,7 +35,7 @@ namespace time.track_portal.ImportExport
             loadLanguageResources();
 
             //init sap logic
-            sap = new track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
+            sap = new global::track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
 
             if (!IsCallback && !IsPostBack)
             {
@@ -48,7 +46,7 @@ namespace time.track_portal.ImportExport
                 // from being joined without a separator.
                 String physicalTempPath = Server.MapPath("~");
                 if (!physicalTempPath.EndsWith("\\")) physicalTempPath = physicalTempPath + "\\";
-                tempPath = physicalTempPath + "temp\\" + track.application.Helpers.StringHelper.RandomString(8);
+                tempPath = physicalTempPath + "temp\\" + global::track.application.Helpers.StringHelper.RandomString(8);
                 //Create upload folder
                 try
                 {
@@ -76,12 +74,12 @@ namespace time.track_portal.ImportExport
         private void loadLanguageResources()
         {
             //Titles
-            UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.ImportExport, "");
+            UpdateBreadcrumbText(global::track.resources.Resources.Localization.Resx.ImportExport, "");
             SetActiveMenuItems("ParentImportExport", "");
-            PageHeaderLabel.Text = track.resources.Resources.Localization.Resx.SAPImportDepartments;
+            PageHeaderLabel.Text = global::track.resources.Resources.Localization.Resx.SAPImportDepartments;
 
-            ButtonUploadDocument.Text = track.resources.Resources.Localization.Resx.Load;
-            ButtonImport.Text = track.resources.Resources.Localization.Resx.Import;
+            ButtonUploadDocument.Text = global::track.resources.Resources.Localization.Resx.Load;
+            ButtonImport.Text = global::track.resources.Resources.Localization.Resx.Import;
 
             ConfigureGridResources(ASPxGridView1);
         }
@@ -102,7 +100,7 @@ namespace time.track_portal.ImportExport
                     if (this.dtExcel13.Rows.Count == 0)
                     {
                         //Error! -> There are no Syncs here.. please press the update button.
-                        ShowAlertBox(track.resources.Resources.Localization.Resx.ThereAreNoSyncDepartmentsUseTheUpdateButton, "Error", "");
+                        ShowAlertBox(global::track.resources.Resources.Localization.Resx.ThereAreNoSyncDepartmentsUseTheUpdateButton, "Error", "");
                         return;
                     }
 
@@ -110,7 +108,7 @@ namespace time.track_portal.ImportExport
                     int total = this.sap.importDataTableDepartments(this.dtExcel13);
 
                     //Success!
-                    ShowAlertBox(track.resources.Resources.Localization.Resx.Synchronized + " " + total.ToString() + "!", "Success", "");
+                    ShowAlertBox(global::track.resources.Resources.Localization.Resx.Synchronized + " " + total.ToString() + "!", "Success", "");
                 }
             }
             catch (Exception ex)
@@ -118,7 +116,7 @@ namespace time.track_portal.ImportExport
                 AppLog.Log.Error("Error import scales from SAP!", ex);
 
                 //Error!
-                ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorImportingFile, "Error", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorImportingFile, "Error", "");
             }
 
             // This runs on every path, including after errors and when there is no table. The

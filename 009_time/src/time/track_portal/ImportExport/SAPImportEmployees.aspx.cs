@@ -1,8 +1,6 @@
 using DataLayer;
 using DevExpress.Data;
-using DevExpress.Parameters;
 using DevExpress.Web;
-using DevExpress.Web.Internal.XtraSerializer;
 using System;
 using System.Data;
 using System.IO;
@@ -12,20 +10,15 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using time.track_portal.Schedules;
-using track.application.Components.ImportExport;
 using track.application.Helpers;
-using track.application.Logic.Auxiliar;
 using track.application.Logic.ImportExport;
-using track.application.Logic.SalaryDay;
 using track.domain;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using static track.application.Components.ImportExport.TextFile;
 
 namespace time.track_portal.ImportExport
 {
-    public partial class SAPImportEmployees : track.application.Helpers.BasePageExtended
+    public partial class SAPImportEmployees : BasePageExtended
     {
 
         /// <summary>
@@ -313,7 +306,7 @@ namespace time.track_portal.ImportExport
                             {
                                 // Existing superiors are always removed first, so an empty
                                 // superior number in the file leaves the employee with none.
-                                TimeTrackLogic.Logic.CrudService.DeleteByColumn<track.domain.Entities.EmployeeSuperiorDto>(Guid.Parse(idEmp), "IdEmployees");
+                                TimeTrackLogic.Logic.CrudService.DeleteByColumn<global::track.domain.Entities.EmployeeSuperiorDto>(Guid.Parse(idEmp), "IdEmployees");
                                 if (numberSuperior != "")
                                 {
                                     // Only the first employee with that RH number becomes the
@@ -323,7 +316,7 @@ namespace time.track_portal.ImportExport
                                     if (dtMultiEmployes != null && dtMultiEmployes.Rows.Count > 0)
                                     {
                                         string idEmpSuperior = dtMultiEmployes.Rows[0]["idEmployees"].ToString();
-                                        TimeTrackLogic.Logic.CrudService.Add<track.domain.Entities.EmployeeSuperiorDto>(new track.domain.Entities.EmployeeSuperiorDto()
+                                        TimeTrackLogic.Logic.CrudService.Add<global::track.domain.Entities.EmployeeSuperiorDto>(new global::track.domain.Entities.EmployeeSuperiorDto()
                                         {
                                             IdEmployees = Guid.Parse(idEmp),
                                             IdEmployeesSuperior = Guid.Parse(idEmpSuperior),
@@ -430,14 +423,14 @@ namespace time.track_portal.ImportExport
                     {
                         // Same replace-then-link step as the update branch, but keyed by the newly
                         // returned id.
-                        TimeTrackLogic.Logic.CrudService.DeleteByColumn<track.domain.Entities.EmployeeSuperiorDto>(Guid.Parse(num), "IdEmployees");
+                        TimeTrackLogic.Logic.CrudService.DeleteByColumn<global::track.domain.Entities.EmployeeSuperiorDto>(Guid.Parse(num), "IdEmployees");
                         if (numberSuperior != "")
                         {
                             DataTable dtMultiEmployes = TimeTrackLogic.DbMethods.GetEmployeeFromRHNumber(numberSuperior, false);
                             if (dtMultiEmployes != null && dtMultiEmployes.Rows.Count > 0)
                             {
                                 string idEmpSuperior = dtMultiEmployes.Rows[0]["idEmployees"].ToString();
-                                TimeTrackLogic.Logic.CrudService.Add<track.domain.Entities.EmployeeSuperiorDto>(new track.domain.Entities.EmployeeSuperiorDto()
+                                TimeTrackLogic.Logic.CrudService.Add<global::track.domain.Entities.EmployeeSuperiorDto>(new global::track.domain.Entities.EmployeeSuperiorDto()
                                 {
                                     IdEmployees = Guid.Parse(num),
                                     IdEmployeesSuperior = Guid.Parse(idEmpSuperior),

@@ -1,4 +1,3 @@
-using DevExpress.Web.Internal.XtraSerializer;
 using System;
 using System.Data;
 using System.IO;
@@ -7,25 +6,23 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using track.application.Components.ImportExport;
 using track.application.Helpers;
 using track.application.Logic.ImportExport;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
-using static track.application.Components.ImportExport.TextFile;
 
 namespace time.track_portal.ImportExport
 {
-    public partial class SAPImportEmployeesDepartments : track.application.Helpers.BasePageExtended
+    public partial class SAPImportEmployeesDepartments : BasePageExtended
     {
 
         /// <summary>
         /// Created on every request in Page_Load, since its handlers run in later page events of
         /// the same request.
         /// </summary>
-        private track.application.Logic.ImportExport.SAP sap;
+        private global::track.application.Logic.ImportExport.SAP sap;
         /// <summary>
         /// Parsed rows kept in session between upload and import so postbacks can rebind the grid.
         /// </summary>
@@ -54,7 +51,7 @@ namespace time.track_portal.ImportExport
 
 
             loadLanguageResources();
-            sap = new track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
+            sap = new global::track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
 
             if (!IsCallback && !IsPostBack)
             {

@@ -13,7 +13,7 @@ using System.IO;
 using System.Web;
 using ExcelDataReader;
 using track.resources.Resources.Localization;
-using track.infrastructure.reporting.shared.Modules;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -23,7 +23,7 @@ namespace time.track_portal.ImportExport
 		/// Built on every load after the access check, so import handlers on postback use a fresh
 		/// instance bound to the current logic.
 		/// </summary>
-		private track.application.Logic.ImportExport.SAP sap;
+		private global::track.application.Logic.ImportExport.SAP sap;
 		
 		/// <summary>
 		/// Kept in session so the parsed upload survives until Import is clicked. Page_Load rebinds
@@ -45,7 +45,7 @@ namespace time.track_portal.ImportExport
 
 			loadLanguageResources();
 
-			sap = new track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
+			sap = new global::track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
 			
 			if (!IsCallback && !IsPostBack)
 			{

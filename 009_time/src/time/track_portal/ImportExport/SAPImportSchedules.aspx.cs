@@ -13,7 +13,7 @@ using System.IO;
 using System.Web;
 using ExcelDataReader;
 using track.resources.Resources.Localization;
-using track.infrastructure.reporting.shared.Modules;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -23,7 +23,7 @@ namespace time.track_portal.ImportExport
 		/// Recreated on every load after the access check, so postback handlers use a fresh
 		/// instance.
 		/// </summary>
-		private track.application.Logic.ImportExport.SAP sap;
+		private global::track.application.Logic.ImportExport.SAP sap;
 		
 		/// <summary>
 		/// Session storage carries the parsed file from the upload postback to the Import click.
@@ -45,7 +45,7 @@ namespace time.track_portal.ImportExport
 
 			loadLanguageResources();
 
-			sap = new track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
+			sap = new global::track.application.Logic.ImportExport.SAP(TimeTrackLogic.Logic);
 			
 			if (!IsCallback && !IsPostBack)
 			{

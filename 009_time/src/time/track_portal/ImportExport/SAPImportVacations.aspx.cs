@@ -14,7 +14,7 @@ using System.Web;
 using ExcelDataReader;
 using track.resources.Resources.Localization;
 using track.application.Models;
-using track.infrastructure.reporting.shared.Modules;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {

@@ -114,7 +114,7 @@ namespace time.track_portal.ImportExport
             string strMessageActivityEN = string.Format(Shared.Rm_GetString("ConsultSageForAccountants", "EN"), "SageForAccountants", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
             string strMessageActivityFR = string.Format(Shared.Rm_GetString("ConsultSageForAccountants", "FR"), "SageForAccountants", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
             string strMessageActivityES = string.Format(Shared.Rm_GetString("ConsultSageForAccountants", "ES"), "SageForAccountants", ASPxRadioButtonList1.SelectedItem.Text, SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            TimeTrackLogic.Logic.Core.addSystemAudit(track.domain.AppIdentifiers.idSystemAuditTypeAction, strMessageActivityPT, strMessageActivityEN, strMessageActivityFR, strMessageActivityES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
+            TimeTrackLogic.Logic.Core.addSystemAudit(global::track.domain.AppIdentifiers.idSystemAuditTypeAction, strMessageActivityPT, strMessageActivityEN, strMessageActivityFR, strMessageActivityES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
 
             ASPxGridView1.DataSource = _finalresult3;
@@ -356,7 +356,7 @@ namespace time.track_portal.ImportExport
                 string strMessageActivityEN = string.Format(Shared.Rm_GetString("ExportFilesIntegration", "EN"), "SageForAccountants");
                 string strMessageActivityFR = string.Format(Shared.Rm_GetString("ExportFilesIntegration", "FR"), "SageForAccountants");
                 string strMessageActivityES = string.Format(Shared.Rm_GetString("ExportFilesIntegration", "ES"), "SageForAccountants");
-                TimeTrackLogic.Logic.Core.addSystemAudit(track.domain.AppIdentifiers.idSystemAuditTypeAction, strMessageActivityPT, strMessageActivityEN, strMessageActivityFR, strMessageActivityES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
+                TimeTrackLogic.Logic.Core.addSystemAudit(global::track.domain.AppIdentifiers.idSystemAuditTypeAction, strMessageActivityPT, strMessageActivityEN, strMessageActivityFR, strMessageActivityES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
                 // The timestamp in the name has minute precision, so two exports within the same
                 // minute reuse the same file name.

@@ -2,17 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using time.track_portal.Helpers;
 using track.application.Dtos.Aggregates;
 using track.application.Helpers;
-using track.application.Interfaces.Abstractions;
 using track.application.Logic;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Models;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 using static track.domain.AppIdentifiers;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -21,7 +19,7 @@ namespace time.track_portal.ImportExport
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!ValidateUserAccess(
-                moduleAccess: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
+                module: (TimeTrackLogic?.IsCloud() ?? false) || (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
             {
                 return;
             }

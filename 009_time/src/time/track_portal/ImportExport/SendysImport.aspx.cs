@@ -59,13 +59,13 @@ namespace time.track_portal.ImportExport
 
         private void loadLanguageResources()
         {
-            UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.ImportExport, track.resources.Resources.Localization.Resx.SendysImportUsers);
+            UpdateBreadcrumbText(global::track.resources.Resources.Localization.Resx.ImportExport, global::track.resources.Resources.Localization.Resx.SendysImportUsers);
             SetActiveMenuItems("ParentImportExport", "SendysImportUsers");
 
             ConfigureGridResources(ASPxGridView1);
 
-            PageHeaderLabel.Text = track.resources.Resources.Localization.Resx.SendysImportUsers;
-            ButtonImport.Text = track.resources.Resources.Localization.Resx.Import;
+            PageHeaderLabel.Text = global::track.resources.Resources.Localization.Resx.SendysImportUsers;
+            ButtonImport.Text = global::track.resources.Resources.Localization.Resx.Import;
         }
 
         private void LoadInitialData()
@@ -113,7 +113,7 @@ namespace time.track_portal.ImportExport
             {
                 ShowAlertBox(
                        string.Format(
-                           track.resources.Resources.Localization.Resx.YouAreTryingToImportNewEmployeesThatExceedTheLicenseLimitEliminateTheseFileEmployeesOrContactTheSupplier,
+                           global::track.resources.Resources.Localization.Resx.YouAreTryingToImportNewEmployeesThatExceedTheLicenseLimitEliminateTheseFileEmployeesOrContactTheSupplier,
                            TimeTrackLogic.Logic.Parameters.TimeTrackPermitions.AppVersionName,
                            TimeTrackLogic.fLicence.UsersLimit), "Warning", "IntegrationExcel.aspx");
                 return;
@@ -132,7 +132,7 @@ namespace time.track_portal.ImportExport
                 {
                     AppLog.Log.Debug(string.Format("Current users in all database: {0}. Licence limit: {1}", users, TimeTrackLogic.fLicence.UsersLimitCloud));
 
-                    ShowAlertBox(track.resources.Resources.Localization.Resx.YouAreTryingToImportNewEmployeesThatExceedTheLicenseLimitEliminateTheseFileEmployeesOrContactTheSupplier, "Error", "IntegrationExcel.aspx");
+                    ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouAreTryingToImportNewEmployeesThatExceedTheLicenseLimitEliminateTheseFileEmployeesOrContactTheSupplier, "Error", "IntegrationExcel.aspx");
                     return;
                 }
             }
@@ -142,7 +142,7 @@ namespace time.track_portal.ImportExport
             if (dtExcel7.Rows.Count == 0)
             {
                 ASPxGridView1.Visible = false;
-                ShowAlertBox(track.resources.Resources.Localization.Resx.NoUsersToImportPlease, "Error", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.NoUsersToImportPlease, "Error", "");
                 return;
             }
 
@@ -321,7 +321,7 @@ namespace time.track_portal.ImportExport
             var Core = TimeTrackLogic.Logic.Core;
             Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, logPT, logEN, logFR, logES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-            ShowAlertBox(track.resources.Resources.Localization.Resx.DateAdded + " " + count + " " + track.resources.Resources.Localization.Resx.OfficialsSuccessfully, "Success", "");
+            ShowAlertBox(global::track.resources.Resources.Localization.Resx.DateAdded + " " + count + " " + global::track.resources.Resources.Localization.Resx.OfficialsSuccessfully, "Success", "");
         }
 
         private void processDocument(System.Collections.ArrayList readedLines)
@@ -377,7 +377,7 @@ namespace time.track_portal.ImportExport
             {
                 // Substring range errors from short lines end up here and are reported as an
                 // incoherent file.
-                ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorLoadingEmployeesFileIncoherent, "Error", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorLoadingEmployeesFileIncoherent, "Error", "");
             }
         }
     }

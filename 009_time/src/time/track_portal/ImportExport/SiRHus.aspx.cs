@@ -15,7 +15,6 @@ using track.application.Services;
 using track.domain;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Models;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 
@@ -34,7 +33,7 @@ namespace time.track_portal.ImportExport
         {
             // The page is only usable on cloud installations or when the licence includes the
             // exportation module. Otherwise processing stops here.
-            if (!ValidateUserAccess(isModuleExpor: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true))
                 return;
 
             LoadLanguageResources();

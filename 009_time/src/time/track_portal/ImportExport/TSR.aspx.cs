@@ -10,12 +10,12 @@ using track.application.Logic;
 using track.application.Models;
 using track.domain.Entities;
 using track.domain.Constants;
-using track.Logic;
 using track.resources.Resources.Localization;
 using track.application.Helpers;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using static track.domain.AppIdentifiers;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -33,7 +33,7 @@ namespace time.track_portal.ImportExport
 
         protected global::DevExpress.Web.ASPxLabel ASPxLabel2;
 
-        protected global::track.Logic.SelectionTree SelectionTree;
+        protected global::SelectionTree SelectionTree;
 
         protected global::DevExpress.Web.ASPxLabel ASPxLabel5;
 

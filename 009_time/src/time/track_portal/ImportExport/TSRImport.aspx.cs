@@ -46,7 +46,7 @@ namespace time.track_portal.ImportExport
             // Kept in session because the upload and the "consult" click come in separate
             // requests.
             get { return GetSessionValue<string>("TSRImportFileName"); }
-            set { SetSessionValue<string>("TSRImportFileName", value); }
+            set { SetSessionValue("TSRImportFileName", value); }
         }
         /// <summary>
         /// SessionValue corresponding to the file to be imported.
@@ -54,13 +54,13 @@ namespace time.track_portal.ImportExport
         public string TSRImportFileName1
         {
             get { return GetSessionValue<string>("TSRImportFileName1"); }
-            set { SetSessionValue<string>("TSRImportFileName1", value); }
+            set { SetSessionValue("TSRImportFileName1", value); }
         }
 
         protected void Page_Load(object sender, EventArgs e)
         {
             //validate if user has permissions to access this page
-            if (!ValidateUserAccess(idModule: null, userHasValidLicense: (TimeTrackLogic?.IsCloud() ?? false) ||
+            if (!ValidateUserAccess(requiredOid: null, module: (TimeTrackLogic?.IsCloud() ?? false) ||
                                                                           TimeTrackLogic?.fLicence?.ModuleExportation == true))
                 return;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using time.track_portal.Auxiliar;
 using track.application.Dtos.Aggregates;
 using track.application.Helpers;
 using track.domain;
@@ -31,7 +30,7 @@ namespace time.track_portal.ImportExport
         protected void Page_Load(object sender, EventArgs e)
         {
             //Access control of pages without master page
-            if (!ValidateUserAccess(moduleExp: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true)) return;
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true)) return;
 
             //Load language resources
             loadLanguageResources();

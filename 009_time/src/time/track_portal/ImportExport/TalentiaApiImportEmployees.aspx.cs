@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using time.track_portal.Auxiliar;
 using track.domain;
 using track.infrastructure.integration;
 using track.infrastructure.logging;
@@ -27,7 +26,7 @@ namespace time.track_portal.ImportExport
         protected void Page_Load(object sender, EventArgs e)
         {
             //Access control of pages without master page
-            if (!ValidateUserAccess(moduleExp: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true)) return;
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() != true ? (TimeTrackLogic?.fLicence?.ModuleExportation ?? false) : true)) return;
 
             //Load language resources
             loadLanguageResources();

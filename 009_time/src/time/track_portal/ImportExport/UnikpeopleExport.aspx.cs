@@ -8,11 +8,11 @@ using track.application.Dtos.Aggregates;
 using track.application.Interfaces;
 using track.application.Logic.ImportExport;
 using track.application.ReportViewModel;
-using track.application.Utils;
 using track.domain.Constants;
 using track.infrastructure.integration;
 using track.infrastructure.logging;
 using track.resources.Resources;
+using Resources = track.resources.Resources;
 
 namespace time.track_portal.ImportExport
 {
@@ -32,7 +32,7 @@ namespace time.track_portal.ImportExport
         {
             // Export access is granted in cloud mode regardless of licence, otherwise only when
             // the licence enables the exportation module.
-            if (!ValidateUserAccess(moduleExportation: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true))
+            if (!ValidateUserAccess(module: TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true))
                 return;
 
             LoadLanguageResources();

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using time.track_portal.Styles.MasterPage;
 using track.application;
 using track.domain.Entities;
 using track.infrastructure.integration;
@@ -22,8 +21,8 @@ namespace time.track_portal.ImportExport
         /// </summary>
         public List<UnikpeopleEmployee> UnikpeopleEmployeeList
         {
-            get => GetSessionValue<List<UnikpeopleEmployee>>();
-            set => SetSessionValue(value);
+            get => GetSessionValue<List<UnikpeopleEmployee>>("UnikpeopleEmployeeList");
+            set => SetSessionValue("UnikpeopleEmployeeList", value);
         }
 
         protected void Page_Load(object sender, EventArgs e)

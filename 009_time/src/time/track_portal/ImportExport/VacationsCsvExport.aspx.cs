@@ -37,7 +37,7 @@ namespace time.track_portal.ImportExport
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!ValidateUserAccess(isExportation: (TimeTrackLogic?.IsCloud() ?? false) ? true : (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
+            if (!ValidateUserAccess(module: (TimeTrackLogic?.IsCloud() ?? false) ? true : (TimeTrackLogic?.fLicence?.ModuleExportation ?? false)))
                 return;
 
             LoadLanguageResources();
@@ -57,15 +57,15 @@ namespace time.track_portal.ImportExport
 
         private void LoadLanguageResources()
         {
-            UpdateBreadcrumbText(track.resources.Resources.Localization.Resx.ImportExport, "Vacations CSV");
+            UpdateBreadcrumbText(global::track.resources.Resources.Localization.Resx.ImportExport, "Vacations CSV");
             SetActiveMenuItems("ParentImportExport", "Exportation");
             ConfigureGridResources(ASPxGridView1);
             PageHeaderLabel.Text = "Vacations CSV";
-            ASPxLabelEmployees.Text = track.resources.Resources.Localization.Resx.Employees + ":";
-            ASPxLabelStartDate.Text = track.resources.Resources.Localization.Resx.StartDate + ":";
-            ASPxLabelEndDate.Text = track.resources.Resources.Localization.Resx.EndDate + ":";
-            ButtonImport.Text = track.resources.Resources.Localization.Resx.Consult;
-            ButtonCreate.Text = track.resources.Resources.Localization.Resx.CreateFile;
+            ASPxLabelEmployees.Text = global::track.resources.Resources.Localization.Resx.Employees + ":";
+            ASPxLabelStartDate.Text = global::track.resources.Resources.Localization.Resx.StartDate + ":";
+            ASPxLabelEndDate.Text = global::track.resources.Resources.Localization.Resx.EndDate + ":";
+            ButtonImport.Text = global::track.resources.Resources.Localization.Resx.Consult;
+            ButtonCreate.Text = global::track.resources.Resources.Localization.Resx.CreateFile;
         }
 
         private void InitData()
@@ -86,13 +86,13 @@ namespace time.track_portal.ImportExport
         {
             if (ASPxDateEditEndDate.Date < ASPxDateEditStartDate.Date)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.TheStartDateMayNotExceedTheEndDate, "Error", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheStartDateMayNotExceedTheEndDate, "Error", "");
                 return;
             }
 
             if (SelectionTree.TreeDeps.GetSelectedNodes().Count == 0)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning", "");
                 return;
             }
 
@@ -129,7 +129,7 @@ namespace time.track_portal.ImportExport
 
             // Grouping before ToDictionary keeps the first entry for each id. A duplicate key
             // would otherwise throw.
-            Dictionary<Guid, track.application.Dtos.Aggregates.EmployeeAggregateDto> employeesById = EmployeeDetails.EmployeeList
+            Dictionary<Guid, global::track.application.Dtos.Aggregates.EmployeeAggregateDto> employeesById = EmployeeDetails.EmployeeList
                 .Where(x => idsEmployeesSet.Contains(x.IdEmployees))
                 .GroupBy(x => x.IdEmployees)
                 .ToDictionary(g => g.Key, g => g.First());
@@ -148,7 +148,7 @@ namespace time.track_portal.ImportExport
                 .GroupBy(x => x.Number)
                 .ToDictionary(g => g.Key, g => (g.First().RhEmployeeNumber ?? string.Empty).Trim());
 
-            List<track.domain.Entities.VacationDto> vacations = TimeTrackLogic.Logic.VacationRepository.GetVacationListDto(
+            List<global::track.domain.Entities.VacationDto> vacations = TimeTrackLogic.Logic.VacationRepository.GetVacationListDto(
                 idsEmployees,
                 startDate,
                 endDate,
@@ -158,11 +158,11 @@ namespace time.track_portal.ImportExport
             {
                 // Vacations are handled oldest first, so the grid shows them by date. The file
                 // sorts again on its own, so changing this order only affects the grid.
-                foreach (track.domain.Entities.VacationDto v in vacations.OrderBy(x => x.StartDate))
+                foreach (global::track.domain.Entities.VacationDto v in vacations.OrderBy(x => x.StartDate))
                 {
                     // Vacations for an employee missing from EmployeeList are skipped, not
                     // exported with blank fields.
-                    if (!employeesById.TryGetValue(v.IdEmployees, out track.application.Dtos.Aggregates.EmployeeAggregateDto emp))
+                    if (!employeesById.TryGetValue(v.IdEmployees, out global::track.application.Dtos.Aggregates.EmployeeAggregateDto emp))
                         continue;
 
                     // The RH number wins when it is present. Otherwise the internal Number is
@@ -206,7 +206,7 @@ namespace time.track_portal.ImportExport
 
             if (Employees.Count == 0)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.NoDataToDisplayCheckIfHaveCodesParameterized, "Info", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.NoDataToDisplayCheckIfHaveCodesParameterized, "Info", "");
             }
 
             BindGridView();
@@ -255,7 +255,7 @@ namespace time.track_portal.ImportExport
             // inputs without consulting again does not affect the file.
             if (Employees == null || Employees.Count == 0)
             {
-                ShowAlertBox(track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error", "");
                 return;
             }
 
@@ -276,12 +276,12 @@ namespace time.track_portal.ImportExport
                     // completes. Nothing is opened if the file was not written.
                     ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + downloadUrl + "','_blank');", true);
                 }
-                ShowAlertBox(track.resources.Resources.Localization.Resx.FileCreatedSuccess, "Success", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.FileCreatedSuccess, "Success", "");
             }
             catch (Exception ex)
             {
                 AppLog.Log.Error("VacationsCsvExport.ButtonCreate_Click", ex);
-                ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
             }
         }
 

@@ -10,7 +10,6 @@ using track.application.Models;
 using track.application.ReportViewModel;
 using track.domain.Constants;
 using track.domain.Entities;
-using track.domain.Extensions;
 using track.domain.Enums;
 using track.infrastructure.logging;
 using Localization = track.resources.Resources.Localization.Resx;
@@ -30,7 +29,7 @@ namespace time.track_portal.ImportExport
         protected global::DevExpress.Web.ASPxButton ButtonExport;
         protected global::DevExpress.Web.ASPxGridView ASPxGridViewPreview;
         protected global::DevExpress.Web.ASPxLabel ASPxLabelTasks;
-        protected global::time.track_portal.SelectionTree SelectionTree;
+        protected global::SelectionTree SelectionTree;
         protected global::DevExpress.Web.ASPxLabel ASPxLabelStartDate;
         protected global::DevExpress.Web.ASPxDateEdit ASPxDateEditStartDate;
         protected global::DevExpress.Web.ASPxLabel ASPxLabelEndDate;
@@ -55,7 +54,7 @@ namespace time.track_portal.ImportExport
         {
             // The page requires cloud mode or the export module; the task-management check below
             // then stops all further setup without a message.
-            if (!ValidateUserAccess(modulesValidation: (TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true)))
+            if (!ValidateUserAccess(module: (TimeTrackLogic?.IsCloud() == true || TimeTrackLogic?.fLicence?.ModuleExportation == true)))
                 return;
 
             if (TimeTrackLogic?.fLicence?.ModuleTaskManagement != true)
@@ -194,8 +193,7 @@ namespace time.track_portal.ImportExport
                     TaskManagementReportViewModel report = ReportsManager.TaskManagement.GetTaskManagementReport(
                         selectedIds,
                         ASPxDateEditStartDate.Date.Date,
-                        AppConstants.GetEndDay(ASPxDateEditEndDate.Date),
-                        showTotalInSeconds: false);
+                        AppConstants.GetEndDay(ASPxDateEditEndDate.Date));
 
                     if (report?.TaskManagement != null && report.TaskManagement.Count > 0)
                     {
@@ -275,8 +273,7 @@ namespace time.track_portal.ImportExport
             TaskManagementReportViewModel report = ReportsManager.TaskManagement.GetTaskManagementReport(
                 selectedIds,
                 ASPxDateEditStartDate.Date.Date,
-                AppConstants.GetEndDay(ASPxDateEditEndDate.Date),
-                showTotalInSeconds: false);
+                AppConstants.GetEndDay(ASPxDateEditEndDate.Date));
 
             if (report?.TaskManagement == null || report.TaskManagement.Count == 0)
             {

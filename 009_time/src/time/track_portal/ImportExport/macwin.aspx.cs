@@ -13,6 +13,7 @@ using track.infrastructure.logging;
 using track.infrastructure.notifications;
 using track.domain.Constants;
 using track.resources.Resources;
+using Localization = track.resources.Resources.Localization;
 
 namespace time.track_portal.ImportExport
 {
@@ -216,7 +217,7 @@ namespace time.track_portal.ImportExport
         private static List<DynamicExportReportViewModel> BuildRowsByEntityType(
             DynamicExportEngine engine,
             List<Guid> idsEmployees,
-            Dictionary<Guid, track.application.Dtos.Aggregates.EmployeeAggregateDto> employeesById,
+            Dictionary<Guid, global::track.application.Dtos.Aggregates.EmployeeAggregateDto> employeesById,
             string entityType,
             DateTime startDate,
             DateTime endDate)

@@ -4,12 +4,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using track.application.Helpers;
-using track.application.Logic.ImportExport.PrirerelExport;
+using static track.application.Logic.ImportExport.PrirerelExport;
+using PrirerelExportBuilder = track.application.Logic.ImportExport.PrirerelExport;
 using track.application.ReportViewModel;
 using track.infrastructure.logging;
 using track.infrastructure.notifications;
 using track.domain.Constants;
 using track.resources.Resources;
+using Localization = track.resources.Resources.Localization;
 
 namespace time.track_portal.ImportExport
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Net;
 using System.Threading.Tasks;
-using time.track_portal.Styles.MasterPage;
 using track.application;
 using track.domain;
 using track.domain.Entities;
@@ -24,8 +23,8 @@ namespace time.track_portal.ImportExport
         /// </summary>
         public List<MovementUMan> uManWSExportMovementsList
         {
-            get => GetSessionValue<List<MovementUMan>>();
-            set => SetSessionValue(value);
+            get => GetSessionValue<List<MovementUMan>>("uManWSExportMovementsList");
+            set => SetSessionValue("uManWSExportMovementsList", value);
         }
 
         protected void Page_Load(object sender, EventArgs e)

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using time.track_portal.Styles.MasterPage;
 using track.application;
 using track.domain;
 using track.domain.Entities;
@@ -23,8 +22,8 @@ namespace time.track_portal.ImportExport
         /// </summary>
         public List<EmployeeUMan> uManWSImportEmployeesList
         {
-            get => GetSessionValue<List<EmployeeUMan>>();
-            set => SetSessionValue(value);
+            get => GetSessionValue<List<EmployeeUMan>>("uManWSImportEmployeesList");
+            set => SetSessionValue("uManWSImportEmployeesList", value);
         }
 
         protected void Page_Load(object sender, EventArgs e)

@@ -8,12 +8,12 @@ namespace time.track_portal.TaskManagement
     using System.Linq;
     using System.Web.UI;
     using time.track_portal;
-    using track.application.Logic;
-    using track.domain;
-    using track.domain.Enums;
-    using track.infrastructure.logging;
-    using track.infrastructure.reporting.XtraReports;
-    using track.resources.Resources.Localization;
+    using global::track.application.Logic;
+    using global::track.domain;
+    using global::track.domain.Enums;
+    using global::track.infrastructure.logging;
+    using global::track.infrastructure.reporting.XtraReports;
+    using global::track.resources.Resources.Localization;
 
     /// <summary>
     /// Task sheet report
@@ -90,7 +90,7 @@ namespace time.track_portal.TaskManagement
                         ids += ", ";
                     }
 
-                    ids += string.Format("'{0}'", ((track.application.Dtos.Helpers.TreeDto)node.DataItem).Id.ToString());
+                    ids += string.Format("'{0}'", ((global::track.domain.Entities.TreeDto)node.DataItem).Id.ToString());
                 }
 
                 // The dropdown text is what decides whether a task was chosen; an empty selection

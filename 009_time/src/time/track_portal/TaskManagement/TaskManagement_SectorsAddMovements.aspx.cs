@@ -1,3 +1,4 @@
+using track.domain.Entities;
 namespace time.track_portal.TaskManagement
 {
     using DataLayer;
@@ -9,11 +10,11 @@ namespace time.track_portal.TaskManagement
     using System.Linq;
     using System.Web.UI;
     using time.track_portal;
-    using track.application.Dtos.Helpers;
-    using track.application.Logic;
-    using track.domain;
-    using track.domain.Enums;
-    using track.resources.Resources.Localization;
+    using global::track.application.Dtos.Helpers;
+    using global::track.application.Logic;
+    using global::track.domain;
+    using global::track.domain.Enums;
+    using global::track.resources.Resources.Localization;
 
     public partial class TaskManagement_SectorsAddMovements : BasePageExtended
     {

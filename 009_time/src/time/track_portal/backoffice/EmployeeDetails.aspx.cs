@@ -1,37 +1,15 @@
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using DevExpress.Export;
 using DevExpress.Data;
-using DevExpress.Printing;
 using DevExpress.Web;
 using DevExpress.Web.Data;
 using DevExpress.XtraReports.UI;
-using track.domain.interfaces;
-using time.track_portal.WebServices;
-using track.domain.dtos;
-using track.domain.models;
-using track.domain.models.report;
-using track.infrastructure.integration.protocol;
 using track.infrastructure.migration;
 using track.infrastructure.reporting;
-using track.presentation.services;
-using track.service;
-using track.infrastructure.utils;
-using track.presentation;
-using DevExpress.XtraReports.Web.QueryBuilder.Services.Native;
-using track.domain.models.job;
-using track.DataLayer;
 using System.Drawing;
 using System.Security.Cryptography;
-using track.DataLayer.objectModel.ObjMyNetClasses;
-using DevExpress.Data.Helpers;
-using DevExpress.Data.Summary;
-using track.domain.dtos.aux;
-using track.domain.interfaces_not_cs.portal_integration;
 
-namespace time.track_portal.backoffice
-{
     /// <summary>
     /// Employee management page.
     /// </summary>
@@ -632,4 +610,3 @@ namespace time.track_portal.backoffice
         /// </summary>
         private Bitmap photo;
     }
-}

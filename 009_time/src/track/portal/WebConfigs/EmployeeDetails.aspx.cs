@@ -6,24 +6,17 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
-using time.track.framework.Web.UI;
-using Utils.Clocking.Helpers;
 using track.application.Dtos.Aggregates;
 using track.domain;
-using track.domain.AppConstants;
 using track.domain.Entities;
 using track.domain.Enums;
 using track.domain.Helpers;
-using track.infrastructure.Business.Clocking.Extensions;
 using track.infrastructure.export.Helpers;
 using track.infrastructure.logging;
 using track.resources.Resources.Localization;
 using System.Text.RegularExpressions;
-using track.infrastructure.Business.Home;
 using track.application.Logic;
 
-namespace track.portal.WebConfigs
-{
     /// <summary>
     /// Detail Module
     /// </summary>
@@ -141,7 +134,7 @@ namespace track.portal.WebConfigs
                     #region NEW EMPLOYEE
                     // The approval check runs before the insert, so the pending state is saved
                     // together with the new row.
-                    bool CheckApprovedOrNot = TimeTrackLogic.Logic.Core.CheckApprovedOrNot("newEmployee", EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval, approved: false);
+                    bool CheckApprovedOrNot = TimeTrackLogic.Logic.Core.CheckApprovedOrNot("newEmployee", EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval, insert: false);
                     if (!CheckApprovedOrNot)
                     {
                         // A new employee that needs approval is still inserted, but it is flagged
@@ -155,8 +148,8 @@ namespace track.portal.WebConfigs
                         bool flag2 = !CheckApprovedOrNot;
                         if (flag2)
                         {
-                            TimeTrackLogic.Logic.Core.AddOrUpdateApprovals("newEmployee", EmployeeAggregate.Employee.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.Employee.IdEmployees, CheckApprovedOrNot, approved: false);
-                            TimeTrackLogic.Logic.Core.CheckTrackingRequests(EmployeeAggregate.Employee.IdEmployees, "newEmployee", EmployeeAggregate.Employee.IdEmployees, CheckApprovedOrNot, approvData: false, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees);
+                            TimeTrackLogic.Logic.Core.AddOrUpdateApprovals("newEmployee", EmployeeAggregate.Employee.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.Employee.IdEmployees, CheckApprovedOrNot, isToApprove: false);
+                            TimeTrackLogic.Logic.Core.CheckTrackingRequests(EmployeeAggregate.Employee.IdEmployees, "newEmployee", EmployeeAggregate.Employee.IdEmployees, CheckApprovedOrNot, delete: false, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees);
                         }
                         //  Create or Update Data Vacations to Year in Employees
                         TimeTrackLogic.Logic.Core.CalcVacationsResume(EmployeeAggregate.Employee.IdEmployees, DateTime.Now.Year);
@@ -196,7 +189,7 @@ namespace track.portal.WebConfigs
                 {
                     #region EDIT EMPLOYEE
 
-                    bool approval = TimeTrackLogic.Logic.Core.CheckApprovedOrNot("editEmployee", EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval, approved: false);
+                    bool approval = TimeTrackLogic.Logic.Core.CheckApprovedOrNot("editEmployee", EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval, insert: false);
                     
                     if (approval)
                     {
@@ -217,7 +210,7 @@ namespace track.portal.WebConfigs
                         TimeTrackLogic.Logic.CrudService.Add(model);
                         // Tracking requests are keyed on the original employee id, not on the id
                         // of the copy, so the request points at the record being changed.
-                        TimeTrackLogic.Logic.Core.CheckTrackingRequests(EmployeeAggregate.Employee.IdEmployees, "editEmployee", EmployeeAggregate.Employee.IdEmployees, approval, approvData: false, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees);
+                        TimeTrackLogic.Logic.Core.CheckTrackingRequests(EmployeeAggregate.Employee.IdEmployees, "editEmployee", EmployeeAggregate.Employee.IdEmployees, approval, delete: false, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees);
                         flag = true;
                     }
                     #endregion
@@ -268,7 +261,7 @@ namespace track.portal.WebConfigs
 
                     // Parameters are saved after the employee row so they can reference its id.
                     TimeTrackLogic.Logic.Core.SaveEmployeeParametersDto(EmployeeAggregate.EmployeeParameters, EmployeeAggregate.Employee);
-                    RefreshEmployeesDepartmentsData(forceUpdate: true);
+                    RefreshEmployeesDepartmentsData(true, true);
                     #endregion
 
                     #region Employees QRCode
@@ -474,7 +467,7 @@ namespace track.portal.WebConfigs
                 bool approval = true;
                 if (!TimeTrackLogic.Logic.EmployeeDetails.User.AdminApprovalBool)
                 {
-                    approval = TimeTrackLogic.Logic.Core.CheckApprovedOrNot("deleteEmployee", EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval, approved:false);
+                    approval = TimeTrackLogic.Logic.Core.CheckApprovedOrNot("deleteEmployee", EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval, insert:false);
                 }
                 if (approval)
                 {
@@ -498,7 +491,7 @@ namespace track.portal.WebConfigs
                     ShowAlertBox(Resx.EmployeeDeleteWithSuccess, "Success", "EmployeeList.aspx");
                     // Department and employee caches are rebuilt so lists stop showing the removed
                     // employee.
-                    RefreshEmployeesDepartmentsData(forceUpdate: true);
+                    RefreshEmployeesDepartmentsData(true, true);
                 }
                 else
                 {
@@ -506,8 +499,8 @@ namespace track.portal.WebConfigs
                     // stays intact until the approval chain completes.
                     EmployeeAggregate.Employee.TypeOfApproval = (int)EmployeeTypeOfApprovalParameterEnum.PendingRemove;
                     TimeTrackLogic.Logic.CrudService.Update(EmployeeAggregate.Employee);
-                    TimeTrackLogic.Logic.Core.AddOrUpdateApprovals("deleteEmployee", EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.IdEmployees, approval, approved: true);
-                    TimeTrackLogic.Logic.Core.CheckTrackingRequests(EmployeeAggregate.IdEmployees, "deleteEmployee", EmployeeAggregate.IdEmployees, approval, approvData: false, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees);
+                    TimeTrackLogic.Logic.Core.AddOrUpdateApprovals("deleteEmployee", EmployeeAggregate.IdEmployees, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees, EmployeeAggregate.IdEmployees, approval, isToApprove: true);
+                    TimeTrackLogic.Logic.Core.CheckTrackingRequests(EmployeeAggregate.IdEmployees, "deleteEmployee", EmployeeAggregate.IdEmployees, approval, delete: false, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees);
                     ShowAlertBox(Resx.RegistrationHasBeenApprovedSuccessfullyHoweverItStillNeedsOtherApprovalsToStayDefinitive, "Success");
                 }
             }
@@ -755,4 +748,3 @@ namespace track.portal.WebConfigs
 
         #endregion
     }
-}

@@ -121,9 +121,9 @@ namespace time.track_portal.PortalDev.Reports
             // raw control text and is recorded before any validation, so rejected requests are
             // audited too.
             string logMessage = string.Format(Resx.ConsultReport, Resx.ReportAccumulatedPerDevice, ASPxDropDownEdit1.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string logMessageUs = string.Format(Logic.Shared.Rm_GetString("ConsultReport", "EN"), Logic.Shared.Rm_GetString("ReportAccumulatedPerDevice", "EN"), ASPxDropDownEdit1.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string logMessageFr = string.Format(Logic.Shared.Rm_GetString("ConsultReport", "FR"), Logic.Shared.Rm_GetString("ReportAccumulatedPerDevice", "FR"), ASPxDropDownEdit1.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
-            string logMessageEs = string.Format(Logic.Shared.Rm_GetString("ConsultReport", "ES"), Logic.Shared.Rm_GetString("ReportAccumulatedPerDevice", "ES"), ASPxDropDownEdit1.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string logMessageUs = string.Format(Shared.Rm_GetString("ConsultReport", "EN"), Shared.Rm_GetString("ReportAccumulatedPerDevice", "EN"), ASPxDropDownEdit1.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string logMessageFr = string.Format(Shared.Rm_GetString("ConsultReport", "FR"), Shared.Rm_GetString("ReportAccumulatedPerDevice", "FR"), ASPxDropDownEdit1.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
+            string logMessageEs = string.Format(Shared.Rm_GetString("ConsultReport", "ES"), Shared.Rm_GetString("ReportAccumulatedPerDevice", "ES"), ASPxDropDownEdit1.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
             TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, logMessage, logMessageUs, logMessageFr, logMessageEs, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
             if (ASPxDateEdit1.Date > ASPxDateEdit2.Date)
             {

@@ -4,18 +4,10 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using time.track.framework.Framework.HumanResources;
 using DevExpress.XtraReports.UI;
 using System.IO;
 using track.infrastructure.reporting;
-using track.domain.Security.Permissions;
-using track.domain.Security;
-using TimeTrackLogic;
-using TimeTrackLogic.Logic;
-using TimeTrackLogic.Logic.Parameters;
 using track.domain.Entities;
-using track.common;
-using TimeTrackLogic.Logic.Data;
 using track.application.Models;
 using DevExpress.Web;
 using track.application.Services;
@@ -23,20 +15,11 @@ using System.Drawing;
 using track.application.Dtos.Helpers;
 using track.infrastructure.logging;
 using System.Runtime.InteropServices;
-using TimeTrackLogic.DAL.Context;
 using System.Net.Mail;
 using System.Configuration;
-using track.application.Dtos.Rests;
 using System.Net.Http;
 using track.resources.Resources;
-using track.time.track.portal.Windows.Definitions.Utils;
-using track.domain.Entities.HumanResources;
-using time.track_portal.HubHelper;
-using TimeTrackLogic.DAL.POCO;
-using time.track_portal.Models;
 
-namespace time.track.portal.Windows.Definitions
-{
 	public partial class Configuration : BasePageExtended
 	{
 
@@ -957,4 +940,3 @@ namespace time.track.portal.Windows.Definitions
 			BindGridView();
 		}
 	}
-}

@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraSplashScreen;
+
+namespace time.track
+{
+    /// <summary>
+    /// What the screens of employee data, schedules, reasons, exceptions, vacations, roles and terminal
+    /// logs call on the main window, and the openers of those screens.
+    /// </summary>
+    public partial class FormMain
+    {
+        private RoleProxy roleProxy;
+        private SplashScreenManager splashScreenManagerMain;
+
+        /// <summary>The group the screens put themselves in (their Parent): the main panel.</summary>
+        public Control tabbedControlGroupMain => panelControlMain;
+
+        /// <summary>The wait form shown while a screen saves.</summary>
+        public SplashScreenManager SplashScreenManagerMain => splashScreenManagerMain ??= new SplashScreenManager(this, typeof(DevExpress.XtraWaitForm.WaitForm), true, true);
+
+        /// <summary>Set while a screen saves or deletes.</summary>
+        public bool Processing { get; set; }
+
+        public RoleProxy RoleProxy => roleProxy ??= new RoleProxy(logic, () => credentials.userName);
+
+        /// <summary>Appends a line to the log file of the program (timetrack.log beside it).</summary>
+        public static void WriteMessageToLogFile(string message)
+        {
+            try
+            {
+                File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "timetrack.log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        /// <summary>Adds the menu entries of these screens (called by InitializeComponent).</summary>
+        private void AddScreens21Menu()
+        {
+            AddMenu("RolesAdministration", () => OpenRolesAdministration());
+            AddMenu("ShowExceptions", () => OpenShowExceptions());
+            AddMenu("DeviceLogsSynchronize", () => OpenDeviceLogsSynchronize());
+            AddMenu("Scales", () => OpenScales());
+        }
+
+        /// <summary>Writes what an operation did (or its error) to the log file.</summary>
+        public void writeToLogOperationStatus(string message, bool isError, bool showMessage, bool toast)
+        {
+            WriteMessageToLogFile((isError ? "ERROR: " : "") + message);
+            if (showMessage)
+            {
+                XtraMessageBox.Show(message, Text, MessageBoxButtons.OK, isError ? MessageBoxIcon.Error : MessageBoxIcon.Information);
+            }
+        }
+
+        /// <summary>The terminals loaded by Parametro (Logic.Parameters.AllDevices).</summary>
+        public System.Collections.Generic.List<DeviceConnections.DeviceConnection> DevConnections =>
+            (logic.Parameters.AllDevices ?? new System.Collections.ArrayList()).OfType<DeviceConnections.DeviceConnection>().ToList();
+
+        /// <summary>The state a screen starts in: filling its host, default cursor.</summary>
+        public static void SetInitialFormStatus(Control screen)
+        {
+            screen.Dock = DockStyle.Fill;
+            screen.Cursor = Cursors.Default;
+        }
+
+        public DeviceLogsSynchronize OpenDeviceLogsSynchronize()
+        {
+            var screen = new DeviceLogsSynchronize();
+            screen.setFormMainReference(this);
+            screen.InitializeLanguageResource();
+            OpenForm(screen, Resources.ResourceManager.GetString("DeviceLogsSynchronize"), false);
+            return screen;
+        }
+
+        public Scales OpenScales()
+        {
+            var screen = new Scales();
+            screen.setFormMainReference(this);
+            screen.InitializeLanguageResource();
+            OpenForm(screen, Resources.ResourceManager.GetString("Scales"), false);
+            return screen;
+        }
+
+        public ShowExceptions OpenShowExceptions()
+        {
+            var screen = new ShowExceptions();
+            screen.setFormMainReference(this);
+            screen.InitializeLanguageResource();
+            OpenForm(screen, Resources.ResourceManager.GetString("ShowExceptions"), true);
+            return screen;
+        }
+
+        public RolesAdministration OpenRolesAdministration()
+        {
+            closePaginaPrincipal();
+            var screen = new RolesAdministration();
+            screen.setFormMainReference(this);
+            OpenForm(screen, null, false);
+            screen.InitializeLanguageResource();
+            screen.refreshRoles();
+            return screen;
+        }
+    }
+}

@@ -1,0 +1,127 @@
+// The designer half of ReportSectorTime: creates the declared controls, the grid and tree columns, the
+// layout and the event handlers the screen's code uses.
+namespace time.track
+{
+    public partial class ReportSectorTime
+    {
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.groupControl1 = new DevExpress.XtraEditors.GroupControl();
+            this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
+            this.layoutControlGroup1 = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.dateEditStop = new DevExpress.XtraEditors.DateEdit();
+            this.dateEditStart = new DevExpress.XtraEditors.DateEdit();
+            this.simpleButtonExit = new DevExpress.XtraEditors.SimpleButton();
+            this.gridControl1 = new DevExpress.XtraGrid.GridControl();
+            this.gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.layoutControlItem1 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem2 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem4 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem5 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.simpleButtonSearch = new DevExpress.XtraEditors.SimpleButton();
+            this.layoutControlItem6 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.repositoryItemTimeEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTimeEdit();
+            this.repositoryItemTimeEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemTimeEdit();
+            this.repositoryItemDateEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemDateEdit();
+            this.repositoryItemImageComboBox1 = new DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox();
+            this.imageCollection1 = new DevExpress.Utils.ImageCollection();
+            this.dxErrorProvider1 = new DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider();
+            this.treeListColumnId = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumnType = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumnName = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumnNumber = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.emptySpaceItem2 = new DevExpress.XtraLayout.EmptySpaceItem();
+            this.emptySpaceItem1 = new DevExpress.XtraLayout.EmptySpaceItem();
+            this.simpleButtonExport = new DevExpress.XtraEditors.SimpleButton();
+            this.layoutControlItem9 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.gridColumnTask = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridColumnSector = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridColumnTotal = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridColumnCost = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.checkedComboBoxEditMachines = new DevExpress.XtraEditors.CheckedComboBoxEdit();
+            this.layoutControlItem3 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.gridColumnDone = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.checkEditJustNotCompleted = new DevExpress.XtraEditors.CheckEdit();
+            this.layoutControlItem7 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.gridColumnNumberTasks = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridControl1.MainView = this.gridView1;
+            this.gridView1.GridControl = this.gridControl1;
+            this.gridColumnTask.FieldName = "task";
+            this.gridColumnTask.Caption = "Task";
+            this.gridColumnTask.Name = "gridColumnTask";
+            this.gridColumnTask.Visible = true;
+            this.gridColumnTask.VisibleIndex = 0;
+            this.gridColumnSector.FieldName = "sector";
+            this.gridColumnSector.Caption = "Sector";
+            this.gridColumnSector.Name = "gridColumnSector";
+            this.gridColumnSector.Visible = true;
+            this.gridColumnSector.VisibleIndex = 1;
+            this.gridColumnTotal.FieldName = "total";
+            this.gridColumnTotal.Caption = "Total";
+            this.gridColumnTotal.Name = "gridColumnTotal";
+            this.gridColumnTotal.Visible = true;
+            this.gridColumnTotal.VisibleIndex = 2;
+            this.gridColumnCost.FieldName = "cost";
+            this.gridColumnCost.Caption = "Cost";
+            this.gridColumnCost.Name = "gridColumnCost";
+            this.gridColumnCost.Visible = true;
+            this.gridColumnCost.VisibleIndex = 3;
+            this.gridColumnDone.FieldName = "done";
+            this.gridColumnDone.Caption = "Done";
+            this.gridColumnDone.Name = "gridColumnDone";
+            this.gridColumnDone.Visible = true;
+            this.gridColumnDone.VisibleIndex = 4;
+            this.gridColumnNumberTasks.FieldName = "numberTasks";
+            this.gridColumnNumberTasks.Caption = "NumberTasks";
+            this.gridColumnNumberTasks.Name = "gridColumnNumberTasks";
+            this.gridColumnNumberTasks.Visible = true;
+            this.gridColumnNumberTasks.VisibleIndex = 5;
+            this.gridView1.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gridColumnTask, this.gridColumnSector, this.gridColumnTotal, this.gridColumnCost, this.gridColumnDone, this.gridColumnNumberTasks });
+            this.groupControl1.Name = "groupControl1";
+            this.dateEditStop.Name = "dateEditStop";
+            this.dateEditStart.Name = "dateEditStart";
+            this.simpleButtonExit.Name = "simpleButtonExit";
+            this.gridControl1.Name = "gridControl1";
+            this.simpleButtonSearch.Name = "simpleButtonSearch";
+            this.simpleButtonExport.Name = "simpleButtonExport";
+            this.checkedComboBoxEditMachines.Name = "checkedComboBoxEditMachines";
+            this.checkEditJustNotCompleted.Name = "checkEditJustNotCompleted";
+            this.layoutControl1.Controls.Add(this.groupControl1);
+            this.layoutControl1.Controls.Add(this.dateEditStop);
+            this.layoutControl1.Controls.Add(this.dateEditStart);
+            this.layoutControl1.Controls.Add(this.simpleButtonExit);
+            this.layoutControl1.Controls.Add(this.gridControl1);
+            this.layoutControl1.Controls.Add(this.simpleButtonSearch);
+            this.layoutControl1.Controls.Add(this.simpleButtonExport);
+            this.layoutControl1.Controls.Add(this.checkedComboBoxEditMachines);
+            this.layoutControl1.Controls.Add(this.checkEditJustNotCompleted);
+            this.layoutControl1.Root = this.layoutControlGroup1;
+            this.layoutControlItem1.Control = this.groupControl1;
+            this.layoutControlItem1.Name = "layoutControlItem1";
+            this.layoutControlItem2.Control = this.dateEditStop;
+            this.layoutControlItem2.Name = "layoutControlItem2";
+            this.layoutControlItem4.Control = this.dateEditStart;
+            this.layoutControlItem4.Name = "layoutControlItem4";
+            this.layoutControlItem5.Control = this.simpleButtonExit;
+            this.layoutControlItem5.Name = "layoutControlItem5";
+            this.layoutControlItem6.Control = this.gridControl1;
+            this.layoutControlItem6.Name = "layoutControlItem6";
+            this.layoutControlItem9.Control = this.simpleButtonSearch;
+            this.layoutControlItem9.Name = "layoutControlItem9";
+            this.layoutControlItem3.Control = this.simpleButtonExport;
+            this.layoutControlItem3.Name = "layoutControlItem3";
+            this.layoutControlItem7.Control = this.checkedComboBoxEditMachines;
+            this.layoutControlItem7.Name = "layoutControlItem7";
+            this.layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { this.layoutControlItem1, this.layoutControlItem2, this.layoutControlItem4, this.layoutControlItem5, this.layoutControlItem6, this.layoutControlItem9, this.layoutControlItem3, this.layoutControlItem7 });
+            this.layoutControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.Controls.Add(this.layoutControl1);
+            this.simpleButtonSearch.Click += this.simpleButtonSearch_Click;
+            this.simpleButtonExport.Click += this.simpleButtonExport_Click;
+            this.Load += this.ReportSectorTime_Load;
+            this.Load += (s, e) => this.main.AsyncServiceManager.FillSectors(this.checkedComboBoxEditMachines);
+            this.Name = "ReportSectorTime";
+            this.Size = new System.Drawing.Size(900, 600);
+        }
+    }
+}

@@ -1,0 +1,33 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Popups.Master" Inherits="PanelVacationList" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnCustomButtonCallback="ASPxGridView1_CustomButtonCallback" KeyFieldName="IdVacations">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="processOnServerSeeButton" Text="processOnServerSeeButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="IdVacations" Name="IdVacations" Visible="false" />
+            <dx:GridViewDataDateColumn FieldName="DateOfProccess" Name="DateOfProccess" />
+            <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
+            <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
+            <dx:GridViewDataTextColumn FieldName="NumberDays" Name="NumberDays" />
+            <dx:GridViewDataTextColumn FieldName="Observations" Name="Observations" />
+            <dx:GridViewDataCheckColumn FieldName="Approved" Name="Approved" />
+            <dx:GridViewDataCheckColumn FieldName="ApprovedBySuperior" Name="ApprovedBySuperior" />
+            <dx:GridViewDataCheckColumn FieldName="IsFullyApproved" Name="IsFullyApproved" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataTextColumn FieldName="WhoApproved" Name="WhoApproved" />
+            <dx:GridViewDataTextColumn FieldName="VacationTypeName" Name="VacationTypeName" />
+            <dx:GridViewDataTextColumn Name="T15"><DataItemTemplate><dx:ASPxButton ID="ImageDeletePlane" runat="server" OnCommand="ImageDeletePlane_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxButton ID="ASPxButtonRefresh" runat="server" OnClick="ASPxButtonRefresh_Click" />
+    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+</asp:Content>

@@ -1,0 +1,134 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="WorkFlow_Vacations" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <dx:ASPxButton ID="button1" runat="server" />
+    <dx:ASPxButton ID="button2" runat="server" />
+    <dx:ASPxButton ID="button3" runat="server" />
+    <dx:ASPxButton ID="button4" runat="server" />
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ASPxButtonBack_Click" />
+    <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ASPxButtonSave_Click" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
+    <dx:ASPxLabel ID="ASPxLabel19" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelYear" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" OnSelectedIndexChanged="ASPxComboBoxYear_SelectedIndexChanged" ValueField="Year" TextField="Name" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxShowPopups" runat="server" OnCheckedChanged="ASPxCheckBoxShowPopups_CheckedChanged" />
+    <dx:ASPxLabel ID="ASPxLabel23" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxJustAbs" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonMarkVacations" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonMarkHalfVacations" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonUnMarkVacations" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonApproveVacations" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridViewScalesEdit" runat="server" OnHtmlDataCellPrepared="ASPxGridViewScalesEdit_HtmlDataCellPrepared" OnHtmlRowCreated="ASPxGridViewScalesEdit_HtmlRowCreated">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="day1" Name="day1" />
+            <dx:GridViewDataTextColumn FieldName="day2" Name="day2" />
+            <dx:GridViewDataTextColumn FieldName="day3" Name="day3" />
+            <dx:GridViewDataTextColumn FieldName="day4" Name="day4" />
+            <dx:GridViewDataTextColumn FieldName="day5" Name="day5" />
+            <dx:GridViewDataTextColumn FieldName="day6" Name="day6" />
+            <dx:GridViewDataTextColumn FieldName="day7" Name="day7" />
+            <dx:GridViewDataTextColumn FieldName="day8" Name="day8" />
+            <dx:GridViewDataTextColumn FieldName="day9" Name="day9" />
+            <dx:GridViewDataTextColumn FieldName="day10" Name="day10" />
+            <dx:GridViewDataTextColumn FieldName="day11" Name="day11" />
+            <dx:GridViewDataTextColumn FieldName="day12" Name="day12" />
+            <dx:GridViewDataTextColumn FieldName="day13" Name="day13" />
+            <dx:GridViewDataTextColumn FieldName="day14" Name="day14" />
+            <dx:GridViewDataTextColumn FieldName="day15" Name="day15" />
+            <dx:GridViewDataTextColumn FieldName="day16" Name="day16" />
+            <dx:GridViewDataTextColumn FieldName="day17" Name="day17" />
+            <dx:GridViewDataTextColumn FieldName="day18" Name="day18" />
+            <dx:GridViewDataTextColumn FieldName="day19" Name="day19" />
+            <dx:GridViewDataTextColumn FieldName="day20" Name="day20" />
+            <dx:GridViewDataTextColumn FieldName="day21" Name="day21" />
+            <dx:GridViewDataTextColumn FieldName="day22" Name="day22" />
+            <dx:GridViewDataTextColumn FieldName="day23" Name="day23" />
+            <dx:GridViewDataTextColumn FieldName="day24" Name="day24" />
+            <dx:GridViewDataTextColumn FieldName="day25" Name="day25" />
+            <dx:GridViewDataTextColumn FieldName="day26" Name="day26" />
+            <dx:GridViewDataTextColumn FieldName="day27" Name="day27" />
+            <dx:GridViewDataTextColumn FieldName="day28" Name="day28" />
+            <dx:GridViewDataTextColumn FieldName="day29" Name="day29" />
+            <dx:GridViewDataTextColumn FieldName="day30" Name="day30" />
+            <dx:GridViewDataTextColumn FieldName="day31" Name="day31" />
+        </Columns>
+    </dx:ASPxGridView>
+    <div id="divFM2" runat="server"></div>
+    <div id="divFM2Text" runat="server"></div>
+    <div id="divFA2" runat="server"></div>
+    <div id="divFA2Text" runat="server"></div>
+    <div id="divFP2" runat="server"></div>
+    <div id="divFP2Text" runat="server"></div>
+    <div id="divHolidays" runat="server"></div>
+    <div id="divWeekends" runat="server"></div>
+    <dx:ASPxTextBox ID="ASPxTextBoxAbsenceAsVacations" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelTotalHave" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelTotalVacations" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelDaysOnWhat" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelOlder" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelAreFromYearBefore" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelTotalVacationsMarked" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelVacationsMarked" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelTotalVacationsApproved" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelVacationsApproved" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelBalance" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelVacationsAvailable" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelDescriptionAvailable" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelVacationOnAccountOfTheFollowingYear" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelNumberDaysNextYear" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelAbsencesDueToVacationsOfYear" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelNumberAbsences" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelVacationOnAccountOfTheYearBefore" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelNumberDaysYearBefore" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel9" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel22" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel10" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel21" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
+    <dx:ASPxMemo ID="ASPxMemoNotes" runat="server" />
+    <asp:ImageButton ID="ImageButtonXLS" runat="server" OnClick="ImageButtonXLS_Click" />
+    <asp:ImageButton ID="ImageButton1" runat="server" />
+    <dx:ASPxGridViewExporter ID="ASPxGridViewExporter1" runat="server" OnRenderBrick="ASPxGridViewExporter1_RenderBrick" GridViewID="ASPxGridViewScalesEdit" />
+    <dx:ASPxTextBox ID="ASPxTextBoxWeekendBackColor" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxWeekendTextColor" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxHolidayBackColor" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxHolidayTextColor" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxNivel" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxM13" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxM14" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxApproved" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth1Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth2Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth3Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth4Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth5Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth6Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth7Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth8Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth9Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth10Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth11Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth12Vacations" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth1CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth2CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth3CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth4CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth5CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth6CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth7CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth8CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth9CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth10CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth11CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxMonth12CanInteract" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxDontAllowCancelApprovedVacations" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxAction" runat="server" />
+    <asp:ImageButton ID="ImageButtonPDF" runat="server" OnClick="ImageButtonPDF_Click" />
+    <dx:ASPxComboBox ID="ASPxComboBoxDep" runat="server" OnSelectedIndexChanged="ASPxComboBoxDep_SelectedIndexChanged" />
+    <dx:ASPxButton ID="ASPxButtonCancel" runat="server" OnClick="ASPxButtonCancel_Click" />
+    <dx:ASPxButton ID="ASPxButton1" runat="server" OnClick="ASPxButton1_Click" />
+</asp:Content>

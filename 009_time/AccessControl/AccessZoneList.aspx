@@ -1,0 +1,30 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="AccessZoneList" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdAccessZones">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="seeButton" Text="seeButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="IdAccessZones" Name="IdAccessZones" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
+            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
+            <dx:GridViewDataCheckColumn FieldName="Enable" Name="Enable" />
+            <dx:GridViewDataCheckColumn FieldName="IgnoreAutomaticClose" Name="IgnoreAutomaticClose" />
+            <dx:GridViewDataCheckColumn FieldName="Inverse" Name="Inverse" />
+            <dx:GridViewDataCheckColumn FieldName="Inverse2" Name="Inverse2" />
+            <dx:GridViewDataTextColumn FieldName="MaxCapacity" Name="MaxCapacity" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="RelayNumber" Name="RelayNumber" />
+            <dx:GridViewDataTextColumn FieldName="RelayNumber2" Name="RelayNumber2" />
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+</asp:Content>

@@ -1,0 +1,48 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="AllMovements" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
+    <dx:ASPxLabel ID="ASPxLabelEmployees" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelStartDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="IdEmployee">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
+            <dx:GridViewDataDateColumn FieldName="DateAdd" Name="DateAdd" />
+            <dx:GridViewDataTextColumn FieldName="Justification" Name="Justification" />
+            <dx:GridViewDataTextColumn FieldName="StreetName" Name="StreetName" />
+            <dx:GridViewDataTextColumn FieldName="IdMoviments" Name="IdMoviments" />
+            <dx:GridViewDataTextColumn FieldName="Latitude" Name="Latitude" />
+            <dx:GridViewDataTextColumn FieldName="Longitude" Name="Longitude" />
+            <dx:GridViewDataCheckColumn FieldName="Approved" Name="Approved" />
+            <dx:GridViewDataCheckColumn FieldName="ApprovedBySuperior" Name="ApprovedBySuperior" />
+            <dx:GridViewDataCheckColumn FieldName="Ignored" Name="Ignored" />
+            <dx:GridViewDataCheckColumn FieldName="IsTelework" Name="IsTelework" />
+            <dx:GridViewDataTextColumn FieldName="ResolvedDeviceName" Name="ResolvedDeviceName" />
+            <dx:GridViewDataTextColumn FieldName="DeviceName" Name="DeviceName" />
+            <dx:GridViewDataTextColumn FieldName="TerminalOrUserDisplay" Name="TerminalOrUserDisplay" />
+            <dx:GridViewDataTextColumn FieldName="UserDisplayName" Name="UserDisplayName" />
+            <dx:GridViewDataTextColumn FieldName="MovementDirectionName" Name="MovementDirectionName" />
+            <dx:GridViewDataTextColumn FieldName="MovementTypeName" Name="MovementTypeName" />
+            <dx:GridViewDataTextColumn FieldName="Coordinates" Name="Coordinates" />
+            <dx:GridViewDataTextColumn FieldName="ZoneName" Name="ZoneName" />
+            <dx:GridViewDataTextColumn Name="T24"><DataItemTemplate><asp:Image ID="ImageButtonCoordinates" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+</asp:Content>

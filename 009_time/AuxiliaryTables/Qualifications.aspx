@@ -1,0 +1,14 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="AuxiliaryTables_Qualifications" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <dx:ASPxButton ID="ASPxButtonDelete" runat="server" OnClick="ASPxButtonDelete_Click" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared" KeyFieldName="IdAcademicDegree">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewDataTextColumn FieldName="IdAcademicDegree" Name="IdAcademicDegree" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+</asp:Content>

@@ -1,0 +1,22 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="CanteenPlatesList" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
+    <dx:ASPxLabel ID="ASPxLabel000" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="id">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="id" Name="id" Visible="false" />
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+</asp:Content>

@@ -1,0 +1,8 @@
+<%@ Page Language="C#" Inherits="time.track_portal.LogOut" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>Logout</title></head>
+<body>
+    <form id="Form1" runat="server"></form>
+</body>
+</html>

@@ -1,0 +1,22 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="AlarmList" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdAlarm">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true" />
+            <dx:GridViewDataTextColumn FieldName="IdAlarm" Name="IdAlarm" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Active" Name="Active" />
+            <dx:GridViewDataCheckColumn FieldName="AllDevices" Name="AllDevices" />
+            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
+            <dx:GridViewDataTextColumn FieldName="DaysToRepeat" Name="DaysToRepeat" />
+            <dx:GridViewDataTextColumn FieldName="DevicesIds" Name="DevicesIds" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="Relay" Name="Relay" />
+            <dx:GridViewDataTextColumn FieldName="Repeat" Name="Repeat" />
+            <dx:GridViewDataTextColumn FieldName="SecondsToPlay" Name="SecondsToPlay" />
+            <dx:GridViewDataTextColumn FieldName="Time" Name="Time" />
+            <dx:GridViewDataDateColumn FieldName="TimeDateTime" Name="TimeDateTime" />
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+</asp:Content>

@@ -1,0 +1,29 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="TypeExtraHourDetails" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonSave" runat="server" OnClick="ASPxButtonSave_Click" />
+    <dx:ASPxLabel ID="ASPxLabelCountry" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxCountry" runat="server" OnValueChanged="ASPxComboBoxCountry_ValueChanged" ValueField="IdCountry" TextField="Name" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowValidating="ASPxGridView1_RowValidating" OnRowInserting="ASPxGridView1_RowInserting" OnInitNewRow="ASPxGridView1_InitNewRow" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnCellEditorInitialize="ASPxGridView1_CellEditorInitialize" KeyFieldName="IdTypeExtraHours">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="IdTypeExtraHours" Name="IdTypeExtraHours" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
+            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
+            <dx:GridViewDataDateColumn FieldName="EndTime" Name="EndTime" />
+            <dx:GridViewDataTextColumn FieldName="Factor" Name="Factor" />
+            <dx:GridViewDataCheckColumn FieldName="IsByPeriod" Name="IsByPeriod" />
+            <dx:GridViewDataTextColumn FieldName="NumberHours" Name="NumberHours" />
+            <dx:GridViewDataDateColumn FieldName="StartTime" Name="StartTime" />
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonDelete" runat="server" OnClick="ASPxButtonDelete_Click" />
+</asp:Content>

@@ -1,0 +1,69 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="EmployeeList" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <dx:ASPxButton ID="ASPxButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnCustomButtonCallback="ASPxGridView1_CustomButtonCallback" KeyFieldName="IdEmployees">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="processOnServerCustomButtonEnable" Text="processOnServerCustomButtonEnable" />
+                    <dx:GridViewCommandColumnCustomButton ID="processOnServerCustomButtonDisable" Text="processOnServerCustomButtonDisable" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataCheckColumn FieldName="EmployeeMine" Name="EmployeeMine" />
+            <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
+            <dx:GridViewDataTextColumn FieldName="City" Name="City" />
+            <dx:GridViewDataTextColumn FieldName="UserNewPassword" Name="UserNewPassword" />
+            <dx:GridViewDataTextColumn FieldName="UserConfirmPassword" Name="UserConfirmPassword" />
+            <dx:GridViewDataTextColumn FieldName="ScaleServiceName" Name="ScaleServiceName" />
+            <dx:GridViewDataTextColumn FieldName="IdEmployees" Name="IdEmployees" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="Initials" Name="Initials" />
+            <dx:GridViewDataTextColumn FieldName="RhEmployeeNumber" Name="RhEmployeeNumber" />
+            <dx:GridViewDataTextColumn FieldName="CompanyMobilePhoneDecrypt" Name="CompanyMobilePhoneDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="CompanyPhoneDecrypt" Name="CompanyPhoneDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="CompanyEmailDecrypt" Name="CompanyEmailDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
+            <dx:GridViewDataTextColumn FieldName="NotesDecrypt" Name="NotesDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="GenderDisplay" Name="GenderDisplay" />
+            <dx:GridViewDataTextColumn FieldName="MaritalStatusDisplay" Name="MaritalStatusDisplay" />
+            <dx:GridViewDataTextColumn FieldName="DateBirthDisplay" Name="DateBirthDisplay" />
+            <dx:GridViewDataTextColumn FieldName="Age" Name="Age" />
+            <dx:GridViewDataTextColumn FieldName="JoinDateDisplay" Name="JoinDateDisplay" />
+            <dx:GridViewDataTextColumn FieldName="CompanyWorkYears" Name="CompanyWorkYears" />
+            <dx:GridViewDataTextColumn FieldName="AddressDecrypt" Name="AddressDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="PostalCodeDecrypt" Name="PostalCodeDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="PersonalHousePhoneDecrypt" Name="PersonalHousePhoneDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="PersonalMobilePhoneDecrypt" Name="PersonalMobilePhoneDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="PersonalEmailDecrypt" Name="PersonalEmailDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="FiscalNumberDecrypt" Name="FiscalNumberDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="IdentityTicketDecrypt" Name="IdentityTicketDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="IdentityTicketDateDisplay" Name="IdentityTicketDateDisplay" />
+            <dx:GridViewDataTextColumn FieldName="PassportNumberDecrypt" Name="PassportNumberDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="EnableDisplay" Name="EnableDisplay" />
+            <dx:GridViewDataTextColumn FieldName="PasswordAvailability" Name="PasswordAvailability" />
+            <dx:GridViewDataTextColumn FieldName="RfidCardAvailability" Name="RfidCardAvailability" />
+            <dx:GridViewDataTextColumn FieldName="FingerPrintAvailability" Name="FingerPrintAvailability" />
+            <dx:GridViewDataTextColumn FieldName="BloodTypeDecrypt" Name="BloodTypeDecrypt" />
+            <dx:GridViewDataTextColumn FieldName="EmergencyName1Decrypt" Name="EmergencyName1Decrypt" />
+            <dx:GridViewDataTextColumn FieldName="EmergencyPhone1Decrypt" Name="EmergencyPhone1Decrypt" />
+            <dx:GridViewDataTextColumn FieldName="EmergencyName2Decrypt" Name="EmergencyName2Decrypt" />
+            <dx:GridViewDataTextColumn FieldName="EmergencyPhone2Decrypt" Name="EmergencyPhone2Decrypt" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataTextColumn FieldName="CityName" Name="CityName" />
+            <dx:GridViewDataTextColumn FieldName="NationalityName" Name="NationalityName" />
+            <dx:GridViewDataTextColumn FieldName="CountryName" Name="CountryName" />
+            <dx:GridViewDataTextColumn FieldName="IdentityTicketCityName" Name="IdentityTicketCityName" />
+            <dx:GridViewDataTextColumn FieldName="PassportCountryName" Name="PassportCountryName" />
+            <dx:GridViewDataCheckColumn FieldName="HasAutomaticScale" Name="HasAutomaticScale" />
+            <dx:GridViewDataTextColumn FieldName="ProfileName" Name="ProfileName" />
+            <dx:GridViewDataTextColumn FieldName="scale" Name="scale" />
+            <dx:GridViewDataTextColumn Name="EnableDisable"><DataItemTemplate><asp:ImageButton ID="ImageButtonEnable" runat="server" /><asp:ImageButton ID="ImageButtonDisable" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelDepartment" runat="server" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxDisable" runat="server" OnCheckedChanged="ASPxCheckBoxDisable_CheckedChanged" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+</asp:Content>

@@ -1,0 +1,26 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="ReportEmployeesDaysClosed" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ASPxButton2" runat="server" OnClick="ASPxButtonConsult_Click" />
+    <dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelStartDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxOnlyDaysClosed" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdEmployee">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="Department" Name="Department" />
+            <dx:GridViewDataTextColumn FieldName="RhEmployeeNumber" Name="RhEmployeeNumber" />
+            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
+            <dx:GridViewDataCheckColumn FieldName="Closed" Name="Closed" />
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+</asp:Content>

@@ -1,0 +1,30 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="time.track_portal.ImportExport.CezanneHR" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
+    <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel5" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" />
+            <dx:GridViewDataTextColumn FieldName="firstName" Name="firstName" />
+            <dx:GridViewDataTextColumn FieldName="lastname" Name="lastname" />
+            <dx:GridViewDataTextColumn FieldName="nameType" Name="nameType" />
+            <dx:GridViewDataTextColumn FieldName="date" Name="date" />
+            <dx:GridViewDataTextColumn FieldName="code" Name="code" />
+            <dx:GridViewDataTextColumn FieldName="activity" Name="activity" />
+            <dx:GridViewDataTextColumn FieldName="timeCode" Name="timeCode" />
+            <dx:GridViewDataTextColumn FieldName="beginHour" Name="beginHour" />
+            <dx:GridViewDataTextColumn FieldName="endHour" Name="endHour" />
+            <dx:GridViewDataTextColumn FieldName="comments" Name="comments" />
+            <dx:GridViewDataTextColumn FieldName="action" Name="action" />
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxButton ID="ButtonCreate" runat="server" OnClick="ButtonCreate_Click" />
+</asp:Content>

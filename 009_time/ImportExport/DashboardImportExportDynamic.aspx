@@ -1,0 +1,6 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="DashboardImportExportDynamic" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+</asp:Content>

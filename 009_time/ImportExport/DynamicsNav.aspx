@@ -1,0 +1,24 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="time.track_portal.ImportExport.DynamicsNav" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="Numero" Name="Numero" />
+            <dx:GridViewDataTextColumn FieldName="Funcionario" Name="Funcionario" />
+            <dx:GridViewDataTextColumn FieldName="Data" Name="Data" />
+            <dx:GridViewDataTextColumn FieldName="Codigo" Name="Codigo" />
+            <dx:GridViewDataTextColumn FieldName="Duracao" Name="Duracao" />
+            <dx:GridViewDataTextColumn FieldName="Horas" Name="Horas" />
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel5" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
+    <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
+    <dx:ASPxButton ID="ButtonCreate" runat="server" OnClick="ButtonCreate_Click" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+</asp:Content>

@@ -1,0 +1,28 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="time.track_portal.ImportExport.Filosoft" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
+    <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel5" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" />
+            <dx:GridViewDataTextColumn FieldName="type" Name="type" />
+            <dx:GridViewDataTextColumn FieldName="allowanceAbsence" Name="allowanceAbsence" />
+            <dx:GridViewDataTextColumn FieldName="code" Name="code" />
+            <dx:GridViewDataTextColumn FieldName="quantity" Name="quantity" />
+            <dx:GridViewDataTextColumn FieldName="unity" Name="unity" />
+            <dx:GridViewDataTextColumn FieldName="startDate" Name="startDate" />
+            <dx:GridViewDataTextColumn FieldName="endDate" Name="endDate" />
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxButton ID="ButtonCreate" runat="server" OnClick="ButtonCreate_Click" />
+</asp:Content>

@@ -1,0 +1,38 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="GesAutarquia" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
+    <dx:ASPxLabel ID="ASPxLabelEmployees" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelStartDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdEmployee">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
+            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
+            <dx:GridViewDataTextColumn FieldName="Justification" Name="Justification" />
+            <dx:GridViewDataTextColumn FieldName="WorkCode" Name="WorkCode" />
+            <dx:GridViewDataCheckColumn FieldName="IsTelework" Name="IsTelework" />
+            <dx:GridViewDataTextColumn FieldName="Coordinates" Name="Coordinates" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataCheckColumn FieldName="Approved" Name="Approved" />
+            <dx:GridViewDataCheckColumn FieldName="ApprovedBySuperior" Name="ApprovedBySuperior" />
+            <dx:GridViewDataCheckColumn FieldName="Ignored" Name="Ignored" />
+            <dx:GridViewDataCheckColumn FieldName="AlreadyApproved" Name="AlreadyApproved" />
+            <dx:GridViewDataCheckColumn FieldName="AlreadyApprovedByLower" Name="AlreadyApprovedByLower" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataTextColumn FieldName="WhoApproved" Name="WhoApproved" />
+            <dx:GridViewDataTextColumn FieldName="Zone" Name="Zone" />
+            <dx:GridViewDataTextColumn FieldName="MovementTypeDisplay" Name="MovementTypeDisplay" />
+            <dx:GridViewDataTextColumn FieldName="MovementDirectionDisplay" Name="MovementDirectionDisplay" />
+            <dx:GridViewDataTextColumn FieldName="DeviceDisplay" Name="DeviceDisplay" />
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxButton ID="ButtonCreate" runat="server" OnClick="ButtonCreate_Click" />
+</asp:Content>

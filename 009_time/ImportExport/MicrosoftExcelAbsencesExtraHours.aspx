@@ -1,0 +1,27 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="time.track_portal.ImportExport.MicrosoftExcelAbsencesExtraHours" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
+    <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel5" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="Numero" Name="Numero" />
+            <dx:GridViewDataTextColumn FieldName="Funcionario" Name="Funcionario" />
+            <dx:GridViewDataTextColumn FieldName="Data" Name="Data" />
+            <dx:GridViewDataTextColumn FieldName="Codigo" Name="Codigo" />
+            <dx:GridViewDataTextColumn FieldName="Duracao" Name="Duracao" />
+            <dx:GridViewDataTextColumn FieldName="reason" Name="reason" />
+            <dx:GridViewDataTextColumn FieldName="total" Name="total" />
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxButton ID="ASPxButtonCreateExcel" runat="server" OnClick="ASPxButtonCreateExcel_Click" />
+</asp:Content>

@@ -1,0 +1,18 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="time.track_portal.ImportExport.SAPImportEmployees" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
+    <asp:Button ID="ButtonUploadDocument" runat="server" OnClick="UploadFile" />
+    <asp:FileUpload ID="FileUploadDocument" runat="server" />
+    <asp:Label ID="Label1" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="email" Name="email" />
+            <dx:GridViewDataTextColumn FieldName="numberSuperior" Name="numberSuperior" />
+        </Columns>
+    </dx:ASPxGridView>
+</asp:Content>

@@ -1,0 +1,40 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="MaterialRequestDetails" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonBack" runat="server" />
+    <dx:ASPxButton ID="ButtonSave" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelDep" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelSize" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxSize" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelMaterialRequestOptions" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxMaterialRequestOptions" runat="server" ValueField="Id" TextField="Name" />
+    <dx:ASPxLabel ID="ASPxLabelQuantity" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxQuantity" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelDescription" runat="server" />
+    <dx:ASPxMemo ID="ASPxMemoDescription" runat="server" />
+    <asp:Label ID="LabelMessages" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelMessage" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTexTBoxMessage" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonAddMessage" runat="server" OnClick="ASPxButtonAddMessage_Click" />
+    <dx:ASPxGridView ID="ASPxGridViewMaterialRequestMessages" runat="server" KeyFieldName="IdEmployees">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="IdEmployees" Name="IdEmployees" Visible="false" />
+            <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
+            <dx:GridViewDataTextColumn FieldName="Message" Name="Message" />
+            <dx:GridViewDataTextColumn Name="T3"><DataItemTemplate><dx:ASPxButton ID="ButtonCancel" runat="server" OnClick="ButtonCancel_Click" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonDownload" runat="server" OnCommand="ImageButtonDownload_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    <asp:Label ID="LabelFiles" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridViewMaterialRequestFiles" runat="server" KeyFieldName="IdMaterialRequest">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="FileName" Name="FileName" />
+            <dx:GridViewDataTextColumn FieldName="IdMaterialRequest" Name="IdMaterialRequest" Visible="false" />
+            <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxUploadControl ID="UploadControl" runat="server" OnFileUploadComplete="UploadFile" />
+    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+</asp:Content>

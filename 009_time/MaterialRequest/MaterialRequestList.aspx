@@ -1,0 +1,32 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="MaterialRequestList" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonNew" runat="server" OnClick="ASPxButtonNew_Click" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
+    <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel000" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
+    <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" KeyFieldName="Id">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
+            <dx:GridViewDataCheckColumn FieldName="Enable" Name="Enable" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="IdMaterialRequestOptions" Name="IdMaterialRequestOptions" />
+            <dx:GridViewDataTextColumn Name="T4"><DataItemTemplate><asp:Image ID="ImageNotApproved" runat="server" /><asp:Image ID="ImageApproved" runat="server" /><asp:Image ID="ImagePending" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><asp:ImageButton ID="ButtonAprovar" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonDisapprove" runat="server" OnCommand="ImageButtonDisapprove_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+</asp:Content>

@@ -1,0 +1,27 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="ScaleServiceList" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonNew" runat="server" OnClick="ASPxButtonNew_Click" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdScalesServices">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="seeButton" Text="seeButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="IdScalesServices" Name="IdScalesServices" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
+            <dx:GridViewDataTextColumn FieldName="Id_ScalesServices" Name="Id_ScalesServices" />
+            <dx:GridViewDataTextColumn FieldName="MaxEmpQuant" Name="MaxEmpQuant" />
+            <dx:GridViewDataTextColumn FieldName="MinEmpQuant" Name="MinEmpQuant" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="NumberOfHoursPerWorkingDay" Name="NumberOfHoursPerWorkingDay" />
+            <dx:GridViewDataCheckColumn FieldName="UserScales" Name="UserScales" />
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+</asp:Content>

@@ -1,0 +1,21 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="TaskManagement_MachinesList" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="idMachines">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="activeText" Name="activeText" />
+            <dx:GridViewDataTextColumn FieldName="idMachines" Name="idMachines" Visible="false" />
+            <dx:GridViewDataTextColumn Name="T2"><DataItemTemplate><asp:ImageButton ID="ImageButtonEnable" runat="server" OnCommand="ImageButtonEnable_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonDisable" runat="server" OnCommand="ImageButtonDisable_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+</asp:Content>

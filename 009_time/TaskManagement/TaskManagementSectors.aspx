@@ -1,0 +1,13 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="TaskManagement_TaskManagementSectors" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowInserting="ASPxGridView1_RowInserting">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" />
+            <dx:GridViewDataTextColumn FieldName="done" Name="done" />
+            <dx:GridViewDataTextColumn Name="T1"><DataItemTemplate><asp:ImageButton ID="ImageButtonEditPanel" runat="server" OnCommand="ImageButtonEditPanel_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ButtonConsult_Click" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" />
+</asp:Content>

@@ -1,0 +1,17 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="TaskManagement_TaskManagementSectorsMovementsSimple" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ButtonConsult_Click" />
+    <dx:ASPxLabel ID="ASPxLabelSectors" runat="server" />
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEdit1" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBox" runat="server" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxLabel ID="ASPxLabelobservations" runat="server" />
+    <dx:ASPxMemo ID="ASPxMemoobservations" runat="server" />
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated">
+        <Columns>
+            <dx:GridViewDataTextColumn FieldName="Editar" Name="Editar"><DataItemTemplate><asp:ImageButton ID="ImageButtonEntryMovement" runat="server" OnCommand="ImageButtonEntryMovement_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonExitMovement" runat="server" OnCommand="ImageButtonExitMovement_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonBreakMovement" runat="server" OnCommand="ImageButtonBreakMovement_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonEndTask" runat="server" OnCommand="ImageButtonEndTask_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+</asp:Content>

@@ -1,0 +1,4 @@
+<%@ Page Language="C#" Inherits="time.track_portal.Telework.DashTeleworkSource" %>
+<script type="text/javascript">
+    var dataSourceMoviments = [<%= dataSourceMoviments %>];
+</script>

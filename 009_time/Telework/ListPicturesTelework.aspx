@@ -1,0 +1,16 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="Telework_ListPicturesTelework" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonBack" runat="server" OnClick="ASPxButtonBack_Click" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ButtonRefreshData_Click" />
+    <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server" OnSelectedIndexChanged="ASPxRadioButtonList1_SelectedIndexChanged" />
+    <dx:ASPxGridView ID="gridList" runat="server">
+        <Columns>
+            <dx:GridViewDataTextColumn Name="T0"><DataItemTemplate><asp:ImageButton ID="ImageButtonEdit" runat="server" OnCommand="ImageButtonEdit_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+        </Columns>
+    </dx:ASPxGridView>
+    <dx:ASPxCheckBox ID="ASPxCheckBox_AllEmployee" runat="server" OnCheckedChanged="ASPxCheckBox_AllEmployee_CheckedChanged" />
+</asp:Content>

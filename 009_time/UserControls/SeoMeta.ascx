@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="SeoMeta" %>
+<asp:PlaceHolder ID="phMeta" runat="server" />

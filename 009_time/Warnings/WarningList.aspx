@@ -1,0 +1,25 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="WarningList" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <dx:ASPxImage ID="PageHeaderImage" runat="server" />
+    <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
+    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <dx:ASPxGridView ID="ASPxGridViewWarnings" runat="server" OnCustomButtonCallback="ASPxGridViewWarnings_CustomButtonCallback" OnRowDeleting="ASPxGridViewWarnings_RowDeleting" OnRowUpdating="ASPxGridViewWarnings_RowUpdating" OnRowValidating="ASPxGridViewWarnings_RowValidating" KeyFieldName="IdWarnings">
+        <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="processOnServerButtonEdit" Text="processOnServerButtonEdit" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="IdWarnings" Name="IdWarnings" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
+            <dx:GridViewDataDateColumn FieldName="EntryDate" Name="EntryDate" />
+            <dx:GridViewDataTextColumn FieldName="IdEmployees" Name="IdEmployees" />
+            <dx:GridViewDataDateColumn FieldName="PublishDate" Name="PublishDate" />
+            <dx:GridViewDataTextColumn FieldName="Title" Name="Title" />
+        </Columns>
+    </dx:ASPxGridView>
+    <uc:GenericExport ID="btnExport" runat="server" />
+</asp:Content>

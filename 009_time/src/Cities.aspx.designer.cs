@@ -1,0 +1,6 @@
+public partial class AuxiliaryTables_Cities
+{
+    protected global::DevExpress.Web.ASPxButton ASPxButtonDelete;
+    protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+    protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+}

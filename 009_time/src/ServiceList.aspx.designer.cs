@@ -1,0 +1,6 @@
+public partial class ServiceList
+{
+    protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+    protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+    protected global::DevExpress.Web.ASPxButton ButtonNew;
+}

@@ -1,0 +1,12 @@
+namespace time.track_portal.ImportExport
+{
+    public partial class SAPExportIds
+    {
+        protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+        protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+        protected global::DevExpress.Web.ASPxLabel ASPxLabel2;
+        protected global::DevExpress.Web.ASPxButton ButtonImport;
+        protected global::DevExpress.Web.ASPxButton ButtonCreate;
+        protected global::SelectionTree SelectionTree;
+    }
+}

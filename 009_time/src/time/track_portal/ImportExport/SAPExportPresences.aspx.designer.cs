@@ -1,0 +1,16 @@
+namespace time.track_portal.ImportExport
+{
+    public partial class SAPExportPresences
+    {
+        protected global::DevExpress.Web.ASPxDateEdit ASPxDateEdit1;
+        protected global::DevExpress.Web.ASPxDateEdit ASPxDateEdit2;
+        protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+        protected global::DevExpress.Web.ASPxLabel PageHeaderLabel;
+        protected global::DevExpress.Web.ASPxLabel ASPxLabel2;
+        protected global::DevExpress.Web.ASPxLabel ASPxLabel5;
+        protected global::DevExpress.Web.ASPxLabel ASPxLabel1;
+        protected global::DevExpress.Web.ASPxButton ButtonImport;
+        protected global::DevExpress.Web.ASPxButton ButtonCreate;
+        protected global::SelectionTree SelectionTree;
+    }
+}

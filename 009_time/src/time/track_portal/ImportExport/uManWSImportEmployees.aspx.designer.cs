@@ -1,0 +1,12 @@
+namespace time.track_portal.ImportExport
+{
+    public partial class uManWSImportEmployees
+    {
+        protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
+        protected global::DevExpress.Web.ASPxButton ButtonImport;
+        protected global::DevExpress.Web.ASPxButton ButtonCreate;
+        protected global::DevExpress.Web.ASPxTextBox ASPxTextBoxLogin;
+        protected global::DevExpress.Web.ASPxTextBox ASPxTextBoxPassword;
+        protected global::DevExpress.Web.ASPxTextBox ASPxTextBoxWS;
+    }
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using time.track;
+using track.domain.Entities;
+using Xunit;
+
+namespace Desktop.Tests
+{
+    /// <summary>
+    /// The desktop's jobs 4 to 10 behind its licence (DesktopSession): each screen opened from the main
+    /// window, driven through its own handlers, the results read back from the database.
+    /// </summary>
+    public class ScreensJobs4to10Tests
+    {
+        private static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+
+        private static global::track.composition.Logic Logic => Parametro.appLogic.Logic;
+
+        [Fact]
+        public void Roles_saves_two_new_roles_and_refuses_an_empty_name()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                RolesAdministration screen = main.OpenRolesAdministration();
+                var name = Field<TextEdit>(screen, "textEditName");
+                var clean = Field<SimpleButton>(screen, "simpleButtonClean");
+                var save = Field<SimpleButton>(screen, "simpleButtonSave");
+                int before = Logic.CrudService.GetAll<RoleDto>().Count(r => r.DeletedAt == null);
+
+                foreach (string role in new[] { "Supervisors", "Night shift" })
+                {
+                    clean.PerformClick();
+                    name.Text = role;
+                    Field<MemoEdit>(screen, "memoEditDesc").Text = role + " role";
+                    save.PerformClick();
+                }
+
+                var stored = Logic.CrudService.GetAll<RoleDto>().Where(r => r.DeletedAt == null).ToList();
+                Assert.Equal(before + 2, stored.Count);
+                Assert.Equal("Night shift role", stored.Single(r => r.Name == "Night shift").Description);
+
+                clean.PerformClick();
+                name.Text = "  ";
+                DesktopSession.AnswerNextDialog(DialogResult.OK);
+                save.PerformClick();
+                Assert.Equal(before + 2, Logic.CrudService.GetAll<RoleDto>().Count(r => r.DeletedAt == null));
+            });
+        }
+
+        [Fact]
+        public void Exceptions_lists_the_untreated_ignores_two_selected_and_does_nothing_without_a_selection()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                var ids = new[] { Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid() };
+                foreach (Guid id in ids)
+                {
+                    Logic.CrudService.Add(new ExceptionDto { IdExceptions = id, Date = DateTime.Today, Comments = "late " + id });
+                }
+                Logic.CrudService.Add(new ExceptionDto { IdExceptions = Guid.NewGuid(), Date = DateTime.Today, Trated = true });
+
+                ShowExceptions screen = main.OpenShowExceptions();
+                var grid = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1");
+                var ignore = Field<SimpleButton>(screen, "simpleButtonIgnoreExceptions");
+                Assert.Equal(3, grid.Rows.Count);
+
+                grid.ClearSelection();
+                grid.CurrentCell = null;
+                ignore.PerformClick();
+                Assert.Equal(0, Logic.CrudService.GetAll<ExceptionDto>().Count(x => x.Ignored));
+
+                Guid kept = new Guid((string)((System.Data.DataRowView)grid.Rows[1].DataBoundItem)["ID_Excepcao"]);
+                grid.MultiSelect = true;
+                grid.Rows[0].Selected = true;
+                grid.Rows[2].Selected = true;
+                DesktopSession.AnswerNextDialog(DialogResult.OK);
+                ignore.PerformClick();
+
+                var ignored = Logic.CrudService.GetAll<ExceptionDto>().Where(x => x.Ignored).Select(x => x.IdExceptions).ToList();
+                Assert.Equal(2, ignored.Count);
+                Assert.DoesNotContain(kept, ignored);
+                Assert.Equal(1, grid.Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void Terminal_records_of_a_csv_file_are_stored_as_movements_once_and_an_import_without_a_file_is_refused()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            var employees = new[] { new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 9501, Name = "Ana" }, new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 9502, Name = "Rui" } };
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "d21_clockings_" + Guid.NewGuid().ToString("N") + ".csv");
+            System.IO.File.WriteAllLines(file, new[] { "Number;Date", "9501;2026-11-02 08:00:00", "9502;2026-11-02 08:05:00", "9999;2026-11-02 08:06:00" });
+            DeviceLogsSynchronize screen = null;
+            Func<int> stored = () => Logic.CrudService.GetAll<MovementDto>().Count(m => employees.Any(e => e.IdEmployees == m.IdEmployee));
+            DesktopSession.Run(() =>
+            {
+                foreach (EmployeeDto employee in employees)
+                {
+                    Logic.CrudService.Add(employee);
+                }
+                screen = main.OpenDeviceLogsSynchronize();
+                Field<DevExpress.XtraTab.XtraTabControl>(screen, "xtraTabControlImport").SelectedTabPageIndex = 1;
+                DesktopSession.AnswerNextDialog(DialogResult.OK);
+                Field<SimpleButton>(screen, "simpleButtonImport").PerformClick();
+                Assert.Equal(0, stored());
+
+                var load = screen.GetType().GetMethod("ImportMovementsFromCsv", BindingFlags.Instance | BindingFlags.NonPublic);
+                var records = (System.Data.DataTable)load.Invoke(screen, new object[] { file });
+                Field<DevExpress.XtraGrid.GridControl>(screen, "gridControlNewMovs").DataSource = records;
+                Assert.Equal(3, records.Rows.Count);
+                Field<SimpleButton>(screen, "simpleButtonImport").PerformClick();
+            });
+            for (int i = 0; i < 100 && stored() < 2; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.Equal(2, stored());
+            var movement = Logic.CrudService.GetAll<MovementDto>().Single(m => m.IdEmployee == employees[1].IdEmployees);
+            Assert.Equal(new DateTime(2026, 11, 2, 8, 5, 0), movement.Date);
+
+            DesktopSession.Run(() =>
+            {
+                var load = screen.GetType().GetMethod("ImportMovementsFromCsv", BindingFlags.Instance | BindingFlags.NonPublic);
+                var records = (System.Data.DataTable)load.Invoke(screen, new object[] { file });
+                Assert.Equal(new object[] { true, true, false }, records.Rows.Cast<System.Data.DataRow>().Select(r => r["Imported"]).ToArray());
+            });
+            System.IO.File.Delete(file);
+        }
+
+        [Fact]
+        public void Terminal_records_are_read_from_the_selected_terminal_with_their_employees()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "d21_terminals_" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(root, "10.21.0.7"));
+            System.IO.File.WriteAllLines(System.IO.Path.Combine(root, "10.21.0.7", "punches.txt"), new[] { "9601|2026-11-03 08:00:00", "9602|2026-11-03 08:10:00|1|1" });
+            Environment.SetEnvironmentVariable("DEVICES_STANDIN_DIR", root);
+            DeviceLogsSynchronize screen = null;
+            var grid = (DevExpress.XtraGrid.GridControl)null;
+            try
+            {
+                DesktopSession.Run(() =>
+                {
+                    Logic.CrudService.Add(new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 9601, Name = "Eva" });
+                    Logic.CrudService.Add(new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 9602, Name = "Luis" });
+                    // The terminals as Parametro.LoadDevices gives them to the program (Logic.Parameters.AllDevices).
+                    var terminal = DeviceConnections.SuportedDevices.ZkBioDevice(Guid.NewGuid().ToString(), "Entrance", "Hall", 0, "10.21.0.7", 4370, true, 1, true, false, false, null, "SN21",
+                        true, false, false, false, 0, false, 0, 0, 0, false, false, 0, false);
+                    terminal.Enable = true;
+                    Logic.Parameters.AllDevices = new System.Collections.ArrayList { terminal };
+
+                    screen = main.OpenDeviceLogsSynchronize();
+                    grid = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControlImportedMovs");
+                    Field<DevExpress.XtraTab.XtraTabControl>(screen, "xtraTabControlImport").SelectedTabPageIndex = 0;
+                    Field<SimpleButton>(screen, "simpleButtonImport").PerformClick();
+                });
+                System.Data.DataTable read = null;
+                for (int i = 0; i < 100 && read == null; i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    DesktopSession.Run(() => read = grid.DataSource as System.Data.DataTable);
+                }
+                Assert.NotNull(read);
+                Assert.Equal(new[] { "Eva", "Luis" }, read.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["NameEmployee"]).ToArray());
+                Assert.Equal(1, read.Rows[1]["dwInOUTMode"]);
+            }
+            finally
+            {
+                Logic.Parameters.AllDevices = null;
+                Environment.SetEnvironmentVariable("DEVICES_STANDIN_DIR", null);
+                System.IO.Directory.Delete(root, true);
+            }
+        }
+    }
+}
