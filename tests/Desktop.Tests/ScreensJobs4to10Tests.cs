@@ -86,6 +86,17 @@ namespace Desktop.Tests
                 Assert.Equal(2, ignored.Count);
                 Assert.DoesNotContain(kept, ignored);
                 Assert.Equal(1, grid.Rows.Count);
+
+                // Printing with nothing selected asks first, then previews every untreated exception.
+                grid.ClearSelection();
+                grid.CurrentCell = null;
+                DesktopSession.AnswerNextDialog(DialogResult.OK);
+                Field<SimpleButton>(screen, "simpleButtonGenerateReport").PerformClick();
+                ReportPreview preview = Application.OpenForms.OfType<ReportPreview>().Last();
+                string printed = preview.Report.ExportToHtmlString();
+                Assert.Contains("late " + kept, printed);
+                Assert.All(ignored, id => Assert.DoesNotContain("late " + id, printed));
+                preview.Close();
             });
         }
 
