@@ -165,7 +165,7 @@ namespace Data
 
         public DataSet GetEmployeeAbsencesDiscountVacations(string idEmployee, int year, int month)
         {
-            return GetAbsencesWithReasonFlag(idEmployee, year, month, "discountVacations");
+            return GetAbsencesWithReasonFlag(idEmployee, year, month, "DiscountFromVacations");
         }
 
         public DataSet GetEmployeeAbsencesShowInVacations(string idEmployee, int year, int month)
@@ -175,7 +175,7 @@ namespace Data
 
         public DataSet GetEmployeeAbsencesDiscountVacationsNextYear(string idEmployee, int year, int month)
         {
-            return GetAbsencesWithReasonFlag(idEmployee, year, month, "discountVacationsNextYear");
+            return GetAbsencesWithReasonFlag(idEmployee, year, month, "DiscountFromVacationsNextYear");
         }
 
         public DataSet GetAllAbsencesWDetailsDates(DateTime startDate, DateTime endDate)

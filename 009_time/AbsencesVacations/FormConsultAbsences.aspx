@@ -20,6 +20,14 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="idAbsences" Name="idAbsences" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" />
+            <dx:GridViewDataTextColumn FieldName="nameEmployee" Name="nameEmployee" />
+            <dx:GridViewDataTextColumn FieldName="reasonName" Name="reasonName" />
+            <dx:GridViewDataTextColumn FieldName="startDate" Name="startDate" />
+            <dx:GridViewDataTextColumn FieldName="endDate" Name="endDate" />
+            <dx:GridViewDataTextColumn FieldName="hours" Name="hours" />
+            <dx:GridViewDataTextColumn FieldName="minutes" Name="minutes" />
+            <dx:GridViewDataTextColumn FieldName="nameApprovals" Name="nameApprovals" />
             <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><asp:ImageButton ID="ButtonAprovar" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonDownload" runat="server" OnCommand="ImageButtonDownload_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
             <dx:GridViewDataTextColumn Name="T2"><DataItemTemplate><asp:Image ID="ImageNotApproved" runat="server" /><asp:Image ID="ImageApproved" runat="server" /><asp:Image ID="ImageAlreadyApproved" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>

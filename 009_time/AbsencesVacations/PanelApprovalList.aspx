@@ -141,7 +141,7 @@
             <dx:GridViewDataTextColumn FieldName="ExtraDiurnalTimeSpan" Name="ExtraDiurnalTimeSpan" />
             <dx:GridViewDataDateColumn FieldName="ExtraEnd" Name="ExtraEnd" />
             <dx:GridViewDataDateColumn FieldName="ExtraHours" Name="ExtraHours" />
-            <dx:GridViewDataCheckColumn FieldName="ExtraHoursAproved" Name="ExtraHoursAproved" />
+            <dx:GridViewDataCheckColumn FieldName="ExtraHoursAproved" Name="extraHoursAproved" />
             <dx:GridViewDataCheckColumn FieldName="ExtraHoursManual" Name="ExtraHoursManual" />
             <dx:GridViewDataDateColumn FieldName="ExtraHoursManualValue" Name="ExtraHoursManualValue" />
             <dx:GridViewDataTextColumn FieldName="ExtraHoursManualValueTimeSpan" Name="ExtraHoursManualValueTimeSpan" />

@@ -11,7 +11,7 @@
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ASPxButtonSave_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabel19" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" AllowFocusedNode="true" />
     <dx:ASPxLabel ID="ASPxLabelYear" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" OnSelectedIndexChanged="ASPxComboBoxYear_SelectedIndexChanged" ValueField="Year" TextField="Name" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxShowPopups" runat="server" OnCheckedChanged="ASPxCheckBoxShowPopups_CheckedChanged" />

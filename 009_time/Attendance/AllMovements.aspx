@@ -10,14 +10,13 @@
     <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="IdEmployee">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="IdMoviments">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
-            <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
@@ -26,7 +25,7 @@
             <dx:GridViewDataDateColumn FieldName="DateAdd" Name="DateAdd" />
             <dx:GridViewDataTextColumn FieldName="Justification" Name="Justification" />
             <dx:GridViewDataTextColumn FieldName="StreetName" Name="StreetName" />
-            <dx:GridViewDataTextColumn FieldName="IdMoviments" Name="IdMoviments" />
+            <dx:GridViewDataTextColumn FieldName="IdMoviments" Name="IdMoviments" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Latitude" Name="Latitude" />
             <dx:GridViewDataTextColumn FieldName="Longitude" Name="Longitude" />
             <dx:GridViewDataCheckColumn FieldName="Approved" Name="Approved" />
@@ -41,7 +40,7 @@
             <dx:GridViewDataTextColumn FieldName="MovementTypeName" Name="MovementTypeName" />
             <dx:GridViewDataTextColumn FieldName="Coordinates" Name="Coordinates" />
             <dx:GridViewDataTextColumn FieldName="ZoneName" Name="ZoneName" />
-            <dx:GridViewDataTextColumn Name="T24"><DataItemTemplate><asp:Image ID="ImageButtonCoordinates" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T23"><DataItemTemplate><asp:Image ID="ImageButtonCoordinates" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

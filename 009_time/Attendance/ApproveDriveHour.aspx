@@ -12,18 +12,17 @@
     <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
     <dx:ASPxRadioButtonList ID="ASPxRadioButtonListFilter" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridViewDriveHour" runat="server" OnHtmlRowPrepared="ASPxGridViewDriveHour_HtmlRowPrepared" KeyFieldName="IdEmployee">
+    <dx:ASPxGridView ID="ASPxGridViewDriveHour" runat="server" OnHtmlRowPrepared="ASPxGridViewDriveHour_HtmlRowPrepared" KeyFieldName="IdWorkResume">
         <Columns>
-            <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
             <dx:GridViewDataCheckColumn FieldName="DriveHour" Name="DriveHour" />
-            <dx:GridViewDataTextColumn FieldName="IdWorkResume" Name="IdWorkResume" />
+            <dx:GridViewDataTextColumn FieldName="IdWorkResume" Name="IdWorkResume" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
             <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
             <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><dx:ASPxButton ID="ASPxButtonAprovar" runat="server" /><dx:ASPxButton ID="ASPxButtonRecusar" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
-            <dx:GridViewDataTextColumn Name="T9"><DataItemTemplate><dx:ASPxButton ID="ButtonAprovar" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T8"><DataItemTemplate><dx:ASPxButton ID="ButtonAprovar" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

@@ -7,17 +7,16 @@
     <dx:ASPxButton ID="ASPxButton2" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared" KeyFieldName="IdEmployee">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared" KeyFieldName="IdMoviments">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowSelectCheckbox="true" />
-            <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
             <dx:GridViewDataTextColumn FieldName="Justification" Name="Justification" />
             <dx:GridViewDataTextColumn FieldName="WorkCode" Name="WorkCode" />
             <dx:GridViewDataCheckColumn FieldName="IsTelework" Name="IsTelework" />
             <dx:GridViewDataTextColumn FieldName="Coordinates" Name="Coordinates" />
             <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
-            <dx:GridViewDataTextColumn FieldName="IdMoviments" Name="IdMoviments" />
+            <dx:GridViewDataTextColumn FieldName="IdMoviments" Name="IdMoviments" Visible="false" />
             <dx:GridViewDataCheckColumn FieldName="Approved" Name="Approved" />
             <dx:GridViewDataCheckColumn FieldName="ApprovedBySuperior" Name="ApprovedBySuperior" />
             <dx:GridViewDataCheckColumn FieldName="Ignored" Name="Ignored" />
@@ -32,7 +31,7 @@
             <dx:GridViewDataTextColumn FieldName="MovementDirectionDisplay" Name="MovementDirectionDisplay" />
             <dx:GridViewDataTextColumn FieldName="DeviceDisplay" Name="DeviceDisplay" />
             <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><dx:ASPxButton ID="ASPxButtonApprove" runat="server" /><dx:ASPxButton ID="ASPxButtonRefuse" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
-            <dx:GridViewDataTextColumn Name="T22"><DataItemTemplate><dx:ASPxButton ID="ButtonApprove" runat="server" OnCommand="ButtonApprove_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ButtonReject" runat="server" OnCommand="ButtonReject_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonEditPanel" runat="server" OnCommand="ImageButtonEditPanel_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T21"><DataItemTemplate><dx:ASPxButton ID="ButtonApprove" runat="server" OnCommand="ButtonApprove_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ButtonReject" runat="server" OnCommand="ButtonReject_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonEditPanel" runat="server" OnCommand="ImageButtonEditPanel_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

@@ -7,7 +7,7 @@
     <dx:ASPxButton ID="ASPxButtonNew" runat="server" OnClick="ASPxButtonNew_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabel6" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" AllowFocusedNode="true" />
     <dx:ASPxLabel ID="ASPxLabelMonth" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxMonth" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelYear" runat="server" />
@@ -52,4 +52,9 @@
     <dx:ASPxComboBox ID="ASPxComboBoxDepartments" runat="server" OnSelectedIndexChanged="ASPxComboBoxDepartments_SelectedIndexChanged" />
     <dx:ASPxButton ID="ButtonValidar" runat="server" OnClick="ButtonValidar_Click" />
     <dx:ASPxButton ID="ButtonDesValidar" runat="server" OnClick="ButtonDesValidar_Click" />
+    <script type="text/javascript">
+        // The popups the code-behind opens with RegisterStartupScript.
+        function showPanelAddMovements() { window.open('PanelAddMoviments.aspx', 'PanelAddMoviments'); }
+        function showPanelEditMovements() { window.open('PanelEditMoviments.aspx', 'PanelEditMoviments'); }
+    </script>
 </asp:Content>

@@ -5,13 +5,14 @@
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdContingent">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
-            <dx:GridViewDataTextColumn FieldName="CalcValues" Name="CalcValues" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="IdContingent" Name="IdContingent" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="FixedValue" Name="FixedValue" />
+            <dx:GridViewDataTextColumn FieldName="CalcValues" Name="CalcValues" />
             <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
             <dx:GridViewDataTextColumn FieldName="DaysOrHours" Name="DaysOrHours" />
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
+            <dx:GridViewDataTextColumn FieldName="FixedValue" Name="FixedValue" />
+            <dx:GridViewDataCheckColumn FieldName="IsOfficialHoliday" Name="IsOfficialHoliday" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="Period" Name="Period" />
         </Columns>
     </dx:ASPxGridView>

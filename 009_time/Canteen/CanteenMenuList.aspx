@@ -13,6 +13,10 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="id" Name="id" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="Name" />
+            <dx:GridViewDataTimeEditColumn FieldName="startTime" Name="StartTime" />
+            <dx:GridViewDataTimeEditColumn FieldName="endTime" Name="EndTime" />
+            <dx:GridViewDataTextColumn FieldName="weekDay" Name="WeekDay" />
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

@@ -6,7 +6,7 @@
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabel000" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" Type="CanteenPlatesType" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="id">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
@@ -16,6 +16,8 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="id" Name="id" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="typeName" Name="Type" />
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

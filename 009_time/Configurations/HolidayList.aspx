@@ -12,16 +12,16 @@
                     <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
-            <dx:GridViewDataTextColumn FieldName="IdCity" Name="IdCity" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="IdHolidays" Name="IdHolidays" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
+            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
             <dx:GridViewDataTextColumn FieldName="Day" Name="Day" />
-            <dx:GridViewDataTextColumn FieldName="Month" Name="Month" />
-            <dx:GridViewDataTextColumn FieldName="Year" Name="Year" />
+            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataCheckColumn FieldName="Fixed" Name="Fixed" />
-            <dx:GridViewDataComboBoxColumn FieldName="HolidayCity" Name="HolidayCity" PropertiesComboBox-ValueField="IdCity" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="HalfDay" Name="HalfDay" />
+            <dx:GridViewDataComboBoxColumn FieldName="HolidayCity" Name="HolidayCity" PropertiesComboBox-ValueField="IdCity" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
+            <dx:GridViewDataTextColumn FieldName="Month" Name="Month" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="Year" Name="Year" />
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

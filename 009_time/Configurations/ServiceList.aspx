@@ -1,20 +1,36 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="ServiceList" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnInitNewRow="ASPxGridView1_InitNewRow" OnRowInserting="ASPxGridView1_RowInserting" OnDataBound="ASPxListBoxDaysToRepeat_DataBound" KeyFieldName="IdCloudServiceType">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnInitNewRow="ASPxGridView1_InitNewRow" OnRowInserting="ASPxGridView1_RowInserting" OnDataBound="ASPxListBoxDaysToRepeat_DataBound" KeyFieldName="IdCloudService">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" />
-            <dx:GridViewDataTextColumn FieldName="IdCloudServiceType" Name="IdCloudServiceType" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
-            <dx:GridViewDataTextColumn FieldName="IdCloudService" Name="IdCloudService" />
-            <dx:GridViewDataTextColumn FieldName="TimeDateTime" Name="TimeDateTime" />
-            <dx:GridViewDataTextColumn FieldName="Date" Name="Date" />
+            <dx:GridViewDataTextColumn FieldName="IdCloudService" Name="IdCloudService" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Active" Name="Active" />
-            <dx:GridViewDataTextColumn FieldName="Repeat" Name="Repeat" />
-            <dx:GridViewDataTextColumn FieldName="NumberDaysBack" Name="NumberDaysBack" />
-            <dx:GridViewDataTextColumn FieldName="RepeatTime" Name="RepeatTime" />
-            <dx:GridViewDataTextColumn FieldName="TimeToRepeatDateTime" Name="TimeToRepeatDateTime" />
-            <dx:GridViewDataTextColumn FieldName="RepeatDurationDateTime" Name="RepeatDurationDateTime" />
+            <dx:GridViewDataCheckColumn FieldName="AllEmployees" Name="AllEmployees" />
+            <dx:GridViewDataTextColumn FieldName="ApiUrl" Name="ApiUrl" />
+            <dx:GridViewDataTextColumn FieldName="CompanyCode" Name="CompanyCode" />
+            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
+            <dx:GridViewDataTextColumn FieldName="DayOfMonth" Name="DayOfMonth" />
             <dx:GridViewDataTextColumn FieldName="DaysToRepeat" Name="DaysToRepeat" />
+            <dx:GridViewDataTextColumn FieldName="FileName" Name="FileName" />
+            <dx:GridViewDataTextColumn FieldName="IdCloudServiceType" Name="IdCloudServiceType" />
+            <dx:GridViewDataDateColumn FieldName="LastRun" Name="LastRun" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataDateColumn FieldName="NextRun" Name="NextRun" />
+            <dx:GridViewDataTextColumn FieldName="NumberDaysBack" Name="NumberDaysBack" />
+            <dx:GridViewDataCheckColumn FieldName="OneTimePerMonth" Name="OneTimePerMonth" />
+            <dx:GridViewDataCheckColumn FieldName="OnlyFromLastExport" Name="OnlyFromLastExport" />
+            <dx:GridViewDataTextColumn FieldName="Repeat" Name="Repeat" />
+            <dx:GridViewDataTextColumn FieldName="RepeatDuration" Name="RepeatDuration" />
+            <dx:GridViewDataDateColumn FieldName="RepeatDurationDateTime" Name="RepeatDurationDateTime" />
+            <dx:GridViewDataCheckColumn FieldName="RepeatTime" Name="RepeatTime" />
+            <dx:GridViewDataTextColumn FieldName="SqlDatabase" Name="SqlDatabase" />
+            <dx:GridViewDataTextColumn FieldName="SqlInstance" Name="SqlInstance" />
+            <dx:GridViewDataTextColumn FieldName="SqlLogin" Name="SqlLogin" />
+            <dx:GridViewDataTextColumn FieldName="SqlPass" Name="SqlPass" />
+            <dx:GridViewDataTextColumn FieldName="Time" Name="Time" />
+            <dx:GridViewDataDateColumn FieldName="TimeDateTime" Name="TimeDateTime" />
+            <dx:GridViewDataTextColumn FieldName="TimeToRepeat" Name="TimeToRepeat" />
+            <dx:GridViewDataDateColumn FieldName="TimeToRepeatDateTime" Name="TimeToRepeatDateTime" />
             <dx:GridViewDataTextColumn FieldName="DaysToRepeatString" Name="DaysToRepeatString"><EditItemTemplate><dx:ASPxListBox ID="ASPxListBoxDaysToRepeat" runat="server" /></EditItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>

@@ -8,7 +8,7 @@
     <dx:ASPxLabel ID="ASPxLabelDeviceBrand" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxBrand" runat="server" OnValueChanged="ASPxComboBoxBrand_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelDeviceModel" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxModel" runat="server" />
+    <dx:ASPxComboBox ID="ASPxComboBoxModel" runat="server" ValueField="IdDevicesTypeModel" TextField="Name" ImageUrlField="ImageUrl" ValueType="System.Guid"><Columns><dx:ListBoxColumn FieldName="Name" /><dx:ListBoxColumn FieldName="Name" /></Columns></dx:ASPxComboBox>
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelLocation" runat="server" />

@@ -1,31 +1,30 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="AccessMovements" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdUsers">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdMoviments">
         <Columns>
-            <dx:GridViewDataTextColumn FieldName="IdUsers" Name="IdUsers" Visible="false" />
-            <dx:GridViewDataCheckColumn FieldName="Active" Name="Active" />
-            <dx:GridViewDataTextColumn FieldName="AdminApproval" Name="AdminApproval" />
-            <dx:GridViewDataCheckColumn FieldName="AdminApprovalBool" Name="AdminApprovalBool" />
-            <dx:GridViewDataCheckColumn FieldName="AllowCloseTasks" Name="AllowCloseTasks" />
-            <dx:GridViewDataCheckColumn FieldName="AllReasonsAvailable" Name="AllReasonsAvailable" />
-            <dx:GridViewDataCheckColumn FieldName="AllScalesAvailable" Name="AllScalesAvailable" />
-            <dx:GridViewDataCheckColumn FieldName="AllSectorsAvailable" Name="AllSectorsAvailable" />
-            <dx:GridViewDataCheckColumn FieldName="AutomaticApproval" Name="AutomaticApproval" />
-            <dx:GridViewDataCheckColumn FieldName="ChangePasswordNextLogin" Name="ChangePasswordNextLogin" />
-            <dx:GridViewDataTextColumn FieldName="Email" Name="Email" />
-            <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
-            <dx:GridViewDataCheckColumn FieldName="Need2FA" Name="Need2FA" />
-            <dx:GridViewDataCheckColumn FieldName="NotAppearOnSectorsAddMovements" Name="NotAppearOnSectorsAddMovements" />
-            <dx:GridViewDataTextColumn FieldName="Password" Name="Password" />
-            <dx:GridViewDataTextColumn FieldName="Phone" Name="Phone" />
-            <dx:GridViewDataCheckColumn FieldName="ShowAllSectorOnSectorsAddMovements" Name="ShowAllSectorOnSectorsAddMovements" />
-            <dx:GridViewDataCheckColumn FieldName="ShowAllTasks" Name="ShowAllTasks" />
-            <dx:GridViewDataTextColumn FieldName="Username" Name="Username" />
-            <dx:GridViewDataTextColumn FieldName="UsernameAD" Name="UsernameAD" />
+            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
             <dx:GridViewDataTextColumn FieldName="IdUser" Name="IdUser" />
             <dx:GridViewDataTextColumn FieldName="MovimentType" Name="MovimentType" />
             <dx:GridViewDataTextColumn FieldName="IdMovimentsDirection" Name="IdMovimentsDirection" />
+            <dx:GridViewDataTextColumn FieldName="Justification" Name="Justification" />
+            <dx:GridViewDataTextColumn FieldName="WorkCode" Name="WorkCode" />
+            <dx:GridViewDataCheckColumn FieldName="IsTelework" Name="IsTelework" />
+            <dx:GridViewDataTextColumn FieldName="Coordinates" Name="Coordinates" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="IdMoviments" Name="IdMoviments" Visible="false" />
+            <dx:GridViewDataCheckColumn FieldName="Approved" Name="Approved" />
+            <dx:GridViewDataCheckColumn FieldName="ApprovedBySuperior" Name="ApprovedBySuperior" />
+            <dx:GridViewDataCheckColumn FieldName="Ignored" Name="Ignored" />
+            <dx:GridViewDataCheckColumn FieldName="AlreadyApproved" Name="AlreadyApproved" />
+            <dx:GridViewDataCheckColumn FieldName="AlreadyApprovedByLower" Name="AlreadyApprovedByLower" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataTextColumn FieldName="WhoApproved" Name="WhoApproved" />
+            <dx:GridViewDataTextColumn FieldName="Zone" Name="Zone" />
+            <dx:GridViewDataTextColumn FieldName="MovementTypeDisplay" Name="MovementTypeDisplay" />
+            <dx:GridViewDataTextColumn FieldName="MovementDirectionDisplay" Name="MovementDirectionDisplay" />
+            <dx:GridViewDataTextColumn FieldName="DeviceDisplay" Name="DeviceDisplay" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />

@@ -15,7 +15,7 @@
     <dx:ASPxLabel ID="ASPxLabelNum" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditNumber" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" Type="DepartmentsAll" AllowFocusedNode="true" />
     <div id="access_group_div" runat="server"></div>
     <dx:ASPxLabel ID="ASPxLabelAccessGroup" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditAccessGroup" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxAccessGroup" runat="server" ValueField="IdGroups" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
@@ -40,16 +40,32 @@
     <dx:ASPxLabel ID="ASPxLabel5" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel43" runat="server" />
     <dx:ASPxPageControl ID="ASPxPageControl1" runat="server"><TabPages>
-        <dx:TabPage Name="Tab0" Text="Tab0" />
-        <dx:TabPage Name="Tab1" Text="Tab1" />
-        <dx:TabPage Name="Tab2" Text="Tab2" />
-        <dx:TabPage Name="Tab3" Text="Tab3" />
-        <dx:TabPage Name="Tab4" Text="Tab4" />
-        <dx:TabPage Name="Tab5" Text="Tab5" />
-        <dx:TabPage Name="Tab6" Text="Tab6" />
-        <dx:TabPage Name="Tab7" Text="Tab7" />
-        <dx:TabPage Name="Tab8" Text="Tab8" />
-        <dx:TabPage Name="Tab9" Text="Tab9" />
+        <dx:TabPage Name="DadosFunc" Text="DadosFunc" />
+        <dx:TabPage Name="Leader" Text="Leader" />
+        <dx:TabPage Name="Ferias" Text="Ferias" />
+        <dx:TabPage Name="Horarios" Text="Horarios" />
+        <dx:TabPage Name="AiSchedule" Text="AiSchedule" />
+        <dx:TabPage Name="DadosUser" Text="DadosUser" />
+        <dx:TabPage Name="Contats" Text="Contats" />
+        <dx:TabPage Name="Company" Text="Company" />
+        <dx:TabPage Name="Career" Text="Career" />
+        <dx:TabPage Name="accessMethods" Text="accessMethods" />
+        <dx:TabPage Name="PackageHours" Text="PackageHours" />
+        <dx:TabPage Name="PackageHoursConfigs" Text="PackageHoursConfigs" />
+        <dx:TabPage Name="contingents" Text="contingents" />
+        <dx:TabPage Name="Documents" Text="Documents" />
+        <dx:TabPage Name="AptitudeExams" Text="AptitudeExams" />
+        <dx:TabPage Name="OperationReq" Text="OperationReq" />
+        <dx:TabPage Name="Skills" Text="Skills" />
+        <dx:TabPage Name="Contract" Text="Contract" />
+        <dx:TabPage Name="Training" Text="Training" />
+        <dx:TabPage Name="AutomaticInsOuts" Text="AutomaticInsOuts" />
+        <dx:TabPage Name="Parameters" Text="Parameters" />
+        <dx:TabPage Name="Zones" Text="Zones" />
+        <dx:TabPage Name="Tasks" Text="Tasks" />
+        <dx:TabPage Name="Salary" Text="Salary" />
+        <dx:TabPage Name="DocumentsType" Text="DocumentsType" />
+        <dx:TabPage Name="TypeExtraHours" Text="TypeExtraHours" />
     </TabPages></dx:ASPxPageControl>
     <dx:ContentControl ID="ContentControl1" runat="server" />
     <asp:Label ID="LabelPersonalData" runat="server" />
@@ -201,7 +217,7 @@
     <asp:Label ID="LabelWorkCities" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeWorkCity" runat="server" OnRowInserting="ASPxGridViewEmployeeWorkCity_RowInserting" OnRowDeleting="ASPxGridViewEmployeeWorkCity_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeWorkCity_RowUpdating" OnRowValidating="ASPxGridViewEmployeeWorkCity_RowValidating" KeyFieldName="Id">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="deleteWorkCity" Text="deleteWorkCity" />
                     <dx:GridViewCommandColumnCustomButton ID="deleteEmployeeSuperior" Text="deleteEmployeeSuperior" />
@@ -244,7 +260,7 @@
     <dx:ContentControl ID="ContentControl3" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeSuperior" runat="server" OnRowInserting="ASPxGridViewEmployeeSuperior_RowInserting" OnRowDeleting="ASPxGridViewEmployeeSuperior_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeSuperior_RowUpdating" OnRowValidating="ASPxGridViewEmployeeSuperior_RowValidating" OnInitNewRow="ASPxGridViewEmployeeSuperior_InitNewRow" KeyFieldName="IdEmployeeSuperior">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeSuperior" Name="IdEmployeeSuperior" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesSuperior" Name="IdEmployeesSuperior" />
             <dx:GridViewDataTextColumn FieldName="Level" Name="Level" />
@@ -256,7 +272,7 @@
     <dx:ContentControl ID="ContentControl4" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewVacationResume" runat="server" OnRowInserting="ASPxGridViewVacationResume_RowInserting" OnRowDeleting="ASPxGridViewVacationResume_RowDeleting" OnRowUpdating="ASPxGridViewVacationResume_RowUpdating" OnRowValidating="ASPxGridViewVacationResume_RowValidating" OnInitNewRow="ASPxGridViewVacationResume_InitNewRow" KeyFieldName="IdVacationsResume">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdVacationsResume" Name="IdVacationsResume" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Available" Name="Available" />
             <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
@@ -278,7 +294,7 @@
     <asp:Label ID="LabelVacationsNotAllowed" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeNotAllowVacation" runat="server" OnRowInserting="ASPxGridViewEmployeeNotAllowVacation_RowInserting" OnRowDeleting="ASPxGridViewEmployeeNotAllowVacation_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeNotAllowVacation_RowUpdating" OnRowValidating="ASPxGridViewEmployeeNotAllowVacation_RowValidating" KeyFieldName="IdEmployeesNotAllowVacations">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesNotAllowVacations" Name="IdEmployeesNotAllowVacations" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
@@ -288,7 +304,7 @@
     <dx:ContentControl ID="ContentControl5" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeProfile" runat="server" OnRowInserting="ASPxGridViewEmployeeProfile_RowInserting" OnRowDeleting="ASPxGridViewEmployeeProfile_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeProfile_RowUpdating" OnRowValidating="ASPxGridViewEmployeeProfile_RowValidating" OnInitNewRow="ASPxGridViewEmployeeProfile_InitNewRow" KeyFieldName="IdEmployeeProfile">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeProfile" Name="IdEmployeeProfile" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DataEnd" Name="DataEnd" />
             <dx:GridViewDataDateColumn FieldName="DataInit" Name="DataInit" />
@@ -299,7 +315,7 @@
     <asp:Label ID="LabelServices" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeScaleService" runat="server" OnRowInserting="ASPxGridViewEmployeeScaleService_RowInserting" OnRowDeleting="ASPxGridViewEmployeeScaleService_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeScaleService_RowUpdating" OnRowValidating="ASPxGridViewEmployeeScaleService_RowValidating" OnInitNewRow="ASPxGridViewEmployeeScaleService_InitNewRow" KeyFieldName="IdEmployeesScalesServices">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesScalesServices" Name="IdEmployeesScalesServices" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataTextColumn FieldName="Id_ScalesServices" Name="Id_ScalesServices" />
@@ -311,7 +327,7 @@
     <dx:ContentControl ID="ContentControl25" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewAiEmployeeParameter" runat="server" OnRowInserting="ASPxGridViewAiEmployeeParameter_RowInserting" OnRowDeleting="ASPxGridViewAiEmployeeParameter_RowDeleting" OnRowUpdating="ASPxGridViewAiEmployeeParameter_RowUpdating" OnRowValidating="ASPxGridViewAiEmployeeParameter_RowValidating" OnInitNewRow="ASPxGridViewAiEmployeeParameter_InitNewRow" KeyFieldName="Id">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="AllowedDays" Name="AllowedDays" />
             <dx:GridViewDataTextColumn FieldName="AllowedDaysString" Name="AllowedDaysString" />
@@ -326,7 +342,7 @@
     <asp:Label ID="Label1" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewAiEmployeeAllowedSchedule" runat="server" OnRowUpdating="ASPxGridViewAiEmployeeAllowedSchedule_RowUpdating" OnRowValidating="ASPxGridViewAiEmployeeAllowedSchedule_RowValidating" OnInitNewRow="ASPxGridViewAiEmployeeAllowedSchedule_InitNewRow" OnRowInserting="ASPxGridViewAiEmployeeAllowedSchedule_RowInserting" OnRowDeleting="ASPxGridViewAiEmployeeAllowedSchedule_RowDeleting" KeyFieldName="Id">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataTextColumn FieldName="IdSchedule" Name="IdSchedule" />
@@ -352,7 +368,7 @@
     <asp:Label ID="LabelSeparatorCard" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewRfidCards" runat="server" KeyFieldName="IdRfidCards">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdRfidCards" Name="IdRfidCards" Visible="false" />
             <dx:GridViewDataCheckColumn FieldName="Active" Name="Active" />
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
@@ -376,7 +392,7 @@
     <asp:Label ID="LabelPlates" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewPlate" runat="server" OnRowInserting="ASPxGridViewPlate_RowInserting" OnRowDeleting="ASPxGridViewPlate_RowDeleting" OnRowUpdating="ASPxGridViewPlate_RowUpdating" OnRowValidating="ASPxGridViewPlate_RowValidating" KeyFieldName="IdPlates">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdPlates" Name="IdPlates" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Plate" Name="Plate" />
         </Columns>
@@ -389,7 +405,7 @@
     <dx:ASPxButton ID="ASPxButtonConsultEmployeeTerminals" runat="server" OnClick="ASPxButtonConsultEmployeeTerminals_Click" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeTerminals" runat="server" KeyFieldName="IdUsersInDevice">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdUsersInDevice" Name="IdUsersInDevice" Visible="false" />
             <dx:GridViewDataCheckColumn FieldName="HasPassword" Name="HasPassword" />
             <dx:GridViewDataCheckColumn FieldName="HasCard" Name="HasCard" />
@@ -405,7 +421,7 @@
     <dx:ASPxLabel ID="ASPxLabel11" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxRoles" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel9" runat="server" />
-    <uc:SelectionTree ID="SelectionTree1" runat="server" />
+    <uc:SelectionTree ID="SelectionTree1" runat="server" Type="DepartmentsAll" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAdminApproval" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel13" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxU" runat="server" />
@@ -435,7 +451,7 @@
     <dx:ASPxTextBox ID="ASPxTextBoxPackageHoursBalance" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewHourPackage" runat="server" KeyFieldName="IdHoursPackage">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdHoursPackage" Name="IdHoursPackage" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="BalanceHoursFormat" Name="BalanceHoursFormat" />
@@ -450,7 +466,7 @@
     <asp:Label ID="LabelPackageHours" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewHourPackageManualAdjustment" runat="server" OnRowDeleting="ASPxGridViewHourPackageManualAdjustment_RowDeleting" OnRowUpdating="ASPxGridViewHourPackageManualAdjustment_RowUpdating" OnRowValidating="ASPxGridViewHourPackageManualAdjustment_RowValidating" OnInitNewRow="ASPxGridViewHourPackageManualAdjustment_InitNewRow" OnRowInserting="ASPxGridViewHourPackageManualAdjustment_RowInserting" KeyFieldName="IdHoursPackageManualAdjustments">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdHoursPackageManualAdjustments" Name="IdHoursPackageManualAdjustments" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="BalanceHoursFormat" Name="BalanceHoursFormat" />
@@ -558,7 +574,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxDifferentTypeExtraHours" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeTypeExtraHour" runat="server" OnRowDeleting="ASPxGridViewEmployeeTypeExtraHour_RowDeleting" OnRowValidating="ASPxGridViewEmployeeTypeExtraHour_RowValidating" OnRowInserting="ASPxGridViewEmployeeTypeExtraHour_RowInserting" OnInitNewRow="ASPxGridViewEmployeeTypeExtraHour_InitNewRow" OnCustomButtonInitialize="ASPxGridViewEmployeeTypeExtraHour_CustomButtonInitialize" OnCellEditorInitialize="ASPxGridViewEmployeeTypeExtraHour_CellEditorInitialize" KeyFieldName="IdEmployeesTypeExtraHours">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
                 </CustomButtons>
             </dx:GridViewCommandColumn>
@@ -576,7 +592,7 @@
     <dx:ContentControl ID="ContentControl9" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeContingent" runat="server" OnRowInserting="ASPxGridViewEmployeeContingent_RowInserting" OnRowDeleting="ASPxGridViewEmployeeContingent_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeContingent_RowUpdating" OnRowValidating="ASPxGridViewEmployeeContingent_RowValidating" OnInitNewRow="ASPxGridViewEmployeeContingent_InitNewRow" OnCellEditorInitialize="ASPxGridViewEmployeeContingent_CellEditorInitialize" OnCustomCallback="ASPxGridViewEmployeeContingent_CustomCallback" KeyFieldName="IdEmployeesContingent">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesContingent" Name="IdEmployeesContingent" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="CalcValues" Name="CalcValues" />
             <dx:GridViewDataTextColumn FieldName="DaysOrHours" Name="DaysOrHours" />
@@ -591,7 +607,7 @@
     <asp:Label ID="LabelContigent" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeContingentValue" runat="server" OnRowInserting="ASPxGridViewEmployeeContingentValue_RowInserting" OnRowDeleting="ASPxGridViewEmployeeContingentValue_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeContingentValue_RowUpdating" OnRowValidating="ASPxGridViewEmployeeContingentValue_RowValidating" OnInitNewRow="ASPxGridViewEmployeeContingentValue_InitNewRow" OnCustomUnboundColumnData="ASPxGridViewEmployeeContingentValue_CustomUnboundColumnData" KeyFieldName="IdEmployeesContingentValues">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesContingentValues" Name="IdEmployeesContingentValues" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="BalanceDays" Name="BalanceDays" />
             <dx:GridViewDataTextColumn FieldName="BalanceHours" Name="BalanceHours" />
@@ -611,7 +627,7 @@
     <dx:ContentControl ID="ContentControl18" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeAutomaticInOut" runat="server" OnRowInserting="ASPxGridViewEmployeeAutomaticInOut_RowInserting" OnRowDeleting="ASPxGridViewEmployeeAutomaticInOut_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeAutomaticInOut_RowUpdating" OnRowValidating="ASPxGridViewEmployeeAutomaticInOut_RowValidating" OnInitNewRow="ASPxGridViewEmployeeAutomaticInOut_InitNewRow" KeyFieldName="IdEmployeesAutomaticInsOuts">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesAutomaticInsOuts" Name="IdEmployeesAutomaticInsOuts" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="AccordingToSchedule" Name="AccordingToSchedule" />
             <dx:GridViewDataTextColumn FieldName="Active" Name="Active" />
@@ -633,7 +649,7 @@
     <dx:ContentControl ID="ContentControlEmployeeWorkRegime" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeWorkRegime" runat="server" OnRowInserting="ASPxGridViewEmployeeWorkRegime_RowInserting" OnRowDeleting="ASPxGridViewEmployeeWorkRegime_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeWorkRegime_RowUpdating" OnRowValidating="ASPxGridViewEmployeeWorkRegime_RowValidating" OnInitNewRow="ASPxGridViewEmployeeWorkRegime_InitNewRow" KeyFieldName="Id">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataCheckColumn FieldName="IsActive" Name="IsActive" />
@@ -647,7 +663,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxAllZones" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeZone" runat="server" OnRowInserting="ASPxGridViewEmployeeZone_RowInserting" OnRowDeleting="ASPxGridViewEmployeeZone_RowDeleting" OnRowValidating="ASPxGridViewEmployeeZone_RowValidating" KeyFieldName="IdEmployeesZones">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesZones" Name="IdEmployeesZones" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="IdZones" Name="IdZones" />
         </Columns>
@@ -657,7 +673,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxAllowAllTasks" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeTaskManagement" runat="server" OnRowInserting="ASPxGridViewEmployeeTaskManagement_RowInserting" OnRowDeleting="ASPxGridViewEmployeeTaskManagement_RowDeleting" OnRowValidating="ASPxGridViewEmployeeTaskManagement_RowValidating" KeyFieldName="IdEmployeesTaskManagement">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesTaskManagement" Name="IdEmployeesTaskManagement" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="IdTaskManagement" Name="IdTaskManagement" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeTaskManagement" Name="IdEmployeeTaskManagement" />
@@ -667,7 +683,7 @@
     <dx:ContentControl ID="ContentControl17" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewTraining" runat="server" OnRowInserting="ASPxGridViewTraining_RowInserting" OnRowDeleting="ASPxGridViewTraining_RowDeleting" OnRowUpdating="ASPxGridViewTraining_RowUpdating" OnRowValidating="ASPxGridViewTraining_RowValidating" OnInitNewRow="ASPxGridViewTraining_InitNewRow" KeyFieldName="IdTraining">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdTraining" Name="IdTraining" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Area" Name="Area" />
             <dx:GridViewDataTextColumn FieldName="Certified" Name="Certified" />
@@ -690,7 +706,7 @@
     <dx:ContentControl ID="ContentControl16" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewContract" runat="server" OnRowUpdating="ASPxGridViewContract_RowUpdating" OnRowValidating="ASPxGridViewContract_RowValidating" OnRowInserting="ASPxGridViewContract_RowInserting" OnRowDeleting="ASPxGridViewContract_RowDeleting" KeyFieldName="IdEmployeeContract">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeContract" Name="IdEmployeeContract" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataTextColumn FieldName="IdContract" Name="IdContract" />
@@ -701,7 +717,7 @@
     <dx:ContentControl ID="ContentControl15" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeSkill" runat="server" OnRowInserting="ASPxGridViewEmployeeSkill_RowInserting" OnRowDeleting="ASPxGridViewEmployeeSkill_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeSkill_RowUpdating" OnRowValidating="ASPxGridViewEmployeeSkill_RowValidating" OnInitNewRow="ASPxGridViewEmployeeSkill_InitNewRow" KeyFieldName="IdEmployeeSkill">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeSkill" Name="IdEmployeeSkill" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DateEnd" Name="DateEnd" />
             <dx:GridViewDataTextColumn FieldName="IdSkill" Name="IdSkill" />
@@ -711,7 +727,7 @@
     <dx:ContentControl ID="ContentControl14" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeOperationalSkill" runat="server" OnRowInserting="ASPxGridViewEmployeeOperationalSkill_RowInserting" OnRowDeleting="ASPxGridViewEmployeeOperationalSkill_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeOperationalSkill_RowUpdating" OnRowValidating="ASPxGridViewEmployeeOperationalSkill_RowValidating" OnInitNewRow="ASPxGridViewEmployeeOperationalSkill_InitNewRow" KeyFieldName="IdEmployeeOperationalSkill">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeOperationalSkill" Name="IdEmployeeOperationalSkill" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DateEnd" Name="DateEnd" />
             <dx:GridViewDataTextColumn FieldName="IdOperationalRequirements" Name="IdOperationalRequirements" />
@@ -721,7 +737,7 @@
     <dx:ContentControl ID="ContentControl8" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeCareerFunction" runat="server" OnRowInserting="ASPxGridViewEmployeeCareerFunction_RowInserting" OnRowDeleting="ASPxGridViewEmployeeCareerFunction_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeCareerFunction_RowUpdating" OnRowValidating="ASPxGridViewEmployeeCareerFunction_RowValidating" OnInitNewRow="ASPxGridViewEmployeeCareerFunction_InitNewRow" KeyFieldName="IdEmployeeCareerFunction">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeCareerFunction" Name="IdEmployeeCareerFunction" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataTextColumn FieldName="IdCareerFunction" Name="IdCareerFunction" />
@@ -733,7 +749,7 @@
     <dx:ContentControl ID="ContentControl13" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewAptitudeExamEmployee" runat="server" OnRowValidating="ASPxGridViewAptitudeExamEmployee_RowValidating" OnInitNewRow="ASPxGridViewAptitudeExamEmployee_InitNewRow" OnRowInserting="ASPxGridViewAptitudeExamEmployee_RowInserting" OnRowDeleting="ASPxGridViewAptitudeExamEmployee_RowDeleting" OnRowUpdating="ASPxGridViewAptitudeExamEmployee_RowUpdating" KeyFieldName="IdAptitudeExamsEmployee">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdAptitudeExamsEmployee" Name="IdAptitudeExamsEmployee" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataDateColumn FieldName="ExameDate" Name="ExameDate" />
@@ -745,7 +761,7 @@
     <dx:ContentControl ID="ContentControl10" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewDocument" runat="server" OnRowInserting="ASPxGridViewDocument_RowInserting" OnRowDeleting="ASPxGridViewDocument_RowDeleting" OnRowUpdating="ASPxGridViewDocument_RowUpdating" OnRowValidating="ASPxGridViewDocument_RowValidating" OnInitNewRow="ASPxGridViewDocument_InitNewRow" KeyFieldName="IdDocuments">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdDocuments" Name="IdDocuments" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="ExpirationDate" Name="ExpirationDate" />
             <dx:GridViewDataTextColumn FieldName="IdDocumentsType" Name="IdDocumentsType" />
@@ -758,7 +774,7 @@
     <dx:ContentControl ID="ContentControl22" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeSalary" runat="server" OnRowInserting="ASPxGridViewEmployeeSalary_RowInserting" OnRowDeleting="ASPxGridViewEmployeeSalary_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeSalary_RowUpdating" OnRowValidating="ASPxGridViewEmployeeSalary_RowValidating" OnInitNewRow="ASPxGridViewEmployeeSalary_InitNewRow" KeyFieldName="IdEmployees">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
             <dx:GridViewDataTextColumn FieldName="DocumentName" Name="DocumentName" />
             <dx:GridViewDataTextColumn FieldName="IdEmployees" Name="IdEmployees" Visible="false" />
@@ -773,7 +789,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxallowAllDocumentsType" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeDocumentType" runat="server" OnRowInserting="ASPxGridViewEmployeeDocumentType_RowInserting" OnRowDeleting="ASPxGridViewEmployeeDocumentType_RowDeleting" OnRowValidating="ASPxGridViewEmployeeDocumentType_RowValidating" KeyFieldName="Id">
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="IdDocumentsType" Name="IdDocumentsType" />
         </Columns>
@@ -784,8 +800,8 @@
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeContingent" runat="server" OnClick="ASPxButtonDeleteEmployeeContingent_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeContingentValue" runat="server" OnClick="ASPxButtonDeleteEmployeeContingentValue_Click" />
     <dx:ASPxButton ID="ASPxButtonRecalculateContingentValues" runat="server" OnClick="ASPxButtonRecalculateContingentValues_Click" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowUpdating="ASPxGridView1_RowUpdating"><Columns><dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" /></Columns></dx:ASPxGridView>
-    <dx:ASPxGridView ID="ASPxGridViewRfidCard" runat="server" OnRowInserting="ASPxGridViewRfidCard_RowInserting" OnRowDeleting="ASPxGridViewRfidCard_RowDeleting" OnRowUpdating="ASPxGridViewRfidCard_RowUpdating" OnRowValidating="ASPxGridViewRfidCard_RowValidating" OnInitNewRow="ASPxGridViewRfidCard_InitNewRow"><Columns><dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" /></Columns></dx:ASPxGridView>
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowUpdating="ASPxGridView1_RowUpdating"><Columns><dx:GridViewCommandColumn Name="buttons" ShowEditButton="true" /></Columns></dx:ASPxGridView>
+    <dx:ASPxGridView ID="ASPxGridViewRfidCard" runat="server" OnRowInserting="ASPxGridViewRfidCard_RowInserting" OnRowDeleting="ASPxGridViewRfidCard_RowDeleting" OnRowUpdating="ASPxGridViewRfidCard_RowUpdating" OnRowValidating="ASPxGridViewRfidCard_RowValidating" OnInitNewRow="ASPxGridViewRfidCard_InitNewRow"><Columns><dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" /></Columns></dx:ASPxGridView>
     <dx:ASPxListBox ID="ASPxListBoxAllowedDays" runat="server" OnDataBound="ASPxListBoxAllowedDays_DataBound" />
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeCareerFunction" runat="server" OnClick="ASPxButtonDeleteEmployeeCareerFunction_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeTaskManagement" runat="server" OnClick="ASPxButtonDeleteEmployeeTaskManagement_Click" />

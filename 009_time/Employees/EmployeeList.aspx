@@ -11,7 +11,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataCheckColumn FieldName="EmployeeMine" Name="EmployeeMine" />
             <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
-            <dx:GridViewDataTextColumn FieldName="City" Name="City" />
+            <dx:GridViewDataTextColumn FieldName="City" Name="city" />
             <dx:GridViewDataTextColumn FieldName="UserNewPassword" Name="UserNewPassword" />
             <dx:GridViewDataTextColumn FieldName="UserConfirmPassword" Name="UserConfirmPassword" />
             <dx:GridViewDataTextColumn FieldName="ScaleServiceName" Name="ScaleServiceName" />
@@ -19,7 +19,7 @@
             <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="Initials" Name="Initials" />
-            <dx:GridViewDataTextColumn FieldName="RhEmployeeNumber" Name="RhEmployeeNumber" />
+            <dx:GridViewDataTextColumn FieldName="RhEmployeeNumber" Name="rhEmployeeNumber" />
             <dx:GridViewDataTextColumn FieldName="CompanyMobilePhoneDecrypt" Name="CompanyMobilePhoneDecrypt" />
             <dx:GridViewDataTextColumn FieldName="CompanyPhoneDecrypt" Name="CompanyPhoneDecrypt" />
             <dx:GridViewDataTextColumn FieldName="CompanyEmailDecrypt" Name="CompanyEmailDecrypt" />

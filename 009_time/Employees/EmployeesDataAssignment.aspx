@@ -8,7 +8,7 @@
     <dx:ASPxLabel ID="ASPxLabelDepartments" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelType" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxAction" runat="server" ValueField="Id" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxAction" runat="server" ValueField="Number" TextField="Name" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdEmployees">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowSelectCheckbox="true" />
@@ -62,4 +62,30 @@
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />
+    <script type="text/javascript">
+        // The popups the code-behind opens with RegisterStartupScript, one per action.
+        function showPanelDepartment() { window.open('PanelDepartments.aspx', 'PanelDepartment'); }
+        function showPanelSchedule() { window.open('PanelSchedules.aspx', 'PanelSchedule'); }
+        function showPanelAutomaticInOut() { window.open('PanelAutomaticInOut.aspx', 'PanelAutomaticInOut'); }
+        function showPanelLeaders() { window.open('PanelLeaders.aspx', 'PanelLeaders'); }
+        function showPanelVacations() { window.open('PanelVacations.aspx', 'PanelVacations'); }
+        function showPanelParameters() { window.open('PanelParameters.aspx', 'PanelParameters'); }
+        function showPanelPackageHours() { window.open('PanelPackageHours.aspx', 'PanelPackageHours'); }
+        function showPanelProfessionalCategory() { window.open('PanelProfessionalCategory.aspx', 'PanelProfessionalCategory'); }
+        function showPanelCompetences() { window.open('PanelCompetences.aspx', 'PanelCompetences'); }
+        function showPanelTraining() { window.open('PanelTraining.aspx', 'PanelTraining'); }
+        function showPanelMaritalStatus() { window.open('PanelMaritalStatus.aspx', 'PanelMaritalStatus'); }
+        function showPanelGender() { window.open('PanelGender.aspx', 'PanelGender'); }
+        function showPanelZones() { window.open('PanelZones.aspx', 'PanelZones'); }
+        function showPanelTasks() { window.open('PanelTasks.aspx', 'PanelTasks'); }
+        function showPanelEmployeesTypeExtraHours() { window.open('PanelEmployeesTypeExtraHours.aspx', 'PanelEmployeesTypeExtraHours'); }
+        function showPanelWorkCity() { window.open('PanelWorkCity.aspx', 'PanelWorkCity'); }
+        function showPanelProofOfLife() { window.open('PanelProofOfLife.aspx', 'PanelProofOfLife'); }
+        function showPanelDocumentsType() { window.open('PanelDocumentsType.aspx', 'PanelDocumentsType'); }
+        function showPanelScalesServices() { window.open('PanelScalesServices.aspx', 'PanelScalesServices'); }
+        function showPanelMovements() { window.open('../Attendance/PanelAddMovimentsMultipleEmployees.aspx', 'PanelMovements'); }
+        function showPanelVacationsCreate() { window.open('PanelVacationsCreate.aspx', 'PanelVacationsCreate'); }
+        function showPanelVacationsNotAllowed() { window.open('PanelVacationsNotAllowed.aspx', 'PanelVacationsNotAllowed'); }
+        function showPanelAiSchedule() { window.open('PanelAiSchedule.aspx', 'PanelAiSchedule'); }
+    </script>
 </asp:Content>

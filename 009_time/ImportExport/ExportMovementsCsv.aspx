@@ -12,6 +12,8 @@
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server">
         <Columns>
+            <dx:GridViewDataTextColumn FieldName="number" Name="Number" />
+            <dx:GridViewDataDateColumn FieldName="date" Name="Date" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ButtonCreate" runat="server" OnClick="ButtonCreate_Click" />

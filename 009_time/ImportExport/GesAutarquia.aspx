@@ -10,15 +10,15 @@
     <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdEmployee">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdMoviments">
         <Columns>
-            <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
             <dx:GridViewDataTextColumn FieldName="Justification" Name="Justification" />
             <dx:GridViewDataTextColumn FieldName="WorkCode" Name="WorkCode" />
             <dx:GridViewDataCheckColumn FieldName="IsTelework" Name="IsTelework" />
             <dx:GridViewDataTextColumn FieldName="Coordinates" Name="Coordinates" />
             <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="IdMoviments" Name="IdMoviments" Visible="false" />
             <dx:GridViewDataCheckColumn FieldName="Approved" Name="Approved" />
             <dx:GridViewDataCheckColumn FieldName="ApprovedBySuperior" Name="ApprovedBySuperior" />
             <dx:GridViewDataCheckColumn FieldName="Ignored" Name="Ignored" />

@@ -3,10 +3,10 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxButton ID="ButtonBack" runat="server" />
-    <dx:ASPxButton ID="ButtonSave" runat="server" />
+    <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ButtonCancel_Click" />
+    <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxLabel ID="ASPxLabelDep" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" Type="DepartmentsEmployees" AllowFocusedNode="true" />
     <dx:ASPxLabel ID="ASPxLabelSize" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxSize" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelMaterialRequestOptions" runat="server" />
@@ -24,7 +24,7 @@
             <dx:GridViewDataTextColumn FieldName="IdEmployees" Name="IdEmployees" Visible="false" />
             <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
             <dx:GridViewDataTextColumn FieldName="Message" Name="Message" />
-            <dx:GridViewDataTextColumn Name="T3"><DataItemTemplate><dx:ASPxButton ID="ButtonCancel" runat="server" OnClick="ButtonCancel_Click" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonDownload" runat="server" OnCommand="ImageButtonDownload_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T3"><DataItemTemplate><asp:ImageButton ID="ImageButtonDownload" runat="server" OnCommand="ImageButtonDownload_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <asp:Label ID="LabelFiles" runat="server" />
@@ -36,5 +36,4 @@
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxUploadControl ID="UploadControl" runat="server" OnFileUploadComplete="UploadFile" />
-    <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
 </asp:Content>

@@ -12,19 +12,26 @@
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" KeyFieldName="Id">
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server"><Items><dx:ListEditItem Text="0" Value="0" Selected="true" /><dx:ListEditItem Text="1" Value="1" /><dx:ListEditItem Text="2" Value="2" /><dx:ListEditItem Text="3" Value="3" /></Items></dx:ASPxRadioButtonList>
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" KeyFieldName="IdMaterialRequest">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
-            <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
-            <dx:GridViewDataCheckColumn FieldName="Enable" Name="Enable" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="IdMaterialRequest" Name="IdMaterialRequest" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="IdMaterialRequestOptions" Name="IdMaterialRequestOptions" />
-            <dx:GridViewDataTextColumn Name="T4"><DataItemTemplate><asp:Image ID="ImageNotApproved" runat="server" /><asp:Image ID="ImageApproved" runat="server" /><asp:Image ID="ImagePending" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="Status" Name="Status" />
+            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
+            <dx:GridViewDataTextColumn FieldName="Size" Name="Size" />
+            <dx:GridViewDataTextColumn FieldName="Quantity" Name="Quantity" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataTextColumn FieldName="MaterialRequestTypeName" Name="MaterialRequestTypeName" />
+            <dx:GridViewDataTextColumn Name="T11"><DataItemTemplate><asp:Image ID="ImageNotApproved" runat="server" /><asp:Image ID="ImageApproved" runat="server" /><asp:Image ID="ImagePending" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
             <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><asp:ImageButton ID="ButtonAprovar" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonDisapprove" runat="server" OnCommand="ImageButtonDisapprove_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>

@@ -69,25 +69,38 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxIgnorePause" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelNotDiscount" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditNotDiscountBreakIfWorkLessThan" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnInitNewRow="ASPxGridView1_InitNewRow" KeyFieldName="IdBreakType">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnInitNewRow="ASPxGridView1_InitNewRow" KeyFieldName="IdBreaks">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
-            <dx:GridViewDataTextColumn FieldName="IdBreakType" Name="IdBreakType" Visible="false" />
-            <dx:GridViewDataDateColumn FieldName="DefaultDuration" Name="DefaultDuration" />
-            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
-            <dx:GridViewDataTextColumn FieldName="IdBreaks" Name="IdBreaks" />
-            <dx:GridViewDataTextColumn FieldName="EntryHour" Name="EntryHour" />
-            <dx:GridViewDataTextColumn FieldName="ExitHour" Name="ExitHour" />
+            <dx:GridViewDataTextColumn FieldName="IdBreaks" Name="IdBreaks" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="BreakType" Name="BreakType" />
-            <dx:GridViewDataTextColumn FieldName="Duration" Name="Duration" />
-            <dx:GridViewDataTextColumn FieldName="StartExitHour" Name="StartExitHour" />
-            <dx:GridViewDataTextColumn FieldName="CountToRemoveLunchHour" Name="CountToRemoveLunchHour" />
-            <dx:GridViewDataTextColumn FieldName="ProccessTimeAndMovs" Name="ProccessTimeAndMovs" />
+            <dx:GridViewDataCheckColumn FieldName="CountToRemoveLunchHour" Name="CountToRemoveLunchHour" />
+            <dx:GridViewDataDateColumn FieldName="Duration" Name="Duration" />
+            <dx:GridViewDataDateColumn FieldName="EndOfBreak" Name="EndOfBreak" />
+            <dx:GridViewDataDateColumn FieldName="EndOfBreakNextDay" Name="EndOfBreakNextDay" />
+            <dx:GridViewDataDateColumn FieldName="EntryHour" Name="EntryHour" />
+            <dx:GridViewDataDateColumn FieldName="EntryHourDate" Name="EntryHourDate" />
+            <dx:GridViewDataDateColumn FieldName="ExitHour" Name="ExitHour" />
+            <dx:GridViewDataDateColumn FieldName="ExitHourDate" Name="ExitHourDate" />
+            <dx:GridViewDataCheckColumn FieldName="IsDeleted" Name="IsDeleted" />
+            <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
+            <dx:GridViewDataCheckColumn FieldName="ProccessTimeAndMovs" Name="ProccessTimeAndMovs" />
+            <dx:GridViewDataDateColumn FieldName="StartEntryHour" Name="StartEntryHour" />
+            <dx:GridViewDataDateColumn FieldName="StartEntryHourDate" Name="StartEntryHourDate" />
+            <dx:GridViewDataDateColumn FieldName="StartExitHour" Name="StartExitHour" />
+            <dx:GridViewDataDateColumn FieldName="StartExitHourDate" Name="StartExitHourDate" />
+            <dx:GridViewDataDateColumn FieldName="StartOfBreak" Name="StartOfBreak" />
+            <dx:GridViewDataDateColumn FieldName="StartOfBreakNextDay" Name="StartOfBreakNextDay" />
+            <dx:GridViewDataDateColumn FieldName="StopEntryHour" Name="StopEntryHour" />
+            <dx:GridViewDataDateColumn FieldName="StopEntryHourDate" Name="StopEntryHourDate" />
+            <dx:GridViewDataDateColumn FieldName="StopExitHour" Name="StopExitHour" />
+            <dx:GridViewDataDateColumn FieldName="StopExitHourDate" Name="StopExitHourDate" />
+            <dx:GridViewDataTextColumn FieldName="TsDuration" Name="TsDuration" />
+            <dx:GridViewDataTextColumn FieldName="TsInterval" Name="TsInterval" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteBreak" runat="server" />

@@ -42,13 +42,13 @@
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ButtonDeleteSchedule" runat="server" OnClick="ButtonDeleteSchedule_Click" />
     <asp:Label ID="LabelRules" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridViewRules" runat="server" OnRowInserting="ASPxGridViewRules_RowInserting" OnRowDeleting="ASPxGridViewRules_RowDeleting" OnRowUpdating="ASPxGridViewRules_RowUpdating" OnRowValidating="ASPxGridViewRules_RowValidating" OnInitNewRow="ASPxGridViewRules_InitNewRow" KeyFieldName="IdScalesRules">
+    <dx:ASPxGridView ID="ASPxGridViewRules" runat="server" OnRowInserting="ASPxGridViewRules_RowInserting" OnRowDeleting="ASPxGridViewRules_RowDeleting" OnRowUpdating="ASPxGridViewRules_RowUpdating" OnRowValidating="ASPxGridViewRules_RowValidating" OnInitNewRow="ASPxGridViewRules_InitNewRow" KeyFieldName="IdScalesServicesRules">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="BackColor" Name="BackColor" />
             <dx:GridViewDataTextColumn FieldName="BackColorAsColor" Name="BackColorAsColor" />
-            <dx:GridViewDataTextColumn FieldName="IdScalesRules" Name="IdScalesRules" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdScalesServicesRules" Name="IdScalesServicesRules" />
+            <dx:GridViewDataTextColumn FieldName="IdScalesRules" Name="IdScalesRules" />
+            <dx:GridViewDataTextColumn FieldName="IdScalesServicesRules" Name="IdScalesServicesRules" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Restriction1" Name="Restriction1" />
             <dx:GridViewDataTextColumn FieldName="Restriction2" Name="Restriction2" />
             <dx:GridViewDataTextColumn FieldName="Restrictions" Name="Restrictions" />

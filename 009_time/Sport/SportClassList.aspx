@@ -4,7 +4,7 @@
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdAccessZones">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdSportClasses">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
@@ -17,8 +17,7 @@
             <dx:GridViewDataTextColumn FieldName="DaysWeek" Name="DaysWeek" />
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataCheckColumn FieldName="Enable" Name="Enable" />
-            <dx:GridViewDataTextColumn FieldName="IdAccessZones" Name="IdAccessZones" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdSportClasses" Name="IdSportClasses" />
+            <dx:GridViewDataTextColumn FieldName="IdSportClasses" Name="IdSportClasses" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="MaxUsers" Name="MaxUsers" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataDateColumn FieldName="Start" Name="Start" />

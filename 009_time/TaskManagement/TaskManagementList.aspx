@@ -1,12 +1,17 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="TaskManagement_TaskManagementList" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" KeyFieldName="idTaskManagement">
         <Columns>
+            <dx:GridViewDataTextColumn FieldName="code" Name="Code" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="nameDevice" Name="Abbreviation" />
+            <dx:GridViewDataTextColumn FieldName="profile" Name="Profile" />
+            <dx:GridViewDataTextColumn FieldName="costCenter" Name="CostCenter" />
             <dx:GridViewDataTextColumn FieldName="activeText" Name="activeText" />
             <dx:GridViewDataTextColumn FieldName="indexName" Name="indexName" />
-            <dx:GridViewDataTextColumn FieldName="active" Name="active" />
+            <dx:GridViewDataTextColumn FieldName="active" Name="active" Visible="false" />
             <dx:GridViewDataTextColumn Name="T3"><DataItemTemplate><asp:Image ID="ImageEnable" runat="server" /><asp:Image ID="ImageDisable" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
-            <dx:GridViewDataTextColumn Name="T4"><DataItemTemplate><asp:ImageButton ID="ImageButtonEnable" runat="server" OnCommand="ImageButtonEnable_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonDisable" runat="server" OnCommand="ImageButtonDisable_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T4"><DataItemTemplate><asp:ImageButton ID="ImageButtonEnable" runat="server" OnCommand="ImageButtonEnable_Command" CommandArgument='<%# Eval("idTaskManagement") + ";" + Eval("code") %>' /><asp:ImageButton ID="ImageButtonDisable" runat="server" OnCommand="ImageButtonDisable_Command" CommandArgument='<%# Eval("idTaskManagement") + ";" + Eval("code") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />

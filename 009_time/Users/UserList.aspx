@@ -4,7 +4,7 @@
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdRoles">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdUsers">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
@@ -13,78 +13,27 @@
                     <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
-            <dx:GridViewDataTextColumn FieldName="IdRoles" Name="IdRoles" Visible="false" />
-            <dx:GridViewDataCheckColumn FieldName="AccessControl" Name="AccessControl" />
-            <dx:GridViewDataTextColumn FieldName="AccessRole" Name="AccessRole" />
-            <dx:GridViewDataTextColumn FieldName="CreatedBy" Name="CreatedBy" />
-            <dx:GridViewDataTextColumn FieldName="CreatedOn" Name="CreatedOn" />
-            <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
-            <dx:GridViewDataTextColumn FieldName="Error" Name="Error" />
-            <dx:GridViewDataCheckColumn FieldName="IsAdmin" Name="IsAdmin" />
-            <dx:GridViewDataCheckColumn FieldName="Manager" Name="Manager" />
-            <dx:GridViewDataTextColumn FieldName="ModifiedBy" Name="ModifiedBy" />
-            <dx:GridViewDataTextColumn FieldName="ModifiedOn" Name="ModifiedOn" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
-            <dx:GridViewDataTextColumn FieldName="OnlyIsData" Name="OnlyIsData" />
-            <dx:GridViewDataCheckColumn FieldName="OnlyIsDataBool" Name="OnlyIsDataBool" />
-            <dx:GridViewDataCheckColumn FieldName="OnlyTimeRoles" Name="OnlyTimeRoles" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_AccessWithoutAuthorization" Name="Receive_Email_AccessWithoutAuthorization" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_AutomaticFormJustification" Name="Receive_Email_AutomaticFormJustification" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_BimestralTimeBalance" Name="Receive_Email_BimestralTimeBalance" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_DailyAlertsElapsedTime" Name="Receive_Email_DailyAlertsElapsedTime" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_DailyAlertsTimeBalance" Name="Receive_Email_DailyAlertsTimeBalance" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_DRHSchedulesWithUnknownPlanning" Name="Receive_Email_DRHSchedulesWithUnknownPlanning" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeScheduleHasAssigned" Name="Receive_Email_EmployeeScheduleHasAssigned" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeScheduleNeedsApproval" Name="Receive_Email_EmployeeScheduleNeedsApproval" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeScheduleWasApproved" Name="Receive_Email_EmployeeScheduleWasApproved" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeScheduleWasCancelled" Name="Receive_Email_EmployeeScheduleWasCancelled" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeScheduleWasMovedToAnotherDate" Name="Receive_Email_EmployeeScheduleWasMovedToAnotherDate" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeVacationHasAssigned" Name="Receive_Email_EmployeeVacationHasAssigned" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeVacationNeedsApproval" Name="Receive_Email_EmployeeVacationNeedsApproval" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeVacationWasApproved" Name="Receive_Email_EmployeeVacationWasApproved" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeVacationWasCancelled" Name="Receive_Email_EmployeeVacationWasCancelled" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_EmployeeVacationWasMovedToAnotherDate" Name="Receive_Email_EmployeeVacationWasMovedToAnotherDate" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_IllnessCertEmail" Name="Receive_Email_IllnessCertEmail" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_IncompleteJustifications" Name="Receive_Email_IncompleteJustifications" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_JustificationsWithDocuments" Name="Receive_Email_JustificationsWithDocuments" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_ScheduleRequest" Name="Receive_Email_ScheduleRequest" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_SitesAlerts_RegisterNAccess" Name="Receive_Email_SitesAlerts_RegisterNAccess" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_SitesAlerts_RegisterNTA" Name="Receive_Email_SitesAlerts_RegisterNTA" />
-            <dx:GridViewDataCheckColumn FieldName="Receive_Email_VacationRequest" Name="Receive_Email_VacationRequest" />
-            <dx:GridViewDataTextColumn FieldName="StringEmailsToSendEmail" Name="StringEmailsToSendEmail" />
-            <dx:GridViewDataTextColumn FieldName="StringIdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite" Name="StringIdStatesToSendNotificationsAboutEmployeesPresentInSpecificSite" />
-            <dx:GridViewDataCheckColumn FieldName="System" Name="System" />
-            <dx:GridViewDataTextColumn FieldName="TimeRole" Name="TimeRole" />
-            <dx:GridViewDataCheckColumn FieldName="UsedInEmailNotifications" Name="UsedInEmailNotifications" />
-            <dx:GridViewDataCheckColumn FieldName="UseOnlyEmailFromSelectedUser" Name="UseOnlyEmailFromSelectedUser" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutAccessControl_Register" Name="WarnAboutAccessControl_Register" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutAutomaticFormJustification" Name="WarnAboutAutomaticFormJustification" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutBimestralBalance" Name="WarnAboutBimestralBalance" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutFlexibleJustification" Name="WarnAboutFlexibleJustification" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutIllnessCertificate" Name="WarnAboutIllnessCertificate" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutIncompleteJustifications" Name="WarnAboutIncompleteJustifications" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutJustificationsWithDocuments" Name="WarnAboutJustificationsWithDocuments" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutLatePeersEvaluation" Name="WarnAboutLatePeersEvaluation" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutMeetingProposal" Name="WarnAboutMeetingProposal" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutOnlineTrainingStart" Name="WarnAboutOnlineTrainingStart" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutScheduleRequest" Name="WarnAboutScheduleRequest" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutSchedulesWithUnknownPlanning" Name="WarnAboutSchedulesWithUnknownPlanning" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutSitesAlerts_RegisterNAccess" Name="WarnAboutSitesAlerts_RegisterNAccess" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutSitesAlerts_RegisterNTA" Name="WarnAboutSitesAlerts_RegisterNTA" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutSuggestions" Name="WarnAboutSuggestions" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutTrainingEnd" Name="WarnAboutTrainingEnd" />
-            <dx:GridViewDataCheckColumn FieldName="WarnAboutVacationRequest" Name="WarnAboutVacationRequest" />
-            <dx:GridViewDataCheckColumn FieldName="WarnSchedOutsideGuestsVisits" Name="WarnSchedOutsideGuestsVisits" />
-            <dx:GridViewDataTextColumn FieldName="IdUsers" Name="IdUsers" />
+            <dx:GridViewDataTextColumn FieldName="IdRoles" Name="IdRoles" />
+            <dx:GridViewDataTextColumn FieldName="IdUsers" Name="IdUsers" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Username" Name="Username" />
             <dx:GridViewDataTextColumn FieldName="UsernameAD" Name="UsernameAD" />
-            <dx:GridViewDataTextColumn FieldName="Active" Name="Active" />
-            <dx:GridViewDataTextColumn FieldName="AutomaticApproval" Name="AutomaticApproval" />
+            <dx:GridViewDataCheckColumn FieldName="Active" Name="Active" />
+            <dx:GridViewDataCheckColumn FieldName="AutomaticApproval" Name="AutomaticApproval" />
+            <dx:GridViewDataCheckColumn FieldName="ChangePasswordNextLogin" Name="ChangePasswordNextLogin" />
             <dx:GridViewDataTextColumn FieldName="AdminApproval" Name="AdminApproval" />
-            <dx:GridViewDataTextColumn FieldName="ChangePasswordNextLogin" Name="ChangePasswordNextLogin" />
-            <dx:GridViewDataTextColumn FieldName="Need2FA" Name="Need2FA" />
-            <dx:GridViewDataTextColumn FieldName="AllReasonsAvailable" Name="AllReasonsAvailable" />
-            <dx:GridViewDataTextColumn FieldName="AllScalesAvailable" Name="AllScalesAvailable" />
+            <dx:GridViewDataCheckColumn FieldName="AdminApprovalBool" Name="AdminApprovalBool" />
+            <dx:GridViewDataCheckColumn FieldName="Need2FA" Name="Need2FA" />
+            <dx:GridViewDataCheckColumn FieldName="AllReasonsAvailable" Name="AllReasonsAvailable" />
+            <dx:GridViewDataCheckColumn FieldName="AllSectorsAvailable" Name="AllSectorsAvailable" />
+            <dx:GridViewDataCheckColumn FieldName="AllowCloseTasks" Name="AllowCloseTasks" />
+            <dx:GridViewDataCheckColumn FieldName="AllScalesAvailable" Name="AllScalesAvailable" />
+            <dx:GridViewDataCheckColumn FieldName="ShowAllTasks" Name="ShowAllTasks" />
+            <dx:GridViewDataCheckColumn FieldName="ShowAllSectorOnSectorsAddMovements" Name="ShowAllSectorOnSectorsAddMovements" />
+            <dx:GridViewDataCheckColumn FieldName="NotAppearOnSectorsAddMovements" Name="NotAppearOnSectorsAddMovements" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

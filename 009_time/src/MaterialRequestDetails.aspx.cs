@@ -76,6 +76,7 @@ public partial class MaterialRequestDetails : BasePageExtended
                 MaterialRequestDetailsDto = new MaterialRequestDto
                 {
                     IsNew = true,
+                    CreatedAt = DateTime.Now, // the list consults requests by their creation date
                 };
             }
         }

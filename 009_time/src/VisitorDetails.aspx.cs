@@ -237,6 +237,8 @@ public partial class VisitorDetails : BasePageExtended
                     {
                         IsNew = true
                     };
+                    // A new visitor belongs to no access group yet; the save compares the chosen groups with this list.
+                    GroupVisitorListDto = new List<GroupVisitorDto>();
                 }
             }
             catch (Exception ex)

@@ -95,6 +95,192 @@ namespace Portal.Tests
             var firstDay = Regex.Match(month.Html, "<tr[^>]*>\\s*<td[^>]*>0</td><td[^>]*>1</td>(.*?)</tr>", RegexOptions.Singleline).Groups[1].Value;
             Assert.Contains("08:30", firstDay);
             Assert.Contains("12:45", firstDay);
+
+            // The list of all movements shows them too, for the employee and the month.
+            var all = browser.Submit(browser.Get("/Attendance/AllMovements.aspx"), "ASPxButtonConsult", new Dictionary<string, string>
+            {
+                { "ASPxDateEditStartDate", day1 }, { "ASPxDateEditEndDate", DateTime.Parse(day1).AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") }, { "SelectionTree$ddNodes$TreeDeps$sel", id }
+            });
+            var when = DateTime.Parse(day1).ToString("dd/MM/yyyy");
+            Assert.Contains(when + " 08:30:00", all.Html);
+            Assert.Contains(when + " 12:45:00", all.Html);
+        }
+
+        [Fact]
+        public void ScheduleAndMonthlyPlan_RefuseAnEmptyName_AreSaved_AndTheScheduleIsListed()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var refused = browser.Submit(browser.Get("/Schedules/ScheduleDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } });
+            Assert.Contains("Please enter the name of the plan time.", Alerts(refused));
+            refused = browser.Submit(browser.Get("/Schedules/PanelAddMonthScale.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBox1", "" } });
+            Assert.Contains("Please fill out the field of assignment name.", Alerts(refused));
+
+            var (schedule, _) = MonthlyPlan(browser, "Day A", "Plan A");
+            Assert.Contains("Day A", browser.Get("/Schedules/ScheduleList.aspx").Html);
+            // The plan's month shows the schedule in its day boxes.
+            var month = browser.Get("/Schedules/Default.aspx");
+            Assert.Matches("<option value=\"" + schedule + "\" selected=\"selected\">", month.Html);
+        }
+
+        [Fact]
+        public void Absence_ForAnEmployeeOnThePlan_RefusesNoEmployee_IsAdded_AndConsulted()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim()); // the first run's administrator has no absence reasons
+            browser = _site.SignIn("admin", "admin");
+            var id = EmployeeOnAPlan(browser, "Abs Worker");
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+
+            var form = browser.Get("/AbsencesVacations/FormNewAbsences.aspx");
+            var day = first.AddDays(1).ToString("yyyy-MM-dd");
+            var refused = browser.Submit(form, "ButtonNew", new Dictionary<string, string> { { "ASPxDateEdit1", day }, { "ASPxDateEdit2", day } });
+            Assert.Contains("You must select at least one employee.", Alerts(refused));
+            var added = browser.Submit(form, "ButtonNew", new Dictionary<string, string> { { "ASPxDateEdit1", day }, { "ASPxDateEdit2", day }, { "SelectionTree$ddNodes$TreeDeps$sel", id } });
+            Assert.Contains("The employees absence has been added.", Alerts(added));
+
+            // A whole day takes the schedule's hours.
+            var consult = browser.Submit(browser.Get("/AbsencesVacations/FormConsultAbsences.aspx"), "ASPxButtonConsult", new Dictionary<string, string>
+            {
+                { "ASPxDateEdit1", first.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") }, { "SelectionTree$ddNodes$TreeDeps$sel", id }
+            });
+            var grid = consult.Html.Substring(consult.Html.IndexOf("ASPxGridView1\" class", StringComparison.Ordinal));
+            var row = Regex.Match(grid, "<tr[^>]*>(?:(?!</tr>).)*Abs Worker.*?</tr>", RegexOptions.Singleline).Value;
+            Assert.Contains(first.AddDays(1).ToString("dd/MM/yyyy") + " 09:00:00", row);
+            Assert.Contains(first.AddDays(1).ToString("dd/MM/yyyy") + " 18:00:00", row);
+
+            // The absences report marks it (A) on the employee's line.
+            var report = ReportText(browser.Submit(browser.Get("/AbsencesVacations/ReportEmployeesAbsences.aspx"), "ASPxButtonReport", new Dictionary<string, string>
+            {
+                { "ASPxDateEdit1", first.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") }, { "SelectionTree$ddNodes$TreeDeps$sel", id }
+            }));
+            Assert.Contains("|Abs Worker|", report);
+            Assert.Contains("|A|", report);
+        }
+
+        [Fact]
+        public void Vacations_RefuseASaveBeforeTheConsult_SaveTheMarkedDays_AndShowThemAgain()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var id = EmployeeOnAPlan(browser, "Vac Worker");
+            const string month = "ASPxTextBoxMonth" + "{0}Vacations";
+            var field = string.Format(month, DateTime.Now.Month);
+
+            var page = browser.Get("/AbsencesVacations/Vacations.aspx");
+            Assert.Contains("Deverá clicar em consultar primeiro!", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string>())));
+
+            var shown = browser.Submit(page, "ASPxButtonConsult", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
+            var days = shown.Fields()[shown.NameOf(field)].Split(',');
+            var marked = Enumerable.Range(0, days.Length).Where(d => days[d] == "1").Take(2).ToList(); // two working days
+            foreach (var d in marked)
+                days[d] = "2";
+            var saved = browser.Submit(shown, "ButtonSave", new Dictionary<string, string> { { field, string.Join(",", days) } });
+            Assert.Contains("Successfully saved vacations", Alerts(saved));
+
+            var again = browser.Submit(browser.Get("/AbsencesVacations/Vacations.aspx"), "ASPxButtonConsult", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
+            var after = again.Fields()[again.NameOf(field)].Split(',');
+            Assert.All(marked, d => Assert.Equal("2", after[d]));
+            Assert.Equal(2, after.Count(x => x == "2"));
+
+            // The year's vacation report counts them; with no employee there is nothing to report.
+            var form = browser.Get("/AbsencesVacations/ReportVacacions.aspx");
+            Assert.Contains("There are not data to generate the report.", Alerts(browser.Submit(form, "ASPxButtonReport", new Dictionary<string, string>())));
+            var report = ReportText(browser.Submit(form, "ASPxButtonReport", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$sel", id } }));
+            Assert.Matches("\\|Vac Worker\\|[^|]+\\|2\\|", report);
+        }
+
+        [Fact]
+        public void WorkResume_RefusesNoEmployee_RecalculatesTheDays_AndListsThem()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var id = EmployeeOnAPlan(browser, "Wr Worker");
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
+            foreach (var time in new[] { "09:00", "18:30" })
+                browser.Submit(browser.Get("/Attendance/PanelAddMoviments.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxDateEdit", first.ToString("yyyy-MM-dd") }, { "ASPxTimeEdit", time } });
+
+            var page = browser.Get("/Attendance/EmployeeWorkResumeNew.aspx");
+            var period = new Dictionary<string, string> { { "ASPxDateEdit1", first.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", first.ToString("yyyy-MM-dd") } };
+            Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(page, "ASPxButtonConsult", period)));
+
+            period["SelectionTree$ddNodes$TreeDeps$sel"] = id;
+            var recalculated = browser.Submit(page, "ASPxButtonRecalcData", period);
+            var listed = browser.Submit(recalculated, "ASPxButtonConsult", period);
+            var grid = listed.Html.Substring(listed.Html.IndexOf("ASPxGridView1\" class", StringComparison.Ordinal));
+            var row = Regex.Match(grid, "<tr[^>]*>(?:(?!</tr>).)*Wr Worker.*?</tr>", RegexOptions.Singleline).Value;
+            Assert.Contains(first.ToString("yyyy-MM-dd"), row);
+            Assert.Contains("08:00", row); // the schedule's expected hours
+        }
+
+        [Fact]
+        public void ModulePages_WithoutTheModule_ShowTheRefusal_AndOpenBehindIt()
+        {
+            var pages = new[] { "/Attendance/PackageHoursResume.aspx", "/SequentialScales/ScheduleSequenceList.aspx", "/ServiceScales/ScaleServiceList.aspx", "/Attendance/TruckStationConsult.aspx" };
+            var browser = _site.SignIn("admin", "admin");
+            foreach (var url in pages)
+                Assert.Contains("Module not purchased", Alerts(browser.Get(url)));
+
+            browser = Licensed("ModulePackageHours=true&ModuleScales=true&ModuleScalesServices=true&ModuleTruckStation=true");
+            foreach (var url in pages)
+            {
+                var page = browser.Get(url);
+                Assert.Equal(url, page.Url.AbsolutePath);
+                Assert.DoesNotContain("Module not purchased", Alerts(page));
+            }
+        }
+
+        /// <summary>A new enabled employee given, through the data assignment page and its schedules popup, a new
+        /// monthly plan with a 09:00-18:00 schedule on every day of this month; the employee's id.</summary>
+        private static string EmployeeOnAPlan(Browser browser, string name)
+        {
+            var (_, plan) = MonthlyPlan(browser, "Day " + name, "Plan " + name);
+            var id = AddEmployees(browser, name)[0];
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+
+            var assign = browser.Get("/Employees/EmployeesDataAssignment.aspx");
+            for (var page = 1; !assign.Html.Contains("ASPxGridView1$sel\" value=\"" + id) && page < 20; page++)
+                assign = browser.PostBack(assign, "ASPxGridView1", "PAGE|" + page, new Dictionary<string, string>());
+            var chosen = browser.Submit(assign, "ButtonApply", new Dictionary<string, string> { { "ASPxComboBoxAction", "2" }, { "ASPxGridView1$sel", id } });
+            Assert.Contains("showPanelSchedule();", chosen.Html);
+            var saved = browser.Submit(browser.Get("/Employees/PanelSchedules.aspx"), "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxSchedule", plan }, { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") }
+            });
+            Assert.Contains("Schedules saved successfully", Alerts(saved));
+
+            return id;
+        }
+
+        /// <summary>A 09:00-18:00 schedule (ScheduleDetails) on every day of this month of a new monthly plan
+        /// (PanelAddMonthScale, then Schedules/Default); the schedule's and the plan's ids.</summary>
+        private static (string Schedule, string Plan) MonthlyPlan(Browser browser, string scheduleName, string planName)
+        {
+            var saved = browser.Submit(browser.Get("/Schedules/ScheduleDetails.aspx"), "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxTextBoxName", scheduleName }, { "ASPxTimeEditEntryHour", "09:00" }, { "ASPxTimeEditExitHour", "18:00" }, { "ASPxTimeEditWorkHours", "08:00" },
+                { "ASPxCheckBoxAtive", "on" }, { "ASPxCheckBoxAvailableToAll", "on" }
+            });
+            Assert.Contains("Daily plan successfully added", Alerts(saved));
+            saved = browser.Submit(browser.Get("/Schedules/PanelAddMonthScale.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBox1", planName }, { "ASPxCheckBoxAtive", "on" }, { "ASPxCheckBoxAvailable", "on" } });
+            Assert.Contains("Monthly plan successfully added", Alerts(saved));
+
+            var month = browser.Get("/Schedules/Default.aspx");
+            var plan = Option(month, "ASPxComboBoxEditProfile", planName);
+            var schedule = Option(month, "ASPxComboBoxEditScheduleMain", scheduleName);
+            month = browser.Get("/Schedules/Default.aspx?idMonthScale=" + plan);
+            var applied = browser.Submit(month, "ButtonAplicar", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxEditProfile", plan }, { "ASPxComboBoxTipoOperacao", "Every day" }, { "ASPxComboBoxEditScheduleMain", schedule }
+            });
+            saved = browser.Submit(applied, "simpleButtonSaveMonthSchedules", new Dictionary<string, string>());
+            Assert.Contains("Monthly scale added", Alerts(saved));
+            return (schedule, plan);
+        }
+
+        /// <summary>The value of the option whose text is <paramref name="text"/> in the select with this ID.</summary>
+        private static string Option(Page page, string id, string text)
+        {
+            var select = Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
+            return Regex.Match(select, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
         }
 
         /// <summary>Enabled employees in the root department, through the tests' helper page; their ids.</summary>
@@ -116,6 +302,14 @@ namespace Portal.Tests
             var browser = _site.SignIn("admin", "admin");
             Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
             return browser;
+        }
+
+        /// <summary>The report viewer's text cells, joined by '|'.</summary>
+        private static string ReportText(Page page)
+        {
+            var viewer = page.Html.Substring(Math.Max(0, page.Html.IndexOf("ASPxWebDocumentViewer1", StringComparison.Ordinal)));
+            var text = WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(viewer, "<[^>]+>", "|"), "\\s+", " "));
+            return Regex.Replace(text, "\\|[| ]*\\|", "|");
         }
 
         /// <summary>The titles of the page's alert toasts (ShowAlertBox).</summary>

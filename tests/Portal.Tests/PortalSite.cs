@@ -233,7 +233,7 @@ namespace Portal.Tests
             fields[page.NameOf(button)] = "x";
             var action = Regex.Match(page.Html, "<form\\b[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
             Visited.Clear();
-            var content = new FormUrlEncodedContent(fields);
+            var content = FormContent(fields);
             return Follow(_client.PostAsync(new Uri(page.Url, WebUtility.HtmlDecode(action)), content).Result);
         }
 
@@ -244,13 +244,35 @@ namespace Portal.Tests
             var fields = page.Fields();
             foreach (var value in values)
                 fields[page.NameOf(value.Key)] = value.Value;
-            fields["__EVENTTARGET"] = Regex.Matches(page.Html, "name=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value)
+            fields["__EVENTTARGET"] = Regex.Matches(page.Html, "name=\"([^\"]*)\"|__doPostBack\\(&#39;([^&]*)&#39;").Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value)
                 .Select(n => n.EndsWith("$" + target) ? n : n.Contains("$" + target + "$") ? n.Substring(0, n.IndexOf("$" + target + "$") + target.Length + 1) : null)
                 .FirstOrDefault(n => n != null) ?? throw new InvalidOperationException("no control " + target + " on " + page.Url);
             fields["__EVENTARGUMENT"] = argument;
             var action = Regex.Match(page.Html, "<form\\b[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
             Visited.Clear();
-            return Follow(_client.PostAsync(new Uri(page.Url, WebUtility.HtmlDecode(action)), new FormUrlEncodedContent(fields)).Result);
+            return Follow(_client.PostAsync(new Uri(page.Url, WebUtility.HtmlDecode(action)), FormContent(fields)).Result);
+        }
+
+        /// <summary>As <see cref="Submit"/>, with a field posted once per value (check boxes of one name, such as a tree's ticked nodes).</summary>
+        public Page Submit(Page page, string button, IDictionary<string, string> values, string multiple, IEnumerable<string> multipleValues)
+        {
+            var fields = page.Fields();
+            foreach (var value in values)
+                fields[page.NameOf(value.Key)] = value.Value;
+            fields[page.NameOf(button)] = "x";
+            var name = page.NameOf(multiple);
+            fields.Remove(name);
+            var action = Regex.Match(page.Html, "<form\\b[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
+            Visited.Clear();
+            var all = fields.Concat(multipleValues.Select(v => new KeyValuePair<string, string>(name, v)));
+            return Follow(_client.PostAsync(new Uri(page.Url, WebUtility.HtmlDecode(action)), FormContent(all)).Result);
+        }
+
+        /// <summary>The form url-encoded (FormUrlEncodedContent refuses a form longer than a URI, as a big page's view state is).</summary>
+        private static HttpContent FormContent(IEnumerable<KeyValuePair<string, string>> fields)
+        {
+            var body = string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value ?? "")));
+            return new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
         }
 
         private Page Follow(HttpResponseMessage response)

@@ -78,7 +78,7 @@ namespace Portal.Tests
                 });
                 Assert.Contains("User added successfully", Alerts(saved));
             }
-            var list = browser.Get("/Configurations/UserList.aspx");
+            var list = browser.Get("/Users/UserList.aspx");
             Assert.Contains("iprata", list.Html);
             Assert.Contains("jpardal", list.Html);
             Assert.Equal(HttpStatusCode.OK, _site.SignIn("jpardal", "Pass-w0rd!X").Last.Status);
@@ -105,23 +105,155 @@ namespace Portal.Tests
         public void HolidayList_RefusesAnUnnamedRow_InsertsTwo_AndListsThem()
         {
             var browser = _site.SignIn("admin", "admin");
-            var page = browser.Get("/Configurations/HolidayList.aspx");
-
-            // Editors are named by column: 1 Name, 4 Day, 5 Month, 7 Fixed.
-            page = browser.PostBack(page, "ASPxGridView1", "NEW", new Dictionary<string, string>());
-            var refused = browser.PostBack(page, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E1", "" }, { "ASPxGridView1$E4", "1" }, { "ASPxGridView1$E5", "5" }, { "ASPxGridView1$E7", "on" } });
+            var page = browser.PostBack(browser.Get("/Configurations/HolidayList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
+            var refused = browser.PostBack(page, "ASPxGridView1", "UPDATE", EditRow(page, ("Name", ""), ("Day", "1"), ("Month", "5"), ("Fixed", "on")));
             Assert.Contains("dxgvEditingRow", refused.Html);
 
             page = browser.PostBack(refused, "ASPxGridView1", "CANCEL", new Dictionary<string, string>());
             foreach (var (name, day, month) in new[] { ("Founders Day", "10", "6"), ("Winter Day", "21", "12") })
             {
                 page = browser.PostBack(page, "ASPxGridView1", "NEW", new Dictionary<string, string>());
-                page = browser.PostBack(page, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E1", name }, { "ASPxGridView1$E4", day }, { "ASPxGridView1$E5", month }, { "ASPxGridView1$E7", "on" } });
+                page = browser.PostBack(page, "ASPxGridView1", "UPDATE", EditRow(page, ("Name", name), ("Day", day), ("Month", month), ("Fixed", "on")));
                 Assert.DoesNotContain("dxgvEditingRow", page.Html);
             }
-            var list = browser.Get("/Configurations/HolidayList.aspx");
+            var list = _site.SignIn("admin", "admin").Get("/Configurations/HolidayList.aspx");
             Assert.Contains("Founders Day", list.Html);
             Assert.Contains("Winter Day", list.Html);
+        }
+
+        [Fact]
+        public void Configuration_RefusesAnEmptyRequiredField_AndSavesTheParameters()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.Get("/Configurations/Configuration.aspx");
+            Assert.Equal("/Configurations/Configuration.aspx", page.Url.AbsolutePath);
+
+            var refused = browser.Submit(page, "ButtonSave", new Dictionary<string, string> { { "ASPxSpinEditHourPackageMaxQuarterPass", "" }, { "ASPxTextBoxCompanyName", "Refused Lda" } });
+            Assert.Contains("Required fields:</br> - Hour package max quarter pass", Alerts(refused));
+
+            var saved = browser.Submit(browser.Get("/Configurations/Configuration.aspx"), "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxTextBoxCompanyName", "Oficina Norte Lda" }, { "ASPxComboBoxRoundMinutes", "15" }, { "ASPxSpinEditMinTimeForExtraHours", "15" }
+            });
+            Assert.Contains("Data saved successfully", Alerts(saved));
+            var again = _site.SignIn("admin", "admin").Get("/Configurations/Configuration.aspx");
+            Assert.Equal("Oficina Norte Lda", again.Fields()[again.NameOf("ASPxTextBoxCompanyName")]);
+        }
+
+        [Fact]
+        public void DeviceDetails_RefusesAnEmptyName_AddsTwoTerminalsOfABrandsModel_AndTheListShowsThem()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var refused = browser.Submit(browser.Get("/Devices/DeviceDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } });
+            Assert.Contains("Please fill out the field of assignment name.", Alerts(refused));
+
+            foreach (var (name, number) in new[] { ("Main Gate", "1"), ("Warehouse", "2") })
+            {
+                var page = browser.Get("/Devices/DeviceDetails.aspx");
+                // Choosing the brand posts back and offers its models.
+                page = browser.PostBack(page, "ASPxComboBoxBrand", "", new Dictionary<string, string> { { "ASPxComboBoxBrand", Option(page, "ASPxComboBoxBrand", "Zk") } });
+                var saved = browser.Submit(page, "ButtonSave", new Dictionary<string, string>
+                {
+                    { "ASPxComboBoxModel", Option(page, "ASPxComboBoxModel", "Grfa1") }, { "ASPxTextBoxName", name }, { "ASPxTextBoxIP", "127.0.0.1" },
+                    { "ASPxTextBoxPort", "4370" }, { "ASPxTextBoxNumber", number }, { "ASPxTextBoxSerialNumber", "SN-" + number }
+                });
+                Assert.Contains("Device successfully added", Alerts(saved));
+            }
+            var list = _site.SignIn("admin", "admin").Get("/Devices/DeviceList.aspx");
+            Assert.Contains("Main Gate", list.Html);
+            Assert.Contains("Warehouse", list.Html);
+        }
+
+        [Fact]
+        public void AlertDetails_RefusesAnEmptyName_AddsTwoTimedAlertsForAnEmployee_AndTheListShowsThem()
+        {
+            AddEmployees("Eva Alerta");
+            var browser = _site.SignIn("admin", "admin");
+            var refused = browser.Submit(browser.Get("/Alerts/AlertDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } });
+            Assert.Contains("Please fill out the field of assignment name.", Alerts(refused));
+
+            foreach (var (name, type) in new[] { ("Birthdays to HR", "Birthday"), ("Three faults in a row", "Consecutive faults") })
+            {
+                var page = browser.Get("/Alerts/AlertDetails.aspx");
+                var saved = browser.Submit(page, "ButtonSave", new Dictionary<string, string>
+                {
+                    { "ASPxTextBoxName", name }, { "ASPxComboBoxType", Option(page, "ASPxComboBoxType", type) }, { "ASPxSpinProperties", "3" },
+                    { "SelectionTree$ddNodes$TreeDeps$sel", TreeNode(page, "SelectionTree", "Eva Alerta") }
+                });
+                Assert.Contains("Alert added successfully", Alerts(saved));
+            }
+            var list = browser.Get("/Alerts/AlertList.aspx");
+            Assert.Contains("Birthdays to HR", list.Html);
+            Assert.Contains("Three faults in a row", list.Html);
+        }
+
+        [Fact]
+        public void NewDetails_RefusesAnEmptyName_PublishesTwoNews_AndTheListShowsThem()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var refused = browser.Submit(browser.Get("/News/NewDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } });
+            Assert.Contains("Please fill out the field of assignment name.", Alerts(refused));
+
+            foreach (var name in new[] { "Canteen closed on Friday", "New parking rules" })
+            {
+                var page = browser.Get("/News/NewDetails.aspx");
+                var saved = browser.Submit(page, "ButtonSave", new Dictionary<string, string>
+                {
+                    { "ASPxTextBoxName", name }, { "ASPxComboBoxType", Option(page, "ASPxComboBoxType", "General") },
+                    { "ASPxDateEditStart", DateTime.Today.ToString("yyyy-MM-dd") }, { "ASPxDateEditStop", DateTime.Today.AddDays(5).ToString("yyyy-MM-dd") }
+                });
+                Assert.Contains("News added successfully", Alerts(saved));
+            }
+            var list = browser.Get("/News/NewList.aspx");
+            Assert.Contains("Canteen closed on Friday", list.Html);
+            Assert.Contains("New parking rules", list.Html);
+        }
+
+        [Fact]
+        public void VisitorDetails_WithoutTheModule_IsRefused_BehindIt_RefusesAnEmptyNumber_AndSavesTwoVisitors()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Contains("Module not purchased", Alerts(browser.Get("/Visitors/VisitorDetails.aspx")));
+
+            // Behind the visitors module (the tests' licence helper), as a licensed install.
+            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?ModuleVisitors=true").Html.Trim());
+            var refused = browser.Submit(browser.Get("/Visitors/VisitorDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxSpinEditNumber", "" }, { "ASPxTextBoxName", "Nobody" } });
+            Assert.Contains("You have to fill in the number field.", Alerts(refused));
+
+            foreach (var (name, number) in new[] { ("Ana Visitante", "801"), ("Bruno Visitante", "802") })
+            {
+                var saved = browser.Submit(browser.Get("/Visitors/VisitorDetails.aspx"), "ButtonSave", new Dictionary<string, string>
+                {
+                    { "ASPxSpinEditNumber", number }, { "ASPxTextBoxName", name }, { "ASPxCheckBoxEnable", "on" }
+                });
+                Assert.Contains("Data changed successfully.", Alerts(saved));
+            }
+            var list = browser.Get("/Visitors/VisitorList.aspx");
+            Assert.Contains("Ana Visitante", list.Html);
+            Assert.Contains("Bruno Visitante", list.Html);
+        }
+
+        /// <summary>The report pages share one path: the employees ticked in the tree and a date range give the 005 report's rows
+        /// in the document viewer, which downloads it; ReportWorkingDays stands for them.</summary>
+        [Fact]
+        public void ReportWorkingDays_RefusesNoEmployee_ShowsARowPerEmployee_AndDownloadsTheSpreadsheet()
+        {
+            AddEmployees("Rita Relatorio", "Tiago Relatorio");
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.Get("/Reports/ReportWorkingDays.aspx");
+            var range = new Dictionary<string, string> { { "ASPxDateEditStartDate", DateTime.Today.AddDays(-6).ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", DateTime.Today.ToString("yyyy-MM-dd") } };
+
+            var refused = browser.Submit(page, "ASPxButtonReport", range, "SelectionTree$ddNodes$TreeDeps$sel", new string[0]);
+            Assert.Contains("You must select at least one employee.", Alerts(refused));
+
+            var report = browser.Submit(page, "ASPxButtonReport", range, "SelectionTree$ddNodes$TreeDeps$sel",
+                new[] { TreeNode(page, "SelectionTree", "Rita Relatorio"), TreeNode(page, "SelectionTree", "Tiago Relatorio") });
+            var rows = Regex.Replace(Regex.Match(report.Html, "<div class=\"xr-report\".*", RegexOptions.Singleline).Value, "<[^>]+>", " ");
+            Assert.Matches("1\\s+Rita Relatorio\\s+0 days", rows);
+            Assert.Matches("2\\s+Tiago Relatorio", rows);
+
+            var xlsx = browser.PostBack(report, "ASPxWebDocumentViewer1", "XLSX", new Dictionary<string, string>());
+            Assert.StartsWith("PK\u0003\u0004", xlsx.Html);
         }
 
         /// <summary>The auxiliary tables share one grid path (insert, validate, list); Cities has a nullable key, which the insert must fill.</summary>
@@ -130,20 +262,30 @@ namespace Portal.Tests
         {
             var browser = _site.SignIn("admin", "admin");
             var page = browser.PostBack(browser.Get("/AuxiliaryTables/Cities.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
-            var refused = browser.PostBack(page, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", "" } });
+            var refused = browser.PostBack(page, "ASPxGridView1", "UPDATE", EditRow(page, ("Name", "")));
             Assert.Contains("The field Name is required.", refused.Html);
 
             page = browser.PostBack(refused, "ASPxGridView1", "CANCEL", new Dictionary<string, string>());
             foreach (var name in new[] { "Braga", "Faro" })
             {
                 page = browser.PostBack(page, "ASPxGridView1", "NEW", new Dictionary<string, string>());
-                page = browser.PostBack(page, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", name } });
+                page = browser.PostBack(page, "ASPxGridView1", "UPDATE", EditRow(page, ("Name", name)));
                 Assert.Equal(HttpStatusCode.OK, page.Status);
             }
             // Listed from the database on a new session, so both rows were saved.
             var list = _site.SignIn("admin", "admin").Get("/AuxiliaryTables/Cities.aspx");
             Assert.Contains("Braga", list.Html);
             Assert.Contains("Faro", list.Html);
+        }
+
+        /// <summary>The grid's edit row fields by column caption (the header cell above each editor), set to the given values.</summary>
+        private static Dictionary<string, string> EditRow(Page page, params (string Column, string Value)[] values)
+        {
+            var headers = Regex.Matches(Regex.Match(page.Html, "<tr>\\s*<th>.*?</tr>", RegexOptions.Singleline).Value, "<th>(.*?)</th>", RegexOptions.Singleline).Cast<Match>()
+                .Select(m => Regex.Replace(m.Groups[1].Value, "<a\\b.*?</a>", "").Trim()).ToList();
+            var cells = Regex.Matches(Regex.Match(page.Html, "<tr class=\"dxgvEditingRow\">(.*?)</tr>", RegexOptions.Singleline).Groups[1].Value, "<td>(.*?)</td>", RegexOptions.Singleline).Cast<Match>()
+                .Select(m => Regex.Match(m.Groups[1].Value, "name=\"([^\"]*)\"").Groups[1].Value).ToList();
+            return values.ToDictionary(v => cells[headers.IndexOf(v.Column)], v => v.Value);
         }
 
         private void AddEmployees(params string[] names)
@@ -168,7 +310,7 @@ namespace Portal.Tests
         /// <summary>The value of a SelectionTree's node (radio or check box) whose text is <paramref name="text"/>.</summary>
         private static string TreeNode(Page page, string tree, string text)
         {
-            return Regex.Match(page.Html, "name=\"[^\"]*\\$" + Regex.Escape(tree) + "\\$ddNodes\\$TreeDeps\\$(?:focus|sel)\" value=\"([^\"]*)\" />" + Regex.Escape(text) + "<").Groups[1].Value;
+            return Regex.Match(page.Html, "name=\"[^\"]*\\$" + Regex.Escape(tree) + "\\$ddNodes\\$TreeDeps\\$(?:focus|sel)\" value=\"([^\"]*)\"[^>]*/>" + Regex.Escape(text) + "<").Groups[1].Value;
         }
     }
 }

@@ -8,8 +8,8 @@ using DevExpress.XtraSplashScreen;
 namespace time.track
 {
     /// <summary>
-    /// What the screens of employee data, schedules, reasons, exceptions, vacations, roles and terminal
-    /// logs call on the main window, and the openers of those screens.
+    /// What the roles, exceptions, terminal-log and scales screens call on the main window, and their
+    /// openers (menu entries added by AddScreens21Menu).
     /// </summary>
     public partial class FormMain
     {

@@ -24,7 +24,7 @@ namespace track.domain.Entities
         public string BloodType { get; set; }
         [NotMapped]
         public string BloodTypeDecrypt { get { return CryptorEngine.Decrypt(BloodType); } set { BloodType = CryptorEngine.Encrypt(value); } }
-        public Guid City { get; set; }
+        public Guid City { get; set; } = AppIdentifiers.idCity; // the default city row: the employee lists join the city (importers give none)
         public string Code { get; set; }
         public string CompanyEmail { get; set; }
         [NotMapped]

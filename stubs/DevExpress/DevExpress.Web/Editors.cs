@@ -682,9 +682,15 @@ namespace DevExpress.Web
 
     /// <summary>A select box over DevExpress list items; the selected item's value is posted.</summary>
     // Items replaces the list control's own items (of another type), so markup declares no items.
-    [ParseChildren(true)]
+    [ParseChildren(false)]
+    [ControlBuilder(typeof(ListEditItemsBuilder))]
     public class ASPxComboBox : DropDownList, ASPxEditBase, IPostBackEventHandler
     {
+        protected override void AddParsedSubObject(object obj)
+        {
+            ListEditItemsBuilder.Add(obj, Items, Columns);
+        }
+
         private readonly ListEditState _state = new ListEditState();
         private string _text;
 
@@ -696,7 +702,12 @@ namespace DevExpress.Web
         public string ValueField { get; set; }
         public string ImageUrlField { get; set; }
         [TypeConverter(typeof(ValueTypeConverter))]
-        public Type ValueType { get; set; } = typeof(string);
+        public Type ValueType
+        {
+            // Kept in view state, as a page sets it once, on its first request.
+            get { return ViewState["ValueType"] is string name ? Type.GetType(name, true) : typeof(string); }
+            set { ViewState["ValueType"] = value?.AssemblyQualifiedName; }
+        }
         public string NullText { get; set; }
         public bool ReadOnly { get; set; }
         public bool ClientVisible { get; set; } = true;
@@ -747,7 +758,11 @@ namespace DevExpress.Web
 
         protected override void PerformDataBinding(IEnumerable dataSource)
         {
+            // The value survives a rebind (a page that binds its items on every request keeps the posted choice).
+            string selected = SelectedItem == null ? null : ListEditState.Key(SelectedItem.Value);
             _state.Bind(dataSource, TextField, ValueField, ImageUrlField, Columns);
+            if (selected != null)
+                _state.SelectOnly(Items.FirstOrDefault(i => ListEditState.Key(i.Value) == selected));
         }
 
         protected override object SaveViewState()
@@ -818,9 +833,15 @@ namespace DevExpress.Web
 
     /// <summary>A multi-select list over DevExpress list items.</summary>
     // Items replaces the list control's own items (of another type), so markup declares no items.
-    [ParseChildren(true)]
+    [ParseChildren(false)]
+    [ControlBuilder(typeof(ListEditItemsBuilder))]
     public class ASPxListBox : ListBox
     {
+        protected override void AddParsedSubObject(object obj)
+        {
+            ListEditItemsBuilder.Add(obj, Items, Columns);
+        }
+
         private readonly ListEditState _state = new ListEditState();
 
         public ASPxListBox()
@@ -836,7 +857,12 @@ namespace DevExpress.Web
         public string ValueField { get; set; }
         public string ImageUrlField { get; set; }
         [TypeConverter(typeof(ValueTypeConverter))]
-        public Type ValueType { get; set; } = typeof(string);
+        public Type ValueType
+        {
+            // Kept in view state, as a page sets it once, on its first request.
+            get { return ViewState["ValueType"] is string name ? Type.GetType(name, true) : typeof(string); }
+            set { ViewState["ValueType"] = value?.AssemblyQualifiedName; }
+        }
 
         public List<ListEditItem> SelectedItems => Items.Where(i => i.Selected).ToList();
         public List<object> SelectedValues => SelectedItems.Select(i => ListEditState.ToValueType(i.Value, ValueType)).ToList();
@@ -917,16 +943,27 @@ namespace DevExpress.Web
 
     /// <summary>A check box per DevExpress list item, all posted under the control's name.</summary>
     // Items replaces the list control's own items (of another type), so markup declares no items.
-    [ParseChildren(true)]
+    [ParseChildren(false)]
+    [ControlBuilder(typeof(ListEditItemsBuilder))]
     public class ASPxCheckBoxList : CheckBoxList
     {
+        protected override void AddParsedSubObject(object obj)
+        {
+            ListEditItemsBuilder.Add(obj, Items, null);
+        }
+
         private readonly ListEditState _state = new ListEditState();
 
         public new ListEditItemCollection Items => _state.Items;
         public string TextField { get; set; }
         public string ValueField { get; set; }
         [TypeConverter(typeof(ValueTypeConverter))]
-        public Type ValueType { get; set; } = typeof(string);
+        public Type ValueType
+        {
+            // Kept in view state, as a page sets it once, on its first request.
+            get { return ViewState["ValueType"] is string name ? Type.GetType(name, true) : typeof(string); }
+            set { ViewState["ValueType"] = value?.AssemblyQualifiedName; }
+        }
         public List<ListEditItem> SelectedItems => Items.Where(i => i.Selected).ToList();
         public List<object> SelectedValues => SelectedItems.Select(i => ListEditState.ToValueType(i.Value, ValueType)).ToList();
 
@@ -978,16 +1015,27 @@ namespace DevExpress.Web
 
     /// <summary>A radio button per DevExpress list item.</summary>
     // Items replaces the list control's own items (of another type), so markup declares no items.
-    [ParseChildren(true)]
+    [ParseChildren(false)]
+    [ControlBuilder(typeof(ListEditItemsBuilder))]
     public class ASPxRadioButtonList : RadioButtonList
     {
+        protected override void AddParsedSubObject(object obj)
+        {
+            ListEditItemsBuilder.Add(obj, Items, null);
+        }
+
         private readonly ListEditState _state = new ListEditState();
 
         public new ListEditItemCollection Items => _state.Items;
         public string TextField { get; set; }
         public string ValueField { get; set; }
         [TypeConverter(typeof(ValueTypeConverter))]
-        public Type ValueType { get; set; } = typeof(string);
+        public Type ValueType
+        {
+            // Kept in view state, as a page sets it once, on its first request.
+            get { return ViewState["ValueType"] is string name ? Type.GetType(name, true) : typeof(string); }
+            set { ViewState["ValueType"] = value?.AssemblyQualifiedName; }
+        }
         public ClientSideEvents ClientSideEvents { get; } = new ClientSideEvents();
 
         public new ListEditItem SelectedItem

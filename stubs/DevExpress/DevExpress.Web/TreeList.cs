@@ -229,7 +229,15 @@ namespace DevExpress.Web.ASPxTreeList
                 parents.Add(new KeyValuePair<TreeListNode, string>(node, string.IsNullOrEmpty(ParentFieldName) ? null : Key(Value(items[i], ParentFieldName))));
             }
             Link(parents, byKey);
+            // The rows stay reachable from the nodes on later postbacks, before the page binds again
+            // (a page's Load reads the selected nodes' data items before its tree control's Load rebinds it).
+            if (BoundItems != null)
+                BoundItems[BoundItemsKey] = _all.GroupBy(n => n.Key).ToDictionary(g => g.Key, g => g.First().DataItem);
         }
+
+        private System.Web.SessionState.HttpSessionState BoundItems => HttpContext.Current?.Session;
+
+        private string BoundItemsKey => "ASPxTreeList.DataItems:" + (Page == null ? string.Empty : Page.AppRelativeVirtualPath) + ":" + UniqueID;
 
         private void Link(List<KeyValuePair<TreeListNode, string>> parents, Dictionary<string, TreeListNode> byKey)
         {
@@ -349,6 +357,14 @@ namespace DevExpress.Web.ASPxTreeList
             SelectedKeys.Clear();
             foreach (string key in (string[])state[3])
                 SelectedKeys.Add(key);
+            Dictionary<string, object> items = BoundItems?[BoundItemsKey] as Dictionary<string, object>;
+            if (items != null)
+                foreach (TreeListNode node in _all)
+                {
+                    object item;
+                    if (items.TryGetValue(node.Key, out item))
+                        node.DataItem = item;
+                }
             if (state.Length > 5)
             {
                 SettingsSelection.Enabled = (bool)state[4];

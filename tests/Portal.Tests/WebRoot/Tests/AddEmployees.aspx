@@ -21,6 +21,8 @@
                 Number = TimeTrackLogic.Logic.EmployeeRepository.GetMaxEmployeeNumber() + 1,
                 Name = name,
                 Enable = true,
+                IgnoreHolidays = false,   // as EmployeeDetails saves its two unticked boxes (the day's recalculation reads both)
+                IgnoreExtraHours = false,
                 City = track.domain.AppIdentifiers.idCity,
                 IdDepartment = track.domain.AppIdentifiers.idDepartment
             };

@@ -153,9 +153,9 @@ namespace time.track_portal.ImportExport
                 string filename = "9_IDs.txt";
 
                 //Create file
-                sap.generateFileIDs(tempDownloadsPath + filename, this.SapEmployeeIdList);
+                sap.generateFileIDs(Path.Combine(tempDownloadsPath, filename), this.SapEmployeeIdList);
 
-                FileInfo file = new FileInfo(tempDownloadsPath + filename);
+                FileInfo file = new FileInfo(Path.Combine(tempDownloadsPath, filename));
 
                 // The file is opened only if it exists on disk. The success alert is still shown
                 // when it does not.

@@ -172,9 +172,9 @@ namespace time.track_portal.ImportExport
                 string filename = "8_marcacoes.txt";
 
                 //Create file
-                sap.generateFileMoviments(tempDownloadsPath + filename, this.SapMovementList);
+                sap.generateFileMoviments(Path.Combine(tempDownloadsPath, filename), this.SapMovementList);
 
-                FileInfo file = new FileInfo(tempDownloadsPath + filename);
+                FileInfo file = new FileInfo(Path.Combine(tempDownloadsPath, filename));
 
                 // The file is opened only if it exists on disk. The success alert is still shown
                 // when it does not.

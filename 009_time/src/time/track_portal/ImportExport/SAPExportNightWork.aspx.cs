@@ -168,9 +168,9 @@ namespace time.track_portal.ImportExport
                 string filename = "7_TrabalhoNocturno.txt";
 
                 //Create file
-                sap.generateFileNightWork(tempDownloadsPath + filename, this.SapNightWorkList);
+                sap.generateFileNightWork(Path.Combine(tempDownloadsPath, filename), this.SapNightWorkList);
 
-                FileInfo file = new FileInfo(tempDownloadsPath + filename);
+                FileInfo file = new FileInfo(Path.Combine(tempDownloadsPath, filename));
 
                 // The file is opened only if it exists on disk. The success alert is still shown
                 // when it does not.

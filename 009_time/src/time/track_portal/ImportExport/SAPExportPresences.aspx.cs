@@ -168,9 +168,9 @@ namespace time.track_portal.ImportExport
                 string filename = "4_presencas.txt";
 
                 //Create file
-                sap.generateFilePresences(tempDownloadsPath + filename, this.SapPresenceList);
+                sap.generateFilePresences(Path.Combine(tempDownloadsPath, filename), this.SapPresenceList);
 
-                FileInfo file = new FileInfo(tempDownloadsPath + filename);
+                FileInfo file = new FileInfo(Path.Combine(tempDownloadsPath, filename));
 
                 // The file is opened only if it exists on disk. The success alert is still shown
                 // when it does not.

@@ -75,9 +75,8 @@ namespace time.track_portal.ImportExport
 
         /// <summary>
         /// Fills the session table with people from the HR service. Persons with no company
-        /// relationships are skipped. The table is not created here, so it must already exist with
-        /// columns id, number, name, gender, birthdate, admissionDate and lastDate, in the order
-        /// used by Rows.Add.
+        /// relationships are skipped. Each consult starts a new table with columns id, number, name,
+        /// gender, birthdate, admissionDate and lastDate, in the order used by Rows.Add.
         /// </summary>
         private async Task GetDataFromUManAsync()
         {
@@ -90,6 +89,13 @@ namespace time.track_portal.ImportExport
 
             TalentiaApi talent = new TalentiaApi(TimeTrackLogic.Logic, ASPxTextBoxWS.Text, ASPxTextBoxLogin.Text, ASPxTextBoxPassword.Text);
             talent.Token = "";
+
+            var table = new DataTable();
+            foreach (var column in new[] { "id", "number", "name", "gender" })
+                table.Columns.Add(column);
+            foreach (var column in new[] { "birthdate", "admissionDate", "lastDate" })
+                table.Columns.Add(column, typeof(DateTime));
+            TalentiaApiImportEmployeesList = table;
 
             var aux = await talent.GetEmployees();
 
