@@ -275,8 +275,44 @@ namespace Portal.Tests
             Assert.Contains("Katia Vaz", consulted.Html);
             Assert.DoesNotContain("Other Entity", consulted.Html);
             Assert.Contains("Synchronized 2 Employees!", Alerts(browser.Submit(consulted, "ButtonImport", new Dictionary<string, string>())));
-            var list = browser.Submit(browser.Get("/Employees/EmployeeList.aspx"), "ASPxButtonConsult", new Dictionary<string, string>());
-            Assert.Contains("Luis Braga", list.Html);
+            // The session's employee tree (refreshed by the import) now holds them.
+            var tree = browser.Get("/Employees/ExpenseDetails.aspx");
+            Assert.NotEqual("", TreeNode(tree, "Katia Vaz"));
+            Assert.NotEqual("", TreeNode(tree, "Luis Braga"));
+        }
+
+        [Fact]
+        public void SapExportMovements_WritesARecordPerMovementOfTheChosenEmployees_UnderTheirHrNumbers()
+        {
+            // Employees with HR numbers, as an HR import gives them (Talentia's person ids).
+            var hr = (Environment.GetEnvironmentVariable("HR_STANDIN_URL") ?? "http://127.0.0.1:5091/").TrimEnd('/') + "/talentia/";
+            using (var client = new HttpClient())
+            {
+                var staff = "[{\"PERSON_ID\":41,\"NumeroDeFuncionario\":\"9401\",\"NomeDeColaborador\":\"Rita Sap\",\"_COMPANYRELATIONSHIP\":[{\"DataDeAdimissao\":\"2019-02-01T00:00:00\",\"DataDeInativacao\":\"2100-12-31T00:00:00\"}]},"
+                    + "{\"PERSON_ID\":42,\"NumeroDeFuncionario\":\"9402\",\"NomeDeColaborador\":\"Rui Sap\",\"_COMPANYRELATIONSHIP\":[{\"DataDeAdimissao\":\"2019-02-01T00:00:00\",\"DataDeInativacao\":\"2100-12-31T00:00:00\"}]}]";
+                Assert.True(client.PutAsync(hr + "_staff", new StringContent(staff)).Result.IsSuccessStatusCode);
+            }
+            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var consulted = browser.Submit(browser.Get("/ImportExport/TalentiaApiImportEmployees.aspx"), "ButtonImport", new Dictionary<string, string> { { "ASPxTextBoxWS", hr }, { "ASPxTextBoxLogin", "portal" }, { "ASPxTextBoxPassword", "secret" } });
+            browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>());
+            var tree = browser.Get("/Employees/ExpenseDetails.aspx");
+            var ids = new[] { TreeNode(tree, "Rita Sap"), TreeNode(tree, "Rui Sap") };
+
+            var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            foreach (var (id, time) in new[] { (ids[0], "08:05"), (ids[1], "17:40") })
+            {
+                browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string> { { Tree + "$focus", id } });
+                browser.Submit(browser.Get("/Attendance/PanelAddMoviments.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxDateEdit", day.ToString("yyyy-MM-dd") }, { "ASPxTimeEdit", time } });
+            }
+
+            var page = browser.Get("/ImportExport/SAPExportMoviments.aspx");
+            var listed = new Page { Url = page.Url, Status = HttpStatusCode.OK, Html = Post(browser, page, "ButtonImport", new Dictionary<string, string> { { "ASPxDateEdit1", day.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", DateTime.Today.ToString("yyyy-MM-dd") } }, Tree + "$sel", ids) };
+            var created = browser.Submit(listed, "ButtonCreate", new Dictionary<string, string>());
+            Assert.Contains("File created successfully.", Alerts(created));
+            var url = Regex.Match(created.Html, "window.open\\('([^']*)'").Groups[1].Value;
+            Assert.EndsWith("/Downloads/8_marcacoes.txt", url);
+            var lines = browser.Get(new Uri(url).PathAndQuery).Html.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "41" + day.ToString("yyyyMMdd") + "0805P100000", "42" + day.ToString("yyyyMMdd") + "1740P100000" }, lines.OrderBy(l => l));
         }
 
         /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>

@@ -95,7 +95,7 @@ namespace track.domain.Entities
         public Guid IdAcademicDegree { get; set; }
         public Guid IdCompany { get; set; }
         public Guid? IdCostCenter { get; set; }
-        public Guid IdDepartment { get; set; }
+        public Guid IdDepartment { get; set; } = AppIdentifiers.idDepartment; // the root department, for importers that name none (the lists inner-join it)
         public Guid IdEmployee { get; set; }
         public string IdentityTicket { get; set; }
         public Guid IdentityTicketCity { get; set; }
