@@ -13,7 +13,7 @@
     <dx:ASPxLabel ID="ASPxLabelYear" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" ValueField="Year" TextField="Name" />
     <dx:ASPxTextBox ID="ASPxTextBox1" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" OnPreRender="ASPxGridView1_PreRender">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="day" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" OnPreRender="ASPxGridView1_PreRender">
         <Columns>
             <dx:GridViewDataTextColumn FieldName="id" Name="id" />
             <dx:GridViewDataTextColumn FieldName="day" Name="day" />

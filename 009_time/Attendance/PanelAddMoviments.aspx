@@ -13,7 +13,7 @@
     <dx:ASPxLabel ID="ASPxLabelType" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" ValueField="IdMovimentsType" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelWorkCode" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxWorkCode" runat="server" ValueField="IdTaskManagement" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxWorkCode" runat="server" ValueField="Code" TextField="Name" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxIsTelework" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxApproved" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelMovimentsReasons" runat="server" />

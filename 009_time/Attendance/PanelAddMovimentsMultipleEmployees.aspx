@@ -12,7 +12,7 @@
     <dx:ASPxLabel ID="ASPxLabelType" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" ValueField="IdMovimentsType" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelWorkCode" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxWorkCode" runat="server" ValueField="IdTaskManagement" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxWorkCode" runat="server" ValueField="Code" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelMovimentsReasons" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxMovimentsReasons" runat="server" OnValueChanged="ASPxComboBoxMovimentsReasons_ValueChanged" ValueField="IdMovimentsReasons" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelJustification" runat="server" />

@@ -60,6 +60,13 @@ namespace Portal.Tests
             Assert.Contains("Eva Lopes", list.Html);
             Assert.DoesNotContain("Nobody", list.Html);
 
+            // The list's enable button activates him: he moves to the active list.
+            var row = Regex.Match(list.Html, "<tr[^>]*>(?:(?!</tr>).)*Rui Costa.*?</tr>", RegexOptions.Singleline).Value;
+            var enable = Regex.Match(row, "CUSTOM\\|processOnServerCustomButtonEnable\\|\\d+").Value;
+            Assert.Contains("Employee successfully activated", Alerts(browser.PostBack(list, "ASPxGridView1", enable, new Dictionary<string, string>())));
+            Assert.Contains("Rui Costa", Grid(browser.Get("/Employees/EmployeeList.aspx")));
+            Assert.DoesNotContain("Rui Costa", Grid(ListInactive(browser)));
+
             // The same number again is refused.
             page = browser.Get("/Employees/EmployeeDetails.aspx");
             var again = browser.Submit(page, "ButtonSave", new Dictionary<string, string> { { "ASPxSpinEditNumber", "7101" }, { "ASPxTextBoxName", "Twin" }, { "SelectionTree$ddNodes$TreeDeps$focus", Root } });
@@ -96,6 +103,14 @@ namespace Portal.Tests
             Assert.Contains("08:30", firstDay);
             Assert.Contains("12:45", firstDay);
 
+            // The day's edit button opens the edit panel on it; the first movement becomes an exit.
+            var edit = browser.PostBack(month, "R0C25$ImageButtonEditPanel", "", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
+            Assert.Contains("showPanelEditMovements();", edit.Html);
+            var panelEdit = browser.Get("/Attendance/PanelEditMoviments.aspx");
+            var exitWork = Option(panelEdit, "ASPxComboBoxType1", "Exit work");
+            var edited = browser.Submit(panelEdit, "ButtonSave", new Dictionary<string, string> { { "ASPxComboBoxType1", exitWork } });
+            Assert.Contains("Moves saved successfully", Alerts(edited));
+
             // The list of all movements shows them too, for the employee and the month.
             var all = browser.Submit(browser.Get("/Attendance/AllMovements.aspx"), "ASPxButtonConsult", new Dictionary<string, string>
             {
@@ -104,6 +119,7 @@ namespace Portal.Tests
             var when = DateTime.Parse(day1).ToString("dd/MM/yyyy");
             Assert.Contains(when + " 08:30:00", all.Html);
             Assert.Contains(when + " 12:45:00", all.Html);
+            Assert.Contains("Exit work", Grid(all));
         }
 
         [Fact]
@@ -228,6 +244,24 @@ namespace Portal.Tests
             }
         }
 
+        [Fact]
+        public void ServiceAndSequentialScales_BehindTheirModules_RefuseAnEmptyName_AreSavedAndListed()
+        {
+            var browser = Licensed("ModuleScales=true&ModuleScalesServices=true");
+
+            var service = browser.Get("/ServiceScales/ScaleServiceDetails.aspx");
+            Assert.Contains("Introduce name", Alerts(browser.Submit(service, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } })));
+            Assert.Contains("Added successfully", Alerts(browser.Submit(service, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Night service" }, { "ASPxTextBoxDescr", "nights" } })));
+            Assert.Contains("Night service", Grid(browser.Get("/ServiceScales/ScaleServiceList.aspx")));
+
+            var sequence = browser.Get("/SequentialScales/ScheduleSequenceDetails.aspx");
+            var values = new Dictionary<string, string> { { "ASPxTextBoxCode", "S1" }, { "ASPxTextBoxName", "" }, { "ASPxSpinEditNumberDays", "7" } };
+            Assert.Contains("You have to fill in the name field.", Alerts(browser.Submit(sequence, "ButtonNew", values)));
+            values["ASPxTextBoxName"] = "Week sequence";
+            Assert.Contains("Scale sequential added successfully", Alerts(browser.Submit(sequence, "ButtonNew", values)));
+            Assert.Contains("Week sequence", Grid(browser.Get("/SequentialScales/ScheduleSequenceList.aspx")));
+        }
+
         /// <summary>A new enabled employee given, through the data assignment page and its schedules popup, a new
         /// monthly plan with a 09:00-18:00 schedule on every day of this month; the employee's id.</summary>
         private static string EmployeeOnAPlan(Browser browser, string name)
@@ -302,6 +336,13 @@ namespace Portal.Tests
             var browser = _site.SignIn("admin", "admin");
             Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
             return browser;
+        }
+
+        /// <summary>The page's grid (ASPxGridView1) alone, without the trees and boxes around it.</summary>
+        private static string Grid(Page page)
+        {
+            var start = page.Html.IndexOf("ASPxGridView1\" class", StringComparison.Ordinal);
+            return page.Html.Substring(start, page.Html.IndexOf("</table>", start, StringComparison.Ordinal) - start);
         }
 
         /// <summary>The report viewer's text cells, joined by '|'.</summary>
