@@ -5,19 +5,11 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using time.track.helper;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors.Controls;
 using track.application.ReportViewModel;
-using track.application.Managers;
 using track.resources;
-using time.track.userControls;
-using time.track.Helper;
-using track.application.Dtos.Aggregates;
-using track.domain.Model.EmployeeFile;
-using track.application.IManager;
-using track.domain.Helpers;
 using System.IO;
 
 namespace time.track

@@ -99,7 +99,7 @@ namespace time.track {
         public List<string> GetSelectedScheduleID() {
             int[] selectedRows = gridView1.GetSelectedRows();
 
-            selectedIdSchedule = (Guid)gridView1.GetRowCellValue(selectedRows.First(), "IdAlgoritmo");
+            selectedIdSchedule = (Guid)gridView1.GetRowCellValue(selectedRows.First(), "Id");
 
             var selected = serviceFactory.ScheduleService.GetSchedulesByName(ScheduleType.Default);
             return selected.Select(s => s.Name).ToList();
@@ -110,7 +110,7 @@ namespace time.track {
         /// not a string.
         /// </summary>
         public string GetSelectedScheduleName() => 
-            gridView1.GetRowCellValue(this.gridView1.GetSelectedRows().First(), "Nome") as string;
+            gridView1.GetRowCellValue(this.gridView1.GetSelectedRows().First(), "Name") as string;
 
         private void gridView1_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e) {
             int[] selectedRows = gridView1.GetSelectedRows();
@@ -126,7 +126,7 @@ namespace time.track {
 
             // Buttons are hidden only when more than one employee uses the schedule. With exactly
             // one user, it can still be edited or deleted.
-            if(serviceFactory.EmployeeService.countEmployeeUsingSchedule((Guid)gridView1.GetRowCellValue(selectedRows.First(), "IdAlgoritmo")) > 1) {
+            if(serviceFactory.EmployeeService.countEmployeeUsingSchedule((Guid)gridView1.GetRowCellValue(selectedRows.First(), "Id")) > 1) {
                 this.simpleButtonDelete.Visible = false;
                 this.simpleButtonEdit.Visible = false;
                 this.simpleButtonConsult.Visible = false;
@@ -136,7 +136,7 @@ namespace time.track {
                 this.simpleButtonConsult.Visible = true;
             }
 
-            selectedIdSchedule = (Guid)gridView1.GetRowCellValue(selectedRows.First(), "IdAlgoritmo");
+            selectedIdSchedule = (Guid)gridView1.GetRowCellValue(selectedRows.First(), "Id");
 
             this.gridControlBreaks.DataSource = serviceFactory.ScheduleService.getAllScheduleBreaks(selectedIdSchedule);
 
@@ -253,6 +253,7 @@ namespace time.track {
 
         void refreshForm() {
             var schedules = serviceFactory.ScheduleService.GetSchedulesByName(ScheduleType.Default).Where(filter).OrderBy(a => a.Name).ToList();
+            gridControl1.DataSource = schedules;
         }
     }
 }

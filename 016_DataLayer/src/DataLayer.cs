@@ -16,7 +16,7 @@ namespace DataLayer
     /// A facade that holds one data-access object per area, all bound to the same database
     /// connection string.
     /// </summary>
-    public class DataLayer
+    public partial class DataLayer
     {
         private readonly string PicturesLocation;
         private readonly Employees dbEmployees;

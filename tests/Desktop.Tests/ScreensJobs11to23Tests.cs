@@ -257,5 +257,48 @@ namespace Desktop.Tests
                 main.closePaginaPrincipal();
             });
         }
+
+        [Fact]
+        public void CentralGest_lists_the_absences_of_the_checked_department_and_writes_them_to_the_csv_file()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                var employees = TwoEmployees(main, "CGST", 800);
+                Guid reason = Guid.NewGuid();
+                Logic.GenericRepository.ExecuteCustom("INSERT INTO Reasons (idReasons, name, code, isExported) VALUES (@Id, 'Medical', 'C01', 1)", new { Id = reason });
+                var day = DateTime.Today.AddDays(-4);
+                foreach (var employee in employees)
+                {
+                    Assert.True(Logic.CrudService.Add(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Reason = reason, Hours = 2,
+                        Approved = true, ApprovedBySuperior = true, StartDate = day.AddHours(9), EndDate = day.AddHours(11), DateOfProccess = day }));
+                }
+
+                ImportExport host = main.OpenImportExport();
+                var screen = host.CentralGestCsv;
+                host.tabs.SelectedTab = (TabPage)screen.Parent;
+                Field<DateEdit>(screen, "dateEditStart").DateTime = day;
+                Field<DateEdit>(screen, "dateEditStop").DateTime = day;
+                var tree = Field<TreeList>(screen, "treeList1");
+                var department = tree.Nodes.First(n => ((NodeData)tree.GetDataRecordByNode(n)).Name == "CGST");
+                department.Checked = true;
+                foreach (var node in department.Nodes)
+                {
+                    node.Checked = true;
+                }
+                screen.GetType().GetMethod("popupContainerEdit1_Closed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, null });
+                Click(screen, "simpleButtonRefresh");
+                Assert.Equal(2, Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1").RowCount);
+
+                string folder = NewFolder();
+                Field<FolderBrowserDialog>(screen, "folderBrowserDialog1").SelectedPath = folder;
+                DesktopSession.AnswerNextDialogs(DialogResult.OK, DialogResult.OK);
+                screen.GetType().GetMethod("simpleButtonChooseLocation_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, null });
+                string[] lines = File.ReadAllLines(Path.Combine(folder, "Absences_" + day.Year + "_" + day.Month + ".csv"));
+                Assert.Equal("NumeroColaborador|CodigoRazao|Data|TipoFerias|Quantidade", lines[0]);
+                Assert.Equal(employees.Select(e => e.RhEmployeeNumber + "|C01|" + day + "|Outro|02:00:00").OrderBy(l => l), lines.Skip(1).OrderBy(l => l));
+                main.closePaginaPrincipal();
+            });
+        }
     }
 }

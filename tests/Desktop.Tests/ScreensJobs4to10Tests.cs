@@ -188,5 +188,94 @@ namespace Desktop.Tests
                 System.IO.Directory.Delete(root, true);
             }
         }
+
+        [Fact]
+        public void Vacation_settings_store_two_year_ranges_with_their_allowance_and_refuse_an_empty_days_field()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                VacationsConfiguration screen = main.OpenVacationsConfiguration();
+                var add = Field<SimpleButton>(screen, "simpleButtonAddVacationsConfiguration");
+                int first = 3000 + new Random().Next(5000);
+                Func<int, global::track.domain.Entities.VacationConfigurationDto> stored = year =>
+                    Logic.CrudService.GetAll<global::track.domain.Entities.VacationConfigurationDto>().SingleOrDefault(c => c.DeletedAt == null && c.FirstYear == year);
+
+                // A fixed number of days for the first range; one day a month of work for the second.
+                foreach (int year in new[] { first, first + 2 })
+                {
+                    Field<SpinEdit>(screen, "spinEditStartYear").Value = year;
+                    Field<SpinEdit>(screen, "spinEditEndYear").Value = year + 1;
+                    Field<SpinEdit>(screen, "spinEditDaysToAdd").Value = 3;
+                    Field<CheckEdit>(screen, "checkEditOneDaysForEachMonthOfWork").Checked = year != first;
+                    Field<TextEdit>(screen, "textEditVacationsDays").Text = "22";
+                    Field<TextEdit>(screen, "textEditVacationsCode").Text = "V" + year;
+                    DesktopSession.AnswerNextDialog(DialogResult.OK);
+                    add.PerformClick();
+                }
+
+                Assert.Equal(3, stored(first).NumberDaysToAdd);
+                Assert.False(stored(first).OneDay);
+                Assert.Equal(0, stored(first + 2).NumberDaysToAdd);
+                Assert.True(stored(first + 2).OneDay);
+                Assert.Equal(22, stored(first + 2).Days);
+                var grid = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl2");
+                Assert.Equal(2, ((System.Collections.IEnumerable)grid.DataSource).Cast<time.track.VacationConfigurationDto>().Count(c => c.FirstYear == first || c.FirstYear == first + 2));
+
+                Field<SpinEdit>(screen, "spinEditStartYear").Value = first + 4;
+                Field<TextEdit>(screen, "textEditVacationsDays").Text = "";
+                DesktopSession.AnswerNextDialog(DialogResult.OK);
+                add.PerformClick();
+                Assert.Null(stored(first + 4));
+            });
+        }
+
+        [Fact]
+        public void Schedules_lists_two_with_the_breaks_of_the_focused_one_deletes_one_and_a_new_one_needs_a_name()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+                var morning = new ScheduleDto { Id = Guid.NewGuid(), Name = "Morning " + tag, Enabled = true };
+                var night = new ScheduleDto { Id = Guid.NewGuid(), Name = "Night " + tag, Enabled = true };
+                var breakType = new BreakTypeDto { IdBreakType = Guid.NewGuid(), Description = "Lunch " + tag };
+                Logic.CrudService.Add(morning);
+                Logic.CrudService.Add(night);
+                Logic.CrudService.Add(breakType);
+                Logic.CrudService.Add(new BreakDto { IdBreaks = Guid.NewGuid(), IdSchedules = morning.Id, BreakType = breakType.IdBreakType });
+
+                ShowSchedules screen = main.OpenShowSchedules();
+                var grid = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1");
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                Func<string, int> row = name => grid.Rows.Cast<DataGridViewRow>().Where(r => (r.DataBoundItem as ScheduleDto)?.Name == name).Select(r => r.Index).DefaultIfEmpty(-1).Single();
+                Assert.True(row(morning.Name) >= 0 && row(night.Name) >= 0);
+
+                view.FocusedRowHandle = row(morning.Name);
+                var breaks = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControlBreaks").DataSource as System.Collections.IEnumerable;
+                Assert.NotNull(breaks);
+                Assert.Single(breaks.Cast<BreakDto>());
+
+                view.FocusedRowHandle = row(night.Name);
+                DesktopSession.AnswerNextDialog(DialogResult.Yes);
+                Field<SimpleButton>(screen, "simpleButtonDelete").PerformClick();
+                Assert.DoesNotContain(Logic.CrudService.GetAll<ScheduleDto>(), s => s.Id == night.Id);
+                Assert.NotNull(Logic.CrudService.Get<ScheduleDto>(morning.Id));
+                Assert.Equal(-1, row(night.Name));
+
+                // The new schedule's dialog refuses an empty name, then stores the named one.
+                var dialog = new AddNewSchedule(screen, serviceFactory.ScheduleService.getAllBreakTypes());
+                dialog.Show();
+                var save = Field<SimpleButton>(dialog, "simpleButtonSave");
+                Func<int> count = () => Logic.CrudService.GetAll<ScheduleDto>().Count(s => s.DeletedAt == null && s.Name != null && s.Name.EndsWith(tag));
+                DesktopSession.AnswerNextDialog(DialogResult.OK);
+                save.PerformClick();
+                Assert.Equal(1, count());
+                Field<TextEdit>(dialog, "textEditName").Text = "Evening " + tag;
+                save.PerformClick();
+                Assert.Equal(2, count());
+                dialog.Close();
+            });
+        }
     }
 }

@@ -233,6 +233,88 @@ namespace Portal.Tests
             Assert.Contains("Bruno Visitante", list.Html);
         }
 
+        [Fact]
+        public void WarningDetails_RefusesAnEmptyTitle_PublishesTwoNoticesToTwoEmployees_AndTheListShowsThem()
+        {
+            AddEmployees("Sara Aviso", "Luis Aviso");
+            var browser = _site.SignIn("admin", "admin");
+            var refused = browser.Submit(browser.Get("/Warnings/WarningDetails.aspx"), "ButtonAddNewWarning", new Dictionary<string, string> { { "ASPxTextBoxTitle", "" } });
+            Assert.Contains("Please enter a title in the notice.", Alerts(refused));
+
+            foreach (var title in new[] { "Fire drill", "Holiday schedule" })
+            {
+                var page = browser.Get("/Warnings/WarningDetails.aspx");
+                var saved = browser.Submit(page, "ButtonAddNewWarning", new Dictionary<string, string>
+                {
+                    { "ASPxTextBoxTitle", title }, { "ASPxMemo1", "About the " + title }, { "ASPxDateEditDatePublish", DateTime.Today.ToString("yyyy-MM-dd") }
+                }, "SelectionTree$ddNodes$TreeDeps$sel", new[] { TreeNode(page, "SelectionTree", "Sara Aviso"), TreeNode(page, "SelectionTree", "Luis Aviso") });
+                Assert.Contains("Notice will come into force on the day " + DateTime.Today.ToString("yyyy-MM-dd") + "!", Alerts(saved));
+            }
+            var list = browser.Get("/Warnings/WarningList.aspx");
+            Assert.Contains("Fire drill", list.Html);
+            Assert.Contains("Holiday schedule", list.Html);
+        }
+
+        [Fact]
+        public void ZoneDetails_RefusesAnEmptyName_SavesTwoZones_AndTheListShowsThem()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var refused = browser.Submit(browser.Get("/Zones/ZoneDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } });
+            Assert.Contains("Please fill out the field of assignment name.", Alerts(refused));
+
+            foreach (var name in new[] { "North yard", "South yard" })
+                Assert.Contains("Zones added successfully.", Alerts(browser.Submit(browser.Get("/Zones/ZoneDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", name } })));
+            var list = browser.Get("/Zones/ZoneList.aspx");
+            Assert.Contains("North yard", list.Html);
+            Assert.Contains("South yard", list.Html);
+        }
+
+        /// <summary>The details pages whose one required field is the name: empty refused with the page's message, two saved, both listed.</summary>
+        [Theory]
+        [InlineData("/Configurations/AlarmDetails.aspx", "/Configurations/AlarmList.aspx", "ButtonSave", "Please fill out the field of assignment name.", "Buzzer added successfully")]
+        [InlineData("/AccessControl/AccessZoneDetails.aspx", "/AccessControl/AccessZoneList.aspx", "ButtonSave", "The name is not filled.", "Successfully added")]
+        [InlineData("/AccessControl/TimeZoneScheduleDetails.aspx", "/AccessControl/TimeZoneScheduleList.aspx", "ButtonSave", "The name is not filled.", "Successfully added")]
+        [InlineData("/Devices/AuthenticationPathDetails.aspx", "/Devices/AuthenticationPathList.aspx", "ButtonAdd", "Please fill out the field of assignment name.", "Device successfully added")]
+        public void NamedDetails_RefuseAnEmptyName_SaveTwo_AndTheirListShowsThem(string details, string list, string button, string refusal, string success)
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var refused = browser.Submit(browser.Get(details), button, new Dictionary<string, string> { { "ASPxTextBoxName", "" } });
+            Assert.Contains(refusal, Alerts(refused));
+
+            var prefix = details.Substring(details.LastIndexOf('/') + 1, 6);
+            foreach (var name in new[] { prefix + " one", prefix + " two" })
+            {
+                var page = browser.Get(details);
+                var values = new Dictionary<string, string> { { "ASPxTextBoxName", name } };
+                if (page.Html.Contains("ASPxComboBoxMovementsRules"))
+                    values["ASPxComboBoxMovementsRules"] = Option(page, "ASPxComboBoxMovementsRules", "Sequencial");
+                Assert.Contains(success, Alerts(browser.Submit(page, button, values)));
+            }
+            var listed = browser.Get(list);
+            Assert.Contains(prefix + " one", listed.Html);
+            Assert.Contains(prefix + " two", listed.Html);
+        }
+
+        [Fact]
+        public void ServiceDetails_BehindTheServiceModule_RefusesAnEmptyName_SchedulesTwoServices_AndTheListShowsThem()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Contains("Module not purchased", Alerts(browser.Get("/Configurations/ServiceDetails.aspx")));
+            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?ModuleService=true").Html.Trim());
+
+            var refused = browser.Submit(browser.Get("/Configurations/ServiceDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBox1", "" } });
+            Assert.Contains("Please fill out the field of assignment name.", Alerts(refused));
+            foreach (var (name, type) in new[] { ("Nightly alerts", "Alerts"), ("Weekly backup", "Backup database") })
+            {
+                var page = browser.Get("/Configurations/ServiceDetails.aspx");
+                var saved = browser.Submit(page, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBox1", name }, { "ASPxComboBoxType", Option(page, "ASPxComboBoxType", type) } });
+                Assert.Contains("Service added successfully", Alerts(saved));
+            }
+            var list = browser.Get("/Configurations/ServiceList.aspx");
+            Assert.Contains("Nightly alerts", list.Html);
+            Assert.Contains("Weekly backup", list.Html);
+        }
+
         /// <summary>The report pages share one path: the employees ticked in the tree and a date range give the 005 report's rows
         /// in the document viewer, which downloads it; ReportWorkingDays stands for them.</summary>
         [Fact]
@@ -249,8 +331,9 @@ namespace Portal.Tests
             var report = browser.Submit(page, "ASPxButtonReport", range, "SelectionTree$ddNodes$TreeDeps$sel",
                 new[] { TreeNode(page, "SelectionTree", "Rita Relatorio"), TreeNode(page, "SelectionTree", "Tiago Relatorio") });
             var rows = Regex.Replace(Regex.Match(report.Html, "<div class=\"xr-report\".*", RegexOptions.Singleline).Value, "<[^>]+>", " ");
-            Assert.Matches("1\\s+Rita Relatorio\\s+0 days", rows);
-            Assert.Matches("2\\s+Tiago Relatorio", rows);
+            // A row per employee (number, name, then the days it worked: none, with no schedule or movements).
+            Assert.Matches("\\d+\\s+Rita Relatorio\\s+0 days", rows);
+            Assert.Matches("\\d+\\s+Tiago Relatorio\\s+0 days", rows);
 
             var xlsx = browser.PostBack(report, "ASPxWebDocumentViewer1", "XLSX", new Dictionary<string, string>());
             Assert.StartsWith("PK\u0003\u0004", xlsx.Html);

@@ -96,7 +96,7 @@ namespace track.application.ReportViewModel
     /// Flat row shared by the dynamic export for several kinds of entity. EntityType tells which of
     /// the fields are filled, and the rest keep their defaults.
     /// </summary>
-    public class DynamicExportReportViewModel : IHasEmployeeDisplayInfo
+    public partial class DynamicExportReportViewModel : IHasEmployeeDisplayInfo
     {
         public Guid IdEmployee { get; set; }
         public int Number { get; set; }

@@ -27,6 +27,22 @@ namespace time.track
 
         public RoleProxy RoleProxy => roleProxy ??= new RoleProxy(logic, () => credentials.userName);
 
+        private VacationConfigurationProxy vacationConfigurationProxy;
+        private VacationEnhancementRuleProxy vacationEnhancementRuleProxy;
+        private ConfigurationProxy configurationProxy;
+        private ProcessValidator processValidator;
+
+        public VacationConfigurationProxy VacationConfigurationProxy => vacationConfigurationProxy ??= new VacationConfigurationProxy(logic);
+        public VacationEnhancementRuleProxy VacationEnhancementRuleProxy => vacationEnhancementRuleProxy ??= new VacationEnhancementRuleProxy(logic);
+        public ConfigurationProxy ConfigurationProxy => configurationProxy ??= new ConfigurationProxy(logic);
+        public ProcessValidator ProcessValidator => processValidator ??= new ProcessValidator(logic);
+
+        /// <summary>The school edition's mode (fewer colour settings); nothing in the program sets it.</summary>
+        public bool Student { get; set; }
+
+        /// <summary>The client mode with vacation enhancement rules; nothing in the program sets it.</summary>
+        public bool isCompany24 { get; set; }
+
         /// <summary>Appends a line to the log file of the program (timetrack.log beside it).</summary>
         public static void WriteMessageToLogFile(string message)
         {
@@ -46,6 +62,8 @@ namespace time.track
             AddMenu("ShowExceptions", () => OpenShowExceptions());
             AddMenu("DeviceLogsSynchronize", () => OpenDeviceLogsSynchronize());
             AddMenu("Scales", () => OpenScales());
+            AddMenu("VacationsConfiguration", () => OpenVacationsConfiguration());
+            AddMenu("ShowSchedules", () => OpenShowSchedules());
         }
 
         /// <summary>Writes what an operation did (or its error) to the log file.</summary>
@@ -93,6 +111,48 @@ namespace time.track
             screen.setFormMainReference(this);
             screen.InitializeLanguageResource();
             OpenForm(screen, Resources.ResourceManager.GetString("ShowExceptions"), true);
+            return screen;
+        }
+
+        /// <summary>Back to the main page (the departments and their employees): the open screen closes.</summary>
+        public void showDepartments()
+        {
+            closePaginaPrincipal();
+        }
+
+        public void showEmployees()
+        {
+            closePaginaPrincipal();
+        }
+
+        /// <summary>What an operation did, written to the log.</summary>
+        public void setSuccessMessage(string message, global::track.domain.custom.TrackProduct product)
+        {
+            writeToLogOperationStatus(message, false, false, true);
+        }
+
+        public void setErrorMessage(string message, global::track.domain.custom.TrackProduct product)
+        {
+            writeToLogOperationStatus(message, true, false, true);
+        }
+
+        public ShowSchedules OpenShowSchedules()
+        {
+            var screen = new ShowSchedules();
+            screen.setFormMainReference(this);
+            screen.InitializeLanguageResource();
+            OpenForm(screen, Resources.ResourceManager.GetString("ShowSchedules"), true);
+            return screen;
+        }
+
+        public VacationsConfiguration OpenVacationsConfiguration()
+        {
+            closePaginaPrincipal();
+            var screen = new VacationsConfiguration();
+            screen.setFormMainReference(this);
+            screen.InitializeLanguageResource();
+            OpenForm(screen, Resources.CONFIGURATION_VACATIONS, false);
+            screen.refreshVacationConfigurations();
             return screen;
         }
 

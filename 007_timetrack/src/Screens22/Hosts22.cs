@@ -59,9 +59,22 @@ namespace time.track
             var page = new TabPage(global::track.resources.Language.mnuPrimaveraTaskManagmnet) { Name = "tabPagePrimavera" };
             page.Controls.Add(Primavera);
             tabs.TabPages.Add(page);
+            CentralGestCsv = AddPage(new IntegrationCentralGestCsv(main), "IntegrationCentralGestCsv");
+            CentralGestTxt = AddPage(new IntegrationCentralGestTxt(main), "IntegrationCentralGestTxt");
         }
 
         public Integration_PrimaveraTaskManagement Primavera { get; }
+        public IntegrationCentralGestCsv CentralGestCsv { get; }
+        public IntegrationCentralGestTxt CentralGestTxt { get; }
+
+        private T AddPage<T>(T screen, string key) where T : Control
+        {
+            var page = new TabPage(Resources.ResourceManager.GetString(key) ?? key) { Name = "tabPage" + key };
+            screen.Dock = DockStyle.Fill;
+            page.Controls.Add(screen);
+            tabs.TabPages.Add(page);
+            return screen;
+        }
     }
 }
 

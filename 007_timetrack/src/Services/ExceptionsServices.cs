@@ -12,7 +12,7 @@ namespace time.track
     /// (Parametro.appParameters.SqlConnectionString): exception types, untreated exceptions with
     /// their employee, ignore and resolve, and the employee's password check.
     /// </summary>
-    public static class serviceFactory
+    public static partial class serviceFactory
     {
         public static ExceptionTypeService ExceptionTypeService { get; } = new ExceptionTypeService();
         public static ExceptionsService ExceptionsService { get; } = new ExceptionsService();
@@ -91,7 +91,7 @@ WHERE x.deletedAt IS NULL";
         }
     }
 
-    public class EmployeeAuthenticationService
+    public partial class EmployeeAuthenticationService
     {
         /// <summary>Whether the employee's stored password is the one given.</summary>
         public bool authenticateEmployee(string idEmployee, string password, bool encrypted)

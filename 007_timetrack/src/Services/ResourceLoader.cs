@@ -8,7 +8,7 @@ namespace time.track
     /// from time.track.Resources; a key with no text gives the key. LoadControlResources and
     /// LoadResourcesOnGridView put the text stored under a control's or a column's name on it.
     /// </summary>
-    public static class ResourceLoader
+    public static partial class ResourceLoader
     {
         public static string GetString(string key)
         {

@@ -16,7 +16,7 @@ namespace track.application.Logic.ImportExport
     /// movement of the selected employees, and turns a row into the values the export models
     /// place by field key. Employees missing from employeesById give no rows.
     /// </summary>
-    public class DynamicExportEngine
+    public partial class DynamicExportEngine
     {
         private readonly ILogicContext _logic;
 
@@ -39,7 +39,9 @@ namespace track.application.Logic.ImportExport
             bool exportAbsencesWithEndDate = false,
             bool roundAbsences = false,
             Guid? idExportModelGroup = null,
-            bool includeVacationTypes = true)
+            bool includeVacationTypes = true,
+            bool convertToMinutes = false,
+            bool includeConsolidationFilter = false)
         {
             var rows = new List<DynamicExportReportViewModel>();
             if (idsEmployees == null || idsEmployees.Count == 0)
@@ -72,10 +74,11 @@ namespace track.application.Logic.ImportExport
                 row.AbsenceNumberDays = absence.Absence.NumberDays;
                 row.ProcessedYear = absence.Absence.DateOfProccess.Year;
                 row.AbsenceMealAllowance = absence.Reason.DiscountMealAllowance ?? string.Empty;
+                row.SetJustification(absence.Reason, quantity);
                 rows.Add(row);
             }
 
-            return rows;
+            return ToMinutes(rows, convertToMinutes);
         }
 
         /// <summary>
@@ -89,7 +92,9 @@ namespace track.application.Logic.ImportExport
             DateTime startDate,
             DateTime endDate,
             bool discountMealAllowance = false,
-            bool exportVacationsInHours = false)
+            bool exportVacationsInHours = false,
+            bool convertToMinutes = false,
+            bool preferDurationMinutes = false)
         {
             var rows = new List<DynamicExportReportViewModel>();
             if (idsEmployees == null || idsEmployees.Count == 0)
@@ -119,7 +124,7 @@ namespace track.application.Logic.ImportExport
                 rows.Add(row);
             }
 
-            return rows;
+            return ToMinutes(rows, convertToMinutes);
         }
 
         /// <summary>
@@ -131,7 +136,8 @@ namespace track.application.Logic.ImportExport
             Dictionary<Guid, EmployeeAggregateDto> employeesById,
             DateTime startDate,
             DateTime endDate,
-            bool groupExtraHours = false)
+            bool groupExtraHours = false,
+            bool convertToMinutes = false)
         {
             var rows = new List<DynamicExportReportViewModel>();
             if (idsEmployees == null || idsEmployees.Count == 0)
@@ -173,7 +179,7 @@ namespace track.application.Logic.ImportExport
                 rows.Add(row);
             }
 
-            return rows;
+            return ToMinutes(rows, convertToMinutes);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public class BaseView : Component
+    public partial class BaseView : Component
     {
         private GridControl gridControl;
 

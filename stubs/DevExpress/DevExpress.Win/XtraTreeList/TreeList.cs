@@ -18,7 +18,7 @@ namespace DevExpress.XtraTreeList
 {
     public enum HitInfoType { None, Empty, Cell, Button, StateImage, SelectImage, Check, Column, ColumnEdge, RowIndicator, Row, BehindColumn }
 
-    public class TreeList : TreeView
+    public partial class TreeList : TreeView
     {
         private object dataSource;
         private object stateImageList;

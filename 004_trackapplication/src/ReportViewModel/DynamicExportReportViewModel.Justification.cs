@@ -1,0 +1,30 @@
+using System;
+using track.domain.Entities;
+
+namespace track.application.ReportViewModel
+{
+    /// <summary>
+    /// The justification of an absence row as the desktop's absence exports read it: the reason's
+    /// code, name and motive, the justified duration and the time worked that day.
+    /// </summary>
+    public partial class DynamicExportReportViewModel
+    {
+        public Guid EmployeeId { get => IdEmployee; set => IdEmployee = value; }
+        public string JustificationCode { get; set; } = string.Empty;
+        public string JustificationName { get; set; } = string.Empty;
+        /// <summary>The motive as the exports' JustificationMotiveType numbers it: 0 vacations, 3 other.</summary>
+        public int JustificationMotive { get; set; }
+        /// <summary>Null when the absence gives no duration; the exports then reckon it from the shift.</summary>
+        public TimeSpan? JustificationDuration { get; set; }
+        public TimeSpan WorkDuration { get; set; }
+
+        /// <summary>Fills the justification from the absence's reason and its duration.</summary>
+        public void SetJustification(ReasonDto reason, TimeSpan duration)
+        {
+            JustificationCode = reason.Code ?? string.Empty;
+            JustificationName = reason.Name ?? string.Empty;
+            JustificationMotive = reason.DiscountFromVacations == 1 ? 0 : 3;
+            JustificationDuration = duration;
+        }
+    }
+}
