@@ -6,15 +6,11 @@ using System.Diagnostics;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using time.track.Helper;
-using time.track.helper;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors.Controls;
 using track.resources;
 using track.application.ReportViewModel;
-using track.application.Managers;
-using time.track.userControls;
 
 namespace time.track
 {
@@ -95,6 +91,7 @@ namespace time.track
 
         public void SetFormReference(ImportExport frm)
         {
+            LoadEmployees();
         }
 
         // INITIALIZE LANGUAGE RESOURCES
@@ -386,6 +383,7 @@ namespace time.track
                         var dataEmployee = treeList1.GetDataRecordByNode(node) as NodeData;
                         listEmployees += (",") + dataEmployee.Id.ToString();
                     }
+                    _selectedEmployees = new ArrayList(listEmployees.Split(',').Skip(1).Select(Guid.Parse).ToList());
                 }
             }
         }

@@ -24,8 +24,7 @@
             <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
             <dx:GridViewDataTextColumn FieldName="WhoApproved" Name="WhoApproved" />
             <dx:GridViewDataTextColumn FieldName="VacationTypeName" Name="VacationTypeName" />
-            <dx:GridViewDataTextColumn FieldName="AlterarEstado" Name="AlterarEstado"><DataItemTemplate><dx:ASPxButton ID="ASPxButtonApprove" runat="server" /><dx:ASPxButton ID="ASPxButtonRefuse" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
-            <dx:GridViewDataTextColumn Name="T16"><DataItemTemplate><dx:ASPxButton ID="ButtonAprovar" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="AlterarEstado" Name="AlterarEstado"><DataItemTemplate><dx:ASPxButton ID="ASPxButtonApprove" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ASPxButtonRefuse" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

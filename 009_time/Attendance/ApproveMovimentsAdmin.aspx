@@ -30,8 +30,8 @@
             <dx:GridViewDataTextColumn FieldName="MovementTypeDisplay" Name="MovementTypeDisplay" />
             <dx:GridViewDataTextColumn FieldName="MovementDirectionDisplay" Name="MovementDirectionDisplay" />
             <dx:GridViewDataTextColumn FieldName="DeviceDisplay" Name="DeviceDisplay" />
-            <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><dx:ASPxButton ID="ASPxButtonApprove" runat="server" /><dx:ASPxButton ID="ASPxButtonRefuse" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
-            <dx:GridViewDataTextColumn Name="T21"><DataItemTemplate><dx:ASPxButton ID="ButtonApprove" runat="server" OnCommand="ButtonApprove_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ButtonReject" runat="server" OnCommand="ButtonReject_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonEditPanel" runat="server" OnCommand="ImageButtonEditPanel_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><dx:ASPxButton ID="ASPxButtonApprove" runat="server" OnCommand="ButtonApprove_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ASPxButtonRefuse" runat="server" OnCommand="ButtonReject_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T21"><DataItemTemplate><asp:ImageButton ID="ImageButtonEditPanel" runat="server" OnCommand="ImageButtonEditPanel_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

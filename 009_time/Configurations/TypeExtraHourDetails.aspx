@@ -18,9 +18,9 @@
             <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataDateColumn FieldName="EndTime" Name="EndTime" />
-            <dx:GridViewDataTextColumn FieldName="Factor" Name="Factor" />
+            <dx:GridViewDataSpinEditColumn FieldName="Factor" Name="Factor" />
             <dx:GridViewDataCheckColumn FieldName="IsByPeriod" Name="IsByPeriod" />
-            <dx:GridViewDataTextColumn FieldName="NumberHours" Name="NumberHours" />
+            <dx:GridViewDataSpinEditColumn FieldName="NumberHours" Name="NumberHours" />
             <dx:GridViewDataDateColumn FieldName="StartTime" Name="StartTime" />
         </Columns>
     </dx:ASPxGridView>

@@ -11,54 +11,25 @@
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server">
+        <Items>
+            <dx:ListEditItem Value="5" Text="All" Selected="true" />
+            <dx:ListEditItem Value="4" Text="Concluded" />
+            <dx:ListEditItem Value="7" Text="Not concluded" />
+        </Items>
+    </dx:ASPxRadioButtonList>
     <dx:ASPxGridView ID="ASPxGridView1" runat="server">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowSelectCheckbox="true" />
-            <dx:GridViewDataTextColumn FieldName="AddHoursInDaylightSavings" Name="AddHoursInDaylightSavings" />
-            <dx:GridViewDataCheckColumn FieldName="AllMovsTimeAndAccess" Name="AllMovsTimeAndAccess" />
-            <dx:GridViewDataTextColumn FieldName="AnvizMode" Name="AnvizMode" />
-            <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
-            <dx:GridViewDataTextColumn FieldName="CommunicationLogin" Name="CommunicationLogin" />
-            <dx:GridViewDataTextColumn FieldName="CommunicationPassword" Name="CommunicationPassword" />
-            <dx:GridViewDataCheckColumn FieldName="DeleteMovimentsAfterImport" Name="DeleteMovimentsAfterImport" />
-            <dx:GridViewDataTextColumn FieldName="DeviceTimeZone" Name="DeviceTimeZone" />
-            <dx:GridViewDataCheckColumn FieldName="Enable" Name="Enable" />
-            <dx:GridViewDataCheckColumn FieldName="Ethernet" Name="Ethernet" />
-            <dx:GridViewDataCheckColumn FieldName="ExclusiveTaskDevice" Name="ExclusiveTaskDevice" />
-            <dx:GridViewDataCheckColumn FieldName="FleetActive" Name="FleetActive" />
-            <dx:GridViewDataTextColumn FieldName="FleetImei" Name="FleetImei" />
-            <dx:GridViewDataTextColumn FieldName="FleetPassword" Name="FleetPassword" />
-            <dx:GridViewDataTextColumn FieldName="FleetURL" Name="FleetURL" />
-            <dx:GridViewDataTextColumn FieldName="FleetUsername" Name="FleetUsername" />
-            <dx:GridViewDataTextColumn FieldName="GprsPort" Name="GprsPort" />
-            <dx:GridViewDataCheckColumn FieldName="ImportFaces" Name="ImportFaces" />
-            <dx:GridViewDataCheckColumn FieldName="ImportFingerPrints" Name="ImportFingerPrints" />
-            <dx:GridViewDataTextColumn FieldName="IpAddress" Name="IpAddress" />
-            <dx:GridViewDataCheckColumn FieldName="IsAccessDevice" Name="IsAccessDevice" />
-            <dx:GridViewDataCheckColumn FieldName="IsAdms" Name="IsAdms" />
-            <dx:GridViewDataCheckColumn FieldName="IsGPRS" Name="IsGPRS" />
-            <dx:GridViewDataCheckColumn FieldName="IsIntegrated" Name="IsIntegrated" />
-            <dx:GridViewDataCheckColumn FieldName="IsTimeDevice" Name="IsTimeDevice" />
-            <dx:GridViewDataDateColumn FieldName="LastCommunication" Name="LastCommunication" />
-            <dx:GridViewDataTextColumn FieldName="Location" Name="Location" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
-            <dx:GridViewDataCheckColumn FieldName="NeedCardConversion" Name="NeedCardConversion" />
-            <dx:GridViewDataCheckColumn FieldName="NeedSentTwoCards" Name="NeedSentTwoCards" />
-            <dx:GridViewDataTextColumn FieldName="NodeId" Name="NodeId" />
-            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
-            <dx:GridViewDataTextColumn FieldName="NumberToAddTwoCards" Name="NumberToAddTwoCards" />
-            <dx:GridViewDataTextColumn FieldName="Password" Name="Password" />
-            <dx:GridViewDataTextColumn FieldName="Port" Name="Port" />
-            <dx:GridViewDataTextColumn FieldName="PortNumber" Name="PortNumber" />
-            <dx:GridViewDataTextColumn FieldName="SerialNumber" Name="SerialNumber" />
-            <dx:GridViewDataTextColumn FieldName="SupremaMode" Name="SupremaMode" />
-            <dx:GridViewDataCheckColumn FieldName="TimeAndAccessMovementDefinedInDevice" Name="TimeAndAccessMovementDefinedInDevice" />
-            <dx:GridViewDataTextColumn FieldName="TimerInterval" Name="TimerInterval" />
-            <dx:GridViewDataTextColumn FieldName="TimezonePushDevices" Name="TimezonePushDevices" />
-            <dx:GridViewDataCheckColumn FieldName="UseGroups" Name="UseGroups" />
-            <dx:GridViewDataTextColumn FieldName="ValueAddInSummerTime" Name="ValueAddInSummerTime" />
             <dx:GridViewDataTextColumn FieldName="idCommandsDevices" Name="idCommandsDevices" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="device" Name="device" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="description" Name="description" />
+            <dx:GridViewDataTextColumn FieldName="requestDate" Name="requestDate" />
+            <dx:GridViewDataTextColumn FieldName="conclusionDate" Name="conclusionDate" />
+            <dx:GridViewDataCheckColumn FieldName="done" Name="done" />
+            <dx:GridViewDataTextColumn FieldName="lastMessage" Name="lastMessage" />
+            <dx:GridViewDataTextColumn FieldName="username" Name="username" />
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

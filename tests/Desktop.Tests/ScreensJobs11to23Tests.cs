@@ -300,5 +300,43 @@ namespace Desktop.Tests
                 main.closePaginaPrincipal();
             });
         }
+
+        [Fact]
+        public void CezanneHR_lists_the_absences_of_the_checked_employees_with_their_hours_and_codes()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                var employees = TwoEmployees(main, "CZHR", 850);
+                Guid reason = Guid.NewGuid();
+                Logic.GenericRepository.ExecuteCustom("INSERT INTO Reasons (idReasons, name, code, abbreviation, isExported) VALUES (@Id, 'Training', 'F02', 'TR', 1)", new { Id = reason });
+                var day = DateTime.Today.AddDays(-5);
+                foreach (var employee in employees)
+                {
+                    Assert.True(Logic.CrudService.Add(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Reason = reason, Hours = 3,
+                        Approved = true, ApprovedBySuperior = true, StartDate = day.AddHours(14), EndDate = day.AddHours(17), DateOfProccess = day }));
+                }
+
+                ImportExport host = main.OpenImportExport();
+                var screen = host.CezanneHR;
+                host.tabs.SelectedTab = (TabPage)screen.Parent;
+                Field<DateEdit>(screen, "dateEditStart").DateTime = day;
+                Field<DateEdit>(screen, "dateEditStop").DateTime = day;
+                var tree = Field<TreeList>(screen, "treeList1");
+                var department = tree.Nodes.First(n => ((NodeData)tree.GetDataRecordByNode(n)).Name == "CZHR");
+                department.Checked = true;
+                foreach (var node in department.Nodes)
+                {
+                    node.Checked = true;
+                }
+                screen.GetType().GetMethod("popupContainerEdit2_Closed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, null });
+                Click(screen, "simpleButton1");
+
+                var rows = ((System.Collections.IEnumerable)Field<GridControl>(screen, "gridControl1").DataSource).Cast<object>()
+                    .Select(r => string.Join("|", new[] { "EmployeeNumber", "BeginHour", "EndHour", "CodeAccess", "TimeCode", "JustificationName" }.Select(p => r.GetType().GetProperty(p).GetValue(r))));
+                Assert.Equal(employees.Select(e => e.RhEmployeeNumber + "|14:00|17:00|F02|TR|Training").OrderBy(l => l), rows.OrderBy(l => l));
+                main.closePaginaPrincipal();
+            });
+        }
     }
 }

@@ -264,7 +264,7 @@ namespace Portal.Tests
 
         /// <summary>A new enabled employee given, through the data assignment page and its schedules popup, a new
         /// monthly plan with a 09:00-18:00 schedule on every day of this month; the employee's id.</summary>
-        private static string EmployeeOnAPlan(Browser browser, string name)
+        internal static string EmployeeOnAPlan(Browser browser, string name)
         {
             var (_, plan) = MonthlyPlan(browser, "Day " + name, "Plan " + name);
             var id = AddEmployees(browser, name)[0];
@@ -318,7 +318,7 @@ namespace Portal.Tests
         }
 
         /// <summary>Enabled employees in the root department, through the tests' helper page; their ids.</summary>
-        private static string[] AddEmployees(Browser browser, params string[] names)
+        internal static string[] AddEmployees(Browser browser, params string[] names)
         {
             return browser.Get("/Tests/AddEmployees.aspx?names=" + Uri.EscapeDataString(string.Join(",", names))).Html
                 .Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);

@@ -60,19 +60,65 @@ namespace Portal.Tests
             var period = new Dictionary<string, string> { { "ASPxDateEdit1", day.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", day.ToString("yyyy-MM-dd") } };
             Assert.Contains("You must select at least one employee.", EmployeesTimeTests.Alerts(browser.Submit(page, "ASPxButtonRecalc", period)));
 
-            var wr = browser.Get("/Attendance/EmployeeWorkResumeNew.aspx");
-            var wrp = new Dictionary<string, string>(period) { { "SelectionTree$ddNodes$TreeDeps$sel", ids[0] } };
-            var wrl = browser.Submit(browser.Submit(wr, "ASPxButtonRecalcData", wrp), "ASPxButtonConsult", wrp);
-            System.IO.File.WriteAllText("/tmp/leftout-wr.html", wrl.Html);
-            var result = browser.Submit(page, "ASPxButtonRecalc", period, Tree + "$sel", ids);
-            System.IO.File.WriteAllText("/tmp/leftout-alerts.txt", string.Join("\n", EmployeesTimeTests.Alerts(result)));
-            foreach (var f in System.IO.Directory.GetFiles(System.IO.Path.Combine(_site.Root, "Logs"))) System.IO.File.Copy(f, "/tmp/leftout-log.txt", true);
-            var report = ReportText(result);
-            System.IO.File.WriteAllText("/tmp/leftout-report.txt", report);
+            // The recalculate button recalculates the days, then reports them: a line a day with its movements.
+            var report = ReportText(browser.Submit(page, "ASPxButtonRecalc", period, Tree + "$sel", ids));
             Assert.Contains("Dora Resumo", report);
             Assert.Contains("Elias Resumo", report);
             foreach (var time in new[] { "08:30", "17:00", "09:10", "18:20" })
                 Assert.Contains(time, report);
+        }
+
+        /// <summary>The absence exports share the repository's status and justification filters; SAGE stands for them:
+        /// the absences of the two chosen employees whose reason is a justified absence, a fixed-width record each.</summary>
+        [Fact]
+        public void SageExport_RefusesNoEmployee_WritesARecordPerJustifiedAbsenceOfTheChosenEmployees()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            foreach (var (name, code, justified) in new[] { ("Medical Sage", "MED", true), ("Errand Sage", "ERR", false) })
+            {
+                var fields = new Dictionary<string, string> { { "ASPxTextBoxName", name }, { "ASPxTextBoxabbreviation", code }, { "ASPxTextBoxCode", code } };
+                if (justified)
+                    fields["ASPxCheckBoxPHCjustify"] = "on";
+                Assert.Contains("Reason created successfully", EmployeesTimeTests.Alerts(browser.Submit(browser.Get("/Configurations/ReasonDetails.aspx"), "Button2", fields)));
+            }
+            Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim());
+            browser = _site.SignIn("admin", "admin");
+            var ids = new[] { OnAPlan(browser, "Sara Sage"), OnAPlan(browser, "Tomas Sage") };
+            var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(1);
+            foreach (var (id, reason, date) in new[] { (ids[0], "Medical Sage", day), (ids[1], "Medical Sage", day), (ids[1], "Errand Sage", day.AddDays(1)) })
+            {
+                var form = browser.Get("/AbsencesVacations/FormNewAbsences.aspx");
+                var added = browser.Submit(form, "ButtonNew", new Dictionary<string, string>
+                {
+                    { "ASPxDateEdit1", date.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", date.ToString("yyyy-MM-dd") }, { "ASPxComboBoxMotivo", Option(form, "ASPxComboBoxMotivo", reason) }, { Tree + "$sel", id }
+                });
+                Assert.Contains("The employees absence has been added.", EmployeesTimeTests.Alerts(added));
+            }
+
+            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?UsersLimit=50&ModuleExportation=true").Html.Trim());
+            var page = browser.Get("/ImportExport/SAGE.aspx");
+            var range = new Dictionary<string, string>
+            {
+                { "ASPxDateEdit1", day.AddDays(-5).ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", day.AddDays(5).ToString("yyyy-MM-dd") }, { "ASPxRadioButtonList1", "2" }
+            };
+            Assert.Contains("You must select at least one employee.", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", range)));
+            var consulted = browser.Submit(page, "ButtonImport", range, Tree + "$sel", ids);
+            System.IO.File.WriteAllText("/tmp/leftout-consulted.html", consulted.Html);
+            foreach (var f in System.IO.Directory.GetFiles(System.IO.Path.Combine(_site.Root, "Logs"))) System.IO.File.Copy(f, "/tmp/leftout-log.txt", true);
+            var created = browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>());
+            Assert.Contains("File created successfully.", EmployeesTimeTests.Alerts(created));
+            var file = browser.Get(new Uri(Regex.Match(created.Html, "window.open\\('([^']*)'").Groups[1].Value).PathAndQuery).Html;
+            System.IO.File.WriteAllText("/tmp/leftout-sage.txt", file);
+            var lines = file.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(2, lines.Length); // the justified absence of each, not the errand
+            Assert.All(lines, l => Assert.Matches("^ *\\d+" + Regex.Escape(day.ToString("dd.MM.yyyy")) + " {7}MED {4}1\\.00 *\\d+\\.\\d\\d$", l));
+        }
+
+        /// <summary>The value of the option whose text is <paramref name="text"/> in the select with this ID.</summary>
+        private static string Option(Page page, string id, string text)
+        {
+            var select = Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
+            return Regex.Match(select, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
         }
 
         /// <summary>An employee on a 09:00-18:00 plan this month (EmployeesTimeTests' helper: the day's recalculation needs a plan).</summary>

@@ -100,7 +100,7 @@ namespace track.application.Reporting
             {
                 List<WorkResumeAggregateDto> listOfEmployee = list.Where(x => x.WorkResume.IdEmployee == idEmployee).ToList();
                 List<ExtraHourDto> listExtraHoursOfEmployee = listExtraHours.Where(x => x.IdEmployees == idEmployee).ToList();
-                EmployeeDto employeeDto = pLogic.AuxiliarTables.Employees.FirstOrDefault(x => x.IdEmployee == idEmployee);
+                EmployeeDto employeeDto = pLogic.AuxiliarTables.Employees.FirstOrDefault(x => x.IdEmployees == idEmployee);
 
                 // An employee with no daily records for the period gets no rows at all, not even
                 // blank days, because the day loop sits inside this block.

@@ -29,6 +29,12 @@ namespace time.track
         public static IEnumerable<Guid> idsEmployees => new DepartmentAggregateManager().GetDepartmentsAndEmployeesNoDisabled().SelectMany(d => d.Employees).Select(e => e.Id).ToList();
 
         public static string downloadsFolderPath { get; set; }
+
+        /// <summary>The users whose departments limit the session; none on the desktop, so nothing is limited.</summary>
+        public static List<Guid> idsUsers { get; } = new List<Guid>();
+
+        /// <summary>The departments that hold the session's employees.</summary>
+        public static List<Guid> idsDepartments => new DepartmentAggregateManager().GetDepartmentsAndEmployeesNoDisabled().Select(d => d.Id).ToList();
     }
 
     /// <summary>The motive of a justification as the absence exports name it.</summary>
@@ -77,6 +83,9 @@ namespace time.track
                 .Where(d => d.Employees.Count > 0)
                 .ToList();
         }
+
+        /// <summary>The departments and employees of the overtime map (the Cezanne tree): the same enabled employees.</summary>
+        public List<DepartmentEmployeesAggregate> GetDepartmentsAndEmployeesOvtMap() => GetDepartmentsAndEmployeesNoDisabled();
     }
 
     /// <summary>The desktop's side of the dynamic export: 004's DynamicExportEngine over the chosen employees.</summary>
@@ -205,6 +214,14 @@ namespace time.track
         public static string Select_a_path => Texts22.Get("LR_Select_a_path");
         public static string Sick => Texts22.Get("LR_Sick");
         public static string Type => Texts22.Get("LR_Type");
+        public static string FirstName => Texts22.Get("LR_FirstName");
+        public static string LastName => Texts22.Get("LR_LastName");
+        public static string Activity => Texts22.Get("LR_Activity");
+        public static string Timecode => Texts22.Get("LR_Timecode");
+        public static string StartingHour => Texts22.Get("LR_StartingHour");
+        public static string EndingHour => Texts22.Get("LR_EndingHour");
+        public static string Comments => Texts22.Get("LR_Comments");
+        public static string Action => Texts22.Get("LR_Action");
         public static string date_verification => Texts22.Get("LR_date_verification");
     }
 }

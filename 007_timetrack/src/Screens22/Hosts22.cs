@@ -61,11 +61,14 @@ namespace time.track
             tabs.TabPages.Add(page);
             CentralGestCsv = AddPage(new IntegrationCentralGestCsv(main), "IntegrationCentralGestCsv");
             CentralGestTxt = AddPage(new IntegrationCentralGestTxt(main), "IntegrationCentralGestTxt");
+            CezanneHR = AddPage(new Integration_CezanneHR(main), "Integration_CezanneHR");
+            CezanneHR.SetFormReference(this);
         }
 
         public Integration_PrimaveraTaskManagement Primavera { get; }
         public IntegrationCentralGestCsv CentralGestCsv { get; }
         public IntegrationCentralGestTxt CentralGestTxt { get; }
+        public Integration_CezanneHR CezanneHR { get; }
 
         private T AddPage<T>(T screen, string key) where T : Control
         {

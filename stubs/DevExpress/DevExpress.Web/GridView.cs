@@ -847,7 +847,7 @@ namespace DevExpress.Web
                     validation.OldValues[column.FieldName] = RowValue(index, column.FieldName);
                 Control editor;
                 if (_editors.TryGetValue(column, out editor))
-                    validation.NewValues[column.FieldName] = EditorValue(editor);
+                    validation.NewValues[column.FieldName] = AsFieldType(column.FieldName, EditorValue(editor));
                 else if (!IsNewRowEditing)
                     validation.NewValues[column.FieldName] = RowValue(index, column.FieldName);
             }
@@ -885,6 +885,16 @@ namespace DevExpress.Web
             RowDeleting?.Invoke(this, args);
             if (!args.Cancel && IsBoundUsingDataSourceID)
                 GetData().Delete(args.Keys, args.Values, (r, e) => true);
+        }
+
+        /// <summary>An edit value converted to the type of its bound field (as the rows hold it), as the grid hands edit values on.</summary>
+        private object AsFieldType(string field, object value)
+        {
+            Type type = Enumerable.Range(0, VisibleRowCount).Select(i => RowValue(i, field)).FirstOrDefault(v => v != null)?.GetType();
+            if (value == null || type == null || type == value.GetType() || !(value is IConvertible) || !(type.IsPrimitive || type == typeof(decimal)))
+                return value;
+            try { return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture); }
+            catch (FormatException) { return value; }
         }
 
         private static object EditorValue(Control editor)

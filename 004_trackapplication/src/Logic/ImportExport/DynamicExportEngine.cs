@@ -74,7 +74,7 @@ namespace track.application.Logic.ImportExport
                 row.AbsenceNumberDays = absence.Absence.NumberDays;
                 row.ProcessedYear = absence.Absence.DateOfProccess.Year;
                 row.AbsenceMealAllowance = absence.Reason.DiscountMealAllowance ?? string.Empty;
-                row.SetJustification(absence.Reason, quantity);
+                row.SetJustification(absence, quantity);
                 rows.Add(row);
             }
 

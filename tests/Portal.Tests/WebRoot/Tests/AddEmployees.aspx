@@ -23,6 +23,7 @@
                 Enable = true,
                 IgnoreHolidays = false,   // as EmployeeDetails saves its two unticked boxes (the day's recalculation reads both)
                 IgnoreExtraHours = false,
+                RhEmployeeNumber = "",    // as EmployeeDetails saves its empty HR number box (the exports trim it)
                 City = track.domain.AppIdentifiers.idCity,
                 IdDepartment = track.domain.AppIdentifiers.idDepartment
             };

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using static Portal.Tests.EmployeesTimeTests;
+
+namespace Portal.Tests
+{
+    /// <summary>
+    /// The portal's approval pages of the people-and-time group over HTTP through stubs/PortalHost, signed in as the
+    /// administrator behind the licence; the approval rules are the session's parameters (tests' helper page).
+    /// </summary>
+    public class EmployeesTimeRound2Tests : IClassFixture<PortalSite>
+    {
+        private const string Employees = "SelectionTree$ddNodes$TreeDeps$sel";
+        private readonly PortalSite _site;
+
+        public EmployeesTimeRound2Tests(PortalSite site)
+        {
+            _site = site;
+        }
+
+        [Fact]
+        public void Movements_NeedingAnApproval_AreListedPending_ApprovedByTheRow_AndByTheAdministrator()
+        {
+            var browser = Approvals("ApprovalMovimentsRequired=true&RequiredNumberOfApprovals=true&NumberOfApprovals=1");
+            var id = AddEmployees(browser, "Apr Mov")[0];
+            var day1 = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
+            foreach (var time in new[] { "08:30", "12:45" })
+                Assert.Contains("Successfully added movement", Alerts(browser.Submit(browser.Get("/Attendance/PanelAddMoviments.aspx"), "ButtonSave",
+                    new Dictionary<string, string> { { "ASPxDateEdit", day1.ToString("yyyy-MM-dd") }, { "ASPxTimeEdit", time } })));
+            var when = day1.ToString("dd/MM/yyyy");
+
+            var page = browser.Get("/Attendance/ApproveMoviments.aspx");
+            Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(page, "ASPxButton2", new Dictionary<string, string>())));
+            var pending = browser.Submit(page, "ASPxButton2", new Dictionary<string, string> { { Employees, id } });
+            Assert.Contains(when + " 08:30:00", Rows(pending));
+            Assert.Contains(when + " 12:45:00", Rows(pending));
+
+            // The first row's approve button makes it final (one approval needed): it leaves the pending list.
+            var approved = browser.Submit(pending, RowButton(pending, "ASPxButtonApprove"), new Dictionary<string, string> { { Employees, id } });
+            Assert.DoesNotContain(when + " 08:30:00", Rows(approved));
+            Assert.Contains(when + " 12:45:00", Rows(approved));
+
+            // The administrator's page lists the other one; approve-selected with none selected is refused, then approves it.
+            var admin = browser.Get("/Attendance/ApproveMovimentsAdmin.aspx");
+            Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(admin, "ASPxButtonApproveSelected", new Dictionary<string, string>())));
+            admin = browser.Submit(admin, "ASPxButtonConsult", new Dictionary<string, string> { { Employees, id } });
+            var selected = Regex.Match(Rows(admin), "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
+            var done = browser.Submit(admin, "ASPxButtonApproveSelected", new Dictionary<string, string> { { Employees, id }, { "ASPxGridView1$sel", selected } });
+            Assert.Contains("No data for employees selected", Alerts(done));
+
+            // Both count as the employee's movements again.
+            var month = browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonConsult", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
+            var firstDay = Regex.Match(month.Html, "<tr[^>]*>\\s*<td[^>]*>0</td><td[^>]*>1</td>(.*?)</tr>", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Contains("08:30", firstDay);
+            Assert.Contains("12:45", firstDay);
+        }
+
+        [Fact]
+        public void AbsencesAndVacations_NeedingApprovals_AreListedPending_AndApprovedByTheAdministrator()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim()); // the first run's administrator has no absence reasons
+            browser = Approvals("ApprovalAbsencesRequired=true&ApprovalVacationsRequired=true&RequiredNumberOfApprovals=true&NumberOfApprovals=2");
+            var id = EmployeeOnAPlan(browser, "Apr Abs");
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            var form = browser.Get("/AbsencesVacations/FormNewAbsences.aspx");
+            foreach (var day in new[] { first.AddDays(1), first.AddDays(2) })
+                Assert.Contains("The employees absence has been added.", Alerts(browser.Submit(form, "ButtonNew", new Dictionary<string, string>
+                {
+                    { "ASPxDateEdit1", day.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", day.ToString("yyyy-MM-dd") }, { Employees, id }
+                })));
+
+            var page = browser.Get("/AbsencesVacations/ApproveAbsencesAdmin.aspx");
+            Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(page, "ASPxButton2", new Dictionary<string, string>())));
+            var pending = browser.Submit(page, "ASPxButton2", new Dictionary<string, string> { { Employees, id } });
+            Assert.Equal(2, Regex.Matches(Rows(pending), "Apr Abs").Count);
+            var approved = browser.Submit(pending, RowButton(pending, "ASPxButtonApprove"), new Dictionary<string, string> { { Employees, id } });
+            Assert.Equal(1, Regex.Matches(Rows(approved), "Apr Abs").Count);
+            var selected = Regex.Match(Rows(approved), "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
+            var done = browser.Submit(approved, "ASPxButtonApproveSelected", new Dictionary<string, string> { { Employees, id }, { "ASPxGridView1$sel", selected } });
+            Assert.Contains("No data for employees selected", Alerts(done));
+
+            // Two vacation days saved with a second approval still needed wait for the administrator.
+            const string month = "ASPxTextBoxMonth" + "{0}Vacations";
+            var field = string.Format(month, DateTime.Now.Month);
+            var shown = browser.Submit(browser.Get("/AbsencesVacations/Vacations.aspx"), "ASPxButtonConsult", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
+            var days = shown.Fields()[shown.NameOf(field)].Split(',');
+            foreach (var d in Enumerable.Range(0, days.Length).Where(d => days[d] == "1").Skip(5).Take(2).ToList())
+                days[d] = "2";
+            Assert.Contains("Successfully saved vacations", Alerts(browser.Submit(shown, "ButtonSave", new Dictionary<string, string> { { field, string.Join(",", days) } })));
+
+            var vacations = browser.Submit(browser.Get("/AbsencesVacations/ApproveVacationsAdmin.aspx"), "ASPxButton2", new Dictionary<string, string> { { Employees, id } });
+            Assert.Equal(2, Regex.Matches(Rows(vacations), "Apr Abs").Count);
+            var one = browser.Submit(vacations, RowButton(vacations, "ASPxButtonApprove"), new Dictionary<string, string> { { Employees, id } });
+            Assert.Equal(1, Regex.Matches(Rows(one), "Apr Abs").Count);
+        }
+
+        /// <summary>The name of the first row's template button with this ID.</summary>
+        private static string RowButton(Page page, string id)
+        {
+            return Regex.Match(page.Html, "name=\"[^\"]*\\$(R0C\\d+\\$" + id + ")\"").Groups[1].Value;
+        }
+
+        /// <summary>Signed in as admin, with the session's approval parameters set (tests' helper page).</summary>
+        private Browser Approvals(string parameters)
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Equal("ok", browser.Get("/Tests/Parameters.aspx?" + parameters).Html.Trim());
+            return browser;
+        }
+
+        /// <summary>The rows of the page's grid (ASPxGridView1).</summary>
+        private static string Rows(Page page)
+        {
+            var start = page.Html.IndexOf("ASPxGridView1\" class", StringComparison.Ordinal);
+            return start < 0 ? "" : page.Html.Substring(start, page.Html.IndexOf("</table>", start, StringComparison.Ordinal) - start);
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>
+    /// Round 2 of the settings, devices, communication and report pages (issue 18) over HTTP through stubs/PortalHost,
+    /// signed in as the administrator behind the licence (the tests' helper pages).
+    /// </summary>
+    public class SettingsDevicesReportsRound2Tests : IClassFixture<PortalSite>
+    {
+        private readonly PortalSite _site;
+
+        public SettingsDevicesReportsRound2Tests(PortalSite site)
+        {
+            _site = site;
+        }
+
+        [Fact]
+        public void BreakTypeList_RefusesAnUnnamedRow_InsertsTwo_AndListsThem()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.PostBack(browser.Get("/Configurations/BreakTypeList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
+            var refused = browser.PostBack(page, "ASPxGridView1", "UPDATE", EditRow(page, ("Name", ""), ("Duration", "00:30")));
+            Assert.Contains("dxgvEditingRow", refused.Html);
+
+            page = browser.PostBack(refused, "ASPxGridView1", "CANCEL", new Dictionary<string, string>());
+            foreach (var name in new[] { "Coffee break", "Lunch break" })
+            {
+                page = browser.PostBack(page, "ASPxGridView1", "NEW", new Dictionary<string, string>());
+                page = browser.PostBack(page, "ASPxGridView1", "UPDATE", EditRow(page, ("Name", name), ("Duration", "00:30")));
+                Assert.DoesNotContain("dxgvEditingRow", page.Html);
+            }
+            var list = _site.SignIn("admin", "admin").Get("/Configurations/BreakTypeList.aspx");
+            Assert.Contains("Coffee break", list.Html);
+            Assert.Contains("Lunch break", list.Html);
+        }
+
+        [Fact]
+        public void TypeExtraHourDetails_RefusesAnUndescribedRow_InsertsTwo_AndListsThem()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.PostBack(browser.Get("/Configurations/TypeExtraHourDetails.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
+            var refused = browser.PostBack(page, "ASPxGridView1", "UPDATE", EditRow(page, ("Description", ""), ("Factor", "1.5")));
+            Assert.Contains("dxgvEditingRow", refused.Html);
+
+            page = browser.PostBack(refused, "ASPxGridView1", "CANCEL", new Dictionary<string, string>());
+            foreach (var (code, description) in new[] { ("N50", "Night overtime"), ("W75", "Weekend overtime") })
+            {
+                page = browser.PostBack(page, "ASPxGridView1", "NEW", new Dictionary<string, string>());
+                page = browser.PostBack(page, "ASPxGridView1", "UPDATE", EditRow(page, ("Code", code), ("Description", description), ("Factor", "1.5")));
+                Assert.DoesNotContain("dxgvEditingRow", page.Html);
+            }
+            // Listed from the database on a new session, over the grid's pages (ten rows a page).
+            var signedIn = _site.SignIn("admin", "admin");
+            var list = signedIn.Get("/Configurations/TypeExtraHourDetails.aspx");
+            var html = list.Html + string.Concat(Enumerable.Range(1, 3).Select(p => signedIn.PostBack(list, "ASPxGridView1", "PAGE|" + p, new Dictionary<string, string>()).Html));
+            Assert.Contains("Night overtime", html);
+            Assert.Contains("Weekend overtime", html);
+        }
+
+        /// <summary>The grid's edit row fields by column caption (the header cell above each editor), set to the given values.</summary>
+        private static Dictionary<string, string> EditRow(Page page, params (string Column, string Value)[] values)
+        {
+            var headers = Regex.Matches(Regex.Match(page.Html, "<tr>\\s*<th>.*?</tr>", RegexOptions.Singleline).Value, "<th>(.*?)</th>", RegexOptions.Singleline).Cast<Match>()
+                .Select(m => Regex.Replace(m.Groups[1].Value, "<a\\b.*?</a>", "").Trim()).ToList();
+            var cells = Regex.Matches(Regex.Match(page.Html, "<tr class=\"dxgvEditingRow\">(.*?)</tr>", RegexOptions.Singleline).Groups[1].Value, "<td>(.*?)</td>", RegexOptions.Singleline).Cast<Match>()
+                .Select(m => Regex.Match(m.Groups[1].Value, "name=\"([^\"]*)\"").Groups[1].Value).ToList();
+            var row = page.Fields().Where(f => cells.Contains(f.Key)).ToDictionary(f => f.Key, f => f.Value);
+            foreach (var v in values)
+                row[cells[headers.IndexOf(v.Column)]] = v.Value;
+            return row;
+        }
+
+        private void AddEmployees(params string[] names)
+        {
+            var added = _site.SignIn("admin", "admin").Get("/Tests/AddEmployees.aspx?names=" + Uri.EscapeDataString(string.Join(",", names)));
+            Assert.Equal(HttpStatusCode.OK, added.Status);
+        }
+
+        /// <summary>The messages the page shows with ShowAlertBox (its Swal.fire toasts).</summary>
+        private static List<string> Alerts(Page page)
+        {
+            return Regex.Matches(page.Html, "title: '((?:[^'\\\\]|\\\\.)*)'").Cast<Match>().Select(m => m.Groups[1].Value.Replace("\\'", "'")).ToList();
+        }
+
+        /// <summary>The value of a SelectionTree's node (radio or check box) whose text is <paramref name="text"/>.</summary>
+        private static string TreeNode(Page page, string tree, string text)
+        {
+            return Regex.Match(page.Html, "name=\"[^\"]*\\$" + Regex.Escape(tree) + "\\$ddNodes\\$TreeDeps\\$(?:focus|sel)\" value=\"([^\"]*)\"[^>]*/>" + Regex.Escape(text) + "<").Groups[1].Value;
+        }
+    }
+}
