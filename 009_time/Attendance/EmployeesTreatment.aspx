@@ -51,9 +51,16 @@
             <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
             <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
             <dx:GridViewDataTextColumn FieldName="efectiveHoursOriginal" Name="efectiveHoursOriginal" />
-            <dx:GridViewDataTextColumn Name="T38"><DataItemTemplate><asp:LinkButton ID="LinkButtonAbsencesPanel" runat="server" OnClick="LinkButtonAbsencesPanel_Click" CommandArgument='<%# Container.KeyValue %>' /><asp:LinkButton ID="LinkButtonVacationsPanel" runat="server" OnClick="LinkButtonVacationsPanel_Click" CommandArgument='<%# Container.KeyValue %>' /><asp:LinkButton ID="LinkButtonMovimentsPanel" runat="server" OnClick="LinkButtonMovimentsPanel_Click" CommandArgument='<%# Container.KeyValue %>' /><asp:LinkButton ID="LinkButtonApprovalsPanel" runat="server" OnClick="LinkButtonApprovalsPanel_Click" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T38"><DataItemTemplate><asp:LinkButton ID="LinkButtonAbsencesPanel" runat="server" OnClick="LinkButtonAbsencesPanel_Click" Text='<%# textAbsences %>' CommandArgument='<%# Container.KeyValue %>' /><asp:LinkButton ID="LinkButtonVacationsPanel" runat="server" OnClick="LinkButtonVacationsPanel_Click" Text='<%# textVacations %>' CommandArgument='<%# Container.KeyValue %>' /><asp:LinkButton ID="LinkButtonMovimentsPanel" runat="server" OnClick="LinkButtonMovimentsPanel_Click" Text='<%# textMoviments %>' CommandArgument='<%# Container.KeyValue %>' /><asp:LinkButton ID="LinkButtonApprovalsPanel" runat="server" OnClick="LinkButtonApprovalsPanel_Click" Text='<%# textApprovals %>' CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonRecalc" runat="server" OnClick="ASPxButtonRecalc_Click" />
     <dx:ASPxButton ID="ButtonRefreshData" runat="server" OnClick="ButtonRefreshData_Click" />
+    <script type="text/javascript">
+        // The day's panels are popup pages on the selected day (EmployeeTreatmentViewModelSelected).
+        function showPanel() { window.open('../AbsencesVacations/PanelAbsenceList.aspx', 'PanelAbsenceList'); }
+        function showPanelVacations() { window.open('../AbsencesVacations/PanelVacationList.aspx', 'PanelVacationList'); }
+        function showPanelMoviments() { window.open('PanelEditMoviments.aspx', 'PanelEditMoviments'); }
+        function showPanelApprovals() { window.open('../AbsencesVacations/PanelApprovalList.aspx', 'PanelApprovalList'); }
+    </script>
 </asp:Content>

@@ -13,7 +13,7 @@
     <dx:ASPxComboBox ID="ASPxComboBoxWeek" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxMonth" runat="server" OnSelectedIndexChanged="ASPxComboBoxMonth_SelectedIndexChanged" />
     <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" Type="CanteenPlates" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditSubmenuNumber" runat="server" />
     <dx:ASPxButton ID="ASPxButtonEditMenu" runat="server" OnClick="ASPxButtonEditMenu_Click" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />

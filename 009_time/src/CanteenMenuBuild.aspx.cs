@@ -203,6 +203,7 @@ public partial class CanteenMenuBuild : BasePageExtended
 
     public ArrayList GetWeeks(DateTime month)
     {
+        weeks = new ArrayList();
         foreach (WeekDto dInterval in WeekDto.GetData(month.Year, month.Month))
         {
             weeks.Add(dInterval);

@@ -10,7 +10,7 @@ namespace DataLayer
         /// description (observations), end date (expected hours), icon, bar code and auxiliary code go
         /// to their columns through AddOrUpdateTaskManagement. The task table has no columns for the
         /// other values, which the import passes empty. moveCode comes first so that no positional call
-        /// of the form above binds here.
+        /// of the 31-parameter form binds here.
         /// </summary>
         public string AddOrUpdateTaskManagement(bool moveCode, string idTaskManagement, string code, string name, string idTaskManagementUser,
             int state, string externalProcessingBlockedDesc, string description, string controversy, string idTaskManagementUnit,

@@ -82,7 +82,8 @@ namespace Portal.Tests
             Assert.Equal(1, Regex.Matches(Rows(approved), "Apr Abs").Count);
             var selected = Regex.Match(Rows(approved), "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Groups[1].Value;
             var done = browser.Submit(approved, "ASPxButtonApproveSelected", new Dictionary<string, string> { { Employees, id }, { "ASPxGridView1$sel", selected } });
-            Assert.Contains("No data for employees selected", Alerts(done));
+            Assert.DoesNotContain("Apr Abs", Rows(done));
+            Assert.Contains("No data", Rows(done));
 
             // Two vacation days saved with a second approval still needed wait for the administrator.
             const string month = "ASPxTextBoxMonth" + "{0}Vacations";
@@ -95,8 +96,37 @@ namespace Portal.Tests
 
             var vacations = browser.Submit(browser.Get("/AbsencesVacations/ApproveVacationsAdmin.aspx"), "ASPxButton2", new Dictionary<string, string> { { Employees, id } });
             Assert.Equal(2, Regex.Matches(Rows(vacations), "Apr Abs").Count);
-            var one = browser.Submit(vacations, RowButton(vacations, "ASPxButtonApprove"), new Dictionary<string, string> { { Employees, id } });
+            var one = browser.Submit(vacations, RowButton(vacations, "ASPxButtonRefuse"), new Dictionary<string, string> { { Employees, id } });
             Assert.Equal(1, Regex.Matches(Rows(one), "Apr Abs").Count);
+        }
+
+        [Fact]
+        public void Treatment_RefusesNoEmployee_ListsTheDay_AndItsApprovalsPanelApprovesThePendingMovements()
+        {
+            var browser = Approvals("ApprovalMovimentsRequired=true&RequiredNumberOfApprovals=true&NumberOfApprovals=1");
+            var id = EmployeeOnAPlan(browser, "Apr Day");
+            var day1 = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).ToString("yyyy-MM-dd");
+            browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
+            foreach (var time in new[] { "09:00", "18:00" })
+                browser.Submit(browser.Get("/Attendance/PanelAddMoviments.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxDateEdit", day1 }, { "ASPxTimeEdit", time } });
+
+            var page = browser.Get("/Attendance/EmployeesTreatment.aspx");
+            Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(page, "ButtonRefreshData", new Dictionary<string, string>())));
+            var days = browser.Submit(page, "ASPxButtonRecalc", new Dictionary<string, string> { { "ASPxDateEdit1", day1 }, { "ASPxDateEdit2", day1 }, { Employees, id } });
+            Assert.Contains("Apr Day", Rows(days, "gridExceptionList"));
+
+            // The day's approvals link opens the approvals panel on that day: both movements wait there.
+            var opened = browser.PostBack(days, "LinkButtonApprovalsPanel", "", new Dictionary<string, string>());
+            Assert.Contains("showPanelApprovals();", opened.Html);
+            var panel = browser.Get("/AbsencesVacations/PanelApprovalList.aspx");
+            var keys = Regex.Matches(Rows(panel), "ASPxGridView1\\$sel\" value=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(2, keys.Count);
+            Assert.Contains("You have to choose the data to approve.", Alerts(browser.Submit(panel, "ASPxButtonApproveSelected", new Dictionary<string, string>())));
+            var approved = browser.Submit(panel, "ASPxButtonApproveSelected", new Dictionary<string, string>(), "ASPxGridView1$sel", keys);
+            Assert.Contains("Approval completed approved 2 new movement(s).", Alerts(approved));
+
+            var pending = browser.Submit(browser.Get("/Attendance/ApproveMoviments.aspx"), "ASPxButton2", new Dictionary<string, string> { { Employees, id } });
+            Assert.Contains("No data for employees selected", Alerts(pending));
         }
 
         /// <summary>The name of the first row's template button with this ID.</summary>
@@ -113,10 +143,10 @@ namespace Portal.Tests
             return browser;
         }
 
-        /// <summary>The rows of the page's grid (ASPxGridView1).</summary>
-        private static string Rows(Page page)
+        /// <summary>The rows of the page's grid (ASPxGridView1 unless named).</summary>
+        private static string Rows(Page page, string grid = "ASPxGridView1")
         {
-            var start = page.Html.IndexOf("ASPxGridView1\" class", StringComparison.Ordinal);
+            var start = page.Html.IndexOf(grid + "\" class", StringComparison.Ordinal);
             return start < 0 ? "" : page.Html.Substring(start, page.Html.IndexOf("</table>", start, StringComparison.Ordinal) - start);
         }
     }

@@ -103,12 +103,9 @@ namespace Portal.Tests
             };
             Assert.Contains("You must select at least one employee.", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", range)));
             var consulted = browser.Submit(page, "ButtonImport", range, Tree + "$sel", ids);
-            System.IO.File.WriteAllText("/tmp/leftout-consulted.html", consulted.Html);
-            foreach (var f in System.IO.Directory.GetFiles(System.IO.Path.Combine(_site.Root, "Logs"))) System.IO.File.Copy(f, "/tmp/leftout-log.txt", true);
             var created = browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>());
             Assert.Contains("File created successfully.", EmployeesTimeTests.Alerts(created));
             var file = browser.Get(new Uri(Regex.Match(created.Html, "window.open\\('([^']*)'").Groups[1].Value).PathAndQuery).Html;
-            System.IO.File.WriteAllText("/tmp/leftout-sage.txt", file);
             var lines = file.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(2, lines.Length); // the justified absence of each, not the errand
             Assert.All(lines, l => Assert.Matches("^ *\\d+" + Regex.Escape(day.ToString("dd.MM.yyyy")) + " {7}MED {4}1\\.00 *\\d+\\.\\d\\d$", l));

@@ -64,6 +64,61 @@ namespace Portal.Tests
             Assert.Contains("Weekend overtime", html);
         }
 
+        /// <summary>A restart asked for a terminal on DeviceList is queued as its command; EmployeesDeviceComms lists it back for that terminal.</summary>
+        [Fact]
+        public void EmployeesDeviceComms_RefusesNoDevice_AndListsTheCommandQueuedForATerminal()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.Get("/Devices/DeviceDetails.aspx");
+            page = browser.PostBack(page, "ASPxComboBoxBrand", "", new Dictionary<string, string> { { "ASPxComboBoxBrand", Option(page, "ASPxComboBoxBrand", "Zk") } });
+            var saved = browser.Submit(page, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxModel", Option(page, "ASPxComboBoxModel", "Grfa1") }, { "ASPxTextBoxName", "Comms Gate" }, { "ASPxTextBoxIP", "127.0.0.1" },
+                { "ASPxTextBoxPort", "4370" }, { "ASPxTextBoxNumber", "71" }, { "ASPxTextBoxSerialNumber", "SN-71" }, { "ASPxCheckBoxEnable", "on" }
+            });
+            Assert.Contains("Device successfully added", Alerts(saved));
+
+            var list = browser.Get("/Devices/DeviceList.aspx");
+            var row = Regex.Matches(list.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(">Comms Gate<")).Value;
+            var restart = Regex.Match(row, "name=\"([^\"]*\\$ImageRestartDevice)\"").Groups[1].Value;
+            File.WriteAllText("/tmp/p18b/dl.html", list.Html);
+            Assert.Contains("Information saved database", Alerts(browser.Submit(list, restart, new Dictionary<string, string>())));
+
+            browser = _site.SignIn("admin", "admin");
+            var comms = browser.Get("/Devices/EmployeesDeviceComms.aspx");
+            File.WriteAllText("/tmp/p18b/dc.html", comms.Html);
+            var refused = browser.Submit(comms, "ButtonImport", new Dictionary<string, string>());
+            Assert.Contains("You must select a device.", Alerts(refused));
+
+            var listed = browser.Submit(comms, "ButtonImport", new Dictionary<string, string> { { "listBox", Option(comms, "listBox", "Comms Gate") } });
+            File.WriteAllText("/tmp/p18b/dc2.html", listed.Html);
+            var commandRow = Regex.Matches(listed.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Cast<Match>().Select(m => Regex.Replace(m.Value, "<[^>]+>", " ")).Single(r => r.Contains("Comms Gate"));
+            Assert.Contains("Restart", commandRow);
+        }
+
+        /// <summary>The HR reports in Employees/ share one path (ticked employees, their rows read, a 005 report in the viewer); ReportEmployees stands for them.</summary>
+        [Fact]
+        public void ReportEmployees_ShowsTheTickedEmployeesRows_AndNotTheOthers()
+        {
+            AddEmployees("Hugo Registo", "Lara Registo", "Nuno Fora");
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.Get("/Employees/ReportEmployees.aspx");
+            var report = browser.Submit(page, "ASPxButtonReport", new Dictionary<string, string>(), "SelectionTree$ddNodes$TreeDeps$sel",
+                new[] { TreeNode(page, "SelectionTree", "Hugo Registo"), TreeNode(page, "SelectionTree", "Lara Registo") });
+            var rows = Regex.Replace(Regex.Match(report.Html, "<div class=\"xr-report\".*", RegexOptions.Singleline).Value, "<[^>]+>", " ");
+            File.WriteAllText("/tmp/p18b/re.html", report.Html);
+            Assert.Contains("Hugo Registo", rows);
+            Assert.Contains("Lara Registo", rows);
+            Assert.DoesNotContain("Nuno Fora", rows);
+        }
+
+        private static string Option(Page page, string id, string text)
+        {
+            var select = Regex.Match(page.Html, "<select name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
+            return Regex.Matches(select, "<option value=\"([^\"]*)\"[^>]*>\\s*([^<]*?)\\s*</option>").Cast<Match>()
+                .First(m => WebUtility.HtmlDecode(m.Groups[2].Value) == text).Groups[1].Value;
+        }
+
         /// <summary>The grid's edit row fields by column caption (the header cell above each editor), set to the given values.</summary>
         private static Dictionary<string, string> EditRow(Page page, params (string Column, string Value)[] values)
         {

@@ -38,6 +38,8 @@ namespace Portal.Tests
                 { "ASPxComboBoxCostCenter", Option(task, "ASPxComboBoxCostCenter", "Default") }
             });
             var ids = AddEmployees(browser, "Nuno Tarefa", "Olga Tarefa");
+            // The panel's work codes are the session's task table, loaded at sign-in (the details page saves through SQL).
+            browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
 
             var refused = browser.Submit(browser.Get("/TaskManagement/TaskManagementMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string>());
             Assert.Contains("You must select the employee you want to look.", Alerts(refused.Html));

@@ -472,8 +472,9 @@ namespace track.application.Logic
                
         public CommandsDeviceDto AddCommandsDeviceDto(Guid idDevices, Guid idCommandsDevicesType, string description = "", string command = "")
         {
-            // The command is attributed to the current user in EmployeeDetails.
-            CommandsDeviceDto commandsDeviceDto = new CommandsDeviceDto { IdDevices = idDevices, IdCommandsDevicesType = idCommandsDevicesType, IdUsers = _logic.EmployeeDetails.User.IdUsers, Description = description, Command = command };
+            // The command is attributed to the current user in EmployeeDetails and stamped now, as CreateCommand does
+            // (the command lists and the terminals' queues select and order by createdAt).
+            CommandsDeviceDto commandsDeviceDto = new CommandsDeviceDto { IdDevices = idDevices, IdCommandsDevicesType = idCommandsDevicesType, IdUsers = _logic.EmployeeDetails.User.IdUsers, Description = description, Command = command, CreatedAt = DateTime.Now };
 
             Boolean addSuccess = _logic.CrudService.Add<CommandsDeviceDto>(commandsDeviceDto);
             while (addSuccess)
