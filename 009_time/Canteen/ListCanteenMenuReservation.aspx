@@ -13,11 +13,25 @@
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxWeek" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server">
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server">
+        <Items>
+            <dx:ListEditItem Value="0" Text="All" Selected="true" />
+            <dx:ListEditItem Value="1" Text="Reserved" />
+            <dx:ListEditItem Value="2" Text="Canceled" />
+            <dx:ListEditItem Value="3" Text="Check-in" />
+            <dx:ListEditItem Value="4" Text="Not canceled" />
+        </Items>
+    </dx:ASPxRadioButtonList>
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="idCanteenMenuReservations">
         <Columns>
-            <dx:GridViewDataTextColumn FieldName="id" Name="id" />
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" />
             <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="dateReservation" Name="dateReservation" />
+            <dx:GridViewDataTextColumn FieldName="weekDay" Name="weekDay" />
+            <dx:GridViewDataTextColumn FieldName="plates" Name="plates" />
+            <dx:GridViewDataCheckColumn FieldName="canceled" Name="canceled" />
+            <dx:GridViewDataCheckColumn FieldName="checkIn" Name="checkIn" />
+            <dx:GridViewDataTextColumn FieldName="dateCheckIn" Name="dateCheckIn" />
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

@@ -399,7 +399,7 @@ CREATE TABLE [CanteenMenuPlates] (
 CREATE TABLE [CanteenMenuReservations] (
     [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [canceled] bit DEFAULT 0,
-    [checkIn] datetime,
+    [checkIn] bit DEFAULT 0,
     [createdAt] datetime,
     [dateCancel] datetime,
     [dateCheckIn] datetime,

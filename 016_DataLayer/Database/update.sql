@@ -706,7 +706,7 @@ IF OBJECT_ID(N'CanteenMenuReservations') IS NULL
 CREATE TABLE [CanteenMenuReservations] (
     [id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [canceled] bit DEFAULT 0,
-    [checkIn] datetime,
+    [checkIn] bit DEFAULT 0,
     [createdAt] datetime,
     [dateCancel] datetime,
     [dateCheckIn] datetime,
@@ -718,7 +718,7 @@ CREATE TABLE [CanteenMenuReservations] (
     [updatedAt] datetime
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'canceled' AND Object_ID = Object_ID(N'CanteenMenuReservations')) ALTER TABLE [CanteenMenuReservations] ADD [canceled] bit DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'checkIn' AND Object_ID = Object_ID(N'CanteenMenuReservations')) ALTER TABLE [CanteenMenuReservations] ADD [checkIn] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'checkIn' AND Object_ID = Object_ID(N'CanteenMenuReservations')) ALTER TABLE [CanteenMenuReservations] ADD [checkIn] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'CanteenMenuReservations')) ALTER TABLE [CanteenMenuReservations] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateCancel' AND Object_ID = Object_ID(N'CanteenMenuReservations')) ALTER TABLE [CanteenMenuReservations] ADD [dateCancel] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateCheckIn' AND Object_ID = Object_ID(N'CanteenMenuReservations')) ALTER TABLE [CanteenMenuReservations] ADD [dateCheckIn] datetime

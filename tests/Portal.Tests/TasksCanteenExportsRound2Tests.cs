@@ -67,6 +67,106 @@ namespace Portal.Tests
             Assert.Contains("09:45 - Painting", second.Html);
         }
 
+        [Fact]
+        public void CanteenReservations_AMenuBuiltForADay_IsReservedByTwoEmployees_AndListedWithTheirNames()
+        {
+            var browser = Licensed("UsersLimit=50&ModuleCanteen=true");
+            Assert.Contains("Tipo de prato adicionado com sucesso!", Alerts(browser.Submit(browser.Get("/Canteen/CanteenPlatesTypeCreateEdit.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Dessert" } }).Html));
+            var type = TreeNode(browser.Get("/Canteen/CanteenPlatesCreateEdit.aspx"), "Dessert");
+            Assert.Contains("Prato adicionado com sucesso!", Alerts(browser.Submit(browser.Get("/Canteen/CanteenPlatesCreateEdit.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Fruit salad" }, { Tree + "$focus", type } }).Html));
+            Assert.Contains("Menu adicionado com sucesso!", Alerts(browser.Submit(browser.Get("/Canteen/CanteenMenuCreateEdit.aspx"), "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxTextBoxName", "Supper" }, { "ASPxTimeEditStartTime", "12:00" }, { "ASPxTimeEditEndTime", "23:00" },
+                { "ASPxSpinEditMinNumberDaysToMakeReservation", "1" }, { "ASPxSpinEditMinNumberOfDaysToCancel", "1" }
+            }).Html));
+
+            // The menu's plate on the Sunday of the month's last week (after the one-day reservation notice).
+            var build = browser.Get("/Canteen/CanteenMenuBuild.aspx");
+            var menu = Option(build, "ASPxComboBoxMenu", "Supper");
+            var week = Regex.Matches(Select(build, "ASPxComboBoxWeek"), "<option[^>]*value=\"([^\"]+)\"").Cast<Match>().Last().Groups[1].Value;
+            var fields = new Dictionary<string, string> { { "ASPxComboBoxMenu", menu }, { "ASPxComboBoxWeek", week }, { "ASPxComboBoxDate", "6" }, { "ASPxSpinEditSubmenuNumber", "1" } };
+            Assert.Contains("Tem de escolher pelo menos um prato!", Alerts(browser.Submit(build, "ASPxButtonAddMenu", fields).Html));
+            fields[Tree + "$sel"] = TreeNode(build, "Fruit salad");
+            var built = browser.Submit(browser.Get("/Canteen/CanteenMenuBuild.aspx"), "ASPxButtonAddMenu", fields);
+            Assert.Contains(">Fruit salad<", built.Html);
+
+            var ids = AddEmployees(browser, "Paula Cantina", "Quim Cantina");
+            Assert.Contains("Tem de escolher um menu!", Alerts(browser.Submit(browser.Get("/Canteen/CanteenMenuReservation.aspx"), "ASPxButtonConsult", new Dictionary<string, string> { { Tree + "$focus", ids[0] } }).Html));
+            foreach (var id in ids)
+            {
+                var page = browser.Get("/Canteen/CanteenMenuReservation.aspx");
+                var consulted = browser.Submit(page, "ASPxButtonConsult", new Dictionary<string, string> { { "ASPxComboBoxMenu", menu }, { "ASPxComboBoxWeek", week }, { Tree + "$focus", id } });
+                Assert.Contains("Fruit salad", consulted.Html);
+                var reserve = Regex.Match(consulted.Html, "name=\"([^\"]*R0C\\d+\\$ImageMakereservation)\"").Groups[1].Value;
+                var reserved = ClickImage(browser, consulted, reserve);
+                Assert.Contains("Reserva feita com sucesso!", Alerts(reserved));
+                // Reserved now: the row offers the cancel button instead.
+                Assert.DoesNotContain("ImageMakereservation", reserved);
+                Assert.Contains("ImageCancelReservation", reserved);
+            }
+
+            var list = browser.Submit(browser.Get("/Canteen/ListCanteenMenuReservation.aspx"), "ASPxButtonConsult", new Dictionary<string, string> { { "ASPxComboBoxMenu", menu }, { "ASPxComboBoxWeek", week } });
+            Assert.Contains(">Paula Cantina<", list.Html);
+            Assert.Contains(">Quim Cantina<", list.Html);
+            Assert.Equal(2, Regex.Matches(list.Html, ">Fruit salad<").Count);
+        }
+
+        [Fact]
+        public void ReportExpensesByEmployees_RefusesNoEmployee_AndGivesEachChosenEmployeesExpenses()
+        {
+            var browser = Licensed("UsersLimit=50");
+            var ids = AddEmployees(browser, "Rosa Custo", "Sara Custo", "Tiago Custo");
+            var types = browser.PostBack(browser.Get("/Employees/ExpenseTypes.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
+            browser.PostBack(types, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", "Tolls" } });
+            foreach (var (employee, value, description) in new[] { (ids[0], "7.5", "Motorway A1"), (ids[1], "3", "Bridge"), (ids[2], "9", "Not chosen") })
+            {
+                var page = browser.Get("/Employees/ExpenseDetails.aspx");
+                Assert.Contains("Despesa gravada com sucesso!", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string>
+                {
+                    { "ASPxSpinEditRequestedValue", value }, { "ASPxComboBoxExpenseTypes", Option(page, "ASPxComboBoxExpenseTypes", "Tolls") },
+                    { "ASPxMemoDescription", description }, { Tree + "$focus", employee }
+                }).Html));
+            }
+
+            var form = browser.Get("/Employees/ReportExpensesByEmployees.aspx");
+            var today = DateTime.Today.ToString("yyyy-MM-dd");
+            var range = new Dictionary<string, string> { { "ASPxDateEditStartDate", today }, { "ASPxDateEditEndDate", today } };
+            Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(form, "ASPxButtonReport", range, Tree + "$sel", new string[0]).Html));
+
+            var report = browser.Submit(form, "ASPxButtonReport", range, Tree + "$sel", new[] { ids[0], ids[1] });
+            var rows = Regex.Replace(Regex.Match(report.Html, "<div class=\"xr-report\".*", RegexOptions.Singleline).Value, "<[^>]+>", "|");
+            Assert.Matches("Rosa Custo.*Tolls\\|+Motorway A1\\|+7[,.]5", rows);
+            Assert.Matches("Sara Custo.*Tolls\\|+Bridge\\|+3[,.]0", rows);
+            Assert.DoesNotContain("Not chosen", rows);
+        }
+
+        [Fact]
+        public void PhcExport_RefusesAnEmptyTable_AndWritesALinePerAbsenceOfTheChosenEmployees()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim()); // the first run's administrator has no absence reasons
+            browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Ugo Phc"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Vera Phc") };
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            var day = first.AddDays(1).ToString("yyyy-MM-dd");
+            var added = browser.Submit(browser.Get("/AbsencesVacations/FormNewAbsences.aspx"), "ButtonNew", new Dictionary<string, string> { { "ASPxDateEdit1", day }, { "ASPxDateEdit2", day } }, Tree + "$sel", ids);
+            Assert.Contains("The employees absence has been added.", Alerts(added.Html));
+
+            var page = browser.Get("/ImportExport/Phc.aspx");
+            Assert.Contains("The table has no data.", Alerts(browser.Submit(page, "ButtonCreate", new Dictionary<string, string>()).Html));
+            var range = new Dictionary<string, string> { { "ASPxDateEdit1", first.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") }, { "ASPxRadioButtonList1", "2" } };
+            var consulted = browser.Submit(page, "ButtonImport", range, Tree + "$sel", ids);
+            Assert.Contains("Ugo Phc", consulted.Html);
+            var created = browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>());
+            Assert.Contains("File created successfully.", Alerts(created.Html));
+            var file = browser.Get(new Uri(Regex.Match(created.Html, "window.open\\('([^']*)'").Groups[1].Value).PathAndQuery).Html;
+            var lines = file.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(2, lines.Length);
+            // company, 11-digit number, 20-wide name, the day, type 01 (absence), the schedule's 8 work hours ("8,0"), factor 0.
+            Assert.Matches("(?m)^\\S{3} \\d{11} Ugo Phc {13} " + day + " 01 0000000080 0000000000 ", file);
+            Assert.Matches("(?m)^\\S{3} \\d{11} Vera Phc {12} " + day + " 01 0000000080 0000000000 ", file);
+        }
+
         /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
         private Browser Licensed(string grants)
         {
@@ -80,6 +180,23 @@ namespace Portal.Tests
             var added = browser.Get("/Tests/AddEmployees.aspx?names=" + Uri.EscapeDataString(string.Join(",", names)));
             Assert.Equal(HttpStatusCode.OK, added.Status);
             return added.Html.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>Posts the form as a click on the image button named <paramref name="name"/> (its .x/.y coordinates).</summary>
+        private static string ClickImage(Browser browser, Page page, string name)
+        {
+            var fields = page.Fields().ToList();
+            fields.Add(new KeyValuePair<string, string>(name + ".x", "1"));
+            fields.Add(new KeyValuePair<string, string>(name + ".y", "1"));
+            var body = string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value ?? "")));
+            using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { CookieContainer = browser.Cookies }))
+                return client.PostAsync(page.Url, new System.Net.Http.StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>The value of the SelectionTree's node (radio or check box) whose text is <paramref name="text"/>.</summary>
+        private static string TreeNode(Page page, string text)
+        {
+            return Regex.Match(page.Html, "name=\"[^\"]*\\$" + Regex.Escape(Tree) + "\\$(?:focus|sel)\" value=\"([^\"]*)\" />" + Regex.Escape(text) + "<").Groups[1].Value;
         }
 
         private static string Select(Page page, string id)
