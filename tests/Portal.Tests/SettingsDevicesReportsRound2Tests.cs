@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -81,17 +80,14 @@ namespace Portal.Tests
             var list = browser.Get("/Devices/DeviceList.aspx");
             var row = Regex.Matches(list.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(">Comms Gate<")).Value;
             var restart = Regex.Match(row, "name=\"([^\"]*\\$ImageRestartDevice)\"").Groups[1].Value;
-            File.WriteAllText("/tmp/p18b/dl.html", list.Html);
             Assert.Contains("Information saved database", Alerts(browser.Submit(list, restart, new Dictionary<string, string>())));
 
             browser = _site.SignIn("admin", "admin");
             var comms = browser.Get("/Devices/EmployeesDeviceComms.aspx");
-            File.WriteAllText("/tmp/p18b/dc.html", comms.Html);
             var refused = browser.Submit(comms, "ButtonImport", new Dictionary<string, string>());
             Assert.Contains("You must select a device.", Alerts(refused));
 
             var listed = browser.Submit(comms, "ButtonImport", new Dictionary<string, string> { { "listBox", Option(comms, "listBox", "Comms Gate") } });
-            File.WriteAllText("/tmp/p18b/dc2.html", listed.Html);
             var commandRow = Regex.Matches(listed.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Cast<Match>().Select(m => Regex.Replace(m.Value, "<[^>]+>", " ")).Single(r => r.Contains("Comms Gate"));
             Assert.Contains("Restart", commandRow);
         }
@@ -106,10 +102,50 @@ namespace Portal.Tests
             var report = browser.Submit(page, "ASPxButtonReport", new Dictionary<string, string>(), "SelectionTree$ddNodes$TreeDeps$sel",
                 new[] { TreeNode(page, "SelectionTree", "Hugo Registo"), TreeNode(page, "SelectionTree", "Lara Registo") });
             var rows = Regex.Replace(Regex.Match(report.Html, "<div class=\"xr-report\".*", RegexOptions.Singleline).Value, "<[^>]+>", " ");
-            File.WriteAllText("/tmp/p18b/re.html", report.Html);
             Assert.Contains("Hugo Registo", rows);
             Assert.Contains("Lara Registo", rows);
             Assert.DoesNotContain("Nuno Fora", rows);
+        }
+
+        /// <summary>Two approval notices in the user's mailbox are listed; one marked read drops out of the unread list, and the read list shows both.</summary>
+        [Fact]
+        public void MailBox_ListsTheUsersNotices_AndAReadOneLeavesTheUnreadList()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Equal("ok", browser.Get("/Tests/MailBoxNotices.aspx?dates=2026-11-02,2026-11-03").Html.Trim());
+
+            var page = browser.Get("/Common/MailBox.aspx");
+            Assert.Equal(2, Regex.Matches(page.Html, "foi aprovado no dia").Count);
+
+            var read = Regex.Match(page.Html, "name=\"ctl00\\$([^\"]*\\$ButtonReaded)\"").Groups[1].Value;
+            page = browser.PostBack(page, read, "", new Dictionary<string, string>());
+            Assert.Equal(1, Regex.Matches(page.Html, "foi aprovado no dia").Count);
+
+            page = browser.PostBack(page, "ASPxCheckBoxShowReaded", "", new Dictionary<string, string> { { "ASPxCheckBoxShowReaded", "on" } });
+            Assert.Equal(2, Regex.Matches(page.Html, "foi aprovado no dia").Count);
+        }
+
+        /// <summary>An alert for two employees whose e-mails the service sent: AlertExportEmails lists a sent e-mail per employee.</summary>
+        [Fact]
+        public void AlertExportEmails_ListsTheAlertEmailsSentForTheTickedEmployees()
+        {
+            AddEmployees("Gil Envio", "Rui Envio");
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.Get("/Alerts/AlertDetails.aspx");
+            var saved = browser.Submit(page, "ButtonSave", new Dictionary<string, string>
+                {
+                    { "ASPxTextBoxName", "Mail both" }, { "ASPxComboBoxType", Option(page, "ASPxComboBoxType", "Birthday") }, { "ASPxSpinProperties", "3" }
+                }, "SelectionTree$ddNodes$TreeDeps$sel", new[] { TreeNode(page, "SelectionTree", "Gil Envio"), TreeNode(page, "SelectionTree", "Rui Envio") });
+            Assert.Contains("Alert added successfully", Alerts(saved));
+            Assert.Equal("ok", browser.Get("/Tests/SentAlertEmails.aspx?names=Gil%20Envio,Rui%20Envio").Html.Trim());
+
+            page = browser.Get("/Alerts/AlertExportEmails.aspx");
+            var today = new Dictionary<string, string> { { "ASPxDateEditStartDate", DateTime.Today.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", DateTime.Today.ToString("yyyy-MM-dd") } };
+            var listed = browser.Submit(page, "ASPxButtonConsult", today, "SelectionTree$ddNodes$TreeDeps$sel",
+                new[] { TreeNode(page, "SelectionTree", "Gil Envio"), TreeNode(page, "SelectionTree", "Rui Envio") });
+            var rows = Regex.Matches(listed.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Cast<Match>().Select(m => Regex.Replace(m.Value, "<[^>]+>", " ")).ToList();
+            Assert.Contains(rows, r => r.Contains("Gil Envio") && r.Contains("Alert for Gil Envio"));
+            Assert.Contains(rows, r => r.Contains("Rui Envio") && r.Contains("Alert for Rui Envio"));
         }
 
         private static string Option(Page page, string id, string text)
