@@ -129,6 +129,70 @@ namespace Portal.Tests
             Assert.Contains("No data for employees selected", Alerts(pending));
         }
 
+        [Fact]
+        public void ContactsList_ListsTheEnabledEmployees_AndThoseOfTheSelectedDepartment()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            AddEmployees(browser, "Con One", "Con Two");
+            var page = browser.Get("/Employees/ContactsList.aspx");
+            Assert.Contains("Con One", Rows(page));
+            Assert.Contains("Con Two", Rows(page));
+            var root = browser.Submit(page, "ASPxButtonConsult", new Dictionary<string, string> { { Employees, "623e6c22-5f51-469d-851e-818b95d5bf33" } });
+            Assert.Contains("Con One", Rows(root));
+            Assert.Contains("Con Two", Rows(root));
+        }
+
+        [Fact]
+        public void NewEmployees_NeedingAnApproval_WaitForIt_OneApprovalIsNotEnough_ARefusalDeletesTheOther()
+        {
+            var browser = Approvals("ApprovalNewEmployeesRequired=true&RequiredNumberOfApprovals=true&NumberOfApprovals=1");
+            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?UsersLimit=50").Html.Trim());
+            foreach (var (number, name) in new[] { ("9101", "New Pend"), ("9102", "New Other") })
+                Assert.Contains("Successfully updated employee", Alerts(browser.Submit(browser.Get("/Employees/EmployeeDetails.aspx"), "ButtonSave", new Dictionary<string, string>
+                {
+                    { "ASPxSpinEditNumber", number }, { "ASPxTextBoxName", name }, { "SelectionTree$ddNodes$TreeDeps$focus", "623e6c22-5f51-469d-851e-818b95d5bf33" }
+                })));
+
+            var page = browser.Get("/Employees/ApproveEmployees.aspx");
+            Assert.Matches("\\b1</td><td[^>]*>9101</td><td[^>]*>New Pend<", Rows(page));
+            Assert.Contains("New Other", Rows(page));
+
+            // The page counts the stored approvals only (none yet): the first one leaves it pending, the second is refused.
+            var once = browser.Submit(page, RowOf(page, "New Pend", "ButtonAprovar"), new Dictionary<string, string>());
+            Assert.Contains("Registration has been approved successfully however it still needs other approvals to stay definitive.", Alerts(once));
+            var twice = browser.Submit(once, RowOf(once, "New Pend", "ButtonAprovar"), new Dictionary<string, string>());
+            Assert.Contains("You have already approved this registry this is still pending because it needs other approvals.", Alerts(twice));
+
+            var refused = browser.Submit(twice, RowOf(twice, "New Other", "ButtonRecusar"), new Dictionary<string, string>());
+            Assert.Contains("New Pend", Rows(refused));
+            Assert.DoesNotContain("New Other", Rows(refused));
+            Assert.DoesNotContain("New Other", browser.Get("/Employees/ApproveEmployeesDataChanged.aspx").Html);
+        }
+
+        [Fact]
+        public void EmployeesDataChanged_AreListed_AnApprovedOneAndARefusedOneLeaveTheList()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var id = AddEmployees(browser, "Dc One")[0];
+            Assert.Equal("ok", browser.Get("/Tests/AddDataChange.aspx?employee=" + id + "&name=Address&old=Rua%20A&value=Rua%20B").Html.Trim());
+            Assert.Equal("ok", browser.Get("/Tests/AddDataChange.aspx?employee=" + id + "&name=PersonalEmail&old=a%40x.pt&value=b%40x.pt").Html.Trim());
+
+            var page = browser.Get("/Employees/ApproveEmployeesDataChanged.aspx");
+            Assert.Matches("Address</td><td[^>]*>Rua A</td><td[^>]*>Rua B</td>", Rows(page));
+            Assert.Contains("PersonalEmail", Rows(page));
+            var approved = browser.Submit(page, RowOf(page, "Address", "ButtonAprovar"), new Dictionary<string, string>());
+            Assert.DoesNotContain("Address", Rows(approved));
+            var refused = browser.Submit(approved, RowOf(approved, "PersonalEmail", "ButtonRecusar"), new Dictionary<string, string>());
+            Assert.DoesNotContain("Dc One", Rows(refused));
+        }
+
+        /// <summary>The name of the template button with this ID in the grid row that shows <paramref name="text"/>.</summary>
+        private static string RowOf(Page page, string text, string id)
+        {
+            var row = Regex.Match(Rows(page), "<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(text) + ".*?</tr>", RegexOptions.Singleline).Value;
+            return Regex.Match(row, "name=\"[^\"]*\\$(R\\d+C\\d+\\$" + id + ")\"").Groups[1].Value;
+        }
+
         /// <summary>The name of the first row's template button with this ID.</summary>
         private static string RowButton(Page page, string id)
         {
