@@ -14,11 +14,13 @@ namespace PushServer
     public class Queries : MainObject
     {
         private readonly Employees employees;
+        private readonly AuxTables auxTables;
 
         public Queries(string connectionString)
         {
             SetConnection(connectionString);
             employees = new Employees(connectionString);
+            auxTables = new AuxTables(connectionString);
         }
 
         #region Devices
@@ -128,13 +130,10 @@ namespace PushServer
                 UPDATE CommandsGRPS SET STATE = 1 WHERE idCommandsGRPS = @id", Param("@answer", answer), Param("@now", DateTime.Now), Param("@id", idCommand));
         }
 
-        /// <summary>Queues a command for a device, as DataLayer's CreateCommand writes it.</summary>
+        /// <summary>Queues a command for a device through 001's AuxTables.CreateCommand.</summary>
         public int CreateCommand(string idDevices, string idCommandsDevicesType, string command, string idUsers, string description)
         {
-            return ExecuteNonQuery(@"INSERT INTO CommandsDevices (idCommandsDevices, idDevices, idCommandsDevicesType, command, done, lastMessage, logMessage, createdAt, idUsers, description)
-                VALUES (NEWID(), @idDevices, @type, @command, 0, '', '', @now, @idUsers, @description)",
-                Param("@idDevices", idDevices), Param("@type", idCommandsDevicesType), Param("@command", command), Param("@now", DateTime.Now),
-                Param("@idUsers", idUsers), Param("@description", description));
+            return auxTables.CreateCommand(idDevices, idCommandsDevicesType, command, idUsers, description);
         }
 
         #endregion
