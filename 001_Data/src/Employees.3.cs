@@ -8,9 +8,9 @@ namespace Data
     public partial class Employees : MainObject
     {
         /// <summary>
-        /// Vacation days with the employee's number, name (emplName), RH number and department.
+        /// Vacation days with the employee's number, name (as emplName and as name: callers read both), RH number and department.
         /// </summary>
-        private const string SQL_SELECT_Vacations = @"SELECT v.*, e.number, e.name AS emplName, e.rhEmployeeNumber, e.idDepartment
+        private const string SQL_SELECT_Vacations = @"SELECT v.*, e.number, e.name AS emplName, e.name, e.rhEmployeeNumber, e.idDepartment
             FROM Vacations v INNER JOIN Employees e ON e.idEmployees = v.idEmployees
             WHERE v.deletedAt IS NULL AND e.deletedAt IS NULL ";
 
@@ -129,9 +129,17 @@ namespace Data
             return GetVacations(" AND v.idEmployees = @id" + SQL_VacationOverlaps + SQL_VacationApproved, Period(idEmployee, startDate, endDate));
         }
 
+        /// <summary>
+        /// The employee's approved vacation days of the period, in date order, with the columns in the order the
+        /// vacation-period exports rebuild their rows by position: employee, vacation, start, end, observations,
+        /// number, name (emplName), department (depName), days, old.
+        /// </summary>
         public DataSet GetEmployeeDatePeriodVacations(string idEmployee, DateTime startDate, DateTime endDate)
         {
-            return GetVacations(" AND v.idEmployees = @id" + SQL_VacationOverlaps + SQL_VacationApproved, Period(idEmployee, startDate, endDate));
+            return GetFromDB(@"SELECT v.idEmployees, v.idVacations, v.startDate, v.endDate, v.observations, e.number, e.name AS emplName, d.name AS depName, v.numberDays, v.Old AS old
+                FROM Vacations v INNER JOIN Employees e ON e.idEmployees = v.idEmployees LEFT JOIN Department d ON d.idDepartment = e.idDepartment
+                WHERE v.deletedAt IS NULL AND e.deletedAt IS NULL AND v.idEmployees = @id" + SQL_VacationOverlaps + SQL_VacationApproved + " ORDER BY v.startDate",
+                Period(idEmployee, startDate, endDate));
         }
 
         public DataSet GetEmployeeAllVacationsResume(string idEmployee)

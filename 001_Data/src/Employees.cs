@@ -526,7 +526,7 @@ namespace Data
         {
             List<SqlParameter> parameters = new List<SqlParameter> { Param("@start", startDate.Date), Param("@end", endDate.Date.AddDays(1).AddSeconds(-1)) };
             string ids = InParameters(listIdEmployees, "id", parameters);
-            return GetTable($@"SELECT ec.id, e.idEmployees, e.number, e.name, c.idCostCenter, c.name AS costCenter, c.code AS costCenterCode,
+            return GetTable($@"SELECT ec.idEmployeesCostCenterAllocation AS id, e.idEmployees, e.number, e.name, c.idCostCenter, c.name AS costCenter, c.code AS costCenterCode,
                 ec.startDate, ec.endDate, ec.percentage, d.name AS department, ec.manualChange, ec.approved
                 FROM EmployeesCostCenterAllocation ec
                 INNER JOIN CostCenter c ON ec.idCostCenter = c.idCostCenter AND c.deletedAt IS NULL

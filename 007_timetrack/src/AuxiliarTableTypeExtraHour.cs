@@ -68,10 +68,12 @@ namespace time.track
 
         private void simpleButtonNew_Click(object sender, EventArgs e)
         {
+            bindingTypeExtraHour.Add(new TypeExtraHourDto { Id = Guid.NewGuid() });
+            main.bindingSourceTypeExtraHour.MoveLast();
         }
 
         /// <summary>
-        /// Walks every row. A row with a null or empty Id raises one alert per row and is skipped
+        /// Walks every row. A row with an empty Id raises one alert per row and is skipped
         /// without stopping the loop.
         /// </summary>
         private void simpleButtonSave_Click(object sender, EventArgs e)
@@ -85,7 +87,7 @@ namespace time.track
                 var db = JsonConvert.DeserializeObject<TypeExtraHourDto>(bd);
                 var b = true;
                 
-                if (String.IsNullOrEmpty(db.Id))
+                if (db.Id == Guid.Empty)
                 {
                     b = false;
                 }
@@ -145,9 +147,7 @@ namespace time.track
         {
             if (main.bindingSourceTypeExtraHour.Current != null)
             {
-                // Id is a string here, so a value that is not a Guid makes Guid.Parse throw
-                // FormatException.
-                Guid g = Guid.Parse(((TypeExtraHourDto)main.bindingSourceTypeExtraHour.Current).Id);
+                Guid g = ((TypeExtraHourDto)main.bindingSourceTypeExtraHour.Current).Id;
                 if (main.parametersBLL.IfExistsTypeExtraHoursParameters(g))
                 {
                     // This text is literal, not looked up through main.Resource, so it does not
@@ -159,14 +159,12 @@ namespace time.track
 
             if (main.bindingSourceTypeExtraHour.Current != null && XtraMessageBox.Show(main.Resource.GetString("deleteErrorCorrection"), main.Resource.GetString("prompt"), MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-                Guid g = Guid.Parse(((TypeExtraHourDto)main.bindingSourceTypeExtraHour.Current).Id);
+                Guid g = ((TypeExtraHourDto)main.bindingSourceTypeExtraHour.Current).Id;
 
                 main.typeExtraHourBLL.Delete(g);
 
                 main.typeExtraHourBLL.Save();
-                // Matches by exact string against g.ToString(), which is lower-case and
-                // hyphenated. An Id stored in another Guid format finds no row.
-                bindingTypeExtraHour.Remove(bindingTypeExtraHour.FirstOrDefault(c => c.Id == g.ToString()));
+                bindingTypeExtraHour.Remove(bindingTypeExtraHour.FirstOrDefault(c => c.Id == g));
                 DataPersistence.AddUndo("TypeExtraHour","Update",JsonConvert.SerializeObject(bindingTypeExtraHour));
                 // Removed last because Current supplies the Id used above.
                 main.bindingSourceTypeExtraHour.RemoveCurrent();

@@ -181,14 +181,14 @@ namespace time.track
                 }
                 else
                 {
-                    employees.Add((Guid)gridLookUpEditEmployees.EditValue);
+                    employees.Add(Guid.Parse((string)gridLookUpEditEmployees.EditValue));
                 }
 
                 
 
                 changeEmployee param = new changeEmployee();
                 param.Employees = employees;
-                param.newSchedule = (Guid)lookUpEditNewSchedule.EditValue;
+                param.newSchedule = Guid.Parse((string)lookUpEditNewSchedule.EditValue);
                 param.dateEnd = dateEnd;
                 param.dateStart = main.date.EditValue;
 

@@ -2,9 +2,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Card.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DeviceConnections;
@@ -17,86 +15,17 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using track.infrastructure.integration;
-using track.infrastructure.integration.Config.Default;
-using track.application.ControllerResources;
-using track.application.ControllerResources.Dal.BaseDeDados;
-using track.application.ControllerResources.Dal.EmployeeDataAssignment;
 using track.application.Services;
-using track.application.Services.EmployeeIntegration;
-using track.application.Services.ServiceConnection;
 using track.domain.Entities;
-using time.track.ControllerResources;
-using time.track.Db;
-using track.domain.Entities.dsTime;
 using System.ComponentModel;
-using time.track.track.companies;
 using DevExpress.XtraBars;
 using DevExpress.XtraSplashScreen;
 using track.application;
 using SupremaServer;
 using DataLayer;
-using track.domain.Entities.dsOmnitec;
-using track.domain.Entities.dsDataSetTableAdapters;
-using track.domain.Entities.DataSetTableAdapters;
-using Data.Entities;
 using Data;
-using TimeIsUp.ControllerResources;
-using track.domain.Entities.dsVisualTableAdapters;
-using time.track.Helpers;
-using TimeIsUp.Properties;
-using SettingsCore = track.domain.Entities.dsDataSet.SettingsDataTable;
-using SettingsAdapter = track.domain.Entities.dsDataSetTableAdapters.SettingsTableAdapter;
-using SupportedDevice = track.domain.Entities.dsDataSet.SupportedDeviceDataTable;
-using SupportedDeviceCore = track.domain.Entities.dsDataSet.SupportedDeviceDataTable;
-using SupportedDeviceAdapter = track.domain.Entities.dsDataSetTableAdapters.SupportedDeviceTableAdapter;
-using SupportedDeviceBrand = track.domain.Entities.dsDataSet.SupportedDeviceBrandDataTable;
-using SupportedDeviceBrandCore = track.domain.Entities.dsDataSet.SupportedDeviceBrandDataTable;
-using SupportedDeviceBrandAdapter = track.domain.Entities.dsDataSetTableAdapters.SupportedDeviceBrandTableAdapter;
-using SupportedDeviceBrandSupportedDevice = track.domain.Entities.dsDataSet.SupportedDevice_SupportedDeviceBrandDataTable;
-using SupportedDeviceBrandSupportedDeviceCore = track.domain.Entities.dsDataSet.SupportedDevice_SupportedDeviceBrandDataTable;
-using SupportedDeviceBrandSupportedDeviceAdapter = track.domain.Entities.dsDataSetTableAdapters.SupportedDevice_SupportedDeviceBrandTableAdapter;
-using SupportedDeviceMode = track.domain.Entities.dsDataSet.SupportedDeviceModeDataTable;
-using SupportedDeviceModeCore = track.domain.Entities.dsDataSet.SupportedDeviceModeDataTable;
-using SupportedDeviceModeAdapter = track.domain.Entities.dsDataSetTableAdapters.SupportedDeviceModeTableAdapter;
-using SupportedDeviceModelSupportedDevice = track.domain.Entities.dsDataSet.SupportedDevice_SupportedDeviceModeDataTable;
-using SupportedDeviceModelSupportedDeviceCore = track.domain.Entities.dsDataSet.SupportedDevice_SupportedDeviceModeDataTable;
-using SupportedDeviceModelSupportedDeviceAdapter = track.domain.Entities.dsDataSetTableAdapters.SupportedDevice_SupportedDeviceModeTableAdapter;
-using SupportedDeviceType = track.domain.Entities.dsDataSet.SupportedDeviceTypeDataTable;
-using SupportedDeviceTypeCore = track.domain.Entities.dsDataSet.SupportedDeviceTypeDataTable;
-using SupportedDeviceTypeAdapter = track.domain.Entities.dsDataSetTableAdapters.SupportedDeviceTypeTableAdapter;
-using SupportedDeviceMajor = track.domain.Entities.dsDataSet.SupportedDeviceMajorDataTable;
-using SupportedDeviceMajorCore = track.domain.Entities.dsDataSet.SupportedDeviceMajorDataTable;
-using SupportedDeviceMajorAdapter = track.domain.Entities.dsDataSetTableAdapters.SupportedDeviceMajorTableAdapter;
-using SupportedDeviceMinor = track.domain.Entities.dsDataSet.SupportedDeviceMinorDataTable;
-using SupportedDeviceMinorCore = track.domain.Entities.dsDataSet.SupportedDeviceMinorDataTable;
-using SupportedDeviceMinorAdapter = track.domain.Entities.dsDataSetTableAdapters.SupportedDeviceMinorTableAdapter;
-using SupportedDeviceSupportedDeviceMajor = track.domain.Entities.dsDataSet.SupportedDevice_SupportedDeviceMajorDataTable;
-using SupportedDeviceSupportedDeviceMajorCore = track.domain.Entities.dsDataSet.SupportedDevice_SupportedDeviceMajorDataTable;
-using SupportedDeviceSupportedDeviceMajorAdapter = track.domain.Entities.dsDataSetTableAdapters.SupportedDevice_SupportedDeviceMajorTableAdapter;
-using time.track.NexusWcfServiceReference;
-using DevExpress.Data.Filtering;
-using track.domain.Entities.ContingentEmployees;
-using track.domain.Entities.EmployeeMovements;
-using track.domain.Entities.OldMovements;
-using DevExpress.XtraScheduler.Outlook;
-using track.domain.Dtos.Device;
-using track.infrastructure.logging.Domain.Entities;
-using track.infrastructure.logging.Application;
-using track.Services;
 using DevExpress.XtraEditors.Controls;
-using track.domain.Dtos.Department;
-using track.domain.Dtos.Employee;
-using track.domain.Dtos;
-using track.domain.Dtos.SupportedDevice;
-using track.application.Services.Company;
-using track.domain.Dtos.Company;
-using track.application.Services.Department;
-using track.domain.Mappers;
-using TimeIsUp.track.domain.Dtos.EmployeeScaleService;
-using track.domain.Dtos.EmployeeScale;
-using track.domain.Dtos.ScaleService;
-using track.domain.Dtos.ContingentEmployee;
-using track.domain.Dtos.Movements;
+using time.track.Properties;
 
 namespace time.track
 {
@@ -122,7 +51,7 @@ namespace time.track
         /// </summary>
         DataTable selectedFrom = null;
         /// <summary>
-        /// Created empty in loadData and bound to the right grid.
+        /// Created empty in loadData; its employees are kept out of allFrom. The right grid shows selectedFrom.
         /// </summary>
         DataTable allTo = null;
         int id = -1;
@@ -391,11 +320,11 @@ namespace time.track
             {
                 List<DepartmentDto> listCompanyDepartments = new List<DepartmentDto>();
 
-                var listCompanyEmployees = track.DataAccessShared.Services.CompaniesService.GetCompanyEmployees(main.currentCompanyTrack.Key);
+                var listCompanyEmployees = global::track.DataAccessShared.Services.CompaniesService.GetCompanyEmployees(main.currentCompanyTrack.Key);
                 if (listCompanyEmployees == null || listCompanyEmployees.Count == 0)
                     return;
 
-                var allEntries = track.DataAccessShared.Services.CompaniesService.GetEntriesFromCompany(main.currentCompanyTrack.Key);
+                var allEntries = global::track.DataAccessShared.Services.CompaniesService.GetEntriesFromCompany(main.currentCompanyTrack.Key);
                 if (allEntries != null && allEntries.Count > 0)
                 {
                     // Keeps the first entry for each department and ignores entries without one.
@@ -528,7 +457,7 @@ namespace time.track
                 // later are appended at the end, unsorted.
                 gridControlFrom.DataSource = allFrom;
                 gridViewFrom.RefreshData();
-                gridControlTo.DataSource = allTo;
+                gridControlTo.DataSource = selectedFrom;
                 gridViewTo.RefreshData();
                 if (selectedDepartments != null && selectedDepartments.Count > 0)
                 {
@@ -603,7 +532,7 @@ namespace time.track
                 // The lookup runs only with a current, non-empty company key. Otherwise employee
                 // stays null and the row counts as not found.
                 if (main.currentCompanyTrack != null && main.currentCompanyTrack.Key != Guid.Empty && dr != null)
-                    track.DataAccessShared.Services.EmployeesService.GetEmployeeById(main.currentCompanyTrack.Key, Guid.Parse(drEntry["IdEmployee"].ToString()), out employee);
+                    global::track.DataAccessShared.Services.EmployeesService.GetEmployeeById(main.currentCompanyTrack.Key, Guid.Parse(drEntry["IdEmployee"].ToString()), out employee);
                 if (employee != null)
                 {
                     trueEmployees.Add(employee);
@@ -622,9 +551,9 @@ namespace time.track
                     emp.IdCompany = main.currentCompanyTrack.Key;
                     // These calls run inside the loop. Employees processed before a not-found row
                     // are already removed when the loop ends in the warning below.
-                    track.DataAccessShared.Services.EmployeesService.RemoveEmployeeAsync(employee.IdEmployee);
-                    track.DataAccessShared.Services.CompaniesService.AddOldMovement(employee.IdEmployee, employeeExternalId, emp.IdCompany);
-                    track.DataAccessShared.Services.IntegrationService.InsertIntegrationEntryForOldMovement(employee.IdEmployee, employeeExternalId, Convert.ToDateTime(strMovementDateTime), directionPassToUserIntegration, device, -1, -1, -1, -1);
+                    global::track.DataAccessShared.Services.EmployeesService.RemoveEmployeeAsync(employee.IdEmployee);
+                    global::track.DataAccessShared.Services.CompaniesService.AddOldMovement(employee.IdEmployee, employeeExternalId, emp.IdCompany);
+                    global::track.DataAccessShared.Services.IntegrationService.InsertIntegrationEntryForOldMovement(employee.IdEmployee, employeeExternalId, Convert.ToDateTime(strMovementDateTime), directionPassToUserIntegration, device, -1, -1, -1, -1);
                 }
                 else
                     falseEmployees.Add(employee);
@@ -641,9 +570,9 @@ namespace time.track
             {
                 // Only the new sync system queues a device delete task for the found employees.
                 // Otherwise only a message is shown.
-                if (track.DataAccessShared.Services.CronJobServices.IsNewSyncSystem(main.currentCompanyTrack.Key))
+                if (global::track.DataAccessShared.Services.CronJobServices.IsNewSyncSystem(main.currentCompanyTrack.Key))
                 {
-                    track.application.Services.CronJobServices.AddSupervisorMessageTaskForClockDevices(main.currentCompanyTrack.Key, SupportedDeviceConfigOptions.DELETE_ONE_EMPLOYEE, 20000, 0, null, trueEmployees);
+                    global::track.application.Services.CronJobServices.AddSupervisorMessageTaskForClockDevices(main.currentCompanyTrack.Key, SupportedDeviceConfigOptions.DELETE_ONE_EMPLOYEE, 20000, 0, null, trueEmployees);
                     XtraMessageBox.Show(LanguageResource.MarksWillBeEliminatedMessage, LanguageResource.Information);
                 }
                 else

@@ -8,17 +8,10 @@ using System.ComponentModel;
 using track.composition;
 using track.domain;
 using track.domain.Entities;
-using track.domain.ServiceInterface.AppServices.Administration;
-using track.domain.ServiceInterface.AppServices.Employee;
-using track.domain.ServiceInterface.InfrastructureServices.LoggerService;
-using track.infrastructure.export.Interfaces;
 using track.resources;
 using time.track;
 using time.track.Administration;
 using time.track.AdministrationAttributes;
-using time.track.Schedules;
-using time.track.Scheduling;
-using time.track.Security.Permissions;
 
 namespace time.track
 {
@@ -92,6 +85,7 @@ namespace time.track
             // posted to EditValue before the DateTime cast below. That cast throws
             // InvalidCastException if EditValue holds another type.
             _ = this.simpleButtonSave.Focus();
+            this.dateNextProofOfLife = (DateTime)this.dateEditdateNextProofOfLife.EditValue;
 
             // With IdEmployee at or below Constants.PrimaryKey nothing is stored, and the dialog
             // still closes with OK.

@@ -10,18 +10,10 @@ using System.Linq;
 using track.composition;
 using track.domain;
 using track.domain.Entities;
-using track.domain.ServiceInterface.AppServices.Administration;
-using track.domain.ServiceInterface.AppServices.Employee;
-using track.domain.ServiceInterface.InfrastructureServices.LoggerService;
-using track.infrastructure.export.Interfaces;
 using track.resources;
-using track.resources.Entities;
 using time.track;
 using time.track.Administration;
 using time.track.AdministrationAttributes;
-using time.track.Schedules;
-using time.track.Scheduling;
-using time.track.Security.Permissions;
 using DevExpress.XtraEditors.Controls;
 
 namespace time.track

@@ -2,6 +2,7 @@ using DataLayer;
 using DevExpress.XtraEditors;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using track.composition;
 using track.domain.Entities;
@@ -110,7 +111,83 @@ namespace time.track
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void LoadDevices(bool loader, bool initSDKs)
         {
+            // The terminals of the database as connections (Logic.Parameters.AllDevices), made as the
+            // service makes them; the list is replaced on every call. The ZK-family and Suprema terminals
+            // are made here (the Suprema SDK initialised once, on the first); a device of another type is
+            // left out of the list.
+            var allDevices = new System.Collections.ArrayList();
+            bool supremaInitialised = false;
+            foreach (DeviceDto device in appLogic.Logic.CrudService.GetAll<DeviceDto>())
+            {
+                if (device.DeletedAt != null || device.IdDevices == global::track.domain.AppIdentifiers.idDevices)
+                {
+                    continue;
+                }
+                DeviceConnections.DeviceConnection driver;
+                if (ZkFamily.TryGetValue(device.Type, out ZkFactory factory))
+                {
+                    driver = factory(device.IdDevices.ToString(), device.Name, device.Location, device.Password,
+                        device.IpAddress, device.Port, device.Enable, device.Number, device.IsTimeDevice, device.IsAccessDevice, device.IsAdms, null, device.SerialNumber,
+                        device.DeleteMovimentsAfterImport, device.IsIntegrated, device.NeedCardConversion, device.NeedSentTwoCards, device.NumberToAddTwoCards, device.UseGroups,
+                        device.AddHoursInDaylightSavings, device.DeviceTimeZone, device.ValueAddInSummerTime, device.TimeAndAccessMovementDefinedInDevice, device.ExclusiveTaskDevice, 0, false);
+                }
+                else if (SupremaFamily.TryGetValue(device.Type, out SupremaFactory supremaFactory))
+                {
+                    driver = supremaFactory(device.IdDevices.ToString(), device.Name, device.Location, Convert.ToUInt32(device.SerialNumber), device.IpAddress, device.Port,
+                        device.TimerInterval, device.SupremaMode, new SupremaServer.SupremaServer(), device.IsTimeDevice, device.IsAccessDevice,
+                        device.DeleteMovimentsAfterImport, device.IsIntegrated, device.NeedCardConversion, device.NeedSentTwoCards, device.NumberToAddTwoCards, device.UseGroups,
+                        device.AddHoursInDaylightSavings, device.DeviceTimeZone, device.ValueAddInSummerTime, device.TimeAndAccessMovementDefinedInDevice, device.ExclusiveTaskDevice, 0, false);
+                    if (initSDKs && !supremaInitialised)
+                    {
+                        driver.InitSDK();
+                        supremaInitialised = true;
+                    }
+                }
+                else
+                {
+                    continue;
+                }
+                driver.Enable = device.Enable;
+                allDevices.Add(driver);
+            }
+            appLogic.Logic.Parameters.AllDevices = allDevices;
         }
+
+        private delegate DeviceConnections.DeviceConnection ZkFactory(string id, string name, string location, int password, string ip, int port, bool enable, int number,
+            bool isTimeDevice, bool isAccessDevice, bool isAdms, object context, string serialNumber, bool deleteMovimentsAfterImport, bool isIntegrated, bool needCardConversion,
+            bool needSentTwoCards, int numberToAddTwoCards, bool useGroups, int addHoursInDaylightSavings, int deviceTimeZone, int valueAddInSummerTime,
+            bool timeAndAccessMovementDefinedInDevice, bool exclusiveTaskDevice, int reserved, bool reservedFlag);
+
+        private delegate DeviceConnections.DeviceConnection SupremaFactory(string id, string name, string location, uint serialNumber, string ip, int port, int timerInterval,
+            int supremaMode, SupremaServer.SupremaServer server, bool isTimeDevice, bool isAccessDevice, bool deleteMovimentsAfterImport, bool isIntegrated, bool needCardConversion,
+            bool needSentTwoCards, int numberToAddTwoCards, bool useGroups, int addHoursInDaylightSavings, int deviceTimeZone, int valueAddInSummerTime,
+            bool timeAndAccessMovementDefinedInDevice, bool exclusiveTaskDevice, int reserved, bool reservedFlag);
+
+        /// <summary>The Suprema device types and the connector each is made with (as in the service).</summary>
+        private static readonly System.Collections.Generic.Dictionary<Guid, SupremaFactory> SupremaFamily = new System.Collections.Generic.Dictionary<Guid, SupremaFactory>
+        {
+            { global::track.domain.AppIdentifiers.idDevicesTypeSupremaBiostation, DeviceConnections.SuportedDevices.SupremaConnector },
+            { global::track.domain.AppIdentifiers.idDevicesTypeSupremaBiolite, DeviceConnections.SuportedDevices.SupremaBioLiteConnector },
+            { global::track.domain.AppIdentifiers.idDevicesTypeSupremaBioEntry, DeviceConnections.SuportedDevices.SupremaBioEntryConnector },
+            { global::track.domain.AppIdentifiers.idDevicesTypeSupremaBioEntryW, DeviceConnections.SuportedDevices.SupremaBioEntryConnector },
+            { global::track.domain.AppIdentifiers.idDevicesTypeSupremaXPass, DeviceConnections.SuportedDevices.SupremaXpassConnector },
+            { global::track.domain.AppIdentifiers.idDevicesTypeSupremaXPassSlim, DeviceConnections.SuportedDevices.SupremaXpassConnector },
+            { global::track.domain.AppIdentifiers.idDevicesTypeSupremaBiostation2, DeviceConnections.SuportedDevices.SupremaBiostation2Connector },
+            { global::track.domain.AppIdentifiers.idDevicesTypeSupremaFacestation, DeviceConnections.SuportedDevices.SupremaFaceStationConnector },
+        };
+
+        /// <summary>The device types of the ZK family and the connector each is made with (as in the service).</summary>
+        private static readonly System.Collections.Generic.Dictionary<Guid, ZkFactory> ZkFamily = new System.Collections.Generic.Dictionary<Guid, ZkFactory>
+        {
+            { global::track.domain.AppIdentifiers.idDevicesTypeZKRFID, DeviceConnections.SuportedDevices.ZkRfidDevice },
+            { global::track.domain.AppIdentifiers.idDevicesTypeZKBio, DeviceConnections.SuportedDevices.ZkBioDevice },
+            { global::track.domain.AppIdentifiers.idDevicesTypeZKBioRFID, DeviceConnections.SuportedDevices.ZkBioDevice },
+            { global::track.domain.AppIdentifiers.idDevicesTypeZKiClock, DeviceConnections.SuportedDevices.ZkIClockDevice },
+            { global::track.domain.AppIdentifiers.idDevicesTypeZKiClockWorkCode, DeviceConnections.SuportedDevices.ZkIClockWorkCodeDevice },
+            { global::track.domain.AppIdentifiers.idDevicesTypeZKWorkCode, DeviceConnections.SuportedDevices.ZkNewDevice },
+            { global::track.domain.AppIdentifiers.idDevicesTypeZKiFace, DeviceConnections.SuportedDevices.ZKiFaceConnector },
+            { global::track.domain.AppIdentifiers.idDevicesTypeZkUniversal, DeviceConnections.SuportedDevices.ZkUniversalConnector },
+        };
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool HasAlreadySupremaDevLoaded()
@@ -137,7 +214,8 @@ namespace time.track
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DeviceConnections.DeviceConnection GetDevice(string idDevice)
         {
-            return null;
+            var allDevices = appLogic?.Logic.Parameters.AllDevices;
+            return allDevices?.OfType<DeviceConnections.DeviceConnection>().FirstOrDefault(d => string.Equals(d.IdDevice, idDevice, StringComparison.OrdinalIgnoreCase));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,12 +14,9 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using track.domain.DTO.ReportDto;
-using track.infrastructure.export;
+using track.domain.Entities;
 using track.infrastructure.integration;
 using track.resources;
-using track.resources.Language;
-using track.time.track.Properties;
 using Control = System.Windows.Forms.Control;
 
 namespace time.track
@@ -327,7 +324,7 @@ namespace time.track
                 simpleButtonRefresh.PerformClick();
                 gridView1.FocusedRowHandle--;
             }
-            catch (Exception ex) { XtraMessageBox.Show(ex.ToString(), track.resources.Language.cmnCaption); }
+            catch (Exception ex) { XtraMessageBox.Show(ex.ToString(), global::track.resources.Language.cmnCaption); }
         }
 
         private void simpleButtonExport_Click(object sender, EventArgs e)

@@ -1,4 +1,3 @@
-using DevExpress.Printing;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraTreeList.Nodes;
@@ -15,7 +14,6 @@ using DevExpress.XtraEditors.Mask;
 using track.application.Logic.Objects;
 using Font = System.Drawing.Font;
 using DevExpress.XtraTreeList;
-using track.domain.Domain;
 
 namespace time.track
 {

@@ -128,16 +128,16 @@ namespace time.track
         /// </summary>
         public void InitializeLanguageResource()
         {
-            patternForm.xtraTabMovements.Text = Resources.MOVEMENT;
+            patternForm.xtraTabMovements.Text = Resources.Movement;
 
             //Grid Columns
             gridColumnNumber.Caption = Resources.EMPLOYEE_ID;
-            gridColumnName.Caption = Resources.NAME;
-            gridColumnDate.Caption = Resources.DATE;
+            gridColumnName.Caption = Resources.Name;
+            gridColumnDate.Caption = Resources.Date;
             gridColumnMov1.Caption = Resources.FIRST_ENTER;
             gridColumnMov2.Caption = Resources.LAST_EXIT;
-            gridColumnMov3.Caption = Resources.FIRST_ENTER + " " + Resources.COMPANY;
-            gridColumnMov4.Caption = Resources.LAST_EXIT + " " + Resources.COMPANY;
+            gridColumnMov3.Caption = Resources.FIRST_ENTER + " " + Resources.Company;
+            gridColumnMov4.Caption = Resources.LAST_EXIT + " " + Resources.Company;
             // The check editor shows the INCOMPLETE text for null cells and treats a cell holding
             // that same text as checked, so both values must come from the one resource.
             repositoryItemCheckEdit2.NullText = Resources.INCOMPLETE;
@@ -296,7 +296,7 @@ namespace time.track
             // empty, only the prefix is shown.
             if (selectedDepartments.Count > 0)
             {
-                text += Resources.DEPARTMENTS + ": " + String.Join("; ", selectedDepartments.ToArray());
+                text += Resources.Departments + ": " + String.Join("; ", selectedDepartments.ToArray());
                 text += "\n";
             }
 
@@ -419,14 +419,14 @@ namespace time.track
                     string message = Resources.EXPORT_SUCCESSFUL;
                     if (sap.Issues.Count > 0)
                         message += $"\n\n{Resources.THE_FOLLOWING_OCCURRENCES_WERE_EXPORT_DURING_THIS_PROCESS}\n• {string.Join("\n• ", sap.Issues)}";
-                    XtraMessageBox.Show(message, Resources.INFORMATION);
+                    XtraMessageBox.Show(message, Resources.Information);
                 }
                 else
                 {
                     string message = sap.ErrorMessage;
                     if (sap.Issues.Count > 0)
                         message += $"\n\n{Resources.THE_FOLLOWING_OCCURRENCES_WERE_EXPORT_DURING_THIS_PROCESS}\n• {string.Join("\n• ", sap.Issues)}";
-                    XtraMessageBox.Show(message, Resources.ERROR);
+                    XtraMessageBox.Show(message, Resources.Error);
                     // On failure the grid and the table are left untouched, so the same rows can
                     // be exported again.
                     return;

@@ -132,7 +132,7 @@ namespace time.track
 
             //Grid Columns
             gridColumnNumber.Caption = Resources.EMPLOYEE_ID;
-            gridColumnName.Caption = Resources.NAME;
+            gridColumnName.Caption = Resources.Name;
             gridColumnStartDate.Caption = Resources.START_DATE;
             gridColumnEndDate.Caption = Resources.END_DATE;
             gridColumnReasonName.Caption = Resources.REASON;
@@ -280,7 +280,7 @@ namespace time.track
             // 3\n" + EMPLOYEES + ": 8; 9". Empty lists leave only the prefix.
             if (selectedDepartments.Count > 0)
             {
-                text += Resources.DEPARTMENTS + ": " + String.Join("; ", selectedDepartments.ToArray());
+                text += Resources.Departments + ": " + String.Join("; ", selectedDepartments.ToArray());
                 text += "\n";
             }
 
@@ -371,12 +371,12 @@ namespace time.track
 
                 if (sap.ExportAbsencePelbevo(result, folderPath, percodedoc, username, password))
                 {
-                    XtraMessageBox.Show(Resources.EXPORT_SUCCESSFUL, Resources.INFORMATION);
+                    XtraMessageBox.Show(Resources.EXPORT_SUCCESSFUL, Resources.Information);
                 }
                 else
                 {
                     // On failure nothing is removed, so the same rows can be exported again.
-                    XtraMessageBox.Show(sap.ErrorMessage, Resources.ERROR);
+                    XtraMessageBox.Show(sap.ErrorMessage, Resources.Error);
                     return;
                 }
 

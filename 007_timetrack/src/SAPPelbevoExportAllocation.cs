@@ -128,7 +128,7 @@ namespace time.track
 
             //Grid Columns
             gridColumnNumber.Caption = Resources.EMPLOYEE_ID;
-            gridColumnName.Caption = Resources.NAME;
+            gridColumnName.Caption = Resources.Name;
             gridColumnStartDate.Caption = Resources.START_DATE;
             gridColumnEndDate.Caption = Resources.END_DATE;
             gridColumnHours.Caption = Resources.HOURS;
@@ -272,7 +272,7 @@ namespace time.track
         {
             if (selectedDepartments.Count > 0)
             {
-                text += Resources.DEPARTMENTS + ": " + String.Join("; ", selectedDepartments.ToArray());
+                text += Resources.Departments + ": " + String.Join("; ", selectedDepartments.ToArray());
                 text += "\n";
             }
 
@@ -361,12 +361,12 @@ namespace time.track
 
                 if (sap.ExportAbsenceAllocationPelbevo(result, folderPath, username, password))
                 {
-                    XtraMessageBox.Show(Resources.EXPORT_SUCCESSFUL, Resources.INFORMATION);
+                    XtraMessageBox.Show(Resources.EXPORT_SUCCESSFUL, Resources.Information);
                 }
                 else
                 {
                     // On failure the grid keeps its rows, so the export can be repeated.
-                    XtraMessageBox.Show(sap.ErrorMessage, Resources.ERROR);
+                    XtraMessageBox.Show(sap.ErrorMessage, Resources.Error);
                     return;
                 }
 

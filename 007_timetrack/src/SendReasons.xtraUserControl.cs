@@ -9,31 +9,15 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using track.domain.Entities;
-using track.application.ControllerResources;
-using track.application.Services.ServiceConnection;
 using System.Configuration;
-using time.track.ControllerResources;
 using track.application;
-using time.track.Helpers;
 using DevExpress.XtraPrinting;
-using time.track.track.companies;
-using TimeIsUp.track.companies.API;
-using track.application.Services.Company;
-using track.domain.Dtos.Company;
 using System.Linq;
 using track.application.Services;
-using track.domain.Dtos;
 using track.domain.Dtos.Device;
-using track.infrastructure.logging.Application;
-using track.infrastructure.logging.Domain.Entities;
 using track.infrastructure.reporting;
-using track.Services;
-using track.domain.Dtos.Department;
-using TimeIsUp.Properties;
-using track.domain.Dtos.Employee;
+using time.track.Properties;
 using static track.domain.Dtos.Device.ReasonNewClockDto;
-using track.domain.Dtos.ContingentEmployee;
-using track.domain.Dtos.ShiftRequest;
 
 namespace time.track
 {
@@ -131,7 +115,7 @@ namespace time.track
             checkedComboBoxEditToDevices.Properties.Items.Clear();
             List<SupportedDeviceDto> listSupportedDevice = null;
             if (main != null && main.currentCompanyTrack != null)
-                track.DataAccessShared.Services.CompaniesService.GetSupportedDevicesFromCompany(main.currentCompanyTrack.Key, out listSupportedDevice);
+                global::track.DataAccessShared.Services.CompaniesService.GetSupportedDevicesFromCompany(main.currentCompanyTrack.Key, out listSupportedDevice);
 
             if (listSupportedDevice != null)
             {
@@ -168,7 +152,7 @@ namespace time.track
         /// </summary>
         private void LoadFromReasons()
         {
-            listReasonToSelect = track.DataAccessShared.Services.CronJobServices.GetListReasonEmployee();
+            listReasonToSelect = global::track.DataAccessShared.Services.CronJobServices.GetListReasonEmployee();
 
             var reasonsByCompanies = listReasonToSelect.Where(x => x.Data != null && x.Data.ToString().Length > 0).ToList();
             listReasonToSelect = listReasonToSelect.Where(x => x.Data == null || x.Data.ToString().Length <= 0).ToList();
@@ -189,14 +173,14 @@ namespace time.track
                     // Each step follows the chain device id, then supported device, then local
                     // connection found by device UID, then company. Any missing link skips that
                     // device.
-                    if (!track.DataAccessShared.Services.CronJobServices.GetSupportedDevices(new Guid(supportedDeviceId.ToString()), out SupportedDeviceDto supportedDevice))
+                    if (!global::track.DataAccessShared.Services.CronJobServices.GetSupportedDevices(new Guid(supportedDeviceId.ToString()), out SupportedDeviceDto supportedDevice))
                         continue;
 
-                    var deviceConnectionInfo = track.DataAccessLocal.Services.CronJobServices.FindLocalIdAndIpByUUID(supportedDevice.OracleDeviceUid.ToString());
+                    var deviceConnectionInfo = global::track.DataAccessLocal.Services.CronJobServices.FindLocalIdAndIpByUUID(supportedDevice.OracleDeviceUid.ToString());
                     if (deviceConnectionInfo.companyId == null)
                         continue;
 
-                    if (!track.DataAccessShared.Services.CronJobServices.GetCompaniesAsync(Guid.Parse(deviceConnectionInfo.companyId), out CompanyDto supportedCompany))
+                    if (!global::track.DataAccessShared.Services.CronJobServices.GetCompaniesAsync(Guid.Parse(deviceConnectionInfo.companyId), out CompanyDto supportedCompany))
                         continue;
 
                     string supportedCompanyRafId = supportedCompany.IntegrationRefId.ToString();
@@ -271,8 +255,8 @@ namespace time.track
             // names.
             var strDeviceNames = string.Join(", ", checkedComboBoxEditToDevices.Properties.Items.GetCheckedValues());
             // Both lists go by ref, so the dialog may replace the references held here.
-            ClockPeopleInSelectedDevices form = new ClockPeopleInSelectedDevices(null, listReasonSelected, null, null, null, null, null, null, true, "", LanguageResource.YouAreAboutToSendReasons.Replace("####", listReasonSelected.Count.ToString()).Replace("######", strDeviceNames), ref listSelectedDevicesForSupportedDevices, ref listReasonSelected);
-            form.ProcessByMilisseconds = track.DataAccessShared.Services.CronJobServices.GetClockVisualMilissecondsSupportedDevice();
+            ClockPeopleInSelectedDevices form = new ClockPeopleInSelectedDevices(null, listReasonSelected, null, null, null, null, null, null, true, "", LanguageResource.YouAreAboutToSendReasons.Replace("######", strDeviceNames).Replace("####", listReasonSelected.Count.ToString()), ref listSelectedDevicesForSupportedDevices, ref listReasonSelected);
+            form.ProcessByMilisseconds = global::track.DataAccessShared.Services.CronJobServices.GetClockVisualMilissecondsSupportedDevice();
             form.ImageOk = imageCollection1.Images["ok_24x24"];
             form.ShowDialog();
         }

@@ -10,9 +10,6 @@ using track.application;
 using System.Data;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraEditors;
-using TalriNex.Forms;
-using TalriNex.DataBase;
-using time.track.AbstractClasses;
 
 namespace time.track
 {

@@ -10,13 +10,11 @@ using track.resources;
 using track.composition;
 using track.application.services;
 using track.domain.Entities;
-using DevExpress.Data.Helpers;
 using DevExpress.XtraGrid.Views.Grid;
 using track.application;
 using track.infrastructure.reporting.templates;
 using track.infrastructure.reporting;
 using track.domain.interfaces.services;
-using DevExpress.XtraScheduler.Outlook;
 using track.infrastructure.reporting.view.preview;
 using System.ComponentModel.Design;
 

@@ -175,16 +175,22 @@ namespace track.application.services
         /// <summary>Whether this is the program's own schedule, named "Default".</summary>
         public bool IsDefault(string name) => name == "Default";
 
-        /// <summary>Stores a new schedule (one without an id) or writes a changed one.</summary>
+        /// <summary>Stores a new schedule (one without an id) or writes a changed one; the schedules the work plans read are loaded again, as the portal does.</summary>
         public bool SaveSchedule(ScheduleDto schedule)
         {
+            bool saved;
             if (schedule.Id != Guid.Empty)
             {
-                return Logic.CrudService.Update(schedule);
+                saved = Logic.CrudService.Update(schedule);
             }
-            schedule.Id = Guid.NewGuid();
-            schedule.Enabled = true;
-            return Logic.CrudService.Add(schedule);
+            else
+            {
+                schedule.Id = Guid.NewGuid();
+                schedule.Enabled = true;
+                saved = Logic.CrudService.Add(schedule);
+            }
+            Logic.AuxiliarTables.Schedules = Logic.CrudService.GetAll<ScheduleDto>().OrderBy(x => x.Name).ToList();
+            return saved;
         }
 
         /// <summary>Marks the schedule deleted.</summary>

@@ -31,4 +31,8 @@
     <dx:ASPxButton ID="ASPxButtonRefresh" runat="server" OnClick="ASPxButtonRefresh_Click" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxButton ID="ASPxButtonJustify" runat="server" OnClick="ASPxButtonJustify_Click" />
+    <script type="text/javascript">
+        // New (and a row's see button, cpShowPanel) opens the details popup on the panel's chosen item.
+        function showPanel() { window.open('PanelAbsenceDetails.aspx', 'PanelAbsenceDetails'); }
+    </script>
 </asp:Content>

@@ -30,4 +30,8 @@
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonRefresh" runat="server" OnClick="ASPxButtonRefresh_Click" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <script type="text/javascript">
+        // New (and a row's see button, cpShowPanel) opens the details popup on the panel's chosen item.
+        function showPanel() { window.open('PanelVacationDetails.aspx', 'PanelVacationDetails'); }
+    </script>
 </asp:Content>

@@ -3,14 +3,14 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxButton ID="ASPxButton2" runat="server" />
+    <dx:ASPxButton ID="ASPxButton2" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel4" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditStart" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEnd" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnRowDeleting="ASPxGridView1_RowDeleting" OnCustomCallback="ASPxGridView1_CustomCallback" KeyFieldName="IdEmployee">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnRowDeleting="ASPxGridView1_RowDeleting" OnCustomCallback="ASPxGridView1_CustomCallback" KeyFieldName="IdHoursPackageResume">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
                 <CustomButtons>
@@ -19,8 +19,14 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="Approved" Name="Approved" />
             <dx:GridViewDataTextColumn FieldName="IdHoursPackageResume" Name="IdHoursPackageResume" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
+            <dx:GridViewDataTextColumn FieldName="TotalFormatted" Name="TotalFormatted" />
+            <dx:GridViewDataTextColumn FieldName="TotalManualFormatted" Name="TotalManualFormatted" />
+            <dx:GridViewDataCheckColumn FieldName="Approved" Name="Approved" />
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

@@ -238,9 +238,8 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdReasons" Name="IdReasons" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
-            <dx:GridViewDataTextColumn FieldName="NumberMinutes" Name="NumberMinutes" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdReasons" Name="IdReasons" PropertiesComboBox-ValueField="IdReasons" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
+            <dx:GridViewDataSpinEditColumn FieldName="NumberMinutes" Name="NumberMinutes" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonReasonsDelete" runat="server" OnClick="ASPxButtonReasonsDelete_Click" />

@@ -5,7 +5,7 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
-    <dx:ASPxTreeList ID="ASPxTreeList1" runat="server" OnProcessDragNode="ASPxTreeList1_ProcessDragNode" OnHtmlRowPrepared="tlData_HtmlRowPrepared" KeyFieldName="IdDepartment" ParentFieldName="IdFather">
+    <dx:ASPxTreeList ID="ASPxTreeList1" runat="server" OnProcessDragNode="ASPxTreeList1_ProcessDragNode" OnHtmlRowPrepared="tlData_HtmlRowPrepared" OnNodeUpdating="ASPxTreeList_NodeUpdating" OnNodeDeleting="ASPxTreeList_NodeDeleting" KeyFieldName="IdDepartment" ParentFieldName="IdFather">
         <Columns>
             <dx:TreeListDataColumn FieldName="Abbreviation" Name="Abbreviation" />
             <dx:TreeListDataColumn FieldName="Code" Name="Code" />

@@ -20,51 +20,18 @@
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowUpdating="ASPxGridView1_RowUpdating">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowSelectCheckbox="true" />
-            <dx:GridViewDataTextColumn FieldName="AddHoursInDaylightSavings" Name="AddHoursInDaylightSavings" />
-            <dx:GridViewDataCheckColumn FieldName="AllMovsTimeAndAccess" Name="AllMovsTimeAndAccess" />
-            <dx:GridViewDataTextColumn FieldName="AnvizMode" Name="AnvizMode" />
-            <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
-            <dx:GridViewDataTextColumn FieldName="CommunicationLogin" Name="CommunicationLogin" />
-            <dx:GridViewDataTextColumn FieldName="CommunicationPassword" Name="CommunicationPassword" />
-            <dx:GridViewDataCheckColumn FieldName="DeleteMovimentsAfterImport" Name="DeleteMovimentsAfterImport" />
-            <dx:GridViewDataTextColumn FieldName="DeviceTimeZone" Name="DeviceTimeZone" />
-            <dx:GridViewDataCheckColumn FieldName="Enable" Name="Enable" />
-            <dx:GridViewDataCheckColumn FieldName="Ethernet" Name="Ethernet" />
-            <dx:GridViewDataCheckColumn FieldName="ExclusiveTaskDevice" Name="ExclusiveTaskDevice" />
-            <dx:GridViewDataCheckColumn FieldName="FleetActive" Name="FleetActive" />
-            <dx:GridViewDataTextColumn FieldName="FleetImei" Name="FleetImei" />
-            <dx:GridViewDataTextColumn FieldName="FleetPassword" Name="FleetPassword" />
-            <dx:GridViewDataTextColumn FieldName="FleetURL" Name="FleetURL" />
-            <dx:GridViewDataTextColumn FieldName="FleetUsername" Name="FleetUsername" />
-            <dx:GridViewDataTextColumn FieldName="GprsPort" Name="GprsPort" />
-            <dx:GridViewDataCheckColumn FieldName="ImportFaces" Name="ImportFaces" />
-            <dx:GridViewDataCheckColumn FieldName="ImportFingerPrints" Name="ImportFingerPrints" />
-            <dx:GridViewDataTextColumn FieldName="IpAddress" Name="IpAddress" />
-            <dx:GridViewDataCheckColumn FieldName="IsAccessDevice" Name="IsAccessDevice" />
-            <dx:GridViewDataCheckColumn FieldName="IsAdms" Name="IsAdms" />
-            <dx:GridViewDataCheckColumn FieldName="IsGPRS" Name="IsGPRS" />
-            <dx:GridViewDataCheckColumn FieldName="IsIntegrated" Name="IsIntegrated" />
-            <dx:GridViewDataCheckColumn FieldName="IsTimeDevice" Name="IsTimeDevice" />
-            <dx:GridViewDataDateColumn FieldName="LastCommunication" Name="LastCommunication" />
-            <dx:GridViewDataTextColumn FieldName="Location" Name="Location" />
-            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
-            <dx:GridViewDataCheckColumn FieldName="NeedCardConversion" Name="NeedCardConversion" />
-            <dx:GridViewDataCheckColumn FieldName="NeedSentTwoCards" Name="NeedSentTwoCards" />
-            <dx:GridViewDataTextColumn FieldName="NodeId" Name="NodeId" />
-            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
-            <dx:GridViewDataTextColumn FieldName="NumberToAddTwoCards" Name="NumberToAddTwoCards" />
-            <dx:GridViewDataTextColumn FieldName="Password" Name="Password" />
-            <dx:GridViewDataTextColumn FieldName="Port" Name="Port" />
-            <dx:GridViewDataTextColumn FieldName="PortNumber" Name="PortNumber" />
-            <dx:GridViewDataTextColumn FieldName="SerialNumber" Name="SerialNumber" />
-            <dx:GridViewDataTextColumn FieldName="SupremaMode" Name="SupremaMode" />
-            <dx:GridViewDataCheckColumn FieldName="TimeAndAccessMovementDefinedInDevice" Name="TimeAndAccessMovementDefinedInDevice" />
-            <dx:GridViewDataTextColumn FieldName="TimerInterval" Name="TimerInterval" />
-            <dx:GridViewDataTextColumn FieldName="TimezonePushDevices" Name="TimezonePushDevices" />
-            <dx:GridViewDataCheckColumn FieldName="UseGroups" Name="UseGroups" />
-            <dx:GridViewDataTextColumn FieldName="ValueAddInSummerTime" Name="ValueAddInSummerTime" />
             <dx:GridViewDataTextColumn FieldName="idEmployees" Name="idEmployees" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" ReadOnly="true" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" ReadOnly="true" />
+            <dx:GridViewDataTextColumn FieldName="deviceName" Name="deviceName" ReadOnly="true" />
             <dx:GridViewDataTextColumn FieldName="privilege" Name="privilege" />
+            <dx:GridViewDataCheckColumn FieldName="password" Name="password" ReadOnly="true" />
+            <dx:GridViewDataCheckColumn FieldName="card" Name="card" ReadOnly="true" />
+            <dx:GridViewDataCheckColumn FieldName="fingerPrint" Name="fingerPrint" ReadOnly="true" />
+            <dx:GridViewDataCheckColumn FieldName="face" Name="face" ReadOnly="true" />
+            <dx:GridViewDataCheckColumn FieldName="faceVisibleLight" Name="faceVisibleLight" ReadOnly="true" />
+            <dx:GridViewDataCheckColumn FieldName="bioPhoto" Name="bioPhoto" ReadOnly="true" />
+            <dx:GridViewDataCheckColumn FieldName="hasPalm" Name="hasPalm" ReadOnly="true" />
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

@@ -20,11 +20,11 @@
     <dx:ASPxLabel ID="ASPxLabelAccessGroup" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditAccessGroup" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxAccessGroup" runat="server" ValueField="IdGroups" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelGender" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonListGender" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonListGender" runat="server"><Items><dx:ListEditItem Text="0" Value="0" /><dx:ListEditItem Text="1" Value="1" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxLabel ID="ASPxLabelDef" runat="server" />
     <dx:ASPxRadioButtonList ID="ASPxRadioButtonListDeficient" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelMaritalStatus" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonListMaritalStatus" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonListMaritalStatus" runat="server"><Items><dx:ListEditItem Text="0" Value="0" /><dx:ListEditItem Text="1" Value="1" /><dx:ListEditItem Text="2" Value="2" /><dx:ListEditItem Text="3" Value="3" /><dx:ListEditItem Text="4" Value="4" /><dx:ListEditItem Text="5" Value="5" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxLabel ID="ASPxLabelDateBirth" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditDateBirth" runat="server" />
     <dx:ASPxLabel ID="ASPxLabeAge" runat="server" />

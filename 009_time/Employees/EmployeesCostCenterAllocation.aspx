@@ -10,8 +10,18 @@
     <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="id">
         <Columns>
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="department" Name="department" />
+            <dx:GridViewDataTextColumn FieldName="costCenterCode" Name="costCenterCode" />
+            <dx:GridViewDataTextColumn FieldName="costCenter" Name="costCenter" />
+            <dx:GridViewDataDateColumn FieldName="startDate" Name="startDate" />
+            <dx:GridViewDataDateColumn FieldName="endDate" Name="endDate" />
+            <dx:GridViewDataTextColumn FieldName="percentage" Name="percentage" />
+            <dx:GridViewDataCheckColumn FieldName="manualChange" Name="manualChange" />
+            <dx:GridViewDataCheckColumn FieldName="approved" Name="approved" />
             <dx:GridViewDataTextColumn Name="T0"><DataItemTemplate><dx:ASPxButton ID="ButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>

@@ -83,7 +83,7 @@
         function showPanelProofOfLife() { window.open('PanelProofOfLife.aspx', 'PanelProofOfLife'); }
         function showPanelDocumentsType() { window.open('PanelDocumentsType.aspx', 'PanelDocumentsType'); }
         function showPanelScalesServices() { window.open('PanelScalesServices.aspx', 'PanelScalesServices'); }
-        function showPanelMovements() { window.open('../Attendance/PanelAddMovimentsMultipleEmployees.aspx', 'PanelMovements'); }
+        function showPanelMovements() { window.open('../Attendance/PanelAddMovimentsMultipleEmployees.aspx?dataassignment=true', 'PanelMovements'); }
         function showPanelVacationsCreate() { window.open('PanelVacationsCreate.aspx', 'PanelVacationsCreate'); }
         function showPanelVacationsNotAllowed() { window.open('PanelVacationsNotAllowed.aspx', 'PanelVacationsNotAllowed'); }
         function showPanelAiSchedule() { window.open('PanelAiSchedule.aspx', 'PanelAiSchedule'); }

@@ -7,5 +7,5 @@
     <dx:ASPxLabel ID="ASPxLabelLevel" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditLeaders" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelTipoAprov" runat="server" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditTypeOfLevel" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxTypeOfLevel" runat="server" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditTypeOfLevel" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxTypeOfLevel" runat="server"><Items><dx:ListEditItem Text="0" Value="0" /><dx:ListEditItem Text="1" Value="1" /><dx:ListEditItem Text="2" Value="2" /></Items></dx:ASPxListBox></DropDownWindowTemplate></dx:ASPxDropDownEdit>
 </asp:Content>

@@ -9,7 +9,7 @@
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server"><Items><dx:ListEditItem Text="0" Value="0" Selected="true" /><dx:ListEditItem Text="1" Value="1" /><dx:ListEditItem Text="2" Value="2" /></Items></dx:ASPxRadioButtonList>
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server"><Items><dx:ListEditItem Text="All" Value="2" Selected="true" /><dx:ListEditItem Text="Suspended" Value="0" /><dx:ListEditItem Text="Regular" Value="1" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxCheckBox ID="ASPxCheckBoxShowNotDone" runat="server" />
     <dx:ASPxWebDocumentViewer ID="ASPxWebDocumentViewer1" runat="server" />
 </asp:Content>

@@ -7,7 +7,7 @@
     <dx:ASPxButton ID="ButtonSave" runat="server" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabelEmployee" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" AllowFocusedNode="true" />
     <dx:ASPxLabel ID="ASPxLabelDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
     <asp:Label ID="Label12" runat="server" />

@@ -21,7 +21,7 @@
     <dx:ASPxLabel ID="ASPxLabelDaysToRepeat" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEdit1" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBox" runat="server" ValueField="Id" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelEmployee" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" AllowFocusedNode="true" />
     <dx:ASPxLabel ID="ASPxLabelAccessZones" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxAccessZones" runat="server" ValueField="IdAccessZones" TextField="Name" />
 </asp:Content>

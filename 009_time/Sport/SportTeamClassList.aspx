@@ -4,7 +4,7 @@
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdSportTeamClass">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdSportTeamClasses">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
@@ -13,7 +13,6 @@
                     <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
-            <dx:GridViewDataTextColumn FieldName="IdSportTeamClass" Name="IdSportTeamClass" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
             <dx:GridViewDataCheckColumn FieldName="Enable" Name="Enable" />
             <dx:GridViewDataTextColumn FieldName="IdSportTeamClasses" Name="IdSportTeamClasses" />

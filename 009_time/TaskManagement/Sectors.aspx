@@ -11,6 +11,8 @@
                     <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
             <dx:GridViewDataTextColumn FieldName="activeText" Name="activeText" />
             <dx:GridViewDataTextColumn FieldName="idSectors" Name="idSectors" Visible="false" />
             <dx:GridViewDataTextColumn Name="T2"><DataItemTemplate><asp:ImageButton ID="ImageButtonEnable" runat="server" OnCommand="ImageButtonEnable_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonDisable" runat="server" OnCommand="ImageButtonDisable_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>

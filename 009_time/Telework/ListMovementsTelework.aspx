@@ -1,8 +1,14 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="Telework_ListMovementsTelework" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
-    <dx:ASPxGridView ID="gridList" runat="server">
+    <dx:ASPxGridView ID="gridList" runat="server" KeyFieldName="idMoviments">
         <Columns>
             <dx:GridViewDataTextColumn Name="T0"><DataItemTemplate><asp:ImageButton ID="ImageButtonEdit" runat="server" OnCommand="ImageButtonEdit_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="depName" Name="depName" />
+            <dx:GridViewDataDateColumn FieldName="date" Name="date" />
+            <dx:GridViewDataTextColumn FieldName="mtName" Name="mtName" />
+            <dx:GridViewDataTextColumn FieldName="totalImages" Name="totalImages" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />

@@ -1618,6 +1618,8 @@ CREATE TABLE [ExportModelField] (
     [fieldOrder] int DEFAULT 0,
     [idExportFieldCatalog] uniqueidentifier,
     [idExportModel] uniqueidentifier
+,
+    [isActive] bit DEFAULT 0
 )
  GO 
 CREATE TABLE [ExportModelGroup] (
@@ -3708,6 +3710,20 @@ CREATE TABLE [SportTeamClass] (
     [Enable] bit DEFAULT 0,
     [IdSportTeamClasses] uniqueidentifier,
     [Name] nvarchar(max)
+)
+ GO 
+CREATE TABLE [SportTeamClassSportClass] (
+    [idSportTeamClassesSportClasses] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [createdAt] datetime,
+    [fri] uniqueidentifier,
+    [idSportTeamClasses] uniqueidentifier,
+    [mon] uniqueidentifier,
+    [sat] uniqueidentifier,
+    [sun] uniqueidentifier,
+    [thu] uniqueidentifier,
+    [tue] uniqueidentifier,
+    [updatedAt] datetime,
+    [wed] uniqueidentifier
 )
  GO 
 CREATE TABLE [SSElement] (

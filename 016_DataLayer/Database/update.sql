@@ -2849,6 +2849,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'fieldOrder' AND Object_ID = Object_ID(N'ExportModelField')) ALTER TABLE [ExportModelField] ADD [fieldOrder] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idExportFieldCatalog' AND Object_ID = Object_ID(N'ExportModelField')) ALTER TABLE [ExportModelField] ADD [idExportFieldCatalog] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idExportModel' AND Object_ID = Object_ID(N'ExportModelField')) ALTER TABLE [ExportModelField] ADD [idExportModel] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'isActive' AND Object_ID = Object_ID(N'ExportModelField')) ALTER TABLE [ExportModelField] ADD [isActive] bit DEFAULT 0
  GO 
 IF OBJECT_ID(N'ExportModelGroup') IS NULL
 CREATE TABLE [ExportModelGroup] (
@@ -6541,6 +6542,21 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Code' AND Object_ID = Ob
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Enable' AND Object_ID = Object_ID(N'SportTeamClass')) ALTER TABLE [SportTeamClass] ADD [Enable] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'IdSportTeamClasses' AND Object_ID = Object_ID(N'SportTeamClass')) ALTER TABLE [SportTeamClass] ADD [IdSportTeamClasses] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Name' AND Object_ID = Object_ID(N'SportTeamClass')) ALTER TABLE [SportTeamClass] ADD [Name] nvarchar(max)
+ GO 
+IF OBJECT_ID(N'SportTeamClassSportClass') IS NULL
+CREATE TABLE [SportTeamClassSportClass] (
+    [idSportTeamClassesSportClasses] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [createdAt] datetime,
+    [fri] uniqueidentifier,
+    [idSportTeamClasses] uniqueidentifier,
+    [mon] uniqueidentifier,
+    [sat] uniqueidentifier,
+    [sun] uniqueidentifier,
+    [thu] uniqueidentifier,
+    [tue] uniqueidentifier,
+    [updatedAt] datetime,
+    [wed] uniqueidentifier
+)
  GO 
 IF OBJECT_ID(N'SSElement') IS NULL
 CREATE TABLE [SSElement] (

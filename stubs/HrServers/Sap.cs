@@ -3,6 +3,8 @@
 // personnel number (PPernr) among the staff it was given ([{"pernr": "7"}]) is kept, with its
 // fields, and answered with no return message, which the client takes as success; any other
 // personnel number gets an error return (type E), as SAP answers for an unknown employee.
+// The Pelbevo functions that take a table of items (ZhrWsFaltas: absences, ZhrWsSubDeslocacao:
+// allocations, 004's SAP) keep each item, with its fields, and answer with no return message.
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Xml.Linq;
@@ -17,6 +19,8 @@ public sealed class Sap : HrServer
         "ZhrFmUpdateAddressData", "ZhrFmUpdateBankData", "ZhrFmUpdateFiscalData", "ZhrFmUpdatePersonalData", "ZhrFmUpdateCommData", "ZhrFmUpdateDocument"
     };
 
+    private static readonly string[] TableCalls = { "ZhrWsFaltas", "ZhrWsSubDeslocacao" };
+
     protected override HrReply AnswerClient(HrRequest request)
     {
         if (!request.Authorization.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase)
@@ -26,6 +30,22 @@ public sealed class Sap : HrServer
         }
 
         var call = request.Method == "POST" ? XDocument.Parse(request.Body).Root?.Element(Soap + "Body")?.Elements().FirstOrDefault() : null;
+        if (call != null && call.Name.Namespace == Functions && TableCalls.Contains(call.Name.LocalName))
+        {
+            foreach (var item in call.Descendants("item"))
+            {
+                var kept = new JsonObject { ["function"] = call.Name.LocalName };
+                foreach (var field in item.Elements())
+                {
+                    kept[field.Name.LocalName] = field.Value;
+                }
+
+                Received.Add(kept);
+            }
+
+            return Envelope(new XElement(Functions + (call.Name.LocalName + "Response")), 200);
+        }
+
         if (call == null || call.Name.Namespace != Functions || !Calls.Contains(call.Name.LocalName))
         {
             return Envelope(new XElement(Soap + "Fault", new XElement("faultcode", "soap-env:Client"),

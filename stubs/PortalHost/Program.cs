@@ -115,9 +115,23 @@ namespace PortalHost
         public override string GetServerName() => request.Url.Host;
         public override string GetAppPath() => HttpRuntime.AppDomainAppVirtualPath;
         public override string GetAppPathTranslated() => HttpRuntime.AppDomainAppPath;
-        public override string GetFilePath() => GetUriPath();
+        public override string GetFilePath() => PageEnd() < 0 ? GetUriPath() : GetUriPath().Substring(0, PageEnd());
         public override string GetFilePathTranslated() => MapPath(GetFilePath());
-        public override string GetPathInfo() => "";
+        public override string GetPathInfo() => PageEnd() < 0 ? "" : GetUriPath().Substring(PageEnd());
+
+        /// <summary>As IIS splits it: a path that goes on past a page (Page.aspx/Method, a page method call) is the
+        /// page's path and, after it, path info; -1 when the path ends at its file.</summary>
+        private int PageEnd()
+        {
+            var path = GetUriPath();
+            foreach (var extension in new[] { ".aspx/", ".asmx/", ".ashx/" })
+            {
+                var at = path.IndexOf(extension, StringComparison.OrdinalIgnoreCase);
+                if (at >= 0)
+                    return at + extension.Length - 1;
+            }
+            return -1;
+        }
 
         public override string MapPath(string virtualPath)
         {

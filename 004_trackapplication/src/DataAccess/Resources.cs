@@ -1,7 +1,7 @@
 namespace track.application.DataAccess
 {
     /// <summary>The names of the data resources that commands (delete, undo) act on.</summary>
-    public static class Resources
+    public static partial class Resources
     {
         public const string Departments = "Departments";
     }

@@ -24,6 +24,11 @@ namespace track.application.Logic
 			{
 				var vacationResumeDto = _logic.CrudService.GetByColumns<VacationResumeDto>(new Dictionary<string, object> { { "idEmployee", idEmployee }, { "year", year } })
 					.FirstOrDefault();
+				// A stored record is not new, whatever its IsNew column kept from the call that added it.
+				if (vacationResumeDto != null)
+				{
+					vacationResumeDto.IsNew = false;
+				}
 
 				// For a past year with no stored record, an empty record is saved and returned as
 				// is, so no carry-over, rules, bonus or deductions are ever computed for it.

@@ -42,6 +42,8 @@ namespace track.application.Logic
                     if (property != null && Parameters.TryConvertParameterValue(row.Value, property.PropertyType, out var value))
                         property.SetValue(settings, value);
                 }
+                // Whether the employee uses the hour bank is the employee's own flag (EmployeeDetails, PanelParameters).
+                settings.HoursPackage = employee.HoursPackage == 1;
             }
 
             EmployeeParametersDto = settings;

@@ -20,6 +20,11 @@ namespace track.application.ViewModels
             set { if (ScheduleChange != null) ScheduleChange.IdEmployee = value; }
         }
 
+        /// <summary>The change's id and state (0 pending, 1 approved, 2 refused), as the list's grid keys and reads them.</summary>
+        public Guid IdSchedulesChange => ScheduleChange?.IdSchedulesChange ?? Guid.Empty;
+        public int Status => ScheduleChange?.Status ?? 0;
+        public DateTime Date => ScheduleChange?.Date ?? DateTime.MinValue;
+
         public int Number { get; set; }
         public string Name { get; set; } = string.Empty;
         public string PhotoUrl { get; set; } = string.Empty;

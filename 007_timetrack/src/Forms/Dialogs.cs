@@ -10,7 +10,7 @@ using track.infrastructure.logging;
 namespace time.track
 {
     /// <summary>A message dialog of the screens: the text in Text, an OK button.</summary>
-    public class Messages : XtraForm
+    public partial class Messages : XtraForm
     {
         private readonly LabelControl labelText = new LabelControl { Dock = DockStyle.Fill, Name = "labelText" };
         public readonly LabelControl errorMsg = new LabelControl { Dock = DockStyle.Top, Name = "errorMsg", Visible = false };

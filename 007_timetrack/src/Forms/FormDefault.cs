@@ -8,7 +8,7 @@ namespace time.track
     /// The generic host form: shows one user control (the licence registration, a popup) with a
     /// caption and a size, the control box and the maximise/minimise boxes as the caller sets them.
     /// </summary>
-    public class FormDefault : XtraForm
+    public partial class FormDefault : XtraForm
     {
         /// <summary>The control shown.</summary>
         public Control mf_currentDisplayedForm { get; private set; }

@@ -64,6 +64,9 @@ namespace time.track
             AddMenu("Scales", () => OpenScales());
             AddMenu("VacationsConfiguration", () => OpenVacationsConfiguration());
             AddMenu("ShowSchedules", () => OpenShowSchedules());
+            AddScreens21eMenu();
+            AddWorkPlanScreensMenu();
+            AddMenu("EmployeesDataAssignment", () => OpenEmployeesDataAssignment());
         }
 
         /// <summary>Writes what an operation did (or its error) to the log file.</summary>

@@ -105,6 +105,7 @@ namespace time.track
             closePaginaPrincipal();
             screen.Dock = DockStyle.Fill;
             panelControlMain.Controls.Add(screen);
+            screen.Show();
             CurrentScreen = screen;
             if (!string.IsNullOrEmpty(caption))
             {

@@ -932,9 +932,9 @@ namespace time.track.Others
                             }
                         }
 
-                        // When Tag is null, NodeBelongsTo keeps its default value, and Type is
-                        // that value's name.
-                        depEmployee.Type = depEmployee.NodeBelongsTo.ToString();
+                        // When Tag is null, NodeBelongsTo keeps its default value (Company), and
+                        // Type is that kind's code.
+                        depEmployee.Type = (int)depEmployee.NodeBelongsTo;
 
                         lt.Add(depEmployee);
             }
@@ -977,7 +977,7 @@ namespace time.track.Others
                     }
 
                     depEmployee.Id = (Guid)node["IDEmployee"];
-                    depEmployee.Type = depEmployee.NodeBelongsTo.ToString();
+                    depEmployee.Type = (int)depEmployee.NodeBelongsTo;
 
                     // Under EmployeesOnly, a checked non-employee node is not added. The walk
                     // continues at the next visible node.
@@ -1031,7 +1031,7 @@ namespace time.track.Others
                                 }
 
                                 depEmployee.Id = (Guid)child["IDEmployee"];
-                                depEmployee.Type = depEmployee.NodeBelongsTo.ToString();
+                                depEmployee.Type = (int)depEmployee.NodeBelongsTo;
 
                                 if (filterType == NodeFilterType.EmployeesOnly && depEmployee.NodeBelongsTo != Department.Employee)
                                 {

@@ -14,6 +14,8 @@ namespace time.track
             AddMenu("ReportSectorTime", () => OpenReportSectorTime());
             AddMenu("ReportSystemAudit", () => OpenReportSystemAudit());
             AddMenu("WorkFlow", () => OpenWorkFlow());
+            AddScreens22cMenu();
+            AddScreens22dMenu();
         }
 
         public Integration_SAP OpenIntegrationSAP()

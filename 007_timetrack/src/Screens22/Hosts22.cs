@@ -7,7 +7,7 @@ namespace time.track
     /// <summary>
     /// The SAP host: a tab page per SAP screen, each screen told its host (SetPatternFormReference).
     /// </summary>
-    public class Integration_SAP : XtraUserControl
+    public partial class Integration_SAP : XtraUserControl
     {
         public TabControl tabs = new TabControl { Dock = DockStyle.Fill, Name = "tabs" };
         public TabPage xtraTabMovements = new TabPage(), pageMovements = new TabPage(), xtraTabAbsences = new TabPage(),
@@ -25,6 +25,7 @@ namespace time.track
             ChangeSchedule.SetPatternFormReference(this);
             ExtraHours = Add(new SAPExtraHours(main), "SAPExtraHours");
             ExtraHours.SetPatternFormReference(this);
+            AddClientPages(main);
         }
 
         public SAPAbsences Absences { get; }
@@ -63,12 +64,15 @@ namespace time.track
             CentralGestTxt = AddPage(new IntegrationCentralGestTxt(main), "IntegrationCentralGestTxt");
             CezanneHR = AddPage(new Integration_CezanneHR(main), "Integration_CezanneHR");
             CezanneHR.SetFormReference(this);
+            Access = AddPage(new ImpExp.MicrosoftAccess(), "MicrosoftAccess");
+            Access.SetFormReference(main);
         }
 
         public Integration_PrimaveraTaskManagement Primavera { get; }
         public IntegrationCentralGestCsv CentralGestCsv { get; }
         public IntegrationCentralGestTxt CentralGestTxt { get; }
         public Integration_CezanneHR CezanneHR { get; }
+        public ImpExp.MicrosoftAccess Access { get; }
 
         private T AddPage<T>(T screen, string key) where T : Control
         {

@@ -21,9 +21,9 @@ namespace time.track
     }
 
     /// <summary>The queries of the PHC integration over the program's database (002's Logic).</summary>
-    public static class EmployeesConnector
+    public static partial class EmployeesConnector
     {
-        public static class Queries
+        public static partial class Queries
         {
             /// <summary>The overtime types.</summary>
             public static List<TypeExtraHourDto> PhcGetTypeExtraHours()
@@ -133,7 +133,7 @@ namespace time.track
         }
     }
 
-    /// <summary>The PHC host: the overtime types of the employees' data.</summary>
+    /// <summary>The PHC host: the overtime types of the employees' data and their extra hours.</summary>
     public class Integration_PHC : XtraUserControl
     {
         /// <summary>The kind of data shown (EnumCommonCodes.DataTableEntityRelationID).</summary>
@@ -149,9 +149,15 @@ namespace time.track
             var page = new TabPage(global::track.resources.Language.cmnTypesOfExtraHours) { Name = "tabPageTypeExtraHours" };
             page.Controls.Add(TypeExtraHours);
             tabs.TabPages.Add(page);
+            ExtraHours = new PhcExtraHours(main) { Dock = DockStyle.Fill };
+            ExtraHours.SetPatternFormReference(this);
+            var extraHoursPage = new TabPage(global::track.resources.Language.cmnExtraHours) { Name = "tabPageExtraHours" };
+            extraHoursPage.Controls.Add(ExtraHours);
+            tabs.TabPages.Add(extraHoursPage);
         }
 
         public PhcTypeExtraHours TypeExtraHours { get; }
+        public PhcExtraHours ExtraHours { get; }
     }
 
     public partial class FormMain

@@ -28,7 +28,7 @@ namespace time.track
     }
 
     /// <summary>The queries and exports of the task-management report screens, over 013's task-management repository.</summary>
-    public class AsyncServiceManager
+    public partial class AsyncServiceManager
     {
         /// <summary>The sectors, as the items of a checked combo (value the sector's id, text its name).</summary>
         public void FillSectors(CheckedComboBoxEdit combo)

@@ -55,7 +55,7 @@ namespace time.track
     }
 
     /// <summary>The data the screens read and write, by resource.</summary>
-    public class CatalogResources
+    public partial class CatalogResources
     {
         public CatalogResources(global::track.composition.Logic logic)
         {

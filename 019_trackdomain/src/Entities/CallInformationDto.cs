@@ -11,8 +11,8 @@ namespace track.domain.Entities
         public string Message { get; set; }
         public int Module { get; set; }
         public int Origin { get; set; }
-        public string Resource { get; set; }
+        public int Resource { get; set; }
         public int Task { get; set; }
-        public bool UserId { get; set; }
+        public Guid UserId { get; set; }
     }
 }

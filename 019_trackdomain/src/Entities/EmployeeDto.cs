@@ -13,6 +13,9 @@ namespace track.domain.Entities
         [Key]
         public Guid IdEmployees { get; set; }
         public DateTime? A1 { get; set; }
+        /// <summary>The employee's abbreviation in the desktop's organisation trees: its initials.</summary>
+        [NotMapped]
+        public string Abbreviation => Initials;
         public string ActiveDirName { get; set; }
         public string Address { get; set; }
         [NotMapped]

@@ -10,6 +10,8 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdEmployeeWarnings { get; set; }
+        // When the notice was given to the employee (the reading report lists a period's notices by it).
+        public DateTime? CreatedAt { get; set; }
         public DateTime DateReaded { get; set; } = AppConstants.GetMinimunDate();
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployees { get; set; }

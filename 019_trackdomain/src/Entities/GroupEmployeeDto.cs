@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using track.domain.Attributes;
 
 namespace track.domain.Entities
 {
+    [TableName("GroupsEmployees")]
     public class GroupEmployeeDto
     {
         public Guid IdEmployees { get; set; }

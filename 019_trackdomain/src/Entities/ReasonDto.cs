@@ -6,7 +6,7 @@ using track.domain.Helpers;
 namespace track.domain.Entities
 {
     [TableName("Reasons")]
-    public class ReasonDto
+    public partial class ReasonDto
     {
         [Key]
         public Guid IdReasons { get; set; }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace track.domain.Entities
 {
-    public class SupportedDeviceDto
+    public partial class SupportedDeviceDto
     {
         public string OracleDeviceUid { get; set; }
         public int Type { get; set; }

@@ -19,6 +19,7 @@ namespace track.domain.Entities
         public Guid IdVisitor { get; set; }
         public string OriginalNumber { get; set; }
         public DateTime RequisitionDate { get; set; } = AppConstants.GetMinimunDate();
-        public DateTime ReturnDate { get; set; } = AppConstants.GetMinimunDate();
+        // Empty until the card is returned (VisitorRepository.GetVisitorUnreturnedCard reads unreturned cards by it).
+        public DateTime? ReturnDate { get; set; }
     }
 }

@@ -406,6 +406,9 @@ namespace DevExpress.Web
 
         protected override bool LoadPostData(string postDataKey, NameValueCollection postCollection)
         {
+            // A grayed box left untouched (not ticked) stays indeterminate (its marker comes back).
+            if (AllowGrayed && postCollection[postDataKey] == null && postCollection[UniqueID + "$grayed"] == "1")
+                return false;
             bool changed = base.LoadPostData(postDataKey, postCollection);
             ViewState["CheckState"] = Checked ? CheckState.Checked : CheckState.Unchecked;
             return changed;
@@ -417,6 +420,8 @@ namespace DevExpress.Web
                 InputAttributes["disabled"] = "disabled";
             ClientSideEvents.AddAttributes(writer);
             base.Render(writer);
+            if (AllowGrayed && CheckState == CheckState.Indeterminate)
+                writer.Write("<input type=\"hidden\" name=\"" + UniqueID + "$grayed\" value=\"1\" />");
         }
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for ASPxTreeList of DevExpress.Web.ASPxTreeList (DevExpress ASP.NET tree list): builds its
 // nodes from a flat DataSource (KeyFieldName and ParentFieldName), renders them as indented table
-// rows with selection check boxes or a focus radio, and takes the selection back from the post.
+// rows with selection check boxes or a focus radio, and takes the selection back from the post; a page handling
+// NodeUpdating/NodeDeleting gets a node's Edit (text boxes over its columns, Update/Cancel) and Delete.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -207,6 +208,17 @@ namespace DevExpress.Web.ASPxTreeList
         public event TreeListCustomButtonCallbackEventHandler CustomButtonCallback;
         public event EventHandler SelectionChanged;
         public event EventHandler FocusedNodeChanged;
+        // Node editing: a page that handles these gets Edit/Delete links per node and the edited node's editors.
+        public event DevExpress.Web.Data.ASPxDataUpdatingEventHandler NodeUpdating;
+        public event DevExpress.Web.Data.ASPxDataDeletingEventHandler NodeDeleting;
+
+        internal string EditingNodeKey
+        {
+            get { return (string)ViewState["EditingNodeKey"]; }
+            set { ViewState["EditingNodeKey"] = value; }
+        }
+
+        private NameValueCollection _posted;
 
         private IEnumerable<string> Fields =>
             Columns.Select(c => c.FieldName).Concat(new[] { KeyFieldName, ParentFieldName, "Name" }).Where(f => !string.IsNullOrEmpty(f)).Distinct(StringComparer.OrdinalIgnoreCase);
@@ -320,6 +332,7 @@ namespace DevExpress.Web.ASPxTreeList
 
         public void CancelEdit()
         {
+            EditingNodeKey = null;
         }
 
         protected override object SaveViewState()
@@ -382,6 +395,7 @@ namespace DevExpress.Web.ASPxTreeList
         {
             if (postCollection[UniqueID + "$posted"] == null)
                 return false;
+            _posted = postCollection;
             bool changed = false;
             if (SettingsSelection.Enabled)
             {
@@ -412,6 +426,47 @@ namespace DevExpress.Web.ASPxTreeList
                 ProcessDragNode?.Invoke(this, new TreeListNodeDragEventArgs(FindNodeByKeyValue(parts[1]), FindNodeByKeyValue(parts[2])));
             else if (parts[0] == "CUSTOM" && parts.Length == 3)
                 CustomButtonCallback?.Invoke(this, new TreeListCustomButtonCallbackEventArgs(parts[1], parts[2]));
+            else if (parts[0] == "EDIT" && parts.Length == 2)
+                EditingNodeKey = parts[1];
+            else if (parts[0] == "CANCEL")
+                CancelEdit();
+            else if (parts[0] == "UPDATE")
+                UpdateEdit();
+            else if (parts[0] == "DELETE" && parts.Length == 2 && FindNodeByKeyValue(parts[1]) != null)
+            {
+                DevExpress.Web.Data.ASPxDataDeletingEventArgs args = new DevExpress.Web.Data.ASPxDataDeletingEventArgs();
+                TreeListNode node = FindNodeByKeyValue(parts[1]);
+                args.Keys[KeyFieldName] = node.GetValue(KeyFieldName) ?? node.Key;
+                foreach (string field in Fields)
+                    args.Values[field] = node.GetValue(field);
+                NodeDeleting?.Invoke(this, args);
+            }
+        }
+
+        /// <summary>UPDATE: the edited node's key, its values and the values posted from its editors (one text box a visible column).</summary>
+        private void UpdateEdit()
+        {
+            TreeListNode node = FindNodeByKeyValue(EditingNodeKey);
+            if (node == null)
+                return;
+            OrderedDictionary keys = new OrderedDictionary { { KeyFieldName, node.GetValue(KeyFieldName) ?? node.Key } };
+            OrderedDictionary oldValues = new OrderedDictionary(StringComparer.OrdinalIgnoreCase);
+            OrderedDictionary newValues = new OrderedDictionary(StringComparer.OrdinalIgnoreCase);
+            foreach (TreeListDataColumn column in Columns.Where(c => c.Visible && !string.IsNullOrEmpty(c.FieldName)))
+            {
+                oldValues[column.FieldName] = node.GetValue(column.FieldName);
+                newValues[column.FieldName] = _posted?[UniqueID + "$E$" + column.FieldName];
+            }
+            DevExpress.Web.Data.ASPxDataUpdatingEventArgs args = new DevExpress.Web.Data.ASPxDataUpdatingEventArgs(keys, newValues, oldValues);
+            NodeUpdating?.Invoke(this, args);
+            if (!args.Cancel)
+                CancelEdit();
+        }
+
+        private string Link(string text, string argument)
+        {
+            string script = Page.ClientScript.GetPostBackEventReference(new PostBackOptions(this, argument), true);
+            return "<a href=\"#\" onclick=\"" + HttpUtility.HtmlAttributeEncode(script + "; return false;") + "\">" + HttpUtility.HtmlEncode(text) + "</a>";
         }
 
         protected override void Render(HtmlTextWriter writer)
@@ -451,12 +506,20 @@ namespace DevExpress.Web.ASPxTreeList
                 for (int i = 0; i < columns.Count; i++)
                 {
                     string text = HttpUtility.HtmlEncode(Convert.ToString(node.GetValue(columns[i].FieldName), CultureInfo.CurrentCulture));
+                    if (node.Key == EditingNodeKey)
+                        text = "<input type=\"text\" name=\"" + UniqueID + "$E$" + HttpUtility.HtmlAttributeEncode(columns[i].FieldName) + "\" value=\"" + text + "\" />";
                     if (i == 0)
                         first.Controls.Add(new LiteralControl(text));
                     else
                         row.Cells.Add(new TableCell { Text = text });
                 }
             }
+            if (NodeUpdating != null || NodeDeleting != null)
+                row.Cells.Add(new TableCell
+                {
+                    Text = node.Key == EditingNodeKey ? Link("Update", "UPDATE") + " " + Link("Cancel", "CANCEL")
+                        : (NodeUpdating != null ? Link("Edit", "EDIT|" + node.Key) + " " : string.Empty) + (NodeDeleting != null ? Link("Delete", "DELETE|" + node.Key) : string.Empty)
+                });
             HtmlRowPrepared?.Invoke(this, new TreeListHtmlRowEventArgs(row, TreeListRowKind.Data, node.Key));
             row.RenderControl(writer);
             foreach (TreeListNode child in node.ChildNodes)

@@ -12,7 +12,7 @@ namespace track.application.Dtos.Aggregates;
 /// Bundles one employee's records for display and editing; most read-only members below dereference
 /// Employee, Department or City directly and throw when those are null.
 /// </summary>
-public class EmployeeAggregateDto
+public partial class EmployeeAggregateDto
 {
     public Boolean EmployeeMine { get; set; } = false;
     public Boolean IsNew { get; set; } = false;

@@ -6,7 +6,7 @@ namespace track.application.Logic.Objects
     /// Tree node for a department or employee. Type tells the node kind, and ImageIndex picks its
     /// icon.
     /// </summary>
-    public class TreeDepEmp
+    public partial class TreeDepEmp
     {
         public TreeDepEmp(Guid id, int type, string name, string number, int imageIndex)
         {

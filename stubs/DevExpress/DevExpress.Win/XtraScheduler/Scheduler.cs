@@ -185,11 +185,11 @@ namespace DevExpress.XtraScheduler
         public TimeOfDayInterval VisibleTime { get; set; } = new TimeOfDayInterval(TimeSpan.Zero, TimeSpan.FromDays(1));
     }
 
-    public class MonthView
+    public partial class MonthView
     {
     }
 
-    public class SchedulerOptionsView
+    public partial class SchedulerOptionsView
     {
     }
 

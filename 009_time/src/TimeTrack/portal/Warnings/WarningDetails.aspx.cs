@@ -255,7 +255,7 @@ using track.domain.Helpers;
 
             foreach (Guid employeeId in toAdd)
             {
-                TimeTrackLogic.Logic.CrudService.Add(new EmployeeWarningDto { IdWarnings = idWarnings, IdEmployees = employeeId });
+                TimeTrackLogic.Logic.CrudService.Add(new EmployeeWarningDto { IdWarnings = idWarnings, IdEmployees = employeeId, CreatedAt = DateTime.Now });
             }
 
             foreach (var item in toDelete)

@@ -1,0 +1,122 @@
+namespace time.track.Construction
+{
+    public partial class SchoolSchedulesDetails
+    {
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.dxErrorProvider1 = new DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider(this.components);
+            this.groupControl1 = new DevExpress.XtraEditors.GroupControl();
+            this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
+            this.textEditName = new DevExpress.XtraEditors.TextEdit();
+            this.layoutControlGroup1 = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.layoutControlItemName = new DevExpress.XtraLayout.LayoutControlItem();
+            this.simpleButtonClose = new DevExpress.XtraEditors.SimpleButton();
+            this.simpleButtonSave = new DevExpress.XtraEditors.SimpleButton();
+            this.layoutControlItem1 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem2 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.emptySpaceItem2 = new DevExpress.XtraLayout.EmptySpaceItem();
+            this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
+            this.emptySpaceItem1 = new DevExpress.XtraLayout.EmptySpaceItem();
+            this.timeEditStartHour = new DevExpress.XtraEditors.TimeEdit();
+            this.layoutControlItem3 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.timeEditEndHour = new DevExpress.XtraEditors.TimeEdit();
+            this.layoutControlItem4 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.textEditMatter = new DevExpress.XtraEditors.TextEdit();
+            this.textEditAcademicGroup = new DevExpress.XtraEditors.TextEdit();
+            this.textEditNumber = new DevExpress.XtraEditors.TextEdit();
+            this.layoutControlItem5 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem6 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem7 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.textEditNumberCourse = new DevExpress.XtraEditors.TextEdit();
+            this.lookUpEditCostCenter = new DevExpress.XtraEditors.LookUpEdit();
+            this.layoutControlItem8 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem9 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.textEditModel = new DevExpress.XtraEditors.TextEdit();
+            this.textEditSection = new DevExpress.XtraEditors.TextEdit();
+            this.layoutControlItem10 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.layoutControlItem11 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.textEditCourse = new DevExpress.XtraEditors.TextEdit();
+            this.layoutControlItem12 = new DevExpress.XtraLayout.LayoutControlItem();
+            this.groupControl1.SuspendLayout();
+            this.layoutControl1.SuspendLayout();
+            this.SuspendLayout();
+            // groupControl1: the school schedule's fields, Close and Save at the bottom
+            this.groupControl1.Controls.Add(this.layoutControl1);
+            this.groupControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupControl1.Name = "groupControl1";
+            this.layoutControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.layoutControl1.Name = "layoutControl1";
+            this.layoutControl1.Root = this.layoutControlGroup1;
+            this.layoutControl1.Controls.AddRange(new System.Windows.Forms.Control[] { this.textEditName, this.simpleButtonClose, this.simpleButtonSave, this.timeEditStartHour, this.timeEditEndHour, this.textEditMatter, this.textEditAcademicGroup, this.textEditNumber, this.textEditNumberCourse, this.lookUpEditCostCenter, this.textEditModel, this.textEditSection, this.textEditCourse });
+            this.textEditName.Name = "textEditName";
+            this.layoutControlItemName.Control = this.textEditName;
+            this.layoutControlItemName.Name = "layoutControlItemName";
+            this.layoutControlItemName.Text = "Name";
+            this.simpleButtonClose.Name = "simpleButtonClose";
+            this.simpleButtonClose.Text = "Close";
+            this.layoutControlItem1.Control = this.simpleButtonClose;
+            this.layoutControlItem1.Name = "layoutControlItem1";
+            this.layoutControlItem1.TextVisible = false;
+            this.simpleButtonSave.Name = "simpleButtonSave";
+            this.simpleButtonSave.Text = "Save";
+            this.layoutControlItem2.Control = this.simpleButtonSave;
+            this.layoutControlItem2.Name = "layoutControlItem2";
+            this.layoutControlItem2.TextVisible = false;
+            this.timeEditStartHour.Name = "timeEditStartHour";
+            this.layoutControlItem3.Control = this.timeEditStartHour;
+            this.layoutControlItem3.Name = "layoutControlItem3";
+            this.layoutControlItem3.Text = "Start";
+            this.timeEditEndHour.Name = "timeEditEndHour";
+            this.layoutControlItem4.Control = this.timeEditEndHour;
+            this.layoutControlItem4.Name = "layoutControlItem4";
+            this.layoutControlItem4.Text = "End";
+            this.textEditMatter.Name = "textEditMatter";
+            this.layoutControlItem5.Control = this.textEditMatter;
+            this.layoutControlItem5.Name = "layoutControlItem5";
+            this.layoutControlItem5.Text = "Matter";
+            this.textEditAcademicGroup.Name = "textEditAcademicGroup";
+            this.layoutControlItem6.Control = this.textEditAcademicGroup;
+            this.layoutControlItem6.Name = "layoutControlItem6";
+            this.layoutControlItem6.Text = "Academic group";
+            this.textEditNumber.Name = "textEditNumber";
+            this.layoutControlItem7.Control = this.textEditNumber;
+            this.layoutControlItem7.Name = "layoutControlItem7";
+            this.layoutControlItem7.Text = "Number";
+            this.textEditNumberCourse.Name = "textEditNumberCourse";
+            this.layoutControlItem8.Control = this.textEditNumberCourse;
+            this.layoutControlItem8.Name = "layoutControlItem8";
+            this.layoutControlItem8.Text = "Course number";
+            this.lookUpEditCostCenter.Name = "lookUpEditCostCenter";
+            this.layoutControlItem9.Control = this.lookUpEditCostCenter;
+            this.layoutControlItem9.Name = "layoutControlItem9";
+            this.layoutControlItem9.Text = "Cost center";
+            this.textEditModel.Name = "textEditModel";
+            this.layoutControlItem10.Control = this.textEditModel;
+            this.layoutControlItem10.Name = "layoutControlItem10";
+            this.layoutControlItem10.Text = "Model";
+            this.textEditSection.Name = "textEditSection";
+            this.layoutControlItem11.Control = this.textEditSection;
+            this.layoutControlItem11.Name = "layoutControlItem11";
+            this.layoutControlItem11.Text = "Section";
+            this.textEditCourse.Name = "textEditCourse";
+            this.layoutControlItem12.Control = this.textEditCourse;
+            this.layoutControlItem12.Name = "layoutControlItem12";
+            this.layoutControlItem12.Text = "Course";
+            this.lookUpEditCostCenter.Properties.DisplayMember = "Name";
+            this.lookUpEditCostCenter.Properties.ValueMember = "Id";
+            this.emptySpaceItem1.Name = "emptySpaceItem1";
+            this.emptySpaceItem2.Name = "emptySpaceItem2";
+            this.layoutControlGroup1.GroupBordersVisible = false;
+            this.layoutControlGroup1.Name = "layoutControlGroup1";
+            this.layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { this.layoutControlItemName, this.layoutControlItem3, this.layoutControlItem4, this.layoutControlItem5, this.layoutControlItem6, this.layoutControlItem7, this.layoutControlItem8, this.layoutControlItem9, this.layoutControlItem10, this.layoutControlItem11, this.layoutControlItem12, this.emptySpaceItem1, this.emptySpaceItem2, this.layoutControlItem1, this.layoutControlItem2 });
+            this.dxErrorProvider1.ContainerControl = this;
+            // SchoolSchedulesDetails
+            this.Controls.Add(this.groupControl1);
+            this.Name = "SchoolSchedulesDetails";
+            this.layoutControl1.ResumeLayout(false);
+            this.groupControl1.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+    }
+}
