@@ -9,10 +9,10 @@ namespace Data
     {
         /// <summary>
         /// Absences with the employee and the reason: reason flags (r.*), idEmployee, idReason,
-        /// nameEmployee, reasonName, codeReason, and the length as hours and minutes.
+        /// nameEmployee (also as emplName), numberProfessionalSituation, reasonName, codeReason, and the length as hours and minutes.
         /// </summary>
-        private const string SQL_SELECT_Absences = @"SELECT a.*, r.*, a.idEmployees AS idEmployee, a.reason AS idReason, e.number, e.name AS nameEmployee,
-            e.rhEmployeeNumber, e.idDepartment, r.name AS reasonName, r.code AS codeReason,
+        private const string SQL_SELECT_Absences = @"SELECT a.*, r.*, a.idEmployees AS idEmployee, a.reason AS idReason, e.number, e.name AS nameEmployee, e.name AS emplName,
+            e.rhEmployeeNumber, e.numberProfessionalSituation, e.idDepartment, r.name AS reasonName, r.code AS codeReason,
             DATEDIFF(MINUTE, a.startDate, a.endDate) / 60 AS hours, DATEDIFF(MINUTE, a.startDate, a.endDate) % 60 AS minutes
             FROM Absences a INNER JOIN Employees e ON e.idEmployees = a.idEmployees INNER JOIN Reasons r ON r.idReasons = a.reason
             WHERE a.deletedAt IS NULL AND e.deletedAt IS NULL ";

@@ -8,9 +8,9 @@ namespace Data
     public partial class Employees : MainObject
     {
         /// <summary>
-        /// Vacation days with the employee's number, name (as emplName and as name: callers read both), RH number and department.
+        /// Vacation days with the employee's number, name (as emplName and as name: callers read both), RH number, professional situation number and department.
         /// </summary>
-        private const string SQL_SELECT_Vacations = @"SELECT v.*, e.number, e.name AS emplName, e.name, e.rhEmployeeNumber, e.idDepartment
+        private const string SQL_SELECT_Vacations = @"SELECT v.*, e.number, e.name AS emplName, e.name, e.rhEmployeeNumber, e.numberProfessionalSituation, e.idDepartment
             FROM Vacations v INNER JOIN Employees e ON e.idEmployees = v.idEmployees
             WHERE v.deletedAt IS NULL AND e.deletedAt IS NULL ";
 

@@ -87,7 +87,7 @@ namespace time.track
         public DataTable employeesSuperiorAssignmentDataTable { get; } = new DataTable();
 
         /// <summary>The popups, in the order of the type lookup (its ItemIndex is the screen's option).</summary>
-        private static readonly string[] assignmentTypes = { "Schedules", "ScalesServices", "ProfessionalCategory", "Skills", "Superior", "Training", "Vacations", "WorkCity", "ProofOfLife" };
+        private static readonly string[] assignmentTypes = { "Schedules", "ScalesServices", "ProfessionalCategory", "Skills", "Superior", "Training", "Vacations", "WorkCity", "ProofOfLife", "AutomaticInOut", "Contingents" };
 
         /// <summary>Fills the tree and the employee lists from the company's employees.</summary>
         public void LoadData()
@@ -264,6 +264,8 @@ namespace time.track
                 case "Training": popup = new EmployeesDataAssignmentTraining(host, main) { cancel = true }; break;
                 case "Vacations": popup = new EmployeesDataAssignmentVacations(host, main) { cancel = true }; break;
                 case "WorkCity": popup = new EmployeesDataAssignmentWorkCity(host, main) { cancel = true }; break;
+                case "AutomaticInOut": popup = new EmployeesDataAssignmentAutomaticInOut(host, main); break;
+                case "Contingents": popup = new EmployeesDataAssignmentContingents(host, main); break;
                 default: popup = new EmployeesDataAssignmentProofOfLife(host, main) { cancel = true }; break;
             }
             using (var dialog = new FormDefault())
@@ -271,7 +273,9 @@ namespace time.track
                 dialog.setMainParametro(lookUpEditType.Text, popup.Width, popup.Height, popup);
                 dialog.ShowDialog(ParentForm);
             }
-            foreach (int employee in employees.Skip(1))
+            // These two popups save nothing themselves: what they return is given to every employee.
+            bool savesNothing = popup is EmployeesDataAssignmentAutomaticInOut || popup is EmployeesDataAssignmentContingents;
+            foreach (int employee in savesNothing ? employees : employees.Skip(1))
             {
                 AssignToEmployee(popup, employee);
             }
@@ -311,6 +315,24 @@ namespace time.track
                     result = ApplicationService.Instance.getTotalVacations(connection, employee, vacations.year) == Constants.NotDefined
                         ? ApplicationService.Instance.InsertVacationResume(connection, ref info, employee, vacations.year, vacations.total, vacations.older, vacations.code, vacations.notes)
                         : ApplicationService.Instance.UpdateVacationResume(connection, ref info, employee, vacations.year, vacations.total, vacations.older, vacations.code, vacations.notes);
+                    break;
+                case EmployeesDataAssignmentAutomaticInOut automatic when !automatic.cancel:
+                    connection.CrudService.Add(new EmployeeAutomaticInOutDto
+                    {
+                        IdEmployeesAutomaticInsOuts = Guid.NewGuid(), IdEmployee = ApplicationService.Instance.EmployeeKey(employee), AccordingToSchedule = automatic.accordingToSchedule,
+                        MovimentType = automatic.movType == "11" ? global::track.domain.AppIdentifiers.idMovimentsTypeEntryWork : global::track.domain.AppIdentifiers.idMovimentsTypeExitWork,
+                        Time = Convert.ToDateTime(automatic.time).ToString("HH:mm:ss"), BeginDate = automatic.start.Date, EndDate = global::track.domain.Constants.AppConstants.GetEndDay(automatic.end),
+                        DaysToRepeat = automatic.daysToRepeat, LastRun = automatic.start.Date.AddDays(-1), OnlyAddIfHaveMovements = automatic.onlyAddIfHaveMovements,
+                        RandomTime = automatic.randomTime, AddBreakMovements = automatic.addBreakMovements, AddEntryExitMovements = automatic.addEntryExitMovements,
+                    });
+                    break;
+                case EmployeesDataAssignmentContingents contingent when !contingent.cancel:
+                    connection.CrudService.Add(new EmployeeContingentDto
+                    {
+                        IdEmployeesContingent = Guid.NewGuid(), IdEmployees = ApplicationService.Instance.EmployeeKey(employee), IdContingent = Guid.Parse(contingent.idContingent),
+                        StartDate = contingent.startDate, EndDate = contingent.endDate, CalcValues = contingent.calcValues, FixedValue = (float)contingent.fixedValue,
+                        Period = contingent.period, DaysOrHours = contingent.daysOrHours,
+                    });
                     break;
             }
             if (result < Constants.True)

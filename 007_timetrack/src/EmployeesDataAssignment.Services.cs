@@ -106,6 +106,8 @@ namespace track.application.Services
     /// <summary>The tasks the terminals take from their command queue (CommandsDevices).</summary>
     public static class CronJobServices
     {
+        public static bool IsNewSyncSystem(Guid companyKey) => global::track.DataAccessShared.Services.CronJobServices.IsNewSyncSystem(companyKey);
+
         /// <summary>
         /// Queues, for the terminal given (every enabled terminal when none is), a "delete user"
         /// command with each employee's number, stamped now and attributed to the logged user, as

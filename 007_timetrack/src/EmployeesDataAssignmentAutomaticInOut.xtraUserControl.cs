@@ -1,12 +1,6 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DeviceConnections;
-using time.track.ControllerResources;
-using track.application.ControllerResources;
-using track.application.ControllerResources.Dal.EmployeeDataAssignment;
-using track.application.Services.EmployeeIntegration;
-using track.application.Services.ServiceConnection;
-using track.infrastructure.integration.Config.Default;
 
 using System;
 using System.Collections.Generic;
@@ -17,23 +11,14 @@ using Microsoft.ApplicationBlocks.Data;
 using System.Data.SqlClient;
 using track.infrastructure.integration;
 using track.domain.Entities;
-using track.tApplication.ControllerResources.Dal.integration;
-using track.domain.Entities.EmployeeMovements;
-using track.domain.Entities.dsTime;
-using track.domain.Entities.dsOmnitec;
 using DevExpress.XtraEditors.Repository;
 using System.Security.Cryptography;
 using track.infrastructure.logging.Domain.Entities;
 using track.infrastructure.logging.Application;
-using track.Services;
-using track.domain.Dtos.Employee;
-using track.application.Services.Company;
 using track.domain.Dtos;
 using System.Configuration;
-using track.domain.Dtos.AutomaticMovKind;
 using static track.domain.Dtos.Device.ReasonNewClockDto;
 using track.DataAccessShared.Services;
-using TimeIsUp.Properties;
 
 namespace time.track
 {
@@ -96,7 +81,7 @@ namespace time.track
                 }
                 else
                 {
-                    dateEdit1.DateTime = track.application.Services.BaseDados.CalendarsService.GetFirstDateNotProcessedForCompany(main.currentCompanyTrack.Key);
+                    dateEdit1.DateTime = global::track.application.Services.BaseDados.CalendarsService.GetFirstDateNotProcessedForCompany(main.currentCompanyTrack.Key);
                 }
                 // The end defaults to the last second of today: any time on a day becomes 23:59:59
                 // of that day.
@@ -125,11 +110,11 @@ namespace time.track
                 return;
             }
 
-            if (track.application.Services.CronJobServices.IsNewSyncSystem(formMain.currentCompanyTrack.Key))
+            if (global::track.application.Services.CronJobServices.IsNewSyncSystem(formMain.currentCompanyTrack.Key))
             {
                 // A false result stops the save and lists the movement kind ids returned by the
                 // check.
-                if (!track.DataAccessShared.Services.CompaniesService.IntegrationCodeIsInconsistentForAutomaticMovs(formMain.currentCompanyTrack.Key, out List<Guid?> idsMovKindsNotInJornadaAutomaticMovConfiguration))
+                if (!global::track.DataAccessShared.Services.CompaniesService.IntegrationCodeIsInconsistentForAutomaticMovs(formMain.currentCompanyTrack.Key, out List<Guid?> idsMovKindsNotInJornadaAutomaticMovConfiguration))
                 {
                     string needConfigureJorneysTables = LanguageResource.NotificationServicesWillBeDeactivated + "\r\n\r\n";
                     // Ids are written ten per line, so 23 ids give lines of 10, 10 and 3.

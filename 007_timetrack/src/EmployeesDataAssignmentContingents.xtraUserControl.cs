@@ -1,12 +1,6 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DeviceConnections;
-using time.track.ControllerResources;
-using track.application.ControllerResources;
-using track.application.ControllerResources.Dal.EmployeeDataAssignment;
-using track.application.Services.EmployeeIntegration;
-using track.application.Services.ServiceConnection;
-using track.infrastructure.integration.Config.Default;
 
 using System;
 using System.ComponentModel;
@@ -16,29 +10,14 @@ using Microsoft.ApplicationBlocks.Data;
 using System.Data.SqlClient;
 using track.infrastructure.integration;
 using track.domain.Entities;
-using track.tApplication.ControllerResources.Dal.integration;
-using track.domain.Entities.dsTime;
-using track.domain.Entities.dsOmnitec;
 using DevExpress.XtraEditors.Repository;
 using System.Security.Cryptography;
 using track.infrastructure.logging.Domain.Entities;
 using track.infrastructure.logging.Application;
-using track.Services;
-using track.domain.Dtos.Employee;
-using track.application.Services.Company;
 using track.domain.Dtos;
 using System.Configuration;
-using track.domain.Dtos.AutomaticMovKind;
 using track.application.Services.ContingentsIntegration;
-using TimeIsUp.ControllerResources;
-using TimeIsUp.ControllerResources.Dal.BaseDeDados;
-using track.domain.Entities.Abstraction;
-using track.domain.Entities.dsVisualTableAdapters;
-using track.domain.Dtos.Contingent;
-using track.domain.Dtos.BackOffice;
-using DevExpress.XtraReports.Wizard;
 using track.DataAccessShared.Services;
-using TimeIsUp.Properties;
 
 namespace time.track
 {
@@ -89,7 +68,7 @@ namespace time.track
                 }
                 else
                 {
-                    dateEditContingentStartDate.DateTime = track.application.Services.BaseDados.CalendarsService.GetFirstDateNotProcessedForCompany(main.currentCompanyTrack.Key);
+                    dateEditContingentStartDate.DateTime = global::track.application.Services.BaseDados.CalendarsService.GetFirstDateNotProcessedForCompany(main.currentCompanyTrack.Key);
                 }
                 dateEditContingentEndDate.DateTime = ApplicationDateTime.getAppNow().Date.AddHours(23).AddMinutes(59).AddSeconds(59);
             }
@@ -167,10 +146,10 @@ namespace time.track
                 return;
             }
             
-            if (track.application.Services.CronJobServices.IsNewSyncSystem(main.currentCompanyTrack.Key))
+            if (global::track.application.Services.CronJobServices.IsNewSyncSystem(main.currentCompanyTrack.Key))
             {
                 // A false result stops the save and shows the id returned by the check.
-                if (!track.DataAccessShared.Services.CompaniesService.ContingentIntegrationCodeIsInconsistentForAutomaticContingentConfiguration($"{lookUpEditContingent.EditValue}", out Guid? idContingentNotInContingentEmployees))
+                if (!global::track.DataAccessShared.Services.CompaniesService.ContingentIntegrationCodeIsInconsistentForAutomaticContingentConfiguration($"{lookUpEditContingent.EditValue}", out Guid? idContingentNotInContingentEmployees))
                 {
                     string needConfigureContingentTables = LanguageResource.NotificationServicesWillBeDeactivated + "\r\n\r\n" + idContingentNotInContingentEmployees + "\r\n\r\n" + LanguageResource.MapServicesAndEmployeeContingentWithValidIds;
 

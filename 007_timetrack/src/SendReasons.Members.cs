@@ -185,6 +185,10 @@ namespace time.track
             Size = new Size(460, 320);
         }
 
+        /// <summary>The form the automatic ins/outs popup calls (with its host form, which the dialog does not need): a legend as the title, the message, no dates.</summary>
+        public FormPriority(object employees, bool replicateReasons, FormDefault formDefaultRef, object schedules, object contingents, object departments, object accessGroups, object options, object parent, object priorities,
+            string legend, string message, string extra, string extra2) : this(employees, replicateReasons, schedules, contingents, departments, accessGroups, options, parent, priorities, message, legend, extra, false) { }
+
         public string Fields1 { get => labelFields1.Text; set => labelFields1.Text = value; }
         public string Fields2 { get => labelFields2.Text; set => labelFields2.Text = value; }
         public string Fields3 { get => labelFields3.Text; set => labelFields3.Text = value; }

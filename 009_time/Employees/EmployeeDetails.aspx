@@ -250,7 +250,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdCity" Name="IdCity" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdCity" Name="IdCity" PropertiesComboBox-ValueField="IdCity" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
     </dx:ASPxGridView>
@@ -665,7 +665,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesZones" Name="IdEmployeesZones" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdZones" Name="IdZones" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdZones" Name="IdZones" PropertiesComboBox-ValueField="IdZones" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonZonesDelete" runat="server" />
@@ -675,7 +675,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesTaskManagement" Name="IdEmployeesTaskManagement" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdTaskManagement" Name="IdTaskManagement" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdTaskManagement" Name="IdTaskManagement" PropertiesComboBox-ValueField="IdTaskManagement" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeTaskManagement" Name="IdEmployeeTaskManagement" />
         </Columns>
     </dx:ASPxGridView>
@@ -791,7 +791,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdDocumentsType" Name="IdDocumentsType" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdDocumentsType" Name="IdDocumentsType" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDocumentsTypeDelete" runat="server" />

@@ -11,6 +11,6 @@
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server"><Items><dx:ListEditItem Text="All" Value="0" Selected="true" /><dx:ListEditItem Text="Access allowed" Value="1" /><dx:ListEditItem Text="Access denied" Value="2" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxWebDocumentViewer ID="ASPxWebDocumentViewer1" runat="server" />
 </asp:Content>

@@ -16,4 +16,8 @@
             <dx:GridViewDataTextColumn Name="T8"><DataItemTemplate><dx:ASPxButton ID="ImageEditProfile" runat="server" OnCommand="ImageEditProfile_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ImageDeletePlane" runat="server" OnCommand="ImageDeletePlane_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
+    <script type="text/javascript">
+        // New and a row's edit open the monthly plan popup on IdProfile ("-1": a new plan).
+        function showPanel() { window.open('PanelAddMonthScale.aspx', 'PanelAddMonthScale'); }
+    </script>
 </asp:Content>

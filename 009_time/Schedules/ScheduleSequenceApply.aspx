@@ -8,7 +8,7 @@
     <dx:ASPxLabel ID="ASPxLabelScheduleSequence" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxScheduleSequence" runat="server" OnSelectedIndexChanged="ASPxComboBoxScheduleSequence_SelectedIndexChanged" ValueField="IdScheduleSequence" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelNumber" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxNumber" runat="server" ValueField="IdSsElement" TextField="ScheduleName" />
+    <dx:ASPxComboBox ID="ASPxComboBoxNumber" runat="server" ValueField="Number" TextField="ScheduleName" />
     <dx:ASPxLabel ID="ASPxLabelDaysToUse" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditDaysToRepeat" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxDaysToRepeat" runat="server" ValueField="Id" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxCheckBox ID="ASPxCheckBoxSequence" runat="server" />

@@ -3,10 +3,10 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelDate" runat="server" />
     <dx:ASPxButton ID="ButtonSave" runat="server" />
-    <uc:SelectionTree ID="SelectionTree1" runat="server" />
+    <uc:SelectionTree ID="SelectionTree1" runat="server" AllowFocusedNode="true" />
     <dx:ASPxLabel ID="ASPxLabelEmployee1" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit" runat="server" />
-    <uc:SelectionTree ID="SelectionTree2" runat="server" />
+    <uc:SelectionTree ID="SelectionTree2" runat="server" AllowFocusedNode="true" />
     <dx:ASPxTextBox ID="ASPxTextBoxEmployee1IdSchedule" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxEmployee1Schedule" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxEmployee2IdSchedule" runat="server" />

@@ -16,7 +16,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" />
             <dx:GridViewDataTextColumn FieldName="IdSsElement" Name="IdSsElement" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdSchedule" Name="IdSchedule" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdSchedule" Name="IdSchedule" PropertiesComboBox-ValueField="IdSchedules" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
             <dx:GridViewDataTextColumn FieldName="ScheduleName" Name="ScheduleName" />
             <dx:GridViewDataDateColumn FieldName="MinWorkHours" Name="MinWorkHours" />

@@ -1,8 +1,16 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="TaskManagement_TaskManagementSectorsMovements" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxButton ID="ASPxButtonNew" runat="server" OnClick="ASPxButtonNew_Click" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" KeyFieldName="idTaskManagementEmployeesOrMachinesMovements">
         <Columns>
+            <dx:GridViewDataTextColumn FieldName="taskName" Name="taskName" />
+            <dx:GridViewDataTextColumn FieldName="sectorName" Name="sectorName" />
+            <dx:GridViewDataTextColumn FieldName="machineName" Name="machineName" />
+            <dx:GridViewDataTextColumn FieldName="employeeName" Name="employeeName" />
+            <dx:GridViewDataTextColumn FieldName="startDate" Name="startDate" />
+            <dx:GridViewDataTextColumn FieldName="endDate" Name="endDate" />
+            <dx:GridViewDataTextColumn FieldName="duration" Name="duration" />
+            <dx:GridViewDataTextColumn FieldName="EmployeesThatStarted" Name="EmployeesThatStarted" />
             <dx:GridViewDataTextColumn Name="T0"><DataItemTemplate><asp:Image ID="ImageNotApproved" runat="server" /><asp:Image ID="ImageApproved" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
             <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><asp:ImageButton ID="ButtonAprovar" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
             <dx:GridViewDataTextColumn Name="T2"><DataItemTemplate><asp:ImageButton ID="ImageButtonEditPanel" runat="server" OnCommand="ImageButtonEditPanel_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>

@@ -5,7 +5,7 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ASPxButtonReport" runat="server" OnClick="ButtonGenerateReport_Click" />
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" OnSelectedIndexChanged="ASPxRadioButtonList1_SelectedIndexChanged" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" OnSelectedIndexChanged="ASPxRadioButtonList1_SelectedIndexChanged"><Items><dx:ListEditItem Text="All" Value="3" Selected="true" /><dx:ListEditItem Text="Elevated" Value="4" /><dx:ListEditItem Text="Normal" Value="5" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditStart" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />

@@ -204,6 +204,7 @@ public partial class ZoneDetails : BasePageExtended
         zoneDto.Name = ASPxTextBoxName.Text;
         zoneDto.StartHour = ASPxTimeEditStartHour.DateTime;
         zoneDto.EndHour = ASPxTimeEditEndHour.DateTime;
+        zoneDto.Active = ASPxCheckBoxActive.Checked;
         // With no focused employee node, an existing zone keeps its current IdEmployees.
         if (employeeNode != null)
         {

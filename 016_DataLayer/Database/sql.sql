@@ -1725,12 +1725,14 @@ CREATE TABLE [GroupsAccessSchedules] (
 )
  GO 
 CREATE TABLE [GroupsEmployees] (
+    [idGroupsEmployees] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [idEmployees] uniqueidentifier,
     [idGroups] uniqueidentifier
 )
  GO 
 CREATE TABLE [GroupsVisitors] (
+    [idGroupsVisitors] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [idGroups] uniqueidentifier,
     [idVisitors] uniqueidentifier
@@ -3727,6 +3729,7 @@ CREATE TABLE [SportTeamClassSportClass] (
 )
  GO 
 CREATE TABLE [SSElement] (
+    [idSsElement] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [idSchedule] uniqueidentifier,
     [idScheduleSequence] uniqueidentifier,

@@ -3026,20 +3026,24 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idTimeZones' AND Object_
  GO 
 IF OBJECT_ID(N'GroupsEmployees') IS NULL
 CREATE TABLE [GroupsEmployees] (
+    [idGroupsEmployees] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [idEmployees] uniqueidentifier,
     [idGroups] uniqueidentifier
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGroupsEmployees' AND Object_ID = Object_ID(N'GroupsEmployees')) ALTER TABLE [GroupsEmployees] ADD [idGroupsEmployees] uniqueidentifier NOT NULL DEFAULT NEWID()
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'GroupsEmployees')) ALTER TABLE [GroupsEmployees] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployees' AND Object_ID = Object_ID(N'GroupsEmployees')) ALTER TABLE [GroupsEmployees] ADD [idEmployees] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGroups' AND Object_ID = Object_ID(N'GroupsEmployees')) ALTER TABLE [GroupsEmployees] ADD [idGroups] uniqueidentifier
  GO 
 IF OBJECT_ID(N'GroupsVisitors') IS NULL
 CREATE TABLE [GroupsVisitors] (
+    [idGroupsVisitors] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [idGroups] uniqueidentifier,
     [idVisitors] uniqueidentifier
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGroupsVisitors' AND Object_ID = Object_ID(N'GroupsVisitors')) ALTER TABLE [GroupsVisitors] ADD [idGroupsVisitors] uniqueidentifier NOT NULL DEFAULT NEWID()
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'GroupsVisitors')) ALTER TABLE [GroupsVisitors] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGroups' AND Object_ID = Object_ID(N'GroupsVisitors')) ALTER TABLE [GroupsVisitors] ADD [idGroups] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idVisitors' AND Object_ID = Object_ID(N'GroupsVisitors')) ALTER TABLE [GroupsVisitors] ADD [idVisitors] uniqueidentifier
@@ -6560,11 +6564,13 @@ CREATE TABLE [SportTeamClassSportClass] (
  GO 
 IF OBJECT_ID(N'SSElement') IS NULL
 CREATE TABLE [SSElement] (
+    [idSsElement] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [deletedAt] datetime,
     [idSchedule] uniqueidentifier,
     [idScheduleSequence] uniqueidentifier,
     [number] int DEFAULT 0
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idSsElement' AND Object_ID = Object_ID(N'SSElement')) ALTER TABLE [SSElement] ADD [idSsElement] uniqueidentifier NOT NULL DEFAULT NEWID()
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'SSElement')) ALTER TABLE [SSElement] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idSchedule' AND Object_ID = Object_ID(N'SSElement')) ALTER TABLE [SSElement] ADD [idSchedule] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idScheduleSequence' AND Object_ID = Object_ID(N'SSElement')) ALTER TABLE [SSElement] ADD [idScheduleSequence] uniqueidentifier

@@ -329,6 +329,50 @@ namespace Portal.Tests
             Assert.Contains("Were updated 0 Monthly days scale set", Alerts(browser.Submit(page, "ButtonSave", values, "listBoxDaysToRepeat", days)));
         }
 
+        [Fact]
+        public void MonthScheduleReport_RefusesNoEmployee_AndShowsEachDayOfBothPlans()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var ids = new[] { EmployeeOnAPlan(browser, "Mon One"), EmployeeOnAPlan(browser, "Mon Two") };
+            var page = browser.Get("/Schedules/ReportSchedulesMonthWithTotals.aspx");
+            Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(page, "ASPxButtonReport", new Dictionary<string, string>())));
+
+            // This month's plan gives every day the schedule "Day <name>", shown by its abbreviation (its first letter).
+            var report = Rows(browser.Submit(page, "ASPxButtonReport", new Dictionary<string, string>(), "SelectionTree$ddNodes$TreeDeps$sel", ids));
+            var days = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month);
+            foreach (var name in new[] { "Mon One", "Mon Two" })
+            {
+                var row = Regex.Match(report, "<tr[^>]*>(?:(?!</tr>).)*>" + name + "<.*?</tr>", RegexOptions.Singleline).Value;
+                Assert.Equal(days, Regex.Matches(row, "<td[^>]*>(?:H-)?D</td>").Count);
+            }
+        }
+
+        [Fact]
+        public void MonthlyPlans_ListTheStoredPlans_TheRowsEditOpensTheirPopup_WhichRefusesAnEmptyName_AndRenames()
+        {
+            EmployeeOnAPlan(_site.SignIn("admin", "admin"), "Ren One"); // stores "Plan Ren One"
+            var browser = _site.SignIn("admin", "admin");              // a later session reads it back
+
+            var list = FindRow(browser, browser.Get("/Schedules/PanelEditMonthPlane.aspx"), "Plan Ren One");
+            var row = Regex.Match(Rows(list), "<tr[^>]*>(?:(?!</tr>).)*>Plan Ren One<.*?</tr>", RegexOptions.Singleline).Value;
+            var edit = Regex.Match(row, "name=\"[^\"]*\\$(R\\d+C\\d+\\$ImageEditProfile)\"").Groups[1].Value;
+            Assert.Contains("showPanel();", browser.Submit(list, edit, new Dictionary<string, string>()).Html);
+
+            var panel = browser.Get("/Schedules/PanelAddMonthScale.aspx");
+            Assert.Equal("Plan Ren One", Page.Attribute(panel.Tag("ASPxTextBox1"), "value"));
+            Assert.Contains("Please fill out the field of assignment name.", Alerts(browser.Submit(panel, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBox1", "" } })));
+            Assert.Contains("Monthly plan successfully changed", Alerts(browser.Submit(panel, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBox1", "Plan Ren Two" } })));
+            Assert.Contains("Plan Ren Two", Rows(FindRow(browser, browser.Get("/Schedules/PanelEditMonthPlane.aspx"), "Plan Ren Two")));
+        }
+
+        /// <summary>The grid page (paged by the grid's pager) that shows <paramref name="text"/>.</summary>
+        private static Page FindRow(Browser browser, Page page, string text)
+        {
+            for (var p = 1; !Rows(page).Contains(">" + text + "<") && p < 30; p++)
+                page = browser.PostBack(page, "ASPxGridView1", "PAGE|" + p, new Dictionary<string, string>());
+            return page;
+        }
+
         /// <summary>The data assignment page with these employees ticked in its grid and the action numbered
         /// <paramref name="action"/> applied (the page then opens that action's panel).</summary>
         private static Page Assign(Browser browser, int action, IEnumerable<string> ids)

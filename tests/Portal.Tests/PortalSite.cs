@@ -268,6 +268,19 @@ namespace Portal.Tests
             return Follow(_client.PostAsync(new Uri(page.Url, WebUtility.HtmlDecode(action)), FormContent(all)).Result);
         }
 
+        /// <summary>As <see cref="Submit"/>, with several fields each posted once per value (a tree's ticked nodes and a grid's selected rows).</summary>
+        public Page Submit(Page page, string button, IDictionary<string, string> values, IDictionary<string, IEnumerable<string>> multiple)
+        {
+            var fields = page.Fields();
+            foreach (var value in values)
+                fields[page.NameOf(value.Key)] = value.Value;
+            fields[page.NameOf(button)] = "x";
+            var all = multiple.SelectMany(m => { var name = page.NameOf(m.Key); fields.Remove(name); return m.Value.Select(v => new KeyValuePair<string, string>(name, v)); }).ToList();
+            var action = Regex.Match(page.Html, "<form\\b[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
+            Visited.Clear();
+            return Follow(_client.PostAsync(new Uri(page.Url, WebUtility.HtmlDecode(action)), FormContent(fields.Concat(all))).Result);
+        }
+
         /// <summary>The form url-encoded (FormUrlEncodedContent refuses a form longer than a URI, as a big page's view state is).</summary>
         private static HttpContent FormContent(IEnumerable<KeyValuePair<string, string>> fields)
         {

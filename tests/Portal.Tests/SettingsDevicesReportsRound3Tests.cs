@@ -287,7 +287,7 @@ namespace Portal.Tests
         }
 
         /// <summary>The value of the selection check box of the grid row showing <paramref name="text"/> (the row's key).</summary>
-        private static string GridRowKey(Page page, string text)
+        internal static string GridRowKey(Page page, string text)
         {
             return Regex.Match(page.Html, "name=\"[^\"]*\\$ASPxGridView1\\$sel\" value=\"([^\"]*)\" /></td>(?:<td>[^<]*</td>)*?<td>" + Regex.Escape(text) + "</td>").Groups[1].Value;
         }
@@ -310,7 +310,7 @@ namespace Portal.Tests
         }
 
         /// <summary>The texts of a list box's selected options.</summary>
-        private static List<string> Picked(Page page, string id)
+        internal static List<string> Picked(Page page, string id)
         {
             var select = Regex.Match(page.Html, "<select name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
             return Regex.Matches(select, "<option value=\"[^\"]*\" selected=\"selected\">\\s*([^<]*?)\\s*</option>").Cast<Match>().Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).ToList();
@@ -543,7 +543,7 @@ namespace Portal.Tests
             var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             foreach (var id in ids)
                 foreach (var (time, type) in new[] { ("09:00", "entry"), ("17:00", "exit") })
-                    Assert.Equal("ok", browser.Get("/Tests/TeleworkMovements.aspx?employee=" + id + "&date=" + first.ToString("yyyy-MM-dd") + "T" + time + "&type=" + type).Html.Trim());
+                    Assert.Equal("ok", browser.Get("/Tests/AppMovements.aspx?employee=" + id + "&date=" + first.ToString("yyyy-MM-dd") + "T" + time + "&type=" + type + "&telework=true").Html.Trim());
 
             Assert.Contains("Module not purchased", Alerts(browser.Get("/Telework/ListMovementsTelework.aspx")));
             Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?ModuleTelework=true").Html.Trim());
@@ -605,6 +605,33 @@ namespace Portal.Tests
             }
         }
 
+        /// <summary>Two active zones (ZoneDetails) and two employees' app punches made inside them: the per-zone report refuses no zone,
+        /// gives each employee's punches in his zone, and only the chosen zone's punches when one is chosen.</summary>
+        [Fact]
+        public void ReportAccumulatedPerZone_RefusesNoZone_AndGivesThePunchesMadeInTheChosenZones()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var ids = EmployeesTimeTests.AddEmployees(browser, "Zone Ana", "Zone Rui");
+            foreach (var zone in new[] { "Dock A", "Dock B" })
+                Assert.Contains("Zones added successfully.", Alerts(browser.Submit(browser.Get("/Zones/ZoneDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", zone }, { "ASPxCheckBoxActive", "on" } })));
+            var page = browser.Get("/Reports/ReportAccumulatedPerZone.aspx");
+            var zones = new[] { Option(page, "listBox", "Dock A"), Option(page, "listBox", "Dock B") };
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            for (var i = 0; i < 2; i++)
+                foreach (var (time, type) in new[] { ("08:00", "entry"), ("16:00", "exit") })
+                    Assert.Equal("ok", browser.Get("/Tests/AppMovements.aspx?employee=" + ids[i] + "&date=" + first.ToString("yyyy-MM-dd") + "T" + time + "&type=" + type + "&zone=" + zones[i]).Html.Trim());
+
+            var period = new Dictionary<string, string> { { "ASPxDateEdit1", first.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", first.ToString("yyyy-MM-dd") } };
+            Assert.Contains("You must select a device.", Alerts(browser.Submit(page, "ASPxButtonReport", period)));
+            var day = first.ToString("yyyy-MM-dd");
+            var both = ReportText(browser.Submit(page, "ASPxButtonReport", period, "listBox", zones));
+            Assert.Matches("Name: Zone Ana Department: (Company )?Date Zone Type " + day + " 08:00:00 Dock A Entry work " + day + " 16:00:00 Dock A Exit work", both);
+            Assert.Matches("Name: Zone Rui Department: (Company )?Date Zone Type " + day + " 08:00:00 Dock B Entry work " + day + " 16:00:00 Dock B Exit work", both);
+            var one = ReportText(browser.Submit(page, "ASPxButtonReport", period, "listBox", new[] { zones[0] }));
+            Assert.Contains("Zone Ana", one);
+            Assert.DoesNotContain("Zone Rui", one);
+        }
+
         /// <summary>A notice published to two employees: its reading report refuses no notice and lists it for each (unread yet).</summary>
         [Fact]
         public void ReportWarningsDocumentsEmployees_RefusesNoNotice_AndListsTheNoticeForEachEmployee()
@@ -629,13 +656,13 @@ namespace Portal.Tests
         }
 
         /// <summary>The text of the document viewer's report, tags dropped, spaces collapsed.</summary>
-        private static string ReportText(Page page)
+        internal static string ReportText(Page page)
         {
             return Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(Regex.Match(page.Html, "<div class=\"xr-report\".*", RegexOptions.Singleline).Value, "<[^>]+>", " ")), "\\s+", " ");
         }
 
         /// <summary>The page's table rows as text, tags dropped, spaces collapsed.</summary>
-        private static List<string> Rows(Page page)
+        internal static List<string> Rows(Page page)
         {
             return Regex.Matches(page.Html, "<tr>.*?</tr>", RegexOptions.Singleline).Cast<Match>()
                 .Select(m => Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(m.Value, "<[^>]+>", " ")), "\\s+", " ")).ToList();
@@ -648,12 +675,12 @@ namespace Portal.Tests
         }
 
         /// <summary>The messages the page shows with ShowAlertBox (its Swal.fire toasts).</summary>
-        private static List<string> Alerts(Page page)
+        internal static List<string> Alerts(Page page)
         {
             return Regex.Matches(page.Html, "title: '((?:[^'\\\\]|\\\\.)*)'").Cast<Match>().Select(m => m.Groups[1].Value.Replace("\\'", "'")).ToList();
         }
 
-        private static string Option(Page page, string id, string text)
+        internal static string Option(Page page, string id, string text)
         {
             var select = Regex.Match(page.Html, "<select name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
             return Regex.Matches(select, "<option value=\"([^\"]*)\"[^>]*>\\s*([^<]*?)\\s*</option>").Cast<Match>()

@@ -37,14 +37,14 @@ namespace Portal.Tests
                     Assert.Contains("Successfully added movement", EmployeesTimeTests.Alerts(browser.Submit(browser.Get("/Attendance/PanelAddMoviments.aspx"), "ButtonSave",
                         new Dictionary<string, string> { { "ASPxDateEdit", day.ToString("yyyy-MM-dd") }, { "ASPxTimeEdit", time } })));
             }
-            Assert.Matches("^[0-9a-f-]{36}$", D(browser.Get("/Tests/ExportModel.aspx?group=Payroll&type=movements&format=txt&pattern=payroll_{yyyyMMdd}.txt"
-                + "&fields=employee_name,date,movement_entry_datetime,movement_exit_datetime,quantity")).Html.Trim());
+            Assert.Matches("^[0-9a-f-]{36}$", browser.Get("/Tests/ExportModel.aspx?group=Payroll&type=movements&format=txt&pattern=payroll_{yyyyMMdd}.txt"
+                + "&fields=employee_name,date,movement_entry_datetime,movement_exit_datetime,quantity").Html.Trim());
 
             var page = browser.Get("/ImportExport/DynamicExport.aspx?exportModelGroupName=payroll");
             var period = new Dictionary<string, string> { { "ASPxDateEditStartDate", day.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", day.ToString("yyyy-MM-dd") } };
             Assert.Contains("You must select at least one employee.", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", period)));
 
-            var consulted = D(browser.Submit(page, "ButtonImport", period, Tree + "$sel", new[] { ids[0], ids[1] }));
+            var consulted = browser.Submit(page, "ButtonImport", period, Tree + "$sel", new[] { ids[0], ids[1] });
             var grid = Grid(consulted);
             Assert.Contains(">Alda Dinamica<", grid);
             Assert.Contains(">Bruno Dinamico<", grid);
@@ -108,7 +108,7 @@ namespace Portal.Tests
         }
 
         /// <summary>The absence exports over the absences whose reason is marked for the export integration, one test per
-        /// writer: CentralGest CSV (the export engine's rows, "number;date;D;code;hhmm;"), GIAF (SAP's rows), Sendys, Artsoft and the Unikpeople server.</summary>
+        /// writer: CentralGest CSV (the export engine's rows, "number;date;D;code;hhmm;"), GIAF (SAP's rows), Sendys, Artsoft and Eticadata.</summary>
         [Fact]
         public void AbsenceExports_RefuseNoEmployee_AndWriteEachAbsenceOfTheChosenEmployeesInTheirFormat()
         {
@@ -133,7 +133,7 @@ namespace Portal.Tests
             var page = browser.Get("/ImportExport/CentralGestCsv.aspx");
             var period = new Dictionary<string, string> { { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") } };
             Assert.Contains("You must select at least one employee.", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", period)));
-            var consulted = D(browser.Submit(page, "ButtonImport", period, Tree + "$sel", ids));
+            var consulted = browser.Submit(page, "ButtonImport", period, Tree + "$sel", ids);
             Assert.Contains(">Olivia Central<", Grid(consulted));
             var created = browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>());
             Assert.Contains("File created successfully.", EmployeesTimeTests.Alerts(created));
@@ -166,26 +166,13 @@ namespace Portal.Tests
             Assert.Equal(2, artsoftLines.Length);
             Assert.All(artsoftLines, l => Assert.Matches("^\\d+," + date + "," + date + ",TRC,\"09:00\",1,0,1,0$", l));
 
-            // Unikpeople: the export engine's absence rows posted to the HR server (stubs/HrServers) as attendance records
-            // of the entity, under the employees' numbers (the server takes only the staff it knows).
-            var hr = (Environment.GetEnvironmentVariable("HR_STANDIN_URL") ?? "http://127.0.0.1:5091/").TrimEnd('/') + "/unikpeople/";
-            var numbers = giafLines.Select(l => l.Split(';')[0]).ToArray();
-            string before, received;
-            using (var client = new HttpClient())
-            {
-                var staff = "[" + string.Join(",", numbers.Select(n => "{\"codigo_entidade\":\"E9\",\"num_funcionario\":\"" + n + "\",\"nome\":\"Central\",\"ativo\":true}")) + "]";
-                Assert.True(client.PutAsync(hr + "_staff", new StringContent(staff)).Result.IsSuccessStatusCode);
-                var unik = browser.Get("/ImportExport/UnikpeopleExport.aspx");
-                var unikConsulted = browser.Submit(unik, "ButtonConsult", new Dictionary<string, string> { { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") } }, Tree + "$sel", ids);
-                var server = new Dictionary<string, string> { { "ASPxTextBoxBaseUrl", hr }, { "ASPxTextBoxAuthCode", "cG9ydGFsOnNlY3JldA==" }, { "ASPxTextBoxLogin", "portal" }, { "ASPxTextBoxPassword", "secret" }, { "ASPxTextBoxEntityCode", "" } };
-                Assert.Contains("You must fill all fields with valid values.", EmployeesTimeTests.Alerts(browser.Submit(unikConsulted, "ButtonExport", server)));
-                server["ASPxTextBoxEntityCode"] = "E9";
-                before = client.GetStringAsync(hr + "_received").Result;
-                Assert.Contains("Export: 2 Records OK", EmployeesTimeTests.Alerts(browser.Submit(unikConsulted, "ButtonExport", server)));
-                received = client.GetStringAsync(hr + "_received").Result.Substring(before.Length - 1);
-            }
-            foreach (var number in numbers)
-                Assert.Matches("\\{\"codigo_entidade\":\"E9\",\"num_funcionario\":\"" + number + "\",\"data_inicio\":\"" + day.ToString("yyyy-MM-dd") + "\",\"data_fim\":\"" + day.ToString("yyyy-MM-dd") + "\",[^}]*\"codigo\":\"TRC\",\"quantidade\":8(?:\\.0+)?,[^}]*\"tipo_registo\":\"assiduidade\"\\}", received);
+            // Eticadata (absences): "number;ddMMyyyy;code;duration", the 5-digit number first.
+            var eticadata = browser.Get("/ImportExport/Eticadata.aspx");
+            var etiAbsences = new Dictionary<string, string>(Range(first)) { { "ASPxRadioButtonList1", "2" } };
+            Assert.Contains("The table has no data.", EmployeesTimeTests.Alerts(browser.Submit(eticadata, "ButtonCreate", new Dictionary<string, string>())));
+            var etiLines = CreatedFile(browser, browser.Submit(browser.Submit(eticadata, "ButtonImport", etiAbsences, Tree + "$sel", ids), "ButtonCreate", new Dictionary<string, string>()));
+            Assert.Equal(2, etiLines.Length);
+            Assert.All(etiLines, l => Assert.Matches("^\\d{5};" + day.ToString("ddMMyyyy") + ";TRC;[0-9.]{6,}$", l));
         }
 
         /// <summary>The task reports share the task movements; ReportTaskManagementMovements stands for them: the task starts
@@ -221,7 +208,7 @@ namespace Portal.Tests
             var page = browser.Get("/TaskManagement/ReportTaskManagementMovements.aspx");
             var period = new Dictionary<string, string> { { "ASPxDateEditStartDate", day.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", day.ToString("yyyy-MM-dd") } };
             Assert.Contains("There are not data to generate the report.", EmployeesTimeTests.Alerts(browser.Submit(page, "ASPxButtonReport", period)));
-            var report = ReportText(D(browser.Submit(page, "ASPxButtonReport", period, Tree + "$sel", new[] { ids[0], ids[1] })));
+            var report = ReportText(browser.Submit(page, "ASPxButtonReport", period, Tree + "$sel", new[] { ids[0], ids[1] }));
             Assert.Matches("Quirino Tarefa\\|+Company\\|+[0-9-]+ 10:05:00\\|+Task start\\|+Welding", report);
             Assert.Matches("Raquel Tarefa\\|+Company\\|+[0-9-]+ 11:40:00\\|+Task start\\|+Welding", report);
             Assert.DoesNotContain("Simao Fora", report);
@@ -428,13 +415,98 @@ namespace Portal.Tests
             return file.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.TrimStart('\uFEFF')).ToArray();
         }
 
+        /// <summary>The telework and temperature dashboards' data sources: the telework entries and the temperature readings
+        /// (as the app and the devices store them) of two employees, each in the source's JSON, elevated ones marked red.</summary>
+        [Fact]
+        public void TeleworkAndTemperatureDashboardSources_GiveTheRecordsOfEachEmployee()
+        {
+            var browser = Licensed("UsersLimit=50&ModuleTelework=true&ModuleTemperature=true");
+            Assert.Equal(HttpStatusCode.OK, browser.Get("/Telework/DashTelework.aspx").Status);
+            Assert.Equal(HttpStatusCode.OK, browser.Get("/Telework/DashTemperature.aspx").Status);
+            var ids = AddEmployees(browser, "Teodora Casa Lopes", "Ulrico Febre");
+            var when = DateTime.Now.AddMinutes(-30);
+            foreach (var id in ids) // a telework entry from the app (the tests' AppMovements helper)
+                Assert.Equal("ok", browser.Get("/Tests/AppMovements.aspx?employee=" + id + "&date=" + when.ToString("yyyy-MM-ddTHH:mm") + "&type=entry&telework=true").Html.Trim());
+            Assert.Equal("ok", browser.Get("/Tests/DeviceRecords.aspx?id=" + ids[0] + "&value=36.4").Html.Trim());
+            Assert.Equal("ok", browser.Get("/Tests/DeviceRecords.aspx?id=" + ids[1] + "&value=38.1").Html.Trim());
+
+            // Telework: the name shortened to first and last, the work entry (green), its date, hour and place (none given).
+            var telework = browser.Get("/Telework/DashTeleworkSource.aspx").Html;
+            Assert.Matches("\"EmployeeClass\": \"green\", \"Name\": \"Teodora Lopes\", \"Schedule\": \"[^\"]*\", \"MovimentType\": \"[^\"]+\", \"ImageMovimentType\": \"[^\"]*\", \"MovimentDate\": \"" + when.ToString("yyyy-MM-dd") + "\", \"MovimentHour\": \"" + when.ToString("HH:mm") + "\", \"Device\": \"[^\"]*\", \"Coordinates\": \"0, 0\"", telework);
+            Assert.Contains("\"Name\": \"Ulrico Febre\"", telework);
+
+            // Temperature: each reading, 38.1 elevated (red), 36.4 not.
+            var temperature = browser.Get("/Telework/DashTemperatureSource.aspx").Html;
+            Assert.Matches("\"EmployeeClass\": \"red\", \"Temperature\": \"38[.,]1\"", temperature);
+            Assert.Matches("\"EmployeeClass\": \"green\", \"Temperature\": \"36[.,]4\", \"ImageMovimentType\": \"[^\"]*\", \"MovimentDate\": \"" + when.ToString("yyyy-MM-dd") + "\", \"MovimentHour\": \"\\d\\d:\\d\\d\"", temperature);
+        }
+
+        /// <summary>The people-counting dashboard: for the chosen zones, each device's latest counts added up (entries, exits,
+        /// people inside against the zone's capacity) and each report's change since the device's previous one.</summary>
+        [Fact]
+        public void DashboardCountPeople_RefusesNoZone_AndAddsUpTheLatestCountsOfTheZonesDevices()
+        {
+            var browser = Licensed("UsersLimit=50");
+            Assert.Equal("ok", browser.Get("/Tests/CountPeople.aspx?zone=Main hall&capacity=20&devices=" + Uri.EscapeDataString("Door A:6/2:10/4,Door B:5/1")).Html.Trim());
+            var page = browser.Get("/CountPeople/DashboardCountPeople.aspx");
+            var zones = Regex.Matches(Regex.Match(page.Html, "<select[^>]*ASPxDropDownEdit1\\$listBox\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value, "value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+            Assert.Contains("Tem de escolher uma zona", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", new Dictionary<string, string>(), "ASPxDropDownEdit1$listBox", new string[0])));
+
+            var shown = browser.Submit(page, "ButtonImport", new Dictionary<string, string>(), "ASPxDropDownEdit1$listBox", zones);
+            Assert.Matches("ASPxLabelLotationValue\">20<", shown.Html);
+            Assert.Matches("ASPxLabelEntriesValue\">15<", shown.Html);
+            Assert.Matches("ASPxLabelExitsValue\">5<", shown.Html);
+            Assert.Matches("ASPxLabelTotal\">000010<", shown.Html);
+            // Door A's latest report: 4 more entries than its previous one (10 - 6), its previous one 6, Door B's 5.
+            var grid = Grid(shown);
+            Assert.Matches("<td[^>]*>10</td><td[^>]*>4</td><td[^>]*>0</td><td[^>]*>4</td>", grid);
+            Assert.Matches("<td[^>]*>6</td><td[^>]*>2</td><td[^>]*>0</td><td[^>]*>6</td>", grid);
+            Assert.Matches("<td[^>]*>5</td><td[^>]*>1</td><td[^>]*>0</td><td[^>]*>5</td>", grid);
+        }
+
+        /// <summary>Sector movements: the employees chosen for a task of a sector get the task's movement in that sector, listed
+        /// back by the sector movements page; no sector refused.</summary>
+        [Fact]
+        public void SectorMovements_RefuseNoSector_AddTheChosenEmployeesToASectorsTask_AndListThem()
+        {
+            var browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            Assert.Equal("ok", browser.Get("/Tests/AllSectors.aspx").Html.Trim());
+            browser.Get("/TaskManagement/Sectors.aspx");
+            browser.Submit(browser.Get("/TaskManagement/SectorsDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Assembly" } });
+            var units = browser.PostBack(browser.Get("/TaskManagement/TaskManagementUnitsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
+            browser.PostBack(units, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E3", "Set" } });
+            var task = browser.Get("/TaskManagement/TaskManagementDetails.aspx");
+            var sector = Regex.Match(task.Html, "value=\"([0-9a-f-]{36})\"[^>]*/>\\s*(?:<label[^>]*>)?Assembly<").Groups[1].Value;
+            browser.Submit(task, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxTextBoxName", "Gluing" }, { "ASPxTextBoxCode", "71" }, { "ASPxCheckBoxActive", "on" }, { "ASPxComboBoxIndexType", "0" },
+                { "ASPxComboBoxUnit", Option(task, "ASPxComboBoxUnit", "Set") },
+                { "ASPxComboBoxProfile", Option(task, "ASPxComboBoxProfile", "Task") },
+                { "ASPxComboBoxCostCenter", Option(task, "ASPxComboBoxCostCenter", "Default") }
+            }, "ASPxCheckBoxListSectors", new[] { sector });
+            var ids = AddEmployees(browser, "Xavier Setor", "Yara Setor");
+            browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+
+            var add = browser.Get("/TaskManagement/SectorsAddMovements.aspx");
+            Assert.Contains("Tem de escolher um sector!", EmployeesTimeTests.Alerts(browser.Submit(add, "ASPxButtonSave", new Dictionary<string, string>())));
+            // Choosing the sector loads its tasks and the employees the user may add.
+            var chosen = browser.Submit(add, "ASPxButtonSave", new Dictionary<string, string> { { "ASPxComboBoxSector", sector } });
+            Assert.Contains("Tem de escolher uma tarefa!", EmployeesTimeTests.Alerts(chosen));
+            var saved = browser.Submit(chosen, "ASPxButtonSave", new Dictionary<string, string> { { "ASPxComboBoxSector", sector }, { "ASPxComboBoxTasks", Option(chosen, "ASPxComboBoxTasks", "Gluing") } }, Tree + "$sel", ids);
+            Assert.Contains("Movimentos adicionados com sucesso!", EmployeesTimeTests.Alerts(saved));
+
+            var list = browser.Get("/TaskManagement/TaskManagementSectorsMovements.aspx");
+            Assert.Contains("Please select a sector", string.Join("|", EmployeesTimeTests.Alerts(browser.Submit(list, "ASPxButtonConsult", new Dictionary<string, string>(), "ASPxDropDownEdit1$listBox", new string[0]))));
+            var grid = Grid(browser.Submit(list, "ASPxButtonConsult", new Dictionary<string, string>(), "ASPxDropDownEdit1$listBox", new[] { sector }));
+            Assert.Matches(">Gluing</td><td[^>]*>Assembly</td><td[^>]*></td><td[^>]*>Xavier Setor</td>", grid);
+            Assert.Matches(">Gluing</td><td[^>]*>Assembly</td><td[^>]*></td><td[^>]*>Yara Setor</td>", grid);
+        }
+
         /// <summary>The page's HTML from its grid on (the employee tree, above it, names every employee).</summary>
         private static string Grid(Page page)
         {
             return page.Html.Substring(Math.Max(0, page.Html.IndexOf("ASPxGridView1\" class", StringComparison.Ordinal)));
         }
-
-        static Page D(Page p) { System.IO.File.WriteAllText("/tmp/p19c/last.html", p.Html); return p; }
 
         /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
         private Browser Licensed(string grants)

@@ -7,7 +7,7 @@ using track.domain;
 namespace time.track
 {
     /// <summary>The company of the program's database as the employee screens name it: its root department.</summary>
-    public class CompanyTrack
+    public partial class CompanyTrack
     {
         public Guid Key { get; set; }
         public string Name { get; set; }

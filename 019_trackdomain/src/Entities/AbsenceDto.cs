@@ -20,6 +20,8 @@ namespace track.domain.Entities
         public DateTime EndDay { get; set; } = AppConstants.GetMinimunDate();
         public int Hours { get; set; }
         public Guid IdEmployees { get; set; }
+        /// <summary>A row built in memory and not yet added; not stored (a stored true made every later save add it again).</summary>
+        [NotMapped]
         public bool IsNew { get; set; }
         public string Justify { get; set; }
         public int Minutes { get; set; }

@@ -22,6 +22,8 @@ namespace track.domain.Entities
         public DateTime ExitHourDate { get; set; } = AppConstants.GetMinimunDate();
         public Guid IdSchedules { get; set; }
         public bool IsDeleted { get; set; }
+        /// <summary>A row built in memory and not yet added; not stored (a stored true made every later save add it again).</summary>
+        [NotMapped]
         public bool IsNew { get; set; }
         public bool ProccessTimeAndMovs { get; set; }
         public DateTime StartEntryHour { get; set; } = AppConstants.GetMinimunDate();

@@ -7,6 +7,8 @@ namespace track.domain.Entities
     [TableName("GroupsEmployees")]
     public class GroupEmployeeDto
     {
+        [Key]
+        public Guid IdGroupsEmployees { get; set; }
         public Guid IdEmployees { get; set; }
         public Guid IdGroups { get; set; }
     }

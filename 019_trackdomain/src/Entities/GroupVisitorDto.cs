@@ -7,6 +7,8 @@ namespace track.domain.Entities
     [TableName("GroupsVisitors")]
     public class GroupVisitorDto
     {
+        [Key]
+        public Guid IdGroupsVisitors { get; set; }
         public Guid IdGroups { get; set; }
         public Guid IdVisitors { get; set; }
     }

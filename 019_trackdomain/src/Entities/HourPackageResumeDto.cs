@@ -16,6 +16,8 @@ namespace track.domain.Entities
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployee { get; set; }
         public Guid IdTypeHourPackageReal { get; set; }
+        /// <summary>A row built in memory and not yet added; not stored (a stored true made every later save add it again).</summary>
+        [NotMapped]
         public bool IsNew { get; set; }
         public bool JustificationByEmployee { get; set; }
         public bool Locked { get; set; }

@@ -94,6 +94,8 @@ namespace track.domain.Entities
         public Guid IdWorkInformation { get; set; }
         public bool Isento { get; set; }
         public bool IsHoliday { get; set; }
+        /// <summary>A row built in memory and not yet added; not stored (a stored true made every later save add it again).</summary>
+        [NotMapped]
         public bool IsNew { get; set; }
         public bool IsOnAbsences { get; set; }
         public bool IsOnVacancies { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for ASPxGridView of DevExpress.Web (DevExpress ASP.NET grid): a data-bound control that
 // renders its columns over its DataSource as an HTML table, with paging, command buttons (new,
 // edit, delete, custom), row selection and an inline edit row, and raises the grid's row events
-// with the DevExpress event args. Row values are kept in view state so keys and values are known
+// with the DevExpress event args. Row values (and KeyFieldName) are kept in view state so keys and values are known
 // on a post back even before the page binds again.
 using System;
 using System.Collections;
@@ -605,7 +605,13 @@ namespace DevExpress.Web
         public GridViewColumnCollection Columns { get; }
         public GridViewSelection Selection { get; }
         public GridViewDetailRows DetailRows { get; } = new GridViewDetailRows();
-        public string KeyFieldName { get; set; }
+        /// <summary>Kept in view state (as the grid's other settings), so a page that sets it when it binds still has its keys on a post back that does not bind again.</summary>
+        public string KeyFieldName
+        {
+            get { return (string)ViewState["KeyFieldName"]; }
+            set { ViewState["KeyFieldName"] = value; }
+        }
+
         public string ClientInstanceName { get; set; }
         public GridViewClientSideEvents ClientSideEvents { get; } = new GridViewClientSideEvents();
         public GridViewCommandButtons SettingsCommandButton { get; } = new GridViewCommandButtons();

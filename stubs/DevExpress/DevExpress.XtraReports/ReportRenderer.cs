@@ -435,6 +435,10 @@ namespace DevExpress.XtraReports
             string result = FieldToken.Replace(text, match =>
             {
                 string field = match.Groups[1].Value.Trim();
+                // [field!format]: the field shown with a .NET format string (e.g. [date!dd-MM-yyyy]).
+                int bang = field.IndexOf('!');
+                if (bang > 0 && FieldName.IsMatch(field.Substring(0, bang)) && ExpressionEvaluator.TryEvaluate("[" + field.Substring(0, bang) + "]", context, out object formatted))
+                    return Format(formatted, "{0:" + field.Substring(bang + 1) + "}");
                 if (!FieldName.IsMatch(field))
                     return match.Value;
                 object fieldValue;

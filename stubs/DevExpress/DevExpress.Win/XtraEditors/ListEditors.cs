@@ -105,6 +105,16 @@ namespace DevExpress.XtraEditors
             RaiseEditValueChanged();
         }
 
+        /// <summary>The list bound once the form gives its binding context keeps the value set (not its first row).</summary>
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            var nested = binding;
+            binding = true;
+            try { base.OnBindingContextChanged(e); }
+            finally { binding = nested; }
+            if (!nested) SelectRow();
+        }
+
         private void RaiseEditValueChanged()
         {
             EditValueChanged?.Invoke(this, EventArgs.Empty);

@@ -15,7 +15,12 @@ namespace time.track_portal.ImportExport
 {
     public partial class Calvafen : BasePageExtended
     {
-        DataTable dt;
+        /// <summary>The table built by the last search, kept in the session for postbacks and the export.</summary>
+        DataTable dt
+        {
+            get => GetSessionValue<DataTable>("Calvafendt");
+            set => SetSessionValue("Calvafendt", value);
+        }
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -71,7 +71,7 @@ namespace time.track_portal.ImportExport
         }
 
         /// <summary>
-        /// Both tables share the same four string columns, so rows map one-to-one by column name.
+        /// The result table also carries the device number, movement type and employee number that the file writer reads.
         /// </summary>
         private void BuildFinalTable()
         {
@@ -80,6 +80,9 @@ namespace time.track_portal.ImportExport
             this._finalresult11.Columns.Add("deviceName", typeof(string));
             this._finalresult11.Columns.Add("movName", typeof(string));
             this._finalresult11.Columns.Add("date", typeof(string));
+            this._finalresult11.Columns.Add("deviceNumber", typeof(string));
+            this._finalresult11.Columns.Add("movimentType", typeof(string));
+            this._finalresult11.Columns.Add("number", typeof(string));
 
             this._finalresultForm8 = new DataTable();
             this._finalresultForm8.Columns.Add("numberEmp", typeof(string));
@@ -137,6 +140,9 @@ namespace time.track_portal.ImportExport
                     r1["deviceName"] = r["deviceName"];
                     r1["movName"] = r["mtName"];
                     r1["date"] = r["date"];
+                    r1["deviceNumber"] = r["deviceNumber"];
+                    r1["movimentType"] = r["movimentType"];
+                    r1["number"] = r["number"];
 
                     this._finalresult11.Rows.Add(r1);
                 }

@@ -160,10 +160,10 @@ namespace time.track_portal.ImportExport
                 var filename = "3_ausencias.txt";
 
                 //Build file
-                sap.generateFileAbsences(path + filename, SapAbsenceList);
+                sap.generateFileAbsences(System.IO.Path.Combine(path, filename), SapAbsenceList);
 
                 //Check file exist to download
-                System.IO.FileInfo file = new System.IO.FileInfo(path + filename);
+                System.IO.FileInfo file = new System.IO.FileInfo(System.IO.Path.Combine(path, filename));
                 // The download opens only when the file was written; the success alert is shown
                 // either way.
                 if (file.Exists)

@@ -136,10 +136,10 @@ namespace time.track_portal.ImportExport
                 var filename = "2_AltHorario.txt";
 
                 //Build file
-                sap.generateFileChangeScale(path + filename, SAPExportChangeScaleList);
+                sap.generateFileChangeScale(System.IO.Path.Combine(path, filename), SAPExportChangeScaleList);
 
                 //Check file exist to download
-                System.IO.FileInfo file = new System.IO.FileInfo(path + filename);
+                System.IO.FileInfo file = new System.IO.FileInfo(System.IO.Path.Combine(path, filename));
                 // The download opens only when the file exists; the success alert is shown
                 // regardless.
                 if (file.Exists)

@@ -156,10 +156,10 @@ namespace time.track_portal.ImportExport
                 var filename = "2_Subst.txt";
 
                 //Build file
-                sap.generateFileChangeSchedule(path + filename, SapChangeScheduleList);
+                sap.generateFileChangeSchedule(System.IO.Path.Combine(path, filename), SapChangeScheduleList);
 
                 //Check file exist to download
-                System.IO.FileInfo file = new System.IO.FileInfo(path + filename);
+                System.IO.FileInfo file = new System.IO.FileInfo(System.IO.Path.Combine(path, filename));
                 // The download opens only when the file exists; the success alert is shown
                 // regardless.
                 if (file.Exists)

@@ -143,10 +143,10 @@ namespace time.track_portal.ImportExport
                 var filename = "5_contigentes.txt";
 
                 //Build file
-                sap.generateFileVacations(path + filename, SapVacationList);
+                sap.generateFileVacations(System.IO.Path.Combine(path, filename), SapVacationList);
 
                 //Check file exist to download
-                System.IO.FileInfo file = new System.IO.FileInfo(path + filename);
+                System.IO.FileInfo file = new System.IO.FileInfo(System.IO.Path.Combine(path, filename));
                 // The download opens only when the file exists; the success alert is shown
                 // regardless.
                 if (file.Exists)

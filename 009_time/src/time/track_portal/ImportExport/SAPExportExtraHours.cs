@@ -157,10 +157,10 @@ namespace time.track_portal.ImportExport
                 var filename = "6_TrabalhoSuplementar.txt";
 
                 //Build file
-                sap.generateFileExtraHours(path + filename, SapExtraHourList);
+                sap.generateFileExtraHours(System.IO.Path.Combine(path, filename), SapExtraHourList);
 
                 //Check file exist to download
-                System.IO.FileInfo file = new System.IO.FileInfo(path + filename);
+                System.IO.FileInfo file = new System.IO.FileInfo(System.IO.Path.Combine(path, filename));
                 // The download opens only when the file exists; the success alert is shown
                 // regardless.
                 if (file.Exists)

@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+using static Portal.Tests.EmployeesTimeTests;
+
+namespace Portal.Tests
+{
+    /// <summary>
+    /// Schedule sequences, the data assignment panels with their own path, service scales and the exceptions and
+    /// overtime summaries, over HTTP through stubs/PortalHost, signed in as the administrator behind the licence.
+    /// </summary>
+    public class EmployeesTimeRound4Tests : IClassFixture<PortalSite>
+    {
+        private readonly PortalSite _site;
+
+        public EmployeesTimeRound4Tests(PortalSite site)
+        {
+            _site = site;
+        }
+
+        [Fact]
+        public void ScheduleSequence_RefusesNoCode_StoresItsDays_AndTheApplyGivesThePlanTheEditedDaysInTurn()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?ModuleScales=true").Html.Trim());
+            var id = EmployeeOnAPlan(browser, "Sq One"); // "Plan Sq One": "Day Sq One" on every day of the month
+            Assert.Contains("Daily plan successfully added", Alerts(browser.Submit(browser.Get("/Schedules/ScheduleDetails.aspx"), "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxTextBoxName", "Night Sq" }, { "ASPxTimeEditEntryHour", "22:00" }, { "ASPxTimeEditExitHour", "06:00" }, { "ASPxTimeEditWorkHours", "08:00" },
+                { "ASPxCheckBoxAtive", "on" }, { "ASPxCheckBoxAvailableToAll", "on" }
+            })));
+
+            // A new sequence of two days, saved in the post that gives its number of days: both days are stored.
+            var details = browser.Get("/SequentialScales/ScheduleSequenceDetails.aspx");
+            var values = new Dictionary<string, string> { { "ASPxTextBoxCode", "" }, { "ASPxTextBoxName", "Seq Two" }, { "ASPxSpinEditNumberDays", "2" }, { "ASPxCheckBoxEnable", "on" } };
+            Assert.Contains("You have to fill the code field.", Alerts(browser.Submit(details, "ButtonNew", values)));
+            values["ASPxTextBoxCode"] = "SQ2";
+            Assert.Contains("Scale sequential added successfully", Alerts(browser.Submit(details, "ButtonNew", values)));
+
+            // Its first day edited to the night schedule (the list's edit opens the details on the row's key).
+            var list = browser.Get("/SequentialScales/ScheduleSequenceList.aspx");
+            var keys = WebUtility.HtmlDecode(Regex.Match(list.Html, "ASPxGridView1\\$selshown\" value=\"([^\"]*)\"").Groups[1].Value).Split('\u001f');
+            var row = int.Parse(Regex.Match(list.Html, "EDIT\\|(\\d+)&#39;\\); return false;\">Edit</a>(?:(?!</tr>).)*>Seq Two<", RegexOptions.Singleline).Groups[1].Value);
+            details = browser.Get("/SequentialScales/ScheduleSequenceDetails.aspx?idScheduleSequence=" + keys[row]);
+            var night = Option(browser.Get("/Schedules/Default.aspx"), "ASPxComboBoxEditScheduleMain", "Night Sq");
+            var editing = browser.PostBack(details, "ASPxGridViewSequentialScales", "EDIT|0", new Dictionary<string, string>());
+            var edited = browser.PostBack(editing, "ASPxGridViewSequentialScales", "UPDATE", new Dictionary<string, string> { { "ASPxGridViewSequentialScales$E2", night } });
+            Assert.Contains("Calendar sequential changed successfully", Alerts(browser.Submit(edited, "ButtonNew", new Dictionary<string, string>())));
+
+            // Applied (cyclic, from its first day) to the month's first three days: night, no schedule, night.
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            var apply = browser.Get("/Schedules/ScheduleSequenceApply.aspx");
+            Assert.Contains("Were updated 3 Monthly days scale set", Alerts(browser.Submit(apply, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxScheduleSequence", Option(apply, "ASPxComboBoxScheduleSequence", "Seq Two") }, { "ASPxComboBoxScale", Option(apply, "ASPxComboBoxScale", "Plan Sq One") },
+                { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddDays(2).ToString("yyyy-MM-dd") }
+            }, "listBoxDaysToRepeat", Enumerable.Range(1, 8).Select(d => d.ToString()))));
+
+            var report = Rows(browser.Submit(browser.Get("/Schedules/ReportSchedulesMonthWithTotals.aspx"), "ASPxButtonReport", new Dictionary<string, string>(), "SelectionTree$ddNodes$TreeDeps$sel", new[] { id }));
+            var cells = Regex.Matches(Regex.Match(report, "<tr[^>]*>(?:(?!</tr>).)*>Sq One<.*?</tr>", RegexOptions.Singleline).Value, "<td[^>]*>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            var days = cells.Skip(cells.Count - DateTime.DaysInMonth(first.Year, first.Month)).ToList();
+            Assert.Equal(new[] { "N", "", "N" }, days.Take(3));
+            Assert.All(days.Skip(3), d => Assert.Matches("^(H-)?D$", d));
+        }
+
+        [Fact]
+        public void WorkCityPanel_RefusesNoCity_AndANewPeriodCutsTheOverlappingOneOfBothEmployees()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            foreach (var city in new[] { "Porto", "Braga" })
+            {
+                var cities = browser.PostBack(browser.Get("/AuxiliaryTables/Cities.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
+                browser.PostBack(cities, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", city } });
+            }
+            browser = _site.SignIn("admin", "admin"); // the session's city list is read at sign-in
+            var ids = AddEmployees(browser, "City One", "City Two");
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            string Day(int d) => first.AddDays(d - 1).ToString("yyyy-MM-dd");
+
+            Assert.Contains("showPanelWorkCity();", Assign(browser, 16, ids).Html);
+            var panel = browser.Get("/Employees/PanelWorkCity.aspx");
+            Assert.Contains("The field City of work is required.", Alerts(browser.Submit(panel, "ButtonSave",
+                new Dictionary<string, string> { { "ASPxDateEditStartDate", Day(1) }, { "ASPxDateEditEndDate", Day(20) } })));
+            Assert.Contains("Changed successfully.", Alerts(browser.Submit(panel, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxWorkCity", Option(panel, "ASPxComboBoxWorkCity", "Porto") }, { "ASPxDateEditStartDate", Day(1) }, { "ASPxDateEditEndDate", Day(20) }
+            })));
+            Assign(browser, 16, ids);
+            Assert.Contains("Changed successfully.", Alerts(browser.Submit(panel, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxWorkCity", Option(panel, "ASPxComboBoxWorkCity", "Braga") }, { "ASPxDateEditStartDate", Day(10) }, { "ASPxDateEditEndDate", Day(25) }
+            })));
+
+            // Porto now ends the day before Braga starts (end, city, start).
+            string Shown(int d) => first.AddDays(d - 1).ToString("dd/MM/yyyy") + " 00:00:00";
+            foreach (var id in ids)
+            {
+                var periods = Rows(browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + id), "ASPxGridViewEmployeeWorkCity");
+                Assert.Matches(Shown(9) + "</td><td[^>]*>Porto</td><td[^>]*>" + Shown(1) + "<", periods);
+                Assert.Matches(Shown(25) + "</td><td[^>]*>Braga</td><td[^>]*>" + Shown(10) + "<", periods);
+                Assert.Equal(2, Regex.Matches(periods, ">(Porto|Braga)</td>").Count);
+            }
+        }
+
+        /// <summary>Zones, tasks and document types share one path: the employee's "all" flag, then a link row for each
+        /// chosen item the employee lacks.</summary>
+        [Fact]
+        public void ZonesPanel_RefusesNoZone_AndLinksEachChosenZoneOnceToBothEmployees()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            foreach (var zone in new[] { "Zone A", "Zone B" })
+                Assert.Contains("Zones added successfully.", Alerts(browser.Submit(browser.Get("/Zones/ZoneDetails.aspx"), "ButtonSave",
+                    new Dictionary<string, string> { { "ASPxTextBoxName", zone }, { "ASPxCheckBoxActive", "on" } })));
+            browser = _site.SignIn("admin", "admin"); // the session's zone list is read at sign-in
+            var ids = AddEmployees(browser, "Zone One", "Zone Two");
+
+            Assert.Contains("showPanelZones();", Assign(browser, 13, ids).Html);
+            var panel = browser.Get("/Employees/PanelZones.aspx");
+            var a = Option(panel, "listBoxZones", "Zone A");
+            var b = Option(panel, "listBoxZones", "Zone B");
+            Assert.Contains("Select zone", Alerts(browser.Submit(panel, "ButtonSave", new Dictionary<string, string>())));
+            Assert.Contains("Zones saved successfully.", Alerts(browser.Submit(panel, "ButtonSave", new Dictionary<string, string>(), "listBoxZones", new[] { a })));
+            Assign(browser, 13, ids);
+            Assert.Contains("Zones saved successfully.", Alerts(browser.Submit(panel, "ButtonSave", new Dictionary<string, string>(), "listBoxZones", new[] { a, b })));
+
+            foreach (var id in ids)
+            {
+                var zones = Rows(browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + id), "ASPxGridViewEmployeeZone");
+                Assert.Equal(1, Regex.Matches(zones, ">Zone A</td>").Count);
+                Assert.Equal(1, Regex.Matches(zones, ">Zone B</td>").Count);
+            }
+        }
+
+        [Fact]
+        public void ScheduleSwap_RefusesNoSecondEmployee_RequestsTheSwapOfBothDays_AndTheRequestIsApproved()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var ids = new[] { EmployeeOnAPlan(browser, "Swap One"), EmployeeOnAPlan(browser, "Swap Two") };
+            var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 5);
+
+            var page = browser.Get("/Schedules/SchedulesChangesBetweenEmployees.aspx");
+            var values = new Dictionary<string, string> { { "ASPxDateEdit", day.ToString("yyyy-MM-dd") }, { "SelectionTree1$ddNodes$TreeDeps$focus", ids[0] } };
+            Assert.Contains("You must select the employee you want to look.", Alerts(browser.Submit(page, "ButtonChange", values)));
+            values["SelectionTree2$ddNodes$TreeDeps$focus"] = ids[1];
+            var shown = browser.Submit(page, "ASPxButtonConsult", values);
+            Assert.Equal("Day Swap One", Page.Attribute(shown.Tag("ASPxTextBoxEmployee1Schedule"), "value"));
+            Assert.Equal("Day Swap Two", Page.Attribute(shown.Tag("ASPxTextBoxEmployee2Schedule"), "value"));
+            Assert.Contains("Change was successful", Alerts(browser.Submit(shown, "ButtonChange", values)));
+
+            // The pending requests list it (date, requester, each employee with the schedule of the day); approving takes it off.
+            var period = new Dictionary<string, string> { { "ASPxDateEdit1", day.AddDays(-4).ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", day.AddMonths(1).AddDays(-5).ToString("yyyy-MM-dd") } };
+            var list = browser.Submit(browser.Get("/Schedules/SchedulesChangesRequestsList.aspx"), "ASPxButtonConsult", period, "SelectionTree$ddNodes$TreeDeps$sel", ids);
+            Assert.Matches(day.ToString("dd/MM/yyyy") + " 00:00:00</td><td[^>]*>Administrator</td><td[^>]*>Swap One</td><td[^>]*>Day Swap One</td><td[^>]*>Swap Two</td><td[^>]*>Day Swap Two</td>", Rows(list));
+            var approve = Regex.Match(Rows(list), "name=\"([^\"]*\\$R0C\\d+\\$ButtonAprovar)\"").Groups[1].Value;
+            var fields = list.Fields();
+            var tree = list.NameOf("SelectionTree$ddNodes$TreeDeps$sel");
+            fields.Remove(tree);
+            fields[approve + ".x"] = "1";
+            fields[approve + ".y"] = "1";
+            var approved = PostForm(browser, list, fields.Concat(ids.Select(id => new KeyValuePair<string, string>(tree, id))));
+            Assert.Contains("Do not exist data for selected employees and interval.", Alerts(approved));
+        }
+
+        /// <summary>The page's form posted with these fields (an image button's click posts its .x/.y, which Browser.Submit does not); the answer.</summary>
+        private Page PostForm(Browser browser, Page page, IEnumerable<KeyValuePair<string, string>> fields)
+        {
+            var action = WebUtility.HtmlDecode(Regex.Match(page.Html, "<form\\b[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value);
+            var body = string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value ?? "")));
+            using (var client = new HttpClient(new HttpClientHandler { CookieContainer = browser.Cookies }))
+            {
+                var response = client.PostAsync(new Uri(page.Url, action), new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+                return new Page { Url = response.RequestMessage.RequestUri, Status = response.StatusCode, Html = response.Content.ReadAsStringAsync().Result };
+            }
+        }
+
+        /// <summary>The data assignment page with these employees ticked in its grid and the action numbered
+        /// <paramref name="action"/> applied (the page then opens that action's panel).</summary>
+        private static Page Assign(Browser browser, int action, IEnumerable<string> ids)
+        {
+            var chosen = ids.ToList();
+            var page = browser.Get("/Employees/EmployeesDataAssignment.aspx");
+            for (var p = 1; !chosen.All(id => page.Html.Contains("ASPxGridView1$sel\" value=\"" + id)) && p < 30; p++)
+                page = browser.PostBack(page, "ASPxGridView1", "PAGE|" + p, new Dictionary<string, string>());
+            return browser.Submit(page, "ButtonApply", new Dictionary<string, string> { { "ASPxComboBoxAction", action.ToString() } }, "ASPxGridView1$sel", chosen);
+        }
+
+        /// <summary>The value of the option whose text is <paramref name="text"/> in the select with this ID.</summary>
+        private static string Option(Page page, string id, string text)
+        {
+            var select = Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
+            return Regex.Match(select, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
+        }
+
+        /// <summary>The rows of the page's grid (ASPxGridView1 unless named).</summary>
+        private static string Rows(Page page, string grid = "ASPxGridView1")
+        {
+            var start = page.Html.IndexOf(grid + "\" class", StringComparison.Ordinal);
+            return start < 0 ? "" : page.Html.Substring(start, page.Html.IndexOf("</table>", start, StringComparison.Ordinal) - start);
+        }
+    }
+}
