@@ -2194,7 +2194,7 @@ namespace Data
             string filterTask = string.IsNullOrEmpty(idTaskManagementList) ? "" : " AND tm.idTaskManagement in (" + Conversions.CheckGuidStartAndEndChars(idTaskManagementList) + ")";
 
             string sql = @"SET DATEFORMAT ymd 
-            SELECT t.code, t.codeAuxiliar, t.name, t.observations as taskObservations, s.name as sector, e.number, e.name as employeeName, e2.name as employee, FORMAT(tm.startDate, 'dd-MM-yyyy') as day, tm.startDate, tm.endDate, tm.extraHours, tm.breakHours, tm.driveHours, tm.observations, tm.normalHours, tm.approved
+            SELECT t.code, t.codeAuxiliar, t.name, t.observations as taskObservations, s.name as sector, e.number, e.name as employeeName, e2.name as employee, FORMAT(tm.startDate, 'dd-MM-yyyy') as day, tm.startDate, tm.endDate, tm.extraHours, tm.breakHours, tm.driveHours, tm.observations, tm.normalHours, tm.approved, tm.idTaskManagementEmployeesOrMachinesMovements
             FROM TaskManagementEmployeesOrMachinesMovements tm, TaskManagement t, Sectors s, Employees e, Employees e2
             WHERE tm.deletedAt IS NULL AND t.deletedAt IS NULL AND s.deletedAt IS NULL AND e.deletedAt IS NULL AND e2.deletedAt IS NULL
             AND tm.idTaskManagement = t.idTaskManagement AND tm.idSectors = s.idSectors AND e.idEmployees = tm.idEmployees AND tm.idEmployeesThatStarted = e2.idEmployees 

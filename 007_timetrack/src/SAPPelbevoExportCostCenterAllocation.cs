@@ -18,7 +18,6 @@ using System.Linq;
 using System.Windows.Forms;
 using time.track.Properties;
 using track.application.Logic.ImportExport;
-using track.application.Logic.Reports;
 using track.domain.Entities;
 using track.domain.Providers;
 
@@ -136,10 +135,10 @@ namespace time.track
 
             //Grid Columns
             gridColumnNumber.Caption = Resources.EMPLOYEE_ID;
-            gridColumnName.Caption = Resources.NAME;
+            gridColumnName.Caption = Resources.Name;
             gridColumnStartDate.Caption = Resources.START_DATE;
             gridColumnEndDate.Caption = Resources.END_DATE;
-            gridColumnCompany.Caption = Resources.COMPANY;
+            gridColumnCompany.Caption = Resources.Company;
             gridColumnCostCenter.Caption = Resources.NEW_COST_CENTER;
             gridColumnpercentage.Caption = Resources.PERCENTAGE;
 
@@ -265,7 +264,7 @@ namespace time.track
         {
             if (selectedDepartments.Count > 0)
             {
-                text += Resources.DEPARTMENTS + ": " + String.Join("; ", selectedDepartments.ToArray());
+                text += Resources.Departments + ": " + String.Join("; ", selectedDepartments.ToArray());
                 text += "\n";
             }
 
@@ -367,12 +366,12 @@ namespace time.track
 
                 if (sap.ExportCostCenterAllocationsPelbevo(result, folderPath, username, password))
                 {
-                    XtraMessageBox.Show(Resources.EXPORT_SUCCESSFUL, Resources.INFORMATION);
+                    XtraMessageBox.Show(Resources.EXPORT_SUCCESSFUL, Resources.Information);
                 }
                 else
                 {
                     // On failure the grid keeps its rows, so the export can be repeated.
-                    XtraMessageBox.Show(sap.ErrorMessage, Resources.ERROR);
+                    XtraMessageBox.Show(sap.ErrorMessage, Resources.Error);
                     return;
                 }
 

@@ -12,7 +12,12 @@
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxGridView ID="gridExceptionList" runat="server">
         <Columns>
+            <dx:GridViewDataDateColumn FieldName="date" Name="date" />
+            <dx:GridViewDataTextColumn FieldName="number" Name="number" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="dep" Name="dep" />
             <dx:GridViewDataTextColumn FieldName="nameException" Name="nameException" />
+            <dx:GridViewDataTextColumn FieldName="comments" Name="comments" />
             <dx:GridViewDataTextColumn Name="T1"><DataItemTemplate><asp:ImageButton ID="ImageButtonEditPanel" runat="server" OnCommand="ImageButtonEditPanel_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>

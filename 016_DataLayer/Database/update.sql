@@ -6014,35 +6014,35 @@ CREATE TABLE [ScalesServicesSchedules] (
     [aFer] nvarchar(max),
     [createdAt] datetime,
     [deletedAt] datetime,
-    [dom] nvarchar(max),
-    [fer] nvarchar(max),
+    [dom] bit DEFAULT 0,
+    [fer] bit DEFAULT 0,
     [id_ScalesServices] uniqueidentifier,
     [idSchedules] uniqueidentifier,
     [numberOfEmpl] int DEFAULT 0,
     [numberOfHoursCompensation] decimal(18, 4) DEFAULT 0,
-    [qua] nvarchar(max),
-    [qui] nvarchar(max),
-    [sab] nvarchar(max),
-    [seg] nvarchar(max),
-    [sex] nvarchar(max),
-    [ter] nvarchar(max),
+    [qua] bit DEFAULT 0,
+    [qui] bit DEFAULT 0,
+    [sab] bit DEFAULT 0,
+    [seg] bit DEFAULT 0,
+    [sex] bit DEFAULT 0,
+    [ter] bit DEFAULT 0,
     [vFer] nvarchar(max)
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'aFer' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [aFer] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dom' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [dom] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'fer' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [fer] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dom' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [dom] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'fer' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [fer] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'id_ScalesServices' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [id_ScalesServices] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idSchedules' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [idSchedules] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'numberOfEmpl' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [numberOfEmpl] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'numberOfHoursCompensation' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [numberOfHoursCompensation] decimal(18, 4) DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'qua' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [qua] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'qui' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [qui] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sab' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [sab] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'seg' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [seg] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sex' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [sex] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ter' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [ter] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'qua' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [qua] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'qui' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [qui] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sab' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [sab] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'seg' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [seg] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sex' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [sex] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ter' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [ter] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'vFer' AND Object_ID = Object_ID(N'ScalesServicesSchedules')) ALTER TABLE [ScalesServicesSchedules] ADD [vFer] nvarchar(max)
  GO 
 IF OBJECT_ID(N'ScalesServicesSkills') IS NULL

@@ -4,7 +4,7 @@
 // fields, and answered with no return message, which the client takes as success; any other
 // personnel number gets an error return (type E), as SAP answers for an unknown employee.
 // The Pelbevo functions that take a table of items (ZhrWsFaltas: absences, ZhrWsSubDeslocacao:
-// allocations, 004's SAP) keep each item, with its fields, and answer with no return message.
+// allocations, ZhrWsHorasextra: extra hours, ZhrWsAfetacaocustos: cost-centre shares, 004's SAP) keep each item, with its fields, and answer with no return message.
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Xml.Linq;
@@ -19,7 +19,7 @@ public sealed class Sap : HrServer
         "ZhrFmUpdateAddressData", "ZhrFmUpdateBankData", "ZhrFmUpdateFiscalData", "ZhrFmUpdatePersonalData", "ZhrFmUpdateCommData", "ZhrFmUpdateDocument"
     };
 
-    private static readonly string[] TableCalls = { "ZhrWsFaltas", "ZhrWsSubDeslocacao" };
+    private static readonly string[] TableCalls = { "ZhrWsFaltas", "ZhrWsSubDeslocacao", "ZhrWsHorasextra", "ZhrWsAfetacaocustos" };
 
     protected override HrReply AnswerClient(HrRequest request)
     {

@@ -50,6 +50,26 @@ namespace Desktop.Tests
                     {
                         marshal = new Form();
                         var handle = marshal.Handle;
+                        // A dialog that nothing answers (a background export's late message) is closed after
+                        // 15 s, so the run goes on; the test that waited on it fails on its own checks.
+                        var seen = new System.Collections.Generic.Dictionary<Form, DateTime>();
+                        var watchdog = new System.Windows.Forms.Timer { Interval = 500 };
+                        watchdog.Tick += (s, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                            {
+                                if (!seen.ContainsKey(dialog))
+                                {
+                                    seen[dialog] = DateTime.Now;
+                                }
+                                else if (DateTime.Now - seen[dialog] > TimeSpan.FromSeconds(15))
+                                {
+                                    Console.Error.WriteLine("Unanswered dialog closed: " + dialog.Text);
+                                    dialog.DialogResult = DialogResult.Cancel;
+                                }
+                            }
+                        };
+                        watchdog.Start();
                     }
                     catch (Exception ex)
                     {

@@ -63,7 +63,8 @@ namespace Desktop.Tests
                 var day = DateTime.Today.AddDays(-1);
                 var employees = new[] { "Ana", "Rui" }.Select((name, i) => new EmployeeDto
                 {
-                    IdEmployees = Guid.NewGuid(), Number = 300 + i, Name = name + " PHC3", IdDepartment = dep.Id, Enable = true, CreatedAt = DateTime.Now
+                    IdEmployees = Guid.NewGuid(), Number = 300 + i, Name = name + " PHC3", IdDepartment = dep.Id, Enable = true, CreatedAt = DateTime.Now,
+                    RhEmployeeNumber = "" // as the employee editor stores an employee without an HR number (the SAP exports trim it)
                 }).ToArray();
                 foreach (var employee in employees)
                 {

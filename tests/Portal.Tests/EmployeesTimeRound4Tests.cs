@@ -166,6 +166,82 @@ namespace Portal.Tests
             Assert.Contains("Do not exist data for selected employees and interval.", Alerts(approved));
         }
 
+        [Fact]
+        public void ScaleServicePlanning_RefusesNoSchedule_ListsTheServiceEmployees_AndSetsADayOfEach()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?ModuleScales=true&ModuleScalesServices=true").Html.Trim());
+            var ids = new[] { EmployeeOnAPlan(browser, "Svc One"), AddEmployees(browser, "Svc Two")[0] };
+            var schedule = Option(browser.Get("/Schedules/Default.aspx"), "ASPxComboBoxEditScheduleMain", "Day Svc One");
+
+            // A service whose one schedule may be used on every day (the week's and the holidays' boxes ticked).
+            var service = browser.PostBack(browser.Get("/ServiceScales/ScaleServiceDetails.aspx"), "ASPxGridViewSchedules", "NEW", new Dictionary<string, string>());
+            var row = new Dictionary<string, string> { { "ASPxGridViewSchedules$E4", schedule }, { "ASPxGridViewSchedules$E5", "1" } };
+            foreach (var day in new[] { 1, 2, 7, 8, 9, 10, 11, 12 })
+                row["ASPxGridViewSchedules$E" + day] = "on";
+            service = browser.PostBack(service, "ASPxGridViewSchedules", "UPDATE", row);
+            Assert.Contains("Added successfully", Alerts(browser.Submit(service, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Svc Plan" }, { "ASPxTextBoxDescr", "plan" } })));
+
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            Assert.Contains("showPanelScalesServices();", Assign(browser, 19, ids).Html);
+            var panel = browser.Get("/Employees/PanelScalesServices.aspx");
+            var month = new Dictionary<string, string> { { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") } };
+            Assert.Contains("Please select a schedule.", Alerts(browser.Submit(panel, "ButtonSave", month)));
+            month["ASPxComboBoxScale"] = Option(panel, "ASPxComboBoxScale", "Svc Plan");
+            Assert.Contains("Schedules saved successfully", Alerts(browser.Submit(panel, "ButtonSave", month)));
+
+            // The planning of the month's first week lists both; a cell's callback gives the third day the service's schedule.
+            var planning = browser.Get("/Schedules/ScaleServicePlanning.aspx");
+            var week = new Dictionary<string, string>
+            {
+                { "ASPxComboBoxScalesServices", Option(planning, "ASPxComboBoxScalesServices", "Svc Plan") },
+                { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddDays(6).ToString("yyyy-MM-dd") }
+            };
+            var listed = browser.Submit(planning, "ASPxButtonConsult", week);
+            string Days(Page page, string name) => Regex.Match(Rows(page, "ASPxGridViewScales"), "<tr[^>]*>(?:(?!</tr>).)*>" + name + "<.*?</tr>", RegexOptions.Singleline).Value;
+            Assert.DoesNotMatch("<td[^>]*>D</td>", Days(listed, "Svc One") + Days(listed, "Svc Two"));
+            foreach (var id in ids)
+                listed = browser.PostBack(listed, "ASPxGridViewScales", "{\"idSchedule\":\"" + schedule + "\",\"idEmployee\":\"" + id + "\",\"date\":\"" + first.AddDays(2).ToString("yyyy-MM-dd") + "\"}", new Dictionary<string, string>());
+            listed = browser.Submit(listed, "ASPxButtonConsult", week);
+            foreach (var name in new[] { "Svc One", "Svc Two" })
+                Assert.Single(Regex.Matches(Days(listed, name), "<td[^>]*>D</td>"));
+        }
+
+        /// <summary>A day recalculated before its clockings and again after them: the second result replaces the first
+        /// (a stored row read back is updated, not added again); one employee's day misses its exit, the other's has 3 extra hours.</summary>
+        [Fact]
+        public void ExceptionsAndOvertime_RefuseNoEmployee_ListTheMissingExitOfOne_AndTheExtraHoursOfTheOther()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var ids = new[] { EmployeeOnAPlan(browser, "Exc One"), EmployeeOnAPlan(browser, "Exc Two") };
+            var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).ToString("yyyy-MM-dd");
+            var period = new Dictionary<string, string> { { "ASPxDateEdit1", day }, { "ASPxDateEdit2", day } };
+            browser.Submit(browser.Get("/Attendance/EmployeeWorkResumeNew.aspx"), "ASPxButtonRecalcData", period, "SelectionTree$ddNodes$TreeDeps$sel", ids);
+            foreach (var (id, times) in new[] { (ids[0], new[] { ("09:00", "Entry work") }), (ids[1], new[] { ("09:00", "Entry work"), ("20:00", "Exit work") }) })
+            {
+                browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
+                foreach (var (time, type) in times)
+                {
+                    var add = browser.Get("/Attendance/PanelAddMoviments.aspx");
+                    Assert.Contains("Successfully added movement", Alerts(browser.Submit(add, "ButtonSave",
+                        new Dictionary<string, string> { { "ASPxDateEdit", day }, { "ASPxTimeEdit", time }, { "ASPxComboBoxType", Option(add, "ASPxComboBoxType", type) } })));
+                }
+            }
+            browser.Submit(browser.Get("/Attendance/EmployeeWorkResumeNew.aspx"), "ASPxButtonRecalcData", period, "SelectionTree$ddNodes$TreeDeps$sel", ids);
+
+            var exceptions = browser.Get("/Attendance/ShowExceptions.aspx");
+            Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(exceptions, "ASPxButtonConsult", period)));
+            var listed = Rows(browser.Submit(exceptions, "ASPxButtonConsult", period, "SelectionTree$ddNodes$TreeDeps$sel", ids), "gridExceptionList");
+            Assert.Matches(DateTime.Parse(day).ToString("dd/MM/yyyy") + " 00:00:00</td><td[^>]*>\\d+</td><td[^>]*>Exc One</td><td[^>]*>[^<]*</td><td[^>]*></td><td[^>]*>Employee has odd movements!</td>", listed);
+            Assert.DoesNotContain("Exc Two", listed);
+
+            var overtime = browser.Get("/Attendance/EmployeeOvertimeSummaryConsult.aspx");
+            Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(overtime, "ButtonRefreshData", period)));
+            var summary = Rows(browser.Submit(overtime, "ButtonRefreshData", period, "SelectionTree$ddNodes$TreeDeps$sel", ids), "ASPxGridViewSequentialScales");
+            Assert.Matches(">Exc Two</td><td[^>]*>[^<]*</td><td[^>]*>" + day + "</td>(?:<td[^>]*>[^<]*</td>){9}<td[^>]*>03:00</td>", summary);
+            Assert.DoesNotContain("Exc One", summary);
+        }
+
         /// <summary>The page's form posted with these fields (an image button's click posts its .x/.y, which Browser.Submit does not); the answer.</summary>
         private Page PostForm(Browser browser, Page page, IEnumerable<KeyValuePair<string, string>> fields)
         {

@@ -118,7 +118,8 @@ namespace Portal.Tests
             var page = browser.Get("/TaskManagement/ReportTaskManagementTaskSheet.aspx");
             var period = new Dictionary<string, string> { { "ASPxDateEditStartDate", day }, { "ASPxDateEditEndDate", day } };
             Assert.Contains("You have to choose a task", string.Join("|", EmployeesTimeTests.Alerts(browser.Submit(page, "ASPxButtonReport", period))));
-            var viewer = browser.Submit(page, "ASPxButtonReport", period, Tree + "$sel", new[] { TreeNode(page, "Varnishing") }).Html;
+            // The tree's text box shows the ticked nodes' names (the page's client script fills it in).
+            var viewer = browser.Submit(page, "ASPxButtonReport", new Dictionary<string, string>(period) { { "SelectionTree$ddNodes", "Varnishing" } }, Tree + "$sel", new[] { TreeNode(page, "Varnishing") }).Html;
             var report = System.Net.WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(viewer.Substring(Math.Max(0, viewer.IndexOf("ASPxWebDocumentViewer1", StringComparison.Ordinal))), "<[^>]+>", "|"), "\\s+", " "));
             // 08:00-17:00 less 1 h extra and 1 h break (07:00), plus 09:00-12:30 less 30 min extra (03:00).
             var date = DateTime.ParseExact(day, "yyyy-MM-dd", null).ToString("dd-MM-yyyy");

@@ -26,6 +26,7 @@ namespace time.track
             ExtraHours = Add(new SAPExtraHours(main), "SAPExtraHours");
             ExtraHours.SetPatternFormReference(this);
             AddClientPages(main);
+            AddClientPages22e(main);
         }
 
         public SAPAbsences Absences { get; }

@@ -11,7 +11,8 @@ namespace track.domain.Entities
         public Guid IdScalesServices { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
-        public Guid Id_ScalesServices { get; set; }
+        /// <summary>The service's id as the portal's pages name it: the key (the table also keeps it in its own column).</summary>
+        public Guid Id_ScalesServices { get => IdScalesServices; set => IdScalesServices = value; }
         public Guid IdService { get; set; }
         public int MaxEmpQuant { get; set; }
         public int MinEmpQuant { get; set; }
