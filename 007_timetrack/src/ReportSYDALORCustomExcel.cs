@@ -14,24 +14,17 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using time.track.Code;
-using time.track.Model.Dtos;
 using track.application;
 using track.application.Dtos.Aggregates;
-using track.application.Dtos.Enums.DocumentAttachment;
 using track.application.Extensions;
 using track.application.Logic.Objects;
 using track.application.ReportViewModel;
 using track.application.Services;
-using track.infrastructure.export;
-using track.resources.Excel;
-using track.service.Container;
 using DevExpress.XtraTreeList.Nodes;
 using track.domain.Dtos;
-using track.domain.Model.Dtos;
 using DevExpress.XtraGrid.Views.Grid;
 using track.infrastructure.logging;
-using track.application.Dtos.Enums.documentAttachments;
+using Serilog;
 
 namespace time.track
 {

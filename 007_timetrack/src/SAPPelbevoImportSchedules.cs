@@ -9,16 +9,9 @@ using System.Data;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using track.application.Logic.FingerPrint;
 using track.application.Logic.ImportExport;
 using track.application.ViewModels.SapViewModel;
-using track.application.Workflow;
-using track.display;
 using track.domain.Entities;
-using track.framework.Forms;
-using track.exceptions;
-using DevExpress.Utils.Extensions;
-using track.application.Model;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using track.infrastructure.integration;
@@ -26,39 +19,16 @@ using static track.domain.Entities.EmployeeDto;
 using track.resources;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using SuportedDevices.ZK.TCP;
-using TrackPushNotification;
 using DevExpress.XtraReports.UI;
-using TrackAutoReports;
 using DevExpress.XtraEditors.Controls;
-using static track.infrastructure.integration.Patterns;
 using Serilog;
-using track.application.Model.AttendaceModel;
-using track.application.Workflow.JustificationSourceWorkflow;
-using TrackPushNotification.PushClasses;
 using System.Threading;
-using DevExpress.Services;
 using DevExpress.XtraWaitForm;
 using DevExpress.XtraSplashScreen;
-using track.application.Model.AttendaceModel.Entities;
-using track.infrastructure.administration;
-using track.composition.Employee;
-using track.infrastructure.email;
-using track.infrastructure.epayroll;
-using track.infrastructure.logging.LogModel;
 using track.infrastructure.logging;
 using track.infrastructure.reporting;
-using track.infrastructure.reporting.ReportModel;
-using track.infrastructure.notifications;
-using track.infrastructure.notifications.FCMModel;
-using track.infrastructure.security;
-using track.infrastructure.settings;
-using static track.application.Model.AttendaceModel.ShiftModel;
-using track.application.Logic.Administration;
-using track.infrastructure.database;
 using DevExpress.XtraGrid.Columns;
 using track.application.ViewModels;
-using DevExpress.XtraExport.Helpers;
 
 namespace time.track {
     [ToolboxItem(false)]
@@ -114,6 +84,7 @@ namespace time.track {
         public SAPPelbevoImportSchedules(FormMain main) {
             InitializeComponent();
             this.main = main;
+            sap = TrackApi.GetSAPData();
         }
 
         public void SetPatternFormReference(Integration_SAP control) {

@@ -11,7 +11,7 @@
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonListFilter" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonListFilter" runat="server"><Items><dx:ListEditItem Text="All" Value="0" Selected="true" /><dx:ListEditItem Text="Portal" Value="1" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxGridView ID="ASPxGridViewDriveHour" runat="server" OnHtmlRowPrepared="ASPxGridViewDriveHour_HtmlRowPrepared" KeyFieldName="IdWorkResume">
         <Columns>
             <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
@@ -21,8 +21,7 @@
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="PhotoUrl" Name="PhotoUrl" />
             <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
-            <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><dx:ASPxButton ID="ASPxButtonAprovar" runat="server" /><dx:ASPxButton ID="ASPxButtonRecusar" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
-            <dx:GridViewDataTextColumn Name="T8"><DataItemTemplate><dx:ASPxButton ID="ButtonAprovar" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="alterarEstado" Name="alterarEstado"><DataItemTemplate><dx:ASPxButton ID="ASPxButtonAprovar" runat="server" OnCommand="ButtonAprovar_Command" CommandArgument='<%# Container.KeyValue %>' /><dx:ASPxButton ID="ASPxButtonRecusar" runat="server" OnCommand="ButtonRecusar_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

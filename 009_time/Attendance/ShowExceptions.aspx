@@ -18,8 +18,12 @@
             <dx:GridViewDataTextColumn FieldName="dep" Name="dep" />
             <dx:GridViewDataTextColumn FieldName="nameException" Name="nameException" />
             <dx:GridViewDataTextColumn FieldName="comments" Name="comments" />
-            <dx:GridViewDataTextColumn Name="T1"><DataItemTemplate><asp:ImageButton ID="ImageButtonEditPanel" runat="server" OnCommand="ImageButtonEditPanel_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T1"><DataItemTemplate><asp:ImageButton ID="ImageButtonEditPanel" runat="server" OnCommand="ImageButtonEditPanel_Command" CommandArgument='<%# Eval("date") + ";" + Eval("idEmployee") + ";" + Eval("idException") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />
+    <script type="text/javascript">
+        // The edit panel the code-behind opens (showPanel) on the row's date and employee: the day's movements.
+        function showPanel() { window.open('PanelEditMoviments.aspx', 'PanelEditMoviments'); }
+    </script>
 </asp:Content>

@@ -10,8 +10,13 @@
     <dx:ASPxDateEdit ID="ASPxDateEditMonthFrom" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelMonthTo" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditMonthTo" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridViewTruckStation" runat="server">
+    <dx:ASPxGridView ID="ASPxGridViewTruckStation" runat="server" KeyFieldName="IdTruckStation">
         <Columns>
+            <dx:GridViewDataTextColumn FieldName="IdTruckStation" Name="IdTruckStation" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataTextColumn FieldName="MonthDisplay" Name="MonthDisplay" />
         </Columns>
     </dx:ASPxGridView>
 </asp:Content>

@@ -17,6 +17,13 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataTextColumn FieldName="ApprovedWeekdayDisplay" Name="ApprovedWeekdayDisplay" />
+            <dx:GridViewDataTextColumn FieldName="ApprovedSaturdayDisplay" Name="ApprovedSaturdayDisplay" />
+            <dx:GridViewDataTextColumn FieldName="RemainingWeekdayDisplay" Name="RemainingWeekdayDisplay" />
+            <dx:GridViewDataTextColumn FieldName="RemainingSaturdayDisplay" Name="RemainingSaturdayDisplay" />
             <dx:GridViewDataTextColumn FieldName="MaxConvertibleCount" Name="MaxConvertibleCount" />
             <dx:GridViewDataTextColumn FieldName="TruckStationConvertedCount" Name="TruckStationConvertedCount" />
             <dx:GridViewDataTextColumn FieldName="AllDaysClosedInMonth" Name="AllDaysClosedInMonth" />

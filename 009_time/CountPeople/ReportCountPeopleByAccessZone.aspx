@@ -7,7 +7,7 @@
     <dx:ASPxLabel ID="ASPxLabelAccessZones" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxAccessZones" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server"><Items><dx:ListEditItem Text="Entries" Value="1" Selected="true" /><dx:ListEditItem Text="Exits" Value="2" /><dx:ListEditItem Text="Entries and exits" Value="3" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxLabel ID="ASPxLabelStart" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditStart" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelEnd" runat="server" />

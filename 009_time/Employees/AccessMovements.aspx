@@ -3,9 +3,9 @@
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="IdMoviments">
         <Columns>
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
-            <dx:GridViewDataTextColumn FieldName="IdUser" Name="IdUser" />
-            <dx:GridViewDataTextColumn FieldName="MovimentType" Name="MovimentType" />
-            <dx:GridViewDataTextColumn FieldName="IdMovimentsDirection" Name="IdMovimentsDirection" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdUser" Name="IdUser" PropertiesComboBox-ValueField="IdUsers" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
+            <dx:GridViewDataComboBoxColumn FieldName="MovimentType" Name="MovimentType" PropertiesComboBox-ValueField="IdMovimentsType" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdMovimentsDirection" Name="IdMovimentsDirection" PropertiesComboBox-ValueField="IdMovimentsDirection" PropertiesComboBox-TextField="NameMovimentsDirection" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Justification" Name="Justification" />
             <dx:GridViewDataTextColumn FieldName="WorkCode" Name="WorkCode" />
             <dx:GridViewDataCheckColumn FieldName="IsTelework" Name="IsTelework" />

@@ -22,7 +22,7 @@
     <dx:ASPxLabel ID="ASPxLabelGender" runat="server" />
     <dx:ASPxRadioButtonList ID="ASPxRadioButtonListGender" runat="server"><Items><dx:ListEditItem Text="0" Value="0" /><dx:ListEditItem Text="1" Value="1" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxLabel ID="ASPxLabelDef" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonListDeficient" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonListDeficient" runat="server"><Items><dx:ListEditItem Text="0" Value="0" /><dx:ListEditItem Text="1" Value="1" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxLabel ID="ASPxLabelMaritalStatus" runat="server" />
     <dx:ASPxRadioButtonList ID="ASPxRadioButtonListMaritalStatus" runat="server"><Items><dx:ListEditItem Text="0" Value="0" /><dx:ListEditItem Text="1" Value="1" /><dx:ListEditItem Text="2" Value="2" /><dx:ListEditItem Text="3" Value="3" /><dx:ListEditItem Text="4" Value="4" /><dx:ListEditItem Text="5" Value="5" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxLabel ID="ASPxLabelDateBirth" runat="server" />

@@ -11,9 +11,17 @@
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server"><Items><dx:ListEditItem Text="0" Value="0" Selected="true" /><dx:ListEditItem Text="1" Value="1" /><dx:ListEditItem Text="2" Value="2" /><dx:ListEditItem Text="3" Value="3" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxGridView ID="ASPxGridView1" runat="server">
         <Columns>
+            <dx:GridViewDataTextColumn FieldName="rhEmployeeNumber" Name="rhEmployeeNumber" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="date" Name="date" />
+            <dx:GridViewDataTextColumn FieldName="type" Name="type" />
+            <dx:GridViewDataTextColumn FieldName="code" Name="code" />
+            <dx:GridViewDataTextColumn FieldName="quantity" Name="quantity" />
+            <dx:GridViewDataTextColumn FieldName="hours" Name="hours" />
+            <dx:GridViewDataTextColumn FieldName="minutes" Name="minutes" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ButtonCreate" runat="server" OnClick="ButtonCreate_Click" />

@@ -14,7 +14,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdSchedule" Name="IdSchedule" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdSchedule" Name="IdSchedule" PropertiesComboBox-ValueField="IdSchedules" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
             <dx:GridViewDataCheckColumn FieldName="IsManual" Name="IsManual" />
             <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />

@@ -11,7 +11,7 @@
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server"><Items><dx:ListEditItem Text="Pendente" Value="0" Selected="true" /><dx:ListEditItem Text="Aprovado" Value="1" /><dx:ListEditItem Text="Recusado" Value="2" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated">
         <Columns>
             <dx:GridViewDataTextColumn FieldName="deleteColumn" Name="deleteColumn" />

@@ -42,8 +42,8 @@ public partial class EmployeeDetails : BasePageExtended
             ASPxDateEditDateBirth.Date = EmployeeAggregate.Employee.DateBirthDecrypt;
             ASPxDateEditEntryDate.Date = EmployeeAggregate.Employee.JoinDateDecrypt;
             ASPxDateEditExitDate.Date = EmployeeAggregate.Employee.ExitDateDecrypt;
-            // A1 is read with .Value, so a null A1 throws and stops the rest of the fill.
-            ASPxDateEditA1.Date = EmployeeAggregate.Employee.A1.Value;
+            // A null A1 (what the save stores for an empty date) shows as an empty date.
+            ASPxDateEditA1.Date = EmployeeAggregate.Employee.A1 ?? DateTime.MinValue;
             ASPxTextBoxIdentityTicket.Text = CheckZeroValueAndCorrect(EmployeeAggregate.Employee.IdentityTicketDecrypt);
             ASPxTextBoxIdentityTicket2.Text = CheckZeroValueAndCorrect(EmployeeAggregate.Employee.PassportNumberDecrypt);
             ASPxComboBoxIdentityTicketPlace.Value = EmployeeAggregate.Employee.IdentityTicketCity;
@@ -55,10 +55,10 @@ public partial class EmployeeDetails : BasePageExtended
             // The stored number is used directly as the radio index, so the codes must match the
             // order of the items.
             ASPxRadioButtonListGender.SelectedIndex = EmployeeAggregate.Employee.Gender;
-            // Deficiency, IgnoreHolidays and IgnoreExtraHours are read with .Value, so a null in
-            // any of them throws. The lunch fields use GetValueOrDefault, so a null there reads as
-            // unchecked.
-            ASPxRadioButtonListDeficient.SelectedIndex = EmployeeAggregate.Employee.Deficiency.Value;
+            // A null Deficiency (an employee added by an import) reads as the column's default, 0 (No).
+            // IgnoreHolidays and IgnoreExtraHours are read with .Value, so a null in either of them
+            // throws. The lunch fields use GetValueOrDefault, so a null there reads as unchecked.
+            ASPxRadioButtonListDeficient.SelectedIndex = EmployeeAggregate.Employee.Deficiency.GetValueOrDefault();
             ASPxRadioButtonListMaritalStatus.SelectedIndex = EmployeeAggregate.Employee.MaritalStatus;
             // Age is counted up to now. Service years are counted up to the exit date.
             ASPxLabelAgeShow.Text = MathHelper.CalculateYearsToDate(EmployeeAggregate.Employee.DateBirthDecrypt, DateTime.Now).ToString();

@@ -137,9 +137,9 @@ public partial class MinimalExportMovements : BasePageExtended
         TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters = ASPxDateEdit2.Date;
         BuildFinalTable();
 
+        // loadData fills the table BuildFinalTable made (the columns the grid and the file read) with the chosen
+        // employees' movements of whole days.
         loadData();
-        // The range ends at 23:59:59 of the end day, so the whole last day is included.
-        _finalresult = TimeTrackLogic.DbMethods.GetEmployeesMovimentsFromInterval(listEmployees, ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1));
         // An empty result only shows an info message. The grid is still bound, so it is cleared.
         if (_finalresult.Rows.Count == 0)
         {

@@ -1,7 +1,8 @@
 // Stand-ins for the outside HR/ERP servers that 006's clients call: Talentia (REST), uMan (SOAP),
-// Unikpeople (OAuth + REST) and SGM (REST), and the SAP HR web service 014 calls (SOAP). One
-// listener on 127.0.0.1 at the port given on the command line serves them under /talentia/,
-// /uman/, /unikpeople/, /sgm/ and /sap/; each client's base
+// Unikpeople (OAuth + REST) and SGM (REST), the SAP HR web service 014 calls (SOAP), and the
+// Cezanne HR (OAuth + REST) and Eticadata (cookie session + REST) servers the portal's employee
+// imports call. One listener on 127.0.0.1 at the port given on the command line serves them under
+// /talentia/, /uman/, /unikpeople/, /sgm/, /sap/, /cezanne/ and /eticadata/; each client's base
 // URL setting points at its folder. Each server keeps the staff (SGM: work orders) it is given
 // with PUT /<server>/_staff (SGM: PUT /sgm/_workorders), answers the client's calls from that and
 // from what the call sends, and keeps what is posted to it, readable with GET /<server>/_received.
@@ -13,7 +14,7 @@ var port = args.Length > 0 ? int.Parse(args[0]) : 5091;
 var listener = new HttpListener();
 listener.Prefixes.Add($"http://127.0.0.1:{port}/");
 listener.Start();
-Console.WriteLine($"HR server stand-ins on http://127.0.0.1:{port}/ (talentia, uman, unikpeople, sgm, sap)");
+Console.WriteLine($"HR server stand-ins on http://127.0.0.1:{port}/ (talentia, uman, unikpeople, sgm, sap, cezanne, eticadata)");
 
 var servers = new Dictionary<string, HrServer>(StringComparer.OrdinalIgnoreCase)
 {
@@ -21,7 +22,9 @@ var servers = new Dictionary<string, HrServer>(StringComparer.OrdinalIgnoreCase)
     ["uman"] = new UMan(),
     ["unikpeople"] = new Unikpeople(),
     ["sgm"] = new Sgm(),
-    ["sap"] = new Sap()
+    ["sap"] = new Sap(),
+    ["cezanne"] = new Cezanne(),
+    ["eticadata"] = new Eticadata()
 };
 
 while (true)
@@ -50,6 +53,7 @@ async Task Serve(HttpListenerContext context)
     context.Response.StatusCode = reply.StatusCode;
     context.Response.ContentType = reply.ContentType;
     if (reply.Challenge != null) context.Response.AddHeader("WWW-Authenticate", reply.Challenge);
+    if (reply.Cookie != null) context.Response.AddHeader("Set-Cookie", reply.Cookie);
     context.Response.ContentLength64 = bytes.Length;
     await context.Response.OutputStream.WriteAsync(bytes);
     context.Response.Close();
@@ -65,6 +69,7 @@ public sealed class HrRequest
         Server = segments[0];
         Path = segments.Length > 1 ? segments[1] : string.Empty;
         Authorization = request.Headers["Authorization"] ?? string.Empty;
+        _cookies = request.Cookies;
         using var reader = new StreamReader(request.InputStream, request.ContentEncoding ?? Encoding.UTF8);
         Body = reader.ReadToEnd();
     }
@@ -74,6 +79,10 @@ public sealed class HrRequest
     public string Path { get; }
     public string Authorization { get; }
     public string Body { get; }
+    private readonly CookieCollection _cookies;
+
+    /// <summary>The value of the cookie the client sent under that name, or null.</summary>
+    public string Cookie(string name) => _cookies[name]?.Value;
 
     public bool Is(string method, string path) =>
         Method.Equals(method, StringComparison.OrdinalIgnoreCase) && Path.Equals(path, StringComparison.OrdinalIgnoreCase);
@@ -85,6 +94,7 @@ public sealed class HrReply
     public string ContentType { get; init; } = "application/json";
     public string Body { get; init; } = string.Empty;
     public string Challenge { get; init; }
+    public string Cookie { get; set; }
 
     public static HrReply Json(JsonNode node, int statusCode = 200) => new() { StatusCode = statusCode, Body = node?.ToJsonString() ?? "null" };
     public static HrReply Xml(string xml, int statusCode = 200) => new() { StatusCode = statusCode, ContentType = "text/xml; charset=utf-8", Body = xml };

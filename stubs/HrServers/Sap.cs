@@ -5,6 +5,9 @@
 // personnel number gets an error return (type E), as SAP answers for an unknown employee.
 // The Pelbevo functions that take a table of items (ZhrWsFaltas: absences, ZhrWsSubDeslocacao:
 // allocations, ZhrWsHorasextra: extra hours, ZhrWsAfetacaocustos: cost-centre shares, 004's SAP) keep each item, with its fields, and answer with no return message.
+// The Pelbevo listings (SOAP 1.2: ZhrWsListagemAusencias, the absence types; ZhrWsListagemHorarios, the
+// work schedules) answer the items the stand-in was given for them with
+// PUT /sap/_listings ({"ZhrWsListagemAusencias": [{"Moabw": "..", "Subty": "..", ..}], ..}), each an item.
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Xml.Linq;
@@ -21,8 +24,18 @@ public sealed class Sap : HrServer
 
     private static readonly string[] TableCalls = { "ZhrWsFaltas", "ZhrWsSubDeslocacao", "ZhrWsHorasextra", "ZhrWsAfetacaocustos" };
 
+    private static readonly XNamespace Soap12 = "http://www.w3.org/2003/05/soap-envelope";
+
+    private JsonObject listings = new();
+
     protected override HrReply AnswerClient(HrRequest request)
     {
+        if (request.Is("PUT", "_listings"))
+        {
+            listings = JsonNode.Parse(request.Body)?.AsObject() ?? new JsonObject();
+            return HrReply.Json(new JsonObject { ["count"] = listings.Count });
+        }
+
         if (!request.Authorization.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase)
             || Encoding.ASCII.GetString(Convert.FromBase64String(request.Authorization.Substring(6).Trim())).IndexOf(':') <= 0)
         {
@@ -30,6 +43,19 @@ public sealed class Sap : HrServer
         }
 
         var call = request.Method == "POST" ? XDocument.Parse(request.Body).Root?.Element(Soap + "Body")?.Elements().FirstOrDefault() : null;
+        var listing = request.Method == "POST" ? XDocument.Parse(request.Body).Root?.Element(Soap12 + "Body")?.Elements().FirstOrDefault() : null;
+        if (listing != null && listing.Name.Namespace == Functions && listing.Name.LocalName.StartsWith("ZhrWsListagem"))
+        {
+            var answer = new XElement(Functions + (listing.Name.LocalName + "Response"));
+            foreach (var row in (listings[listing.Name.LocalName] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+            {
+                answer.Add(new XElement("item", row.Select(field => new XElement(field.Key, field.Value?.ToString()))));
+            }
+
+            return new HrReply { ContentType = "application/soap+xml; charset=utf-8", Body = new XDocument(new XElement(Soap12 + "Envelope",
+                new XAttribute(XNamespace.Xmlns + "env", Soap12), new XAttribute(XNamespace.Xmlns + "n0", Functions), new XElement(Soap12 + "Body", answer))).ToString() };
+        }
+
         if (call != null && call.Name.Namespace == Functions && TableCalls.Contains(call.Name.LocalName))
         {
             foreach (var item in call.Descendants("item"))

@@ -243,7 +243,7 @@ namespace Portal.Tests
         }
 
         /// <summary>The page's form posted with these fields (an image button's click posts its .x/.y, which Browser.Submit does not); the answer.</summary>
-        private Page PostForm(Browser browser, Page page, IEnumerable<KeyValuePair<string, string>> fields)
+        internal static Page PostForm(Browser browser, Page page, IEnumerable<KeyValuePair<string, string>> fields)
         {
             var action = WebUtility.HtmlDecode(Regex.Match(page.Html, "<form\\b[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value);
             var body = string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value ?? "")));
@@ -256,7 +256,7 @@ namespace Portal.Tests
 
         /// <summary>The data assignment page with these employees ticked in its grid and the action numbered
         /// <paramref name="action"/> applied (the page then opens that action's panel).</summary>
-        private static Page Assign(Browser browser, int action, IEnumerable<string> ids)
+        internal static Page Assign(Browser browser, int action, IEnumerable<string> ids)
         {
             var chosen = ids.ToList();
             var page = browser.Get("/Employees/EmployeesDataAssignment.aspx");
@@ -266,14 +266,14 @@ namespace Portal.Tests
         }
 
         /// <summary>The value of the option whose text is <paramref name="text"/> in the select with this ID.</summary>
-        private static string Option(Page page, string id, string text)
+        internal static string Option(Page page, string id, string text)
         {
             var select = Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
             return Regex.Match(select, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
         }
 
         /// <summary>The rows of the page's grid (ASPxGridView1 unless named).</summary>
-        private static string Rows(Page page, string grid = "ASPxGridView1")
+        internal static string Rows(Page page, string grid = "ASPxGridView1")
         {
             var start = page.Html.IndexOf(grid + "\" class", StringComparison.Ordinal);
             return start < 0 ? "" : page.Html.Substring(start, page.Html.IndexOf("</table>", start, StringComparison.Ordinal) - start);

@@ -331,7 +331,7 @@ namespace Portal.Tests
 
         /// <summary>The cells of the first sheet of the xlsx file a create button wrote (shared strings resolved, numbers as
         /// written), by row number; a row's cells from column A, empty where none.</summary>
-        private static Dictionary<int, string[]> XlsxRows(Browser browser, Page created)
+        internal static Dictionary<int, string[]> XlsxRows(Browser browser, Page created)
         {
             var url = Regex.Match(created.Html, "window.open\\('([^']*)'").Groups[1].Value;
             byte[] bytes;
@@ -361,13 +361,13 @@ namespace Portal.Tests
         }
 
         /// <summary>The value of the SelectionTree's node (radio or check box) whose text is <paramref name="text"/>.</summary>
-        private static string TreeNode(Page page, string text)
+        internal static string TreeNode(Page page, string text)
         {
             return Regex.Match(page.Html, "name=\"[^\"]*\\$" + Regex.Escape(Tree) + "\\$(?:focus|sel)\" value=\"([^\"]*)\" />" + Regex.Escape(text) + "<").Groups[1].Value;
         }
 
         /// <summary>The value of the option whose text is <paramref name="text"/> in the select with this ID.</summary>
-        private static string Option(Page page, string id, string text)
+        internal static string Option(Page page, string id, string text)
         {
             var select = Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
             return Regex.Match(select, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
@@ -375,7 +375,7 @@ namespace Portal.Tests
 
         /// <summary>The data assignment page with these employees ticked in its grid and the action numbered
         /// <paramref name="action"/> applied (the page then opens that action's panel).</summary>
-        private static Page Assign(Browser browser, int action, IEnumerable<string> ids)
+        internal static Page Assign(Browser browser, int action, IEnumerable<string> ids)
         {
             var chosen = ids.ToList();
             var page = browser.Get("/Employees/EmployeesDataAssignment.aspx");
@@ -430,10 +430,10 @@ namespace Portal.Tests
         }
 
         /// <summary>The attendance exit movement type (AppIdentifiers.idMovimentsTypeExitWork).</summary>
-        private const string ExitWork = "4fb5776e-43bc-57a8-9f38-e3aaaa084826";
+        internal const string ExitWork = "4fb5776e-43bc-57a8-9f38-e3aaaa084826";
 
         /// <summary>A movement of the employee added through the movements page's panel (an entry unless a type is given).</summary>
-        private static void AddMovement(Browser browser, string id, DateTime day, string time, string type = null)
+        internal static void AddMovement(Browser browser, string id, DateTime day, string time, string type = null)
         {
             browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string> { { Tree + "$focus", id } });
             var values = new Dictionary<string, string> { { "ASPxDateEdit", day.ToString("yyyy-MM-dd") }, { "ASPxTimeEdit", time } };
@@ -442,13 +442,13 @@ namespace Portal.Tests
             Assert.Contains("Successfully added movement", EmployeesTimeTests.Alerts(browser.Submit(browser.Get("/Attendance/PanelAddMoviments.aspx"), "ButtonSave", values)));
         }
 
-        private static Dictionary<string, string> Range(DateTime from, DateTime to)
+        internal static Dictionary<string, string> Range(DateTime from, DateTime to)
         {
             return new Dictionary<string, string> { { "ASPxDateEdit1", from.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", to.ToString("yyyy-MM-dd") } };
         }
 
         /// <summary>The lines of the file a create button wrote (the page opens it in a new window), after its success alert.</summary>
-        private static string[] CreatedFile(Browser browser, Page created)
+        internal static string[] CreatedFile(Browser browser, Page created)
         {
             Assert.Contains("File created successfully.", EmployeesTimeTests.Alerts(created));
             var file = browser.Get(new Uri(Regex.Match(created.Html, "window.open\\('([^']*)'").Groups[1].Value).PathAndQuery).Html;
@@ -463,7 +463,7 @@ namespace Portal.Tests
             return browser;
         }
 
-        private static string[] AddEmployees(Browser browser, params string[] names)
+        internal static string[] AddEmployees(Browser browser, params string[] names)
         {
             var added = browser.Get("/Tests/AddEmployees.aspx?names=" + Uri.EscapeDataString(string.Join(",", names)));
             Assert.Equal(HttpStatusCode.OK, added.Status);

@@ -221,7 +221,7 @@ namespace Portal.Tests
         }
 
         /// <summary>A one-sheet xlsx workbook of these rows (numbers as numbers, the rest as inline strings).</summary>
-        private static byte[] Workbook(params object[][] rows)
+        internal static byte[] Workbook(params object[][] rows)
         {
             Func<int, string> column = i => i < 26 ? ((char)('A' + i)).ToString() : ((char)('A' + i / 26 - 1)).ToString() + (char)('A' + i % 26);
             var sheet = new System.Text.StringBuilder("<?xml version=\"1.0\" encoding=\"UTF-8\"?><worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>");
@@ -304,7 +304,7 @@ namespace Portal.Tests
 
         /// <summary>Posts the page's form as multipart/form-data, as a click on <paramref name="button"/>, with a file in the
         /// upload control whose ID is <paramref name="upload"/> (the name the markup renders for its file input).</summary>
-        private static Page Upload(Browser browser, Page page, string button, string upload, string fileName, object content, IDictionary<string, string> values = null)
+        internal static Page Upload(Browser browser, Page page, string button, string upload, string fileName, object content, IDictionary<string, string> values = null)
         {
             var fields = page.Fields();
             foreach (var value in values ?? new Dictionary<string, string>())

@@ -390,6 +390,16 @@ namespace track.application.Logic
                 {
                     start = schedule[date.Date].StartOfDay;
                     stop = schedule[date.Date].EndOfDay;
+                    // The day's schedule row (its columns' names), which the callers that check
+                    // the schedule read back through dtSchedule.
+                    var day = schedule[date.Date];
+                    if (needCheckSchedule && day.EmployeeHasSchedule)
+                    {
+                        dtSchedule = new DataTable();
+                        foreach (var column in new[] { "entryHour", "exitHour", "startEntryHour", "stopExitHour" })
+                            dtSchedule.Columns.Add(column, typeof(DateTime));
+                        dtSchedule.Rows.Add(day.EntryHour, day.ExitHour, day.StartEntryHour, day.StopExitHour);
+                    }
                 }
 
                 var movementsList = _logic.MovementRepository.GetList(new List<Guid> { Guid.Parse(idEmployees) },

@@ -16,6 +16,7 @@ namespace time.track
             AddMenu("WorkFlow", () => OpenWorkFlow());
             AddScreens22cMenu();
             AddScreens22dMenu();
+            AddScreens22gMenu();
         }
 
         public Integration_SAP OpenIntegrationSAP()

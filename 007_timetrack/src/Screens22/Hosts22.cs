@@ -27,6 +27,7 @@ namespace time.track
             ExtraHours.SetPatternFormReference(this);
             AddClientPages(main);
             AddClientPages22e(main);
+            AddClientPages22f(main);
         }
 
         public SAPAbsences Absences { get; }

@@ -88,7 +88,7 @@ namespace time.track
 
         public T ExecuteService<T>() where T : class
         {
-            return new AuditAppService(Parametro.appLogic.Logic) as T;
+            return new AuditAppService(Parametro.appLogic.Logic) as T ?? new ScheduleAppService() as T;
         }
     }
 

@@ -9,7 +9,7 @@ using track.application.ViewModels.SapViewModel;
 namespace time.track
 {
     /// <summary>The old generation's way to the SAP integration: the one SAP class of 004, over the desktop's logic.</summary>
-    public static class TrackApi
+    public static partial class TrackApi
     {
         public static SAP GetSAPData()
         {

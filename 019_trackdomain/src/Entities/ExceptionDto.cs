@@ -10,6 +10,9 @@ namespace track.domain.Entities
     {
         [Key]
         public Guid IdExceptions { get; set; }
+        /// <summary>The key again, under the column name the exception queries of 001 and 013 read (idException): the
+        /// portal's exceptions list hands it on to the movements panel, which marks that exception treated.</summary>
+        public Guid IdException { get => IdExceptions; set => IdExceptions = value; }
         public string Comments { get; set; }
         public DateTime Date { get; set; } = AppConstants.GetMinimunDate();
         public int Day { get; set; }

@@ -59,7 +59,7 @@ namespace track.domain.Entities
         public TimeSpan ExtraHoursTimeSpan { get { return ExtraHours - AppConstants.GetMinimunDate(); } set { ExtraHours = AppConstants.GetMinimunDate().Add(value); } }
         public string ExtraHoursToDisplay { get; set; }
         [NotMapped]
-        public TimeSpan ExtraHoursToDisplayTimeSpan { get; set; }
+        public TimeSpan ExtraHoursToDisplayTimeSpan { get { return Helpers.Conversions.GetTimeSpanFromString(ExtraHoursToDisplay); } set { ExtraHoursToDisplay = Helpers.Conversions.TimeSpanToHourFormat(value); } }
         public DateTime ExtraNight { get; set; } = AppConstants.GetMinimunDate();
         public DateTime ExtraNightEnd { get; set; } = AppConstants.GetMinimunDate();
         public DateTime ExtraNightStart { get; set; } = AppConstants.GetMinimunDate();

@@ -4,6 +4,8 @@
     // an enabled access zone of the given capacity with people-counting devices in it, each with the running
     // entry/exit counts it reported (oldest first, minutes apart, the last ten minutes ago), as the counters store them.
     // GET ?zone=Hall&capacity=20&devices=Door A:6/2:10/4,Door B:5/1 -> ok
+    // Optional: type=1 stores the counters' per-period counts (the reports' rows) instead of running totals (0), the last at
+    // date=yyyy-MM-ddTHH:mm; log=5/20:0,20/20:1 adds the zone's capacity log (inside/maximum:status), a minute apart, from that date.
     void Page_Load(object sender, EventArgs e)
     {
         if (TimeTrackLogic == null || TimeTrackLogic.Logic == null || TimeTrackLogic.Logic.EmployeeDetails == null)
@@ -16,6 +18,8 @@
         {
             connection.Open();
             var zone = Guid.NewGuid();
+            var type = Request.QueryString["type"] == "1" ? 1 : 0;
+            var last = Request.QueryString["date"] != null ? DateTime.Parse(Request.QueryString["date"], System.Globalization.CultureInfo.InvariantCulture) : DateTime.Now.AddMinutes(-10);
             Run(connection, "INSERT INTO AccessZones (idAccessZones, name, enable, maxCapacity, createdAt) VALUES (@id, @name, 1, @value, GETDATE())",
                 zone, Request.QueryString["zone"], int.Parse(Request.QueryString["capacity"]), 0, DateTime.Now);
             foreach (var device in Request.QueryString["devices"].Split(','))
@@ -27,9 +31,16 @@
                 for (var i = 1; i < parts.Length; i++)
                 {
                     var counts = parts[i].Split('/');
-                    Run(connection, "INSERT INTO CountPeople (idCountPeople, idDevices, entryValue, exitValue, registerDate, typeRegister) VALUES (NEWID(), @id, @value, @exits, @date, 0)",
-                        id, null, int.Parse(counts[0]), int.Parse(counts[1]), DateTime.Now.AddMinutes(-10 - (parts.Length - 1 - i)));
+                    Run(connection, "INSERT INTO CountPeople (idCountPeople, idDevices, entryValue, exitValue, registerDate, typeRegister) VALUES (NEWID(), @id, @value, @exits, @date, " + type + ")",
+                        id, null, int.Parse(counts[0]), int.Parse(counts[1]), last.AddMinutes(-(parts.Length - 1 - i)));
                 }
+            }
+            var log = Request.QueryString["log"] != null ? Request.QueryString["log"].Split(',') : new string[0];
+            for (var i = 0; i < log.Length; i++)
+            {
+                var entry = log[i].Split(':', '/');
+                Run(connection, "INSERT INTO AccessZonesCapacityLog (idAccessZones, actualCapacity, actualMaxCapacity, status, createdAt) VALUES (@zone, @name, @exits, @value, @date)",
+                    Guid.Empty, entry[0], int.Parse(entry[2]), int.Parse(entry[1]), last.AddMinutes(i), zone);
             }
         }
         Response.Write("ok");

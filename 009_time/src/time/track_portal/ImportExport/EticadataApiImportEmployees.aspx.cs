@@ -229,6 +229,8 @@ namespace time.track_portal.ImportExport
             }
 
             int iCounter = 0;
+            // The rows are the consult's (_finalresult23), not the session's other "result" table.
+            DataTable result = _finalresult23;
 
             Hashtable htEmployees = new Hashtable();
             // Maps each existing HR employee number to an employee id; on duplicate numbers only

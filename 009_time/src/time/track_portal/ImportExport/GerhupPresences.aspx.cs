@@ -137,7 +137,7 @@ namespace time.track_portal.ImportExport
                         DateTime dateTime = resume.WorkResume.Date;
                         string firstEntry = "";
                         string lastExit = "";
-                        string code = resume.WorkResume.ValidationObs;
+                        string code = resume.WorkResume.ValidationObs ?? string.Empty; // a day never validated has none
                         // GeRHuP codes are left-padded with zeros to four characters, so "12"
                         // becomes "0012". Longer codes are kept unchanged.
                         while (code.Length < 4)

@@ -128,7 +128,7 @@ namespace time.track_portal.ImportExport
                             // A row counts as a new employee only if its number parses as an
                             // integer, its name cell is not empty, and no existing employee has
                             // that number.
-                            if (int.TryParse(row[0].ToString(), out nr) && row[1].ToString() != "")
+                            if (int.TryParse(row[1].ToString(), out nr) && row[2].ToString() != "")
                             {
                                 if (dtEmployees.Select(string.Format("number = '{0}'", nr)).Length == 0)
                                 {

@@ -180,7 +180,7 @@ namespace time.track_portal.ImportExport
                     h3 != defaultDate ||
                     h4 != defaultDate)
                 {
-                    DateTime defaultWorkHoursDate = new DateTime();
+                    DateTime defaultWorkHoursDate = global::track.domain.Constants.AppConstants.GetMinimunDate();
 
                     // When only h1/h2 are set the shift has no break. If h1 is later than h2 the
                     // shift crosses midnight, so h1 moves back one day: 22:00 to 06:00 becomes a
@@ -202,7 +202,7 @@ namespace time.track_portal.ImportExport
                         DateTime time = new DateTime(1800, 1, 1, timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
 
 
-                        // The all-zero DateTime marks the tolerance windows as unset.
+                        // The minimum date (1900-01-01, 00:00) marks the tolerance windows as unset.
                         AddSchedule(name, time, h1, h2, defaultWorkHoursDate, defaultWorkHoursDate, defaultWorkHoursDate, defaultWorkHoursDate, false);
                     }
                     else
@@ -342,7 +342,7 @@ namespace time.track_portal.ImportExport
                     existingSchedule.TextColor = "Black";
                     existingSchedule.IgnoreBreakHours = false;
                     existingSchedule.WeekSchedule = false;
-                    existingSchedule.MinWeekWorkHours = new DateTime();
+                    existingSchedule.MinWeekWorkHours = global::track.domain.Constants.AppConstants.GetMinimunDate();
                     // Date-only defaults take today's date, so they change with the day of import.
                     existingSchedule.HourToChangeDay = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0);
                     existingSchedule.StartPreviousDay = false;
@@ -394,7 +394,7 @@ namespace time.track_portal.ImportExport
                     TextColor = "Black",
                     IgnoreBreakHours = false,
                     WeekSchedule = false,
-                    MinWeekWorkHours = new DateTime(),
+                    MinWeekWorkHours = global::track.domain.Constants.AppConstants.GetMinimunDate(),
                     HourToChangeDay = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0),
                     StartEntryHour = startEntryHour,
                     StopEntryHour = stopEntryHour,
@@ -789,15 +789,15 @@ namespace time.track_portal.ImportExport
         }
 
         /// <summary>
-        /// Keys 1..31, one per possible day, each preset to 1, so every DayN lookup finds a key
-        /// even in short months or for days absent from the file.
+        /// Keys 1..31, one per possible day, each preset to the default schedule, so every DayN lookup
+        /// finds a schedule id even in short months or for days absent from the file.
         /// </summary>
         private Hashtable BuildMonthHashTable()
         {
             Hashtable hash = new Hashtable();
             for (int n = 1; n < 32; n++)
             {
-                hash.Add(n, 1);
+                hash.Add(n, AppIdentifiers.idSchedules);
             }
 
             return hash;
