@@ -1,6 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="ServiceList" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnInitNewRow="ASPxGridView1_InitNewRow" OnRowInserting="ASPxGridView1_RowInserting" OnDataBound="ASPxListBoxDaysToRepeat_DataBound" KeyFieldName="IdCloudService">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnInitNewRow="ASPxGridView1_InitNewRow" OnRowInserting="ASPxGridView1_RowInserting" KeyFieldName="IdCloudService">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" />
             <dx:GridViewDataTextColumn FieldName="IdCloudService" Name="IdCloudService" Visible="false" />
@@ -31,7 +31,7 @@
             <dx:GridViewDataDateColumn FieldName="TimeDateTime" Name="TimeDateTime" />
             <dx:GridViewDataTextColumn FieldName="TimeToRepeat" Name="TimeToRepeat" />
             <dx:GridViewDataDateColumn FieldName="TimeToRepeatDateTime" Name="TimeToRepeatDateTime" />
-            <dx:GridViewDataTextColumn FieldName="DaysToRepeatString" Name="DaysToRepeatString"><EditItemTemplate><dx:ASPxListBox ID="ASPxListBoxDaysToRepeat" runat="server" /></EditItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="DaysToRepeatString" Name="DaysToRepeatString"><EditItemTemplate><dx:ASPxListBox ID="ASPxListBoxDaysToRepeat" runat="server" OnDataBound="ASPxListBoxDaysToRepeat_DataBound" /></EditItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />

@@ -17,7 +17,7 @@
     <dx:ASPxLabel ID="ASPxLabelFile" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxFile" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server" />
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList1" runat="server"><Items><dx:ListEditItem Text="All" Value="0" Selected="true" /><dx:ListEditItem Text="Extra hours" Value="1" /><dx:ListEditItem Text="Absences" Value="2" /><dx:ListEditItem Text="Vacations" Value="3" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxCheckBox ID="ASPxCheckBoxVacationsOnDays" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server">
         <Columns>

@@ -13,7 +13,7 @@
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="ASPxLabelTasks" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" Type="CostCenterTask" />
     <dx:ASPxLabel ID="ASPxLabelStartDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />

@@ -225,12 +225,14 @@ public partial class MaterialRequestDetails : BasePageExtended
             var newMaterialRequestMessageDtoList = MaterialRequestMessageListDto.Where(x => x.IsNew);
             foreach (var MaterialRequestMessageDto in newMaterialRequestMessageDtoList)
             {
+                MaterialRequestMessageDto.IdMaterialRequest = MaterialRequestDetailsDto.IdMaterialRequest; // a new request's key is set by its Add above
                 Logic.CrudService.Add(MaterialRequestMessageDto);
             }
 
             var newMaterialRequestFileDtoList = MaterialRequestFileListDto.Where(x => x.IsNew);
             foreach (MaterialRequestFileDto materialRequestFileDto in newMaterialRequestFileDtoList)
             {
+                materialRequestFileDto.IdMaterialRequest = MaterialRequestDetailsDto.IdMaterialRequest;
                 Logic.CrudService.Add(materialRequestFileDto);
             }
             if (MaterialRequestDetailsDto.IsNew)

@@ -68,6 +68,10 @@ public partial class Telework_ListMovementsTelework : BasePageExtended
             SelectionTree.DdNodes.Visible = false;
         }
 
+        // Datas indicadas (before the initial query, which reads them)
+        ASPxDateEdit1.Date = TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters;
+        ASPxDateEdit2.Date = TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters;
+
         // Dados Iniciais
         dtTeleworkMovements = TimeTrackLogic.DbMethods.GetTeleworkPictures(string.Format("'{0}'", AppIdentifiers.idEmployee),
                                                                             ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1));
@@ -75,10 +79,6 @@ public partial class Telework_ListMovementsTelework : BasePageExtended
         // Indicamos os dados a serem apresentados na tabela
         gridList.DataSource = dtTeleworkMovements;
         gridList.DataBind();
-
-        // Datas indicadas
-        ASPxDateEdit1.Date = TimeTrackLogic.Logic.EmployeeDetails.StartDateFilters;
-        ASPxDateEdit2.Date = TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters;
     }
 
     /// <summary>

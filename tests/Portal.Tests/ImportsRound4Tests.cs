@@ -221,7 +221,33 @@ namespace Portal.Tests
         }
 
         /// <summary>A one-sheet xlsx workbook of these rows (numbers as numbers, the rest as inline strings).</summary>
-        internal static byte[] Workbook(params object[][] rows)
+        internal static byte[] Workbook(params object[][] rows) => Workbook(("Sheet1", rows));
+
+        /// <summary>An xlsx workbook of these named sheets, in this order.</summary>
+        internal static byte[] Workbook(params (string Name, object[][] Rows)[] sheets)
+        {
+            var parts = new Dictionary<string, string>();
+            for (var i = 0; i < sheets.Length; i++)
+                parts["xl/worksheets/sheet" + (i + 1) + ".xml"] = Sheet(sheets[i].Rows);
+            var numbers = Enumerable.Range(1, sheets.Length);
+            parts["[Content_Types].xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
+                + string.Concat(numbers.Select(n => "<Override PartName=\"/xl/worksheets/sheet" + n + ".xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/>")) + "</Types>";
+            parts["_rels/.rels"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>";
+            parts["xl/workbook.xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets>"
+                + string.Concat(numbers.Select(n => "<sheet name=\"" + WebUtility.HtmlEncode(sheets[n - 1].Name) + "\" sheetId=\"" + n + "\" r:id=\"rId" + n + "\"/>")) + "</sheets></workbook>";
+            parts["xl/_rels/workbook.xml.rels"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
+                + string.Concat(numbers.Select(n => "<Relationship Id=\"rId" + n + "\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet" + n + ".xml\"/>")) + "</Relationships>";
+            using (var stream = new System.IO.MemoryStream())
+            {
+                using (var zip = new System.IO.Compression.ZipArchive(stream, System.IO.Compression.ZipArchiveMode.Create, true))
+                    foreach (var part in parts)
+                        using (var writer = new System.IO.StreamWriter(zip.CreateEntry(part.Key).Open()))
+                            writer.Write(part.Value);
+                return stream.ToArray();
+            }
+        }
+
+        private static string Sheet(object[][] rows)
         {
             Func<int, string> column = i => i < 26 ? ((char)('A' + i)).ToString() : ((char)('A' + i / 26 - 1)).ToString() + (char)('A' + i % 26);
             var sheet = new System.Text.StringBuilder("<?xml version=\"1.0\" encoding=\"UTF-8\"?><worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>");
@@ -235,22 +261,7 @@ namespace Portal.Tests
                 sheet.Append("</row>");
             }
             sheet.Append("</sheetData></worksheet>");
-            var parts = new Dictionary<string, string>
-            {
-                { "[Content_Types].xml", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>" },
-                { "_rels/.rels", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>" },
-                { "xl/workbook.xml", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>" },
-                { "xl/_rels/workbook.xml.rels", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>" },
-                { "xl/worksheets/sheet1.xml", sheet.ToString() }
-            };
-            using (var stream = new System.IO.MemoryStream())
-            {
-                using (var zip = new System.IO.Compression.ZipArchive(stream, System.IO.Compression.ZipArchiveMode.Create, true))
-                    foreach (var part in parts)
-                        using (var writer = new System.IO.StreamWriter(zip.CreateEntry(part.Key).Open()))
-                            writer.Write(part.Value);
-                return stream.ToArray();
-            }
+            return sheet.ToString();
         }
 
         /// <summary>InfosMulti: an empty table refused; a line per movement of the chosen employees ("@", the device number's

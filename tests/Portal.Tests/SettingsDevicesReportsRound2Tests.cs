@@ -156,7 +156,7 @@ namespace Portal.Tests
         }
 
         /// <summary>The grid's edit row fields by column caption (the header cell above each editor), set to the given values.</summary>
-        private static Dictionary<string, string> EditRow(Page page, params (string Column, string Value)[] values)
+        internal static Dictionary<string, string> EditRow(Page page, params (string Column, string Value)[] values)
         {
             var headers = Regex.Matches(Regex.Match(page.Html, "<tr>\\s*<th>.*?</tr>", RegexOptions.Singleline).Value, "<th>(.*?)</th>", RegexOptions.Singleline).Cast<Match>()
                 .Select(m => Regex.Replace(m.Groups[1].Value, "<a\\b.*?</a>", "").Trim()).ToList();

@@ -364,7 +364,7 @@ namespace Portal.Tests
                 ("/Reports/ReportBalance.aspx", "ASPxDateEdit1", "ASPxDateEdit2", "Name: {0} (?:(?!Name:).)*?" + first.ToString("dd-MM-yyyy") + " 08:00 02:00 00:00 00:00 00:00 Normal"),
                 ("/Reports/ReportAccumulatedPerWeek.aspx", "ASPxDateEdit1", "ASPxDateEdit2", "Name: {0} (?:(?!Name:).)*?\\d+ " + first.ToString("dd-MM-yyyy") + " 08:00 08:00 02:00 00:00"),
                 ("/Reports/EmployeesMonthWorkResume.aspx", "ASPxDateEditStartDate", "ASPxDateEditEndDate", "{0} Company 7 dia\\(s\\) 56h 0min 8h 0min"),
-                ("/Reports/ReportWorkingHours.aspx", "ASPxDateEditStartDate", "ASPxDateEditEndDate", "{0} 08:00( 00:00){{6}} 56:00 08:00 00:00"),
+                ("/Reports/ReportWorkingHours.aspx", "ASPxDateEditStartDate", "ASPxDateEditEndDate", "{0} 08:00( 00:00){{6}} 56:00 08:00 02:00"),
                 ("/Employees/ReportMealAllowance.aspx", "ASPxDateEditStartDate", "ASPxDateEditEndDate", "{0} Company 6 1 ")
             };
             foreach (var (url, from, to, line) in reports)

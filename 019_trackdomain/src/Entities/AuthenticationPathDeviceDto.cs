@@ -18,6 +18,8 @@ namespace track.domain.Entities
         public string IdDevicesExit { get; set; }
         public Guid IdDevicesGranted { get; set; }
         public string IdDevicesPair { get; set; }
+        /// <summary>A row built in memory and not yet added; not stored (a stored true made every later save add it again).</summary>
+        [NotMapped]
         public bool IsNew { get; set; }
         public int OrderPath { get; set; }
         public int RelayDenied { get; set; }

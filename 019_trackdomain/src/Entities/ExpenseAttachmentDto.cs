@@ -13,6 +13,8 @@ namespace track.domain.Entities
         public string FileName { get; set; }
         public Guid IdExpenses { get; set; }
         public bool IsDeleted { get; set; }
+        /// <summary>A row built in memory and not yet added; not stored (a stored true made every later save add it again).</summary>
+        [NotMapped]
         public bool IsNew { get; set; }
     }
 }

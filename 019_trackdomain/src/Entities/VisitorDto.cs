@@ -63,6 +63,8 @@ namespace track.domain.Entities
         public Guid IdDocuments { get; set; }
         public Guid IdUsers { get; set; }
         public Guid? IdVisitorCardRequisition { get; set; }
+        /// <summary>A row built in memory and not yet added; not stored (a stored true made every later save add it again).</summary>
+        [NotMapped]
         public bool IsNew { get; set; }
         public string LastPayment { get; set; }
         [NotMapped]

@@ -463,7 +463,7 @@ namespace DevExpress.Web
         public TableRow Row { get; }
         public GridViewRowType RowType { get; }
         public int VisibleIndex { get; }
-        public object KeyValue => _grid.GetRowKey(VisibleIndex);
+        public object KeyValue => VisibleIndex < 0 ? null : _grid.GetRowKey(VisibleIndex); // header, footer and empty rows have no key
 
         public object GetValue(string fieldName)
         {
