@@ -1,9 +1,9 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="UserDetails" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxComboBox ID="ASPxComboBoxRoles" runat="server" OnSelectedIndexChanged="ASPxComboBoxRoles_SelectedIndexChanged" ValueField="IdRoles" TextField="Name" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditUserReason" runat="server"><DropDownWindowTemplate><dx:ASPxLabel ID="ASPxListBoxUserReason" runat="server" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditUsersSectors" runat="server"><DropDownWindowTemplate><dx:ASPxLabel ID="ASPxListBoxUsersSectors" runat="server" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditUsersScales" runat="server"><DropDownWindowTemplate><dx:ASPxLabel ID="ASPxListBoxUsersScales" runat="server" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditUserReason" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUserReason" runat="server" ValueField="IdReasons" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditUsersSectors" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUsersSectors" runat="server" ValueField="IdSectors" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditUsersScales" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUsersScales" runat="server" ValueField="Id_ScalesServices" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxDropDownEdit ID="ASPxDropDownEdit1" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBox" runat="server" ValueField="IdDevices" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ButtonBack_Click" />
@@ -36,7 +36,7 @@
     <uc:SelectionTree ID="SelectionTree1" runat="server" Type="DepartmentsAll" />
     <dx:ASPxTextBox ID="ASPxTextBox" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxAD" runat="server" />
-    <dx:ASPxTextBox ID="ASPxTextBoxP" runat="server" />
-    <dx:ASPxTextBox ID="ASPxTextBoxRP" runat="server" />
+    <dx:ASPxTextBox ID="ASPxTextBoxP" runat="server" Password="true" />
+    <dx:ASPxTextBox ID="ASPxTextBoxRP" runat="server" Password="true" />
     <uc:SelectionTree ID="SelectionTree2" runat="server" Type="CostCenter" />
 </asp:Content>

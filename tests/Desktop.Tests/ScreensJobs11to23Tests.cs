@@ -18,14 +18,14 @@ namespace Desktop.Tests
     /// </summary>
     public class ScreensJobs11to23Tests
     {
-        private static T Field<T>(object owner, string name) =>
+        internal static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 
-        private static void Click(object owner, string button) => Field<SimpleButton>(owner, button).PerformClick();
+        internal static void Click(object owner, string button) => Field<SimpleButton>(owner, button).PerformClick();
 
         private static global::track.composition.Logic Logic => Parametro.appLogic.Logic;
 
-        private static string NewFolder()
+        internal static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "d22_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -33,7 +33,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>Two employees of a new department, each with an RH number; both known to the Logic's tables.</summary>
-        private static EmployeeDto[] TwoEmployees(FormMain main, string department, int rhNumber)
+        internal static EmployeeDto[] TwoEmployees(FormMain main, string department, int rhNumber)
         {
             var dep = main.CatalogResources.Departments.Save(new DepartmentDto { Name = department, Description = department, Code = department });
             var employees = new[] { "Ana", "Rui" }.Select((name, i) => new EmployeeDto
@@ -50,7 +50,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>Checks the employees' rows of an export screen's tree, as the user does, and re-reads the selection.</summary>
-        private static void CheckEmployees(object screen, EmployeeDto[] employees)
+        internal static void CheckEmployees(object screen, EmployeeDto[] employees)
         {
             var tree = Field<TreeList>(screen, "treeList1");
             foreach (var employee in employees)

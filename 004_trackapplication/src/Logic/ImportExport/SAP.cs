@@ -502,7 +502,7 @@ namespace track.application.Logic.ImportExport
                 // profile code.
                 registo += sapsc.RhEmployeeNumber;
 
-                if (DateTime.TryParse(sapsc.StartDate, out var dateParsed))
+                if (DateTime.TryParseExact(sapsc.StartDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var dateParsed))
                 {
                     registo += dateParsed.ToString("yyyyMMdd");
                 }
@@ -510,7 +510,7 @@ namespace track.application.Logic.ImportExport
                 {
                     registo += sapsc.StartDate;
                 }
-                if (DateTime.TryParse(sapsc.EndDate, out var dateParsedEnd))
+                if (DateTime.TryParseExact(sapsc.EndDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var dateParsedEnd))
                 {
                     registo += dateParsedEnd.ToString("yyyyMMdd");
                 }
