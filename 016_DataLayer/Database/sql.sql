@@ -1531,6 +1531,7 @@ CREATE TABLE [EmpWorkFunctions] (
  GO 
 CREATE TABLE [Exceptions] (
     [idExceptions] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [code] int IDENTITY(1,1),
     [comments] nvarchar(max),
     [createdAt] datetime,
     [date] datetime,

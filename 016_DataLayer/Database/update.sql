@@ -2697,6 +2697,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID
 IF OBJECT_ID(N'Exceptions') IS NULL
 CREATE TABLE [Exceptions] (
     [idExceptions] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [code] int IDENTITY(1,1),
     [comments] nvarchar(max),
     [createdAt] datetime,
     [date] datetime,
@@ -2713,6 +2714,7 @@ CREATE TABLE [Exceptions] (
     [updatedAt] datetime,
     [year] int DEFAULT 0
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'code' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [code] int IDENTITY(1,1)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'comments' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [comments] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [createdAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'date' AND Object_ID = Object_ID(N'Exceptions')) ALTER TABLE [Exceptions] ADD [date] datetime

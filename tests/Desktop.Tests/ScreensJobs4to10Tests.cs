@@ -101,6 +101,49 @@ namespace Desktop.Tests
         }
 
         [Fact]
+        public void Exceptions_treat_resolves_the_focused_exception_with_the_employee_password_and_refuses_a_wrong_one()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 9651, Name = "Rita", Password = "4321" };
+                Logic.CrudService.Add(employee);
+                Logic.CrudService.Add(new ExceptionDto { IdExceptions = Guid.NewGuid(), IdEmployee = employee.IdEmployees, Date = DateTime.Today });
+                ShowExceptions screen = main.OpenShowExceptions();
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                Func<int> row = () => view.LocateByValue("FuncNumber", 9651);
+                Action<string> treat = password =>
+                {
+                    // The password prompt gets the password, the message after it (if any) is answered.
+                    var timer = new Timer { Interval = 50 };
+                    var seen = Application.OpenForms.Cast<Form>().ToList();
+                    timer.Tick += (s, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !seen.Contains(f));
+                        if (dialog == null) return;
+                        seen.Add(dialog);
+                        Control box = dialog.Controls.Find("textEditPassword", true).FirstOrDefault();
+                        if (box != null) box.Text = password;
+                        dialog.DialogResult = DialogResult.OK;
+                    };
+                    timer.Start();
+                    view.FocusedRowHandle = row();
+                    Field<SimpleButton>(screen, "simpleButtonExceptionTreatment").PerformClick();
+                    timer.Dispose();
+                };
+
+                treat("wrong");
+                Assert.True(row() >= 0);
+                treat("4321");
+                Assert.True(row() < 0);
+                Assert.True(Logic.CrudService.GetAll<ExceptionDto>().Single(x => x.IdEmployee == employee.IdEmployees).Trated);
+                screen = main.OpenShowExceptions();
+                view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                Assert.True(row() < 0);
+            });
+        }
+
+        [Fact]
         public void Terminal_records_of_a_csv_file_are_stored_as_movements_once_and_an_import_without_a_file_is_refused()
         {
             FormMain main = DesktopSession.OpenMain();

@@ -72,7 +72,7 @@ namespace time.track
         private void InitializeComponent()
         {
             panelControlMain = new ScreenPanel { Dock = DockStyle.Fill, Name = "panelControlMain" };
-            panelMenu = new FlowLayoutPanel { Dock = DockStyle.Left, Width = 200, FlowDirection = FlowDirection.TopDown, Name = "panelMenu" };
+            panelMenu = new FlowLayoutPanel { Dock = DockStyle.Left, Width = 200, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true, Name = "panelMenu" };
             simpleButtonUndo = new SimpleButton { Name = "simpleButtonUndo", Text = Resources.ResourceManager.GetString("Undo"), Enabled = false, Width = 190 };
             simpleButtonUndo.Click += (s, e) => Undo();
             AddMenu("Skills", () => OpenSkills());

@@ -57,7 +57,7 @@ namespace time.track
 
     public class ExceptionsService
     {
-        private const string Select = @"SELECT CAST(x.idExceptions AS nvarchar(36)) AS ID_Exception, CAST(x.idEmployee AS nvarchar(36)) AS ID_Employee,
+        private const string Select = @"SELECT x.code AS ID_Exception, CAST(x.idEmployee AS nvarchar(36)) AS ID_Employee,
   CAST(x.idExceptions AS nvarchar(36)) AS ID_Excepcao, e.number AS FuncNumber, e.name AS FuncName, d.name AS Department,
   x.date AS Date, x.date AS Hour, t.name AS ExceptionType, CAST(x.idMoviment AS nvarchar(36)) AS ID_Moviment, x.comments AS Comments
 FROM Exceptions x
@@ -86,8 +86,8 @@ WHERE x.deletedAt IS NULL";
 
         public bool resolveException(ExceptionsDto exception)
         {
-            return serviceFactory.Execute("UPDATE Exceptions SET trated = 1, updatedAt = @now WHERE idExceptions = @code",
-                new SqlParameter("@now", DateTime.Now), new SqlParameter("@code", new Guid(exception.Code))) > 0;
+            return serviceFactory.Execute("UPDATE Exceptions SET trated = 1, updatedAt = @now WHERE code = @code",
+                new SqlParameter("@now", DateTime.Now), new SqlParameter("@code", int.Parse(exception.Code))) > 0;
         }
     }
 
