@@ -16,15 +16,14 @@ namespace Data.Tests
         private static readonly DateTime Day = new DateTime(2024, 3, 4);
         private static DateTime Time(int hour, int minute = 0) => new DateTime(1900, 1, 1, hour, minute, 0);
 
-        [Fact]
-        public void RecalcData_turns_the_plan_and_four_clockings_of_a_day_into_its_work_resume_and_extra_hours()
+        /// <summary>A new database with the employees of these numbers on the plan; their ids and the schedule's.</summary>
+        private static (track.composition.Logic Logic, Guid[] Employees, Guid Schedule) EmployeesOnThePlan(params int[] numbers)
         {
             var logic = DatabaseTests.CreateLogic(DatabaseTests.NewConnectionString());
             var repository = logic.GenericRepository;
-            Guid employee = Guid.NewGuid(), schedule = Guid.NewGuid(), profile = Guid.NewGuid(), month = Guid.NewGuid();
+            Guid schedule = Guid.NewGuid(), profile = Guid.NewGuid(), month = Guid.NewGuid();
+            var employees = numbers.Select(number => Guid.NewGuid()).ToArray();
 
-            repository.ExecuteCustom("INSERT INTO Employees (idEmployees, number, name, enable, createdAt) VALUES (@Id, 1, 'Ana Silva', 1, @Now)",
-                new { Id = employee, Now = DateTime.Now });
             repository.ExecuteCustom(@"INSERT INTO Schedules (idSchedules, name, abbreviation, entryHour, exitHour, minWorkHours, startEntryHour, stopEntryHour,
                     startExitHour, stopExitHour, hourToChangeDay, enabled)
                 VALUES (@Id, 'Normal', 'N', @Entry, @Exit, @Work, @Zero, @Zero, @Zero, @Zero, @Zero, 1)",
@@ -38,8 +37,22 @@ namespace Data.Tests
                 new { Id = month, Schedule = schedule });
             repository.ExecuteCustom("INSERT INTO ProfileMonthSchedules (idProfileMonthSchedules, idProfile, idMonthSchedules, year, month) VALUES (NEWID(), @Profile, @Month, 2024, 3)",
                 new { Profile = profile, Month = month });
-            repository.ExecuteCustom("INSERT INTO EmployeeProfile (idEmployeeProfile, idEmployee, idProfile, dataInit, dataEnd) VALUES (NEWID(), @Employee, @Profile, @Start, @End)",
-                new { Employee = employee, Profile = profile, Start = new DateTime(2024, 1, 1), End = new DateTime(2024, 12, 31) });
+            for (int i = 0; i < numbers.Length; i++)
+            {
+                repository.ExecuteCustom("INSERT INTO Employees (idEmployees, number, name, enable, createdAt) VALUES (@Id, @Number, 'Ana Silva', 1, @Now)",
+                    new { Id = employees[i], Number = numbers[i], Now = DateTime.Now });
+                repository.ExecuteCustom("INSERT INTO EmployeeProfile (idEmployeeProfile, idEmployee, idProfile, dataInit, dataEnd) VALUES (NEWID(), @Employee, @Profile, @Start, @End)",
+                    new { Employee = employees[i], Profile = profile, Start = new DateTime(2024, 1, 1), End = new DateTime(2024, 12, 31) });
+            }
+            return (logic, employees, schedule);
+        }
+
+        [Fact]
+        public void RecalcData_turns_the_plan_and_four_clockings_of_a_day_into_its_work_resume_and_extra_hours()
+        {
+            var (logic, employees, schedule) = EmployeesOnThePlan(1);
+            var employee = employees[0];
+            var repository = logic.GenericRepository;
             foreach (var (clocking, direction) in new[] { (Time(9), AppIdentifiers.idMovimentsDirectionEntry), (Time(13), AppIdentifiers.idMovimentsDirectionExit),
                 (Time(14), AppIdentifiers.idMovimentsDirectionEntry), (Time(19), AppIdentifiers.idMovimentsDirectionExit) })
             {
@@ -71,6 +84,35 @@ namespace Data.Tests
             Assert.Equal(Day.AddHours(18), extra.ExtraStart);
             Assert.Equal(Day.AddHours(19), extra.ExtraEnd);
             Assert.Equal(TimeSpan.FromHours(1), extra.ExtraHours.TimeOfDay);
+        }
+
+        [Fact]
+        public void Days_whose_clockings_the_import_typed_keep_their_figures_through_two_recalculations_of_their_employees()
+        {
+            var (logic, employees, _) = EmployeesOnThePlan(7, 8);
+            logic.GenericRepository.ExecuteCustom("UPDATE [Parameters] SET value = 'True' WHERE name = @Name", new { Name = "AutomaticAnalyseMovs" });
+            logic.LoadParameters("", false);
+            logic.LoadEmployeeDetails("Service", null, AppIdentifiers.idUsers);
+            // The terminal import: each punch of a time terminal through NewMoviment, which types it as it comes.
+            Guid terminal = Guid.NewGuid();
+            logic.GenericRepository.ExecuteCustom("INSERT INTO Devices (idDevices, name, Enable, IsTimeDevice) VALUES (@Id, 'Entrance', 1, 1)", new { Id = terminal });
+            foreach (var (number, time) in new[] { (7, "09:00"), (7, "13:00"), (7, "14:00"), (7, "19:00"), (8, "09:30"), (8, "13:00"), (8, "14:00"), (8, "18:00") })
+                Assert.True(logic.Core.NewMoviment(terminal.ToString(), 0, Day.Add(TimeSpan.Parse(time)), number, 0, true, "", false, -1));
+
+            for (int run = 0; run < 2; run++)
+            {
+                // The service's job: the employees recalculated together.
+                logic.Core.RecalcData(employees.ToList(), Day, true);
+
+                foreach (var employee in employees)
+                    Assert.Equal(new[] { AppIdentifiers.idMovimentsTypeEntryWork, AppIdentifiers.idMovimentsTypeExitForBreak, AppIdentifiers.idMovimentsTypeEntryAfterBreak,
+                        AppIdentifiers.idMovimentsTypeExitWork }, logic.MovementRepository.GetList(new System.Collections.Generic.List<Guid> { employee }, Day, Day.AddDays(1)).Select(x => x.MovimentType));
+                var resumes = employees.Select(employee => logic.CrudService.GetByFilters<WorkResumeDto>(new[] { CrudFilter.Equal("IdEmployee", employee), CrudFilter.Equal("Date", Day) }).Single()).ToArray();
+                Assert.Equal(TimeSpan.FromHours(9), resumes[0].FullEfectiveWorkHours.TimeOfDay);
+                Assert.Equal(TimeSpan.FromHours(1), resumes[0].ExtraHours.TimeOfDay);
+                Assert.True(resumes[1].Late);
+                Assert.Equal(TimeSpan.FromMinutes(30), resumes[1].LateTime.TimeOfDay);
+            }
         }
 
         [Fact]

@@ -500,10 +500,9 @@ namespace track.application.Logic
                 {
                     for (int i = 0; i < movementsOfDay.Count; i++)
                     {
-                        // The list is read in order, so this finds the latest entry or exit at or
-                        // before the current punch. It can be the current punch itself, since
-                        // reclassification changes its type before later punches are read.
-                        var lastEntryOrExitMovement = movementsOfDay.Where(o => o.Date <= movementsOfDay[i].Date && DomainLogicHelper.IsEntryOrExitMovement(o.MovimentType)).LastOrDefault();
+                        // The list is read in order, so this finds the latest entry or exit before
+                        // the current punch, as already reclassified.
+                        var lastEntryOrExitMovement = movementsOfDay.Take(i).Where(o => DomainLogicHelper.IsEntryOrExitMovement(o.MovimentType)).LastOrDefault();
 
                         var isLastMovementOfDay = i == movementsOfDay.Count - 1;
                         var movement = movementsOfDay[i];

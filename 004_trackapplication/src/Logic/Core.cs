@@ -269,7 +269,7 @@ namespace track.application.Logic
                     if (!dict.TryGetValue(dt, out var aiSchedule))
                         continue;
                     var thisDayMovements = movements
-                        .Where(m => m.Time.Date == dt.Date)
+                        .Where(m => m.IdEmployee == idEmployees && m.Time.Date == dt.Date)
                         .OrderBy(m => m.Time)
                         .ToList();
 
