@@ -254,9 +254,17 @@ namespace track.infrastructure.data.Repositories
             if (string.IsNullOrWhiteSpace(columnName))
                 return false;
 
-            var type = typeof(T);
-            return type.GetProperty(columnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase) != null;
+            return FindColumnProperty<T>(columnName) != null;
         }
+
+        /// <summary>
+        /// The property of the column, its name matched ignoring case; of a mapped property and a
+        /// NotMapped alias that differ only in case (idEmployees beside IdEmployees), the mapped one.
+        /// </summary>
+        private static PropertyInfo? FindColumnProperty<T>(string columnName) where T : class =>
+            typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(p => string.Equals(p.Name, columnName, StringComparison.OrdinalIgnoreCase))
+                .OrderBy(HasNotMappedAttribute).FirstOrDefault();
 
         public List<T> GetByFilter<T>(CrudFilter filter, params CrudOrderBy[] orderBy) where T : class
         {
@@ -592,7 +600,7 @@ namespace track.infrastructure.data.Repositories
                 // silently, the same way BuildOrderByClause treats them.
                 if (o == null || string.IsNullOrWhiteSpace(o.ColumnName))
                     continue;
-                var prop = typeof(T).GetProperty(o.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                var prop = FindColumnProperty<T>(o.ColumnName);
                 if (prop != null)
                     orderSpecs.Add((prop, o.Descending));
             }

@@ -100,6 +100,19 @@ namespace Data.Tests
             Assert.Equal("Ana Sousa", row.Name);
         }
 
+        [Fact]
+        public void The_signed_in_employees_superiors_are_loaded_by_their_lower_case_column()
+        {
+            var logic = CreateLogic(NewConnectionString());
+            logic.LoadEmployeeDetails("Service", null, AppIdentifiers.idUsers);
+            Guid superior = Guid.NewGuid();
+            Assert.True(logic.CrudService.Add(new EmployeeSuperiorDto { IdEmployees = logic.EmployeeDetails.Employee.IdEmployees, IdEmployeesSuperior = superior, Level = 1 }));
+
+            logic.LoadDetails();
+
+            Assert.Equal(superior, logic.EmployeeDetails.EmployeeSuperiorList.Single().IdEmployeesSuperior);
+        }
+
         private class TableRow
         {
             public string Name { get; set; }
