@@ -7,9 +7,9 @@ namespace track.domain.Entities
     [TableName("AppsVersion")]
     public class AppVersionDto
     {
-        [Key]
-        public Guid IdAppsVersion { get; set; }
         public string App { get; set; }
+        /// <summary>The key its callers pass (CrudService.Get with the hardware ID); idAppsVersion is the table's own default.</summary>
+        [Key]
         public string HardwareID { get; set; }
         public string Ip { get; set; }
         public int Port { get; set; }
