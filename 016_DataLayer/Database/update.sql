@@ -375,7 +375,7 @@ CREATE TABLE [AlertsSMS] (
     [dateConfirmation] datetime,
     [dateSend] datetime,
     [deletedAt] datetime,
-    [id] uniqueidentifier,
+    [id] int,
     [idEmployeesAlerts] uniqueidentifier,
     [messageToSend] nvarchar(max),
     [numberToSend] nvarchar(max),
@@ -385,7 +385,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateConfirmation' AND Object_ID = Object_ID(N'AlertsSMS')) ALTER TABLE [AlertsSMS] ADD [dateConfirmation] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateSend' AND Object_ID = Object_ID(N'AlertsSMS')) ALTER TABLE [AlertsSMS] ADD [dateSend] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'AlertsSMS')) ALTER TABLE [AlertsSMS] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'id' AND Object_ID = Object_ID(N'AlertsSMS')) ALTER TABLE [AlertsSMS] ADD [id] uniqueidentifier
+IF EXISTS (SELECT * FROM sys.columns WHERE Name = N'id' AND Object_ID = Object_ID(N'AlertsSMS') AND system_type_id = 36) ALTER TABLE [AlertsSMS] DROP COLUMN [id]
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'id' AND Object_ID = Object_ID(N'AlertsSMS')) ALTER TABLE [AlertsSMS] ADD [id] int
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployeesAlerts' AND Object_ID = Object_ID(N'AlertsSMS')) ALTER TABLE [AlertsSMS] ADD [idEmployeesAlerts] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'messageToSend' AND Object_ID = Object_ID(N'AlertsSMS')) ALTER TABLE [AlertsSMS] ADD [messageToSend] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'numberToSend' AND Object_ID = Object_ID(N'AlertsSMS')) ALTER TABLE [AlertsSMS] ADD [numberToSend] nvarchar(max)
@@ -3336,7 +3337,7 @@ CREATE TABLE [ManualSMS] (
     [dateConfirmation] datetime,
     [dateSend] datetime,
     [deletedAt] datetime,
-    [id] uniqueidentifier,
+    [id] int,
     [idEmployeesWhoReceived] uniqueidentifier,
     [idEmployeesWhoSent] uniqueidentifier,
     [message] nvarchar(max),
@@ -3347,7 +3348,8 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'createdAt' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateConfirmation' AND Object_ID = Object_ID(N'ManualSMS')) ALTER TABLE [ManualSMS] ADD [dateConfirmation] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dateSend' AND Object_ID = Object_ID(N'ManualSMS')) ALTER TABLE [ManualSMS] ADD [dateSend] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'ManualSMS')) ALTER TABLE [ManualSMS] ADD [deletedAt] datetime
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'id' AND Object_ID = Object_ID(N'ManualSMS')) ALTER TABLE [ManualSMS] ADD [id] uniqueidentifier
+IF EXISTS (SELECT * FROM sys.columns WHERE Name = N'id' AND Object_ID = Object_ID(N'ManualSMS') AND system_type_id = 36) ALTER TABLE [ManualSMS] DROP COLUMN [id]
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'id' AND Object_ID = Object_ID(N'ManualSMS')) ALTER TABLE [ManualSMS] ADD [id] int
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployeesWhoReceived' AND Object_ID = Object_ID(N'ManualSMS')) ALTER TABLE [ManualSMS] ADD [idEmployeesWhoReceived] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idEmployeesWhoSent' AND Object_ID = Object_ID(N'ManualSMS')) ALTER TABLE [ManualSMS] ADD [idEmployeesWhoSent] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'message' AND Object_ID = Object_ID(N'ManualSMS')) ALTER TABLE [ManualSMS] ADD [message] nvarchar(max)

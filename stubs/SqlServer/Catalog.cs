@@ -169,7 +169,7 @@ static class Catalog
             new("object_id", SqlType.Int), new("name", SysName), new("column_id", SqlType.Int),
             new("system_type_id", TinyInt), new("max_length", SmallInt), new("is_nullable", SqlType.Bit), new("is_identity", SqlType.Bit)
         }, "CREATE TEMP VIEW sys_columns AS SELECT ss_objectid(m.name) AS object_id, p.name AS name, p.cid + 1 AS column_id, " +
-           "0 AS system_type_id, 0 AS max_length, CASE p.\"notnull\" WHEN 0 THEN 1 ELSE 0 END AS is_nullable, ss_isidentity(m.name, p.name) AS is_identity " +
+           "COALESCE((SELECT ss_typeid(t.type) FROM main.__types AS t WHERE t.tbl = m.name AND t.col = p.name), 0) AS system_type_id, 0 AS max_length, CASE p.\"notnull\" WHEN 0 THEN 1 ELSE 0 END AS is_nullable, ss_isidentity(m.name, p.name) AS is_identity " +
            "FROM main.sqlite_master AS m, pragma_table_info(m.name) AS p WHERE m.type IN ('table', 'view') AND m.name NOT LIKE 'sqlite_%' AND m.name <> '__types'"),
         ["schemas"] = (new() { new("name", SysName), new("schema_id", SqlType.Int), new("principal_id", SqlType.Int) },
             "CREATE TEMP VIEW sys_schemas AS SELECT 'dbo' AS name, 1 AS schema_id, 1 AS principal_id"),

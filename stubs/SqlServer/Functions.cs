@@ -231,6 +231,7 @@ static class Functions
         });
         F("ss_objectid", -1, a => a[0] == null ? null : s.ObjectId(Text(a[0])), false);
         F("ss_isidentity", 2, a => s.IsIdentity(Text(a[0]), Text(a[1])) ? 1L : 0L, false);
+        F("ss_typeid", 1, a => (long)(TypeOf(a[0])?.SystemTypeId ?? 0));
         F("ss_xml", 1, a => a[0] == null ? null : Text(a[0]).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\r", "&#x0D;"));
     }
 

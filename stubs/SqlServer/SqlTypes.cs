@@ -67,6 +67,15 @@ public sealed class SqlType
 
     public override string ToString() => Declaration;
 
+    /// <summary>The type's system_type_id in sys.columns (0 for a type not listed).</summary>
+    public int SystemTypeId => Name switch
+    {
+        "image" => 34, "text" => 35, "uniqueidentifier" => 36, "date" => 40, "time" => 41, "datetime2" => 42, "datetimeoffset" => 43,
+        "tinyint" => 48, "smallint" => 52, "int" => 56, "smalldatetime" => 58, "real" => 59, "money" => 60, "datetime" => 61, "float" => 62,
+        "ntext" => 99, "bit" => 104, "decimal" => 106, "numeric" => 108, "smallmoney" => 122, "bigint" => 127, "varbinary" => 165,
+        "varchar" => 167, "binary" => 173, "char" => 175, "nvarchar" => 231, "nchar" => 239, "xml" => 241, _ => 0
+    };
+
     /// <summary>Reads a declared type such as "nvarchar(50)", "decimal(18, 2)" or "uniqueidentifier".</summary>
     public static SqlType Parse(string declared)
     {

@@ -68,12 +68,16 @@ namespace Data.Tests
             string connectionString = NewConnectionString();
             var logic = CreateLogic(connectionString);
             logic.ExecuteCustom("DROP TABLE [Tag]");
+            // The SMS gateway's message id, in the type the older scripts gave it.
+            logic.ExecuteCustom("ALTER TABLE [ManualSMS] DROP COLUMN [id]");
+            logic.ExecuteCustom("ALTER TABLE [ManualSMS] ADD [id] uniqueidentifier");
             logic.ExecuteCustom("UPDATE DBVersion SET version = '0.9.0' WHERE app = 'time'");
 
             Assert.True(new MigrationRunner(connectionString, "PT").Execute());
 
             Assert.Equal(MigrationRunner.Version, new AuxTables(connectionString).GetDatabaseVersion());
             Assert.Equal(1, logic.QueryCustom<TableRow>("SELECT name FROM sys.tables WHERE name = 'Tag'").Count());
+            Assert.Equal(1, logic.ExecuteCustom("INSERT INTO ManualSMS (idManualSMS, id) VALUES (NEWID(), 7)"));
             Assert.Equal(2, logic.CrudService.Count<UserDto>());
         }
 

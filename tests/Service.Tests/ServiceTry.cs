@@ -64,6 +64,9 @@ namespace Service.Tests
         /// <summary>One tick of the host (ProcessService), then waits for the maintenance pass and the scheduled rows it started.</summary>
         internal void Tick() => _runner.Tick();
 
+        /// <summary>The manual SMS to send, sent as CheckSMS sends them once the licence grants SMS (the licence server grants none).</summary>
+        internal void SendManualSmsBehindTheLicence() => _runner.SendManualSmsBehindTheLicence();
+
         internal T Scalar<T>(string sql, object parameters = null) => Logic.GenericRepository.QueryScalar<T>(sql, parameters);
 
         internal void Execute(string sql, object parameters = null) => Logic.GenericRepository.ExecuteCustom(sql, parameters);
@@ -106,6 +109,16 @@ namespace Service.Tests
             var running = (System.Collections.Generic.List<string>)typeof(time.track.timetrackService).GetField("RunningServices", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_service);
             // The scheduled rows run on threads of their own; each is in RunningServices while it runs.
             for (int i = 0; i < 1800 && (running.Count > 0 || i < 10); i++) Thread.Sleep(100);
+        }
+
+        /// <summary>CheckSMS's manual SMS step after its licence steps: each sent through the gateway, its send date and the gateway's id stored.</summary>
+        public void SendManualSmsBehindTheLicence()
+        {
+            var db = (DataLayer.DataLayer)typeof(time.track.timetrackService).GetField("DbMethods", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_service);
+            int id = 0;
+            foreach (DataRow row in db.GetManualSMSToSend().Rows)
+                if (time.track.SmsService.SendSMS(row["number"].ToString(), row["message"].ToString(), _service.ClientSMS, ref id))
+                    db.UpdateManualSMS(row["idManualSMS"].ToString(), DateTime.Now, id);
         }
     }
 }
