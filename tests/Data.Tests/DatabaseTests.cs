@@ -68,12 +68,16 @@ namespace Data.Tests
             string connectionString = NewConnectionString();
             var logic = CreateLogic(connectionString);
             logic.ExecuteCustom("DROP TABLE [Tag]");
+            // The SMS gateway's message id, in the type the older scripts gave it.
+            logic.ExecuteCustom("ALTER TABLE [ManualSMS] DROP COLUMN [id]");
+            logic.ExecuteCustom("ALTER TABLE [ManualSMS] ADD [id] uniqueidentifier");
             logic.ExecuteCustom("UPDATE DBVersion SET version = '0.9.0' WHERE app = 'time'");
 
             Assert.True(new MigrationRunner(connectionString, "PT").Execute());
 
             Assert.Equal(MigrationRunner.Version, new AuxTables(connectionString).GetDatabaseVersion());
             Assert.Equal(1, logic.QueryCustom<TableRow>("SELECT name FROM sys.tables WHERE name = 'Tag'").Count());
+            Assert.Equal(1, logic.ExecuteCustom("INSERT INTO ManualSMS (idManualSMS, id) VALUES (NEWID(), 7)"));
             Assert.Equal(2, logic.CrudService.Count<UserDto>());
         }
 
@@ -98,6 +102,19 @@ namespace Data.Tests
             var row = logic.QueryCustom<EmployeeDto>("SELECT * FROM Employees WHERE idEmployees = @Id", new { Id = employee.IdEmployees }).Single();
             Assert.NotNull(row.DeletedAt);
             Assert.Equal("Ana Sousa", row.Name);
+        }
+
+        [Fact]
+        public void The_signed_in_employees_superiors_are_loaded_by_their_lower_case_column()
+        {
+            var logic = CreateLogic(NewConnectionString());
+            logic.LoadEmployeeDetails("Service", null, AppIdentifiers.idUsers);
+            Guid superior = Guid.NewGuid();
+            Assert.True(logic.CrudService.Add(new EmployeeSuperiorDto { IdEmployees = logic.EmployeeDetails.Employee.IdEmployees, IdEmployeesSuperior = superior, Level = 1 }));
+
+            logic.LoadDetails();
+
+            Assert.Equal(superior, logic.EmployeeDetails.EmployeeSuperiorList.Single().IdEmployeesSuperior);
         }
 
         private class TableRow
