@@ -450,7 +450,7 @@ namespace Data
         #region Work resume and movements
 
         private const string SQL_SELECT_WorkResumeExtraHours = @"SELECT wr.idEmployee, wr.idWorkResume, wr.date, wr.closed, wreh.idWorkResumeExtraHours, wreh.extraStart, wreh.extraEnd,
-            wreh.extraHours AS HoursExtra, wreh.extraHoursApproved, wreh.compensation, wreh.fundament, wreh.validationObs, e.number, e.name AS emplName, d.name AS depName
+            DATEPART(HOUR, wreh.extraHours) * 60 + DATEPART(MINUTE, wreh.extraHours) AS HoursExtra, wreh.extraHoursApproved, wreh.compensation, wreh.fundament, wreh.validationObs, e.number, e.name AS emplName, d.name AS depName
             FROM WorkResumeExtraHours wreh INNER JOIN WorkResume wr ON wr.idWorkResume = wreh.idWorkResume
             INNER JOIN Employees e ON e.idEmployees = wr.idEmployee LEFT JOIN Department d ON d.idDepartment = e.idDepartment
             WHERE wreh.deletedAt IS NULL AND wr.deletedAt IS NULL AND e.deletedAt IS NULL ";

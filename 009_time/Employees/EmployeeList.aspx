@@ -11,7 +11,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataCheckColumn FieldName="EmployeeMine" Name="EmployeeMine" />
             <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
-            <dx:GridViewDataTextColumn FieldName="City" Name="city" />
+            <dx:GridViewDataTextColumn FieldName="CityName" Name="city" Caption="City" />
             <dx:GridViewDataTextColumn FieldName="UserNewPassword" Name="UserNewPassword" />
             <dx:GridViewDataTextColumn FieldName="UserConfirmPassword" Name="UserConfirmPassword" />
             <dx:GridViewDataTextColumn FieldName="ScaleServiceName" Name="ScaleServiceName" />

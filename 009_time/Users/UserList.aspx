@@ -13,7 +13,7 @@
                     <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
-            <dx:GridViewDataTextColumn FieldName="IdRoles" Name="IdRoles" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdRoles" Name="IdRoles" PropertiesComboBox-ValueField="IdRoles" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="IdUsers" Name="IdUsers" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Username" Name="Username" />
             <dx:GridViewDataTextColumn FieldName="UsernameAD" Name="UsernameAD" />

@@ -633,14 +633,14 @@ public partial class Schedules_ScheduleDetails : BasePageExtended
     {
         DateTime entryHour = AppConstants.GetMinimunDate().Add(Conversions.GetDateTime(e.NewValues["EntryHour"], false).TimeOfDay);
         DateTime exitHour = AppConstants.GetMinimunDate().Add(Conversions.GetDateTime(e.NewValues["ExitHour"], false).TimeOfDay);
-        if (entryHour < exitHour)
+        if (exitHour < entryHour)
         {
             exitHour = exitHour.AddDays(1);
         }
         // Empty grid cells fall back to defaults: the default break type, start and stop times at
         // the minimum date, and both flags true.
         Guid idTypeBreak = e.NewValues["BreakType"] == null ? AppIdentifiers.idBreakType : Guid.Parse(e.NewValues["BreakType"].ToString());
-        TimeSpan duration = e.NewValues["Duration"] == null ? (entryHour - exitHour) : Conversions.GetDateTime(e.NewValues["Duration"], false).TimeOfDay;
+        TimeSpan duration = e.NewValues["Duration"] == null ? (exitHour - entryHour) : Conversions.GetDateTime(e.NewValues["Duration"], false).TimeOfDay;
         DateTime startExitHour = e.NewValues["StartExitHour"] == null ? AppConstants.GetMinimunDate() : AppConstants.GetMinimunDate().Add(Conversions.GetDateTime(e.NewValues["StartExitHour"], false).TimeOfDay);
         bool countToNoTimeHour = e.NewValues["CountToRemoveLunchHour"] == null ? true : Conversions.GetBool(e.NewValues["CountToRemoveLunchHour"], true);
         bool ignorePunchesAtMeals = e.NewValues["ProccessTimeAndMovs"] == null ? true : Conversions.GetBool(e.NewValues["ProccessTimeAndMovs"], true);
@@ -693,12 +693,12 @@ public partial class Schedules_ScheduleDetails : BasePageExtended
         {
             DateTime entryHour = AppConstants.GetMinimunDate().Add(Conversions.GetDateTime(e.NewValues["EntryHour"], false).TimeOfDay);
             DateTime exitHour = AppConstants.GetMinimunDate().Add(Conversions.GetDateTime(e.NewValues["ExitHour"], false).TimeOfDay);
-            if (exitHour > entryHour)
+            if (exitHour < entryHour)
             {
                 exitHour = exitHour.AddDays(1);
             }
             Guid idTypeBreak = e.NewValues["BreakType"] == null ? AppIdentifiers.idBreakType : Guid.Parse(e.NewValues["BreakType"].ToString());
-            TimeSpan duration = e.NewValues["Duration"] == null ? (entryHour - exitHour) : Conversions.GetDateTime(e.NewValues["Duration"], false).TimeOfDay;
+            TimeSpan duration = e.NewValues["Duration"] == null ? (exitHour - entryHour) : Conversions.GetDateTime(e.NewValues["Duration"], false).TimeOfDay;
             DateTime startExitHour = e.NewValues["StartExitHour"] == null ? AppConstants.GetMinimunDate() : AppConstants.GetMinimunDate().Add(Conversions.GetDateTime(e.NewValues["StartExitHour"], false).TimeOfDay);
             bool countToNoTimeHour = e.NewValues["CountToRemoveLunchHour"] == null ? true : Conversions.GetBool(e.NewValues["CountToRemoveLunchHour"], true);
             bool ignorePunchesAtMeals = e.NewValues["ProccessTimeAndMovs"] == null ? true : Conversions.GetBool(e.NewValues["ProccessTimeAndMovs"], true);
@@ -756,12 +756,12 @@ public partial class Schedules_ScheduleDetails : BasePageExtended
     }
 
     /// <summary>
-    /// Default values for a new grid row. Times start at the minimum date.
+    /// Default values for a new grid row. Times start at the minimum date; the duration starts
+    /// empty, so that RowInserting gives the break its length unless one is typed.
     /// </summary>
     protected void ASPxGridView1_InitNewRow(object sender, DevExpress.Web.Data.ASPxDataInitNewRowEventArgs e)
     {
         e.NewValues["BreakType"] = Guid.Parse(AppIdentifiers.idBreakType.ToString());
-        e.NewValues["Duration"] = AppConstants.GetMinimunDate();
         e.NewValues["ExitHour"] = AppConstants.GetMinimunDate();
         e.NewValues["EntryHour"] = AppConstants.GetMinimunDate();
         e.NewValues["StartExitHour"] = AppConstants.GetMinimunDate();

@@ -4,3 +4,5 @@ INSERT INTO [City] ([idCity], [name], [createdAt]) VALUES (N'34e64f4f-07a3-4723-
  GO 
 INSERT INTO [Nationality] ([idNationality], [name], [createdAt]) VALUES (N'8eafe371-4091-5048-873f-c5dfc81f58f4', N'Angolana', GETDATE())
  GO 
+UPDATE [Parameters] SET [value] = N'Africa/Luanda' WHERE [name] = N'GmtTime'
+ GO 

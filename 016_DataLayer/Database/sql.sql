@@ -4790,3 +4790,17 @@ CREATE TABLE [ZonesTaskManagement] (
     [idZones] uniqueidentifier
 )
  GO 
+CREATE VIEW [DashboardMovements] AS SELECT e.number, e.name, m.* FROM Moviments m INNER JOIN Employees e ON e.idEmployees = m.idEmployee WHERE m.deletedAt IS NULL
+ GO 
+CREATE VIEW [DashboardZoneMovements] AS SELECT z.name AS zone, e.number, e.name, m.* FROM Moviments m INNER JOIN Zones z ON z.idZones = m.idZones INNER JOIN Employees e ON e.idEmployees = m.idEmployee WHERE m.deletedAt IS NULL
+ GO 
+CREATE VIEW [DashboardStatistics] AS SELECT * FROM [Statistics] WHERE deletedAt IS NULL
+ GO 
+CREATE VIEW [DashboardWarnings] AS SELECT e.number, e.name, w.* FROM Warnings w LEFT JOIN Employees e ON e.idEmployees = w.idEmployees WHERE w.deletedAt IS NULL
+ GO 
+CREATE VIEW [DashboardCommunications] AS SELECT * FROM CommandsDevices WHERE deletedAt IS NULL
+ GO 
+CREATE VIEW [DashboardOccupationDevice] AS SELECT d.name, CONVERT(date, m.date) AS date, COUNT(DISTINCT m.idEmployee) AS total FROM Moviments m INNER JOIN Devices d ON d.idDevices = m.device WHERE m.deletedAt IS NULL GROUP BY d.name, CONVERT(date, m.date)
+ GO 
+CREATE VIEW [DashboardOccupationZone] AS SELECT z.name, CONVERT(date, m.date) AS date, COUNT(DISTINCT m.idEmployee) AS total FROM Moviments m INNER JOIN Zones z ON z.idZones = m.idZones WHERE m.deletedAt IS NULL GROUP BY z.name, CONVERT(date, m.date)
+ GO 

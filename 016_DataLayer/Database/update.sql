@@ -8469,3 +8469,31 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idTaskManagement' AND Object_ID = Object_ID(N'ZonesTaskManagement')) ALTER TABLE [ZonesTaskManagement] ADD [idTaskManagement] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idZones' AND Object_ID = Object_ID(N'ZonesTaskManagement')) ALTER TABLE [ZonesTaskManagement] ADD [idZones] uniqueidentifier
  GO 
+DROP VIEW IF EXISTS [DashboardMovements]
+ GO 
+CREATE VIEW [DashboardMovements] AS SELECT e.number, e.name, m.* FROM Moviments m INNER JOIN Employees e ON e.idEmployees = m.idEmployee WHERE m.deletedAt IS NULL
+ GO 
+DROP VIEW IF EXISTS [DashboardZoneMovements]
+ GO 
+CREATE VIEW [DashboardZoneMovements] AS SELECT z.name AS zone, e.number, e.name, m.* FROM Moviments m INNER JOIN Zones z ON z.idZones = m.idZones INNER JOIN Employees e ON e.idEmployees = m.idEmployee WHERE m.deletedAt IS NULL
+ GO 
+DROP VIEW IF EXISTS [DashboardStatistics]
+ GO 
+CREATE VIEW [DashboardStatistics] AS SELECT * FROM [Statistics] WHERE deletedAt IS NULL
+ GO 
+DROP VIEW IF EXISTS [DashboardWarnings]
+ GO 
+CREATE VIEW [DashboardWarnings] AS SELECT e.number, e.name, w.* FROM Warnings w LEFT JOIN Employees e ON e.idEmployees = w.idEmployees WHERE w.deletedAt IS NULL
+ GO 
+DROP VIEW IF EXISTS [DashboardCommunications]
+ GO 
+CREATE VIEW [DashboardCommunications] AS SELECT * FROM CommandsDevices WHERE deletedAt IS NULL
+ GO 
+DROP VIEW IF EXISTS [DashboardOccupationDevice]
+ GO 
+CREATE VIEW [DashboardOccupationDevice] AS SELECT d.name, CONVERT(date, m.date) AS date, COUNT(DISTINCT m.idEmployee) AS total FROM Moviments m INNER JOIN Devices d ON d.idDevices = m.device WHERE m.deletedAt IS NULL GROUP BY d.name, CONVERT(date, m.date)
+ GO 
+DROP VIEW IF EXISTS [DashboardOccupationZone]
+ GO 
+CREATE VIEW [DashboardOccupationZone] AS SELECT z.name, CONVERT(date, m.date) AS date, COUNT(DISTINCT m.idEmployee) AS total FROM Moviments m INNER JOIN Zones z ON z.idZones = m.idZones WHERE m.deletedAt IS NULL GROUP BY z.name, CONVERT(date, m.date)
+ GO 
