@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using track.domain.Attributes;
+using track.domain.Helpers;
 
 namespace track.domain.Entities
 {
@@ -10,7 +11,12 @@ namespace track.domain.Entities
         [Key]
         public Guid IdHoursPackageManualAdjustments { get; set; }
         public int Balance { get; set; }
-        public string BalanceHoursFormat { get; set; }
+        /// <summary>The balance (minutes) as hours text, "01:30" for 90, as 004's PackageHourAvailableViewModel reads it; set, it sets the balance.</summary>
+        public string BalanceHoursFormat
+        {
+            get => Balance.MinutesToHourFormat();
+            set { if (!string.IsNullOrEmpty(value)) Balance = (int)Conversions.GetTimeSpanFromString(value).TotalMinutes; }
+        }
         public DateTime? DeletedAt { get; set; }
         public Guid IdEmployees { get; set; }
         public int Month { get; set; }

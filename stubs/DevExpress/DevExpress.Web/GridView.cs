@@ -588,6 +588,7 @@ namespace DevExpress.Web
     public class ASPxGridView : DataBoundControl, INamingContainer, IPostBackEventHandler, IPostBackDataHandler
     {
         private List<object> _items;
+        private PropertyDescriptorCollection _itemProperties;
         private object[][] _values;
         private string[] _fields = new string[0];
         private readonly Dictionary<string, GridViewDataItemTemplateContainer> _cellTemplates = new Dictionary<string, GridViewDataItemTemplateContainer>();
@@ -684,6 +685,8 @@ namespace DevExpress.Web
         protected override void PerformDataBinding(IEnumerable data)
         {
             _items = data == null ? new List<object>() : data.Cast<object>().ToList();
+            _itemProperties = data is ITypedList typed ? typed.GetItemProperties(null) : data?.GetType().GetInterfaces()
+                .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>)).Select(i => TypeDescriptor.GetProperties(i.GetGenericArguments()[0])).FirstOrDefault();
             _fields = DataColumns.Select(c => c.FieldName).Concat(new[] { KeyFieldName })
                 .Concat(TotalSummary.Select(s => s.FieldName))
                 .Where(f => !string.IsNullOrEmpty(f)).Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
@@ -893,10 +896,12 @@ namespace DevExpress.Web
                 GetData().Delete(args.Keys, args.Values, (r, e) => true);
         }
 
-        /// <summary>An edit value converted to the type of its bound field (as the rows hold it), as the grid hands edit values on.</summary>
+        /// <summary>An edit value converted to the type of its bound field (as the rows hold it, else as the bound items declare it), as the grid hands edit values on.</summary>
         private object AsFieldType(string field, object value)
         {
-            Type type = Enumerable.Range(0, VisibleRowCount).Select(i => RowValue(i, field)).FirstOrDefault(v => v != null)?.GetType();
+            Type declared = _itemProperties?.Find(field, true)?.PropertyType;
+            Type type = Enumerable.Range(0, VisibleRowCount).Select(i => RowValue(i, field)).FirstOrDefault(v => v != null)?.GetType()
+                ?? (declared == null ? null : Nullable.GetUnderlyingType(declared) ?? declared);
             if (value == null || type == null || type == value.GetType() || !(value is IConvertible) || !(type.IsPrimitive || type == typeof(decimal)))
                 return value;
             try { return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture); }
