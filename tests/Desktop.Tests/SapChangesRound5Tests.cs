@@ -26,7 +26,6 @@ namespace Desktop.Tests
         private static void RefusedWithoutEmployees(Control screen)
         {
             ((TabControl)screen.Parent.Parent).SelectedTab = (TabPage)screen.Parent;
-            Field<SimpleButton>(screen, "simpleButtonRefresh").Text = "1";
             Click(screen, "simpleButtonRefresh");
             Assert.False(Field<GridControl>(screen, "gridControl1").Enabled);
         }

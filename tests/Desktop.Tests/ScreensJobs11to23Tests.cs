@@ -79,8 +79,6 @@ namespace Desktop.Tests
                 Integration_SAP host = main.OpenIntegrationSAP();
                 SAPAbsences screen = host.Absences;
                 var grid = Field<GridControl>(screen, "gridControl1");
-                // The parameter id is read from the Refresh button's text.
-                Field<SimpleButton>(screen, "simpleButtonRefresh").Text = "1";
 
                 // No employee checked: the selection's label is empty and Refresh reads nothing.
                 Click(screen, "simpleButtonRefresh");

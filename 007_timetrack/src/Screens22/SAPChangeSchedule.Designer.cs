@@ -109,6 +109,8 @@ namespace time.track
             this.gridControl1.Name = "gridControl1";
             this.simpleButtonClose.Name = "simpleButtonClose";
             this.simpleButtonRefresh.Name = "simpleButtonRefresh";
+            // The SAP parameter set's id, which Refresh reads from the button's text (004's SAP has one set).
+            this.simpleButtonRefresh.Text = "1";
             this.dateEditStop.Name = "dateEditStop";
             this.dateEditStart.Name = "dateEditStart";
             this.popupContainerEdit1.Name = "popupContainerEdit1";
