@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using track.domain;
 using Xunit;
 
@@ -41,6 +42,33 @@ namespace Service.Tests
                 service.Tick();
 
                 Assert.Equal(1, service.Scalar<int>("SELECT COUNT(*) FROM WorkResume WHERE idEmployee = @Id AND date = @Day AND deletedAt IS NULL", new { Id = employee, Day = day }));
+            }
+        }
+
+        /// <summary>An entry rule at 08:30 and an exit rule at 17:30 on every day give yesterday's entry at 08:30 and exit at 17:30, with
+        /// UseLocalTime on (README's service try); off, the time engine stamps these live movements with the time they are added.</summary>
+        [Fact]
+        public void Automatic_ins_and_outs_give_the_entry_and_exit_at_their_rules_times()
+        {
+            DateTime day = DateTime.Today.AddDays(-1);
+            using (var service = new ServiceTry())
+            {
+                Guid employee = Guid.NewGuid();
+                service.Execute("INSERT INTO Employees (idEmployees, number, name, enable, createdAt) VALUES (@Id, 7, 'Ana Silva', 1, @Now)", new { Id = employee, Now = DateTime.Now });
+                foreach (var (time, type) in new[] { ("08:30:00", AppIdentifiers.idMovimentsTypeEntryWork), ("17:30:00", AppIdentifiers.idMovimentsTypeExitWork) })
+                {
+                    service.Execute(@"INSERT INTO EmployeesAutomaticInsOuts (idEmployeesAutomaticInsOuts, AccordingToSchedule, active, BeginDate, EndDate, lastRun, DaysToRepeat, idEmployee, MovimentType, time, RandomTime)
+                        VALUES (NEWID(), 0, 1, @Day, @End, @Last, '1;2;3;4;5;6;7', @Employee, @Type, @Time, @Zero)",
+                        new { Day = day, End = day.AddDays(1).AddSeconds(-1), Last = day.AddDays(-1), Employee = employee, Type = type, Time = time, Zero = Time(0) });
+                }
+                service.SetParameter("UseLocalTime", "True");
+                service.Start();
+
+                service.CheckAutomaticInsOuts();
+
+                var movements = service.Logic.MovementRepository.GetList(new System.Collections.Generic.List<Guid> { employee }, day, DateTime.Now.AddMinutes(1));
+                Assert.Equal(new[] { (day.AddHours(8.5), AppIdentifiers.idMovimentsTypeEntryWork), (day.AddHours(17.5), AppIdentifiers.idMovimentsTypeExitWork) },
+                    movements.Select(m => (m.Date, m.MovimentType)));
             }
         }
     }

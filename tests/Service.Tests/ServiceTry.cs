@@ -64,6 +64,9 @@ namespace Service.Tests
         /// <summary>One tick of the host (ProcessService), then waits for the maintenance pass and the scheduled rows it started.</summary>
         internal void Tick() => _runner.Tick();
 
+        /// <summary>What the service runs for its automatic ins and outs (from 03:00 to 07:59): every employee's rules, through its own Logic.</summary>
+        internal void CheckAutomaticInsOuts() => _runner.CheckAutomaticInsOuts();
+
         internal T Scalar<T>(string sql, object parameters = null) => Logic.GenericRepository.QueryScalar<T>(sql, parameters);
 
         internal void Execute(string sql, object parameters = null) => Logic.GenericRepository.ExecuteCustom(sql, parameters);
@@ -96,6 +99,12 @@ namespace Service.Tests
         public void Create()
         {
             _service = new time.track.timetrackService("", false);
+        }
+
+        public void CheckAutomaticInsOuts()
+        {
+            var logic = (global::track.composition.Logic)typeof(time.track.timetrackService).GetField("Logic", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_service);
+            logic.Core.CheckAutomaticInsOuts(null);
         }
 
         public void Tick()
