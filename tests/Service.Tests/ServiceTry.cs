@@ -67,6 +67,9 @@ namespace Service.Tests
         /// <summary>The manual SMS to send, sent as CheckSMS sends them once the licence grants SMS (the licence server grants none).</summary>
         internal void SendManualSmsBehindTheLicence() => _runner.SendManualSmsBehindTheLicence();
 
+        /// <summary>What the service runs for its automatic ins and outs (from 03:00 to 07:59): every employee's rules, through its own Logic.</summary>
+        internal void CheckAutomaticInsOuts() => _runner.CheckAutomaticInsOuts();
+
         internal T Scalar<T>(string sql, object parameters = null) => Logic.GenericRepository.QueryScalar<T>(sql, parameters);
 
         internal void Execute(string sql, object parameters = null) => Logic.GenericRepository.ExecuteCustom(sql, parameters);
@@ -99,6 +102,12 @@ namespace Service.Tests
         public void Create()
         {
             _service = new time.track.timetrackService("", false);
+        }
+
+        public void CheckAutomaticInsOuts()
+        {
+            var logic = (global::track.composition.Logic)typeof(time.track.timetrackService).GetField("Logic", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_service);
+            logic.Core.CheckAutomaticInsOuts(null);
         }
 
         public void Tick()
