@@ -185,5 +185,27 @@ namespace Portal.Tests
                     new Dictionary<string, string> { { "ASPxDateEdit", day }, { "ASPxTimeEdit", time }, { "ASPxComboBoxType", Option(add, "ASPxComboBoxType", type) } })));
             }
         }
+
+        /// <summary>The employee's first manual adjustment (the editor's grid still empty) is stored from its hours text and
+        /// counts in the hour bank balance.</summary>
+        [Fact]
+        public void HourBank_AManualAdjustmentFromTheEmployeeEditorGrowsTheBalance()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?ModulePackageHours=true").Html.Trim());
+            var id = AddEmployees(browser, "Adjust One")[0];
+            var now = DateTime.Now;
+            var editor = browser.PostBack(browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + id), "ASPxGridViewHourPackageManualAdjustment", "NEW", new Dictionary<string, string>());
+            var stored = browser.PostBack(editor, "ASPxGridViewHourPackageManualAdjustment", "UPDATE", new Dictionary<string, string>
+            {
+                { "ASPxGridViewHourPackageManualAdjustment$E3", "01:30" }, { "ASPxGridViewHourPackageManualAdjustment$E4", now.Month.ToString() }, { "ASPxGridViewHourPackageManualAdjustment$E5", now.Year.ToString() }
+            });
+            Assert.Matches(">90</td><td[^>]*>01:30</td>", Rows(stored, "ASPxGridViewHourPackageManualAdjustment"));
+
+            var day = now.ToString("yyyy-MM-dd");
+            var report = browser.Submit(browser.Get("/Attendance/ReportPackageHoursDetailsPeriod.aspx"), "ASPxButtonReport",
+                new Dictionary<string, string> { { "ASPxDateEdit1", day }, { "ASPxDateEdit2", day } }, "SelectionTree$ddNodes$TreeDeps$sel", new[] { id });
+            Assert.Contains("01:30", report.Html.Substring(Math.Max(0, report.Html.IndexOf("ASPxWebDocumentViewer1", StringComparison.Ordinal))));
+        }
     }
 }
