@@ -85,6 +85,16 @@ namespace Desktop.Tests
                 uiThread.SetApartmentState(ApartmentState.STA);
                 uiThread.Start();
                 ready.WaitOne();
+                // The runner unloads the tests' domain when they end: the windows close and the loop ends first, so
+                // no painting is aborted half-way (which left the domain's finalization hanging in GDI+).
+                AppDomain.CurrentDomain.DomainUnload += (s, e) =>
+                {
+                    if (marshal != null && uiThread.IsAlive)
+                    {
+                        marshal.BeginInvoke(new Action(Application.ExitThread));
+                        uiThread.Join(TimeSpan.FromSeconds(30));
+                    }
+                };
             }
             if (startError != null)
             {
