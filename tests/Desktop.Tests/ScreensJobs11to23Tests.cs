@@ -257,6 +257,49 @@ namespace Desktop.Tests
         }
 
         [Fact]
+        public void Sector_time_export_writes_the_listed_rows_to_the_workbook_chosen_in_save_as()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                Guid sector = Guid.NewGuid(), task = Guid.NewGuid();
+                var day = DateTime.Today.AddDays(-3);
+                Logic.GenericRepository.ExecuteCustom(@"INSERT INTO Sectors (idSectors, name, number) VALUES (@Sector, 'd37 sawing', 937);
+                    INSERT INTO TaskManagement (idTaskManagement, code, name) VALUES (@Task, 'T37', 'Door');
+                    INSERT INTO TaskManagementSectors (idTaskManagementSectors, idTaskManagement, idSectors, done, isAvailable) VALUES (NEWID(), @Task, @Sector, 0, 1);
+                    INSERT INTO TaskManagementEmployeesOrMachinesMovements (idTaskManagementEmployeesOrMachinesMovements, idTaskManagement, idSectors, startDate, endDate) VALUES (NEWID(), @Task, @Sector, @Start, @End)",
+                    new { Sector = sector, Task = task, Start = day.AddHours(8), End = day.AddHours(8).AddMinutes(75) });
+
+                ReportSectorTime screen = main.OpenReportSectorTime();
+                Field<DateEdit>(screen, "dateEditStart").DateTime = day;
+                Field<DateEdit>(screen, "dateEditStop").DateTime = day;
+                Field<CheckedComboBoxEdit>(screen, "checkedComboBoxEditMachines").EditValue = sector.ToString();
+                Click(screen, "simpleButtonSearch");
+
+                // Save As answered with a file of a new folder, as the user types it.
+                string file = Path.Combine(NewFolder(), "sectors.xlsx");
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (dialog == null) return;
+                    timer.Dispose();
+                    dialog.Controls.OfType<ComboBox>().Single(c => c.Text.EndsWith(".xlsx")).Text = file;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                };
+                timer.Start();
+                Click(screen, "simpleButtonExport");
+                using (var book = new ClosedXML.Excel.XLWorkbook(file))
+                {
+                    var sheet = book.Worksheets.Single();
+                    Assert.Equal(new[] { "task", "sector", "total", "Door", "d37 sawing", "01:15" }, new[] { 1, 2 }.SelectMany(r => new[] { 4, 5, 6 }.Select(c => sheet.Cell(r, c).GetString())));
+                    Assert.True(sheet.Row(3).IsEmpty());
+                }
+                main.closePaginaPrincipal();
+            });
+        }
+
+        [Fact]
         public void CentralGest_lists_the_absences_of_the_checked_department_and_writes_them_to_the_csv_file()
         {
             FormMain main = DesktopSession.OpenMain();

@@ -66,6 +66,8 @@ namespace time.track
             CommandDispatcher = new CommandDispatcher(CatalogResources);
             unitTaskManagementBLL = new TaskManagementUnitBLL(logic);
             Departments = CatalogResources.Departments.GetAll();
+            // The compiled texts keep one of the keys that differ only in case (EMPLOYEE and Employee, ID and id): each is found whatever its case.
+            Resources.ResourceManager.IgnoreCase = true;
             InitializeComponent();
         }
 

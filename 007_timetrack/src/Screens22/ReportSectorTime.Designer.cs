@@ -96,6 +96,7 @@ namespace time.track
             this.layoutControl1.Controls.Add(this.simpleButtonExport);
             this.layoutControl1.Controls.Add(this.checkedComboBoxEditMachines);
             this.layoutControl1.Controls.Add(this.checkEditJustNotCompleted);
+            this.layoutControl1.Name = "layoutControl1";
             this.layoutControl1.Root = this.layoutControlGroup1;
             this.layoutControlItem1.Control = this.groupControl1;
             this.layoutControlItem1.Name = "layoutControlItem1";

@@ -97,6 +97,7 @@ namespace time.track
             this.layoutControl1.Controls.Add(this.gridControl1);
             this.layoutControl1.Controls.Add(this.simpleButtonExport);
             this.layoutControl1.Controls.Add(this.simpleButtonExit);
+            this.layoutControl1.Name = "layoutControl1";
             this.layoutControl1.Root = this.layoutControlGroup1;
             this.layoutControlItem1.Control = this.dateEditStart;
             this.layoutControlItem2.Control = this.dateEditStop;
