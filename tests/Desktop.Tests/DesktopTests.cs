@@ -85,6 +85,32 @@ namespace Desktop.Tests
         }
 
         [Fact]
+        public void Task_management_unit_deleted_after_reopening_leaves_the_other_listed_when_opened_again()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                AuxiliarTableTaskManagementUnits screen = main.OpenTaskManagementUnits();
+                var grid = Field<GridControl>(screen, "gridControl1");
+                foreach (string name in new[] { "Lathe", "Press" })
+                {
+                    Field<DevExpress.XtraEditors.SimpleButton>(screen, "simpleButton1").PerformClick();
+                    grid.Rows[grid.Rows.Count - 1].Cells[0].Value = name;
+                }
+                Field<DevExpress.XtraEditors.SimpleButton>(screen, "simpleButtonSave").PerformClick();
+
+                screen = main.OpenTaskManagementUnits();
+                string deleted = ((TaskManagementUnitDto)main.bindingSourceUnidadeGestao.Current).Name;
+                DesktopSession.AnswerNextDialog(DialogResult.Yes);
+                Field<DevExpress.XtraEditors.SimpleButton>(screen, "simpleButtonClose").PerformClick();
+
+                screen = main.OpenTaskManagementUnits();
+                Assert.Equal(new[] { "Lathe", "Press" }.Where(n => n != deleted), screen.bindingList.Select(u => u.Name));
+                main.closePaginaPrincipal();
+            });
+        }
+
+        [Fact]
         public void Department_tree_adds_a_department_under_another_and_moves_it_to_a_third()
         {
             FormMain main = DesktopSession.OpenMain();

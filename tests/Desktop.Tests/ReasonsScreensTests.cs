@@ -101,6 +101,22 @@ namespace Desktop.Tests
         }
 
         [Fact]
+        public void School_schedules_entry_clicked_while_its_list_is_shown_shows_the_list_again()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                var entry = (SimpleButton)main.panelMenu.Controls["simpleButtonSchoolSchedules"];
+                entry.PerformClick();
+                entry.PerformClick();
+                var list = Assert.IsType<ShowSchoolSchedules>(main.CurrentScreen);
+                Assert.False(list.IsDisposed);
+                Assert.Same(main.panelControlMain, list.Parent);
+                main.closePaginaPrincipal();
+            });
+        }
+
+        [Fact]
         public void Send_reasons_puts_two_chosen_reasons_on_a_terminal()
         {
             FormMain main = DesktopSession.OpenMain();

@@ -101,10 +101,13 @@ namespace time.track
             panelMenu.Controls.Add(button);
         }
 
-        /// <summary>Shows a screen in the main panel in place of the one open.</summary>
+        /// <summary>Shows a screen in the main panel in place of the one open (the open one again when it is that screen).</summary>
         public void OpenForm(Control screen, string caption, bool refresh)
         {
-            closePaginaPrincipal();
+            if (screen != CurrentScreen)
+            {
+                closePaginaPrincipal();
+            }
             screen.Dock = DockStyle.Fill;
             panelControlMain.Controls.Add(screen);
             screen.Show();
