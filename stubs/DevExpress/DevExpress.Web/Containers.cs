@@ -480,6 +480,40 @@ namespace DevExpress.Web
         {
         }
 
+        /// <summary>The nodes (name, text, checked, expanded, enabled, children) are kept in view state, as the control keeps them across post backs.</summary>
+        protected override object SaveViewState()
+        {
+            return new Pair(base.SaveViewState(), SaveNodes(Nodes));
+        }
+
+        protected override void LoadViewState(object savedState)
+        {
+            Pair pair = savedState as Pair;
+            base.LoadViewState(pair?.First);
+            if (pair?.Second is object[] nodes)
+            {
+                Nodes.Clear();
+                LoadNodes(Nodes, nodes);
+            }
+        }
+
+        private static object[] SaveNodes(TreeViewNodeCollection nodes)
+        {
+            return nodes.Select(n => (object)new object[] { n.Name, n.Text, n.Checked, n.Expanded, n.Enabled, SaveNodes(n.Nodes) }).ToArray();
+        }
+
+        private static void LoadNodes(TreeViewNodeCollection nodes, object[] saved)
+        {
+            foreach (object[] n in saved)
+            {
+                TreeViewNode node = nodes.Add((string)n[1], (string)n[0]);
+                node.Checked = (bool)n[2];
+                node.Expanded = (bool)n[3];
+                node.Enabled = (bool)n[4];
+                LoadNodes(node.Nodes, (object[])n[5]);
+            }
+        }
+
         protected override void RenderContents(HtmlTextWriter writer)
         {
             writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
