@@ -3269,7 +3269,6 @@ CREATE TABLE [Roles] (
     [ModifiedOn] nvarchar(max),
     [name] nvarchar(max),
     [onlyIsData] int DEFAULT 0,
-    [OnlyIsDataBool] bit DEFAULT 0,
     [OnlyTimeRoles] bit DEFAULT 0,
     [Receive_Email_AccessWithoutAuthorization] bit DEFAULT 0,
     [Receive_Email_AutomaticFormJustification] bit DEFAULT 0,

@@ -5731,7 +5731,6 @@ CREATE TABLE [Roles] (
     [ModifiedOn] nvarchar(max),
     [name] nvarchar(max),
     [onlyIsData] int DEFAULT 0,
-    [OnlyIsDataBool] bit DEFAULT 0,
     [OnlyTimeRoles] bit DEFAULT 0,
     [Receive_Email_AccessWithoutAuthorization] bit DEFAULT 0,
     [Receive_Email_AutomaticFormJustification] bit DEFAULT 0,
@@ -5798,7 +5797,6 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ModifiedBy' AND Object_I
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'ModifiedOn' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [ModifiedOn] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [name] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'onlyIsData' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [onlyIsData] int DEFAULT 0
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OnlyIsDataBool' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [OnlyIsDataBool] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OnlyTimeRoles' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [OnlyTimeRoles] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Receive_Email_AccessWithoutAuthorization' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [Receive_Email_AccessWithoutAuthorization] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Receive_Email_AutomaticFormJustification' AND Object_ID = Object_ID(N'Roles')) ALTER TABLE [Roles] ADD [Receive_Email_AutomaticFormJustification] bit DEFAULT 0

@@ -36,7 +36,9 @@ namespace track.domain.Entities
         public string ModifiedOn { get; set; }
         public string Name { get; set; }
         public int OnlyIsData { get; set; }
-        public bool OnlyIsDataBool { get; set; }
+        /// <summary>OnlyIsData (stored as 1 or 0) as a flag.</summary>
+        [NotMapped]
+        public bool OnlyIsDataBool { get => OnlyIsData == 1; set => OnlyIsData = value ? 1 : 0; }
         public bool OnlyTimeRoles { get; set; }
         public bool Receive_Email_AccessWithoutAuthorization { get; set; }
         public bool Receive_Email_AutomaticFormJustification { get; set; }
