@@ -637,10 +637,11 @@
             <dx:GridViewDataTextColumn FieldName="DaysToRepeat" Name="DaysToRepeat" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataDateColumn FieldName="LastRun" Name="LastRun" />
-            <dx:GridViewDataTextColumn FieldName="MovimentType" Name="MovimentType" />
+            <dx:GridViewDataComboBoxColumn FieldName="MovimentType" Name="MovimentType" PropertiesComboBox-ValueField="IdMovimentsType" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="OnlyAddIfHaveMovements" Name="OnlyAddIfHaveMovements" />
             <dx:GridViewDataDateColumn FieldName="RandomTime" Name="RandomTime" />
-            <dx:GridViewDataTextColumn FieldName="Time" Name="Time" />
+            <dx:GridViewDataTimeEditColumn FieldName="Time" Name="Time" />
+            <dx:GridViewDataTextColumn FieldName="DaysToRepeatString" Name="DaysToRepeatString"><EditItemTemplate><dx:ASPxListBox ID="ASPxListBoxDaysToRepeat" runat="server" ValueField="Id" TextField="Name" DataSource='<%# track.domain.Entities.WeekDayDto.GetData() %>' OnDataBound="ASPxListBoxDaysToRepeat_DataBound" /></EditItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonProcess" runat="server" OnClick="ASPxButtonProcess_Click" />

@@ -11,7 +11,8 @@ namespace track.domain.Entities
         [Key]
         public Guid IdEmployeesAutomaticInsOuts { get; set; }
         public int AccordingToSchedule { get; set; }
-        public int Active { get; set; }
+        /// <summary>1: the service runs the rule; a new rule is active.</summary>
+        public int Active { get; set; } = 1;
         public bool AddBreakMovements { get; set; }
         public bool AddEntryExitMovements { get; set; }
         public DateTime BeginDate { get; set; } = AppConstants.GetMinimunDate();

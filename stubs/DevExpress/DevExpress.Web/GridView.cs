@@ -1006,6 +1006,8 @@ namespace DevExpress.Web
                     column.EditItemTemplate.InstantiateIn(container);
                     _editRow.Controls.Add(container);
                     _editTemplates[column] = container;
+                    if (_pendingEditorValues != null) // an edit that starts binds its templates
+                        container.DataBind();
                     continue;
                 }
                 if (string.IsNullOrEmpty(column.FieldName) || column.ReadOnly)
