@@ -595,7 +595,7 @@ namespace DevExpress.Web
         public override object Value
         {
             get { return string.IsNullOrEmpty(Text) ? (object)null : DateTime; }
-            set { DateTime = value == null ? System.DateTime.MinValue : System.Convert.ToDateTime(value, CultureInfo.CurrentCulture); }
+            set { if (value == null) Text = string.Empty; else DateTime = System.Convert.ToDateTime(value, CultureInfo.CurrentCulture); } // null empties the box
         }
 
         internal override string InputType => "time";
