@@ -9,6 +9,16 @@
     <asp:Label ID="Label1" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server">
         <Columns>
+            <dx:GridViewDataTextColumn FieldName="code" Name="code" />
+            <dx:GridViewDataTextColumn FieldName="seq" Name="seq" />
+            <dx:GridViewDataTextColumn FieldName="seg" Name="seg" />
+            <dx:GridViewDataTextColumn FieldName="ter" Name="ter" />
+            <dx:GridViewDataTextColumn FieldName="qua" Name="qua" />
+            <dx:GridViewDataTextColumn FieldName="qui" Name="qui" />
+            <dx:GridViewDataTextColumn FieldName="sex" Name="sex" />
+            <dx:GridViewDataTextColumn FieldName="sab" Name="sab" />
+            <dx:GridViewDataTextColumn FieldName="dom" Name="dom" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
         </Columns>
     </dx:ASPxGridView>
 </asp:Content>

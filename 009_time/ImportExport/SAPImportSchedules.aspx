@@ -9,6 +9,17 @@
     <asp:Label ID="Label1" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server">
         <Columns>
+            <dx:GridViewDataTextColumn FieldName="code" Name="code" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="beginDate" Name="beginDate" />
+            <dx:GridViewDataTextColumn FieldName="endDate" Name="endDate" />
+            <dx:GridViewDataTextColumn FieldName="workHours" Name="workHours" />
+            <dx:GridViewDataTextColumn FieldName="entryHour" Name="entryHour" />
+            <dx:GridViewDataTextColumn FieldName="exitHour" Name="exitHour" />
+            <dx:GridViewDataTextColumn FieldName="breakCode" Name="breakCode" />
+            <dx:GridViewDataTextColumn FieldName="breakEntry" Name="breakEntry" />
+            <dx:GridViewDataTextColumn FieldName="breakExit" Name="breakExit" />
+            <dx:GridViewDataTextColumn FieldName="breakDuration" Name="breakDuration" />
         </Columns>
     </dx:ASPxGridView>
 </asp:Content>
