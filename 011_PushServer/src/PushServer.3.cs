@@ -473,24 +473,30 @@ namespace PushServer
 
         /// <summary>
         /// A "Send user" row ("number|hasPassword|hasCard|hasFingerPrint|...|privilege|doorsInBio|..."):
-        /// the user with its card, and on older terminals its fingerprints when hasFingerPrint.
-        /// Version-3 terminals take the user, extuser and mulcarduser rows and the floor grants.
+        /// the user with its card, and on older terminals its time zones on the terminal and its
+        /// fingerprints when hasFingerPrint. Version-3 terminals take the user, extuser and
+        /// mulcarduser rows and the floor grants. A number no employee has is a visitor's, sent
+        /// with the card it holds.
         /// </summary>
         private List<string> GetSendUserCommands(bool v3, string[] values, string serialNumber, string idDevices, int deviceNumber)
         {
             List<string> commands = new List<string>();
             Queries database = dictionaryDeviceDatabase[serialNumber];
             DataTable employee = database.GetEmployeeFromNumber(values[0], false);
-            if (employee == null || employee.Rows.Count == 0)
+            DataTable visitor = employee == null || employee.Rows.Count == 0 ? database.GetVisitorFromNumber(values[0]) : null;
+            DataTable person = visitor ?? employee;
+            if (person == null || person.Rows.Count == 0)
                 return commands;
-            string idEmployees = employee.Rows[0]["idEmployees"].ToString();
-            string name = employee.Rows[0]["name"].ToString();
+            string idEmployees = person.Rows[0][visitor == null ? "idEmployees" : "idVisitors"].ToString();
+            string name = person.Rows[0]["name"].ToString();
             int enrollNumber = Convert.ToInt32(values[0]);
             string privilege = values.Length > 6 ? values[6] : "0";
-            int doorsInBio = values.Length > 7 && int.TryParse(values[7], out int doors) ? doors : 1;
+            // The doors the user may pass (15: all four); 0 is a terminal without doors
+            // (Core.DoorsInBioForZkSend), granted whole as its users page sends it (15).
+            int doorsInBio = values.Length > 7 && int.TryParse(values[7], out int doors) && doors > 0 ? doors : 15;
             bool sendFingerPrints = values.Length > 3 && values[3].Equals("True", StringComparison.OrdinalIgnoreCase);
-            DataTable cards = database.GetEmployeeRfidCards(idEmployees);
-            string card = cards != null && cards.Rows.Count > 0 ? cards.Rows[0]["number"].ToString() : "";
+            DataTable cards = visitor ?? database.GetEmployeeRfidCards(idEmployees);
+            string card = cards != null && cards.Rows.Count > 0 ? cards.Rows[0][visitor == null ? "number" : "cardNumber"].ToString() : "";
 
             if (v3)
             {
@@ -502,8 +508,19 @@ namespace PushServer
             }
             else
             {
-                commands.Add(string.Format("DATA UPDATE USERINFO PIN={0}\tName={1}\tPri={2}\tPasswd=\tCard={3}\tGrp=1\tTZ=0000000000000000", enrollNumber, name, privilege,
-                    card == "" ? "" : "[" + FormatEc16CardNumber(card) + "]"));
+                // TZ: 0001 (the user's own time zones, not the group's), then up to three time zone
+                // numbers of four digits; 0000000000000000 (the group's) when it has none here.
+                List<string> timeZones = new List<string>();
+                foreach (DataRow schedule in database.GetEmployeeTimeZonesSchedules(idEmployees, idDevices)?.Rows ?? new DataTable().Rows)
+                {
+                    DataTable timeZone = database.GetTimeZones(schedule["idTimeZones"].ToString());
+                    string number = timeZone != null && timeZone.Rows.Count > 0 ? Convert.ToInt32(timeZone.Rows[0]["number"]).ToString("D4") : null;
+                    if (number != null && !timeZones.Contains(number) && timeZones.Count < 3)
+                        timeZones.Add(number);
+                }
+                string tz = timeZones.Count == 0 ? "0000000000000000" : ("0001" + string.Concat(timeZones)).PadRight(16, '0');
+                commands.Add(string.Format("DATA UPDATE USERINFO PIN={0}\tName={1}\tPri={2}\tPasswd=\tCard={3}\tGrp=1\tTZ={4}", enrollNumber, name, privilege,
+                    card == "" ? "" : "[" + FormatEc16CardNumber(card) + "]", tz));
                 if (sendFingerPrints)
                 {
                     DataTable fingerPrints = database.GetEmployeeFingerPrint(idEmployees, -1, true);

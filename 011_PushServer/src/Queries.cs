@@ -178,6 +178,14 @@ namespace PushServer
                 Param("@idEmployees", idEmployees), Param("@idDevices", idDevices));
         }
 
+        /// <summary>The visitor whose number is pin, with the card it holds (cardNumber, empty when none or returned).</summary>
+        public DataTable GetVisitorFromNumber(string pin)
+        {
+            return GetTable(@"SELECT v.idVisitors, v.name, ISNULL(c.cardNumber, '') AS cardNumber FROM Visitors v
+                LEFT JOIN VisitorCardRequisition c ON c.idVisitor = v.idVisitors AND c.deletedAt IS NULL AND c.returnDate IS NULL
+                WHERE v.deletedAt IS NULL AND v.number = @number", Param("@number", Convert.ToInt32(pin)));
+        }
+
         #endregion
 
         #region Fingerprints

@@ -811,6 +811,7 @@ CREATE TABLE [Devices] (
     [code] nvarchar(max),
     [CommunicationLogin] nvarchar(max),
     [CommunicationPassword] nvarchar(max),
+    [defaultTimeZones] uniqueidentifier,
     [deletedAt] datetime,
     [DeleteMovimentsAfterImport] bit DEFAULT 0,
     [DeviceTimeZone] int DEFAULT 0,
@@ -3986,7 +3987,7 @@ CREATE TABLE [TimeZones] (
     [Active] bit DEFAULT 0,
     [deletedAt] datetime,
     [name] nvarchar(max),
-    [Number] int DEFAULT 0
+    [Number] int IDENTITY(1,1)
 )
  GO 
 CREATE TABLE [TimeZonesEmployeesSchedules] (

@@ -1418,6 +1418,7 @@ CREATE TABLE [Devices] (
     [code] nvarchar(max),
     [CommunicationLogin] nvarchar(max),
     [CommunicationPassword] nvarchar(max),
+    [defaultTimeZones] uniqueidentifier,
     [deletedAt] datetime,
     [DeleteMovimentsAfterImport] bit DEFAULT 0,
     [DeviceTimeZone] int DEFAULT 0,
@@ -1472,6 +1473,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'AnvizMode' AND Object_ID
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'code' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [code] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CommunicationLogin' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [CommunicationLogin] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'CommunicationPassword' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [CommunicationPassword] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'defaultTimeZones' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [defaultTimeZones] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeleteMovimentsAfterImport' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [DeleteMovimentsAfterImport] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'DeviceTimeZone' AND Object_ID = Object_ID(N'Devices')) ALTER TABLE [Devices] ADD [DeviceTimeZone] int DEFAULT 0
@@ -7027,12 +7029,18 @@ CREATE TABLE [TimeZones] (
     [Active] bit DEFAULT 0,
     [deletedAt] datetime,
     [name] nvarchar(max),
-    [Number] int DEFAULT 0
+    [Number] int IDENTITY(1,1)
 )
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Active' AND Object_ID = Object_ID(N'TimeZones')) ALTER TABLE [TimeZones] ADD [Active] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'TimeZones')) ALTER TABLE [TimeZones] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'name' AND Object_ID = Object_ID(N'TimeZones')) ALTER TABLE [TimeZones] ADD [name] nvarchar(max)
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Number' AND Object_ID = Object_ID(N'TimeZones')) ALTER TABLE [TimeZones] ADD [Number] int DEFAULT 0
+IF EXISTS (SELECT * FROM sys.columns WHERE Name = N'Number' AND Object_ID = Object_ID(N'TimeZones') AND is_identity = 0)
+BEGIN
+DECLARE @TimeZonesNumberDefault nvarchar(128) = (SELECT name FROM sys.default_constraints WHERE parent_object_id = Object_ID(N'TimeZones') AND parent_column_id = (SELECT column_id FROM sys.columns WHERE Name = N'Number' AND Object_ID = Object_ID(N'TimeZones')))
+IF @TimeZonesNumberDefault IS NOT NULL EXEC (N'ALTER TABLE [TimeZones] DROP CONSTRAINT [' + @TimeZonesNumberDefault + N']')
+ALTER TABLE [TimeZones] DROP COLUMN [Number]
+END
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'Number' AND Object_ID = Object_ID(N'TimeZones')) ALTER TABLE [TimeZones] ADD [Number] int IDENTITY(1,1)
  GO 
 IF OBJECT_ID(N'TimeZonesEmployeesSchedules') IS NULL
 CREATE TABLE [TimeZonesEmployeesSchedules] (

@@ -171,6 +171,9 @@ static class Catalog
         }, "CREATE TEMP VIEW sys_columns AS SELECT ss_objectid(m.name) AS object_id, p.name AS name, p.cid + 1 AS column_id, " +
            "COALESCE((SELECT ss_typeid(t.type) FROM main.__types AS t WHERE t.tbl = m.name AND t.col = p.name), 0) AS system_type_id, 0 AS max_length, CASE p.\"notnull\" WHEN 0 THEN 1 ELSE 0 END AS is_nullable, ss_isidentity(m.name, p.name) AS is_identity " +
            "FROM main.sqlite_master AS m, pragma_table_info(m.name) AS p WHERE m.type IN ('table', 'view') AND m.name NOT LIKE 'sqlite_%' AND m.name <> '__types'"),
+        // Constraints are not kept (a default lives with its column), so none is listed.
+        ["default_constraints"] = (new() { new("name", SysName), new("object_id", SqlType.Int), new("parent_object_id", SqlType.Int), new("parent_column_id", SqlType.Int) },
+            "CREATE TEMP VIEW sys_default_constraints AS SELECT NULL AS name, NULL AS object_id, NULL AS parent_object_id, NULL AS parent_column_id WHERE 0"),
         ["schemas"] = (new() { new("name", SysName), new("schema_id", SqlType.Int), new("principal_id", SqlType.Int) },
             "CREATE TEMP VIEW sys_schemas AS SELECT 'dbo' AS name, 1 AS schema_id, 1 AS principal_id"),
     };

@@ -681,8 +681,15 @@ public sealed class Session : IDisposable
             sql = sql.Replace(" PRIMARY KEY", "").Replace(" UNIQUE", "");
             Run($"ALTER TABLE {Translator.Q(table)} ADD COLUMN {sql}");
             if (laterDefault != null) Run($"UPDATE {Translator.Q(table)} SET {Translator.Q(cd.ColumnIdentifier.Value)} = {laterDefault}");
-            Run("INSERT OR REPLACE INTO __types (tbl, col, type, is_identity, dflt) VALUES (@t, @c, @y, 0, @d)",
-                ("t", table), ("c", cd.ColumnIdentifier.Value), ("y", type.Declaration), ("d", laterDefault));
+            if (cd.IdentityOptions != null)
+            {
+                string q = Translator.Q(cd.ColumnIdentifier.Value), t = Translator.Q(table);
+                // An identity added later: the rows there are numbered in order, a new row takes the next number
+                Run($"UPDATE {t} SET {q} = (SELECT COUNT(*) FROM {t} AS o WHERE o.rowid <= {t}.rowid)");
+                laterDefault = $"(SELECT COALESCE(MAX({q}), 0) + 1 FROM {t})";
+            }
+            Run("INSERT OR REPLACE INTO __types (tbl, col, type, is_identity, dflt) VALUES (@t, @c, @y, @i, @d)",
+                ("t", table), ("c", cd.ColumnIdentifier.Value), ("y", type.Declaration), ("i", cd.IdentityOptions != null ? 1L : 0L), ("d", laterDefault));
         }
         foreach (var constraint in add.Definition.TableConstraints)
         {
@@ -712,7 +719,7 @@ public sealed class Session : IDisposable
     public IEnumerable<(string Column, string Sql)> LateDefaults(string table)
     {
         Columns(table, null);
-        return _extras.Where(e => e.Key.StartsWith(table + ".", StringComparison.OrdinalIgnoreCase) && e.Value.Default != null && !e.Value.Identity)
+        return _extras.Where(e => e.Key.StartsWith(table + ".", StringComparison.OrdinalIgnoreCase) && e.Value.Default != null)
                       .Select(e => (e.Key.Substring(table.Length + 1), e.Value.Default));
     }
 

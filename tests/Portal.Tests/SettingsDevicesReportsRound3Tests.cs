@@ -210,6 +210,32 @@ namespace Portal.Tests
             Assert.Contains(groupRows, r => Regex.IsMatch(r, "Turnstile .*Late shift Gate hours"));
         }
 
+        /// <summary>A time zone's days: with a daily access schedule stored, the time zone page offers it by name; Monday's pick is read back.</summary>
+        [Fact]
+        public void TimeZoneScheduleDetails_OffersTheAccessSchedules_AndKeepsADaysPick()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.PostBack(browser.Get("/AccessControl/AccessSchedulesList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
+            browser.PostBack(page, "ASPxGridView1", "UPDATE", EditRow(page, ("Name", "Lunch slot"), ("Code", "LS"), ("Active", "on"), ("Start", "2026-01-01 12:00"), ("Stop", "2026-01-01 14:00")));
+            page = browser.Get("/AccessControl/TimeZoneScheduleDetails.aspx");
+            Assert.Contains("Successfully added", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string>
+                { { "ASPxTextBoxName", "Lunch zone" }, { "ASPxCheckBoxActive", "on" }, { "listBoxMonday", Option(page, "listBoxMonday", "Lunch slot") } })));
+            var id = Option(browser.Get("/AccessControl/AccessZoneDetails.aspx"), "ASPxComboBoxSchedule", "Lunch zone");
+            Assert.Equal(new[] { "Lunch slot" }, Picked(browser.Get("/AccessControl/TimeZoneScheduleDetails.aspx?id=" + id), "listBoxMonday"));
+        }
+
+        /// <summary>Each time zone stored gets a number of its own (the terminals' grants name it by that number); the list shows them.</summary>
+        [Fact]
+        public void TimeZones_StoredOnTheirPage_GetNumbersOfTheirOwn()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            foreach (var name in new[] { "Zone day", "Zone night" })
+                Assert.Contains("Successfully added", Alerts(browser.Submit(browser.Get("/AccessControl/TimeZoneScheduleDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", name } })));
+            var rows = Rows(browser.Get("/AccessControl/TimeZoneScheduleList.aspx"));
+            var numbers = new[] { "Zone day", "Zone night" }.Select(n => Regex.Match(rows.First(r => r.Contains(n)), n + " (\\d+)").Groups[1].Value).ToList();
+            Assert.NotEqual(numbers[0], numbers[1]);
+        }
+
         /// <summary>Sending to a terminal queues a command per person for it (the push server hands them to the terminal):
         /// two employees sent, one deleted, two visitors sent; the terminal's command list shows each.</summary>
         [Fact]

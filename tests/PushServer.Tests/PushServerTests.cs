@@ -101,6 +101,60 @@ namespace PushServer.Tests
             Assert.Equal(1, fixture.Logic.QueryCustom<CountRow>($"SELECT COUNT(*) AS n FROM MovimentsFromDevice WHERE idDevices = '{fixture.IdDevice}' AND dwEnrollNumber = '5' AND imported = '1'").Single().n);
         }
 
+        /// <summary>A "Send user" row queued for the device, as the portal's Core.SendUsersCommand writes it.</summary>
+        private string Queue(string idDevice, string number, int privilege, int doorsInBio)
+        {
+            string id = Guid.NewGuid().ToString();
+            fixture.Logic.ExecuteCustom($@"INSERT INTO CommandsDevices (idCommandsDevices, idDevices, idCommandsDevicesType, command, done, createdAt, idUsers, description) VALUES
+                ('{id}', '{idDevice}', '{AppIdentifiers.idCommandsSendUser}', '{number}|True|True|True|True|True|{privilege}|{doorsInBio}|True|True|True|True|True|True|True|True', 0, '{DateTime.Now:yyyy-MM-dd HH:mm:ss}', '{AppIdentifiers.idUsers}', 'Send {number}')");
+            return id;
+        }
+
+        /// <summary>A time zone (numbered as it is stored) given to employee 5 on the device; its number.</summary>
+        private int GiveTimeZone(string idDevice, string name)
+        {
+            string idTimeZones = Guid.NewGuid().ToString();
+            fixture.Logic.ExecuteCustom($"INSERT INTO TimeZones (idTimeZones, name, Active) VALUES ('{idTimeZones}', '{name}', 1)");
+            fixture.Logic.ExecuteCustom($@"INSERT INTO TimeZonesEmployeesSchedules (idTimeZonesEmployeesSchedules, idTimeZones, idEmployees, idDevices, startDate, endDate, doorsInBio, floorsInEc16)
+                VALUES (NEWID(), '{idTimeZones}', '{fixture.IdEmployee}', '{idDevice}', '{DateTime.Today:yyyy-MM-dd}', '{DateTime.Today.AddYears(1):yyyy-MM-dd}', 0, 0)");
+            return fixture.Logic.QueryCustom<CountRow>($"SELECT Number AS n FROM TimeZones WHERE idTimeZones = '{idTimeZones}'").Single().n;
+        }
+
+        [Fact]
+        public void An_older_protocol_terminal_gets_the_user_with_its_time_zone_on_the_terminal()
+        {
+            int number = GiveTimeZone(fixture.IdDevice, "Office hours");
+            Queue(fixture.IdDevice, "5", 0, 0);
+
+            Assert.Matches($"C:ID6[0-9]+:DATA UPDATE USERINFO PIN=5\tName=Ana\tPri=0\tPasswd=\tCard=\tGrp=1\tTZ=0001{number:D4}00000000\n", Get("getrequest?SN=TEST001"));
+        }
+
+        [Fact]
+        public void A_version_3_terminal_gets_the_grant_of_a_user_saved_and_synced_on_a_terminal_without_doors()
+        {
+            string idDevice = Guid.NewGuid().ToString();
+            fixture.Logic.ExecuteCustom($@"INSERT INTO Devices (idDevices, name, serialNumber, number, enable, IsAdms, IsTimeDevice, pushVersion, DeleteMovimentsAfterImport, updatedAt)
+                VALUES ('{idDevice}', 'Push 3', 'TEST003', 3, 1, 1, 1, 3, 0, '{DateTime.Now:yyyy-MM-dd HH:mm:ss}')");
+            int number = GiveTimeZone(idDevice, "Night hours");
+            Queue(idDevice, "5", 0, 0);
+
+            Assert.Contains($"DATA UPDATE usereleauthorize Pin=5\tAuthorizeTimezoneId={number}\tAuthorizeFloorId=0\tAuthorizeFloors=F\tDevID=3", Get("getrequest?SN=TEST003"));
+        }
+
+        [Fact]
+        public void A_visitors_row_sends_the_visitor_with_its_card_and_the_answer_marks_it_done()
+        {
+            string idVisitors = Guid.NewGuid().ToString();
+            fixture.Logic.ExecuteCustom($"INSERT INTO Visitors (idVisitors, number, name, active) VALUES ('{idVisitors}', 901, 'Vera', 1)");
+            fixture.Logic.ExecuteCustom($"INSERT INTO VisitorCardRequisition (idVisitorCardRequisition, idVisitor, cardNumber, requisitionDate) VALUES (NEWID(), '{idVisitors}', '7654321', '{DateTime.Now:yyyy-MM-dd}')");
+            string idCommand = Queue(fixture.IdDevice, "901", 99, 15);
+
+            string line = Get("getrequest?SN=TEST001");
+            Assert.Matches("^C:ID6[0-9]+:DATA UPDATE USERINFO PIN=901\tName=Vera\tPri=99\tPasswd=\tCard=\\[7654321\\]\tGrp=1\tTZ=0000000000000000\n$", line);
+            Post("devicecmd?SN=TEST001", $"ID={line.Split(':')[1]}&Return=0&CMD=DATA\n");
+            Assert.True(fixture.Logic.QueryCustom<CommandRow>($"SELECT CAST(idCommandsDevices AS nvarchar(50)) AS id, done FROM CommandsDevices WHERE idCommandsDevices = '{idCommand}'").Single().done);
+        }
+
         [Fact]
         public void A_terminal_with_no_device_row_is_answered_OK_and_sent_nothing()
         {

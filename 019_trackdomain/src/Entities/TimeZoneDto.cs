@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
 using track.domain.Attributes;
 
 namespace track.domain.Entities
@@ -12,6 +13,8 @@ namespace track.domain.Entities
         public bool Active { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Name { get; set; }
+        /// <summary>Numbered by the database when the time zone is stored (identity): read, never written.</summary>
+        [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
         public int Number { get; set; }
     }
 }
