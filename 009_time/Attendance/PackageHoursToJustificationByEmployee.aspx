@@ -3,7 +3,7 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxButton ID="ASPxButton2" runat="server" />
+    <dx:ASPxButton ID="ASPxButton2" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowDeleting="ASPxGridView1_RowDeleting" OnCustomCallback="ASPxGridView1_CustomCallback" KeyFieldName="IdHoursPackageResume">
@@ -15,6 +15,12 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdHoursPackageResume" Name="IdHoursPackageResume" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />
+            <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
+            <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
+            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
+            <dx:GridViewDataTextColumn FieldName="TotalFormatted" Name="TotalFormatted" />
             <dx:GridViewDataTextColumn FieldName="NotesByEmployee" Name="NotesByEmployee" />
         </Columns>
     </dx:ASPxGridView>

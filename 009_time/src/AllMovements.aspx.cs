@@ -118,7 +118,7 @@ public partial class AllMovements : BasePageExtended
         {
             EmployeeIds = employeesIds,
             StartDate = ASPxDateEditStartDate.Date,
-            EndDate = ASPxDateEditEndDate.Date
+            EndDate = ASPxDateEditEndDate.Date.Date.AddDays(1).AddSeconds(-1)
         }));
         MergeEmployee(AllMovementsList);
 

@@ -685,11 +685,10 @@ CREATE TABLE [Contingent] (
 )
  GO 
 CREATE TABLE [Contracts] (
-    [idContracts] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [idContract] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [ContractType] nvarchar(max),
     [createdAt] datetime,
     [deletedAt] datetime,
-    [idContract] uniqueidentifier,
     [name] nvarchar(max),
     [updatedAt] datetime
 )

@@ -1202,11 +1202,10 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID
  GO 
 IF OBJECT_ID(N'Contracts') IS NULL
 CREATE TABLE [Contracts] (
-    [idContracts] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [idContract] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [ContractType] nvarchar(max),
     [createdAt] datetime,
     [deletedAt] datetime,
-    [idContract] uniqueidentifier,
     [name] nvarchar(max),
     [updatedAt] datetime
 )

@@ -10,8 +10,8 @@ namespace track.application.Reporting
     {
         /// <summary>
         /// The day resume of the selected employees as tables: every day with its movements and
-        /// hours, then the days with delays, with extra hours, with faults and with absences, each
-        /// with the employees it holds, and the employees' totals. The rows are those of
+        /// hours, then the days with absences (the details), with extra hours, with delays and with
+        /// faults, each with the employees it holds, and the employees' totals. The rows are those of
         /// WorkResumeReport.GetWorkResumeReport for the same flags; onlyWithErrors keeps the days
         /// that have errors.
         /// </summary>
@@ -27,15 +27,15 @@ namespace track.application.Reporting
             bool showMovementsDetails,
             bool showMovementsDetailsInObservations,
             ref DataTable result,
-            ref DataTable resultDelays,
-            ref DataTable resultExtraHours,
-            ref DataTable resultFaults,
             ref DataTable resultAbsences,
+            ref DataTable resultExtraHours,
+            ref DataTable resultDelays,
+            ref DataTable resultFaults,
             ref DataTable selectedEmployees,
-            ref DataTable selectedEmployeesDelays,
-            ref DataTable selectedEmployeesExtraHours,
-            ref DataTable selectedEmployeesFaults,
             ref DataTable selectedEmployeesAbsences,
+            ref DataTable selectedEmployeesExtraHours,
+            ref DataTable selectedEmployeesDelays,
+            ref DataTable selectedEmployeesFaults,
             ref DataTable totals,
             bool randomId = false,
             bool getParamExtraHours = false,

@@ -54,8 +54,8 @@ namespace track.application.Reporting
             DataTable delays = null, faults = null, selectedDelays = null, selectedExtraHours = null, selectedFaults = null, selectedAbsences = null;
             ConsultData(pLogic, selectedIdEmployees, searchStart, searchStop, showColor, showAbsenceDetails, showAbsenceCode,
                 showAbsenceOnlyName, showMovementsDetails, showMovementsDetailsInObservations,
-                ref result, ref delays, ref extraHours, ref faults, ref implicitAbsences, ref selectedEmployees,
-                ref selectedDelays, ref selectedExtraHours, ref selectedFaults, ref selectedAbsences, ref allHoursPackage,
+                ref result, ref implicitAbsences, ref extraHours, ref delays, ref faults, ref selectedEmployees,
+                ref selectedAbsences, ref selectedExtraHours, ref selectedDelays, ref selectedFaults, ref allHoursPackage,
                 randomId, getParamExtraHours, showMovementsOrigin, showZones, includeLateOnFault, paramExtraHoursFormatHHmm,
                 extraHoursSaturdaySundayHolidayHasDayOff, getResume, onlyWithErrors, ignorePortalDemo);
         }
@@ -103,8 +103,8 @@ namespace track.application.Reporting
             DataTable selectedDelays = null, selectedExtraHours = null, selectedFaults = null, selectedAbsences = null;
             ConsultData(pLogic, selectedIdEmployees, searchStart, searchStop, showColor, showAbsenceDetails, showAbsenceCode,
                 showAbsenceOnlyName, showMovementsDetails, showMovementsDetailsInObservations,
-                ref dailyResume, ref delays, ref extraHours, ref faults, ref absences, ref selectedEmployees,
-                ref selectedDelays, ref selectedExtraHours, ref selectedFaults, ref selectedAbsences, ref totals,
+                ref dailyResume, ref absences, ref extraHours, ref delays, ref faults, ref selectedEmployees,
+                ref selectedAbsences, ref selectedExtraHours, ref selectedDelays, ref selectedFaults, ref totals,
                 showZones: showZoneTransfers);
             hourMeters = new DataTable();
             depCosts = new DataTable();
@@ -134,15 +134,15 @@ namespace track.application.Reporting
             bool showMovementsDetails,
             bool showMovementsDetailsInObservations,
             out DataTable result,
-            out DataTable resultDelays,
-            out DataTable resultExtraHours,
-            out DataTable resultFaults,
             out DataTable resultAbsences,
+            out DataTable resultExtraHours,
+            out DataTable resultDelays,
+            out DataTable resultFaults,
             out DataTable selectedEmployees,
-            out DataTable selectedEmployeesDelays,
-            out DataTable selectedEmployeesExtraHours,
-            out DataTable selectedEmployeesFaults,
             out DataTable selectedEmployeesAbsences,
+            out DataTable selectedEmployeesExtraHours,
+            out DataTable selectedEmployeesDelays,
+            out DataTable selectedEmployeesFaults,
             out DataTable totals,
             bool randomId,
             bool useForPrintMonthlyTimeSheet,
@@ -156,8 +156,8 @@ namespace track.application.Reporting
             selectedEmployeesDelays = selectedEmployeesExtraHours = selectedEmployeesFaults = selectedEmployeesAbsences = totals = null;
             ConsultData(pLogic, selectedIdEmployees, searchStart, searchStop, showColor, showAbsenceDetails, showAbsenceCode,
                 showAbsenceOnlyName, showMovementsDetails, showMovementsDetailsInObservations,
-                ref result, ref resultDelays, ref resultExtraHours, ref resultFaults, ref resultAbsences, ref selectedEmployees,
-                ref selectedEmployeesDelays, ref selectedEmployeesExtraHours, ref selectedEmployeesFaults, ref selectedEmployeesAbsences,
+                ref result, ref resultAbsences, ref resultExtraHours, ref resultDelays, ref resultFaults, ref selectedEmployees,
+                ref selectedEmployeesAbsences, ref selectedEmployeesExtraHours, ref selectedEmployeesDelays, ref selectedEmployeesFaults,
                 ref totals, randomId);
         }
     }

@@ -7,10 +7,9 @@ namespace track.domain.Entities
     [TableName("Contracts")]
     public class ContractDto
     {
-        [Key]
-        public Guid IdContracts { get; set; }
         public string ContractType { get; set; }
         public DateTime? DeletedAt { get; set; }
+        [Key]
         public Guid IdContract { get; set; }
         public string Name { get; set; }
     }
