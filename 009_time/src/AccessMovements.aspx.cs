@@ -224,7 +224,7 @@ public partial class AccessMovements : BasePageExtended
         // The start is cut to midnight and the end is widened by GetEndDay, so both chosen days
         // are fully included.
         AccessMovementsList = ViewModelFactory.CreateMany(TimeTrackLogic.Logic.MovementRepository.GetList(employees, ASPxDateEditStartDate.Date.Date,
-        AppConstants.GetEndDay(ASPxDateEditEndDate.Date)));
+        AppConstants.GetEndDay(ASPxDateEditEndDate.Date), onlyAccessMovements: true));
 
 
         // Employee display fields must be merged before binding, since the movement records alone

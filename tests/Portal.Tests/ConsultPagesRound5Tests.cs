@@ -74,21 +74,33 @@ namespace Portal.Tests
             Assert.Contains("Do not exist data for selected employees and interval.", Alerts(browser.Submit(page, "ASPxButton2", byDate, Tree, ids)));
         }
 
+        /// <summary>Door swipes of two employees on a gate terminal (as the access imports store them) and a time punch: the access
+        /// menu's movements page lists the swipes with their direction and terminal, not the time punch.</summary>
         [Fact]
-        public void AccessMovements_RefusesNoEmployee_AndListsBothMovementsWithTheirUserTypeDirectionAndDevice()
+        public void AccessMovements_RefusesNoEmployee_AndListsTheDoorSwipesWithTheirDirectionAndDevice()
         {
             var browser = _site.SignIn("admin", "admin");
             var ids = AddEmployees(browser, "Move One", "Move Two");
+            var device = browser.Get("/Devices/DeviceDetails.aspx");
+            device = browser.PostBack(device, "ASPxComboBoxBrand", "", new Dictionary<string, string> { { "ASPxComboBoxBrand", Option(device, "ASPxComboBoxBrand", "Zk") } });
+            Assert.Contains("Device successfully added", Alerts(browser.Submit(device, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxModel", Option(device, "ASPxComboBoxModel", "Grfa1") }, { "ASPxTextBoxName", "Move Gate" }, { "ASPxTextBoxIP", "127.0.0.1" }, { "ASPxTextBoxPort", "4370" },
+                { "ASPxTextBoxNumber", "73" }, { "ASPxTextBoxSerialNumber", "SN-73" }, { "ASPxCheckBoxEnable", "on" }
+            })));
+            browser = _site.SignIn("admin", "admin");
+            var gate = Option(browser.Get("/Reports/ReportAccessDeviceHour.aspx"), "listBox", "Move Gate");
             var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             AddMovement(browser, ids[0], first, "08:30", "Entry work");
-            AddMovement(browser, ids[1], first, "17:45", "Exit work");
+            foreach (var (who, time, direction) in new[] { (0, "09:00", "entry"), (1, "17:40", "exit") })
+                Assert.Equal("ok", browser.Get("/Tests/AccessMovements.aspx?employee=" + ids[who] + "&device=" + gate + "&date=" + first.ToString("yyyy-MM-dd") + "T" + time + "&direction=" + direction).Html.Trim());
 
             var page = browser.Get("/Employees/AccessMovements.aspx");
             var day = new Dictionary<string, string> { { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.ToString("yyyy-MM-dd") } };
             Assert.Contains("You must select at least one employee.", Alerts(browser.Submit(page, "ASPxButtonConsult", day)));
             var listed = Rows(browser.Submit(page, "ASPxButtonConsult", day, Tree, ids));
-            foreach (var (name, time, type) in new[] { ("Move One", "08:30", "Entry work"), ("Move Two", "17:45", "Exit work") })
-                Assert.Matches(first.ToString("dd/MM/yyyy") + " " + time + ":00</td><td[^>]*>Administrator</td><td[^>]*>" + type + "</td><td[^>]*>Entry exit</td>(?:(?!</tr>).)*>" + name + "</td>(?:(?!</tr>).)*>Software</td>", listed);
+            foreach (var (name, time, direction) in new[] { ("Move One", "09:00", "Entry"), ("Move Two", "17:40", "Exit") })
+                Assert.Matches(first.ToString("dd/MM/yyyy") + " " + time + ":00</td>(?:(?!</tr>).)*>" + direction + "</td>(?:(?!</tr>).)*>" + name + "</td>(?:(?!</tr>).)*>Move Gate</td>", listed);
             Assert.Equal(2, Regex.Matches(listed, "<tr>").Count - 1);
         }
 
