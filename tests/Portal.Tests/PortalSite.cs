@@ -46,11 +46,15 @@ namespace Portal.Tests
             _host = Process.Start(start);
             _host.BeginOutputReadLine();
             _host.BeginErrorReadLine();
-            for (var i = 0; i < 100; i++)
-            {
-                try { using (new TcpClient("127.0.0.1", port)) break; }
-                catch (SocketException) { Thread.Sleep(200); }
-            }
+            // Ready when it answers a visitor as a site does (a redirect to its sign-in), not as soon as its port takes a
+            // connection: a request in the application's first moments may be answered otherwise.
+            using (var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
+                for (var i = 0; i < 100; i++)
+                {
+                    try { if ((int)client.GetAsync(BaseUri).Result.StatusCode / 100 == 3) break; }
+                    catch (AggregateException) { }
+                    Thread.Sleep(200);
+                }
         }
 
         public string SqlServer => "127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433");
