@@ -23,7 +23,7 @@ namespace Data
 
         private DataSet GetAbsences(string where, params SqlParameter[] parameters)
         {
-            return GetFromDB(SQL_SELECT_Absences + where + " ORDER BY e.number, a.startDate", parameters);
+            return Decrypt(GetFromDB(SQL_SELECT_Absences + where + " ORDER BY e.number, a.startDate", parameters));
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace Data
         public DataSet GetEmployeesOnAbsencesFromDate(DateTime date, string idUser)
         {
             string sql = AddUserPermissions(SQL_SELECT_Absences + " AND e.enable = 1" + SQL_Overlaps + SQL_Approved, idUser);
-            return sql == null ? null : GetFromDB(sql + " ORDER BY e.number, a.startDate", Param("@start", date.Date), Param("@end", date.Date.AddDays(1).AddSeconds(-1)));
+            return sql == null ? null : Decrypt(GetFromDB(sql + " ORDER BY e.number, a.startDate", Param("@start", date.Date), Param("@end", date.Date.AddDays(1).AddSeconds(-1))));
         }
 
         /// <summary>

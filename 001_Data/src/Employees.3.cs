@@ -20,7 +20,7 @@ namespace Data
 
         private DataSet GetVacations(string where, params SqlParameter[] parameters)
         {
-            return GetFromDB(SQL_SELECT_Vacations + where + " ORDER BY e.number, v.startDate", parameters);
+            return Decrypt(GetFromDB(SQL_SELECT_Vacations + where + " ORDER BY e.number, v.startDate", parameters));
         }
 
         private DataTable GetVacationsTable(string where, params SqlParameter[] parameters)
@@ -108,7 +108,7 @@ namespace Data
         public DataSet GetEmployeesOnVacationsFromDate(DateTime date, string idUser)
         {
             string sql = AddUserPermissions(SQL_SELECT_Vacations + " AND e.enable = 1" + SQL_VacationOverlaps + SQL_VacationApproved, idUser);
-            return sql == null ? null : GetFromDB(sql + " ORDER BY e.number, v.startDate", Param("@start", date.Date), Param("@end", date.Date.AddDays(1).AddSeconds(-1)));
+            return sql == null ? null : Decrypt(GetFromDB(sql + " ORDER BY e.number, v.startDate", Param("@start", date.Date), Param("@end", date.Date.AddDays(1).AddSeconds(-1))));
         }
 
         /// <summary>

@@ -17,8 +17,8 @@ namespace Data
         }
 
         /// <summary>
-        /// Latest proof of life of each active pensioner, with Status 0 (suspended: none due,
-        /// overdue or invalid) or 1 (regular); listDepartments narrows the departments.
+        /// Latest proof of life of each active pensioner, with Status 0 (suspended: none due or
+        /// overdue) or 1 (regular); listDepartments narrows the departments.
         /// </summary>
         private DataTable GetLatestProofOfLife(string where, string listDepartments, params SqlParameter[] parameters)
         {
@@ -27,7 +27,7 @@ namespace Data
             return GetTable($@"WITH cteRowNumber AS (
                 SELECT e.idEmployees AS idEmployee, e.number, e.name, e.rhEmployeeNumber, e.idDepartment, d.name AS department, epof.dateProofOfLife,
                     epof.dateNextProofOfLife, epof.dateRealProofOfLife, epof.notes, epof.valid,
-                    (CASE WHEN epof.dateNextProofOfLife IS NULL OR epof.dateNextProofOfLife < GETDATE() OR epof.valid = 0 THEN 0 ELSE 1 END) AS status,
+                    (CASE WHEN epof.dateNextProofOfLife IS NULL OR epof.dateNextProofOfLife < GETDATE() THEN 0 ELSE 1 END) AS status,
                     ROW_NUMBER() OVER(PARTITION BY e.idEmployees ORDER BY epof.dateProofOfLife DESC) AS rowNum
                 FROM Employees e
                 LEFT JOIN EmployeesProofOfLife epof ON epof.deletedAt IS NULL AND epof.idEmployees = e.idEmployees
@@ -360,12 +360,12 @@ namespace Data
 
         /// <summary>
         /// Latest proof of life per pensioner whose next one is missing or due in the period;
-        /// status 0 or 1 keeps that status, any other value both.
+        /// status 1 keeps the suspended, 2 the regular, any other value both.
         /// </summary>
         public DataTable GetEmployeesProofOfLife(int status, DateTime startDate, DateTime endDate, string listDepartments)
         {
-            string sql = " AND (dateNextProofOfLife IS NULL OR dateNextProofOfLife BETWEEN @start AND @end)" + (status == 0 || status == 1 ? " AND status = @status" : "");
-            return GetLatestProofOfLife(sql, listDepartments, Param("@start", startDate.Date), Param("@end", endDate.Date.AddDays(1).AddSeconds(-1)), Param("@status", status));
+            string sql = " AND (dateNextProofOfLife IS NULL OR dateNextProofOfLife BETWEEN @start AND @end)" + (status == 1 || status == 2 ? " AND status = @status" : "");
+            return GetLatestProofOfLife(sql, listDepartments, Param("@start", startDate.Date), Param("@end", endDate.Date.AddDays(1).AddSeconds(-1)), Param("@status", status - 1));
         }
 
         /// <summary>

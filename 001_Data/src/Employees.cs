@@ -245,11 +245,11 @@ namespace Data
         }
 
         /// <summary>
-        /// The employee with this number; all also finds disabled and not yet approved ones.
+        /// The employee with this number (City also as idCity: callers read both); all also finds disabled and not yet approved ones.
         /// </summary>
         public DataTable GetEmployeeFromNumber(int number, bool decrypt, bool all)
         {
-            DataTable dt = GetTable("SELECT e.* FROM Employees e WHERE e.deletedAt IS NULL AND e.number = @number" + (all ? "" : " AND e.enable = 1 AND e.typeOfApproval IN (0, 3, 4)"),
+            DataTable dt = GetTable("SELECT e.*, e.City AS idCity FROM Employees e WHERE e.deletedAt IS NULL AND e.number = @number" + (all ? "" : " AND e.enable = 1 AND e.typeOfApproval IN (0, 3, 4)"),
                 Param("@number", number));
             return decrypt ? Decrypt(dt) : dt;
         }
@@ -645,12 +645,12 @@ namespace Data
 
         /// <summary>
         /// The pictures taken with a telework movement; option 0 looks the movement up in Moviments,
-        /// 1 in MovimentsLogs.
+        /// 1 in MovimentsLogs; url and portalURL come empty, for the pictures page to fill.
         /// </summary>
         public DataTable GetTeleworkPicturesByMovement(string idMoviments, int option)
         {
             string movements = option == 0 ? "Moviments m ON m.idMoviments = tp.idMoviments" : "MovimentsLogs m ON m.idMovimentsLogs = tp.idMoviments";
-            return GetTable($@"SELECT tp.idMoviments, tp.imageName, tp.imageBytes, m.date, e.number, e.name FROM TeleworkPictures tp
+            return GetTable($@"SELECT tp.idMoviments, tp.imageName, tp.imageBytes, m.date, e.number, e.name, '' AS url, '' AS portalURL FROM TeleworkPictures tp
                 INNER JOIN {movements} INNER JOIN Employees e ON e.idEmployees = m.idEmployee
                 WHERE tp.deletedAt IS NULL AND tp.idMoviments = @id ORDER BY m.date", Param("@id", idMoviments));
         }

@@ -19,8 +19,8 @@
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel7" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelPackageHoursBalance" runat="server" />
-    <dx:ASPxButton ID="ButtonSave" runat="server" />
-    <dx:ASPxButton ID="ButtonBack" runat="server" />
+    <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonNew_Click" />
+    <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ButtonCancel_Click" />
     <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" OnDateChanged="ASPxDateEdit1_DateChanged" />
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" OnDateChanged="ASPxDateEdit2_DateChanged" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditStart" runat="server" />

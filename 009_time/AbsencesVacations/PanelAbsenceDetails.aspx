@@ -33,6 +33,6 @@
             <dx:GridViewDataTextColumn Name="T3"><DataItemTemplate><asp:ImageButton ID="ImageButtonDownload" runat="server" OnCommand="ImageButtonDownload_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
-    <dx:ASPxButton ID="ButtonSave" runat="server" />
+    <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonAdd_Click" />
     <dx:ASPxButton ID="ButtonAdd" runat="server" OnClick="ButtonAdd_Click" />
 </asp:Content>

@@ -25,7 +25,7 @@
             <dx:GridViewDataTextColumn FieldName="DepartmentName" Name="DepartmentName" />
             <dx:GridViewDataTextColumn FieldName="WhoApproved" Name="WhoApproved" />
             <dx:GridViewDataTextColumn FieldName="VacationTypeName" Name="VacationTypeName" />
-            <dx:GridViewDataTextColumn Name="T15"><DataItemTemplate><dx:ASPxButton ID="ImageDeletePlane" runat="server" OnCommand="ImageDeletePlane_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T15"><DataItemTemplate><dx:ASPxButton ID="ImageDeletePlane" runat="server" OnCommand="ImageDeletePlane_Command" CommandArgument='<%# Eval("IdVacations") + ";" + Eval("IdEmployee") + ";" + Eval("NumberDays") + ";" + Eval("StartDate") + ";" %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonRefresh" runat="server" OnClick="ASPxButtonRefresh_Click" />

@@ -3,21 +3,20 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdAccessSchedule">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdAccessSchedules">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
-            <dx:GridViewDataTextColumn FieldName="IdAccessSchedule" Name="IdAccessSchedule" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="IdAccessSchedules" Name="IdAccessSchedules" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataCheckColumn FieldName="Enable" Name="Enable" />
-            <dx:GridViewDataTextColumn FieldName="IdAccessSchedules" Name="IdAccessSchedules" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
-            <dx:GridViewDataDateColumn FieldName="Start" Name="Start" />
-            <dx:GridViewDataDateColumn FieldName="Stop" Name="Stop" />
+            <dx:GridViewDataTimeEditColumn FieldName="Start" Name="Start" />
+            <dx:GridViewDataTimeEditColumn FieldName="Stop" Name="Stop" />
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

@@ -9,19 +9,19 @@
     <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxActive" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelMonday" runat="server" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditMonday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxMonday" runat="server" ValueField="IdAccessSchedule" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditMonday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxMonday" runat="server" ValueField="IdAccessSchedules" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelTuesday" runat="server" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditTuesday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxTuesday" runat="server" ValueField="IdAccessSchedule" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditTuesday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxTuesday" runat="server" ValueField="IdAccessSchedules" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelWednesday" runat="server" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditWednesday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxWednesday" runat="server" ValueField="IdAccessSchedule" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditWednesday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxWednesday" runat="server" ValueField="IdAccessSchedules" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelThursday" runat="server" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditThursday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxThursday" runat="server" ValueField="IdAccessSchedule" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditThursday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxThursday" runat="server" ValueField="IdAccessSchedules" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelFriday" runat="server" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditFriday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxFriday" runat="server" ValueField="IdAccessSchedule" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditFriday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxFriday" runat="server" ValueField="IdAccessSchedules" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelSaturday" runat="server" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditSaturday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxSaturday" runat="server" ValueField="IdAccessSchedule" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditSaturday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxSaturday" runat="server" ValueField="IdAccessSchedules" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelSunday" runat="server" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditSunday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxSunday" runat="server" ValueField="IdAccessSchedule" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditSunday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxSunday" runat="server" ValueField="IdAccessSchedules" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelHoliday" runat="server" />
-    <dx:ASPxDropDownEdit ID="ASPxDropDownEditHoliday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxHoliday" runat="server" ValueField="IdAccessSchedule" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
+    <dx:ASPxDropDownEdit ID="ASPxDropDownEditHoliday" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxHoliday" runat="server" ValueField="IdAccessSchedules" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
 </asp:Content>

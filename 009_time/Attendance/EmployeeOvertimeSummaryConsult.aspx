@@ -3,7 +3,7 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ButtonRefreshData_Click" />
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
@@ -34,7 +34,7 @@
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />
-    <dx:ASPxButton ID="ASPxButtonDeleteBreak" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonDeleteBreak" runat="server" OnClick="ButtonDelete_Click" />
     <dx:ASPxButton ID="ASPxButtonSave" runat="server" OnClick="ASPxButtonSave_Click" />
     <dx:ASPxButton ID="ButtonDelete" runat="server" OnClick="ButtonDelete_Click" />
     <dx:ASPxButton ID="Button1" runat="server" OnClick="Button1_Click" />

@@ -22,10 +22,10 @@
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
-    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ButtonRefreshData_Click" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
-    <dx:ASPxButton ID="ASPxButtonDeleteBreak" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonDeleteBreak" runat="server" OnClick="ButtonDelete_Click" />
     <dx:ASPxButton ID="ASPxButtonSave" runat="server" OnClick="ASPxButtonSave_Click" />
     <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />

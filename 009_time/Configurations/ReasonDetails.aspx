@@ -3,8 +3,8 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxButton ID="ButtonBack" runat="server" />
-    <dx:ASPxButton ID="ButtonSave" runat="server" />
+    <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="Button1_Click" />
+    <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="Button2_Click" />
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelErroNome" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" OnTextChanged="ASPxTextBoxName_TextChanged" />

@@ -4,7 +4,7 @@
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ButtonBack_Click" />
-    <dx:ASPxButton ID="ButtonSave" runat="server" />
+    <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonAdd_Click" />
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelMovementsRules" runat="server" />
@@ -22,14 +22,14 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdAuthenticationPathDevices" Name="IdAuthenticationPathDevices" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="DevicesExit" Name="DevicesExit" />
-            <dx:GridViewDataTextColumn FieldName="DevicesPair" Name="DevicesPair" />
-            <dx:GridViewDataTextColumn FieldName="DeviceType" Name="DeviceType" />
-            <dx:GridViewDataTextColumn FieldName="IdDevices" Name="IdDevices" />
-            <dx:GridViewDataTextColumn FieldName="IdDevicesDenied" Name="IdDevicesDenied" />
+            <dx:GridViewDataTextColumn FieldName="DevicesExit" Name="DevicesExit"><EditItemTemplate><dx:ASPxListBox ID="ASPxListBoxDevicesExit" runat="server" OnInit="ASPxListBoxDevicesExit_Init" OnDataBound="ASPxListBoxDevicesExit_DataBound" ValueField="IdDevices" TextField="Name" ValueType="System.Guid" /></EditItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="DevicesPair" Name="DevicesPair"><EditItemTemplate><dx:ASPxListBox ID="ASPxListBoxDevicesPair" runat="server" OnInit="ASPxListBoxDevicesPair_Init" OnDataBound="ASPxListBoxDevicesPair_DataBound" ValueField="IdDevices" TextField="Name" ValueType="System.Guid" /></EditItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataComboBoxColumn FieldName="DeviceType" Name="DeviceType" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdDevices" Name="IdDevices" PropertiesComboBox-ValueField="IdDevices" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdDevicesDenied" Name="IdDevicesDenied" PropertiesComboBox-ValueField="IdDevices" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="IdDevicesExit" Name="IdDevicesExit" />
-            <dx:GridViewDataTextColumn FieldName="IdDevicesGranted" Name="IdDevicesGranted" />
-            <dx:GridViewDataTextColumn FieldName="IdDevicesPair" Name="IdDevicesPair" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdDevicesGranted" Name="IdDevicesGranted" PropertiesComboBox-ValueField="IdDevices" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdDevicesPair" Name="IdDevicesPair" PropertiesComboBox-ValueField="IdDevices" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
             <dx:GridViewDataTextColumn FieldName="OrderPath" Name="OrderPath" />
             <dx:GridViewDataTextColumn FieldName="RelayDenied" Name="RelayDenied" />
@@ -39,6 +39,4 @@
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDelete" runat="server" OnClick="ASPxButtonDelete_Click" />
     <dx:ASPxButton ID="ButtonAdd" runat="server" OnClick="ButtonAdd_Click" />
-    <dx:ASPxListBox ID="ASPxListBoxDevicesPair" runat="server" OnInit="ASPxListBoxDevicesPair_Init" OnDataBound="ASPxListBoxDevicesPair_DataBound" ValueField="IdDevices" TextField="Name" />
-    <dx:ASPxListBox ID="ASPxListBoxDevicesExit" runat="server" OnInit="ASPxListBoxDevicesExit_Init" OnDataBound="ASPxListBoxDevicesExit_DataBound" ValueField="IdDevices" TextField="Name" />
 </asp:Content>

@@ -773,14 +773,14 @@
     <dx:ASPxButton ID="ASPxButtonDownloadDocument" runat="server" OnClick="ASPxButtonDownloadDocument_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteDocument" runat="server" OnClick="ASPxButtonDeleteDocument_Click" />
     <dx:ContentControl ID="ContentControl22" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridViewEmployeeSalary" runat="server" OnRowInserting="ASPxGridViewEmployeeSalary_RowInserting" OnRowDeleting="ASPxGridViewEmployeeSalary_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeSalary_RowUpdating" OnRowValidating="ASPxGridViewEmployeeSalary_RowValidating" OnInitNewRow="ASPxGridViewEmployeeSalary_InitNewRow" KeyFieldName="IdEmployees">
+    <dx:ASPxGridView ID="ASPxGridViewEmployeeSalary" runat="server" OnRowInserting="ASPxGridViewEmployeeSalary_RowInserting" OnRowDeleting="ASPxGridViewEmployeeSalary_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeSalary_RowUpdating" OnRowValidating="ASPxGridViewEmployeeSalary_RowValidating" OnInitNewRow="ASPxGridViewEmployeeSalary_InitNewRow" KeyFieldName="IdEmployeesSalary">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
             <dx:GridViewDataTextColumn FieldName="DocumentName" Name="DocumentName" />
             <dx:GridViewDataTextColumn FieldName="IdEmployees" Name="IdEmployees" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesSalary" Name="IdEmployeesSalary" />
-            <dx:GridViewDataTextColumn FieldName="IdSalaryType" Name="IdSalaryType" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdSalaryType" Name="IdSalaryType" PropertiesComboBox-ValueField="IdSalaryType" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Value" Name="Value" />
         </Columns>
     </dx:ASPxGridView>

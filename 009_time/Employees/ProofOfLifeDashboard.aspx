@@ -12,4 +12,22 @@
     <div id="divSideBar" runat="server"></div>
     <dx:ASPxDateEdit ID="ASPxDateEditDatedashboard" runat="server" OnDateChanged="ASPxDateEditDatedashboard_DateChanged" />
     <asp:ImageButton ID="ImageButton1" runat="server" OnClick="ImageButton1_Click" />
+    <script type="text/javascript">
+        // The source page's proofs of life for the chosen dates and filter (Consult posts them back), one block each.
+        function LoadProofOfLife() {
+            var option = document.querySelector('input[name="<%= ASPxRadioButtonList.UniqueID %>"]:checked');
+            var div = document.getElementById('<%= divSideBar.ClientID %>');
+            fetch('ProofOfLifeDashboardSource.aspx?startDate=' + document.getElementById('<%= ASPxDateEditStartDate.ClientID %>').value + '&endDate=' + document.getElementById('<%= ASPxDateEditEndDate.ClientID %>').value + '&optionSelected=' + (option ? option.value : '0'))
+                .then(function (r) { return r.text(); }).then(function (text) {
+                    div.innerHTML = '';
+                    JSON.parse(text.match(/dataSourceProofOfLife = (\[.*\]);/)[1]).forEach(function (p) {
+                        var item = div.appendChild(document.createElement('div'));
+                        item.className = p.divClass;
+                        item.textContent = '<%= textNumber %>' + p.Number + ' <%= textName %>' + p.Name + ' <%= textDepartment %>' + p.Department + ' <%= textDateProofOfLife %>' + p.DateProofOfLife + ' <%= textDateNextProofOfLife %>' + p.DateNextProofOfLife + ' <%= textNotes %>' + p.Notes;
+                    });
+                    if (!div.firstChild) div.textContent = '<%= textNoData %>';
+                });
+        }
+        LoadProofOfLife();
+    </script>
 </asp:Content>

@@ -12,16 +12,12 @@
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server">
         <Columns>
-            <dx:GridViewDataTextColumn FieldName="HorasFaltas" Name="HorasFaltas" />
-            <dx:GridViewDataTextColumn FieldName="Funcionario" Name="Funcionario" />
-            <dx:GridViewDataTextColumn FieldName="Data" Name="Data" />
-            <dx:GridViewDataTextColumn FieldName="Codigo" Name="Codigo" />
-            <dx:GridViewDataTextColumn FieldName="Duracao" Name="Duracao" />
-            <dx:GridViewDataTextColumn FieldName="Horas" Name="Horas" />
-            <dx:GridViewDataTextColumn FieldName="Subs.Alimentacao" Name="Subs.Alimentacao" />
-            <dx:GridViewDataTextColumn FieldName="Subs.Turno" Name="Subs.Turno" />
-            <dx:GridViewDataTextColumn FieldName="ExcluiEstatisticas" Name="ExcluiEstatisticas" />
-            <dx:GridViewDataTextColumn FieldName="ExcluiProcessamento" Name="ExcluiProcessamento" />
+            <dx:GridViewDataTextColumn FieldName="rhEmployeeNumber" Name="rhEmployeeNumber" />
+            <dx:GridViewDataTextColumn FieldName="emplName" Name="emplName" />
+            <dx:GridViewDataTextColumn FieldName="codereason" Name="codereason" />
+            <dx:GridViewDataTextColumn FieldName="reasonName" Name="reasonName" />
+            <dx:GridViewDataTextColumn FieldName="date" Name="date" />
+            <dx:GridViewDataTextColumn FieldName="quantity" Name="quantity" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ButtonCreate" runat="server" OnClick="ButtonCreate_Click" />

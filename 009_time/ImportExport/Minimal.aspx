@@ -8,15 +8,11 @@
     <dx:ASPxUploadControl ID="UploadControl" runat="server" OnFileUploadComplete="UploadControl_FileUploadComplete" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="id">
         <Columns>
-            <dx:GridViewDataTextColumn FieldName="id" Name="id" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="year" Name="year" />
-            <dx:GridViewDataTextColumn FieldName="month" Name="month" />
-            <dx:GridViewDataTextColumn FieldName="day" Name="day" />
-            <dx:GridViewDataTextColumn FieldName="employee" Name="employee" />
-            <dx:GridViewDataTextColumn FieldName="emplName" Name="emplName" />
-            <dx:GridViewDataTextColumn FieldName="schedule" Name="schedule" />
-            <dx:GridViewDataTextColumn FieldName="idSchedule" Name="idSchedule" />
-            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="Efectv" Name="Efectv" />
+            <dx:GridViewDataTextColumn FieldName="rhEmployeeNumber" Name="rhEmployeeNumber" />
+            <dx:GridViewDataTextColumn FieldName="Nome" Name="Nome" />
+            <dx:GridViewDataTextColumn FieldName="DataAdmissao" Name="DataAdmissao" />
+            <dx:GridViewDataTextColumn FieldName="TipoHor" Name="TipoHor" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButton9" runat="server" OnClick="ASPxButton9_Click" />

@@ -22,8 +22,8 @@
             <dx:GridViewDataTextColumn FieldName="Codigo" Name="Codigo" />
             <dx:GridViewDataTextColumn FieldName="Duracao" Name="Duracao" />
             <dx:GridViewDataTextColumn FieldName="Horas" Name="Horas" />
-            <dx:GridViewDataTextColumn FieldName="Subs.Alimentacao" Name="Subs.Alimentacao" />
-            <dx:GridViewDataTextColumn FieldName="Subs.Turno" Name="Subs.Turno" />
+            <dx:GridViewDataTextColumn FieldName="Sub.Alimentacao" Name="Sub.Alimentacao" />
+            <dx:GridViewDataTextColumn FieldName="Sub.Turno" Name="Sub.Turno" />
             <dx:GridViewDataTextColumn FieldName="ExcluiEstatisticas" Name="ExcluiEstatisticas" />
             <dx:GridViewDataTextColumn FieldName="ExcluiProcessamento" Name="ExcluiProcessamento" />
         </Columns>

@@ -3,8 +3,8 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxButton ID="ButtonBack" runat="server" />
-    <dx:ASPxButton ID="ButtonSave" runat="server" />
+    <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ButtonCancelar_Click" />
+    <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonChange_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabelEmployee" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" AllowFocusedNode="true" />

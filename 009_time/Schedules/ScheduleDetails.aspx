@@ -3,7 +3,7 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxButton ID="ButtonBack" runat="server" />
+    <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="Button1_Click" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" />
@@ -103,7 +103,7 @@
             <dx:GridViewDataTextColumn FieldName="TsInterval" Name="TsInterval" />
         </Columns>
     </dx:ASPxGridView>
-    <dx:ASPxButton ID="ASPxButtonDeleteBreak" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonDeleteBreak" runat="server" OnClick="ASPxButtonDelete_Click" />
     <dx:ASPxButton ID="Button1" runat="server" OnClick="Button1_Click" />
     <dx:ASPxButton ID="ASPxButtonDelete" runat="server" OnClick="ASPxButtonDelete_Click" />
 </asp:Content>

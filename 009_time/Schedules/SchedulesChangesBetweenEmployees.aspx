@@ -6,7 +6,7 @@
     <uc:SelectionTree ID="SelectionTree1" runat="server" AllowFocusedNode="true" />
     <dx:ASPxLabel ID="ASPxLabelEmployee1" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit" runat="server" />
-    <uc:SelectionTree ID="SelectionTree2" runat="server" AllowFocusedNode="true" />
+    <uc:SelectionTree ID="SelectionTree2" runat="server" Type="DepartmentsEmployeesOfTheDepartment" AllowFocusedNode="true" />
     <dx:ASPxTextBox ID="ASPxTextBoxEmployee1IdSchedule" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxEmployee1Schedule" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxEmployee2IdSchedule" runat="server" />

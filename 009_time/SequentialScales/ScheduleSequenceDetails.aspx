@@ -3,8 +3,8 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxButton ID="ButtonBack" runat="server" />
-    <dx:ASPxButton ID="ASPxButtonSave" runat="server" />
+    <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="Button1_Click" />
+    <dx:ASPxButton ID="ASPxButtonSave" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelCode" runat="server" />

@@ -12,9 +12,12 @@
                     <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="code" Name="code" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
+            <dx:GridViewDataTextColumn FieldName="price" Name="price" />
             <dx:GridViewDataTextColumn FieldName="activeText" Name="activeText" />
             <dx:GridViewDataTextColumn FieldName="idMachines" Name="idMachines" Visible="false" />
-            <dx:GridViewDataTextColumn Name="T2"><DataItemTemplate><asp:ImageButton ID="ImageButtonEnable" runat="server" OnCommand="ImageButtonEnable_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonDisable" runat="server" OnCommand="ImageButtonDisable_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn Name="T2"><DataItemTemplate><asp:ImageButton ID="ImageButtonEnable" runat="server" OnCommand="ImageButtonEnable_Command" CommandArgument='<%# Eval("idMachines") + ";" + Eval("name") %>' /><asp:ImageButton ID="ImageButtonDisable" runat="server" OnCommand="ImageButtonDisable_Command" CommandArgument='<%# Eval("idMachines") + ";" + Eval("name") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

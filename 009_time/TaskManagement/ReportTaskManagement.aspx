@@ -5,7 +5,7 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ASPxButtonReport" runat="server" OnClick="ButtonGenerateReport_Click" />
     <dx:ASPxLabel ID="ASPxLabelDep" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" Type="CostCenterTask" />
     <dx:ASPxLabel ID="ASPxLabelStartDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />

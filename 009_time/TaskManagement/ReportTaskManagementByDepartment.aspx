@@ -5,7 +5,7 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ASPxButtonReport" runat="server" OnClick="ButtonGenerateReport_Click" />
     <dx:ASPxLabel ID="ASPxLabelCostCenter" runat="server" />
-    <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <uc:SelectionTree ID="SelectionTree" runat="server" Type="CostCenterTask" />
     <dx:ASPxLabel ID="ASPxLabelDeparment" runat="server" />
     <uc:SelectionTree ID="SelectionTree1" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />

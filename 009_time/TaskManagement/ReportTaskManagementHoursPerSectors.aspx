@@ -12,6 +12,9 @@
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared">
         <Columns>
+            <dx:GridViewDataTextColumn FieldName="task" Name="task" />
+            <dx:GridViewDataTextColumn FieldName="sector" Name="sector" />
+            <dx:GridViewDataTextColumn FieldName="totalMinutes" Name="totalMinutes" />
             <dx:GridViewDataTextColumn FieldName="done" Name="done" />
             <dx:GridViewDataTextColumn Name="T1"><DataItemTemplate><asp:Image ID="ImageHasDone" runat="server" /><asp:Image ID="ImageNotHasDone" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>

@@ -8,9 +8,13 @@
     <dx:ASPxDropDownEdit ID="ASPxDropDownEdit1" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBox" runat="server" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelobservations" runat="server" />
     <dx:ASPxMemo ID="ASPxMemoobservations" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" KeyFieldName="id">
         <Columns>
-            <dx:GridViewDataTextColumn FieldName="Editar" Name="Editar"><DataItemTemplate><asp:ImageButton ID="ImageButtonEntryMovement" runat="server" OnCommand="ImageButtonEntryMovement_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonExitMovement" runat="server" OnCommand="ImageButtonExitMovement_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonBreakMovement" runat="server" OnCommand="ImageButtonBreakMovement_Command" CommandArgument='<%# Container.KeyValue %>' /><asp:ImageButton ID="ImageButtonEndTask" runat="server" OnCommand="ImageButtonEndTask_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewDataTextColumn FieldName="taskName" Name="taskName" />
+            <dx:GridViewDataTextColumn FieldName="sectorName" Name="sectorName" />
+            <dx:GridViewDataTextColumn FieldName="employeeName" Name="employeeName" />
+            <dx:GridViewDataTextColumn FieldName="startDate" Name="startDate" />
+            <dx:GridViewDataTextColumn FieldName="Editar" Name="Editar"><DataItemTemplate><asp:ImageButton ID="ImageButtonEntryMovement" runat="server" OnCommand="ImageButtonEntryMovement_Command" CommandArgument='<%# Eval("idSectors") + ";" + Eval("idTaskManagement") + ";" + Eval("id") + ";" + Eval("idEmployees") + ";" + Eval("type") %>' /><asp:ImageButton ID="ImageButtonExitMovement" runat="server" OnCommand="ImageButtonExitMovement_Command" CommandArgument='<%# Eval("idSectors") + ";" + Eval("idTaskManagement") + ";" + Eval("id") + ";" + Eval("idEmployees") + ";" + Eval("startDate") %>' /><asp:ImageButton ID="ImageButtonBreakMovement" runat="server" OnCommand="ImageButtonBreakMovement_Command" CommandArgument='<%# Eval("idSectors") + ";" + Eval("idTaskManagement") + ";" + Eval("id") + ";" + Eval("idEmployees") + ";" + Eval("startDate") %>' /><asp:ImageButton ID="ImageButtonEndTask" runat="server" OnCommand="ImageButtonEndTask_Command" CommandArgument='<%# Eval("idSectors") + ";" + Eval("idTaskManagement") + ";" + Eval("id") + ";" + Eval("idEmployees") + ";" + Eval("type") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />

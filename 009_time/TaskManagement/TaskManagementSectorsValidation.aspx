@@ -5,13 +5,15 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxShowApproved" runat="server" OnCheckedChanged="ASPxCheckBoxShowApproved_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxShowAll" runat="server" OnCheckedChanged="ASPxCheckBoxShowAll_CheckedChanged" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared" KeyFieldName="idTaskManagement">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
+            <dx:GridViewDataTextColumn FieldName="code" Name="code" />
+            <dx:GridViewDataTextColumn FieldName="name" Name="name" />
             <dx:GridViewDataTextColumn Name="T0"><DataItemTemplate><asp:Image ID="ImageNotApproved" runat="server" /><asp:Image ID="ImageApproved" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>

@@ -4,6 +4,11 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="idTaskManagementEmployeesOrMachinesMovements" Name="idTaskManagementEmployeesOrMachinesMovements" Visible="false" />
+            <dx:GridViewDataTextColumn FieldName="startTime" Name="startTime" />
+            <dx:GridViewDataTextColumn FieldName="endTime" Name="endTime" />
+            <dx:GridViewDataTextColumn FieldName="extraHoursTime" Name="extraHoursTime" />
+            <dx:GridViewDataTextColumn FieldName="breakHoursTime" Name="breakHoursTime" />
+            <dx:GridViewDataTextColumn FieldName="driveHoursTime" Name="driveHoursTime" />
             <dx:GridViewDataTextColumn FieldName="observations" Name="observations" />
             <dx:GridViewDataTextColumn FieldName="approved" Name="approved" />
             <dx:GridViewDataTextColumn Name="T3"><DataItemTemplate><asp:ImageButton ID="ImageButtonDelete" runat="server" OnCommand="ImageButtonDelete_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>

@@ -97,6 +97,7 @@ public class Telework_ListPicturesTelework : BasePageExtended
             dtTeleworkPictures = TimeTrackLogic.DbMethods.GetTeleworkPicturesByMovement(idMovementTelework, ASPxRadioButtonList1.SelectedIndex);
 
             string cPath = TimeTrackLogic.PicturesPath + @"Telework\";
+            cPath = Server.MapPath("~/images/Telework/"); // where the pictures' URLs (../images/Telework/) point
 
             if (!Directory.Exists(cPath))
                 Directory.CreateDirectory(cPath);

@@ -41,12 +41,11 @@ CREATE TABLE [AcademicDegree] (
 )
  GO 
 CREATE TABLE [AccessSchedule] (
-    [idAccessSchedule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [idAccessSchedules] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Code] nvarchar(max),
     [DeletedAt] datetime,
     [Description] nvarchar(max),
     [Enable] bit DEFAULT 0,
-    [IdAccessSchedules] uniqueidentifier,
     [Name] nvarchar(max),
     [Start] datetime,
     [Stop] datetime
@@ -1865,7 +1864,7 @@ CREATE TABLE [LprInfoReceived] (
  GO 
 CREATE TABLE [Machines] (
     [idMachines] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [active] bit DEFAULT 0,
+    [active] int DEFAULT 0,
     [canWorkWithoutEmployee] bit DEFAULT 0,
     [card] nvarchar(max),
     [code] nvarchar(max),

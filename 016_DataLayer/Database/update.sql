@@ -75,12 +75,11 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'updatedAt' AND Object_ID
  GO 
 IF OBJECT_ID(N'AccessSchedule') IS NULL
 CREATE TABLE [AccessSchedule] (
-    [idAccessSchedule] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [idAccessSchedules] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Code] nvarchar(max),
     [DeletedAt] datetime,
     [Description] nvarchar(max),
     [Enable] bit DEFAULT 0,
-    [IdAccessSchedules] uniqueidentifier,
     [Name] nvarchar(max),
     [Start] datetime,
     [Stop] datetime
@@ -3274,7 +3273,7 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'plate' AND Object_ID = O
 IF OBJECT_ID(N'Machines') IS NULL
 CREATE TABLE [Machines] (
     [idMachines] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
-    [active] bit DEFAULT 0,
+    [active] int DEFAULT 0,
     [canWorkWithoutEmployee] bit DEFAULT 0,
     [card] nvarchar(max),
     [code] nvarchar(max),
@@ -3292,7 +3291,7 @@ CREATE TABLE [Machines] (
     [serialNumber] nvarchar(max),
     [updatedAt] datetime
 )
-IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'active' AND Object_ID = Object_ID(N'Machines')) ALTER TABLE [Machines] ADD [active] bit DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'active' AND Object_ID = Object_ID(N'Machines')) ALTER TABLE [Machines] ADD [active] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'canWorkWithoutEmployee' AND Object_ID = Object_ID(N'Machines')) ALTER TABLE [Machines] ADD [canWorkWithoutEmployee] bit DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'card' AND Object_ID = Object_ID(N'Machines')) ALTER TABLE [Machines] ADD [card] nvarchar(max)
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'code' AND Object_ID = Object_ID(N'Machines')) ALTER TABLE [Machines] ADD [code] nvarchar(max)

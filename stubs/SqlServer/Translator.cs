@@ -142,7 +142,10 @@ public sealed class Translator
                         _ => " INTERSECT "
                     };
                     columns = lc == null ? null : lc.Select((c, i) => new Col(c.Name, rc != null && i < rc.Count ? SqlType.Higher(c.Type, rc[i].Type) : c.Type)).ToList();
-                    return left + op + right + OrderAndLimit(b.OrderByClause, b.OffsetClause, null, scope, columns, compound: true);
+                    // Ordered over the compound's result, as SQL Server does: SQLite's own compound ORDER BY with COLLATE
+                    // fails to bind the grouped members' columns ("no such column").
+                    string order = OrderAndLimit(b.OrderByClause, b.OffsetClause, null, scope, columns, compound: true);
+                    return order.Length > 0 ? "SELECT * FROM (" + left + op + right + ")" + order : left + op + right;
                 }
             default:
                 throw Unsupported(q, q.GetType().Name);

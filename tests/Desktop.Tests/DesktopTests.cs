@@ -106,6 +106,15 @@ namespace Desktop.Tests
 
                 screen = main.OpenTaskManagementUnits();
                 Assert.Equal(new[] { "Lathe", "Press" }.Where(n => n != deleted), screen.bindingList.Select(u => u.Name));
+
+                // A new row saved with its name empty, or two rows not saved, and the entry clicked again: the stored unit is listed.
+                Field<DevExpress.XtraEditors.SimpleButton>(screen, "simpleButton1").PerformClick();
+                Field<DevExpress.XtraEditors.SimpleButton>(screen, "simpleButtonSave").PerformClick();
+                screen = main.OpenTaskManagementUnits();
+                Field<DevExpress.XtraEditors.SimpleButton>(screen, "simpleButton1").PerformClick();
+                Field<DevExpress.XtraEditors.SimpleButton>(screen, "simpleButton1").PerformClick();
+                screen = main.OpenTaskManagementUnits();
+                Assert.Equal(new[] { "Lathe", "Press" }.Where(n => n != deleted), screen.bindingList.Select(u => u.Name));
                 main.closePaginaPrincipal();
             });
         }

@@ -134,7 +134,7 @@ namespace Portal.Tests
 
         /// <summary>The employee's day clocked 09:00 to <paramref name="exit"/> and recalculated; the rows of the overtime page at
         /// <paramref name="url"/> refreshed for that day and employee.</summary>
-        private static string Overtime(Browser browser, string id, string day, string exit, string url)
+        internal static string Overtime(Browser browser, string id, string day, string exit, string url)
         {
             browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
             foreach (var (time, type) in new[] { ("09:00", "Entry work"), (exit, "Exit work") })

@@ -187,7 +187,7 @@ namespace Portal.Tests
         }
 
         /// <summary>The name of the template button with this ID in the grid row that shows <paramref name="text"/>.</summary>
-        private static string RowOf(Page page, string text, string id)
+        internal static string RowOf(Page page, string text, string id)
         {
             var row = Regex.Match(Rows(page), "<tr[^>]*>(?:(?!</tr>).)*" + Regex.Escape(text) + ".*?</tr>", RegexOptions.Singleline).Value;
             return Regex.Match(row, "name=\"[^\"]*\\$(R\\d+C\\d+\\$" + id + ")\"").Groups[1].Value;

@@ -175,7 +175,7 @@ namespace Portal.Tests
         }
 
         /// <summary>Movements of one day added for the employee through EmployeeMovements' new button and PanelAddMoviments.</summary>
-        private static void AddMovements(Browser browser, string id, string day, params (string Time, string Type)[] movements)
+        internal static void AddMovements(Browser browser, string id, string day, params (string Time, string Type)[] movements)
         {
             browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } });
             foreach (var (time, type) in movements)

@@ -346,7 +346,7 @@ namespace Portal.Tests
         }
 
         /// <summary>The report viewer's text cells, joined by '|'.</summary>
-        private static string ReportText(Page page)
+        internal static string ReportText(Page page)
         {
             var viewer = page.Html.Substring(Math.Max(0, page.Html.IndexOf("ASPxWebDocumentViewer1", StringComparison.Ordinal)));
             var text = WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(viewer, "<[^>]+>", "|"), "\\s+", " "));

@@ -40,19 +40,25 @@ namespace Portal.Tests
         {
             var browser = _site.SignIn("admin", "admin");
             var ids = AddEmployees(browser, "Own Ana", "Own Rui");
-            Assert.Contains("Permissions added successfully.", Alerts(browser.Submit(browser.Get("/Users/ProfileDetails.aspx"), "ButtonAdd",
-                new Dictionary<string, string> { { "TextBoxName", "Own" }, { "ASPxCheckBoxOnlyIsData", "on" } })));
-            var page = browser.Get("/Users/UserDetails.aspx");
-            Assert.Contains("User added successfully", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string>
-            {
-                { "ASPxComboBoxRoles", Option(page, "ASPxComboBoxRoles", "Own") }, { "ASPxTextBox", "oana" }, { "ASPxTextBoxP", "Pass-w0rd!X" },
-                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", ids[0] },
-                { "SelectionTree1$ddNodes$TreeDeps$sel", Regex.Match(page.Html, "SelectionTree1\\$ddNodes\\$TreeDeps\\$sel\" value=\"([^\"]*)\"").Groups[1].Value }
-            })));
-
-            var tree = _site.SignIn("oana", "Pass-w0rd!X").Get("/Attendance/AllMovements.aspx").Html;
+            var tree = SignInOwnDataUser(_site, browser, ids[0], "oana").Get("/Attendance/AllMovements.aspx").Html;
             Assert.Contains(">Own Ana<", tree);
             Assert.DoesNotContain(">Own Rui<", tree);
+        }
+
+        /// <summary>A new role "Own login" with "see your data only" and these functions ticked, a user of it (this login) for the
+        /// employee, given the first department; that user signed in.</summary>
+        internal static Browser SignInOwnDataUser(PortalSite site, Browser admin, string employee, string login, params string[] functions)
+        {
+            Assert.Contains("Permissions added successfully.", Alerts(admin.Submit(admin.Get("/Users/ProfileDetails.aspx"), "ButtonAdd",
+                new Dictionary<string, string> { { "TextBoxName", "Own " + login }, { "ASPxCheckBoxOnlyIsData", "on" } }, "ASPxTreeView1", functions)));
+            var page = admin.Get("/Users/UserDetails.aspx");
+            Assert.Contains("User added successfully", Alerts(admin.Submit(page, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxRoles", Option(page, "ASPxComboBoxRoles", "Own " + login) }, { "ASPxTextBox", login }, { "ASPxTextBoxP", "Pass-w0rd!X" },
+                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", employee },
+                { "SelectionTree1$ddNodes$TreeDeps$sel", Regex.Match(page.Html, "SelectionTree1\\$ddNodes\\$TreeDeps\\$sel\" value=\"([^\"]*)\"").Groups[1].Value }
+            })));
+            return site.SignIn(login, "Pass-w0rd!X");
         }
 
         /// <summary>A rule assigned through the data assignment panel is stored active; in the employee editor's grid a rule is

@@ -459,8 +459,8 @@ namespace Portal.Tests
         }
 
         /// <summary>Two pensioners (EmployeeDetails, activated) have no proof of life: the period's report has nothing. Their proof of life
-        /// registered today with the next one due (EmployeesDataAssignment's panel): the report, the per-status report (not validated:
-        /// suspended, none regular) and the statistics show them.</summary>
+        /// registered today with the next one due (EmployeesDataAssignment's panel): the report, the per-status report (regular, none
+        /// suspended) and the statistics show them.</summary>
         [Fact]
         public void ProofOfLifeReports_RefuseAPeriodWithout_AndShowTheTwoPensionersProofs()
         {
@@ -489,9 +489,9 @@ namespace Portal.Tests
             var done = DateTime.Today.ToString("dd-MM-yyyy");
             Assert.Matches("8211 Pens Eva (Company )?" + done + " 01-06-2027 8212 Pens Ivo (Company )?" + done + " 01-06-2027", ReportText(browser.Submit(browser.Get("/Employees/ProofOfLifeReport.aspx"), "ASPxButtonReport", period)));
             var byStatus = browser.Get("/Employees/ProofOfLifeReportEmployees.aspx");
-            Assert.Matches("8211 Pens Eva (Company )?" + done + " 01-06-2027 0 8212 Pens Ivo (Company )?" + done + " 01-06-2027 0",
-                ReportText(browser.Submit(byStatus, "ASPxButtonReport", new Dictionary<string, string>(period) { { "ASPxRadioButtonList", "0" } })));
-            Assert.Contains("There are not data to generate the report.", Alerts(browser.Submit(byStatus, "ASPxButtonReport", new Dictionary<string, string>(period) { { "ASPxRadioButtonList", "1" } })));
+            Assert.Matches("8211 Pens Eva (Company )?" + done + " 01-06-2027 1 8212 Pens Ivo (Company )?" + done + " 01-06-2027 1",
+                ReportText(browser.Submit(byStatus, "ASPxButtonReport", new Dictionary<string, string>(period) { { "ASPxRadioButtonList", "1" } })));
+            Assert.Contains("There are not data to generate the report.", Alerts(browser.Submit(byStatus, "ASPxButtonReport", new Dictionary<string, string>(period) { { "ASPxRadioButtonList", "0" } })));
             Assert.Matches("Department Total Suspensas Regulares (Company )?2 0 2", ReportText(browser.Submit(browser.Get("/Employees/ProofOfLifeReportStatistics.aspx"), "ASPxButtonReport", period)));
         }
 

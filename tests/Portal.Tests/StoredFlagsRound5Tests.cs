@@ -128,9 +128,11 @@ namespace Portal.Tests
         public void AuthenticationPathDetails_ADeviceRowDeletedOnASavedPath_IsGone()
         {
             var browser = _site.SignIn("admin", "admin");
+            var devices = new[] { "Gate East", "Gate West" };
+            var ids = devices.Select((name, i) => SettingsDevicesReportsRound4Tests.AddDevice(_site, browser, name, "8" + i).Device).ToList();
+            browser = _site.SignIn("admin", "admin");
             var page = browser.Get("/Devices/AuthenticationPathDetails.aspx");
-            var devices = new[] { Guid.NewGuid().ToString(), Guid.NewGuid().ToString() };
-            foreach (var device in devices)
+            foreach (var device in ids)
             {
                 page = browser.PostBack(page, "ASPxGridView1", "NEW", new Dictionary<string, string>());
                 page = browser.PostBack(page, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(page,
@@ -177,14 +179,14 @@ namespace Portal.Tests
         }
 
         /// <summary>The page's grid's shown row keys (the hidden selshown field), in row order.</summary>
-        private static List<string> ShownKeys(Page page, string grid = "ASPxGridView1")
+        internal static List<string> ShownKeys(Page page, string grid = "ASPxGridView1")
         {
             return Regex.Matches(Regex.Match(page.Html, "name=\"[^\"]*" + grid + "\\$selshown\" value=\"([^\"]*)\"").Groups[1].Value, "[0-9a-f]{8}(?:-[0-9a-f]{4}){3}-[0-9a-f]{12}")
                 .Cast<Match>().Select(m => m.Value).ToList();
         }
 
         /// <summary>The index of the grid's row that shows <paramref name="text"/> (rows before it, less the header row).</summary>
-        private static int RowIndex(Page page, string grid, string text)
+        internal static int RowIndex(Page page, string grid, string text)
         {
             var rows = EmployeesTimeRound4Tests.Rows(page, grid);
             return Regex.Matches(rows.Substring(0, rows.IndexOf(">" + text + "<", StringComparison.Ordinal)), "<tr\\b").Count - 2;

@@ -369,7 +369,7 @@ namespace Portal.Tests
         }
 
         /// <summary>The proof-of-life dashboard's data source: the latest proof of life of each pensioner whose next one falls
-        /// in the period, in the status asked for (a proof not yet validated counts as suspended), and the status pie.</summary>
+        /// in the period, in the status asked for (a proof whose next one is still ahead counts as regular), and the status pie.</summary>
         [Fact]
         public void ProofOfLifeDashboardSource_GivesEachPensionersLatestProofInTheStatusAskedFor()
         {
@@ -393,11 +393,11 @@ namespace Portal.Tests
             Assert.Contains("Successfully saved", EmployeesTimeTests.Alerts(browser.Submit(browser.Get("/Employees/PanelProofOfLife.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxDateEditDateNextProofOfLife", "2027-06-01" } })));
 
             var period = "startDate=" + DateTime.Today.ToString("yyyy-MM-dd") + "&endDate=2027-06-30";
-            var suspended = browser.Get("/Employees/ProofOfLifeDashboardSource.aspx?" + period + "&optionSelected=0").Html;
+            var all = browser.Get("/Employees/ProofOfLifeDashboardSource.aspx?" + period + "&optionSelected=0").Html;
             var today = DateTime.Today.ToString("yyyy-MM-dd");
-            Assert.Matches("\\{\"Number\": \"[^\"]*\",\"Name\": \"Pens Alba\",\"Department\": \"[^\"]*\",\"DateProofOfLife\": \"" + today + "\",\"DateNextProofOfLife\": \"2027-06-01\"", suspended);
-            Assert.Matches("\\{\"Number\": \"[^\"]*\",\"Name\": \"Pens Bento\",\"Department\": \"[^\"]*\",\"DateProofOfLife\": \"" + today + "\",\"DateNextProofOfLife\": \"2027-06-01\"", suspended);
-            Assert.Matches("\"percent\": 2, \"color\": \"#E74E34\" },\\s*\\{ \"language\": \"[^\"]*\", \"percent\": 0,", suspended);
+            Assert.Matches("\\{\"Number\": \"[^\"]*\",\"Name\": \"Pens Alba\",\"Department\": \"[^\"]*\",\"DateProofOfLife\": \"" + today + "\",\"DateNextProofOfLife\": \"2027-06-01\"", all);
+            Assert.Matches("\\{\"Number\": \"[^\"]*\",\"Name\": \"Pens Bento\",\"Department\": \"[^\"]*\",\"DateProofOfLife\": \"" + today + "\",\"DateNextProofOfLife\": \"2027-06-01\"", all);
+            Assert.Matches("\"percent\": 0, \"color\": \"#E74E34\" },\\s*\\{ \"language\": \"[^\"]*\", \"percent\": 2,", all);
             Assert.DoesNotContain("Pens Alba", browser.Get("/Employees/ProofOfLifeDashboardSource.aspx?" + period + "&optionSelected=1").Html);
             Assert.DoesNotContain("Pens Alba", browser.Get("/Employees/ProofOfLifeDashboardSource.aspx?startDate=2027-07-01&endDate=2027-07-31&optionSelected=0").Html);
         }
@@ -424,7 +424,7 @@ namespace Portal.Tests
             Assert.Equal(HttpStatusCode.OK, browser.Get("/Telework/DashTelework.aspx").Status);
             Assert.Equal(HttpStatusCode.OK, browser.Get("/Telework/DashTemperature.aspx").Status);
             var ids = AddEmployees(browser, "Teodora Casa Lopes", "Ulrico Febre");
-            var when = DateTime.Now.AddMinutes(-30);
+            var when = DateTime.Now.AddMinutes(-30).Date == DateTime.Today ? DateTime.Now.AddMinutes(-30) : DateTime.Today;
             foreach (var id in ids) // a telework entry from the app (the tests' AppMovements helper)
                 Assert.Equal("ok", browser.Get("/Tests/AppMovements.aspx?employee=" + id + "&date=" + when.ToString("yyyy-MM-ddTHH:mm") + "&type=entry&telework=true").Html.Trim());
             Assert.Equal("ok", browser.Get("/Tests/DeviceRecords.aspx?id=" + ids[0] + "&value=36.4").Html.Trim());

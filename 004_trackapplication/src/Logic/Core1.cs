@@ -351,8 +351,7 @@ namespace track.application.Logic
                             if (delete && !dto.IdEmployeesDeleted.Contains(idEmployeeApproveReject.ToString()))
                             {
                                 dto.IdEmployeesDeleted += (!string.IsNullOrEmpty(dto.IdEmployeesDeleted) ? ";" : string.Empty) + idEmployeeApproveReject.ToString();
-                                // Deleted stores the approved flag, not the delete flag.
-                                dto.Deleted = approved.ToString();
+                                dto.Deleted = delete.ToString();
                                 dto.DateDeleted = DateTime.Now;
                             }
                         }
@@ -368,7 +367,7 @@ namespace track.application.Logic
                             if (delete && string.IsNullOrEmpty(dto.IdEmployeesDeleted))
                             {
                                 dto.IdEmployeesDeleted = idEmployeeApproveReject.ToString();
-                                dto.Deleted = approved.ToString();
+                                dto.Deleted = delete.ToString();
                                 dto.DateDeleted = DateTime.Now;
                             }
                         }

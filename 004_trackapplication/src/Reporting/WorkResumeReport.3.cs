@@ -550,9 +550,9 @@ namespace track.application.Reporting
                                 packageHoursBalance = packageNegativeSigButStringBalanceValue + packageHoursBalanceValue + ":" + packageMinutesBalanceValue;
                             }
 
-                            // All requests on this day are summed, using the manual total where a
+                            // All the employee's requests on this day are summed, using the manual total where a
                             // request is marked manual and the computed total otherwise.
-                            List<HourPackageResumeDto> listHourPackageResumePerDay = listHourPackageResume.Where(x => x.Date.Date == currentDate.Date).ToList();
+                            List<HourPackageResumeDto> listHourPackageResumePerDay = listHourPackageResume.Where(x => x.IdEmployee == idEmployee && x.Date.Date == currentDate.Date).ToList();
                             if (listHourPackageResumePerDay != null && listHourPackageResumePerDay.Count > 0)
                             {
                                 int auxPackageMinutesBalance = 0;

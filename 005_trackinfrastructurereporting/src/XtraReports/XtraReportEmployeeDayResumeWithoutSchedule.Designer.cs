@@ -52,6 +52,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7 = new XRTableCell();
             this.xrTableCellHeader8 = new XRTableCell();
             this.xrTableCellHeader9 = new XRTableCell();
+            this.xrTableCellHeader11 = new XRTableCell();
             this.xrTableCellHeader10 = new XRTableCell();
             this.xrTableDetail = new XRTable();
             this.xrTableRowDetail = new XRTableRow();
@@ -64,6 +65,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellMovEntry3 = new XRTableCell();
             this.xrTableCellMovExit3 = new XRTableCell();
             this.xrTableCellEfectiveHours = new XRTableCell();
+            this.xrTableCellExtraHours = new XRTableCell();
             this.xrTableCellExtraInfo = new XRTableCell();
             this.PageFooter = new PageFooterBand();
             this.xrLine3 = new XRLine();
@@ -230,6 +232,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader7,
             this.xrTableCellHeader8,
             this.xrTableCellHeader9,
+            this.xrTableCellHeader11,
             this.xrTableCellHeader10});
             this.xrTableRowHeader.Name = "xrTableRowHeader";
             this.xrTableRowHeader.Weight = 1D;
@@ -360,6 +363,20 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader9.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellHeader9.Weight = 0.098765D;
             // 
+            // xrTableCellHeader11
+            // 
+            this.xrTableCellHeader11.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.xrTableCellHeader11.Borders = BorderSide.All;
+            this.xrTableCellHeader11.Font = new DXFont("Arial", 8F, DXFontStyle.Bold);
+            this.xrTableCellHeader11.Name = "xrTableCellHeader11";
+            this.xrTableCellHeader11.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellHeader11.StylePriority.UseBackColor = false;
+            this.xrTableCellHeader11.StylePriority.UseBorders = false;
+            this.xrTableCellHeader11.StylePriority.UseFont = false;
+            this.xrTableCellHeader11.StylePriority.UseTextAlignment = false;
+            this.xrTableCellHeader11.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellHeader11.Weight = 0.098765D;
+            // 
             // xrTableCellHeader10
             // 
             this.xrTableCellHeader10.BackColor = System.Drawing.Color.WhiteSmoke;
@@ -372,7 +389,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellHeader10.StylePriority.UseFont = false;
             this.xrTableCellHeader10.StylePriority.UseTextAlignment = false;
             this.xrTableCellHeader10.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellHeader10.Weight = 0.246914D;
+            this.xrTableCellHeader10.Weight = 0.148149D;
             // 
             // xrTableDetail
             // 
@@ -395,6 +412,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellMovEntry3,
             this.xrTableCellMovExit3,
             this.xrTableCellEfectiveHours,
+            this.xrTableCellExtraHours,
             this.xrTableCellExtraInfo});
             this.xrTableRowDetail.Name = "xrTableRowDetail";
             this.xrTableRowDetail.Weight = 1D;
@@ -517,6 +535,19 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellEfectiveHours.TextAlignment = TextAlignment.MiddleCenter;
             this.xrTableCellEfectiveHours.Weight = 0.098765D;
             // 
+            // xrTableCellExtraHours
+            // 
+            this.xrTableCellExtraHours.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
+            this.xrTableCellExtraHours.Font = new DXFont("Arial", 8F);
+            this.xrTableCellExtraHours.Name = "xrTableCellExtraHours";
+            this.xrTableCellExtraHours.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
+            this.xrTableCellExtraHours.StylePriority.UseBorders = false;
+            this.xrTableCellExtraHours.StylePriority.UseFont = false;
+            this.xrTableCellExtraHours.StylePriority.UseTextAlignment = false;
+            this.xrTableCellExtraHours.Text = "[extraHours]";
+            this.xrTableCellExtraHours.TextAlignment = TextAlignment.MiddleCenter;
+            this.xrTableCellExtraHours.Weight = 0.098765D;
+            // 
             // xrTableCellExtraInfo
             // 
             this.xrTableCellExtraInfo.Borders = BorderSide.Left | BorderSide.Right | BorderSide.Bottom;
@@ -528,7 +559,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.xrTableCellExtraInfo.StylePriority.UseTextAlignment = false;
             this.xrTableCellExtraInfo.Text = "[extraInfo]";
             this.xrTableCellExtraInfo.TextAlignment = TextAlignment.MiddleCenter;
-            this.xrTableCellExtraInfo.Weight = 0.246914D;
+            this.xrTableCellExtraInfo.Weight = 0.148149D;
             // 
             // TopMargin
             // 
@@ -729,6 +760,7 @@ namespace track.infrastructure.reporting.XtraReports
         private XRTableCell xrTableCellHeader7;
         private XRTableCell xrTableCellHeader8;
         private XRTableCell xrTableCellHeader9;
+        private XRTableCell xrTableCellHeader11;
         private XRTableCell xrTableCellHeader10;
         private XRTable xrTableDetail;
         private XRTableRow xrTableRowDetail;
@@ -741,6 +773,7 @@ namespace track.infrastructure.reporting.XtraReports
         private XRTableCell xrTableCellMovEntry3;
         private XRTableCell xrTableCellMovExit3;
         private XRTableCell xrTableCellEfectiveHours;
+        private XRTableCell xrTableCellExtraHours;
         private XRTableCell xrTableCellExtraInfo;
         private PageFooterBand PageFooter;
         private XRLine xrLine3;

@@ -42,6 +42,7 @@ namespace track.infrastructure.reporting.XtraReports
             xrTableCellHeader7.Text = Resx.Entry;
             xrTableCellHeader8.Text = Resx.Exit;
             xrTableCellHeader9.Text = Resx.EffectiveHours;
+            xrTableCellHeader11.Text = Resx.ExtraHours;
             xrTableCellHeader10.Text = Resx.Observations;
             xrLabel_DateHour.Text = Resx.DateHour + ":";
             xrLabel2.Text = Resx.User + ":";

@@ -166,8 +166,8 @@ namespace time.track
             screen.setFormMainReference(this);
             screen.InitializeLanguageResource();
             screen.bindingList = new System.ComponentModel.BindingList<TaskManagementUnitDto>(unitTaskManagementBLL.GetAll());
-            bindingSourceUnidadeGestao.DataSource = screen.bindingList;
             OpenForm(screen, Resources.ResourceManager.GetString("TaskManagementUnits"), false);
+            bindingSourceUnidadeGestao.DataSource = screen.bindingList;
             screen.ShowRows(bindingSourceUnidadeGestao);
             return screen;
         }

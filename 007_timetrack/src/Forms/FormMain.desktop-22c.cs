@@ -27,8 +27,8 @@ namespace time.track
             screen.setFormMainReference(this);
             screen.InitializeLanguageResource();
             screen.bindingTypeExtraHour = new BindingList<TypeExtraHourDto>(typeExtraHourBLL.GetAll());
-            bindingSourceTypeExtraHour.DataSource = screen.bindingTypeExtraHour;
             OpenForm(screen, Resources.ResourceManager.GetString("TypeExtraHour"), false);
+            bindingSourceTypeExtraHour.DataSource = screen.bindingTypeExtraHour;
             screen.ShowRows(bindingSourceTypeExtraHour);
             return screen;
         }

@@ -430,7 +430,7 @@ namespace Web
                             //Alert para o supervisor 
                             Logic.Core.NeedToSendAlert(AbsenceWithReasonDto.Absence.IdEmployees, AppIdentifiers.idAlertsTypeApproveAbences, DateTime.Now, "", "", "", "", "", AbsenceWithReasonDto.Absence.IdAbsences, Resx.Approved, "AbsencesVacations/FormConsultAbsences.aspx?idEmployee=" + AbsenceWithReasonDto.Absence.IdEmployees + "&year=" + DateTime.Now.Year, "", TimeTrackLogic.PortalUrl, Resx.Absences);
 
-                            Logic.Core.CheckTrackingRequests(AbsenceWithReasonDto.Absence.IdAbsences, "absences", AbsenceWithReasonDto.Absence.IdEmployees, false, true, this.EmployeeDetails.IdEmployee);
+                            Logic.Core.CheckTrackingRequests(AbsenceWithReasonDto.Absence.IdAbsences, "absences", AbsenceWithReasonDto.Absence.IdEmployees, true, false, this.EmployeeDetails.IdEmployee);
                         }
                     }
                 }
@@ -606,7 +606,7 @@ namespace Web
                             //Alert para o supervisor 
                             Logic.Core.NeedToSendAlert(Vacation.IdEmployees, AppIdentifiers.idAlertsTypeApproveVacations, DateTime.Now, "", "", "", "", "", Vacation.IdVacations, Resx.Approved, "AbsencesVacations/Vacations.aspx?idEmployee=" + Vacation.IdEmployees + "&year=" + DateTime.Now.Year, "", TimeTrackLogic.PortalUrl, Resx.Vacations);
 
-                            Logic.Core.CheckTrackingRequests(Vacation.IdVacations, "vacations", Vacation.IdEmployees, false, true, this.EmployeeDetails.IdEmployee);
+                            Logic.Core.CheckTrackingRequests(Vacation.IdVacations, "vacations", Vacation.IdEmployees, true, false, this.EmployeeDetails.IdEmployee);
                         }
                     }
                 }

@@ -8,12 +8,11 @@ namespace track.domain.Entities
     [TableName("AccessSchedule")]
     public class AccessScheduleDto
     {
-        [Key]
-        public Guid IdAccessSchedule { get; set; }
         public string Code { get; set; }
         public DateTime? DeletedAt { get; set; }
         public string Description { get; set; }
         public bool Enable { get; set; }
+        [Key]
         public Guid IdAccessSchedules { get; set; }
         public string Name { get; set; }
         public DateTime Start { get; set; } = AppConstants.GetMinimunDate();

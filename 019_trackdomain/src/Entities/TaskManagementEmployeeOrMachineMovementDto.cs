@@ -23,7 +23,7 @@ namespace track.domain.Entities
         public Guid IdMachines { get; set; }
         public Guid IdSectors { get; set; }
         public Guid IdTaskManagement { get; set; }
-        public DateTime NormalHours { get; set; } = AppConstants.GetMinimunDate();
+        public DateTime? NormalHours { get; set; }
         public string Observations { get; set; }
         public bool OnBreak { get; set; }
         public DateTime? StartDate { get; set; }

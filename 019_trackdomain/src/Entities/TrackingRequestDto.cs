@@ -15,8 +15,8 @@ namespace track.domain.Entities
         public DateTime DateDeleted { get; set; } = AppConstants.GetMinimunDate();
         public DateTime DateRequest { get; set; } = AppConstants.GetMinimunDate();
         public string Deleted { get; set; }
-        public string IdEmployeesApprovedRejected { get; set; }
-        public string IdEmployeesDeleted { get; set; }
+        public string IdEmployeesApprovedRejected { get; set; } = string.Empty;
+        public string IdEmployeesDeleted { get; set; } = string.Empty;
         public Guid IdEmployeesRequest { get; set; }
         public Guid IdEmployeesWhoMadeTheRequest { get; set; }
         public Guid IdGeneral { get; set; }

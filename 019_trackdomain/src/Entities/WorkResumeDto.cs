@@ -85,7 +85,8 @@ namespace track.domain.Entities
         public float HoursEfectiveWork { get; set; }
         public float HoursEfectiveWorkManualValue { get; set; }
         public float HoursExpectedWork { get; set; }
-        public float HoursExtra { get; set; }
+        [NotMapped]
+        public float HoursExtra => ExtraHours.Hour * 60 + ExtraHours.Minute;
         public float HoursExtraManual { get; set; }
         public float HoursExtraOriginal { get; set; }
         public float HoursLateTime { get; set; }

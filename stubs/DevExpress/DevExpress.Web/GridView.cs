@@ -1,8 +1,8 @@
 // Stand-in for ASPxGridView of DevExpress.Web (DevExpress ASP.NET grid): a data-bound control that
-// renders its columns over its DataSource as an HTML table, with paging, command buttons (new,
+// renders its columns (with none in its markup, a column per field of its DataSource) over its DataSource as an HTML table, with paging, command buttons (new,
 // edit, delete, custom), row selection and an inline edit row, and raises the grid's row events
 // with the DevExpress event args. Row values (and KeyFieldName) are kept in view state so keys and values are known
-// on a post back even before the page binds again.
+// on a post back even before the page binds again; so are the columns' captions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -687,6 +687,8 @@ namespace DevExpress.Web
             _items = data == null ? new List<object>() : data.Cast<object>().ToList();
             _itemProperties = data is ITypedList typed ? typed.GetItemProperties(null) : data?.GetType().GetInterfaces()
                 .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>)).Select(i => TypeDescriptor.GetProperties(i.GetGenericArguments()[0])).FirstOrDefault();
+            if (Columns.Count == 0 && _itemProperties != null)
+                GenerateColumns(_itemProperties.Cast<PropertyDescriptor>().Select(p => new Pair(p.PropertyType, p.Name)));
             _fields = DataColumns.Select(c => c.FieldName).Concat(new[] { KeyFieldName })
                 .Concat(TotalSummary.Select(s => s.FieldName))
                 .Where(f => !string.IsNullOrEmpty(f)).Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
@@ -697,6 +699,22 @@ namespace DevExpress.Web
             CreateRowTemplates();
             foreach (GridViewDataItemTemplateContainer container in _cellTemplates.Values)
                 container.DataBind();
+        }
+
+        private Pair[] _generated;
+
+        /// <summary>With no columns of its own the grid makes a column per field of its data source (AutoGenerateColumns, on by
+        /// default), named by the field and typed by it as GridViewEditDataColumn.CreateColumn does; they stay in view state.</summary>
+        private void GenerateColumns(IEnumerable<Pair> fields)
+        {
+            _generated = fields.ToArray();
+            foreach (Pair field in _generated)
+            {
+                Type type = Nullable.GetUnderlyingType((Type)field.First) ?? (Type)field.First;
+                GridViewDataColumn column = type == typeof(DateTime) ? new GridViewDataDateColumn() : type == typeof(bool) ? new GridViewDataCheckColumn() : (GridViewDataColumn)new GridViewDataTextColumn();
+                column.FieldName = column.Name = (string)field.Second;
+                Columns.Add(column);
+            }
         }
 
         private int PageSize => SettingsPager.Mode == GridViewPagerMode.ShowAllRecords || ViewState["ShowAll"] != null ? 0 : SettingsPager.PageSize;
@@ -853,7 +871,7 @@ namespace DevExpress.Web
             foreach (GridViewDataColumn column in DataColumns.Where(c => !string.IsNullOrEmpty(c.FieldName)))
             {
                 if (!IsNewRowEditing)
-                    validation.OldValues[column.FieldName] = RowValue(index, column.FieldName);
+                    validation.OldValues[column.FieldName] = RowValue(index, column.FieldName) ?? (GetRow(index) is DataRowView ? DBNull.Value : null);
                 Control editor;
                 if (_editors.TryGetValue(column, out editor))
                     validation.NewValues[column.FieldName] = AsFieldType(column.FieldName, EditorValue(editor));
@@ -1026,7 +1044,7 @@ namespace DevExpress.Web
 
         protected override object SaveViewState()
         {
-            return new object[] { base.SaveViewState(), _fields, _values, Selection.Keys.ToArray() };
+            return new object[] { base.SaveViewState(), _fields, _values, Selection.Keys.ToArray(), _generated, Columns.Select(c => (object)c.Caption).ToArray() };
         }
 
         protected override void LoadViewState(object savedState)
@@ -1043,6 +1061,11 @@ namespace DevExpress.Web
             Selection.Keys.Clear();
             foreach (string key in (string[])state[3] ?? new string[0])
                 Selection.Keys.Add(key);
+            if (Columns.Count == 0 && state[4] != null)
+                GenerateColumns((Pair[])state[4]);
+            object[] captions = (object[])state[5];
+            for (int i = 0; i < Columns.Count && i < captions.Length; i++) // a column's caption is kept as the control keeps it
+                Columns[i].Caption = (string)captions[i];
         }
 
         protected override void OnInit(EventArgs e)
