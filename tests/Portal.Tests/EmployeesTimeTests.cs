@@ -38,7 +38,7 @@ namespace Portal.Tests
         [Fact]
         public void EmployeeDetails_RefusesAnEmptyNumber_SavesTheEmployee_AndTheListShowsIt()
         {
-            var browser = Licensed("UsersLimit=50");
+            var browser = _site.Licensed("UsersLimit=50");
             var page = browser.Get("/Employees/EmployeeDetails.aspx");
             Assert.Equal("/Employees/EmployeeDetails.aspx", page.Url.AbsolutePath);
 
@@ -235,7 +235,7 @@ namespace Portal.Tests
             foreach (var url in pages)
                 Assert.Contains("Module not purchased", Alerts(browser.Get(url)));
 
-            browser = Licensed("ModulePackageHours=true&ModuleScales=true&ModuleScalesServices=true&ModuleTruckStation=true");
+            browser = _site.Licensed("ModulePackageHours=true&ModuleScales=true&ModuleScalesServices=true&ModuleTruckStation=true");
             foreach (var url in pages)
             {
                 var page = browser.Get(url);
@@ -247,7 +247,7 @@ namespace Portal.Tests
         [Fact]
         public void ServiceAndSequentialScales_BehindTheirModules_RefuseAnEmptyName_AreSavedAndListed()
         {
-            var browser = Licensed("ModuleScales=true&ModuleScalesServices=true");
+            var browser = _site.Licensed("ModuleScales=true&ModuleScalesServices=true");
 
             var service = browser.Get("/ServiceScales/ScaleServiceDetails.aspx");
             Assert.Contains("Introduce name", Alerts(browser.Submit(service, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } })));
@@ -328,14 +328,6 @@ namespace Portal.Tests
         {
             var list = browser.Get("/Employees/EmployeeList.aspx");
             return browser.Submit(list, "ASPxButtonConsult", new Dictionary<string, string> { { "ASPxCheckBoxDisable", "on" } });
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
 
         /// <summary>The page's grid (ASPxGridView1) alone, without the trees and boxes around it.</summary>

@@ -26,7 +26,7 @@ namespace Portal.Tests
         [Fact]
         public void Renvelin_RefusesAnEmptyTable_AndWritesALinePerMovementOfTheChosenEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = AddEmployees(browser, "Rita Renvelin", "Sara Renvelin", "Tiago Fora");
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             foreach (var (id, time) in new[] { (ids[0], "08:30"), (ids[1], "13:15"), (ids[2], "10:00") })
@@ -48,7 +48,7 @@ namespace Portal.Tests
         [Fact]
         public void VacationExports_RefuseAnEmptyTableOrNoEmployee_AndWriteTheChosenEmployeesVacationsInTheirFormat()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Marta Quatro"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Nuno Quatro") };
             var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             Assign(browser, 5, ids);
@@ -104,7 +104,7 @@ namespace Portal.Tests
                 { "ASPxTextBoxName", "Medical Leave" }, { "ASPxTextBoxabbreviation", "MED" }, { "ASPxTextBoxCode", "MED" }, { "ASPxCheckBoxAbsenceExportIntegration", "on" }
             })));
             Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim()); // the first run's administrator has no absence reasons
-            browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Olga Ausente"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Paulo Ausente") };
             var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             var day = first.AddDays(2);
@@ -222,7 +222,7 @@ namespace Portal.Tests
                 { "ASPxTextBoxName", "Union Leave" }, { "ASPxTextBoxabbreviation", "UNL" }, { "ASPxTextBoxCode", "UNL" }, { "ASPxCheckBoxAbsenceExportIntegration", "on" }
             })));
             Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim());
-            browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var server = new Dictionary<string, string>
             {
                 { "ASPxTextBoxBaseUrl", hr }, { "ASPxTextBoxAuthCode", "cG9ydGFsOnNlY3JldA==" }, { "ASPxTextBoxLogin", "portal" }, { "ASPxTextBoxPassword", "secret" }, { "ASPxTextBoxEntityCode", "E7" }
@@ -271,7 +271,7 @@ namespace Portal.Tests
         [Fact]
         public void Calvafen_RefusesAnEmptyTable_AndWritesALinePerTaskOfTheChosenEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true");
             var units = browser.PostBack(browser.Get("/TaskManagement/TaskManagementUnitsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(units, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E3", "Hour" } });
             var task = browser.Get("/TaskManagement/TaskManagementDetails.aspx");
@@ -283,7 +283,7 @@ namespace Portal.Tests
                 { "ASPxComboBoxCostCenter", Option(task, "ASPxComboBoxCostCenter", "Default") }
             });
             var ids = AddEmployees(browser, "Vera Calva", "Xavier Calva", "Zita Fora");
-            browser = Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true"); // the panel's work codes are loaded at sign-in
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true"); // the panel's work codes are loaded at sign-in
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(1);
             foreach (var (id, start, stop) in new[] { (ids[0], "08:00", "10:30"), (ids[1], "14:00", "14:45"), (ids[2], "09:00", "11:00") })
                 foreach (var (time, type) in new[] { (start, "Task start"), (stop, "Task stop") })
@@ -311,7 +311,7 @@ namespace Portal.Tests
         [Fact]
         public void CezanneHR_RefusesAnEmptyTable_AndWritesARowPerEntryAndExitOfTheChosenEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = AddEmployees(browser, "Alice Cezanne", "Bruno Cezanne", "Celia Fora");
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(2);
             foreach (var (id, times) in new[] { (ids[0], new[] { "08:30", "17:00" }), (ids[1], new[] { "09:15", "18:45" }), (ids[2], new[] { "07:00", "15:00" }) })
@@ -398,7 +398,7 @@ namespace Portal.Tests
                     + "{\"PERSON_ID\":73,\"NumeroDeFuncionario\":\"9873\",\"NomeDeColaborador\":\"Fausto Talentia\",\"_COMPANYRELATIONSHIP\":[{\"DataDeAdimissao\":\"2019-02-01T00:00:00\",\"DataDeInativacao\":\"2100-12-31T00:00:00\"}]}]";
                 Assert.True(client.PutAsync(hr + "_staff", new StringContent(staff)).Result.IsSuccessStatusCode);
             }
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var server = new Dictionary<string, string> { { "ASPxTextBoxWS", hr }, { "ASPxTextBoxLogin", "portal" }, { "ASPxTextBoxPassword", "secret" } };
             var import = browser.Submit(browser.Get("/ImportExport/TalentiaApiImportEmployees.aspx"), "ButtonImport", server);
             Assert.Contains("Synchronized 3 Employees!", EmployeesTimeTests.Alerts(browser.Submit(import, "ButtonCreate", new Dictionary<string, string>())));
@@ -453,14 +453,6 @@ namespace Portal.Tests
             Assert.Contains("File created successfully.", EmployeesTimeTests.Alerts(created));
             var file = browser.Get(new Uri(Regex.Match(created.Html, "window.open\\('([^']*)'").Groups[1].Value).PathAndQuery).Html;
             return file.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.TrimStart('\uFEFF')).ToArray();
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
 
         internal static string[] AddEmployees(Browser browser, params string[] names)

@@ -37,7 +37,7 @@ namespace Portal.Tests
                 { "ASPxTextBoxName", "Strike Day" }, { "ASPxTextBoxabbreviation", "STR" }, { "ASPxTextBoxCode", "STR" }, { "ASPxCheckBoxAbsenceExportIntegration", "on" }
             })));
             Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim()); // the first run's administrator has no absence reasons
-            browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Telma Greve"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Ulisses Greve") };
             var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             var day = first.AddDays(8);
@@ -117,7 +117,7 @@ namespace Portal.Tests
         [Fact]
         public void DayExports_RefuseAnEmptyTable_AndWriteTheChosenEmployeesTimeOutsideTheSchedule()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Vasco Fora"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Xana Fora") };
             var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddDays(1);
             foreach (var (id, entry, exit) in new[] { (ids[0], "08:00", "19:30"), (ids[1], "07:30", "18:45") })
@@ -152,7 +152,7 @@ namespace Portal.Tests
             var editing = browser.PostBack(types, "ASPxGridView1", "EDIT|" + index, new Dictionary<string, string>());
             var updated = browser.PostBack(editing, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound2Tests.EditRow(editing, ("Code", "HE1"), ("Factor", "1.5")));
             Assert.Contains("Data saved successfully", EmployeesTimeTests.Alerts(browser.Submit(updated, "ASPxButtonSave", new Dictionary<string, string>())));
-            browser = Licensed("UsersLimit=50&ModuleExportation=true"); // the types are loaded at sign-in
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true"); // the types are loaded at sign-in
             browser.Submit(browser.Get("/Attendance/EmployeeWorkResumeNew.aspx"), "ASPxButtonRecalcData", period, Tree + "$sel", ids);
             var sap = browser.Get("/ImportExport/SAPExportExtraHours.aspx");
             Assert.Contains("The table has no data.", EmployeesTimeTests.Alerts(browser.Submit(sap, "ButtonCreate", new Dictionary<string, string>())));
@@ -173,7 +173,7 @@ namespace Portal.Tests
         public void WbsTimeLog_RefusesNoFileOrNoTask_AndWritesTheChosenTasksMinutesIntoTheirWbsRows()
         {
             const string grants = "UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true";
-            var browser = Licensed(grants);
+            var browser = _site.Licensed(grants);
             var units = browser.PostBack(browser.Get("/TaskManagement/TaskManagementUnitsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(units, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E3", "Hour" } });
             foreach (var (name, code) in new[] { ("Cabling", "81"), ("Testing", "82"), ("Painting", "83") })
@@ -188,7 +188,7 @@ namespace Portal.Tests
                 });
             }
             var ids = AddEmployees(browser, "Yara Wbs", "Zeca Wbs");
-            browser = Licensed(grants); // the panel's work codes and the task tree are loaded at sign-in
+            browser = _site.Licensed(grants); // the panel's work codes and the task tree are loaded at sign-in
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(3);
             foreach (var (id, task, start, stop) in new[] { (ids[0], "Cabling", "08:00", "10:30"), (ids[1], "Testing", "14:00", "14:45"), (ids[1], "Painting", "15:00", "16:00") })
                 foreach (var (time, type) in new[] { (start, "Task start"), (stop, "Task stop") })
@@ -224,14 +224,6 @@ namespace Portal.Tests
             var rows = XlsxRows(browser, browser.Submit(chosen, "ButtonExport", period, Tree + "$sel", tasks));
             Assert.Equal(new[] { "Project", "WBS Number|Task name / Title|Time log (min)", "81|Cabling|150", "82|Testing|45", "83|Painting|0" },
                 rows.OrderBy(r => r.Key).Select(r => string.Join("|", r.Value))); // 08:00-10:30 and 14:00-14:45; Painting not chosen
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Portal.Tests
                 { "ASPxTextBoxName", "Jury Duty" }, { "ASPxTextBoxabbreviation", "JUR" }, { "ASPxTextBoxCode", "JUR" }, { "ASPxCheckBoxAbsenceExportIntegration", "on" }
             })));
             Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim());
-            browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Quim Jurado"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Rosa Jurada") };
             var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             var day = first.AddDays(6);
@@ -89,7 +89,7 @@ namespace Portal.Tests
         [Fact]
         public void MovementExports_RefuseAnEmptyTableOrNoEmployee_AndWriteEachMovementOfTheChosenEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = AddEmployees(browser, "Tome Movido", "Ursula Movida", "Vasco Fora");
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(7);
             foreach (var (id, time) in new[] { (ids[0], "07:45"), (ids[1], "09:20"), (ids[2], "11:00") })
@@ -127,7 +127,7 @@ namespace Portal.Tests
         [Fact]
         public void TaskExports_RefuseAnEmptyTableOrNoEmployee_AndWriteEachTaskMovementOfTheChosenEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true");
             var units = browser.PostBack(browser.Get("/TaskManagement/TaskManagementUnitsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(units, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E3", "Litre" } });
             var task = browser.Get("/TaskManagement/TaskManagementDetails.aspx");
@@ -153,7 +153,7 @@ namespace Portal.Tests
             {
                 { "ASPxComboBoxSchedule", Option(schedules, "ASPxComboBoxSchedule", "Plan Solda Plano") }, { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") }
             })));
-            browser = Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true"); // the panel's work codes are loaded at sign-in
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true"); // the panel's work codes are loaded at sign-in
             var day = first.AddDays(9);
             foreach (var (id, start, stop) in new[] { (ids[0], "09:30", "12:00"), (ids[1], "13:00", "16:15"), (ids[2], "10:00", "11:00") })
                 foreach (var (time, type) in new[] { (start, "Task start"), (stop, "Task stop") })
@@ -197,7 +197,7 @@ namespace Portal.Tests
         [Fact]
         public void Prirerel_RefusesNoEmployee_AndWritesTheChosenEmployeesCostCentreHoursPerDay()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             Assert.Contains("Data saved successfully", string.Join("|", EmployeesTimeTests.Alerts(browser.Submit(browser.Get("/AuxiliaryTables/CostCenterDetails.aspx"), "ButtonSave",
                 new Dictionary<string, string> { { "ASPxTextBoxName", "Assembly Line" }, { "ASPxTextBoxCode", "CC77" } }))));
             var device = browser.Get("/Devices/DeviceDetails.aspx");
@@ -209,7 +209,7 @@ namespace Portal.Tests
             })));
             Assert.Equal("ok", browser.Get("/Tests/DeviceCostCenter.aspx?device=Line+Clock&costCenter=CC77").Html.Trim());
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Dina Linha"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Eva Linha"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Fabio Fora") };
-            browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var clock = Option(browser.Get("/Devices/ReportAccumulatedPerDevice.aspx"), "listBox", "Line Clock");
             var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddDays(10);
             foreach (var (id, entry, exit) in new[] { (ids[0], "09:00", "13:30"), (ids[1], "10:00", "18:15"), (ids[2], "09:00", "17:00") })
@@ -235,14 +235,6 @@ namespace Portal.Tests
         {
             var file = browser.Get(new Uri(Regex.Match(created.Html, "window.open\\('([^']*)'").Groups[1].Value).PathAndQuery).Html;
             return file.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Portal.Tests
                 { "ASPxTextBoxName", "Doctor Visit" }, { "ASPxTextBoxabbreviation", "DR" }, { "ASPxTextBoxCode", "DR" }, { "ASPxCheckBoxAbsenceExportIntegration", "on" }
             })));
             Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim());
-            browser = Licensed();
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var id = EmployeeOnAPlan(browser, "Rita Gerhup");
             Assert.Contains("Successfully updated employee", Alerts(browser.Submit(browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + id), "ButtonSave",
                 new Dictionary<string, string> { { "ASPxTextBoxNumberProfessionalSituation", "5701" } })));
@@ -53,7 +53,7 @@ namespace Portal.Tests
         [Fact]
         public void Minimal_GridShowsTheConsultedFilesValues()
         {
-            var browser = Licensed();
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var consulted = Upload(browser, browser.Get("/ImportExport/Minimal.aspx"), "ASPxButtonConsult", "UploadControl", "minimal.csv",
                 "Efectv;rhEmployee;Nome;Data;TipoHor\r\n;Number;;Admissao;\r\n8991;R8991;Joana Grelha;2024-01-15;T1\r\n");
             Assert.Matches("(?s)>8991<.*>R8991<.*>Joana Grelha<.*>2024-01-15<.*>T1<", EmployeesTimeRound4Tests.Rows(consulted));
@@ -63,7 +63,7 @@ namespace Portal.Tests
         [Fact]
         public void ExcelLc_UpdateRenamesTheEmployee()
         {
-            var browser = Licensed();
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             foreach (var name in new[] { "Mario Lc", "Mario Lcnovo" })
             {
                 var consulted = Upload(browser, browser.Get("/ImportExport/IntegrationExcelLC.aspx"), "ASPxButtonConsult", "UploadControl", "lc.xlsx", Workbook(
@@ -72,17 +72,9 @@ namespace Portal.Tests
                 Assert.Contains("Process import completed", Alerts(browser.Submit(consulted, "ButtonImport",
                     new Dictionary<string, string> { { "ASPxCheckBoxAddEmployee", "on" }, { "ASPxCheckBoxUpdateEmployees", "on" } }, "ASPxGridView1$sel", keys)));
             }
-            var tree = Licensed().Get("/Employees/ExpenseDetails.aspx").Html;
+            var tree = _site.Licensed("UsersLimit=50&ModuleExportation=true").Get("/Employees/ExpenseDetails.aspx").Html;
             Assert.Contains(">Mario Lcnovo<", tree);
             Assert.DoesNotContain(">Mario Lc<", tree);
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting users and the export module (tests' helper page).</summary>
-        private Browser Licensed()
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?UsersLimit=50&ModuleExportation=true").Html.Trim());
-            return browser;
         }
     }
 }

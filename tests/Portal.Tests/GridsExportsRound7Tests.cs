@@ -24,7 +24,7 @@ namespace Portal.Tests
         [Fact]
         public void SapImportDepartments_PreviewListsTheFilesRows()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var loaded = ImportsRound4Tests.Upload(browser, browser.Get("/ImportExport/SAPImportDepartments.aspx"), "ButtonUploadDocument", "FileUploadDocument", "departments.txt",
                 "SAP971  00000000Sap Preview One     \r\nSAP972  SAP971  Sap Preview Two     \r\n");
             var rows = EmployeesTimeRound4Tests.Rows(loaded);
@@ -37,7 +37,7 @@ namespace Portal.Tests
         [Fact]
         public void HoursOfEmployeesBySectors_ListsTheRows_AndExportsThemUnderTheirCaptions()
         {
-            var browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             Assert.Equal("ok", browser.Get("/Tests/AllSectors.aspx").Html.Trim());
             browser.Get("/TaskManagement/Sectors.aspx");
             browser.Submit(browser.Get("/TaskManagement/SectorsDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Assembly" } });
@@ -52,7 +52,7 @@ namespace Portal.Tests
                 { "ASPxComboBoxCostCenter", Option(task, "ASPxComboBoxCostCenter", "Default") }
             }, "ASPxCheckBoxListSectors", new[] { sector });
             var id = AddEmployees(browser, "Rita Rebite")[0];
-            browser = Licensed("UsersLimit=50&ModuleTaskManagement=true"); // the session's task list
+            browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true"); // the session's task list
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(4);
             var chosen = browser.Submit(browser.Get("/TaskManagement/SectorsAddMovements.aspx"), "ASPxButtonSave", new Dictionary<string, string> { { "ASPxComboBoxSector", sector } });
             Assert.Contains("Movimentos adicionados com sucesso!", EmployeesTimeTests.Alerts(browser.Submit(chosen, "ASPxButtonSave", new Dictionary<string, string>
@@ -85,7 +85,7 @@ namespace Portal.Tests
                 { "ASPxTextBoxName", "Training" }, { "ASPxTextBoxabbreviation", "TRN" }, { "ASPxTextBoxCode", "TRN" }, { "ASPxCheckBoxAbsenceExportIntegration", "on" }
             })));
             Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim());
-            browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Ciro Central") };
             var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             var day = first.AddDays(2);
@@ -100,14 +100,6 @@ namespace Portal.Tests
             var sheet = XlsxRows(browser, browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>()));
             Assert.Equal(2, sheet.Count);
             Assert.Matches("^\\|0\\|TRN\\|[^|]*\\|" + day.ToOADate() + "\\|8\\|1\\|", string.Join("|", sheet[2]));
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting these (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Portal.Tests
         [Fact]
         public void TasksTxt_RefusesAConsultWithoutAFile_AndImportsEachNumberedLineAsATask()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true&ModuleTaskManagement=true");
             var page = browser.Get("/ImportExport/ImportTasksTxt.aspx");
             Assert.Contains("Error loading employees file incoherent.", EmployeesTimeTests.Alerts(browser.Submit(page, "ASPxButtonConsult", new Dictionary<string, string>())));
             Assert.Contains("No users to import please", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", new Dictionary<string, string>())));
@@ -48,7 +48,7 @@ namespace Portal.Tests
         [Fact]
         public void EmployeesExcel_RefusesAnImportWithoutAFile_AndAddsTheTickedRowsAsEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var page = browser.Get("/ImportExport/IntegrationExcel.aspx");
             Assert.Contains("No users to import please", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", new Dictionary<string, string>())));
 
@@ -70,7 +70,7 @@ namespace Portal.Tests
         [Fact]
         public void TOConlineImport_RefusesAnImportWithoutAFile_AndAddsTheTickedRowsAsEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var page = browser.Get("/ImportExport/IntegrationTOConlineImport.aspx");
             Assert.Contains("No users to import please", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", new Dictionary<string, string>())));
 
@@ -91,7 +91,7 @@ namespace Portal.Tests
         [Fact]
         public void VacationsExcel_RefusesAnImportWithoutAFile_AndBooksEachRowsDay()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var names = new[] { "Vera Ferias", "Xavier Ferias" };
             var ids = names.Select(n => EmployeesTimeTests.EmployeeOnAPlan(browser, n)).ToArray();
             var numbers = ids.Select(id => { var p = browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + id); return p.Fields()[p.NameOf("ASPxSpinEditNumber")]; }).ToArray();
@@ -130,7 +130,7 @@ namespace Portal.Tests
         [Fact]
         public void SapDepartments_RefusesAFileWithoutLines_AndImportsEachLineAsADepartment()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var page = browser.Get("/ImportExport/SAPImportDepartments.aspx");
             var empty = Upload(browser, page, "ButtonUploadDocument", "FileUploadDocument", "departments.txt", "\r\n");
             Assert.Contains("There are no sync departments use the update button.", EmployeesTimeTests.Alerts(browser.Submit(empty, "ButtonImport", new Dictionary<string, string>())));
@@ -148,7 +148,7 @@ namespace Portal.Tests
         [Fact]
         public void MinimalCsv_RefusesAnImportWithoutAFile_AndAddsAnEmployeePerLine()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var page = browser.Get("/ImportExport/Minimal.aspx");
             Assert.Contains("No staff to import please view the first", EmployeesTimeTests.Alerts(browser.Submit(page, "ASPxButton1", new Dictionary<string, string>())));
 
@@ -165,14 +165,14 @@ namespace Portal.Tests
         [Fact]
         public void GiafEmployees_RefuseAConsultWithoutAFile_AndAddAnEmployeePerNamedLine()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var page = browser.Get("/ImportExport/GiafImportEmployees.aspx");
             Assert.Contains("Error loading employees file incoherent.", EmployeesTimeTests.Alerts(browser.Submit(page, "ASPxButtonConsult", new Dictionary<string, string>())));
 
             var consulted = Upload(browser, page, "ASPxButtonConsult", "UploadControl", "giaf.csv",
                 "Efectv;rhEmployeeNumber;Nome;DataAdmissao;TipoHor\r\n8941;G8941;Quiteria Giaf;2024-01-15;40\r\n8942;G8942;;2024-01-15;40\r\n8943;G8943;Rafael Giaf;2024-03-01;35\r\n");
             Assert.Contains("Synchronized 2 ", string.Join("|", EmployeesTimeTests.Alerts(browser.Submit(consulted, "ButtonImport", new Dictionary<string, string>()))));
-            var tree = Licensed("UsersLimit=50").Get("/Employees/ExpenseDetails.aspx").Html; // the page keeps the session's employee list: a new sign-in
+            var tree = _site.Licensed("UsersLimit=50").Get("/Employees/ExpenseDetails.aspx").Html; // the page keeps the session's employee list: a new sign-in
             Assert.Contains(">Quiteria Giaf<", tree);
             Assert.Contains(">Rafael Giaf<", tree);
         }
@@ -183,7 +183,7 @@ namespace Portal.Tests
         [Fact]
         public void SapEmployeesAndVacations_RefuseAFileWithoutLines_AndImportEachLine()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var none = Upload(browser, browser.Get("/ImportExport/SAPImportEmployees.aspx"), "ButtonUploadDocument", "FileUploadDocument", "employees.txt", "\r\n");
             Assert.Contains("There are not employees to synchronize use the refresh button.", EmployeesTimeTests.Alerts(browser.Submit(none, "ButtonImport", new Dictionary<string, string>())));
             Func<string, string, string> line = (number, name) => number + name.PadRight(80) + new string(' ', 172);
@@ -270,7 +270,7 @@ namespace Portal.Tests
         [Fact]
         public void InfosMulti_RefusesAnEmptyTable_AndWritesALinePerMovementOfTheChosenEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = AddEmployees(browser, "Ana Multi", "Bruno Multi", "Carla Fora");
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(1);
             AddMovement(browser, ids[0], day, "08:30");
@@ -336,14 +336,6 @@ namespace Portal.Tests
                 Assert.False((int)response.StatusCode >= 300 && (int)response.StatusCode < 400, "redirected to " + response.Headers.Location);
                 return new Page { Url = uri, Status = response.StatusCode, Html = response.Content.ReadAsStringAsync().Result };
             }
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
     }
 }

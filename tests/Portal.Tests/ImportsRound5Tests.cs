@@ -28,7 +28,7 @@ namespace Portal.Tests
         [Fact]
         public void ScalesExcel_RefusesAnImportWithoutAFile_AndGivesEachEmployeeAPlanOfHisDays()
         {
-            var browser = Licensed(Grants);
+            var browser = _site.Licensed(Grants);
             AddSchedule(browser, "Excel Early", "XA", "07:00", "15:00");
             AddSchedule(browser, "Excel Late", "XB", "15:00", "23:00");
             var ids = EmployeesTimeTests.AddEmployees(browser, "Ana Escala", "Bia Escala");
@@ -55,7 +55,7 @@ namespace Portal.Tests
         [Fact]
         public void Tsr_RefusesImportsBeforeAConsult_AndImportsDailyAndWorkPlans()
         {
-            var browser = Licensed(Grants);
+            var browser = _site.Licensed(Grants);
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Tsr One"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Tsr Two") };
             var numbers = ids.Select(id => Number(browser, id)).ToArray();
 
@@ -104,7 +104,7 @@ namespace Portal.Tests
         [Fact]
         public void SendysImport_RefusesAnEmptyImport_AndAddsAnEmployeePerLine()
         {
-            var browser = Licensed(Grants);
+            var browser = _site.Licensed(Grants);
             var page = browser.Get("/ImportExport/SendysImport.aspx");
             Assert.Contains("No users to import please", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", new Dictionary<string, string>())));
 
@@ -125,7 +125,7 @@ namespace Portal.Tests
         [Fact]
         public void ExcelLc_RefusesAnImportWithoutAFile_AndAddsTheTickedRowsAsEmployees()
         {
-            var browser = Licensed(Grants);
+            var browser = _site.Licensed(Grants);
             var page = browser.Get("/ImportExport/IntegrationExcelLC.aspx");
             Assert.Contains("No users to import please", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", new Dictionary<string, string>())));
 
@@ -150,7 +150,7 @@ namespace Portal.Tests
         [Fact]
         public void SapPlans_RefuseFilesWithoutLines_AndImportSchedulesScalesAndEmployees()
         {
-            var browser = Licensed(Grants);
+            var browser = _site.Licensed(Grants);
             Assert.Contains("There are no sync schedules use the update button.", LoadEmpty(browser, "SAPImportSchedules"));
             Func<string, string, string, string, string> schedule = (code, name, entry, exit) =>
                 code + name.PadRight(15) + "20240101" + "20991231" + "8.00".PadRight(10) + entry + exit + "L001" + "130000" + "140000" + "1.00".PadRight(10);
@@ -185,7 +185,7 @@ namespace Portal.Tests
             Assert.Contains("There are no sync departments use the update button.", LoadEmpty(browser, "SAPImportEmployeesDepartments"));
             Assert.Contains("Synchronized 2!", Load(browser, "SAPImportEmployeesDepartments", "00009501SAP951  \r\n00009502SAP952  \r\n"));
 
-            browser = Licensed(Grants); // the session keeps its plan, department and employee lists
+            browser = _site.Licensed(Grants); // the session keeps its plan, department and employee lists
             var plans = browser.Get("/Schedules/Default.aspx");
             var tree = browser.Get("/Employees/ExpenseDetails.aspx").Html;
             foreach (var (name, plan, department) in new[] { ("Gil Sapplan", "Sap Plan One", "Sap Plant One"), ("Hugo Sapplan", "Sap Plan Two", "Sap Plant Two") })
@@ -207,7 +207,7 @@ namespace Portal.Tests
         [Fact]
         public void WbsProject_RefusesAnImportWithoutAFile_AndImportsTheProjectsItemsAsTasks()
         {
-            var browser = Licensed(Grants + "&ModuleTaskManagement=true");
+            var browser = _site.Licensed(Grants + "&ModuleTaskManagement=true");
             var page = browser.Get("/ImportExport/WbsProjectImport.aspx");
             Assert.Contains("Selecione primeiro um ficheiro Excel (.xlsx).", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", new Dictionary<string, string>())));
             var none = Upload(browser, page, "ASPxButtonConsult", "UploadControl", "none.xlsx", Workbook(new object[] { "Number", "Title" }, new object[] { "1", "Nothing" }));
@@ -249,7 +249,7 @@ namespace Portal.Tests
         /// sign-in (the session keeps the schedule list it read).</summary>
         private Page ScheduleDetails(string name)
         {
-            var browser = Licensed(Grants);
+            var browser = _site.Licensed(Grants);
             var id = Option(browser.Get("/Schedules/Default.aspx"), "ASPxComboBoxEditScheduleMain", name);
             Assert.NotEqual("", id);
             return browser.Get("/Schedules/ScheduleDetails.aspx?idSchedule=" + id);
@@ -274,7 +274,7 @@ namespace Portal.Tests
         /// (a new sign-in: the session keeps the plan and schedule lists it read).</summary>
         private List<string> PlanDays(string planName)
         {
-            var browser = Licensed(Grants);
+            var browser = _site.Licensed(Grants);
             var plan = Option(browser.Get("/Schedules/Default.aspx"), "ASPxComboBoxEditProfile", planName);
             Assert.NotEqual("", plan);
             var month = browser.Get("/Schedules/Default.aspx?idMonthScale=" + plan).Html;
@@ -288,14 +288,6 @@ namespace Portal.Tests
         {
             var select = Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
             return Regex.Match(select, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
     }
 }

@@ -93,6 +93,14 @@ namespace Portal.Tests
             return browser;
         }
 
+        /// <summary>Signed in as admin, with the session's licence granting these (tests' helper page).</summary>
+        public Browser Licensed(string grants)
+        {
+            var browser = SignIn("admin", "admin");
+            Xunit.Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
+            return browser;
+        }
+
         public void Dispose()
         {
             try { if (!_host.HasExited) _host.Kill(); } catch (InvalidOperationException) { }

@@ -26,7 +26,7 @@ namespace Portal.Tests
         [Fact]
         public void VisitorDetails_AVisitorOpenedAgain_IsUpdated()
         {
-            var browser = Licensed("ModuleVisitors=true");
+            var browser = _site.Licensed("ModuleVisitors=true");
             var fields = new Dictionary<string, string> { { "ASPxSpinEditNumber", "871" }, { "ASPxTextBoxName", "Rui Entrada" }, { "ASPxCheckBoxEnable", "on" } };
             var created = browser.Submit(browser.Get("/Visitors/VisitorDetails.aspx"), "ButtonSave", fields);
             Assert.Contains("Data changed successfully.", EmployeesTimeTests.Alerts(created));
@@ -45,7 +45,7 @@ namespace Portal.Tests
         [Fact]
         public void MaterialRequestDetails_ARequestOpenedAgain_IsUpdated()
         {
-            var browser = Licensed("UsersLimit=50");
+            var browser = _site.Licensed("UsersLimit=50");
             var ids = EmployeesTimeTests.AddEmployees(browser, "Olga Pedido");
             var options = browser.PostBack(browser.Get("/AuxiliaryTables/MaterialRequestOptionsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(options, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", "on" }, { "ASPxGridView1$E3", "Helmet" } });
@@ -72,7 +72,7 @@ namespace Portal.Tests
         [Fact]
         public void MaterialRequestDetails_AMessageAndAFileOfANewRequest_AreShownWhenItIsOpenedAgain()
         {
-            var browser = Licensed("UsersLimit=50");
+            var browser = _site.Licensed("UsersLimit=50");
             var ids = EmployeesTimeTests.AddEmployees(browser, "Rosa Pedido");
             var options = browser.PostBack(browser.Get("/AuxiliaryTables/MaterialRequestOptionsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(options, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", "on" }, { "ASPxGridView1$E3", "Jacket" } });
@@ -98,7 +98,7 @@ namespace Portal.Tests
         [Fact]
         public void ExpenseDetails_AnAttachmentDeletedOnASavedExpense_IsGone()
         {
-            var browser = Licensed("UsersLimit=50");
+            var browser = _site.Licensed("UsersLimit=50");
             var ids = EmployeesTimeTests.AddEmployees(browser, "Paulo Recibo");
             var types = browser.PostBack(browser.Get("/Employees/ExpenseTypes.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(types, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", "Parking" } });
@@ -158,7 +158,7 @@ namespace Portal.Tests
         [Fact]
         public void WarningDetails_ADocumentDeletedOnASavedNotice_IsGone()
         {
-            var browser = Licensed("UsersLimit=50");
+            var browser = _site.Licensed("UsersLimit=50");
             var ids = EmployeesTimeTests.AddEmployees(browser, "Vasco Aviso", "Nuno Aviso");
             var page = browser.Get("/Warnings/WarningDetails.aspx");
             page = ImportsRound4Tests.Upload(browser, page, "ButtonSave", "ASPxUploadDocument", "evacuation.txt", "exit by the north door");
@@ -190,14 +190,6 @@ namespace Portal.Tests
         {
             var rows = EmployeesTimeRound4Tests.Rows(page, grid);
             return Regex.Matches(rows.Substring(0, rows.IndexOf(">" + text + "<", StringComparison.Ordinal)), "<tr\\b").Count - 2;
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Portal.Tests
         [Fact]
         public void MachinesList_ListsActiveMachines_AndDisablesOne()
         {
-            var browser = Licensed();
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             foreach (var (name, code) in new[] { ("Press", "M1"), ("Lathe", "M2") })
                 Assert.Contains("Machine added successfully", string.Join("|", Alerts(browser.Submit(browser.Get("/TaskManagement/MachinesDetails.aspx"), "ButtonSave",
                     new Dictionary<string, string> { { "ASPxTextBoxName", name }, { "ASPxTextBoxCode", code }, { "ASPxSpinEditPrice", "12" }, { "ASPxCheckBoxActive", "on" } }))));
@@ -126,8 +126,8 @@ namespace Portal.Tests
             lock (SetUpLock)
             {
                 if (_setUpFor == _site)
-                    return Licensed();
-                var browser = Licensed();
+                    return _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
+                var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
                 Assert.Equal("ok", browser.Get("/Tests/AllSectors.aspx").Html.Trim());
                 foreach (var (name, number) in new[] { ("Line A", "1"), ("Line B", "2") })
                     browser.Submit(browser.Get("/TaskManagement/SectorsDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", name }, { "ASPxSpinEditNumber", number }, { "ASPxCheckBoxActive", "on" } });
@@ -145,7 +145,7 @@ namespace Portal.Tests
                     }, "ASPxCheckBoxListSectors", sectors.Select(s => Regex.Match(task.Html, "value=\"([0-9a-f-]{36})\"[^>]*/>\\s*(?:<label[^>]*>)?" + s + "<").Groups[1].Value));
                 }
                 AddEmployees(browser, "Rita Tarefa", "Tiago Tarefa");
-                browser = Licensed();
+                browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
                 _day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(4).ToString("yyyy-MM-dd");
                 foreach (var (task, sector, who, start, end) in new[] { ("T41", "Line A", "Rita Tarefa", "09:00", "12:00"), ("T41", "Line B", "Tiago Tarefa", "10:00", "14:00"), ("T42", "Line B", "Rita Tarefa", "13:00", "14:30") })
                 {
@@ -160,14 +160,6 @@ namespace Portal.Tests
                 _setUpFor = _site;
                 return browser;
             }
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting the task management module (tests' helper page).</summary>
-        private Browser Licensed()
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?UsersLimit=50&ModuleTaskManagement=true").Html.Trim());
-            return browser;
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Portal.Tests
         [Fact]
         public void TaskMovements_RefuseNoEmployee_AddTwoEmployeesTaskStarts_AndListThemPerEmployee()
         {
-            var browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             // A task (with its required unit) whose code the movement's work code names.
             var units = browser.PostBack(browser.Get("/TaskManagement/TaskManagementUnitsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(units, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E3", "Hour" } });
@@ -39,7 +39,7 @@ namespace Portal.Tests
             });
             var ids = AddEmployees(browser, "Nuno Tarefa", "Olga Tarefa");
             // The panel's work codes are the session's task table, loaded at sign-in (the details page saves through SQL).
-            browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
 
             var refused = browser.Submit(browser.Get("/TaskManagement/TaskManagementMovements.aspx"), "ASPxButtonNew", new Dictionary<string, string>());
             Assert.Contains("You must select the employee you want to look.", Alerts(refused.Html));
@@ -70,7 +70,7 @@ namespace Portal.Tests
         [Fact]
         public void CanteenReservations_AMenuBuiltForADay_IsReservedByTwoEmployees_AndListedWithTheirNames()
         {
-            var browser = Licensed("UsersLimit=50&ModuleCanteen=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleCanteen=true");
             Assert.Contains("Tipo de prato adicionado com sucesso!", Alerts(browser.Submit(browser.Get("/Canteen/CanteenPlatesTypeCreateEdit.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Dessert" } }).Html));
             var type = TreeNode(browser.Get("/Canteen/CanteenPlatesCreateEdit.aspx"), "Dessert");
             Assert.Contains("Prato adicionado com sucesso!", Alerts(browser.Submit(browser.Get("/Canteen/CanteenPlatesCreateEdit.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Fruit salad" }, { Tree + "$focus", type } }).Html));
@@ -114,7 +114,7 @@ namespace Portal.Tests
         [Fact]
         public void ReportExpensesByEmployees_RefusesNoEmployee_AndGivesEachChosenEmployeesExpenses()
         {
-            var browser = Licensed("UsersLimit=50");
+            var browser = _site.Licensed("UsersLimit=50");
             var ids = AddEmployees(browser, "Rosa Custo", "Sara Custo", "Tiago Custo");
             var types = browser.PostBack(browser.Get("/Employees/ExpenseTypes.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(types, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", "Tolls" } });
@@ -145,7 +145,7 @@ namespace Portal.Tests
         {
             var browser = _site.SignIn("admin", "admin");
             Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim()); // the first run's administrator has no absence reasons
-            browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Ugo Phc"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Vera Phc") };
             var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             var day = first.AddDays(1).ToString("yyyy-MM-dd");
@@ -165,14 +165,6 @@ namespace Portal.Tests
             // company, 11-digit number, 20-wide name, the day, type 01 (absence), the schedule's 8 work hours ("8,0"), factor 0.
             Assert.Matches("(?m)^\\S{3} \\d{11} Ugo Phc {13} " + day + " 01 0000000080 0000000000 ", file);
             Assert.Matches("(?m)^\\S{3} \\d{11} Vera Phc {12} " + day + " 01 0000000080 0000000000 ", file);
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
 
         private static string[] AddEmployees(Browser browser, params string[] names)

@@ -34,7 +34,7 @@ namespace Portal.Tests
         [Fact]
         public void TaskDetails_RefusesAnEmptyName_SavesTwoTasks_AndTheListDisablesOne()
         {
-            var browser = Licensed("ModuleTaskManagement=true");
+            var browser = _site.Licensed("ModuleTaskManagement=true");
             // A unit first (the task's required unit), through the units grid.
             var units = browser.PostBack(browser.Get("/TaskManagement/TaskManagementUnitsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             units = browser.PostBack(units, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E3", "Piece" } });
@@ -76,7 +76,7 @@ namespace Portal.Tests
         [Fact]
         public void ExpenseDetails_RefusesAMissingType_SavesTwoEmployeesExpenses_AndTheListShowsThem()
         {
-            var browser = Licensed("UsersLimit=50");
+            var browser = _site.Licensed("UsersLimit=50");
             var ids = AddEmployees(browser, "Ana Reis", "Bruno Dias");
             foreach (var type in new[] { "Fuel", "Meals" })
             {
@@ -110,7 +110,7 @@ namespace Portal.Tests
         [Fact]
         public void MaterialRequestDetails_RefusesNoEmployee_SavesTwoRequests_AndTheListShowsThem()
         {
-            var browser = Licensed("UsersLimit=50");
+            var browser = _site.Licensed("UsersLimit=50");
             var ids = AddEmployees(browser, "Carla Sousa", "Diogo Pires");
             foreach (var option in new[] { "Gloves", "Boots" })
             {
@@ -141,7 +141,7 @@ namespace Portal.Tests
         [Fact]
         public void CanteenPlatesAndMenus_RefuseAnEmptyName_AreSaved_AndListed()
         {
-            var browser = Licensed("ModuleCanteen=true");
+            var browser = _site.Licensed("ModuleCanteen=true");
             var page = browser.Get("/Canteen/CanteenPlatesTypeCreateEdit.aspx");
             Assert.Contains("Please fill out the field of assignment name.", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } })));
             foreach (var type in new[] { "Soup", "Main dish" })
@@ -181,7 +181,7 @@ namespace Portal.Tests
             var refused = _site.SignIn("admin", "admin").Get("/ImportExport/ExportMovementsCsv.aspx");
             Assert.Contains("Module not purchased", Alerts(refused));
 
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = AddEmployees(browser, "Eva Mota", "Filipe Reis", "Gustavo Lima");
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             foreach (var (id, time) in new[] { (ids[0], "08:30"), (ids[1], "09:15"), (ids[2], "10:00") })
@@ -214,7 +214,7 @@ namespace Portal.Tests
                     + "{\"companyToken\":\"0009\",\"employeeId\":\"9102\",\"name\":\"Helena Matos\",\"admissionDate\":\"2021-03-01T00:00:00\",\"departmentId\":\"D9\",\"departmentDescription\":\"Assembly\"}]";
                 Assert.True(client.PutAsync(hr + "_staff", new StringContent(staff)).Result.IsSuccessStatusCode);
             }
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var page = browser.Get("/ImportExport/uManWSImportEmployees.aspx");
             var refused = browser.Submit(page, "ButtonImport", new Dictionary<string, string> { { "ASPxTextBoxWS", hr }, { "ASPxTextBoxLogin", "" }, { "ASPxTextBoxPassword", "secret" } });
             Assert.Contains("You must fill all fields with valid values.", Alerts(refused));
@@ -240,7 +240,7 @@ namespace Portal.Tests
                     + "{\"PERSON_ID\":2,\"NumeroDeFuncionario\":\"9202\",\"NomeDeColaborador\":\"Joao Lopes\",\"Genero\":\"M\",\"DataDeNascimento\":\"1985-07-09T00:00:00\",\"_COMPANYRELATIONSHIP\":[{\"DataDeAdimissao\":\"2018-09-01T00:00:00\",\"DataDeInativacao\":\"2100-12-31T00:00:00\"}]}]";
                 Assert.True(client.PutAsync(hr + "_staff", new StringContent(staff)).Result.IsSuccessStatusCode);
             }
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var consulted = browser.Submit(browser.Get("/ImportExport/TalentiaApiImportEmployees.aspx"), "ButtonImport", new Dictionary<string, string> { { "ASPxTextBoxWS", hr }, { "ASPxTextBoxLogin", "portal" }, { "ASPxTextBoxPassword", "secret" } });
             Assert.Contains("Ines Faria", consulted.Html);
             Assert.Contains("Joao Lopes", consulted.Html);
@@ -262,7 +262,7 @@ namespace Portal.Tests
                     + "{\"codigo_entidade\":\"E2\",\"num_funcionario\":\"9303\",\"nome\":\"Other Entity\",\"ativo\":true}]";
                 Assert.True(client.PutAsync(hr + "_staff", new StringContent(staff)).Result.IsSuccessStatusCode);
             }
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var page = browser.Get("/ImportExport/UnikpeopleImportEmployees.aspx");
             var fields = new Dictionary<string, string>
             {
@@ -292,7 +292,7 @@ namespace Portal.Tests
                     + "{\"PERSON_ID\":42,\"NumeroDeFuncionario\":\"9402\",\"NomeDeColaborador\":\"Rui Sap\",\"_COMPANYRELATIONSHIP\":[{\"DataDeAdimissao\":\"2019-02-01T00:00:00\",\"DataDeInativacao\":\"2100-12-31T00:00:00\"}]}]";
                 Assert.True(client.PutAsync(hr + "_staff", new StringContent(staff)).Result.IsSuccessStatusCode);
             }
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var consulted = browser.Submit(browser.Get("/ImportExport/TalentiaApiImportEmployees.aspx"), "ButtonImport", new Dictionary<string, string> { { "ASPxTextBoxWS", hr }, { "ASPxTextBoxLogin", "portal" }, { "ASPxTextBoxPassword", "secret" } });
             browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>());
             var tree = browser.Get("/Employees/ExpenseDetails.aspx");
@@ -313,14 +313,6 @@ namespace Portal.Tests
             Assert.EndsWith("/Downloads/8_marcacoes.txt", url);
             var lines = browser.Get(new Uri(url).PathAndQuery).Html.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(new[] { "41" + day.ToString("yyyyMMdd") + "0805P100000", "42" + day.ToString("yyyyMMdd") + "1740P100000" }, lines.OrderBy(l => l));
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
 
         private static string[] AddEmployees(Browser browser, params string[] names)

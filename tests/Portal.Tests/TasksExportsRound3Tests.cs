@@ -27,7 +27,7 @@ namespace Portal.Tests
         [Fact]
         public void DynamicExport_RefusesNoEmployee_AndWritesTheModelsFieldsPerMovementPairOfTheChosenEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = AddEmployees(browser, "Alda Dinamica", "Bruno Dinamico", "Carla Fora");
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             foreach (var (id, times) in new[] { (ids[0], new[] { "08:30", "17:00" }), (ids[1], new[] { "09:10", "18:25" }), (ids[2], new[] { "07:00", "15:00" }) })
@@ -75,7 +75,7 @@ namespace Portal.Tests
                 Assert.True(client.PutAsync(hr + "_staff", new StringContent(staff)).Result.IsSuccessStatusCode);
             }
             // The employees with their HR numbers, as the uMan import gives them.
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var server = new Dictionary<string, string> { { "ASPxTextBoxWS", hr }, { "ASPxTextBoxLogin", "portal" }, { "ASPxTextBoxPassword", "secret" } };
             Assert.Contains("Process import completed", EmployeesTimeTests.Alerts(browser.Submit(browser.Submit(browser.Get("/ImportExport/uManWSImportEmployees.aspx"), "ButtonImport", server), "ButtonCreate", new Dictionary<string, string>())));
             var tree = browser.Get("/Employees/ExpenseDetails.aspx");
@@ -119,7 +119,7 @@ namespace Portal.Tests
                 { "ASPxTextBoxName", "Training Central" }, { "ASPxTextBoxabbreviation", "TRC" }, { "ASPxTextBoxCode", "TRC" }, { "ASPxCheckBoxAbsenceExportIntegration", "on" }
             })));
             Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim()); // the first run's administrator has no absence reasons
-            browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Olivia Central"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Pedro Central") };
             var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             var day = first.AddDays(2);
@@ -180,7 +180,7 @@ namespace Portal.Tests
         [Fact]
         public void TaskMovementsReport_GivesNothingWithoutEmployees_AndTheChosenEmployeesTaskMovements()
         {
-            var browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             var units = browser.PostBack(browser.Get("/TaskManagement/TaskManagementUnitsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(units, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E3", "Piece" } });
             var task = browser.Get("/TaskManagement/TaskManagementDetails.aspx");
@@ -193,7 +193,7 @@ namespace Portal.Tests
             });
             var ids = AddEmployees(browser, "Quirino Tarefa", "Raquel Tarefa", "Simao Fora");
             // The panel's work codes are the session's task table, loaded at sign-in.
-            browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             foreach (var (id, time) in new[] { (ids[0], "10:05"), (ids[1], "11:40"), (ids[2], "12:15") })
             {
@@ -226,7 +226,7 @@ namespace Portal.Tests
         [Fact]
         public void DashboardImportExportDynamic_LinksEachCategorisedGroupToItsExport()
         {
-            var browser = Licensed("UsersLimit=50&ModuleExportation=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             browser.Get("/Tests/ExportModel.aspx?group=Dash Payroll&category=Payroll&type=absences&format=xlsx&pattern=a.xlsx&fields=code");
             browser.Get("/Tests/ExportModel.aspx?group=Dash Payroll&type=movements&format=txt&pattern=m.txt&fields=date");
             browser.Get("/Tests/ExportModel.aspx?group=Dash Sheets&category=Excel&type=vacations&format=xlsx&pattern=v.xlsx&fields=date");
@@ -245,7 +245,7 @@ namespace Portal.Tests
         [Fact]
         public void Sectors_RefuseAnEmptyName_AddTwoNumberedInTurn_AndListThem()
         {
-            var browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             browser.Get("/TaskManagement/Sectors.aspx");
             var details = browser.Get("/TaskManagement/SectorsDetails.aspx");
             Assert.Contains("Please fill out the field of assignment name", string.Join("|", EmployeesTimeTests.Alerts(browser.Submit(details, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } }))));
@@ -273,7 +273,7 @@ namespace Portal.Tests
         [Fact]
         public void TaskMovementsValidationAndWeekView_RefuseNoEmployee_AndShowEachDaysTaskMovementsOfTheChosenEmployees()
         {
-            var browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             var units = browser.PostBack(browser.Get("/TaskManagement/TaskManagementUnitsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(units, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E3", "Metre" } });
             var task = browser.Get("/TaskManagement/TaskManagementDetails.aspx");
@@ -285,7 +285,7 @@ namespace Portal.Tests
                 { "ASPxComboBoxCostCenter", Option(task, "ASPxComboBoxCostCenter", "Default") }
             });
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Tania Valida"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Ulisses Valida") };
-            browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(1);
             foreach (var (id, times) in new[] { (ids[0], new[] { "09:30", "12:00" }), (ids[1], new[] { "10:00", "11:15" }) })
                 foreach (var time in times)
@@ -322,7 +322,7 @@ namespace Portal.Tests
         [Fact]
         public void CanteenCheckInReport_RefusesNoMenu_AndListsTheCheckedInReservations()
         {
-            var browser = Licensed("UsersLimit=50&ModuleCanteen=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleCanteen=true");
             browser.Submit(browser.Get("/Canteen/CanteenPlatesTypeCreateEdit.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Soup" } });
             var type = TreeNode(browser.Get("/Canteen/CanteenPlatesCreateEdit.aspx"), "Soup");
             browser.Submit(browser.Get("/Canteen/CanteenPlatesCreateEdit.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Pumpkin soup" }, { Tree + "$focus", type } });
@@ -373,7 +373,7 @@ namespace Portal.Tests
         [Fact]
         public void ProofOfLifeDashboardSource_GivesEachPensionersLatestProofInTheStatusAskedFor()
         {
-            var browser = Licensed("UsersLimit=50&ModuleProofOfLife=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleProofOfLife=true");
             Assert.Equal(HttpStatusCode.OK, browser.Get("/Employees/ProofOfLifeDashboard.aspx").Status);
             foreach (var (number, name) in new[] { ("8311", "Pens Alba"), ("8312", "Pens Bento") })
             {
@@ -385,7 +385,7 @@ namespace Portal.Tests
                 var row = Regex.Match(inactive.Html, "<tr[^>]*>(?:(?!</tr>).)*" + name + ".*?</tr>", RegexOptions.Singleline).Value;
                 Assert.Contains("Employee successfully activated", EmployeesTimeTests.Alerts(browser.PostBack(inactive, "ASPxGridView1", Regex.Match(row, "CUSTOM\\|processOnServerCustomButtonEnable\\|\\d+").Value, new Dictionary<string, string>())));
             }
-            browser = Licensed("UsersLimit=50&ModuleProofOfLife=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleProofOfLife=true");
             var tree = browser.Get("/Employees/ExpenseDetails.aspx");
             var ids = new[] { TreeNode(tree, "Pens Alba"), TreeNode(tree, "Pens Bento") };
             var assign = browser.PostBack(browser.Get("/Employees/EmployeesDataAssignment.aspx"), "ASPxGridView1", "ALL", new Dictionary<string, string>());
@@ -420,7 +420,7 @@ namespace Portal.Tests
         [Fact]
         public void TeleworkAndTemperatureDashboardSources_GiveTheRecordsOfEachEmployee()
         {
-            var browser = Licensed("UsersLimit=50&ModuleTelework=true&ModuleTemperature=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleTelework=true&ModuleTemperature=true");
             Assert.Equal(HttpStatusCode.OK, browser.Get("/Telework/DashTelework.aspx").Status);
             Assert.Equal(HttpStatusCode.OK, browser.Get("/Telework/DashTemperature.aspx").Status);
             var ids = AddEmployees(browser, "Teodora Casa Lopes", "Ulrico Febre");
@@ -446,7 +446,7 @@ namespace Portal.Tests
         [Fact]
         public void DashboardCountPeople_RefusesNoZone_AndAddsUpTheLatestCountsOfTheZonesDevices()
         {
-            var browser = Licensed("UsersLimit=50");
+            var browser = _site.Licensed("UsersLimit=50");
             Assert.Equal("ok", browser.Get("/Tests/CountPeople.aspx?zone=Main hall&capacity=20&devices=" + Uri.EscapeDataString("Door A:6/2:10/4,Door B:5/1")).Html.Trim());
             var page = browser.Get("/CountPeople/DashboardCountPeople.aspx");
             var zones = Regex.Matches(Regex.Match(page.Html, "<select[^>]*ASPxDropDownEdit1\\$listBox\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value, "value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
@@ -469,7 +469,7 @@ namespace Portal.Tests
         [Fact]
         public void SectorMovements_RefuseNoSector_AddTheChosenEmployeesToASectorsTask_AndListThem()
         {
-            var browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             Assert.Equal("ok", browser.Get("/Tests/AllSectors.aspx").Html.Trim());
             browser.Get("/TaskManagement/Sectors.aspx");
             browser.Submit(browser.Get("/TaskManagement/SectorsDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Assembly" } });
@@ -485,7 +485,7 @@ namespace Portal.Tests
                 { "ASPxComboBoxCostCenter", Option(task, "ASPxComboBoxCostCenter", "Default") }
             }, "ASPxCheckBoxListSectors", new[] { sector });
             var ids = AddEmployees(browser, "Xavier Setor", "Yara Setor");
-            browser = Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
 
             var add = browser.Get("/TaskManagement/SectorsAddMovements.aspx");
             Assert.Contains("Tem de escolher um sector!", EmployeesTimeTests.Alerts(browser.Submit(add, "ASPxButtonSave", new Dictionary<string, string>())));
@@ -506,14 +506,6 @@ namespace Portal.Tests
         private static string Grid(Page page)
         {
             return page.Html.Substring(Math.Max(0, page.Html.IndexOf("ASPxGridView1\" class", StringComparison.Ordinal)));
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting what a licensed install gets (tests' helper page).</summary>
-        private Browser Licensed(string grants)
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?" + grants).Html.Trim());
-            return browser;
         }
 
         /// <summary>The value of the SelectionTree's node (radio or check box) whose text is <paramref name="text"/>.</summary>

@@ -25,7 +25,7 @@ namespace Portal.Tests
         [Fact]
         public void TaskMovementsValidation_RefusesNoSelectedRow_ApprovesTheSelectedDays_AndARowsButtonUnapprovesOne()
         {
-            var browser = Licensed();
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             var units = browser.PostBack(browser.Get("/TaskManagement/TaskManagementUnitsList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(units, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E3", "Metre" } });
             var task = browser.Get("/TaskManagement/TaskManagementDetails.aspx");
@@ -37,7 +37,7 @@ namespace Portal.Tests
                 { "ASPxComboBoxCostCenter", Option(task, "ASPxComboBoxCostCenter", "Default") }
             });
             var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Vera Aprova"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Xavier Aprova") };
-            browser = Licensed();
+            browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(2);
             foreach (var (id, times) in new[] { (ids[0], new[] { "08:00", "12:30" }), (ids[1], new[] { "14:00", "16:45" }) })
                 foreach (var time in times)
@@ -80,7 +80,7 @@ namespace Portal.Tests
         [Fact]
         public void TaskSheetReport_RefusesNoTask_AndSumsTheChosenTasksSectorMovementsPerDayAndSector()
         {
-            var browser = Licensed();
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
             Assert.Equal("ok", browser.Get("/Tests/AllSectors.aspx").Html.Trim());
             browser.Get("/TaskManagement/Sectors.aspx");
             browser.Submit(browser.Get("/TaskManagement/SectorsDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Finishing" } });
@@ -101,7 +101,7 @@ namespace Portal.Tests
             }
             var added = browser.Get("/Tests/AddEmployees.aspx?names=" + Uri.EscapeDataString("Zita Folha,Bento Folha"));
             var ids = added.Html.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            browser = Licensed();
+            browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
 
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(3).ToString("yyyy-MM-dd");
             foreach (var (task, who, start, end, extra, pause) in new[] { ("Varnishing", ids[0], "08:00", "17:00", "01:00", "01:00"), ("Varnishing", ids[1], "09:00", "12:30", "00:30", "00:00"), ("Packing", ids[1], "13:00", "15:00", "00:00", "00:00") })
@@ -150,14 +150,6 @@ namespace Portal.Tests
         {
             var select = Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
             return Regex.Match(select, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
-        }
-
-        /// <summary>Signed in as admin, with the session's licence granting the task management module (tests' helper page).</summary>
-        private Browser Licensed()
-        {
-            var browser = _site.SignIn("admin", "admin");
-            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?UsersLimit=50&ModuleTaskManagement=true").Html.Trim());
-            return browser;
         }
     }
 }
