@@ -4,7 +4,7 @@
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ASPxButton1" runat="server" />
-    <dx:ASPxButton ID="ASPxButtonReport" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonReport" runat="server" OnClick="ButtonGenerateReport_Click" />
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
@@ -16,5 +16,4 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxShowJustification" runat="server" />
     <dx:ASPxWebDocumentViewer ID="ASPxWebDocumentViewer1" runat="server" />
     <dx:ASPxButton ID="ASPxButtonRecalc" runat="server" OnClick="ASPxButtonRecalc_Click" />
-    <dx:ASPxButton ID="ButtonGenerateReport" runat="server" OnClick="ButtonGenerateReport_Click" />
 </asp:Content>

@@ -66,9 +66,9 @@ public class SelectionTree : System.Web.UI.UserControl
 
     protected void Page_PreRender(object sender, EventArgs e)
     {
-        // The startup script is registered only on the first request, so every handler name it
-        // defines is suffixed with this control's ID; two trees on one page would otherwise
-        // overwrite each other's functions.
+        // The update function's name is suffixed with this control's ID and the handlers are kept
+        // in a function scope of their own, so two trees on one page do not overwrite each
+        // other's functions.
         string baseScript = $@"
             function {TreeUpdateScript}(value) {{
                 {ClientInstanceName}.SetText(value);
@@ -79,6 +79,7 @@ public class SelectionTree : System.Web.UI.UserControl
         // the SetText helper, with no focus or selection handlers attached.
         if (TimeTrackLogic != null && !IsClientIdInSelectionTreeSkipFocusedNodeUpdateList(TimeTrackLogic.ClientId))
         {
+            baseScript += "(function () {";
             // In focus mode the box text follows the focused node at once; in selection mode a 250
             // ms timer restarts on each change, so a recursive check that fires many
             // SelectionChanged events writes the joined names only once.
@@ -146,13 +147,13 @@ public class SelectionTree : System.Web.UI.UserControl
                     attachEventHandlers();
                 }}}});
             ";
+            baseScript += "})();";
         }
 
-        // Startup scripts registered through ScriptManager on the first request are not sent again
-        // on ordinary postbacks, which is why the handlers are re-attached on DOMContentLoaded and
-        // on every PageRequestManager endRequest.
-        if (!IsPostBack)
-            ScriptManager.RegisterStartupScript(this, GetType(), "TreeUpdateScript_" + ID, baseScript, true);
+        // Registered on every request, as the drop-down's CloseUp calls the update function after
+        // a postback too; the handlers are attached on DOMContentLoaded and on every
+        // PageRequestManager endRequest.
+        ScriptManager.RegisterStartupScript(this, GetType(), "TreeUpdateScript_" + ID, baseScript, true);
     }
 
     protected void Page_Load(object sender, EventArgs e)

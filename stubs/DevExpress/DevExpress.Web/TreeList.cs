@@ -469,6 +469,31 @@ namespace DevExpress.Web.ASPxTreeList
             return "<a href=\"#\" onclick=\"" + HttpUtility.HtmlAttributeEncode(script + "; return false;") + "\">" + HttpUtility.HtmlEncode(text) + "</a>";
         }
 
+        /// <summary>The client object under ClientInstanceName: GetSelectedNodeValues, GetFocusedNodeKey and GetNodeValues
+        /// over the rendered boxes and the nodes' field values, and the SelectionChanged / FocusedNodeChanged events
+        /// (AddHandler/RemoveHandler) raised when a box or a node's radio is clicked.</summary>
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (string.IsNullOrEmpty(ClientInstanceName) || Page == null)
+                return;
+            string[] fields = Fields.ToArray();
+            string values = string.Join(",", _all.Select(n => HttpUtility.JavaScriptStringEncode(n.Key, true) + ":{" + string.Join(",", fields.Select(f =>
+                HttpUtility.JavaScriptStringEncode(f.ToLowerInvariant(), true) + ":" + HttpUtility.JavaScriptStringEncode(Convert.ToString(n.GetValue(f), CultureInfo.CurrentCulture), true))) + "}"));
+            string script = "window['" + ClientInstanceName + "'] = (function(){ var el = document.getElementById('" + ClientID + "'), name = " + HttpUtility.JavaScriptStringEncode(UniqueID, true) + ", values = {" + values + "};" +
+                " var event = function(){ var handlers = []; return { AddHandler: function(h){ handlers.push(h); }, RemoveHandler: function(h){ var i = handlers.indexOf(h); if (i >= 0) handlers.splice(i, 1); }," +
+                " FireEvent: function(s, e){ handlers.slice().forEach(function(h){ h(s, e); }); } }; };" +
+                " var checked = function(kind){ return [].filter.call(el.getElementsByTagName('input'), function(b){ return b.name === name + '$' + kind && b.checked; }); };" +
+                " var get = function(key, fieldNames){ var one = function(f){ var v = (values[key] || {})[String(f).toLowerCase()]; return v === undefined ? null : v; }; return typeof fieldNames === 'string' ? one(fieldNames) : fieldNames.map(one); };" +
+                " var tree = { SelectionChanged: event(), FocusedNodeChanged: event()," +
+                " GetSelectedNodeValues: function(fieldNames, onCallback){ onCallback(checked('sel').map(function(b){ return get(b.value, fieldNames); })); }," +
+                " GetFocusedNodeKey: function(){ var b = checked('focus')[0]; return b ? b.value : ''; }," +
+                " GetNodeValues: function(key, fieldNames, onCallback){ onCallback(get(key, fieldNames)); } };" +
+                " el.addEventListener('change', function(e){ if (e.target.name === name + '$sel') tree.SelectionChanged.FireEvent(tree, {}); else if (e.target.name === name + '$focus') tree.FocusedNodeChanged.FireEvent(tree, {}); });" +
+                " return tree; })();";
+            Page.ClientScript.RegisterStartupScript(GetType(), ClientID, script, true);
+        }
+
         protected override void Render(HtmlTextWriter writer)
         {
             writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
