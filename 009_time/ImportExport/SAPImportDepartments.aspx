@@ -9,4 +9,8 @@
     <dx:ASPxButton ID="ButtonUploadDocument" runat="server" OnClick="UploadFile" />
     <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
     <dx:ASPxLabel ID="Label1" runat="server" />
+    <script type="text/javascript">
+        // The file box's onchange: choosing a file uploads it as the upload button does.
+        function UploadFile(fileUpload) { document.getElementById('<%= ButtonUploadDocument.ClientID %>').click(); }
+    </script>
 </asp:Content>

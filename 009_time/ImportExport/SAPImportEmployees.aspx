@@ -15,4 +15,8 @@
             <dx:GridViewDataTextColumn FieldName="numberSuperior" Name="numberSuperior" />
         </Columns>
     </dx:ASPxGridView>
+    <script type="text/javascript">
+        // The file box's onchange: choosing a file uploads it as the upload button does.
+        function UploadFile(fileUpload) { document.getElementById('<%= ButtonUploadDocument.ClientID %>').click(); }
+    </script>
 </asp:Content>

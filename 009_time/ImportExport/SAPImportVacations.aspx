@@ -14,4 +14,8 @@
             <dx:GridViewDataTextColumn FieldName="endDate" Name="endDate" />
         </Columns>
     </dx:ASPxGridView>
+    <script type="text/javascript">
+        // The file box's onchange: choosing a file uploads it as the upload button does.
+        function UploadFile(fileUpload) { document.getElementById('<%= ButtonUploadDocument.ClientID %>').click(); }
+    </script>
 </asp:Content>
