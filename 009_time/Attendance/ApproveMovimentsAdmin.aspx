@@ -37,4 +37,9 @@
     <uc:GenericExport ID="btnExport" runat="server" />
     <dx:ASPxButton ID="ASPxButtonApproveSelected" runat="server" OnClick="ASPxButtonApproveSelected_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteSelected" runat="server" OnClick="ASPxButtonDeleteSelected_Click" />
+    <script type="text/javascript">
+        // A row's edit opens the movement panel on IdMovimentsToPanel; New opens it on DateMovimentToPanel.
+        function showPanelNew() { window.open('PanelAddMoviments.aspx', 'PanelAddMoviments'); }
+        function showPanelAddMovements() { window.open('PanelAddMoviments.aspx', 'PanelAddMoviments'); }
+    </script>
 </asp:Content>

@@ -190,4 +190,8 @@
     <dx:ASPxButton ID="ASPxButtonNew" runat="server" OnClick="ASPxButtonNew_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
+    <script type="text/javascript">
+        // New opens the add panel on the panel's employee and date (IdMovimentsToPanel empty: a new movement).
+        function showPanelNew() { window.open('PanelAddMoviments.aspx', 'PanelAddMoviments'); }
+    </script>
 </asp:Content>

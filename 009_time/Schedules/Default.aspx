@@ -130,4 +130,8 @@
     <dx:ASPxButton ID="simpleButtonCancel" runat="server" OnClick="simpleButtonCancel_Click" />
     <dx:ASPxButton ID="simpleButtonAddProfile" runat="server" OnClick="simpleButtonAddProfile_Click" />
     <dx:ASPxButton ID="ButtonAdicionarHorario" runat="server" OnClick="ButtonAdicionarHorario_Click" />
+    <script type="text/javascript">
+        // Add opens the monthly plan popup.
+        function showPanel() { window.open('PanelAddMonthScale.aspx', 'PanelAddMonthScale'); }
+    </script>
 </asp:Content>

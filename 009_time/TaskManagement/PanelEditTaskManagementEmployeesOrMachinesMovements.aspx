@@ -13,4 +13,8 @@
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
     <dx:ASPxButton ID="ASPxButtonDelete1" runat="server" OnClick="ASPxButtonDelete1_Click" />
     <dx:ASPxButton ID="ASPxButtonDelete2" runat="server" OnClick="ASPxButtonDelete2_Click" />
+    <script type="text/javascript">
+        // New opens the add panel.
+        function showPanelNew() { window.open('PanelAddTaskManagementEmployeesOrMachinesMovements.aspx', 'PanelAddTaskManagementEmployeesOrMachinesMovements'); }
+    </script>
 </asp:Content>

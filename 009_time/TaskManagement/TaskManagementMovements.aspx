@@ -4,7 +4,7 @@
     <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" ValueField="Year" TextField="Name" />
     <dx:ASPxComboBox ID="ASPxComboBoxMonth" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" AllowFocusedNode="true" />
-    <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" OnPreRender="ASPxGridView1_PreRender">
+    <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="day" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" OnPreRender="ASPxGridView1_PreRender">
         <Columns>
             <dx:GridViewDataTextColumn FieldName="id" Name="id" />
             <dx:GridViewDataTextColumn FieldName="day" Name="day" />
@@ -28,4 +28,9 @@
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ButtonConsult_Click" />
     <dx:ASPxButton ID="ButtonRecalc" runat="server" OnClick="ButtonRecalc_Click" />
     <dx:ASPxComboBox ID="ASPxComboBoxDepartments" runat="server" OnSelectedIndexChanged="ASPxComboBoxDepartments_SelectedIndexChanged" />
+    <script type="text/javascript">
+        // A day's edit and New open the movements panels on IdEmployeeToPanel and DateMovimentToPanel.
+        function showPanel() { window.open('../Attendance/PanelEditMoviments.aspx', 'PanelEditMoviments'); }
+        function showPanelNew() { window.open('../Attendance/PanelAddMoviments.aspx', 'PanelAddMoviments'); }
+    </script>
 </asp:Content>

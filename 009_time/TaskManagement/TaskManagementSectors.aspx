@@ -12,4 +12,8 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ButtonConsult_Click" />
     <uc:SelectionTree ID="SelectionTree" runat="server" Type="CostCenterTask" />
+    <script type="text/javascript">
+        // A row's edit opens the movement panel on idTaskManagementEmployeesOrMachinesMovements.
+        function showPanel() { window.open('PanelEditTaskManagementEmployeesOrMachinesMovements.aspx', 'PanelEditTaskManagementEmployeesOrMachinesMovements'); }
+    </script>
 </asp:Content>

@@ -22,4 +22,9 @@
     <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <script type="text/javascript">
+        // A row's edit opens the movement panel on idTaskManagementEmployeesOrMachinesMovements; New the add panel.
+        function showPanel() { window.open('PanelEditTaskManagementEmployeesOrMachinesMovements.aspx', 'PanelEditTaskManagementEmployeesOrMachinesMovements'); }
+        function showPanelNew() { window.open('PanelAddTaskManagementEmployeesOrMachinesMovements.aspx', 'PanelAddTaskManagementEmployeesOrMachinesMovements'); }
+    </script>
 </asp:Content>

@@ -18,4 +18,8 @@
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />
+    <script type="text/javascript">
+        // A row's entry on a sector with free machines opens the machines panel on idSectorsMovements and idTaskManagementSectors.
+        function showPanel() { window.open('PanelAddSectorsMovementsSimple.aspx', 'PanelAddSectorsMovementsSimple'); }
+    </script>
 </asp:Content>
