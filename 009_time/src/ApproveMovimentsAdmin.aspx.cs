@@ -352,6 +352,7 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
     {
         // Uses server local time as the default date for the new movement panel.
         DateMovimentToPanel = DateTime.Now;
+        IdMovimentsToPanel = Guid.Empty;
         ScriptManager.RegisterStartupScript(this, GetType(), "showPanelAddMovements", "showPanelAddMovements();", true);
     }
 }

@@ -414,6 +414,7 @@ public partial class TaskManagement_TaskManagementMovements : BasePageExtended
             IdEmployeeToPanel = idEmployee;
             // A new entry defaults to now, not to the month being viewed.
             DateMovimentToPanel = System.DateTime.Now;
+            IdMovimentsToPanel = Guid.Empty;
             ScriptManager.RegisterStartupScript(this, GetType(), "showPanelNew", "showPanelNew();", true);
 
         }

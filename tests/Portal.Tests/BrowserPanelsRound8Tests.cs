@@ -63,5 +63,29 @@ namespace Portal.Tests
             Assert.Contains("Dia Tarefa", panel.Html);
             Assert.Contains("value=\"" + new DateTime(DateTime.Today.Year, DateTime.Today.Month, 5).ToString("yyyy-MM-dd") + "\"", panel.Tag("ASPxDateEdit"));
         }
+
+        /// <summary>After an approval row's edit (a movement on the add panel), each page's New opens the add panel on a new
+        /// movement, not on that one.</summary>
+        [Fact]
+        public void NewAfterAnApprovalRowsEdit_OpensTheAddPanelOnANewMovement()
+        {
+            var browser = _site.Licensed(Grants);
+            var id = AddEmployees(browser, "Nova Aprov")[0];
+            browser = _site.Licensed(Grants);
+            Assert.Equal("ok", browser.Get("/Tests/Parameters.aspx?ApprovalMovimentsRequired=true&RequiredNumberOfApprovals=true&NumberOfApprovals=1").Html.Trim());
+            var focus = new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } };
+            browser.Submit(browser.Get("/Attendance/EmployeeMovements.aspx"), "ASPxButtonNew", focus);
+            browser.Submit(browser.Get("/Attendance/PanelAddMoviments.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxDateEdit", "2020-01-15" }, { "ASPxTimeEdit", "07:05" } });
+            foreach (var (url, values) in new[] { ("/Attendance/ApproveMoviments.aspx", new Dictionary<string, string>()), ("/Attendance/ApproveMovimentsAdmin.aspx", new Dictionary<string, string>()),
+                ("/TaskManagement/TaskManagementMovements.aspx", focus) })
+            {
+                var pending = browser.Submit(browser.Get("/Attendance/ApproveMoviments.aspx"), "ASPxButton2", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$sel", id } });
+                var edit = Regex.Match(pending.Html, "ASPxGridView1\\$(R0C\\d+\\$ImageButtonEditPanel)\"").Groups[1].Value;
+                browser.PostBack(pending, edit, "", new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$sel", id } });
+                Assert.Contains("2020-01-15", browser.Get("/Attendance/PanelAddMoviments.aspx").Tag("ASPxDateEdit"));
+                browser.Submit(browser.Get(url), "ASPxButtonNew", values);
+                Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), browser.Get("/Attendance/PanelAddMoviments.aspx").Tag("ASPxDateEdit"));
+            }
+        }
     }
 }

@@ -306,6 +306,7 @@ namespace time.track_portal
 		{
 			// A new entry starts at the current server time.
 			DateMovimentToPanel = DateTime.Now;
+			IdMovimentsToPanel = Guid.Empty;
 			ScriptManager.RegisterStartupScript(this, GetType(), "showPanelAddMovements", "showPanelAddMovements();", addScriptTags: true);
 		}
 	}
