@@ -4,9 +4,9 @@
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ASPxButtonRefreshProfile" runat="server" OnClick="ASPxButtonRefreshProfile_Click" />
-    <dx:ASPxButton ID="ButtonBack" runat="server" />
+    <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="simpleButtonCancel_Click" />
     <dx:ASPxButton ID="ASPxButtonAdd" runat="server" OnClick="ButtonAdd_Click" />
-    <dx:ASPxButton ID="ButtonSave" runat="server" />
+    <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="simpleButtonSaveMonthSchedules_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabelNum" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxEditProfile" runat="server" OnValueChanged="ASPxComboBoxEditProfile_ValueChanged" OnSelectedIndexChanged="ASPxComboBoxEditProfile_SelectedIndexChanged" />
@@ -21,7 +21,7 @@
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxTipoOperacao" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxIgnoreHolidays" runat="server" />
-    <dx:ASPxButton ID="ASPxButtonApply" runat="server" />
+    <dx:ASPxButton ID="ASPxButtonApply" runat="server" OnClick="ButtonAplicar_Click" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxCopyDay" runat="server" />
     <dx:ASPxButton ID="ASPxButtonCopyScale" runat="server" OnClick="ASPxButtonCopyScale_Click" />
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
@@ -123,11 +123,7 @@
     <dx:ASPxComboBox ID="ASPxComboBoxSaturday6" runat="server" ValueField="IdSchedules" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelSunday6" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxSunday6" runat="server" ValueField="IdSchedules" TextField="Name" />
-    <dx:ASPxButton ID="ASPxButtonClear" runat="server" />
-    <dx:ASPxButton ID="ButtonAplicar" runat="server" OnClick="ButtonAplicar_Click" />
-    <dx:ASPxButton ID="Button3" runat="server" OnClick="Button3_Click" />
-    <dx:ASPxButton ID="simpleButtonSaveMonthSchedules" runat="server" OnClick="simpleButtonSaveMonthSchedules_Click" />
-    <dx:ASPxButton ID="simpleButtonCancel" runat="server" OnClick="simpleButtonCancel_Click" />
+    <dx:ASPxButton ID="ASPxButtonClear" runat="server" OnClick="Button3_Click" />
     <dx:ASPxButton ID="simpleButtonAddProfile" runat="server" OnClick="simpleButtonAddProfile_Click" />
     <dx:ASPxButton ID="ButtonAdicionarHorario" runat="server" OnClick="ButtonAdicionarHorario_Click" />
     <script type="text/javascript">

@@ -8,7 +8,7 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// The panel functions the code-behind's startup scripts call, over HTTP through
+    /// The panel functions the code-behind's startup scripts call, and Monthly scales' captioned buttons, over HTTP through
     /// stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
     public class BrowserPanelsRound8Tests : IClassFixture<PortalSite>
@@ -86,6 +86,19 @@ namespace Portal.Tests
                 browser.Submit(browser.Get(url), "ASPxButtonNew", values);
                 Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), browser.Get("/Attendance/PanelAddMoviments.aspx").Tag("ASPxDateEdit"));
             }
+        }
+
+        /// <summary>Monthly scales' captioned Apply and Save store the plan's month (EmployeesTimeTests.MonthlyPlan, which
+        /// asserts the save); the page opened on the plan shows the stored schedule; Back returns to the dashboard.</summary>
+        [Fact]
+        public void MonthlyScales_TheCaptionedApplyAndSaveStoreTheMonth_AndBackReturns()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var (schedule, plan) = MonthlyPlan(browser, "Day Captioned", "Plan Captioned");
+            var month = browser.Get("/Schedules/Default.aspx?idMonthScale=" + plan);
+            Assert.Contains("value=\"" + schedule + "\" selected=\"selected\"", Regex.Match(month.Html, "<select[^>]*ASPxComboBoxMonday2\".*?</select>", RegexOptions.Singleline).Value);
+            browser.Submit(month, "ButtonBack", new Dictionary<string, string>());
+            Assert.EndsWith("/Common/DashboardStack.aspx", browser.Visited[0].AbsolutePath);
         }
     }
 }

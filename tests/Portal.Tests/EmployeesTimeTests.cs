@@ -286,7 +286,7 @@ namespace Portal.Tests
 
         /// <summary>A 09:00-18:00 schedule (ScheduleDetails) on every day of this month of a new monthly plan
         /// (PanelAddMonthScale, then Schedules/Default); the schedule's and the plan's ids.</summary>
-        private static (string Schedule, string Plan) MonthlyPlan(Browser browser, string scheduleName, string planName)
+        internal static (string Schedule, string Plan) MonthlyPlan(Browser browser, string scheduleName, string planName)
         {
             var saved = browser.Submit(browser.Get("/Schedules/ScheduleDetails.aspx"), "ButtonSave", new Dictionary<string, string>
             {
@@ -301,11 +301,11 @@ namespace Portal.Tests
             var plan = Option(month, "ASPxComboBoxEditProfile", planName);
             var schedule = Option(month, "ASPxComboBoxEditScheduleMain", scheduleName);
             month = browser.Get("/Schedules/Default.aspx?idMonthScale=" + plan);
-            var applied = browser.Submit(month, "ButtonAplicar", new Dictionary<string, string>
+            var applied = browser.Submit(month, "ASPxButtonApply", new Dictionary<string, string>
             {
                 { "ASPxComboBoxEditProfile", plan }, { "ASPxComboBoxTipoOperacao", "Every day" }, { "ASPxComboBoxEditScheduleMain", schedule }
             });
-            saved = browser.Submit(applied, "simpleButtonSaveMonthSchedules", new Dictionary<string, string>());
+            saved = browser.Submit(applied, "ButtonSave", new Dictionary<string, string>());
             Assert.Contains("Monthly scale added", Alerts(saved));
             return (schedule, plan);
         }
