@@ -13,7 +13,7 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdHolidays" Name="IdHolidays" Visible="false" />
-            <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
+            <dx:GridViewDataTextColumn FieldName="Date" Name="Date" ReadOnly="true" />
             <dx:GridViewDataTextColumn FieldName="Day" Name="Day" />
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataCheckColumn FieldName="Fixed" Name="Fixed" />
