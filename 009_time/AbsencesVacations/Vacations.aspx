@@ -21,7 +21,7 @@
     <dx:ASPxButton ID="ASPxButtonMarkHalfVacations" runat="server" />
     <dx:ASPxButton ID="ASPxButtonUnMarkVacations" runat="server" />
     <dx:ASPxButton ID="ASPxButtonApproveVacations" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridViewScalesEdit" runat="server" OnHtmlDataCellPrepared="ASPxGridViewScalesEdit_HtmlDataCellPrepared" OnHtmlRowCreated="ASPxGridViewScalesEdit_HtmlRowCreated">
+    <dx:ASPxGridView ID="ASPxGridViewScalesEdit" runat="server" OnHtmlDataCellPrepared="ASPxGridViewScalesEdit_HtmlDataCellPrepared" OnHtmlRowCreated="ASPxGridViewScalesEdit_HtmlRowCreated" SettingsPager-Mode="ShowAllRecords">
         <Columns>
             <dx:GridViewDataTextColumn FieldName="name" Name="name" />
             <dx:GridViewDataTextColumn FieldName="day1" Name="day1" />
@@ -131,4 +131,25 @@
     <dx:ASPxComboBox ID="ASPxComboBoxDep" runat="server" OnSelectedIndexChanged="ASPxComboBoxDep_SelectedIndexChanged" />
     <dx:ASPxButton ID="ASPxButtonCancel" runat="server" OnClick="ASPxButtonCancel_Click" />
     <dx:ASPxButton ID="ASPxButton1" runat="server" OnClick="ASPxButton1_Click" />
+    <script type="text/javascript">
+        // A day cell's click (row: the month's row, column: the day's column; action: the cell's, else ASPxComboBoxAction's: 3 mark,
+        // 9 mark half a day, 1 unmark, 2 approve) changes that day's status in the month's box the save reads, one status a day
+        // followed by "," as LoadGrid and PaintVacations write it (1 a working day, 3/9 marked, 2/A approved, B-E in approval),
+        // unless the day's CanInteract is 0 or an approved day may not be unmarked; the cell takes the server's colour and code.
+        function vacationsBox(row, name) { return document.getElementById('<%= ASPxTextBoxMonth1Vacations.ClientID %>'.replace('Month1Vacations', 'Month' + (row + 1) + name)); }
+        function setBKColorByName(row, column, action) {
+            var box = vacationsBox(row, 'Vacations'), days = box.value.split(','), status = days[column - 1];
+            var next = ({ 3: { 1: '3' }, 9: { 1: '9' }, 1: { 3: '1', 9: '1', 2: '1', A: '1', B: '1', C: '1', D: '1', E: '1' }, 2: { 1: '2', 3: '2', B: '2', D: '2', 9: 'A', C: 'A', E: 'A' } }[action || document.getElementById('<%= ASPxComboBoxAction.ClientID %>').value] || {})[status];
+            if (!next || vacationsBox(row, 'CanInteract').value.split(',')[column - 1] == '0' || (next == '1' && (status == '2' || status == 'A') && document.getElementById('<%= ASPxTextBoxDontAllowCancelApprovedVacations.ClientID %>').value == '1')) return;
+            days[column - 1] = next;
+            box.value = days.join(',');
+            var cell = document.getElementById('<%= ASPxGridViewScalesEdit.ClientID %>').querySelector('td[onclick^="setBKColorByName(' + row + ',' + column + ',"]');
+            cell.style.backgroundColor = { 3: 'rgb(239,225,95)', 9: 'rgb(239,225,94)', 2: 'rgb(147,201,73)', A: 'rgb(147,201,73)' }[next] || '';
+            cell.textContent = cell.textContent.split(' ')[0] + ({ 3: ' FM', 9: ' FM2', 2: ' FA', A: ' FA2' }[next] || '');
+        }
+        // A day's approvers or the department's colleagues on vacation that day (onmouseover), as the server's ShowAlertBox shows a message.
+        function ShowAlertBox(message, type) {
+            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: type, title: message });
+        }
+    </script>
 </asp:Content>
