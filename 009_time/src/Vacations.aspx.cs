@@ -1976,7 +1976,7 @@ public partial class WorkFlow_Vacations : BasePageExtended
                             {
                                 bool alreadyApprovedVacations = false;
                                 String id = "-1";
-                                VacationDto vacation = TimeTrackLogic.Logic.VacationRepository.GetVacationListDto(new List<Guid>() { Guid.Parse(idEmpVacSel) }, data1.Date, AppConstants.GetEndDay(data1)).FirstOrDefault(existing => VacationHelper.ConflictsWithExistingVacationOnSameDay(existing, data1, Guid.Parse(vacationType), (float)numberDays));
+                                VacationDto vacation = TimeTrackLogic.Logic.VacationRepository.GetVacationListDto(new List<Guid>() { Guid.Parse(idEmpVacSel) }, data1.Date, AppConstants.GetEndDay(data1), 0).FirstOrDefault(existing => VacationHelper.ConflictsWithExistingVacationOnSameDay(existing, data1, Guid.Parse(vacationType), (float)numberDays));
                                 if (vacation != null)
                                 {
                                     id = vacation.IdVacations.ToString();
