@@ -2,6 +2,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="IdAlerts">
+        <ClientSideEvents EndCallback="OnEndCallback" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true" />
             <dx:GridViewDataTextColumn FieldName="IdAlerts" Name="IdAlerts" Visible="false" />
@@ -35,4 +36,12 @@
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonExportAlertsEmails" runat="server" OnClick="ButtonExportAlertsEmails_Click" />
+    <script type="text/javascript">
+        // The grid's message after a row action (cpAlertMessage, cpAlertIcon), shown as the server's ShowAlertBox shows one.
+        function OnEndCallback(s, e) {
+            if (!s.cpAlertMessage) return;
+            var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
+            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+        }
+    </script>
 </asp:Content>

@@ -11,6 +11,7 @@
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxGridView ID="gridExceptionList" runat="server" OnHtmlRowCreated="gridExceptionList_HtmlRowCreated" OnRowUpdating="gridExceptionList_RowUpdating" KeyFieldName="IdWorkResume">
+        <ClientSideEvents EndCallback="OnEndCallback" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" />
             <dx:GridViewDataTextColumn FieldName="IdWorkResume" Name="IdWorkResume" Visible="false" />
@@ -62,5 +63,13 @@
         function showPanelVacations() { window.open('../AbsencesVacations/PanelVacationList.aspx', 'PanelVacationList'); }
         function showPanelMoviments() { window.open('PanelEditMoviments.aspx', 'PanelEditMoviments'); }
         function showPanelApprovals() { window.open('../AbsencesVacations/PanelApprovalList.aspx', 'PanelApprovalList'); }
+    </script>
+    <script type="text/javascript">
+        // The grid's message after a row action (cpAlertMessage, cpAlertIcon), shown as the server's ShowAlertBox shows one.
+        function OnEndCallback(s, e) {
+            if (!s.cpAlertMessage) return;
+            var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
+            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+        }
     </script>
 </asp:Content>

@@ -1,6 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="CanteenMenuBuild" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="id">
+        <ClientSideEvents EndCallback="OnEndCallback" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true" />
             <dx:GridViewDataTextColumn FieldName="id" Name="id" Visible="false" />
@@ -20,4 +21,12 @@
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxButton ID="ASPxButtonAddMenu" runat="server" OnClick="ASPxButtonAddMenu_Click" />
     <dx:ASPxButton ID="ASPxButtonClear" runat="server" OnClick="ASPxButtonClear_Click" />
+    <script type="text/javascript">
+        // The grid's message after a row action (cpAlertMessage, cpAlertIcon), shown as the server's ShowAlertBox shows one.
+        function OnEndCallback(s, e) {
+            if (!s.cpAlertMessage) return;
+            var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
+            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+        }
+    </script>
 </asp:Content>

@@ -1,6 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="ServiceList" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnInitNewRow="ASPxGridView1_InitNewRow" OnRowInserting="ASPxGridView1_RowInserting" KeyFieldName="IdCloudService">
+        <ClientSideEvents EndCallback="OnEndCallback" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" />
             <dx:GridViewDataTextColumn FieldName="IdCloudService" Name="IdCloudService" Visible="false" />
@@ -36,4 +37,12 @@
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
+    <script type="text/javascript">
+        // The grid's message after a row action (cpAlertMessage, cpAlertIcon), shown as the server's ShowAlertBox shows one.
+        function OnEndCallback(s, e) {
+            if (!s.cpAlertMessage) return;
+            var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
+            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+        }
+    </script>
 </asp:Content>
