@@ -2,9 +2,13 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="IdAlerts">
-        <ClientSideEvents EndCallback="OnEndCallback" />
+        <ClientSideEvents EndCallback="OnEndCallback" CustomButtonClick="OnCustomButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true" />
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdAlerts" Name="IdAlerts" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Active" Name="Active" />
             <dx:GridViewDataCheckColumn FieldName="AssociateWithNewEmployees" Name="AssociateWithNewEmployees" />
@@ -42,6 +46,10 @@
             if (!s.cpAlertMessage) return;
             var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
             Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+        }
+        // A row's edit button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'editButton') window.location = s.cpEditRedirectUrl + s.GetRowKey(e.visibleIndex);
         }
     </script>
 </asp:Content>

@@ -1,9 +1,13 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="AuthenticationPathList" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="IdAuthenticationPath">
-        <ClientSideEvents EndCallback="OnEndCallback" />
+        <ClientSideEvents EndCallback="OnEndCallback" CustomButtonClick="OnCustomButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true" />
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdAuthenticationPath" Name="IdAuthenticationPath" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="MovementsRules" Name="MovementsRules" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
@@ -21,6 +25,10 @@
             if (!s.cpAlertMessage) return;
             var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
             Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+        }
+        // A row's edit button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'editButton') window.location = s.cpEditRedirectUrl + s.GetRowKey(e.visibleIndex);
         }
     </script>
 </asp:Content>

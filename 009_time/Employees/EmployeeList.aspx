@@ -2,11 +2,13 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxButton ID="ASPxButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnCustomButtonCallback="ASPxGridView1_CustomButtonCallback" KeyFieldName="IdEmployees">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="processOnServerCustomButtonEnable" Text="processOnServerCustomButtonEnable" />
                     <dx:GridViewCommandColumnCustomButton ID="processOnServerCustomButtonDisable" Text="processOnServerCustomButtonDisable" />
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataCheckColumn FieldName="EmployeeMine" Name="EmployeeMine" />
@@ -66,4 +68,11 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxDisable" runat="server" OnCheckedChanged="ASPxCheckBoxDisable_CheckedChanged" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
+    <script type="text/javascript">
+        // A row's edit button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key; enable and disable are the server's.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'editButton') window.location = s.cpEditRedirectUrl + s.GetRowKey(e.visibleIndex);
+            else e.processOnServer = true;
+        }
+    </script>
 </asp:Content>

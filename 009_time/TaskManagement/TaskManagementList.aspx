@@ -1,7 +1,13 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="TaskManagement_TaskManagementList" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" KeyFieldName="idTaskManagement">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
+            <dx:GridViewCommandColumn Name="buttons" Caption="">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="code" Name="Code" />
             <dx:GridViewDataTextColumn FieldName="name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="nameDevice" Name="Abbreviation" />
@@ -17,4 +23,10 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxDisable" runat="server" OnCheckedChanged="ASPxCheckBoxDisable_CheckedChanged" />
+    <script type="text/javascript">
+        // A row's edit button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'editButton') window.location = s.cpEditRedirectUrl + s.GetRowKey(e.visibleIndex);
+        }
+    </script>
 </asp:Content>

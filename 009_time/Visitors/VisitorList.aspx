@@ -7,6 +7,7 @@
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxDisable" runat="server" OnCheckedChanged="ASPxCheckBoxDisable_CheckedChanged" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnCustomButtonCallback="ASPxGridView1_CustomButtonCallback" KeyFieldName="IdVisitors">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="">
                 <CustomButtons>
@@ -85,4 +86,11 @@
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />
+    <script type="text/javascript">
+        // A row's edit button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key; enable and disable are the server's.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'editButton') window.location = s.cpEditRedirectUrl + s.GetRowKey(e.visibleIndex);
+            else e.processOnServer = true;
+        }
+    </script>
 </asp:Content>

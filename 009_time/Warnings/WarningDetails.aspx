@@ -16,6 +16,7 @@
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
     <dx:ASPxMemo ID="ASPxMemo1" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnCustomButtonCallback="ASPxGridView1_CustomButtonCallback" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdWarningsDocuments">
+        <ClientSideEvents EndCallback="OnEndCallback" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowDeleteButton="true">
                 <CustomButtons>
@@ -33,4 +34,10 @@
     <dx:ASPxButton ID="ButtonAddNewWarning" runat="server" OnClick="ButtonAddNewWarning_Click" />
     <dx:ASPxUploadControl ID="UploadControl" runat="server" OnFileUploadComplete="UploadControl_FileUploadComplete" />
     <dx:ASPxUploadControl ID="ASPxUploadDocument" runat="server" OnFileUploadComplete="ASPxUploadDocument_FileUploadComplete" />
+    <script type="text/javascript">
+        // A document's download button (processOnServerDownloadButton) answers the file's address (cpOpenWindowUrl), opened in a new window.
+        function OnEndCallback(s, e) {
+            if (s.cpOpenWindowUrl) window.open(s.cpOpenWindowUrl);
+        }
+    </script>
 </asp:Content>

@@ -25,10 +25,12 @@
     <uc:GenericExport ID="btnExport" runat="server" />
     <script type="text/javascript">
         // The grid's message after a row action (cpAlertMessage, cpAlertIcon), shown as the server's ShowAlertBox shows one.
+        // The server's edit button (processOnServerButtonEdit) answers the details' address (cpRedirectUrl), or a message whose icon it gives as cpAlertType.
         function OnEndCallback(s, e) {
+            if (s.cpRedirectUrl) window.location = s.cpRedirectUrl;
             if (!s.cpAlertMessage) return;
             var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
-            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon || s.cpAlertType).toLowerCase()] || 'info', title: s.cpAlertMessage });
         }
     </script>
 </asp:Content>

@@ -2,7 +2,8 @@
 // renders its columns (with none in its markup, a column per field of its DataSource) over its DataSource as an HTML table, with paging, command buttons (new,
 // edit, delete, custom), row selection and an inline edit row, and raises the grid's row events
 // with the DevExpress event args. Row values (and KeyFieldName) are kept in view state so keys and values are known
-// on a post back even before the page binds again; so are the columns' captions.
+// on a post back even before the page binds again; so are the columns' captions. Its client object holds its JSProperties
+// and row keys, for the markup's CustomButtonClick and EndCallback.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -1151,15 +1152,23 @@ namespace DevExpress.Web
             return Page.ClientScript.GetPostBackEventReference(new PostBackOptions(this, argument), true);
         }
 
+        /// <summary>The client object's name: ClientInstanceName, else the ClientID, as DevExpress names it.</summary>
+        private string ClientName => string.IsNullOrEmpty(ClientInstanceName) ? ClientID : ClientInstanceName;
+
+        /// <summary>The grid's client object holds its JSProperties and its rows' keys (GetRowKey(visibleIndex)); after a
+        /// post back with JSProperties, EndCallback runs with it as s.</summary>
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            ClientScript.Register(this, ClientInstanceName, null);
-            if (JSProperties.Count > 0 && !string.IsNullOrWhiteSpace(ClientSideEvents.EndCallback) && Page != null)
-            {
-                string properties = string.Join(",", JSProperties.Select(p => HttpUtility.JavaScriptStringEncode(p.Key, true) + ":" + HttpUtility.JavaScriptStringEncode(Convert.ToString(p.Value, CultureInfo.InvariantCulture), true)));
-                Page.ClientScript.RegisterStartupScript(GetType(), ClientID + "_end", "(" + ClientSideEvents.EndCallback + ")({" + properties + "}, {});", true);
-            }
+            ClientScript.Register(this, ClientName, null);
+            if (Page == null)
+                return;
+            string client = "window[" + HttpUtility.JavaScriptStringEncode(ClientName, true) + "]";
+            string properties = string.Join(",", JSProperties.Select(p => HttpUtility.JavaScriptStringEncode(p.Key, true) + ":" + HttpUtility.JavaScriptStringEncode(Convert.ToString(p.Value, CultureInfo.InvariantCulture), true)));
+            string keys = string.Join(",", Enumerable.Range(0, VisibleRowCount).Select(i => HttpUtility.JavaScriptStringEncode(KeyText(i), true)));
+            Page.ClientScript.RegisterStartupScript(GetType(), ClientID + "_client", "(function(s){ var keys = [" + keys + "]; s.GetRowKey = function(i){ return keys[i]; }; Object.assign(s, {" + properties + "}); })(" + client + ");", true);
+            if (JSProperties.Count > 0 && !string.IsNullOrWhiteSpace(ClientSideEvents.EndCallback))
+                Page.ClientScript.RegisterStartupScript(GetType(), ClientID + "_end", "(" + ClientSideEvents.EndCallback + ")(" + client + ", {});", true);
         }
 
         protected override void Render(HtmlTextWriter writer)
@@ -1296,7 +1305,7 @@ namespace DevExpress.Web
                 CustomButtonInitialize?.Invoke(this, args);
                 if (args.Visible == DefaultBoolean.False || (args.Visible == DefaultBoolean.Default && button.Visibility == GridViewCustomButtonVisibility.Invisible))
                     continue;
-                parts.Add(Link(args.Text, "CUSTOM|" + button.ID + "|" + index, null));
+                parts.Add(string.IsNullOrWhiteSpace(ClientSideEvents.CustomButtonClick) ? Link(args.Text, "CUSTOM|" + button.ID + "|" + index, null) : CustomButtonLink(args.Text, button.ID, index));
             }
             return string.Join(" ", parts);
         }
@@ -1306,6 +1315,15 @@ namespace DevExpress.Web
             string script = PostBack(argument);
             if (!string.IsNullOrEmpty(confirm))
                 script = "if (!confirm(" + HttpUtility.JavaScriptStringEncode(confirm, true) + ")) return false; " + script;
+            return "<a href=\"#\" onclick=\"" + HttpUtility.HtmlAttributeEncode(script + "; return false;") + "\">" + HttpUtility.HtmlEncode(text ?? string.Empty) + "</a>";
+        }
+
+        /// <summary>A custom button with a client CustomButtonClick runs it (s the grid's client object; e its buttonID,
+        /// visibleIndex and processOnServer, false unless the handler sets it) and posts back only when processOnServer is true.</summary>
+        private string CustomButtonLink(string text, string id, int index)
+        {
+            string script = "var e = { buttonID: " + HttpUtility.JavaScriptStringEncode(id, true) + ", visibleIndex: " + index + ", processOnServer: false }; ("
+                + ClientSideEvents.CustomButtonClick + ")(window[" + HttpUtility.JavaScriptStringEncode(ClientName, true) + "], e); if (e.processOnServer) " + PostBack("CUSTOM|" + id + "|" + index);
             return "<a href=\"#\" onclick=\"" + HttpUtility.HtmlAttributeEncode(script + "; return false;") + "\">" + HttpUtility.HtmlEncode(text ?? string.Empty) + "</a>";
         }
 
