@@ -3,11 +3,6 @@
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" KeyFieldName="idTaskManagement">
         <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="">
-                <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
-                </CustomButtons>
-            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="code" Name="Code" />
             <dx:GridViewDataTextColumn FieldName="name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="nameDevice" Name="Abbreviation" />
@@ -18,6 +13,11 @@
             <dx:GridViewDataTextColumn FieldName="active" Name="active" Visible="false" />
             <dx:GridViewDataTextColumn Name="T3"><DataItemTemplate><asp:Image ID="ImageEnable" runat="server" /><asp:Image ID="ImageDisable" runat="server" /></DataItemTemplate></dx:GridViewDataTextColumn>
             <dx:GridViewDataTextColumn Name="T4"><DataItemTemplate><asp:ImageButton ID="ImageButtonEnable" runat="server" OnCommand="ImageButtonEnable_Command" CommandArgument='<%# Eval("idTaskManagement") + ";" + Eval("code") %>' /><asp:ImageButton ID="ImageButtonDisable" runat="server" OnCommand="ImageButtonDisable_Command" CommandArgument='<%# Eval("idTaskManagement") + ";" + Eval("code") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+            <dx:GridViewCommandColumn Name="buttons" Caption="">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
