@@ -53,7 +53,8 @@
     <dx:ASPxButton ID="ASPxButtonSchedule38" runat="server" />
     <dx:ASPxButton ID="ASPxButtonSchedule39" runat="server" />
     <dx:ASPxButton ID="ASPxButtonSchedule40" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridViewScales" runat="server" OnHtmlDataCellPrepared="ASPxGridViewScales_HtmlDataCellPrepared" OnCustomCallback="gridEditScale_CustomCallback" KeyFieldName="IdEmployee">
+    <dx:ASPxGridView ID="ASPxGridViewScales" runat="server" OnHtmlDataCellPrepared="ASPxGridViewScales_HtmlDataCellPrepared" OnCustomCallback="gridEditScale_CustomCallback" KeyFieldName="IdEmployee" ClientInstanceName="gridEditScale">
+        <ClientSideEvents EndCallback="OnEndCallback" />
         <Columns>
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="ExpectedHours" Name="ExpectedHours" />
@@ -93,7 +94,35 @@
     <div id="divRule10" runat="server"></div>
     <div id="space10" runat="server"></div>
     <uc:GenericExport ID="btnExport" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxShifts" runat="server" ValueField="IdSchedules" TextField="ScheduleName" />
-    <div id="HolidayButtonsContainer" runat="server"></div>
-    <div id="RulesContainer" runat="server"></div>
+    <dx:ASPxComboBox ID="ASPxComboBoxShifts" runat="server" ValueField="IdSchedules" TextField="ScheduleName" ClientInstanceName="shifts" />
+    <div id="holidayButtonsContainer" runat="server"></div>
+    <div id="rulesContainer" runat="server"></div>
+    <script type="text/javascript">
+        // A schedule button chooses its shift (its click sets shifts to the schedule's id) and shows as the chosen one.
+        function selectScheduleButton(s) {
+            var buttons = document.getElementsByClassName('scales_buttons');
+            for (var i = 0; i < buttons.length; i++) buttons[i].style.outline = '';
+            s.style.outline = '3px solid black';
+        }
+        // A day cell gives the chosen shift to that employee on that day through the grid's callback.
+        function assignSchedule(idEmployee, date) {
+            gridEditScale.PerformCallback(JSON.stringify({ idSchedule: shifts.GetValue(), idEmployee: idEmployee, date: date }));
+        }
+        // A day outside the employee's periods in the service (painted black) takes no shift.
+        function showBlockedDayMessage() {
+            showMessage('This day is outside the employee\'s period in this service.', 'warning');
+        }
+        // The callback's answer (cpResult): "1" saved, the plan is refreshed (as Consult shows it); "0" nothing changed; "-2" the
+        // shift is not allowed on that weekday or holiday; "-99" the day could not be saved.
+        function OnEndCallback(s, e) {
+            if (s.cpResult == '1') document.getElementById('<%= ASPxButtonConsult.ClientID %>').click();
+            else if (s.cpResult == '0') showMessage('Nothing changed on this day.', 'info');
+            else if (s.cpResult == '-2') showMessage('This shift is not allowed on this day.', 'warning');
+            else if (s.cpResult == '-99') showMessage('The day could not be saved.', 'error');
+        }
+        // As the server's ShowAlertBox shows a message.
+        function showMessage(text, icon) {
+            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icon, title: text });
+        }
+    </script>
 </asp:Content>

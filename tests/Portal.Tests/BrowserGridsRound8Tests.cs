@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Portal.Tests.EmployeesTimeRound4Tests;
 using static Portal.Tests.EmployeesTimeTests;
 
 namespace Portal.Tests
@@ -9,7 +11,7 @@ namespace Portal.Tests
     /// <summary>
     /// Round 8, the grids' client side over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// (the tests' helper pages): what the page hands its grid's client script (the message after a row action, the row's
-    /// key for its edit button).
+    /// key for its edit button, the planning's callback).
     /// </summary>
     public class BrowserGridsRound8Tests : IClassFixture<PortalSite>
     {
@@ -53,6 +55,44 @@ namespace Portal.Tests
             var details = browser.Get("/Employees/" + client.Groups[2].Value + id);
             Assert.Equal(System.Net.HttpStatusCode.OK, details.Status);
             Assert.Contains("value=\"Edna Lista\"", details.Html);
+        }
+
+        /// <summary>Service-scale planning: a schedule button chooses its shift (shifts) and a day cell posts the grid's callback
+        /// with that shift, the employee and the day, which stores it (cpResult "1"; the planning shows it).</summary>
+        [Fact]
+        public void ScaleServicePlanning_AScheduleButtonThenADayCell_StoresTheShift()
+        {
+            var browser = _site.Licensed("UsersLimit=50&ModuleScales=true&ModuleScalesServices=true");
+            var id = AddEmployees(browser, "Plan Ada")[0];
+            Assert.Contains("Daily plan successfully added", Alerts(browser.Submit(browser.Get("/Schedules/ScheduleDetails.aspx"), "ButtonSave", new Dictionary<string, string>
+                { { "ASPxTextBoxName", "Day Ada" }, { "ASPxTimeEditEntryHour", "09:00" }, { "ASPxTimeEditExitHour", "17:00" }, { "ASPxTimeEditWorkHours", "08:00" }, { "ASPxCheckBoxAtive", "on" } })));
+            var schedule = Option(browser.Get("/Schedules/Default.aspx"), "ASPxComboBoxEditScheduleMain", "Day Ada");
+            var service = browser.PostBack(browser.Get("/ServiceScales/ScaleServiceDetails.aspx"), "ASPxGridViewSchedules", "NEW", new Dictionary<string, string>());
+            var row = new Dictionary<string, string> { { "ASPxGridViewSchedules$E4", schedule }, { "ASPxGridViewSchedules$E5", "1" } };
+            foreach (var day in new[] { 1, 2, 7, 8, 9, 10, 11, 12 })
+                row["ASPxGridViewSchedules$E" + day] = "on";
+            service = browser.PostBack(service, "ASPxGridViewSchedules", "UPDATE", row);
+            Assert.Contains("Added successfully", Alerts(browser.Submit(service, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Ada Plan" }, { "ASPxTextBoxDescr", "plan" } })));
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            Assign(browser, 19, new[] { id });
+            var panel = browser.Get("/Employees/PanelScalesServices.aspx");
+            Assert.Contains("Schedules saved successfully", Alerts(browser.Submit(panel, "ButtonSave", new Dictionary<string, string>
+                { { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddDays(6).ToString("yyyy-MM-dd") }, { "ASPxComboBoxScale", Option(panel, "ASPxComboBoxScale", "Ada Plan") } })));
+
+            var planning = browser.Get("/Schedules/ScaleServicePlanning.aspx");
+            var week = new Dictionary<string, string> { { "ASPxComboBoxScalesServices", Option(planning, "ASPxComboBoxScalesServices", "Ada Plan") },
+                { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddDays(6).ToString("yyyy-MM-dd") } };
+            var listed = browser.Submit(planning, "ASPxButtonConsult", week);
+            Assert.Contains("onclick=\"(function(s, e) { selectScheduleButton(s); shifts.SetValue(&#39;" + schedule + "&#39;); })(this, {htmlEvent: event}); return false;\"", listed.Html);
+            Assert.Contains("window['shifts'] = ", listed.Html);
+            Assert.Contains("window['gridEditScale'] = ", listed.Html);
+            Assert.Contains("gridEditScale.PerformCallback(JSON.stringify({ idSchedule: shifts.GetValue(), idEmployee: idEmployee, date: date }));", listed.Html);
+            var cell = "assignSchedule(&#39;" + id + "&#39;, &#39;" + first.AddDays(2).ToString("yyyy-MM-dd") + "&#39;)";
+            Assert.Contains(cell, listed.Html);
+            var saved = browser.PostBack(listed, "ASPxGridViewScales", "{\"idSchedule\":\"" + schedule + "\",\"idEmployee\":\"" + id + "\",\"date\":\"" + first.AddDays(2).ToString("yyyy-MM-dd") + "\"}",
+                new Dictionary<string, string> { { "ASPxComboBoxShifts", schedule } });
+            Assert.Contains("\"cpResult\":\"1\"", saved.Html);
+            Assert.Matches("<td[^>]*onclick=\"" + Regex.Escape(cell) + "\"[^>]*>D</td>", browser.Submit(saved, "ASPxButtonConsult", week).Html);
         }
     }
 }

@@ -50,19 +50,22 @@ namespace DevExpress.Web
         public string KeyPress { get; set; }
         public string EndCallback { get; set; }
 
-        internal void AddAttributes(HtmlTextWriter writer)
+        /// <summary><paramref name="clickEnd"/> ends the click's script (a button without AutoPostBack cancels its submit).</summary>
+        internal void AddAttributes(HtmlTextWriter writer, string clickEnd = null)
         {
-            Add(writer, "onclick", Click);
+            if (string.IsNullOrWhiteSpace(Click) && clickEnd != null)
+                writer.AddAttribute("onclick", clickEnd);
+            Add(writer, "onclick", Click, clickEnd);
             Add(writer, "onchange", ValueChanged ?? SelectedIndexChanged ?? TextChanged);
             Add(writer, "onfocus", GotFocus);
             Add(writer, "onblur", LostFocus ?? CloseUp);
             Add(writer, "onkeypress", KeyPress);
         }
 
-        private static void Add(HtmlTextWriter writer, string name, string handler)
+        private static void Add(HtmlTextWriter writer, string name, string handler, string end = null)
         {
             if (!string.IsNullOrWhiteSpace(handler))
-                writer.AddAttribute(name, "(" + handler + ")(this, {htmlEvent: event});");
+                writer.AddAttribute(name, "(" + handler + ")(this, {htmlEvent: event});" + (end == null ? string.Empty : " " + end));
         }
     }
 
@@ -331,11 +334,12 @@ namespace DevExpress.Web
     {
         public ClientSideEvents ClientSideEvents { get; } = new ClientSideEvents();
         public string ClientInstanceName { get; set; }
+        /// <summary>Without it the button runs only its client Click and posts nothing back.</summary>
         public bool AutoPostBack { get; set; } = true;
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
-            ClientSideEvents.AddAttributes(writer);
+            ClientSideEvents.AddAttributes(writer, AutoPostBack ? null : "return false;");
             base.AddAttributesToRender(writer);
         }
 
