@@ -591,15 +591,16 @@
     </dx:ASPxGridView>
     <dx:ContentControl ID="ContentControl9" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeContingent" runat="server" OnRowInserting="ASPxGridViewEmployeeContingent_RowInserting" OnRowDeleting="ASPxGridViewEmployeeContingent_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeContingent_RowUpdating" OnRowValidating="ASPxGridViewEmployeeContingent_RowValidating" OnInitNewRow="ASPxGridViewEmployeeContingent_InitNewRow" OnCellEditorInitialize="ASPxGridViewEmployeeContingent_CellEditorInitialize" OnCustomCallback="ASPxGridViewEmployeeContingent_CustomCallback" KeyFieldName="IdEmployeesContingent">
+        <ClientSideEvents EndCallback="OnContingentEndCallback" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesContingent" Name="IdEmployeesContingent" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="CalcValues" Name="CalcValues" />
-            <dx:GridViewDataTextColumn FieldName="DaysOrHours" Name="DaysOrHours" />
+            <dx:GridViewDataComboBoxColumn FieldName="CalcValues" Name="CalcValues" PropertiesComboBox-ValueField="CalcValues" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
+            <dx:GridViewDataComboBoxColumn FieldName="DaysOrHours" Name="DaysOrHours" PropertiesComboBox-ValueField="DaysOrHours" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataTextColumn FieldName="FixedValue" Name="FixedValue" />
-            <dx:GridViewDataTextColumn FieldName="IdContingent" Name="IdContingent" />
-            <dx:GridViewDataTextColumn FieldName="Period" Name="Period" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdContingent" Name="IdContingent" PropertiesComboBox-ValueField="IdContingent" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
+            <dx:GridViewDataComboBoxColumn FieldName="Period" Name="Period" PropertiesComboBox-ValueField="Period" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
     </dx:ASPxGridView>
@@ -826,4 +827,22 @@
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeProfile" runat="server" OnClick="ASPxButtonDeleteEmployeeProfile_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeScaleService" runat="server" OnClick="ASPxButtonDeleteEmployeeScaleService_Click" />
     <dx:ASPxButton ID="ASPxButtonRecalculatePackageHours" runat="server" OnClick="ASPxButtonRecalculatePackageHours_Click" />
+    <script type="text/javascript">
+        // The contingent grid's client object, and the editor of a column (E and the column's index in the markup) in its row being edited.
+        function contingentGrid() { return window['<%= ASPxGridViewEmployeeContingent.ClientID %>']; }
+        function contingentEditor(index) { return document.getElementById('<%= ASPxGridViewEmployeeContingent.ClientID %>_E' + index); }
+        // A contingent chosen in the row asks the grid's callback for its values, with the row's dates.
+        function OnContingentChanged(s, e) {
+            contingentGrid().PerformCallback(JSON.stringify({ ContingentId: s.value, StartDate: contingentEditor(8).value, EndDate: contingentEditor(4).value }));
+        }
+        // The callback's answer (cpContingentData) fills the row's calculation, fixed value, period and days or hours.
+        function OnContingentEndCallback(s, e) {
+            if (!s.cpContingentData) return;
+            var data = JSON.parse(s.cpContingentData);
+            contingentEditor(2).value = data.CalcValues;
+            contingentEditor(5).value = data.FixedValue;
+            contingentEditor(7).value = data.Period;
+            contingentEditor(3).value = data.DaysOrHours;
+        }
+    </script>
 </asp:Content>

@@ -11,7 +11,7 @@ namespace Portal.Tests
     /// <summary>
     /// Round 8, the grids' client side over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// (the tests' helper pages): what the page hands its grid's client script (the message after a row action, the row's
-    /// key for its edit button, the planning's callback).
+    /// key for its edit button, the planning's and the contingents' callbacks).
     /// </summary>
     public class BrowserGridsRound8Tests : IClassFixture<PortalSite>
     {
@@ -93,6 +93,28 @@ namespace Portal.Tests
                 new Dictionary<string, string> { { "ASPxComboBoxShifts", schedule } });
             Assert.Contains("\"cpResult\":\"1\"", saved.Html);
             Assert.Matches("<td[^>]*onclick=\"" + Regex.Escape(cell) + "\"[^>]*>D</td>", browser.Submit(saved, "ASPxButtonConsult", week).Html);
+        }
+
+        /// <summary>An employee's contingents: the contingent chosen in a new row starts the grid's callback, whose answer
+        /// (cpContingentData, for the grid's EndCallback) carries that contingent's values for the row.</summary>
+        [Fact]
+        public void EmployeeDetails_ChosenContingent_AnswersItsValuesForTheRow()
+        {
+            var browser = _site.Licensed("UsersLimit=50");
+            var added = browser.PostBack(browser.Get("/AuxiliaryTables/Contingents.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
+            browser.PostBack(added, "ASPxGridView1", "UPDATE", new Dictionary<string, string>
+                { { "ASPxGridView1$E2", "4" }, { "ASPxGridView1$E4", "1" }, { "ASPxGridView1$E6", "6" }, { "ASPxGridView1$E8", "Night bonus" }, { "ASPxGridView1$E9", "3" } });
+            var id = AddEmployees(browser, "Cora Conting")[0];
+            var row = browser.PostBack(browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + id), "ASPxGridViewEmployeeContingent", "NEW", new Dictionary<string, string>());
+            var contingent = Option(row, "ASPxGridViewEmployeeContingent_E6", "Night bonus");
+            Assert.Matches("<select onchange=\"\\(OnContingentChanged\\)\\(this, \\{htmlEvent: event\\}\\);\" name=\"[^\"]*ASPxGridViewEmployeeContingent\\$E6\"", row.Html);
+            Assert.Contains("contingentGrid().PerformCallback(JSON.stringify({ ContingentId: s.value, StartDate: contingentEditor(8).value, EndDate: contingentEditor(4).value }));", row.Html);
+            var today = DateTime.Today.ToString("yyyy-MM-dd");
+            var answered = browser.PostBack(row, "ASPxGridViewEmployeeContingent", "{\"ContingentId\":\"" + contingent + "\",\"StartDate\":\"" + today + "\",\"EndDate\":\"2100-12-31\"}",
+                new Dictionary<string, string> { { "ASPxGridViewEmployeeContingent$E6", contingent } });
+            Assert.Contains("\"cpContingentData\":\"{\\\"ContingentId\\\":\\\"" + contingent + "\\\",", answered.Html);
+            Assert.Contains("\\\"CalcValues\\\":4,\\\"FixedValue\\\":6,\\\"Period\\\":3,\\\"DaysOrHours\\\":1}\"", answered.Html);
+            Assert.Contains("(OnContingentEndCallback)(", answered.Html);
         }
     }
 }
