@@ -14,6 +14,7 @@
     <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
     <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server"><Items><dx:ListEditItem Text="0" Value="0" Selected="true" /><dx:ListEditItem Text="1" Value="1" /><dx:ListEditItem Text="2" Value="2" /><dx:ListEditItem Text="3" Value="3" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" KeyFieldName="IdMaterialRequest">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="">
                 <CustomButtons>
@@ -36,4 +37,10 @@
         </Columns>
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />
+    <script type="text/javascript">
+        // A row's edit button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'editButton') window.location = s.cpEditRedirectUrl + s.GetRowKey(e.visibleIndex);
+        }
+    </script>
 </asp:Content>

@@ -5,7 +5,7 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdUsers">
-        <ClientSideEvents EndCallback="OnEndCallback" />
+        <ClientSideEvents EndCallback="OnEndCallback" CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
@@ -44,6 +44,10 @@
             if (!s.cpAlertMessage) return;
             var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
             Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+        }
+        // A row's see button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'seeButton') window.location = s.cpEditRedirectUrl + s.GetRowKey(e.visibleIndex);
         }
     </script>
 </asp:Content>
