@@ -575,4 +575,8 @@
     <dx:ASPxCallbackPanel ID="ASPxCallbackPanel1" runat="server" OnCallback="ASPxCallbackPanel1_Callback">
         <dx:ASPxImage ID="ASPxImagePhoto" runat="server" />
     </dx:ASPxCallbackPanel>
+    <script type="text/javascript">
+        // Page_Load calls this on every request and prepares nothing for it: the parameters' hints are their editors' tooltips ("...Info"), shown on hover.
+        function showPanelInfo() { }
+    </script>
 </asp:Content>

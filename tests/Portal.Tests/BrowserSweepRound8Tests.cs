@@ -38,5 +38,15 @@ namespace Portal.Tests
             Assert.Equal(System.Net.HttpStatusCode.OK, details.Status);
             Assert.Contains("value=\"Sweep centre\"", details.Html);
         }
+
+        /// <summary>Parameters: the page defines showPanelInfo, which its load calls ahead of the other start-up scripts in the
+        /// same block (the save's message, the grids' client objects), so they run.</summary>
+        [Fact]
+        public void Configuration_DefinesTheShowPanelInfoItsLoadCalls()
+        {
+            var page = _site.Licensed("UsersLimit=50").Get("/Configurations/Configuration.aspx");
+            Assert.Contains("showPanelInfo();", page.Html);
+            Assert.Contains("function showPanelInfo() { }", page.Html);
+        }
     }
 }
