@@ -41,9 +41,7 @@
         // A row's see button (processOnServerSeeButton) answers cpShowPanel: the details popup on that row.
         function OnEndCallback(s, e) {
             if (s.cpShowPanel) showPanel();
-            if (!s.cpAlertMessage) return;
-            var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
-            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+            if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon);
         }
     </script>
 </asp:Content>

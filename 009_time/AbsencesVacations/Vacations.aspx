@@ -147,9 +147,5 @@
             cell.style.backgroundColor = { 3: 'rgb(239,225,95)', 9: 'rgb(239,225,94)', 2: 'rgb(147,201,73)', A: 'rgb(147,201,73)' }[next] || '';
             cell.textContent = cell.textContent.split(' ')[0] + ({ 3: ' FM', 9: ' FM2', 2: ' FA', A: ' FA2' }[next] || '');
         }
-        // A day's approvers or the department's colleagues on vacation that day (onmouseover), as the server's ShowAlertBox shows a message.
-        function ShowAlertBox(message, type) {
-            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: type, title: message });
-        }
     </script>
 </asp:Content>

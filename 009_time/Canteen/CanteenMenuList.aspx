@@ -24,9 +24,7 @@
     <script type="text/javascript">
         // The grid's message after a row action (cpAlertMessage, cpAlertIcon), shown as the server's ShowAlertBox shows one.
         function OnEndCallback(s, e) {
-            if (!s.cpAlertMessage) return;
-            var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
-            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon).toLowerCase()] || 'info', title: s.cpAlertMessage });
+            if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon);
         }
         // A row's edit button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key.
         function OnCustomButtonClick(s, e) {

@@ -110,19 +110,15 @@
         }
         // A day outside the employee's periods in the service (painted black) takes no shift.
         function showBlockedDayMessage() {
-            showMessage('This day is outside the employee\'s period in this service.', 'warning');
+            ShowAlertBox('This day is outside the employee\'s period in this service.', 'warning');
         }
         // The callback's answer (cpResult): "1" saved, the plan is refreshed (as Consult shows it); "0" nothing changed; "-2" the
         // shift is not allowed on that weekday or holiday; "-99" the day could not be saved.
         function OnEndCallback(s, e) {
             if (s.cpResult == '1') document.getElementById('<%= ASPxButtonConsult.ClientID %>').click();
-            else if (s.cpResult == '0') showMessage('Nothing changed on this day.', 'info');
-            else if (s.cpResult == '-2') showMessage('This shift is not allowed on this day.', 'warning');
-            else if (s.cpResult == '-99') showMessage('The day could not be saved.', 'error');
-        }
-        // As the server's ShowAlertBox shows a message.
-        function showMessage(text, icon) {
-            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icon, title: text });
+            else if (s.cpResult == '0') ShowAlertBox('Nothing changed on this day.', 'info');
+            else if (s.cpResult == '-2') ShowAlertBox('This shift is not allowed on this day.', 'warning');
+            else if (s.cpResult == '-99') ShowAlertBox('The day could not be saved.', 'error');
         }
     </script>
 </asp:Content>

@@ -28,9 +28,7 @@
         // The server's edit button (processOnServerButtonEdit) answers the details' address (cpRedirectUrl), or a message whose icon it gives as cpAlertType.
         function OnEndCallback(s, e) {
             if (s.cpRedirectUrl) window.location = s.cpRedirectUrl;
-            if (!s.cpAlertMessage) return;
-            var icons = { error: 'error', e: 'error', warning: 'warning', w: 'warning', success: 'success', s: 'success' };
-            Swal.fire({ toast: true, position: 'top-end', showConfirmButton: false, showCloseButton: true, timer: 50000, timerProgressBar: true, icon: icons[String(s.cpAlertIcon || s.cpAlertType).toLowerCase()] || 'info', title: s.cpAlertMessage });
+            if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon || s.cpAlertType);
         }
     </script>
 </asp:Content>

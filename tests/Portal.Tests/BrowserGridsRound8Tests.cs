@@ -35,7 +35,8 @@ namespace Portal.Tests
             var deleted = browser.PostBack(list, "ASPxGridView1", "DELETE|" + row, new Dictionary<string, string>());
             Assert.Contains("\"cpAlertMessage\":\"Successfully deleted\"", deleted.Html);
             Assert.Contains("(OnEndCallback)(", deleted.Html);
-            Assert.Matches("function OnEndCallback\\(s, e\\) \\{[^<]*Swal\\.fire\\(\\{ toast: true, [^<]*title: s\\.cpAlertMessage", deleted.Html);
+            Assert.Matches("function OnEndCallback\\(s, e\\) \\{[^<]*ShowAlertBox\\(s\\.cpAlertMessage, s\\.cpAlertIcon\\)", deleted.Html);
+            Assert.Contains("<script src=\"../Scripts/alerts.js\"></script>", deleted.Html);
         }
 
         /// <summary>Employees: a row's edit button runs the list's CustomButtonClick on the grid's client object, which holds the

@@ -20,8 +20,8 @@ namespace Portal.Tests
             _site = site;
         }
 
-        /// <summary>A page loads SweetAlert2 (its Swal.fire shows the code's messages), and the script is served to a visitor not
-        /// signed in (FormLogin's licence refusal is such a message).</summary>
+        /// <summary>A page loads SweetAlert2 (its Swal.fire shows the code's messages), and the scripts (with the client's ShowAlertBox)
+        /// are served to a visitor not signed in (FormLogin's licence refusal is such a message).</summary>
         [Fact]
         public void SweetAlert2_IsLoadedByAPage_AndServedToAVisitor()
         {
@@ -29,6 +29,8 @@ namespace Portal.Tests
             var script = new Browser(_site.BaseUri).Get("/Scripts/sweetalert2.all.min.js");
             Assert.Equal(HttpStatusCode.OK, script.Status);
             Assert.Contains("Sweetalert2", script.Html);
+            // The server's ShowAlertBox on the client, for the pages' scripts.
+            Assert.Matches("function ShowAlertBox\\(message, type\\) \\{[^}]*\\};\\s*Swal\\.fire\\(\\{ toast: true, ", new Browser(_site.BaseUri).Get("/Scripts/alerts.js").Html);
         }
 
         /// <summary>Edit on a holiday's row opens its editing row (its Date shown as text), and the name edited is listed.</summary>
@@ -57,7 +59,7 @@ namespace Portal.Tests
             var consult = new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } };
             var shown = browser.Submit(browser.Get("/AbsencesVacations/Vacations.aspx"), "ASPxButtonConsult", consult);
             Assert.Contains("function setBKColorByName(row, column, action)", shown.Html);
-            Assert.Contains("function ShowAlertBox(message, type)", shown.Html);
+            Assert.Contains("<script src=\"../Scripts/alerts.js\"></script>", shown.Html);
 
             var days = shown.Fields()[shown.NameOf(field)].Split(',');
             var marked = Enumerable.Range(0, days.Length).Where(d => days[d] == "1").Take(2).ToList();

@@ -502,10 +502,12 @@ namespace Portal.Tests
             Assert.Matches(">Gluing</td><td[^>]*>Assembly</td><td[^>]*></td><td[^>]*>Yara Setor</td>", grid);
         }
 
-        /// <summary>The page's HTML from its grid on (the employee tree, above it, names every employee).</summary>
+        /// <summary>The page's HTML from its grid to the scripts after it (the employee tree above it and the tree's client
+        /// values in the scripts name every employee).</summary>
         private static string Grid(Page page)
         {
-            return page.Html.Substring(Math.Max(0, page.Html.IndexOf("ASPxGridView1\" class", StringComparison.Ordinal)));
+            var grid = page.Html.Substring(Math.Max(0, page.Html.IndexOf("ASPxGridView1\" class", StringComparison.Ordinal)));
+            return grid.Substring(0, grid.IndexOf("<script", StringComparison.Ordinal) is var end && end >= 0 ? end : grid.Length);
         }
 
         /// <summary>The value of the SelectionTree's node (radio or check box) whose text is <paramref name="text"/>.</summary>
