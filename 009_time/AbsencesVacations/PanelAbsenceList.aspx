@@ -6,9 +6,9 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="processOnServerSeeButton" Text="processOnServerSeeButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="processOnServerSeeButton" Text="See" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="Edit" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="JustificationsCount" Name="JustificationsCount" />

@@ -6,7 +6,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="Edit" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdAlerts" Name="IdAlerts" Visible="false" />

@@ -15,7 +15,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Number" Name="Number" />

@@ -12,8 +12,8 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="approveButton" Text="approveButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="approveButton" Text="Approve" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdHoursPackageResume" Name="IdHoursPackageResume" Visible="false" />

@@ -14,8 +14,8 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="approveButton" Text="approveButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="disapproveButton" Text="disapproveButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="approveButton" Text="Approve" />
+                    <dx:GridViewCommandColumnCustomButton ID="disapproveButton" Text="Unapprove" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />

@@ -12,8 +12,8 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowSelectCheckbox="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="convertTruckStationButton" Text="convertTruckStationButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="unconvertTruckStationButton" Text="unconvertTruckStationButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="convertTruckStationButton" Text="Convert to truck station" />
+                    <dx:GridViewCommandColumnCustomButton ID="unconvertTruckStationButton" Text="Unconvert from truck station" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />

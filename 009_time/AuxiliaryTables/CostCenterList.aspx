@@ -9,9 +9,9 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="seeButton" Text="seeButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="seeButton" Text="See" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="Edit" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdCostCenter" Name="IdCostCenter" Visible="false" />

@@ -232,9 +232,9 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="deleteReasonButton" Text="deleteReasonButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteVacationsnhancementRule" Text="deleteVacationsnhancementRule" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteReasonButton" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteVacationsnhancementRule" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />

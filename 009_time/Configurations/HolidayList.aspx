@@ -9,7 +9,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdHolidays" Name="IdHolidays" Visible="false" />

@@ -10,8 +10,8 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="Edit" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdTypeExtraHours" Name="IdTypeExtraHours" Visible="false" />

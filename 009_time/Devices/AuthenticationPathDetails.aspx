@@ -18,7 +18,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="deleteDevice" Text="deleteDevice" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteDevice" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdAuthenticationPathDevices" Name="IdAuthenticationPathDevices" Visible="false" />

@@ -219,33 +219,33 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="deleteWorkCity" Text="deleteWorkCity" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteEmployeeSuperior" Text="deleteEmployeeSuperior" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteVacations" Text="deleteVacations" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteNotAllowVacations" Text="deleteNotAllowVacations" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteProfile" Text="deleteProfile" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteServices" Text="deleteServices" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAiEmployeeParameter" Text="deleteAiEmployeeParameter" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAiEmployeeAllowedSchedule" Text="deleteAiEmployeeAllowedSchedule" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteRfidCard" Text="deleteRfidCard" />
-                    <dx:GridViewCommandColumnCustomButton ID="deletePlate" Text="deletePlate" />
-                    <dx:GridViewCommandColumnCustomButton ID="deletePacakheHourBalance" Text="deletePacakheHourBalance" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteTypeExtraHours" Text="deleteTypeExtraHours" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteContingent" Text="deleteContingent" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteContingentValue" Text="deleteContingentValue" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAutomaticaInOut" Text="deleteAutomaticaInOut" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteEmployeeWorkRegime" Text="deleteEmployeeWorkRegime" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteZone" Text="deleteZone" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteTask" Text="deleteTask" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteTraining" Text="deleteTraining" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteContract" Text="deleteContract" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteSkill" Text="deleteSkill" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteOperationalSkill" Text="deleteOperationalSkill" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteCareer" Text="deleteCareer" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAptitudeExam" Text="deleteAptitudeExam" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteDocument" Text="deleteDocument" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteSalary" Text="deleteSalary" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteDocumentsType" Text="deleteDocumentsType" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteWorkCity" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteEmployeeSuperior" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteVacations" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteNotAllowVacations" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteProfile" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteServices" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAiEmployeeParameter" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAiEmployeeAllowedSchedule" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteRfidCard" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deletePlate" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deletePacakheHourBalance" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteTypeExtraHours" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteContingent" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteContingentValue" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAutomaticaInOut" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteEmployeeWorkRegime" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteZone" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteTask" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteTraining" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteContract" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteSkill" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteOperationalSkill" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteCareer" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAptitudeExam" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteDocument" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteSalary" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteDocumentsType" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />

@@ -20,10 +20,10 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="gridEditButtonRules" Text="gridEditButtonRules" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButtonRules" Text="deleteButtonRules" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="Edit" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButtonRules" Text="Edit" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButtonRules" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataCheckColumn FieldName="Dom" Name="Dom" />

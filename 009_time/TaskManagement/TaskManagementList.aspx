@@ -15,7 +15,7 @@
             <dx:GridViewDataTextColumn Name="T4"><DataItemTemplate><asp:ImageButton ID="ImageButtonEnable" runat="server" OnCommand="ImageButtonEnable_Command" CommandArgument='<%# Eval("idTaskManagement") + ";" + Eval("code") %>' /><asp:ImageButton ID="ImageButtonDisable" runat="server" OnCommand="ImageButtonDisable_Command" CommandArgument='<%# Eval("idTaskManagement") + ";" + Eval("code") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
             <dx:GridViewCommandColumn Name="buttons" Caption="">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="Edit" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
         </Columns>

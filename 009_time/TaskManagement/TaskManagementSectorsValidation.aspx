@@ -10,7 +10,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="Edit" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="code" Name="code" />

@@ -80,8 +80,8 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="deletePlate" Text="deletePlate" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAptitudeExam" Text="deleteAptitudeExam" />
+                    <dx:GridViewCommandColumnCustomButton ID="deletePlate" Text="Delete" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAptitudeExam" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdPlates" Name="IdPlates" Visible="false" />

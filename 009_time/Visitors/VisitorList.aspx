@@ -11,9 +11,9 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="processOnServerCustomButtonEnable" Text="processOnServerCustomButtonEnable" />
-                    <dx:GridViewCommandColumnCustomButton ID="processOnServerCustomButtonDisable" Text="processOnServerCustomButtonDisable" />
-                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="editButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="processOnServerCustomButtonEnable" Text="Enable" />
+                    <dx:GridViewCommandColumnCustomButton ID="processOnServerCustomButtonDisable" Text="Disable" />
+                    <dx:GridViewCommandColumnCustomButton ID="editButton" Text="Edit" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdVisitors" Name="IdVisitors" Visible="false" />

@@ -20,8 +20,8 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowDeleteButton="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="processOnServerDownloadButton" Text="processOnServerDownloadButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="processOnServerDownloadButton" Text="Download" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdWarningsDocuments" Name="IdWarningsDocuments" Visible="false" />

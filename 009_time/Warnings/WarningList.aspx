@@ -9,9 +9,9 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
-                    <dx:GridViewCommandColumnCustomButton ID="processOnServerButtonEdit" Text="processOnServerButtonEdit" />
-                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="gridEditButton" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="deleteButton" />
+                    <dx:GridViewCommandColumnCustomButton ID="processOnServerButtonEdit" Text="Edit" />
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="Edit" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdWarnings" Name="IdWarnings" Visible="false" />
