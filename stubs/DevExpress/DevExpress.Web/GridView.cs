@@ -1155,7 +1155,8 @@ namespace DevExpress.Web
         /// <summary>The client object's name: ClientInstanceName, else the ClientID, as DevExpress names it.</summary>
         private string ClientName => string.IsNullOrEmpty(ClientInstanceName) ? ClientID : ClientInstanceName;
 
-        /// <summary>The grid's client object holds its JSProperties and its rows' keys (GetRowKey(visibleIndex)); after a
+        /// <summary>The grid's client object holds its JSProperties and its rows' keys (GetRowKey(visibleIndex)), and deletes a row
+        /// (DeleteRow) or starts its edit (StartEditRow) as the row's Delete and Edit links do; after a
         /// post back with JSProperties, EndCallback runs with it as s.</summary>
         protected override void OnPreRender(EventArgs e)
         {
@@ -1166,7 +1167,9 @@ namespace DevExpress.Web
             string client = "window[" + HttpUtility.JavaScriptStringEncode(ClientName, true) + "]";
             string properties = string.Join(",", JSProperties.Select(p => HttpUtility.JavaScriptStringEncode(p.Key, true) + ":" + HttpUtility.JavaScriptStringEncode(Convert.ToString(p.Value, CultureInfo.InvariantCulture), true)));
             string keys = string.Join(",", Enumerable.Range(0, VisibleRowCount).Select(i => HttpUtility.JavaScriptStringEncode(KeyText(i), true)));
-            Page.ClientScript.RegisterStartupScript(GetType(), ClientID + "_client", "(function(s){ var keys = [" + keys + "]; s.GetRowKey = function(i){ return keys[i]; }; Object.assign(s, {" + properties + "}); })(" + client + ");", true);
+            string confirm = SettingsBehavior.ConfirmDelete ? "if (!confirm(" + HttpUtility.JavaScriptStringEncode(SettingsText.ConfirmDelete ?? "?", true) + ")) return; " : string.Empty;
+            Page.ClientScript.RegisterStartupScript(GetType(), ClientID + "_client", "(function(s){ var keys = [" + keys + "]; s.GetRowKey = function(i){ return keys[i]; };"
+                + " s.DeleteRow = function(i){ " + confirm + "s.PerformCallback('DELETE|' + i); }; s.StartEditRow = function(i){ s.PerformCallback('EDIT|' + i); }; Object.assign(s, {" + properties + "}); })(" + client + ");", true);
             if (JSProperties.Count > 0 && !string.IsNullOrWhiteSpace(ClientSideEvents.EndCallback))
                 Page.ClientScript.RegisterStartupScript(GetType(), ClientID + "_end", "(" + ClientSideEvents.EndCallback + ")(" + client + ", {});", true);
         }
