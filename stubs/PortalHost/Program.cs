@@ -168,7 +168,10 @@ namespace PortalHost
         {
             // HttpListener sets these from its own properties.
             if (name.Equals("Content-Length", StringComparison.OrdinalIgnoreCase)) response.ContentLength64 = long.Parse(value);
-            else if (name.Equals("Content-Type", StringComparison.OrdinalIgnoreCase)) response.ContentType = value;
+            // Mono's HttpResponse names the charset of its text/html and text/plain only once its Charset has been read or set,
+            // which nothing does: name the response's encoding (web.config's responseEncoding) there, as IIS does.
+            else if (name.Equals("Content-Type", StringComparison.OrdinalIgnoreCase))
+                response.ContentType = (value == "text/html" || value == "text/plain") && HttpContext.Current != null ? value + "; charset=" + HttpContext.Current.Response.Charset : value;
             else if (name.Equals("Transfer-Encoding", StringComparison.OrdinalIgnoreCase)) response.SendChunked = true;
             else if (name.Equals("Keep-Alive", StringComparison.OrdinalIgnoreCase) || name.Equals("Connection", StringComparison.OrdinalIgnoreCase)) { }
             else response.Headers.Add(name, value);
