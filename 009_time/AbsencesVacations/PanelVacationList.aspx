@@ -2,7 +2,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnCustomButtonCallback="ASPxGridView1_CustomButtonCallback" KeyFieldName="IdVacations">
-        <ClientSideEvents EndCallback="OnEndCallback" />
+        <ClientSideEvents EndCallback="OnEndCallback" CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
@@ -41,6 +41,12 @@
         function OnEndCallback(s, e) {
             if (s.cpShowPanel) showPanel();
             if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon);
+        }
+        // A row's edit button edits it in the grid and its delete button deletes it; its see button is the server's.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'gridEditButton') s.StartEditRow(e.visibleIndex);
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+            if (e.buttonID == 'processOnServerSeeButton') e.processOnServer = true;
         }
     </script>
 </asp:Content>

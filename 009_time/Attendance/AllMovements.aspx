@@ -11,7 +11,7 @@
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated" OnRowDeleting="ASPxGridView1_RowDeleting" KeyFieldName="IdMoviments">
-        <ClientSideEvents EndCallback="OnEndCallback" />
+        <ClientSideEvents EndCallback="OnEndCallback" CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
                 <CustomButtons>
@@ -49,6 +49,10 @@
         // The grid's message after a row action (cpAlertMessage, cpAlertIcon), shown as the server's ShowAlertBox shows one.
         function OnEndCallback(s, e) {
             if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon);
+        }
+        // A row's delete button deletes it, as the grid's own Delete does.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
         }
     </script>
 </asp:Content>

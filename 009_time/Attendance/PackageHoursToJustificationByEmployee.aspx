@@ -7,6 +7,7 @@
     <dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowDeleting="ASPxGridView1_RowDeleting" OnCustomCallback="ASPxGridView1_CustomCallback" KeyFieldName="IdHoursPackageResume">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
@@ -28,4 +29,10 @@
     <dx:ASPxButton ID="ASPxButtonApproveSelected" runat="server" OnClick="ASPxButtonApproveSelected_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteSelected" runat="server" OnClick="ASPxButtonDeleteSelected_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
+    <script type="text/javascript">
+        // A row's delete button deletes it, as the grid's own Delete does.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+        }
+    </script>
 </asp:Content>
