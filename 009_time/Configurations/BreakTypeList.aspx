@@ -4,7 +4,7 @@
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared" KeyFieldName="IdBreakType">
-        <ClientSideEvents EndCallback="OnEndCallback" />
+        <ClientSideEvents EndCallback="OnEndCallback" CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
@@ -23,6 +23,10 @@
         // The grid's message after a row action (cpAlertMessage, cpAlertIcon), shown as the server's ShowAlertBox shows one.
         function OnEndCallback(s, e) {
             if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon);
+        }
+        // A row's delete button deletes the row, as the grid's Delete does.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
         }
     </script>
 </asp:Content>

@@ -233,7 +233,6 @@
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="deleteReasonButton" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
                     <dx:GridViewCommandColumnCustomButton ID="deleteVacationsnhancementRule" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
@@ -298,8 +297,13 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxdefaultShowPopupsVacations" runat="server" />
     <asp:Label ID="Label4" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdVacationsConfiguration">
+        <ClientSideEvents CustomButtonClick="OnVacationsCustomButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdVacationsConfiguration" Name="IdVacationsConfiguration" Visible="false" />
             <dx:GridViewDataCheckColumn FieldName="AlertsWhenMovements" Name="AlertsWhenMovements" />
             <dx:GridViewDataCheckColumn FieldName="AllowEmployeesChangeBackVacations" Name="AllowEmployeesChangeBackVacations" />
@@ -578,5 +582,9 @@
     <script type="text/javascript">
         // Page_Load calls this on every request and prepares nothing for it: the parameters' hints are their editors' tooltips ("...Info"), shown on hover.
         function showPanelInfo() { }
+        // A vacations configuration's delete button deletes the row, as the grid's Delete does.
+        function OnVacationsCustomButtonClick(s, e) {
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+        }
     </script>
 </asp:Content>

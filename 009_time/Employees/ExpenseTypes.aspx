@@ -4,6 +4,7 @@
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="Id">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
@@ -16,4 +17,10 @@
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />
     <dx:ASPxButton ID="ASPxButtonDelete" runat="server" OnClick="ASPxButtonDelete_Click" />
+    <script type="text/javascript">
+        // A row's delete button deletes the row, as the grid's Delete does.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+        }
+    </script>
 </asp:Content>

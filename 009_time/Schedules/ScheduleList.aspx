@@ -84,9 +84,10 @@
         function OnEndCallback(s, e) {
             if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon);
         }
-        // A row's edit button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key.
+        // A row's edit button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key; its delete button deletes the row, as the grid's Delete does.
         function OnCustomButtonClick(s, e) {
             if (e.buttonID == 'editButton') window.location = s.cpEditRedirectUrl + s.GetRowKey(e.visibleIndex);
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
         }
     </script>
 </asp:Content>

@@ -17,6 +17,7 @@
     <dx:ASPxSpinEdit ID="ASPxSpinEditNumberOfHoursPerWorkingDay" runat="server" />
     <asp:Label ID="Label1" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewSchedules" runat="server" OnRowInserting="ASPxGridViewSchedules_RowInserting" OnRowDeleting="ASPxGridViewSchedules_RowDeleting" OnRowUpdating="ASPxGridViewSchedules_RowUpdating" OnRowValidating="ASPxGridViewSchedules_RowValidating" OnInitNewRow="ASPxGridViewSchedules_InitNewRow" KeyFieldName="IdScalesServicesSchedules">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
@@ -58,4 +59,11 @@
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ButtonDeleteRule" runat="server" OnClick="ButtonDeleteRule_Click" />
+    <script type="text/javascript">
+        // A schedule's edit button opens the row's edit form and its delete button deletes the row, as the grid's Edit and Delete do.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'gridEditButton') s.StartEditRow(e.visibleIndex);
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+        }
+    </script>
 </asp:Content>

@@ -26,9 +26,11 @@
         function OnEndCallback(s, e) {
             if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon);
         }
-        // A row's see button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key.
+        // A row's see button opens its details page: the code's prefix (cpEditRedirectUrl) and the row's key; its edit button opens the row's edit form and its delete button deletes the row, as the grid's Edit and Delete do.
         function OnCustomButtonClick(s, e) {
             if (e.buttonID == 'seeButton') window.location = s.cpEditRedirectUrl + s.GetRowKey(e.visibleIndex);
+            if (e.buttonID == 'gridEditButton') s.StartEditRow(e.visibleIndex);
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
         }
     </script>
 </asp:Content>

@@ -16,7 +16,7 @@
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
     <dx:ASPxMemo ID="ASPxMemo1" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnCustomButtonCallback="ASPxGridView1_CustomButtonCallback" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowValidating="ASPxGridView1_RowValidating" KeyFieldName="IdWarningsDocuments">
-        <ClientSideEvents EndCallback="OnEndCallback" />
+        <ClientSideEvents EndCallback="OnEndCallback" CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowDeleteButton="true">
                 <CustomButtons>
@@ -38,6 +38,11 @@
         // A document's download button (processOnServerDownloadButton) answers the file's address (cpOpenWindowUrl), opened in a new window.
         function OnEndCallback(s, e) {
             if (s.cpOpenWindowUrl) window.open(s.cpOpenWindowUrl);
+        }
+        // A document's delete button deletes the row, as the grid's Delete does; its download button (processOnServerDownloadButton) posts to the server.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+            else e.processOnServer = true;
         }
     </script>
 </asp:Content>

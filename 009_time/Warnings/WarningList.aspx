@@ -5,7 +5,7 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxGridView ID="ASPxGridViewWarnings" runat="server" OnCustomButtonCallback="ASPxGridViewWarnings_CustomButtonCallback" OnRowDeleting="ASPxGridViewWarnings_RowDeleting" OnRowUpdating="ASPxGridViewWarnings_RowUpdating" OnRowValidating="ASPxGridViewWarnings_RowValidating" KeyFieldName="IdWarnings">
-        <ClientSideEvents EndCallback="OnEndCallback" />
+        <ClientSideEvents EndCallback="OnEndCallback" CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
@@ -29,6 +29,12 @@
         function OnEndCallback(s, e) {
             if (s.cpRedirectUrl) window.location = s.cpRedirectUrl;
             if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon || s.cpAlertType);
+        }
+        // A row's edit button opens the row's edit form and its delete button deletes the row, as the grid's Edit and Delete do; the server's edit button (processOnServerButtonEdit) posts to it.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'gridEditButton') s.StartEditRow(e.visibleIndex);
+            else if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+            else e.processOnServer = true;
         }
     </script>
 </asp:Content>
