@@ -3,9 +3,9 @@
     <dx:ASPxLabel ID="ASPxLabelNumber" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <div id="divMov1" runat="server"></div>
-    <dx:ASPxDateEdit ID="ASPxDateEditEntry" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditEntry" runat="server" EditFormat="DateTime" />
     <div id="divMov2" runat="server"></div>
-    <dx:ASPxDateEdit ID="ASPxDateEditExit" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditExit" runat="server" EditFormat="DateTime" />
     <dx:ASPxLabel ID="ASPxLabelNumberText" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelNameText" runat="server" />
     <dx:ASPxButton ID="ASPxButtonNew" runat="server" OnClick="ASPxButtonNew_Click" />

@@ -13,9 +13,9 @@
     <dx:ASPxLabel ID="ASPxLabelMachines" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditDaysToRepeat" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBox" runat="server" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelStartDate" runat="server" />
-    <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" EditFormat="DateTime" />
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
-    <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" EditFormat="DateTime" />
     <dx:ASPxLabel ID="ASPxLabelStartTime" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditExtraHours" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelBreakHours" runat="server" />

@@ -29,6 +29,15 @@ namespace DevExpress.Web
         Indeterminate
     }
 
+    /// <summary>What a date editor edits: DateTime adds the time of day to the date.</summary>
+    public enum EditFormat
+    {
+        Date,
+        DateTime,
+        Time,
+        Custom
+    }
+
     /// <summary>What a grid cell editor offers to CellEditorInitialize.</summary>
     public interface ASPxEditBase
     {
@@ -528,7 +537,8 @@ namespace DevExpress.Web
         }
     }
 
-    /// <summary>A date input (yyyy-MM-dd on the wire); Date is DateTime.MinValue when empty.</summary>
+    /// <summary>A date input (yyyy-MM-dd on the wire), with EditFormat DateTime a date-and-time input (yyyy-MM-ddTHH:mm);
+    /// Date is DateTime.MinValue when empty.</summary>
     public class ASPxDateEdit : ASPxTextEdit
     {
         /// <summary>Raised with ValueChanged: the posted date differs from the one rendered.</summary>
@@ -544,18 +554,20 @@ namespace DevExpress.Web
         public DateTime MaxDate { get; set; } = DateTime.MaxValue;
         public string EditFormatString { get; set; }
         public string DisplayFormatString { get; set; }
+        public EditFormat EditFormat { get; set; }
+        private string WireFormat => EditFormat == EditFormat.DateTime ? "yyyy-MM-ddTHH:mm" : "yyyy-MM-dd";
 
         public DateTime Date
         {
             get
             {
                 DateTime date;
-                if (DateTime.TryParseExact(Text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
+                if (DateTime.TryParseExact(Text, new[] { "yyyy-MM-dd", "yyyy-MM-ddTHH:mm" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
                     || DateTime.TryParse(Text, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
                     return date;
                 return DateTime.MinValue;
             }
-            set { Text = value == DateTime.MinValue ? string.Empty : value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture); }
+            set { Text = value == DateTime.MinValue ? string.Empty : value.ToString(WireFormat, CultureInfo.InvariantCulture); }
         }
 
         public override object Value
@@ -564,14 +576,14 @@ namespace DevExpress.Web
             set { Date = value == null ? DateTime.MinValue : System.Convert.ToDateTime(value, CultureInfo.CurrentCulture); }
         }
 
-        internal override string InputType => "date";
+        internal override string InputType => EditFormat == EditFormat.DateTime ? "datetime-local" : "date";
 
         internal override void AddInputAttributes(HtmlTextWriter writer)
         {
             if (MaxDate != DateTime.MaxValue)
-                writer.AddAttribute("max", MaxDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+                writer.AddAttribute("max", MaxDate.ToString(WireFormat, CultureInfo.InvariantCulture));
             if (MinDate != DateTime.MinValue)
-                writer.AddAttribute("min", MinDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+                writer.AddAttribute("min", MinDate.ToString(WireFormat, CultureInfo.InvariantCulture));
         }
     }
 
