@@ -1167,7 +1167,7 @@ namespace DevExpress.Web
             string client = "window[" + HttpUtility.JavaScriptStringEncode(ClientName, true) + "]";
             string properties = string.Join(",", JSProperties.Select(p => HttpUtility.JavaScriptStringEncode(p.Key, true) + ":" + HttpUtility.JavaScriptStringEncode(Convert.ToString(p.Value, CultureInfo.InvariantCulture), true)));
             string keys = string.Join(",", Enumerable.Range(0, VisibleRowCount).Select(i => HttpUtility.JavaScriptStringEncode(KeyText(i), true)));
-            string confirm = SettingsBehavior.ConfirmDelete ? "if (!confirm(" + HttpUtility.JavaScriptStringEncode(SettingsText.ConfirmDelete ?? "?", true) + ")) return; " : string.Empty;
+            string confirm = DeleteConfirmation == null ? string.Empty : "if (!confirm(" + HttpUtility.JavaScriptStringEncode(DeleteConfirmation, true) + ")) return; ";
             Page.ClientScript.RegisterStartupScript(GetType(), ClientID + "_client", "(function(s){ var keys = [" + keys + "]; s.GetRowKey = function(i){ return keys[i]; };"
                 + " s.DeleteRow = function(i){ " + confirm + "s.PerformCallback('DELETE|' + i); }; s.StartEditRow = function(i){ s.PerformCallback('EDIT|' + i); }; Object.assign(s, {" + properties + "}); })(" + client + ");", true);
             if (JSProperties.Count > 0 && !string.IsNullOrWhiteSpace(ClientSideEvents.EndCallback))
@@ -1301,7 +1301,7 @@ namespace DevExpress.Web
             if (command.ShowEditButton)
                 parts.Add(Link(SettingsCommandButton.EditButton.Text, "EDIT|" + index, null));
             if (command.ShowDeleteButton)
-                parts.Add(Link(SettingsCommandButton.DeleteButton.Text, "DELETE|" + index, SettingsBehavior.ConfirmDelete ? SettingsText.ConfirmDelete ?? "?" : null));
+                parts.Add(Link(SettingsCommandButton.DeleteButton.Text, "DELETE|" + index, DeleteConfirmation));
             foreach (GridViewCommandColumnCustomButton button in command.CustomButtons)
             {
                 ASPxGridViewCustomButtonEventArgs args = new ASPxGridViewCustomButtonEventArgs(button.ID, index, command) { Text = button.Text };
@@ -1318,6 +1318,14 @@ namespace DevExpress.Web
             string script = PostBack(argument);
             if (!string.IsNullOrEmpty(confirm))
                 script = "if (!confirm(" + HttpUtility.JavaScriptStringEncode(confirm, true) + ")) return false; " + script;
+            return Anchor(text, script);
+        }
+
+        /// <summary>The question a row's delete asks first (ConfirmDelete), else null.</summary>
+        private string DeleteConfirmation => SettingsBehavior.ConfirmDelete ? SettingsText.ConfirmDelete ?? "?" : null;
+
+        private static string Anchor(string text, string script)
+        {
             return "<a href=\"#\" onclick=\"" + HttpUtility.HtmlAttributeEncode(script + "; return false;") + "\">" + HttpUtility.HtmlEncode(text ?? string.Empty) + "</a>";
         }
 
@@ -1327,7 +1335,7 @@ namespace DevExpress.Web
         {
             string script = "var e = { buttonID: " + HttpUtility.JavaScriptStringEncode(id, true) + ", visibleIndex: " + index + ", processOnServer: false }; ("
                 + ClientSideEvents.CustomButtonClick + ")(window[" + HttpUtility.JavaScriptStringEncode(ClientName, true) + "], e); if (e.processOnServer) " + PostBack("CUSTOM|" + id + "|" + index);
-            return "<a href=\"#\" onclick=\"" + HttpUtility.HtmlAttributeEncode(script + "; return false;") + "\">" + HttpUtility.HtmlEncode(text ?? string.Empty) + "</a>";
+            return Anchor(text, script);
         }
 
         private void RenderEditRow(HtmlTextWriter writer, List<GridViewColumn> columns, int index)
