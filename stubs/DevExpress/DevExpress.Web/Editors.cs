@@ -500,6 +500,8 @@ namespace DevExpress.Web
             foreach (string key in Attributes.Keys)
                 writer.AddAttribute(key, Attributes[key]);
             AddInputAttributes(writer);
+            if (AutoPostBack)
+                writer.AddAttribute(HtmlTextWriterAttribute.Onchange, Page.ClientScript.GetPostBackEventReference(this, string.Empty));
             ClientSideEvents.AddAttributes(writer);
             writer.RenderBeginTag(HtmlTextWriterTag.Input);
             writer.RenderEndTag();
@@ -1117,7 +1119,7 @@ namespace DevExpress.Web
 
     internal static class ListRendering
     {
-        public static void RenderInputs(HtmlTextWriter writer, WebControl control, string type, ListEditItemCollection items)
+        public static void RenderInputs(HtmlTextWriter writer, ListControl control, string type, ListEditItemCollection items)
         {
             writer.AddAttribute(HtmlTextWriterAttribute.Id, control.ClientID);
             if (!string.IsNullOrEmpty(control.CssClass))
@@ -1134,6 +1136,8 @@ namespace DevExpress.Web
                     writer.AddAttribute(HtmlTextWriterAttribute.Checked, "checked");
                 if (!control.Enabled)
                     writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
+                if (control.AutoPostBack)
+                    writer.AddAttribute(HtmlTextWriterAttribute.Onclick, control.Page.ClientScript.GetPostBackEventReference(control, string.Empty));
                 writer.RenderBeginTag(HtmlTextWriterTag.Input);
                 writer.RenderEndTag();
                 writer.AddAttribute(HtmlTextWriterAttribute.For, id);
