@@ -8,7 +8,7 @@
     <dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelYear" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" OnSelectedIndexChanged="ASPxComboBoxYear_SelectedIndexChanged" ValueField="Year" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxYear_SelectedIndexChanged" ValueField="Year" TextField="Name" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowCreated="ASPxGridView1_HtmlRowCreated">
         <Columns>
             <dx:GridViewDataTextColumn FieldName="IdEmployee" Name="IdEmployee" Visible="false" />

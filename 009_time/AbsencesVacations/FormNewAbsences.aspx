@@ -21,11 +21,11 @@
     <dx:ASPxLabel ID="ASPxLabelPackageHoursBalance" runat="server" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ButtonCancel_Click" />
-    <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" OnDateChanged="ASPxDateEdit1_DateChanged" />
-    <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" OnDateChanged="ASPxDateEdit2_DateChanged" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" AutoPostBack="true" OnDateChanged="ASPxDateEdit1_DateChanged" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" AutoPostBack="true" OnDateChanged="ASPxDateEdit2_DateChanged" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditStart" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditEnd" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxMotivo" runat="server" OnSelectedIndexChanged="ASPxComboBoxMotivo_SelectedIndexChanged" />
+    <dx:ASPxComboBox ID="ASPxComboBoxMotivo" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxMotivo_SelectedIndexChanged" />
     <dx:ASPxMemo ID="ASPxMemoJustificacao" runat="server" />
     <dx:ASPxMemo ID="ASPxMemoObservacoes" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />

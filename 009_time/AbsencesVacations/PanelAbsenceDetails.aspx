@@ -4,7 +4,7 @@
     <dx:ASPxLabel ID="ASPxLabelEmployees" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelDateStart" runat="server" />
-    <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" OnDateChanged="ASPxDateEdit1_DateChanged" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" AutoPostBack="true" OnDateChanged="ASPxDateEdit1_DateChanged" />
     <dx:ASPxLabel ID="ASPxLabelDateEnd" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelStartHour" runat="server" />
@@ -12,7 +12,7 @@
     <dx:ASPxLabel ID="ASPxLabelEndHour" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditEndHour" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelReason" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxMotivo" runat="server" OnSelectedIndexChanged="ASPxComboBoxMotivo_SelectedIndexChanged" ValueField="IdReasons" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxMotivo" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxMotivo_SelectedIndexChanged" ValueField="IdReasons" TextField="Name" />
     <div id="packageHoursBalanceGroup" runat="server"></div>
     <dx:ASPxLabel ID="ASPxLabelPackageHoursBalance" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxPackageHoursBalance" runat="server" />

@@ -9,7 +9,7 @@
     <dx:ASPxLabel ID="ASPxLabelYear" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" ValueField="Year" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxPeriod" runat="server" OnSelectedIndexChanged="ASPxComboBoxPeriod_SelectedIndexChanged" />
+    <dx:ASPxComboBox ID="ASPxComboBoxPeriod" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxPeriod_SelectedIndexChanged" />
     <dx:ASPxLabel ID="ASPxLabel4" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxMonth" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelPeriodOption" runat="server" />

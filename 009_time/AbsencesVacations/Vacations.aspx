@@ -13,8 +13,8 @@
     <dx:ASPxLabel ID="ASPxLabel19" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" AllowFocusedNode="true" />
     <dx:ASPxLabel ID="ASPxLabelYear" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" OnSelectedIndexChanged="ASPxComboBoxYear_SelectedIndexChanged" ValueField="Year" TextField="Name" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxShowPopups" runat="server" OnCheckedChanged="ASPxCheckBoxShowPopups_CheckedChanged" />
+    <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxYear_SelectedIndexChanged" ValueField="Year" TextField="Name" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxShowPopups" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxShowPopups_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabel23" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxJustAbs" runat="server" />
     <dx:ASPxButton ID="ASPxButtonMarkVacations" runat="server" />

@@ -6,7 +6,7 @@
     <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ButtonBack_Click" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonAdd_Click" />
     <dx:ASPxLabel ID="ASPxLabelType" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" OnValueChanged="ASPxComboBoxType_ValueChanged" ValueField="Id" TextField="Text" />
+    <dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" AutoPostBack="true" OnValueChanged="ASPxComboBoxType_ValueChanged" ValueField="Id" TextField="Text" />
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxEnable" runat="server" />
@@ -26,10 +26,10 @@
     <dx:ASPxDateEdit ID="ASPxDateEditDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelTime" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditTime" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxOneTimeMonth" runat="server" OnCheckedChanged="ASPxCheckBoxOneTimeMonth_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxOneTimeMonth" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxOneTimeMonth_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabel9" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditDay" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxRepeat" runat="server" OnCheckedChanged="ASPxCheckBoxRepeat_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxRepeat" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxRepeat_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelDaysToRepeat" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditDaysToRepeat" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxDaysToRepeat" runat="server" ValueField="Id" TextField="Name" OnSelectedIndexChanged="listBoxDaysToRepeat_SelectedIndexChanged" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <asp:Label ID="LabelTemplate" runat="server" />

@@ -17,7 +17,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxIsTelework" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxApproved" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelMovimentsReasons" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxMovimentsReasons" runat="server" OnValueChanged="ASPxComboBoxMovimentsReasons_ValueChanged" ValueField="IdMovimentsReasons" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxMovimentsReasons" runat="server" AutoPostBack="true" OnValueChanged="ASPxComboBoxMovimentsReasons_ValueChanged" ValueField="IdMovimentsReasons" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelJustification" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxJustification" runat="server" />
 </asp:Content>

@@ -14,7 +14,7 @@
     <dx:ASPxLabel ID="ASPxLabelWorkCode" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxWorkCode" runat="server" ValueField="Code" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelMovimentsReasons" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxMovimentsReasons" runat="server" OnValueChanged="ASPxComboBoxMovimentsReasons_ValueChanged" ValueField="IdMovimentsReasons" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxMovimentsReasons" runat="server" AutoPostBack="true" OnValueChanged="ASPxComboBoxMovimentsReasons_ValueChanged" ValueField="IdMovimentsReasons" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelJustification" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxJustification" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxApproved" runat="server" />

@@ -135,7 +135,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxApprovedMoviment12" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelNumber" runat="server" />
-    <dx:ASPxDateEdit ID="ASPxDateEdit" runat="server" OnDateChanged="ASPxDateEdit_DateChanged" />
+    <dx:ASPxDateEdit ID="ASPxDateEdit" runat="server" AutoPostBack="true" OnDateChanged="ASPxDateEdit_DateChanged" />
     <dx:ASPxLabel ID="ASPxLabelNumberText" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelNameText" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelDateText" runat="server" />

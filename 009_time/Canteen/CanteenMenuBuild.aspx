@@ -12,7 +12,7 @@
     <dx:ASPxComboBox ID="ASPxComboBoxMenu" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxDate" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxWeek" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxMonth" runat="server" OnSelectedIndexChanged="ASPxComboBoxMonth_SelectedIndexChanged" />
+    <dx:ASPxComboBox ID="ASPxComboBoxMonth" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxMonth_SelectedIndexChanged" />
     <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" Type="CanteenPlates" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditSubmenuNumber" runat="server" />

@@ -10,5 +10,5 @@
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxShowReaded" runat="server" OnCheckedChanged="ASPxCheckBoxShowReaded_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxShowReaded" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxShowReaded_CheckedChanged" />
 </asp:Content>

@@ -8,7 +8,7 @@
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxEnable" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxRepeat" runat="server" OnCheckedChanged="ASPxCheckBoxRepeat_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxRepeat" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxRepeat_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelDaysToRepeat" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditDaysToRepeat" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxDaysToRepeat" runat="server" ValueField="Id" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabel6" runat="server" />

@@ -148,7 +148,7 @@
     <dx:ContentControl ID="ContentControlPackageHours" runat="server" />
     <dx:ASPxSplitter ID="ASPxSplitter4" runat="server" />
     <dx:SplitterContentControl ID="SplitterContentControl9" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxUsePackageHours" runat="server" OnCheckedChanged="ASPxCheckBoxUsePackageHours_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxUsePackageHours" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxUsePackageHours_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAutomaticallyApproved" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxNegativeValues" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxShowExtraHours" runat="server" />
@@ -182,10 +182,10 @@
     <dx:ASPxTextBox ID="ASPxTextBoxHourPackageMaxYearMinutesNegative" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageYearTransitionMinutes" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxHourPackageYearTransitionMinutes" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxUseRoundValues" runat="server" OnCheckedChanged="ASPxCheckBoxUseRoundValues_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxRoundLower" runat="server" OnCheckedChanged="ASPxCheckBoxRoundLower_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxRoundHigher" runat="server" OnCheckedChanged="ASPxCheckBoxRoundHigher_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxhourPackageRoundUp" runat="server" OnCheckedChanged="ASPxCheckBoxhourPackageRoundUp_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxUseRoundValues" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxUseRoundValues_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxRoundLower" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxRoundLower_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxRoundHigher" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxRoundHigher_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxhourPackageRoundUp" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxhourPackageRoundUp_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelRoundMinutes" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxRoundMinutes" runat="server" />
     <asp:Label ID="Label5" runat="server" />
@@ -193,13 +193,13 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxHourPackageOnlyUnroundedTimeOfExtraHoursCounts" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxHourPackageAutoDisapproveExtraHoursOnApprove" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageNumberOfMinutesToAccumulateForEachExtraHours" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageNumberOfMinutesToAccumulateForEachExtraHours" runat="server" OnValueChanged="ASPxSpinEditHourPackageNumberOfMinutesToAccumulateForEachExtraHours_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageNumberOfMinutesToAccumulateForEachExtraHours" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHourPackageNumberOfMinutesToAccumulateForEachExtraHours_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours" runat="server" ValueField="Id" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
-    <dx:ASPxCheckBox ID="ASPxCheckBoxSundayDiferent" runat="server" OnCheckedChanged="ASPxCheckBoxSundayDiferent_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxSundayFullDay" runat="server" OnCheckedChanged="ASPxCheckBoxSundayFullDay_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxSundayHalfDay" runat="server" OnCheckedChanged="ASPxCheckBoxSundayHalfDay_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxSundayFixedValue" runat="server" OnCheckedChanged="ASPxCheckBoxSundayFixedValue_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxSundayDiferent" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxSundayDiferent_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxSundayFullDay" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxSundayFullDay_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxSundayHalfDay" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxSundayHalfDay_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxSundayFixedValue" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxSundayFixedValue_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelSundayFixedValue" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditSundayFixedValue" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxHolidayFullDay" runat="server" />
@@ -208,13 +208,13 @@
     <dx:ASPxLabel ID="ASPxLabelHourPackageHolidayMinTimeToUseFixedValue" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageHolidayMinTimeToUseFixedValue" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageFirstToExtraHours" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToExtraHours" runat="server" OnValueChanged="ASPxSpinEditHourPackageFirstToExtraHours_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToExtraHours" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHourPackageFirstToExtraHours_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageFirstToPackageHours" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToPackageHours" runat="server" OnValueChanged="ASPxSpinEditHourPackageFirstToPackageHours_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToPackageHours" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHourPackageFirstToPackageHours_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHoursPackagePercent" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHoursPackagePercent" runat="server" OnValueChanged="ASPxSpinEditHoursPackagePercent_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHoursPackagePercent" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHoursPackagePercent_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageExtraHoursForOnePackageHour" runat="server" />
-    <dx:ASPxTextBox ID="ASPxTextBoxHourPackageExtraHoursForOnePackageHour" runat="server" OnTextChanged="ASPxTextBoxHourPackageExtraHoursForOnePackageHour_TextChanged" />
+    <dx:ASPxTextBox ID="ASPxTextBoxHourPackageExtraHoursForOnePackageHour" runat="server" AutoPostBack="true" OnTextChanged="ASPxTextBoxHourPackageExtraHoursForOnePackageHour_TextChanged" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageFirstHourPercentage" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstHourPercentage" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageSecondHourPercentage" runat="server" />
@@ -385,11 +385,11 @@
     <dx:ContentControl ID="ContentControl8" runat="server" />
     <dx:ASPxSplitter ID="ASPxSplitter3" runat="server" />
     <dx:SplitterContentControl ID="SplitterContentControl7" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxApprovalByLevels" runat="server" OnCheckedChanged="ASPxCheckBoxApprovalByLevels_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxApprovalLevelUp" runat="server" OnCheckedChanged="ASPxCheckBoxApprovalLevelUp_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxApprovalByLevels" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxApprovalByLevels_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxApprovalLevelUp" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxApprovalLevelUp_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelNumberDaysToLevelUpApproval" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditNumberDaysToLevelUpApproval" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxRequiredNumberOfApprovals" runat="server" OnCheckedChanged="ASPxCheckBoxRequiredNumberOfApprovals_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxRequiredNumberOfApprovals" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxRequiredNumberOfApprovals_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelNumberRequiredApprovals" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditNumberRequiredApprovals" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxApprovalVacationsRequired" runat="server" />
@@ -454,7 +454,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxMovimentApplication" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelDaysMov" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditDaysMov" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxNeedTwoFactors" runat="server" OnCheckedChanged="ASPxCheckBoxNeedTwoFactors_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxNeedTwoFactors" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxNeedTwoFactors_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelMaxMinutes" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditMaxMinutes" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxCodeAuth" runat="server" />

@@ -7,9 +7,9 @@
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="Button2_Click" />
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelErroNome" runat="server" />
-    <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" OnTextChanged="ASPxTextBoxName_TextChanged" />
+    <dx:ASPxTextBox ID="ASPxTextBoxName" runat="server" AutoPostBack="true" OnTextChanged="ASPxTextBoxName_TextChanged" />
     <dx:ASPxLabel ID="ASPxLabelabbreviation" runat="server" />
-    <dx:ASPxTextBox ID="ASPxTextBoxabbreviation" runat="server" OnTextChanged="ASPxTextBoxabbreviation_TextChanged" />
+    <dx:ASPxTextBox ID="ASPxTextBoxabbreviation" runat="server" AutoPostBack="true" OnTextChanged="ASPxTextBoxabbreviation_TextChanged" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxCode" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
@@ -26,8 +26,8 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxDiscountPackageHours" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxIgnorePause" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxWithoutH" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxDaysWork" runat="server" OnCheckedChanged="ASPxCheckBoxDaysWork_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxDaysCalendar" runat="server" OnCheckedChanged="ASPxCheckBoxDaysCalendar_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxDaysWork" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxDaysWork_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxDaysCalendar" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxDaysCalendar_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxaddAbsencesOnHolidaysIfHaveSchedule" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxmandatoryAddJustificationDocument" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageMinDayMinutes" runat="server" />
@@ -39,15 +39,15 @@
     <dx:ASPxLabel ID="ASPxLabelMaxDurationMinutes" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditMaxDurationMinutes" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelTextColor" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxTextColor" runat="server" OnSelectedIndexChanged="ASPxComboBoxTextColor_SelectedIndexChanged" ValueField="Name" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxTextColor" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxTextColor_SelectedIndexChanged" ValueField="Name" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelBoxColor" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxColor" runat="server" OnSelectedIndexChanged="ASPxComboBoxColor_SelectedIndexChanged" ValueField="Name" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxColor" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxColor_SelectedIndexChanged" ValueField="Name" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelPreview" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxPreview" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelTextColorWhenMovements" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxTextColorWhenMovements" runat="server" OnSelectedIndexChanged="ASPxComboBoxTextColorWhenMovements_SelectedIndexChanged" ValueField="Name" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxTextColorWhenMovements" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxTextColorWhenMovements_SelectedIndexChanged" ValueField="Name" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelBackColorWhenMovements" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxBackColorWhenMovements" runat="server" OnSelectedIndexChanged="ASPxComboBoxBackColorWhenMovements_SelectedIndexChanged" ValueField="Name" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxBackColorWhenMovements" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxBackColorWhenMovements_SelectedIndexChanged" ValueField="Name" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelPreviewWhenMovements" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxPreviewWhenMovements" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxDifferentColorsWhenMovements" runat="server" />
@@ -56,8 +56,8 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxDiscountCompensatory" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAdjustAbsencePeriod" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAbsenceCompleteDay" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxCountPositiveValue" runat="server" OnCheckedChanged="ASPxCheckBoxCountPositiveValue_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxNegativeReport" runat="server" OnCheckedChanged="ASPxCheckBoxNegativeReport_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxCountPositiveValue" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxCountPositiveValue_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxNegativeReport" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxNegativeReport_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAbsenceExportIntegration" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxGroupOnExport" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxExportedInDays" runat="server" />
@@ -73,7 +73,7 @@
     <dx:ASPxDropDownEdit ID="ASPxDropDownEdit1" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBox" runat="server" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelNumberOfApprovalsRequired" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditNumberOfApprovalsRequired" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxNeedContingent" runat="server" OnCheckedChanged="ASPxCheckBoxNeedContingent_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxNeedContingent" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxNeedContingent_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabel4" runat="server" />
     <dx:ASPxCheckBoxList ID="ASPxCheckBoxList1" runat="server" />
     <dx:ASPxButton ID="Button2" runat="server" OnClick="Button2_Click" />

@@ -6,7 +6,7 @@
     <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ButtonBack_Click" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonAdd_Click" />
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" OnSelectedIndexChanged="ASPxComboBoxType_SelectedIndexChanged" ValueField="IdCloudServiceType" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxType_SelectedIndexChanged" ValueField="IdCloudServiceType" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBox1" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAtive" runat="server" />
@@ -14,12 +14,12 @@
     <dx:ASPxTimeEdit ID="ASPxTimeEditDuration" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel4" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditNumberDays" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxRepeat" runat="server" OnCheckedChanged="ASPxCheckBoxRepeat_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxRepeat" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxRepeat_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabel5" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelDaysToRepeat" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEdit1" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBox" runat="server" ValueField="Id" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
-    <dx:ASPxCheckBox ID="ASPxCheckBoxRepeatX" runat="server" OnCheckedChanged="ASPxCheckBoxRepeatX_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxRepeatX" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxRepeatX_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabel9" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEdit1" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel10" runat="server" />

@@ -5,7 +5,7 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ASPxButtonSave" runat="server" OnClick="ASPxButtonSave_Click" />
     <dx:ASPxLabel ID="ASPxLabelCountry" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxCountry" runat="server" OnValueChanged="ASPxComboBoxCountry_ValueChanged" ValueField="IdCountry" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxCountry" runat="server" AutoPostBack="true" OnValueChanged="ASPxComboBoxCountry_ValueChanged" ValueField="IdCountry" TextField="Name" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowValidating="ASPxGridView1_RowValidating" OnRowInserting="ASPxGridView1_RowInserting" OnInitNewRow="ASPxGridView1_InitNewRow" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnCellEditorInitialize="ASPxGridView1_CellEditorInitialize" KeyFieldName="IdTypeExtraHours">
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true">

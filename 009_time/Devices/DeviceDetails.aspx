@@ -6,7 +6,7 @@
     <dx:ASPxButton ID="ButtonBack" runat="server" OnClick="ButtonBack_Click" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonAdd_Click" />
     <dx:ASPxLabel ID="ASPxLabelDeviceBrand" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxBrand" runat="server" OnValueChanged="ASPxComboBoxBrand_ValueChanged" />
+    <dx:ASPxComboBox ID="ASPxComboBoxBrand" runat="server" AutoPostBack="true" OnValueChanged="ASPxComboBoxBrand_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelDeviceModel" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxModel" runat="server" ValueField="IdDevicesTypeModel" TextField="Name" ImageUrlField="ImageUrl" ValueType="System.Guid"><Columns><dx:ListBoxColumn FieldName="Name" /><dx:ListBoxColumn FieldName="Name" /></Columns></dx:ASPxComboBox>
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
@@ -22,7 +22,7 @@
     <dx:ASPxTextBox ID="ASPxTextBoxPort" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelNumber" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxNumber" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxADMS" runat="server" OnCheckedChanged="ASPxCheckBoxADMS_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxADMS" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxADMS_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxClientMode" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxServerMode" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxTimeDevice" runat="server" />

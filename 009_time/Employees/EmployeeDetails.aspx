@@ -436,13 +436,13 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxNeed2FA" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelUserDevices" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditUserDevices" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUsersDevices" runat="server" ValueField="IdDevices" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
-    <dx:ASPxCheckBox ID="ASPxCheckBoxAllReasonsAvailable" runat="server" OnCheckedChanged="ASPxCheckBoxAllReasonsAvailable_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxAllReasonsAvailable" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxAllReasonsAvailable_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelReason" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditUserReason" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUserReason" runat="server" ValueField="IdReasons" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
-    <dx:ASPxCheckBox ID="ASPxCheckBoxallSectorsAvailable" runat="server" OnCheckedChanged="ASPxCheckBoxallSectorsAvailable_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxallSectorsAvailable" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxallSectorsAvailable_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelUsersSectors" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditUsersSectors" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUsersSectors" runat="server" ValueField="IdSectors" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
-    <dx:ASPxCheckBox ID="ASPxCheckBoxallScalesAvailable" runat="server" OnCheckedChanged="ASPxCheckBoxallScalesAvailable_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxallScalesAvailable" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxallScalesAvailable_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelUsersScales" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditUsersScales" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUsersScales" runat="server" ValueField="IdScalesServices" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ContentControl ID="ContentControl11" runat="server" />
@@ -476,7 +476,7 @@
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonPackageHoursRemoveBalance" runat="server" />
     <dx:ContentControl ID="ContentControl12" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxPackageDiffer" runat="server" OnCheckedChanged="ASPxCheckBoxPackageDiffer_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxPackageDiffer" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxPackageDiffer_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAutoApprove" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxNegativeValues" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxHourPackageNeedEmployeeJustification" runat="server" />
@@ -506,11 +506,11 @@
     <dx:ASPxLabel ID="ASPxLabelHourPackageMaxQuarterPass" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageMaxQuarterPass" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageFirstToExtraHours" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToExtraHours" runat="server" OnValueChanged="ASPxSpinEditHourPackageFirstToExtraHours_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToExtraHours" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHourPackageFirstToExtraHours_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageFirstToPackageHours" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToPackageHours" runat="server" OnValueChanged="ASPxSpinEditHourPackageFirstToPackageHours_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToPackageHours" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHourPackageFirstToPackageHours_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHoursPackagePercent" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHoursPackagePercent" runat="server" OnValueChanged="ASPxSpinEditHoursPackagePercent_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHoursPackagePercent" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHoursPackagePercent_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageNumberOfMinutesToAccumulateForEachExtraHours" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageNumberOfMinutesToAccumulateForEachExtraHours" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours" runat="server" />
@@ -562,7 +562,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxnotAppearOnSectorsAddMovements" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxNeedToSendDetails" runat="server" />
     <asp:Label ID="LabelSeparatorParameters" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxDifferParameters" runat="server" OnCheckedChanged="ASPxCheckBoxDifferParameters_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxDifferParameters" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxDifferParameters_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRequiredApprovalMovementsOutsideSchedule" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRejectedMovementsOutsideScheduleCreateMovementOnSchedule" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxNeedToBeInZoneForMovimentsBeAccepted" runat="server" />

@@ -65,7 +65,7 @@
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelDepartment" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxDisable" runat="server" OnCheckedChanged="ASPxCheckBoxDisable_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxDisable" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxDisable_CheckedChanged" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <script type="text/javascript">

@@ -7,7 +7,7 @@
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditDaysToRepeat" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxDaysToRepeat" runat="server" ValueField="Id" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelStartDate" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxSchedule" runat="server" OnCheckedChanged="ASPxCheckBoxSchedule_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxSchedule" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxSchedule_CheckedChanged" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
     <dx:ASPxLabel ID="ASPxLabelType" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelWorkHours" runat="server" />

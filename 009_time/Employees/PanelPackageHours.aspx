@@ -2,7 +2,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxDifferentPackageHoursConfigurations" runat="server" OnCheckedChanged="ASPxCheckBoxDifferentPackageHoursConfigurations_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxDifferentPackageHoursConfigurations" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxDifferentPackageHoursConfigurations_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAutomaticallyApproved" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxNegativeValues" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxHourPackageNeedEmployeeJustification" runat="server" />
@@ -32,11 +32,11 @@
     <dx:ASPxLabel ID="ASPxLabelHourPackageMaxQuarterPass" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageMaxQuarterPass" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageFirstToExtraHours" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToExtraHours" runat="server" OnValueChanged="ASPxSpinEditHourPackageFirstToExtraHours_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToExtraHours" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHourPackageFirstToExtraHours_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageFirstToPackageHours" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToPackageHours" runat="server" OnValueChanged="ASPxSpinEditHourPackageFirstToPackageHours_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageFirstToPackageHours" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHourPackageFirstToPackageHours_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHoursPackagePercent" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditHoursPackagePercent" runat="server" OnValueChanged="ASPxSpinEditHoursPackagePercent_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditHoursPackagePercent" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditHoursPackagePercent_ValueChanged" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageNumberOfMinutesToAccumulateForEachExtraHours" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageNumberOfMinutesToAccumulateForEachExtraHours" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours" runat="server" />

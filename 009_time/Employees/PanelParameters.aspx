@@ -3,7 +3,7 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRemovePause" runat="server" AllowGrayed="true" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxRemovePauseNoMoves" runat="server" AllowGrayed="true" OnCheckedChanged="ASPxCheckBoxRemovePauseNoMoves_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxRemovePauseNoMoves" runat="server" AllowGrayed="true" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxRemovePauseNoMoves_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxHolidaysIgnored" runat="server" AllowGrayed="true" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxIgnoreExtraHours" runat="server" AllowGrayed="true" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxusePackageHours" runat="server" AllowGrayed="true" />
@@ -28,7 +28,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxmandatoryChooseTask" runat="server" AllowGrayed="true" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxNeedToSendDetails" runat="server" AllowGrayed="true" />
     <asp:Label ID="LabelSeparatorParameters" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxDifferentConfigs" runat="server" AllowGrayed="true" OnCheckedChanged="ASPxCheckBoxDifferentConfigs_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxDifferentConfigs" runat="server" AllowGrayed="true" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxDifferentConfigs_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRequiredApprovalMovementsOutsideSchedule" runat="server" AllowGrayed="true" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRejectedMovementsOutsideScheduleCreateMovementOnSchedule" runat="server" AllowGrayed="true" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxNeedToBeInZoneForMovimentsBeAccepted" runat="server" AllowGrayed="true" />
