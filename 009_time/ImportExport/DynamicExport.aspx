@@ -5,7 +5,7 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ButtonImport" runat="server" OnClick="ButtonImport_Click" />
     <dx:ASPxLabel ID="ASPxLabelModel" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxModel" runat="server" OnSelectedIndexChanged="ASPxComboBoxModel_SelectedIndexChanged" ValueField="Id" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxModel" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxModel_SelectedIndexChanged" ValueField="Id" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelTypes" runat="server" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditTypes" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="listBoxTypes" runat="server" ValueField="Id" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxLabel ID="ASPxLabelEmployees" runat="server" />

@@ -11,7 +11,7 @@
     <dx:ASPxDateEdit ID="ASPxDateEdit1" runat="server" />
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEdit2" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxParamExtraHours" runat="server" OnCheckedChanged="ASPxCheckBoxParamExtraHours_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxResume" runat="server" OnCheckedChanged="ASPxCheckBoxResume_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxParamExtraHours" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxParamExtraHours_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxResume" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxResume_CheckedChanged" />
     <dx:ASPxWebDocumentViewer ID="ASPxWebDocumentViewer1" runat="server" />
 </asp:Content>

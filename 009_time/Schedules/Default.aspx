@@ -9,13 +9,13 @@
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="simpleButtonSaveMonthSchedules_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxLabel ID="ASPxLabelNum" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxEditProfile" runat="server" OnValueChanged="ASPxComboBoxEditProfile_ValueChanged" OnSelectedIndexChanged="ASPxComboBoxEditProfile_SelectedIndexChanged" />
+    <dx:ASPxComboBox ID="ASPxComboBoxEditProfile" runat="server" AutoPostBack="true" OnValueChanged="ASPxComboBoxEditProfile_ValueChanged" OnSelectedIndexChanged="ASPxComboBoxEditProfile_SelectedIndexChanged" />
     <dx:ASPxLabel ID="ASPxLabelYear" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" OnValueChanged="ASPxComboBoxYear_ValueChanged" ValueField="Year" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxYear" runat="server" AutoPostBack="true" OnValueChanged="ASPxComboBoxYear_ValueChanged" ValueField="Year" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelName" runat="server" />
-    <dx:ASPxComboBox ID="comboBoxEditMonth" runat="server" OnValueChanged="comboBoxEditMonth_ValueChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxEditAllYear" runat="server" OnCheckedChanged="ASPxCheckBoxEditAllYear_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxWithoutEnd" runat="server" OnCheckedChanged="ASPxCheckBoxWithoutEnd_CheckedChanged" />
+    <dx:ASPxComboBox ID="comboBoxEditMonth" runat="server" AutoPostBack="true" OnValueChanged="comboBoxEditMonth_ValueChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxEditAllYear" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxEditAllYear_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxWithoutEnd" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxWithoutEnd_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelSchedule" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxEditScheduleMain" runat="server" ValueField="IdSchedules" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabel1" runat="server" />

@@ -6,7 +6,7 @@
     <dx:ASPxLabel ID="ASPxLabel2" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBox2" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAtive" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxAvailable" runat="server" OnCheckedChanged="ASPxCheckBoxAvailable_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxAvailable" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxAvailable_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBox3" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelDepartamento" runat="server" />

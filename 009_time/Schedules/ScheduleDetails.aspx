@@ -28,15 +28,15 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxRestWeek" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRestRequired" runat="server" />
     <asp:Label ID="LabelExempt" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxIsento" runat="server" OnCheckedChanged="ASPxCheckBoxIsento_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxIsento" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxIsento_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelPauseTime" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditPauseTime" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxIsentWeek" runat="server" OnCheckedChanged="ASPxCheckBoxIsentWeek_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxIsentWeek" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxIsentWeek_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelWorkWeek" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditWeekWorkHours" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelToleranceWeekIsento" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditToleranceWeekIsento" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxMonthIsento" runat="server" OnCheckedChanged="ASPxCheckBoxMonthIsento_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxMonthIsento" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxMonthIsento_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelMinMonthWorkHours" runat="server" />
     <dx:ASPxSpinEdit ID="ASPxSpinEditMinMonthWorkHours" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelToleranceMonthIsento" runat="server" />
@@ -55,12 +55,12 @@
     <dx:ASPxLabel ID="ASPxLabelAfterOut" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditToleranceAfterExit" runat="server" />
     <asp:Label ID="LabelFixed" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxFirstPeriod" runat="server" OnCheckedChanged="ASPxCheckBoxFirstPeriod_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxFirstPeriod" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxFirstPeriod_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelFirstDateFixed" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditFirstDateFixed" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelSecondDateFixed" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditSecondDateFixed" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxSecondPeriod" runat="server" OnCheckedChanged="ASPxCheckBoxSecondPeriod_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxSecondPeriod" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxSecondPeriod_CheckedChanged" />
     <dx:ASPxLabel ID="ASPxLabelSecondDateInitFixed" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditSecondDateInitFixed" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelSecondDateEndFixed" runat="server" />

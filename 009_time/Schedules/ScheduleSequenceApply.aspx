@@ -6,7 +6,7 @@
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
     <dx:ASPxButton ID="ASPxButtonClear" runat="server" OnClick="ASPxButtonClear_Click" />
     <dx:ASPxLabel ID="ASPxLabelScheduleSequence" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxScheduleSequence" runat="server" OnSelectedIndexChanged="ASPxComboBoxScheduleSequence_SelectedIndexChanged" ValueField="IdScheduleSequence" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxScheduleSequence" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxScheduleSequence_SelectedIndexChanged" ValueField="IdScheduleSequence" TextField="Name" />
     <dx:ASPxLabel ID="ASPxLabelNumber" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxNumber" runat="server" ValueField="Number" TextField="ScheduleName" />
     <dx:ASPxLabel ID="ASPxLabelDaysToUse" runat="server" />

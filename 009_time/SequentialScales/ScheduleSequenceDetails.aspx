@@ -10,7 +10,7 @@
     <dx:ASPxLabel ID="ASPxLabelCode" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxCode" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelNumberDays" runat="server" />
-    <dx:ASPxSpinEdit ID="ASPxSpinEditNumberDays" runat="server" OnValueChanged="ASPxSpinEditNumberDays_ValueChanged" />
+    <dx:ASPxSpinEdit ID="ASPxSpinEditNumberDays" runat="server" AutoPostBack="true" OnValueChanged="ASPxSpinEditNumberDays_ValueChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxEnable" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewSequentialScales" runat="server" OnRowUpdating="ASPxGridViewSequentialScales_RowUpdating" KeyFieldName="IdSsElement">
         <Columns>

@@ -5,9 +5,9 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ASPxButtonSave" runat="server" OnClick="ASPxButtonSave_Click" />
     <dx:ASPxLabel ID="ASPxLabelSector" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxSector" runat="server" OnSelectedIndexChanged="ASPxComboBoxSector_SelectedIndexChanged" />
+    <dx:ASPxComboBox ID="ASPxComboBoxSector" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxSector_SelectedIndexChanged" />
     <dx:ASPxLabel ID="ASPxLabelTasks" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboBoxTasks" runat="server" OnSelectedIndexChanged="ASPxComboBoxTasks_SelectedIndexChanged" />
+    <dx:ASPxComboBox ID="ASPxComboBoxTasks" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxTasks_SelectedIndexChanged" />
     <dx:ASPxLabel ID="ASPxLabelEmployees" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelMachines" runat="server" />

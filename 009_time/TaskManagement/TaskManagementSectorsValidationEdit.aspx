@@ -15,8 +15,8 @@
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxShowApproved" runat="server" OnCheckedChanged="ASPxCheckBoxShowApproved_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxShowAll" runat="server" OnCheckedChanged="ASPxCheckBoxShowAll_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxShowApproved" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxShowApproved_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxShowAll" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxShowAll_CheckedChanged" />
     <dx:ASPxButton ID="ASPxButtonApproveSelected" runat="server" OnClick="ASPxButtonApproveSelected_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteSelected" runat="server" OnClick="ASPxButtonDeleteSelected_Click" />
     <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />

@@ -10,5 +10,5 @@
     <dx:ASPxTreeView ID="ASPxTreeView1" runat="server" />
     <dx:ASPxTextBox ID="TextBoxName" runat="server" />
     <dx:ASPxTextBox ID="TextBoxDescription" runat="server" />
-    <dx:ASPxComboBox ID="ASPxComboboxRoles" runat="server" OnSelectedIndexChanged="ASPxComboboxRoles_SelectedIndexChanged" />
+    <dx:ASPxComboBox ID="ASPxComboboxRoles" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboboxRoles_SelectedIndexChanged" />
 </asp:Content>

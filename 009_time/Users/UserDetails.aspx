@@ -1,6 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPages/Site.master" Inherits="UserDetails" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
-    <dx:ASPxComboBox ID="ASPxComboBoxRoles" runat="server" OnSelectedIndexChanged="ASPxComboBoxRoles_SelectedIndexChanged" ValueField="IdRoles" TextField="Name" />
+    <dx:ASPxComboBox ID="ASPxComboBoxRoles" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxComboBoxRoles_SelectedIndexChanged" ValueField="IdRoles" TextField="Name" />
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditUserReason" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUserReason" runat="server" ValueField="IdReasons" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditUsersSectors" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUsersSectors" runat="server" ValueField="IdSectors" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
     <dx:ASPxDropDownEdit ID="ASPxDropDownEditUsersScales" runat="server"><DropDownWindowTemplate><dx:ASPxListBox ID="ASPxListBoxUsersScales" runat="server" ValueField="Id_ScalesServices" TextField="Name" /></DropDownWindowTemplate></dx:ASPxDropDownEdit>
@@ -25,9 +25,9 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxChangePasswordNextLogin" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxActive" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAdminApproval" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxAllReasonsAvailable" runat="server" OnCheckedChanged="ASPxCheckBoxAllReasonsAvailable_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxallSectorsAvailable" runat="server" OnCheckedChanged="ASPxCheckBoxallSectorsAvailable_CheckedChanged" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxallScalesAvailable" runat="server" OnCheckedChanged="ASPxCheckBoxallScalesAvailable_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxAllReasonsAvailable" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxAllReasonsAvailable_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxallSectorsAvailable" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxallSectorsAvailable_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxallScalesAvailable" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxallScalesAvailable_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAllowCloseTasks" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxshowAllTasks" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxshowAllSectorOnSectorsAddMovements" runat="server" />

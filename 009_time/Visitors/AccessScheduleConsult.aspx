@@ -3,7 +3,7 @@
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxImage ID="PageHeaderImage" runat="server" />
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" OnSelectedIndexChanged="ASPxRadioButtonList_SelectedIndexChanged"><Items><dx:ListEditItem Text="Horários dos colaboradores" Value="0" Selected="true" /><dx:ListEditItem Text="Colaboradores sem horário" Value="1" /><dx:ListEditItem Text="Horários dos grupos" Value="4" /><dx:ListEditItem Text="Grupos sem horário" Value="5" /></Items></dx:ASPxRadioButtonList>
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxRadioButtonList_SelectedIndexChanged"><Items><dx:ListEditItem Text="Horários dos colaboradores" Value="0" Selected="true" /><dx:ListEditItem Text="Colaboradores sem horário" Value="1" /><dx:ListEditItem Text="Horários dos grupos" Value="4" /><dx:ListEditItem Text="Grupos sem horário" Value="5" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" KeyFieldName="Id">
         <Columns>
             <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />

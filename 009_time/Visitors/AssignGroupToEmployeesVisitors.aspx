@@ -6,7 +6,7 @@
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
     <dx:ASPxLabel ID="ASPxLabelFilter" runat="server" />
-    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" OnSelectedIndexChanged="ASPxRadioButtonList_SelectedIndexChanged"><Items><dx:ListEditItem Text="Employees" Value="0" Selected="true" /><dx:ListEditItem Text="Visitors" Value="2" /></Items></dx:ASPxRadioButtonList>
+    <dx:ASPxRadioButtonList ID="ASPxRadioButtonList" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ASPxRadioButtonList_SelectedIndexChanged"><Items><dx:ListEditItem Text="Employees" Value="0" Selected="true" /><dx:ListEditItem Text="Visitors" Value="2" /></Items></dx:ASPxRadioButtonList>
     <dx:ASPxLabel ID="ASPxLabelDepartments" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelGroup" runat="server" />

@@ -5,7 +5,7 @@
     <dx:ASPxLabel ID="PageHeaderLabel" runat="server" />
     <dx:ASPxButton ID="ASPxButtonNew" runat="server" OnClick="ButtonNew_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxDisable" runat="server" OnCheckedChanged="ASPxCheckBoxDisable_CheckedChanged" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxDisable" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxDisable_CheckedChanged" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnHtmlRowPrepared="ASPxGridView1_HtmlRowPrepared" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnCustomButtonCallback="ASPxGridView1_CustomButtonCallback" KeyFieldName="IdVisitors">
         <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
