@@ -2,7 +2,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <dx:ASPxButton ID="ButtonSave" runat="server" OnClick="ButtonSave_Click" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxRemovePause" runat="server" AllowGrayed="true" />
+    <dx:ASPxCheckBox ID="ASPxCheckBoxRemovePause" runat="server" AllowGrayed="true" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxSchedule_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxRemovePauseNoMoves" runat="server" AllowGrayed="true" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxRemovePauseNoMoves_CheckedChanged" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxHolidaysIgnored" runat="server" AllowGrayed="true" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxIgnoreExtraHours" runat="server" AllowGrayed="true" />
@@ -36,5 +36,4 @@
     <dx:ASPxTimeEdit ID="ASPxTimeEditStartNightWork" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelEndNightWork" runat="server" />
     <dx:ASPxTimeEdit ID="ASPxTimeEditEndNightWork" runat="server" />
-    <dx:ASPxCheckBox ID="ASPxCheckBoxSchedule" runat="server" OnCheckedChanged="ASPxCheckBoxSchedule_CheckedChanged" />
 </asp:Content>

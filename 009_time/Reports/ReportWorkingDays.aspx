@@ -7,9 +7,8 @@
     <dx:ASPxLabel ID="ASPxLabelEmployee" runat="server" />
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxLabel ID="ASPxLabelStartDate" runat="server" />
-    <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" AutoPostBack="true" OnDateChanged="ASPxDateEdit_DateChanged" />
     <dx:ASPxLabel ID="ASPxLabelEndDate" runat="server" />
-    <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
+    <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" AutoPostBack="true" OnDateChanged="ASPxDateEdit_DateChanged" />
     <dx:ASPxWebDocumentViewer ID="ASPxWebDocumentViewer1" runat="server" />
-    <dx:ASPxDateEdit ID="ASPxDateEdit" runat="server" OnDateChanged="ASPxDateEdit_DateChanged" />
 </asp:Content>

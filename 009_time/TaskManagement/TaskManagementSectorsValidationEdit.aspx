@@ -19,7 +19,6 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxShowAll" runat="server" AutoPostBack="true" OnCheckedChanged="ASPxCheckBoxShowAll_CheckedChanged" />
     <dx:ASPxButton ID="ASPxButtonApproveSelected" runat="server" OnClick="ASPxButtonApproveSelected_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteSelected" runat="server" OnClick="ASPxButtonDeleteSelected_Click" />
-    <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" />
-    <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" />
-    <dx:ASPxDateEdit ID="ASPxDateEdit" runat="server" OnDateChanged="ASPxDateEdit_DateChanged" />
+    <dx:ASPxDateEdit ID="ASPxDateEditStartDate" runat="server" AutoPostBack="true" OnDateChanged="ASPxDateEdit_DateChanged" />
+    <dx:ASPxDateEdit ID="ASPxDateEditEndDate" runat="server" AutoPostBack="true" OnDateChanged="ASPxDateEdit_DateChanged" />
 </asp:Content>
