@@ -8,7 +8,7 @@
     <uc:SelectionTree ID="SelectionTree" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxShowDeleted" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnRowDeleting="ASPxGridView1_RowDeleting" OnCustomCallback="ASPxGridView1_CustomCallback" KeyFieldName="IdHoursPackageResume">
-        <ClientSideEvents EndCallback="OnEndCallback" />
+        <ClientSideEvents EndCallback="OnEndCallback" CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
@@ -34,6 +34,11 @@
         // The grid's message after a row action (cpAlertMessage, cpAlertIcon), shown as the server's ShowAlertBox shows one.
         function OnEndCallback(s, e) {
             if (s.cpAlertMessage) ShowAlertBox(s.cpAlertMessage, s.cpAlertIcon);
+        }
+        // A row's approve button approves it through the grid's callback ("approve:" and the row's key); its delete button deletes it, as the grid's own Delete does.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'approveButton') s.PerformCallback('approve:' + s.GetRowKey(e.visibleIndex));
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
         }
     </script>
 </asp:Content>

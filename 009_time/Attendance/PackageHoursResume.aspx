@@ -11,6 +11,7 @@
     <dx:ASPxLabel ID="ASPxLabel3" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditEnd" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnRowDeleting="ASPxGridView1_RowDeleting" OnCustomCallback="ASPxGridView1_CustomCallback" KeyFieldName="IdHoursPackageResume">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowDeleteButton="true">
                 <CustomButtons>
@@ -31,4 +32,11 @@
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
+    <script type="text/javascript">
+        // A row's approve button approves it through the grid's callback ("approve:" and the row's key); its unapprove button is the grid's Delete, which the page takes as unapproving.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'approveButton') s.PerformCallback('approve:' + s.GetRowKey(e.visibleIndex));
+            if (e.buttonID == 'disapproveButton') s.DeleteRow(e.visibleIndex);
+        }
+    </script>
 </asp:Content>

@@ -30,8 +30,9 @@
     <dx:ASPxButton ID="ASPxButtonDeleteSelected" runat="server" OnClick="ASPxButtonDeleteSelected_Click" />
     <dx:ASPxButton ID="ASPxButtonConsult" runat="server" OnClick="ASPxButtonConsult_Click" />
     <script type="text/javascript">
-        // A row's delete button deletes it, as the grid's own Delete does.
+        // A row's approve button approves it through the grid's callback ("approve:" and the row's key); its delete button deletes it, as the grid's own Delete does.
         function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'approveButton') s.PerformCallback('approve:' + s.GetRowKey(e.visibleIndex));
             if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
         }
     </script>

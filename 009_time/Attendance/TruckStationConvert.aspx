@@ -9,6 +9,7 @@
     <dx:ASPxLabel ID="ASPxLabelMonth" runat="server" />
     <dx:ASPxDateEdit ID="ASPxDateEditMonth" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewTruckStation" runat="server" OnCustomButtonInitialize="ASPxGridViewTruckStation_CustomButtonInitialize" OnCustomCallback="ASPxGridViewTruckStation_CustomCallback" KeyFieldName="IdEmployee">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowSelectCheckbox="true">
                 <CustomButtons>
@@ -33,4 +34,11 @@
     <dx:ASPxButton ID="ASPxButtonConvert" runat="server" OnClick="ASPxButtonConvert_Click" />
     <asp:HiddenField ID="HiddenConvertConfirmMessage" runat="server" />
     <asp:HiddenField ID="HiddenUnconvertConfirmMessage" runat="server" />
+    <script type="text/javascript">
+        // A row's convert and unconvert buttons convert or unconvert its employee through the grid's callback ("convert:" or "unconvert:" and the row's key, IdEmployee).
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'convertTruckStationButton') s.PerformCallback('convert:' + s.GetRowKey(e.visibleIndex));
+            if (e.buttonID == 'unconvertTruckStationButton') s.PerformCallback('unconvert:' + s.GetRowKey(e.visibleIndex));
+        }
+    </script>
 </asp:Content>

@@ -229,11 +229,11 @@
     <dx:ASPxSpinEdit ID="ASPxSpinEditHourPackageHolidayPercentage" runat="server" />
     <asp:Label ID="LabelAbsences" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewReasons" runat="server" OnRowInserting="ASPxGridViewReasons_RowInserting" OnRowDeleting="ASPxGridViewReasons_RowDeleting" OnRowUpdating="ASPxGridViewReasons_RowUpdating" OnRowValidating="ASPxGridViewReasons_RowValidating" KeyFieldName="Id">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="deleteReasonButton" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteVacationsnhancementRule" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
@@ -332,8 +332,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteVacations" runat="server" OnClick="ASPxButtonDeleteVacations_Click" />
     <asp:Label ID="LabelVacationsEnhancementRule" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewVacationsnhancementRule" runat="server" OnRowInserting="ASPxGridViewVacationsnhancementRule_RowInserting" OnRowDeleting="ASPxGridViewVacationsnhancementRule_RowDeleting" OnRowUpdating="ASPxGridViewVacationsnhancementRule_RowUpdating" OnRowValidating="ASPxGridViewVacationsnhancementRule_RowValidating" OnInitNewRow="ASPxGridViewVacationsnhancementRule_InitNewRow" KeyFieldName="Id">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteVacationsnhancementRule" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="FirstYear" Name="FirstYear" />
             <dx:GridViewDataCheckColumn FieldName="IsActive" Name="IsActive" />
@@ -585,6 +590,10 @@
         // A vacations configuration's delete button deletes the row, as the grid's Delete does.
         function OnVacationsCustomButtonClick(s, e) {
             if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+        }
+        // An absence reason's or a vacations enhancement rule's Delete button deletes its row, as the grid's Delete does.
+        function OnDeleteButtonClick(s, e) {
+            if (e.buttonID == 'deleteReasonButton' || e.buttonID == 'deleteVacationsnhancementRule') s.DeleteRow(e.visibleIndex);
         }
     </script>
 </asp:Content>

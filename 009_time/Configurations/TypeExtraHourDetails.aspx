@@ -7,6 +7,7 @@
     <dx:ASPxLabel ID="ASPxLabelCountry" runat="server" />
     <dx:ASPxComboBox ID="ASPxComboBoxCountry" runat="server" OnValueChanged="ASPxComboBoxCountry_ValueChanged" ValueField="IdCountry" TextField="Name" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowValidating="ASPxGridView1_RowValidating" OnRowInserting="ASPxGridView1_RowInserting" OnInitNewRow="ASPxGridView1_InitNewRow" OnCustomButtonInitialize="ASPxGridView1_CustomButtonInitialize" OnCellEditorInitialize="ASPxGridView1_CellEditorInitialize" KeyFieldName="IdTypeExtraHours">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true">
                 <CustomButtons>
@@ -26,4 +27,11 @@
     </dx:ASPxGridView>
     <uc:GenericExport ID="btnExport" runat="server" />
     <dx:ASPxButton ID="ASPxButtonDelete" runat="server" OnClick="ASPxButtonDelete_Click" />
+    <script type="text/javascript">
+        // A row's edit button opens its edit form and its delete button deletes it, as the grid's Edit and Delete do.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'gridEditButton') s.StartEditRow(e.visibleIndex);
+            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+        }
+    </script>
 </asp:Content>

@@ -15,6 +15,7 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxValidateA1" runat="server" />
     <asp:Label ID="LabelDevices" runat="server" />
     <dx:ASPxGridView ID="ASPxGridView1" runat="server" OnRowInserting="ASPxGridView1_RowInserting" OnRowDeleting="ASPxGridView1_RowDeleting" OnRowUpdating="ASPxGridView1_RowUpdating" OnRowValidating="ASPxGridView1_RowValidating" OnInitNewRow="ASPxGridView1_InitNewRow" KeyFieldName="IdAuthenticationPathDevices">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
@@ -39,4 +40,10 @@
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDelete" runat="server" OnClick="ASPxButtonDelete_Click" />
     <dx:ASPxButton ID="ButtonAdd" runat="server" OnClick="ButtonAdd_Click" />
+    <script type="text/javascript">
+        // A device's delete button deletes its row, as the grid's Delete does.
+        function OnCustomButtonClick(s, e) {
+            if (e.buttonID == 'deleteDevice') s.DeleteRow(e.visibleIndex);
+        }
+    </script>
 </asp:Content>

@@ -216,36 +216,11 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxLunchEntryAllowed" runat="server" />
     <asp:Label ID="LabelWorkCities" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeWorkCity" runat="server" OnRowInserting="ASPxGridViewEmployeeWorkCity_RowInserting" OnRowDeleting="ASPxGridViewEmployeeWorkCity_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeWorkCity_RowUpdating" OnRowValidating="ASPxGridViewEmployeeWorkCity_RowValidating" KeyFieldName="Id">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="deleteWorkCity" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteEmployeeSuperior" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteVacations" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteNotAllowVacations" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteProfile" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteServices" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAiEmployeeParameter" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAiEmployeeAllowedSchedule" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteRfidCard" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deletePlate" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deletePacakheHourBalance" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteTypeExtraHours" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteContingent" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteContingentValue" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAutomaticaInOut" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteEmployeeWorkRegime" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteZone" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteTask" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteTraining" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteContract" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteSkill" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteOperationalSkill" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteCareer" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAptitudeExam" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteDocument" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteSalary" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteDocumentsType" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
@@ -259,8 +234,13 @@
     <dx:ASPxComboBox ID="ASPxComboBoxWorkCity" runat="server" />
     <dx:ContentControl ID="ContentControl3" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeSuperior" runat="server" OnRowInserting="ASPxGridViewEmployeeSuperior_RowInserting" OnRowDeleting="ASPxGridViewEmployeeSuperior_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeSuperior_RowUpdating" OnRowValidating="ASPxGridViewEmployeeSuperior_RowValidating" OnInitNewRow="ASPxGridViewEmployeeSuperior_InitNewRow" KeyFieldName="IdEmployeeSuperior">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteEmployeeSuperior" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeSuperior" Name="IdEmployeeSuperior" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesSuperior" Name="IdEmployeesSuperior" />
             <dx:GridViewDataTextColumn FieldName="Level" Name="Level" />
@@ -271,8 +251,13 @@
     <dx:ASPxButton ID="ASPxButton9" runat="server" />
     <dx:ContentControl ID="ContentControl4" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewVacationResume" runat="server" OnRowInserting="ASPxGridViewVacationResume_RowInserting" OnRowDeleting="ASPxGridViewVacationResume_RowDeleting" OnRowUpdating="ASPxGridViewVacationResume_RowUpdating" OnRowValidating="ASPxGridViewVacationResume_RowValidating" OnInitNewRow="ASPxGridViewVacationResume_InitNewRow" KeyFieldName="IdVacationsResume">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteVacations" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdVacationsResume" Name="IdVacationsResume" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Available" Name="Available" />
             <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
@@ -293,8 +278,13 @@
     <dx:ASPxButton ID="ASPxButtonRecalc" runat="server" OnClick="ASPxButtonRecalc_Click" />
     <asp:Label ID="LabelVacationsNotAllowed" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeNotAllowVacation" runat="server" OnRowInserting="ASPxGridViewEmployeeNotAllowVacation_RowInserting" OnRowDeleting="ASPxGridViewEmployeeNotAllowVacation_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeNotAllowVacation_RowUpdating" OnRowValidating="ASPxGridViewEmployeeNotAllowVacation_RowValidating" KeyFieldName="IdEmployeesNotAllowVacations">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteNotAllowVacations" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeesNotAllowVacations" Name="IdEmployeesNotAllowVacations" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
@@ -303,8 +293,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteVacationsNotAllowed" runat="server" />
     <dx:ContentControl ID="ContentControl5" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeProfile" runat="server" OnRowInserting="ASPxGridViewEmployeeProfile_RowInserting" OnRowDeleting="ASPxGridViewEmployeeProfile_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeProfile_RowUpdating" OnRowValidating="ASPxGridViewEmployeeProfile_RowValidating" OnInitNewRow="ASPxGridViewEmployeeProfile_InitNewRow" KeyFieldName="IdEmployeeProfile">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteProfile" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeProfile" Name="IdEmployeeProfile" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DataEnd" Name="DataEnd" />
             <dx:GridViewDataDateColumn FieldName="DataInit" Name="DataInit" />
@@ -314,8 +309,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteProfile" runat="server" />
     <asp:Label ID="LabelServices" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeScaleService" runat="server" OnRowInserting="ASPxGridViewEmployeeScaleService_RowInserting" OnRowDeleting="ASPxGridViewEmployeeScaleService_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeScaleService_RowUpdating" OnRowValidating="ASPxGridViewEmployeeScaleService_RowValidating" OnInitNewRow="ASPxGridViewEmployeeScaleService_InitNewRow" KeyFieldName="IdEmployeesScalesServices">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteServices" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeesScalesServices" Name="IdEmployeesScalesServices" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataTextColumn FieldName="Id_ScalesServices" Name="Id_ScalesServices" />
@@ -326,8 +326,13 @@
     <dx:ASPxButton ID="ASPxButtonServicesDelete" runat="server" />
     <dx:ContentControl ID="ContentControl25" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewAiEmployeeParameter" runat="server" OnRowInserting="ASPxGridViewAiEmployeeParameter_RowInserting" OnRowDeleting="ASPxGridViewAiEmployeeParameter_RowDeleting" OnRowUpdating="ASPxGridViewAiEmployeeParameter_RowUpdating" OnRowValidating="ASPxGridViewAiEmployeeParameter_RowValidating" OnInitNewRow="ASPxGridViewAiEmployeeParameter_InitNewRow" KeyFieldName="Id">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAiEmployeeParameter" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="AllowedDays" Name="AllowedDays" />
             <dx:GridViewDataTextColumn FieldName="AllowedDaysString" Name="AllowedDaysString" />
@@ -341,8 +346,13 @@
     <dx:ASPxButton ID="ASPxButtonAiEmployeeParameter" runat="server" />
     <asp:Label ID="Label1" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewAiEmployeeAllowedSchedule" runat="server" OnRowUpdating="ASPxGridViewAiEmployeeAllowedSchedule_RowUpdating" OnRowValidating="ASPxGridViewAiEmployeeAllowedSchedule_RowValidating" OnInitNewRow="ASPxGridViewAiEmployeeAllowedSchedule_InitNewRow" OnRowInserting="ASPxGridViewAiEmployeeAllowedSchedule_RowInserting" OnRowDeleting="ASPxGridViewAiEmployeeAllowedSchedule_RowDeleting" KeyFieldName="Id">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAiEmployeeAllowedSchedule" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataTextColumn FieldName="IdSchedule" Name="IdSchedule" />
@@ -366,9 +376,14 @@
     <dx:ASPxButton ID="ASPxButtonDeleteDevicePhoto" runat="server" OnClick="ASPxButtonDeleteDevicePhoto_Click" />
     <dx:ASPxButton ID="ASPxButtonDeletePalm" runat="server" OnClick="ASPxButtonDeletePalm_Click" />
     <asp:Label ID="LabelSeparatorCard" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridViewRfidCards" runat="server" KeyFieldName="IdRfidCards">
+    <dx:ASPxGridView ID="ASPxGridViewRfidCards" runat="server" OnRowDeleting="ASPxGridViewRfidCard_RowDeleting" KeyFieldName="IdRfidCards">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteRfidCard" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdRfidCards" Name="IdRfidCards" Visible="false" />
             <dx:GridViewDataCheckColumn FieldName="Active" Name="Active" />
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
@@ -391,8 +406,13 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxRandomQrCode" runat="server" />
     <asp:Label ID="LabelPlates" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewPlate" runat="server" OnRowInserting="ASPxGridViewPlate_RowInserting" OnRowDeleting="ASPxGridViewPlate_RowDeleting" OnRowUpdating="ASPxGridViewPlate_RowUpdating" OnRowValidating="ASPxGridViewPlate_RowValidating" KeyFieldName="IdPlates">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deletePlate" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdPlates" Name="IdPlates" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Plate" Name="Plate" />
         </Columns>
@@ -465,8 +485,13 @@
     <dx:ASPxButton ID="ASPxButtonClearPackageHours" runat="server" OnClick="ASPxButtonClearPackageHours_Click" />
     <asp:Label ID="LabelPackageHours" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewHourPackageManualAdjustment" runat="server" OnRowDeleting="ASPxGridViewHourPackageManualAdjustment_RowDeleting" OnRowUpdating="ASPxGridViewHourPackageManualAdjustment_RowUpdating" OnRowValidating="ASPxGridViewHourPackageManualAdjustment_RowValidating" OnInitNewRow="ASPxGridViewHourPackageManualAdjustment_InitNewRow" OnRowInserting="ASPxGridViewHourPackageManualAdjustment_RowInserting" KeyFieldName="IdHoursPackageManualAdjustments">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deletePacakheHourBalance" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdHoursPackageManualAdjustments" Name="IdHoursPackageManualAdjustments" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="BalanceHoursFormat" Name="BalanceHoursFormat" />
@@ -573,9 +598,11 @@
     <dx:ContentControl ID="ContentControl23" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxDifferentTypeExtraHours" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeTypeExtraHour" runat="server" OnRowDeleting="ASPxGridViewEmployeeTypeExtraHour_RowDeleting" OnRowValidating="ASPxGridViewEmployeeTypeExtraHour_RowValidating" OnRowInserting="ASPxGridViewEmployeeTypeExtraHour_RowInserting" OnInitNewRow="ASPxGridViewEmployeeTypeExtraHour_InitNewRow" OnCustomButtonInitialize="ASPxGridViewEmployeeTypeExtraHour_CustomButtonInitialize" OnCellEditorInitialize="ASPxGridViewEmployeeTypeExtraHour_CellEditorInitialize" KeyFieldName="IdEmployeesTypeExtraHours">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteTypeExtraHours" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeesTypeExtraHours" Name="IdEmployeesTypeExtraHours" Visible="false" />
@@ -591,9 +618,13 @@
     </dx:ASPxGridView>
     <dx:ContentControl ID="ContentControl9" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeContingent" runat="server" OnRowInserting="ASPxGridViewEmployeeContingent_RowInserting" OnRowDeleting="ASPxGridViewEmployeeContingent_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeContingent_RowUpdating" OnRowValidating="ASPxGridViewEmployeeContingent_RowValidating" OnInitNewRow="ASPxGridViewEmployeeContingent_InitNewRow" OnCellEditorInitialize="ASPxGridViewEmployeeContingent_CellEditorInitialize" OnCustomCallback="ASPxGridViewEmployeeContingent_CustomCallback" KeyFieldName="IdEmployeesContingent">
-        <ClientSideEvents EndCallback="OnContingentEndCallback" />
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" EndCallback="OnContingentEndCallback" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteContingent" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeesContingent" Name="IdEmployeesContingent" Visible="false" />
             <dx:GridViewDataComboBoxColumn FieldName="CalcValues" Name="CalcValues" PropertiesComboBox-ValueField="CalcValues" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataComboBoxColumn FieldName="DaysOrHours" Name="DaysOrHours" PropertiesComboBox-ValueField="DaysOrHours" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
@@ -607,8 +638,13 @@
     <dx:ASPxButton ID="ASPxButton3" runat="server" />
     <asp:Label ID="LabelContigent" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeContingentValue" runat="server" OnRowInserting="ASPxGridViewEmployeeContingentValue_RowInserting" OnRowDeleting="ASPxGridViewEmployeeContingentValue_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeContingentValue_RowUpdating" OnRowValidating="ASPxGridViewEmployeeContingentValue_RowValidating" OnInitNewRow="ASPxGridViewEmployeeContingentValue_InitNewRow" OnCustomUnboundColumnData="ASPxGridViewEmployeeContingentValue_CustomUnboundColumnData" KeyFieldName="IdEmployeesContingentValues">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteContingentValue" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeesContingentValues" Name="IdEmployeesContingentValues" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="BalanceDays" Name="BalanceDays" />
             <dx:GridViewDataTextColumn FieldName="BalanceHours" Name="BalanceHours" />
@@ -627,8 +663,13 @@
     <dx:ASPxButton ID="ASPxButton6" runat="server" />
     <dx:ContentControl ID="ContentControl18" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeAutomaticInOut" runat="server" OnRowInserting="ASPxGridViewEmployeeAutomaticInOut_RowInserting" OnRowDeleting="ASPxGridViewEmployeeAutomaticInOut_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeAutomaticInOut_RowUpdating" OnRowValidating="ASPxGridViewEmployeeAutomaticInOut_RowValidating" OnInitNewRow="ASPxGridViewEmployeeAutomaticInOut_InitNewRow" KeyFieldName="IdEmployeesAutomaticInsOuts">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAutomaticaInOut" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeesAutomaticInsOuts" Name="IdEmployeesAutomaticInsOuts" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="AccordingToSchedule" Name="AccordingToSchedule" />
             <dx:GridViewDataTextColumn FieldName="Active" Name="Active" />
@@ -650,8 +691,13 @@
     <dx:ASPxButton ID="ASPxButton31" runat="server" />
     <dx:ContentControl ID="ContentControlEmployeeWorkRegime" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeWorkRegime" runat="server" OnRowInserting="ASPxGridViewEmployeeWorkRegime_RowInserting" OnRowDeleting="ASPxGridViewEmployeeWorkRegime_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeWorkRegime_RowUpdating" OnRowValidating="ASPxGridViewEmployeeWorkRegime_RowValidating" OnInitNewRow="ASPxGridViewEmployeeWorkRegime_InitNewRow" KeyFieldName="Id">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteEmployeeWorkRegime" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataCheckColumn FieldName="IsActive" Name="IsActive" />
@@ -664,8 +710,13 @@
     <dx:ContentControl ID="ContentControl20" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAllZones" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeZone" runat="server" OnRowInserting="ASPxGridViewEmployeeZone_RowInserting" OnRowDeleting="ASPxGridViewEmployeeZone_RowDeleting" OnRowValidating="ASPxGridViewEmployeeZone_RowValidating" KeyFieldName="IdEmployeesZones">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteZone" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeesZones" Name="IdEmployeesZones" Visible="false" />
             <dx:GridViewDataComboBoxColumn FieldName="IdZones" Name="IdZones" PropertiesComboBox-ValueField="IdZones" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
@@ -674,8 +725,13 @@
     <dx:ContentControl ID="ContentControl21" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxAllowAllTasks" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeTaskManagement" runat="server" OnRowInserting="ASPxGridViewEmployeeTaskManagement_RowInserting" OnRowDeleting="ASPxGridViewEmployeeTaskManagement_RowDeleting" OnRowValidating="ASPxGridViewEmployeeTaskManagement_RowValidating" KeyFieldName="IdEmployeesTaskManagement">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteTask" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeesTaskManagement" Name="IdEmployeesTaskManagement" Visible="false" />
             <dx:GridViewDataComboBoxColumn FieldName="IdTaskManagement" Name="IdTaskManagement" PropertiesComboBox-ValueField="IdTaskManagement" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeTaskManagement" Name="IdEmployeeTaskManagement" />
@@ -684,8 +740,13 @@
     <dx:ASPxButton ID="ASPxButtonTasksDelete" runat="server" />
     <dx:ContentControl ID="ContentControl17" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewTraining" runat="server" OnRowInserting="ASPxGridViewTraining_RowInserting" OnRowDeleting="ASPxGridViewTraining_RowDeleting" OnRowUpdating="ASPxGridViewTraining_RowUpdating" OnRowValidating="ASPxGridViewTraining_RowValidating" OnInitNewRow="ASPxGridViewTraining_InitNewRow" KeyFieldName="IdTraining">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteTraining" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdTraining" Name="IdTraining" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Area" Name="Area" />
             <dx:GridViewDataTextColumn FieldName="Certified" Name="Certified" />
@@ -707,8 +768,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteTraining" runat="server" OnClick="ASPxButtonDeleteTraining_Click" />
     <dx:ContentControl ID="ContentControl16" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewContract" runat="server" OnRowUpdating="ASPxGridViewContract_RowUpdating" OnRowValidating="ASPxGridViewContract_RowValidating" OnRowInserting="ASPxGridViewContract_RowInserting" OnRowDeleting="ASPxGridViewContract_RowDeleting" KeyFieldName="IdEmployeeContract">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteContract" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeContract" Name="IdEmployeeContract" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataTextColumn FieldName="IdContract" Name="IdContract" />
@@ -718,8 +784,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteContracts" runat="server" />
     <dx:ContentControl ID="ContentControl15" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeSkill" runat="server" OnRowInserting="ASPxGridViewEmployeeSkill_RowInserting" OnRowDeleting="ASPxGridViewEmployeeSkill_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeSkill_RowUpdating" OnRowValidating="ASPxGridViewEmployeeSkill_RowValidating" OnInitNewRow="ASPxGridViewEmployeeSkill_InitNewRow" KeyFieldName="IdEmployeeSkill">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteSkill" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeSkill" Name="IdEmployeeSkill" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DateEnd" Name="DateEnd" />
             <dx:GridViewDataTextColumn FieldName="IdSkill" Name="IdSkill" />
@@ -728,8 +799,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeSkill" runat="server" OnClick="ASPxButtonDeleteEmployeeSkill_Click" />
     <dx:ContentControl ID="ContentControl14" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeOperationalSkill" runat="server" OnRowInserting="ASPxGridViewEmployeeOperationalSkill_RowInserting" OnRowDeleting="ASPxGridViewEmployeeOperationalSkill_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeOperationalSkill_RowUpdating" OnRowValidating="ASPxGridViewEmployeeOperationalSkill_RowValidating" OnInitNewRow="ASPxGridViewEmployeeOperationalSkill_InitNewRow" KeyFieldName="IdEmployeeOperationalSkill">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteOperationalSkill" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeOperationalSkill" Name="IdEmployeeOperationalSkill" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DateEnd" Name="DateEnd" />
             <dx:GridViewDataTextColumn FieldName="IdOperationalRequirements" Name="IdOperationalRequirements" />
@@ -738,8 +814,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeOperationalSkill" runat="server" OnClick="ASPxButtonDeleteEmployeeOperationalSkill_Click" />
     <dx:ContentControl ID="ContentControl8" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeCareerFunction" runat="server" OnRowInserting="ASPxGridViewEmployeeCareerFunction_RowInserting" OnRowDeleting="ASPxGridViewEmployeeCareerFunction_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeCareerFunction_RowUpdating" OnRowValidating="ASPxGridViewEmployeeCareerFunction_RowValidating" OnInitNewRow="ASPxGridViewEmployeeCareerFunction_InitNewRow" KeyFieldName="IdEmployeeCareerFunction">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteCareer" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeCareerFunction" Name="IdEmployeeCareerFunction" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataTextColumn FieldName="IdCareerFunction" Name="IdCareerFunction" />
@@ -750,8 +831,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteCareer" runat="server" />
     <dx:ContentControl ID="ContentControl13" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewAptitudeExamEmployee" runat="server" OnRowValidating="ASPxGridViewAptitudeExamEmployee_RowValidating" OnInitNewRow="ASPxGridViewAptitudeExamEmployee_InitNewRow" OnRowInserting="ASPxGridViewAptitudeExamEmployee_RowInserting" OnRowDeleting="ASPxGridViewAptitudeExamEmployee_RowDeleting" OnRowUpdating="ASPxGridViewAptitudeExamEmployee_RowUpdating" KeyFieldName="IdAptitudeExamsEmployee">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAptitudeExam" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdAptitudeExamsEmployee" Name="IdAptitudeExamsEmployee" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataDateColumn FieldName="ExameDate" Name="ExameDate" />
@@ -762,8 +848,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteAptitudeExamEmployee" runat="server" OnClick="ASPxButtonDeleteAptitudeExamEmployee_Click" />
     <dx:ContentControl ID="ContentControl10" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewDocument" runat="server" OnRowInserting="ASPxGridViewDocument_RowInserting" OnRowDeleting="ASPxGridViewDocument_RowDeleting" OnRowUpdating="ASPxGridViewDocument_RowUpdating" OnRowValidating="ASPxGridViewDocument_RowValidating" OnInitNewRow="ASPxGridViewDocument_InitNewRow" KeyFieldName="IdDocuments">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteDocument" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdDocuments" Name="IdDocuments" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="ExpirationDate" Name="ExpirationDate" />
             <dx:GridViewDataTextColumn FieldName="IdDocumentsType" Name="IdDocumentsType" />
@@ -775,8 +866,13 @@
     <dx:ASPxButton ID="ASPxButtonDeleteDocument" runat="server" OnClick="ASPxButtonDeleteDocument_Click" />
     <dx:ContentControl ID="ContentControl22" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeSalary" runat="server" OnRowInserting="ASPxGridViewEmployeeSalary_RowInserting" OnRowDeleting="ASPxGridViewEmployeeSalary_RowDeleting" OnRowUpdating="ASPxGridViewEmployeeSalary_RowUpdating" OnRowValidating="ASPxGridViewEmployeeSalary_RowValidating" OnInitNewRow="ASPxGridViewEmployeeSalary_InitNewRow" KeyFieldName="IdEmployeesSalary">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteSalary" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
             <dx:GridViewDataTextColumn FieldName="DocumentName" Name="DocumentName" />
             <dx:GridViewDataTextColumn FieldName="IdEmployees" Name="IdEmployees" Visible="false" />
@@ -790,8 +886,13 @@
     <dx:ContentControl ID="ContentControl24" runat="server" />
     <dx:ASPxCheckBox ID="ASPxCheckBoxallowAllDocumentsType" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewEmployeeDocumentType" runat="server" OnRowInserting="ASPxGridViewEmployeeDocumentType_RowInserting" OnRowDeleting="ASPxGridViewEmployeeDocumentType_RowDeleting" OnRowValidating="ASPxGridViewEmployeeDocumentType_RowValidating" KeyFieldName="Id">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteDocumentsType" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataComboBoxColumn FieldName="IdDocumentsType" Name="IdDocumentsType" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
@@ -828,6 +929,10 @@
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeScaleService" runat="server" OnClick="ASPxButtonDeleteEmployeeScaleService_Click" />
     <dx:ASPxButton ID="ASPxButtonRecalculatePackageHours" runat="server" OnClick="ASPxButtonRecalculatePackageHours_Click" />
     <script type="text/javascript">
+        // A row's Delete button (each grid's own) deletes the row, as the grid's Delete does.
+        function OnDeleteButtonClick(s, e) {
+            if (['deleteWorkCity', 'deleteEmployeeSuperior', 'deleteVacations', 'deleteNotAllowVacations', 'deleteProfile', 'deleteServices', 'deleteAiEmployeeParameter', 'deleteAiEmployeeAllowedSchedule', 'deleteRfidCard', 'deletePlate', 'deletePacakheHourBalance', 'deleteTypeExtraHours', 'deleteContingent', 'deleteContingentValue', 'deleteAutomaticaInOut', 'deleteEmployeeWorkRegime', 'deleteZone', 'deleteTask', 'deleteTraining', 'deleteContract', 'deleteSkill', 'deleteOperationalSkill', 'deleteCareer', 'deleteAptitudeExam', 'deleteDocument', 'deleteSalary', 'deleteDocumentsType'].indexOf(e.buttonID) >= 0) s.DeleteRow(e.visibleIndex);
+        }
         // The contingent grid's client object, and the editor of a column (E and the column's index in the markup) in its row being edited.
         function contingentGrid() { return window['<%= ASPxGridViewEmployeeContingent.ClientID %>']; }
         function contingentEditor(index) { return document.getElementById('<%= ASPxGridViewEmployeeContingent.ClientID %>_E' + index); }

@@ -23,8 +23,6 @@
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="gridEditButton" Text="Edit" />
                     <dx:GridViewCommandColumnCustomButton ID="deleteButton" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="gridEditButtonRules" Text="Edit" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteButtonRules" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataCheckColumn FieldName="Dom" Name="Dom" />
@@ -44,8 +42,14 @@
     <dx:ASPxButton ID="ButtonDeleteSchedule" runat="server" OnClick="ButtonDeleteSchedule_Click" />
     <asp:Label ID="LabelRules" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewRules" runat="server" OnRowInserting="ASPxGridViewRules_RowInserting" OnRowDeleting="ASPxGridViewRules_RowDeleting" OnRowUpdating="ASPxGridViewRules_RowUpdating" OnRowValidating="ASPxGridViewRules_RowValidating" OnInitNewRow="ASPxGridViewRules_InitNewRow" KeyFieldName="IdScalesServicesRules">
+        <ClientSideEvents CustomButtonClick="OnCustomButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="gridEditButtonRules" Text="Edit" />
+                    <dx:GridViewCommandColumnCustomButton ID="deleteButtonRules" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="BackColor" Name="BackColor" />
             <dx:GridViewDataTextColumn FieldName="BackColorAsColor" Name="BackColorAsColor" />
             <dx:GridViewDataTextColumn FieldName="IdScalesRules" Name="IdScalesRules" />
@@ -60,10 +64,10 @@
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ButtonDeleteRule" runat="server" OnClick="ButtonDeleteRule_Click" />
     <script type="text/javascript">
-        // A schedule's edit button opens the row's edit form and its delete button deletes the row, as the grid's Edit and Delete do.
+        // A schedule's or a rule's edit button opens the row's edit form and its delete button deletes the row, as the grid's Edit and Delete do.
         function OnCustomButtonClick(s, e) {
-            if (e.buttonID == 'gridEditButton') s.StartEditRow(e.visibleIndex);
-            if (e.buttonID == 'deleteButton') s.DeleteRow(e.visibleIndex);
+            if (e.buttonID == 'gridEditButton' || e.buttonID == 'gridEditButtonRules') s.StartEditRow(e.visibleIndex);
+            if (e.buttonID == 'deleteButton' || e.buttonID == 'deleteButtonRules') s.DeleteRow(e.visibleIndex);
         }
     </script>
 </asp:Content>

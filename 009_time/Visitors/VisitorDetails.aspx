@@ -77,11 +77,11 @@
     <dx:ASPxCheckBox ID="ASPxCheckBoxRandomQrCode" runat="server" />
     <asp:Label ID="LabelPlates" runat="server" />
     <dx:ASPxGridView ID="ASPxGridViewPlate" runat="server" OnRowInserting="ASPxGridViewPlate_RowInserting" OnRowDeleting="ASPxGridViewPlate_RowDeleting" OnRowUpdating="ASPxGridViewPlate_RowUpdating" OnRowValidating="ASPxGridViewPlate_RowValidating" KeyFieldName="IdPlates">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
                 <CustomButtons>
                     <dx:GridViewCommandColumnCustomButton ID="deletePlate" Text="Delete" />
-                    <dx:GridViewCommandColumnCustomButton ID="deleteAptitudeExam" Text="Delete" />
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdPlates" Name="IdPlates" Visible="false" />
@@ -117,9 +117,14 @@
     <dx:ASPxLabel ID="ASPxLabelPreferences" runat="server" />
     <dx:ASPxTextBox ID="ASPxTextBoxPreferences" runat="server" />
     <dx:ContentControl ID="ContentControl13" runat="server" />
-    <dx:ASPxGridView ID="ASPxGridViewVisitorSportAccessZone" runat="server" OnRowInserting="ASPxGridViewVisitorSportAccessZone_RowInserting" OnRowDeleting="ASPxGridViewVisitorSportAccessZone_RowDeleting" OnRowUpdating="ASPxGridViewVisitorSportAccessZone_RowUpdating" OnRowValidating="ASPxGridViewVisitorSportAccessZone_RowValidating" OnInitNewRow="ASPxGridViewVisitorSportAccessZone_InitNewRow" OnCellEditorInitialize="ASPxGridViewVisitorSportAccessZone_CellEditorInitialize" KeyFieldName="IdAccessZones">
+    <dx:ASPxGridView ID="ASPxGridViewVisitorSportAccessZone" runat="server" OnRowInserting="ASPxGridViewVisitorSportAccessZone_RowInserting" OnRowDeleting="ASPxGridViewVisitorSportAccessZone_RowDeleting" OnRowUpdating="ASPxGridViewVisitorSportAccessZone_RowUpdating" OnRowValidating="ASPxGridViewVisitorSportAccessZone_RowValidating" OnInitNewRow="ASPxGridViewVisitorSportAccessZone_InitNewRow" OnCellEditorInitialize="ASPxGridViewVisitorSportAccessZone_CellEditorInitialize" KeyFieldName="IdVisitorsSportAccessZones">
+        <ClientSideEvents CustomButtonClick="OnDeleteButtonClick" />
         <Columns>
-            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
+            <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true">
+                <CustomButtons>
+                    <dx:GridViewCommandColumnCustomButton ID="deleteAptitudeExam" Text="Delete" />
+                </CustomButtons>
+            </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="DailyEntries" Name="DailyEntries" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
@@ -140,4 +145,10 @@
         <dx:ASPxImage ID="ASPxImagePhoto" runat="server" />
     </dx:ASPxCallbackPanel>
     <dx:ASPxButton ID="ASPxButton34" runat="server" OnClick="ASPxButton34_Click" />
+    <script type="text/javascript">
+        // A plate's or a sport access zone's Delete button deletes its row, as the grid's Delete does.
+        function OnDeleteButtonClick(s, e) {
+            if (e.buttonID == 'deletePlate' || e.buttonID == 'deleteAptitudeExam') s.DeleteRow(e.visibleIndex);
+        }
+    </script>
 </asp:Content>
