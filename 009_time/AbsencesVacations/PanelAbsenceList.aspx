@@ -18,7 +18,7 @@
             <dx:GridViewDataTextColumn FieldName="Hours" Name="Hours" />
             <dx:GridViewDataTextColumn FieldName="Minutes" Name="Minutes" />
             <dx:GridViewDataTextColumn FieldName="Justify" Name="Justify" />
-            <dx:GridViewDataTextColumn FieldName="IdReasons" Name="IdReasons" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdReasons" Name="IdReasons" PropertiesComboBox-ValueField="IdReasons" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="ReasonCode" Name="ReasonCode" />
             <dx:GridViewDataTextColumn FieldName="ReasonName" Name="ReasonName" />
             <dx:GridViewDataTextColumn FieldName="Abbreviation" Name="Abbreviation" />

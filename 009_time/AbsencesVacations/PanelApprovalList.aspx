@@ -47,6 +47,7 @@
             <dx:GridViewDataTextColumn FieldName="Longitude" Name="Longitude" />
             <dx:GridViewDataCheckColumn FieldName="ManualyClassified" Name="ManualyClassified" />
             <dx:GridViewDataTextColumn FieldName="Month" Name="Month" />
+            <dx:GridViewDataComboBoxColumn FieldName="MovimentType" Name="MovimentType" PropertiesComboBox-ValueField="IdMovimentsType" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Photo" Name="Photo" />
             <dx:GridViewDataCheckColumn FieldName="SentToEticadata" Name="SentToEticadata" />
             <dx:GridViewDataTextColumn FieldName="StreetName" Name="StreetName" />

@@ -6,14 +6,14 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdContingent" Name="IdContingent" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="CalcValues" Name="CalcValues" />
+            <dx:GridViewDataComboBoxColumn FieldName="CalcValues" Name="CalcValues" PropertiesComboBox-ValueField="CalcValues" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataTextColumn FieldName="Code" Name="Code" />
-            <dx:GridViewDataTextColumn FieldName="DaysOrHours" Name="DaysOrHours" />
+            <dx:GridViewDataComboBoxColumn FieldName="DaysOrHours" Name="DaysOrHours" PropertiesComboBox-ValueField="DaysOrHours" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataTextColumn FieldName="FixedValue" Name="FixedValue" />
             <dx:GridViewDataCheckColumn FieldName="IsOfficialHoliday" Name="IsOfficialHoliday" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
-            <dx:GridViewDataTextColumn FieldName="Period" Name="Period" />
+            <dx:GridViewDataComboBoxColumn FieldName="Period" Name="Period" PropertiesComboBox-ValueField="Period" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
         </Columns>
     </dx:ASPxGridView>
 </asp:Content>

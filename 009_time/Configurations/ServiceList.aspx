@@ -17,7 +17,7 @@
             <dx:GridViewDataTextColumn FieldName="DayOfMonth" Name="DayOfMonth" />
             <dx:GridViewDataTextColumn FieldName="DaysToRepeat" Name="DaysToRepeat" />
             <dx:GridViewDataTextColumn FieldName="FileName" Name="FileName" />
-            <dx:GridViewDataTextColumn FieldName="IdCloudServiceType" Name="IdCloudServiceType" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdCloudServiceType" Name="IdCloudServiceType" PropertiesComboBox-ValueField="IdCloudServiceType" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataDateColumn FieldName="LastRun" Name="LastRun" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataDateColumn FieldName="NextRun" Name="NextRun" />

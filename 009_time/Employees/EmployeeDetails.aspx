@@ -262,7 +262,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeSuperior" Name="IdEmployeeSuperior" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdEmployeesSuperior" Name="IdEmployeesSuperior" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdEmployeesSuperior" Name="IdEmployeesSuperior" PropertiesComboBox-ValueField="IdEmployees" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Level" Name="Level" />
             <dx:GridViewDataTextColumn FieldName="TypeOfLevel" Name="TypeOfLevel" />
             <dx:GridViewDataTextColumn FieldName="TypeOfLevelString" Name="TypeOfLevelString" />
@@ -308,7 +308,7 @@
             <dx:GridViewDataTextColumn FieldName="IdEmployeeProfile" Name="IdEmployeeProfile" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DataEnd" Name="DataEnd" />
             <dx:GridViewDataDateColumn FieldName="DataInit" Name="DataInit" />
-            <dx:GridViewDataTextColumn FieldName="IdProfile" Name="IdProfile" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdProfile" Name="IdProfile" PropertiesComboBox-ValueField="IdProfile" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteProfile" runat="server" />
@@ -318,7 +318,7 @@
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeesScalesServices" Name="IdEmployeesScalesServices" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="Id_ScalesServices" Name="Id_ScalesServices" />
+            <dx:GridViewDataComboBoxColumn FieldName="Id_ScalesServices" Name="Id_ScalesServices" PropertiesComboBox-ValueField="IdScalesServices" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Percentage" Name="Percentage" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
@@ -345,7 +345,7 @@
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdSchedule" Name="IdSchedule" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdSchedule" Name="IdSchedule" PropertiesComboBox-ValueField="IdSchedules" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="IsBaseSchedule" Name="IsBaseSchedule" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
@@ -407,6 +407,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdUsersInDevice" Name="IdUsersInDevice" Visible="false" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdDevice" Name="IdDevice" PropertiesComboBox-ValueField="IdDevices" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="HasPassword" Name="HasPassword" />
             <dx:GridViewDataCheckColumn FieldName="HasCard" Name="HasCard" />
             <dx:GridViewDataCheckColumn FieldName="HasFingerPrint" Name="HasFingerPrint" />
@@ -456,7 +457,7 @@
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="BalanceHoursFormat" Name="BalanceHoursFormat" />
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
-            <dx:GridViewDataTextColumn FieldName="Month" Name="Month" />
+            <dx:GridViewDataComboBoxColumn FieldName="Month" Name="Month" PropertiesComboBox-ValueField="Month" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataTextColumn FieldName="Year" Name="Year" />
         </Columns>
     </dx:ASPxGridView>
@@ -470,7 +471,7 @@
             <dx:GridViewDataTextColumn FieldName="IdHoursPackageManualAdjustments" Name="IdHoursPackageManualAdjustments" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="BalanceHoursFormat" Name="BalanceHoursFormat" />
-            <dx:GridViewDataTextColumn FieldName="Month" Name="Month" />
+            <dx:GridViewDataComboBoxColumn FieldName="Month" Name="Month" PropertiesComboBox-ValueField="Month" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataTextColumn FieldName="Year" Name="Year" />
         </Columns>
     </dx:ASPxGridView>
@@ -613,7 +614,7 @@
             <dx:GridViewDataTextColumn FieldName="BalanceDays" Name="BalanceDays" />
             <dx:GridViewDataTextColumn FieldName="BalanceHours" Name="BalanceHours" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdContingent" Name="IdContingent" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdContingent" Name="IdContingent" PropertiesComboBox-ValueField="IdContingent" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Manual" Name="Manual" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
             <dx:GridViewDataTextColumn FieldName="UsedDays" Name="UsedDays" />
@@ -711,7 +712,7 @@
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeContract" Name="IdEmployeeContract" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdContract" Name="IdContract" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdContract" Name="IdContract" PropertiesComboBox-ValueField="IdContract" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
     </dx:ASPxGridView>
@@ -722,7 +723,7 @@
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeSkill" Name="IdEmployeeSkill" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DateEnd" Name="DateEnd" />
-            <dx:GridViewDataTextColumn FieldName="IdSkill" Name="IdSkill" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdSkill" Name="IdSkill" PropertiesComboBox-ValueField="IdSkill" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeSkill" runat="server" OnClick="ASPxButtonDeleteEmployeeSkill_Click" />
@@ -732,7 +733,7 @@
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeOperationalSkill" Name="IdEmployeeOperationalSkill" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DateEnd" Name="DateEnd" />
-            <dx:GridViewDataTextColumn FieldName="IdOperationalRequirements" Name="IdOperationalRequirements" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdOperationalRequirements" Name="IdOperationalRequirements" PropertiesComboBox-ValueField="IdOperationalRequirements" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeOperationalSkill" runat="server" OnClick="ASPxButtonDeleteEmployeeOperationalSkill_Click" />
@@ -742,7 +743,7 @@
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdEmployeeCareerFunction" Name="IdEmployeeCareerFunction" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdCareerFunction" Name="IdCareerFunction" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdCareerFunction" Name="IdCareerFunction" PropertiesComboBox-ValueField="IdCareerFunction" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="IsPromotion" Name="IsPromotion" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
@@ -756,7 +757,7 @@
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataDateColumn FieldName="ExameDate" Name="ExameDate" />
             <dx:GridViewDataDateColumn FieldName="ExpirationDate" Name="ExpirationDate" />
-            <dx:GridViewDataTextColumn FieldName="IdAptitudeExam" Name="IdAptitudeExam" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdAptitudeExam" Name="IdAptitudeExam" PropertiesComboBox-ValueField="IdAptitudeExams" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteAptitudeExamEmployee" runat="server" OnClick="ASPxButtonDeleteAptitudeExamEmployee_Click" />
@@ -766,7 +767,7 @@
             <dx:GridViewCommandColumn Name="buttons" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdDocuments" Name="IdDocuments" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="ExpirationDate" Name="ExpirationDate" />
-            <dx:GridViewDataTextColumn FieldName="IdDocumentsType" Name="IdDocumentsType" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdDocumentsType" Name="IdDocumentsType" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="Path" Name="Path" />
         </Columns>

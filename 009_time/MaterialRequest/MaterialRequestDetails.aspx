@@ -21,7 +21,7 @@
     <dx:ASPxButton ID="ASPxButtonAddMessage" runat="server" OnClick="ASPxButtonAddMessage_Click" />
     <dx:ASPxGridView ID="ASPxGridViewMaterialRequestMessages" runat="server" KeyFieldName="IdEmployees">
         <Columns>
-            <dx:GridViewDataTextColumn FieldName="IdEmployees" Name="IdEmployees" Visible="false" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdEmployees" Name="IdEmployees" Visible="false" PropertiesComboBox-ValueField="IdEmployees" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="IsNew" Name="IsNew" />
             <dx:GridViewDataTextColumn FieldName="Message" Name="Message" />
             <dx:GridViewDataTextColumn Name="T3"><DataItemTemplate><asp:ImageButton ID="ImageButtonDownload" runat="server" OnCommand="ImageButtonDownload_Command" CommandArgument='<%# Container.KeyValue %>' /></DataItemTemplate></dx:GridViewDataTextColumn>

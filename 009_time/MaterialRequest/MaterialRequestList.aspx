@@ -22,7 +22,7 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdMaterialRequest" Name="IdMaterialRequest" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdMaterialRequestOptions" Name="IdMaterialRequestOptions" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdMaterialRequestOptions" Name="IdMaterialRequestOptions" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Status" Name="Status" />
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataTextColumn FieldName="Size" Name="Size" />

@@ -78,7 +78,7 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdBreaks" Name="IdBreaks" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="BreakType" Name="BreakType" />
+            <dx:GridViewDataComboBoxColumn FieldName="BreakType" Name="BreakType" PropertiesComboBox-ValueField="IdBreakType" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="CountToRemoveLunchHour" Name="CountToRemoveLunchHour" />
             <dx:GridViewDataDateColumn FieldName="Duration" Name="Duration" />
             <dx:GridViewDataDateColumn FieldName="EndOfBreak" Name="EndOfBreak" />

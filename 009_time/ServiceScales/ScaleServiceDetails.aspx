@@ -30,7 +30,7 @@
             <dx:GridViewDataCheckColumn FieldName="Dom" Name="Dom" />
             <dx:GridViewDataCheckColumn FieldName="Fer" Name="Fer" />
             <dx:GridViewDataTextColumn FieldName="IdScalesServicesSchedules" Name="IdScalesServicesSchedules" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdSchedules" Name="IdSchedules" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdSchedules" Name="IdSchedules" PropertiesComboBox-ValueField="IdSchedules" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="NumberOfEmpl" Name="NumberOfEmpl" />
             <dx:GridViewDataTextColumn FieldName="NumberOfHoursCompensation" Name="NumberOfHoursCompensation" />
             <dx:GridViewDataCheckColumn FieldName="Qua" Name="Qua" />
@@ -47,14 +47,14 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" Caption="" ShowNewButtonInHeader="true" ShowEditButton="true" ShowDeleteButton="true" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="BackColor" Name="BackColor" />
-            <dx:GridViewDataTextColumn FieldName="BackColorAsColor" Name="BackColorAsColor" />
-            <dx:GridViewDataTextColumn FieldName="IdScalesRules" Name="IdScalesRules" />
+            <dx:GridViewDataColorEditColumn FieldName="BackColorAsColor" Name="BackColorAsColor" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdScalesRules" Name="IdScalesRules" PropertiesComboBox-ValueField="IdScalesRules" PropertiesComboBox-TextField="Description" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="IdScalesServicesRules" Name="IdScalesServicesRules" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Restriction1" Name="Restriction1" />
             <dx:GridViewDataTextColumn FieldName="Restriction2" Name="Restriction2" />
             <dx:GridViewDataTextColumn FieldName="Restrictions" Name="Restrictions" />
             <dx:GridViewDataTextColumn FieldName="TextColor" Name="TextColor" />
-            <dx:GridViewDataTextColumn FieldName="TextColorAsColor" Name="TextColorAsColor" />
+            <dx:GridViewDataColorEditColumn FieldName="TextColorAsColor" Name="TextColorAsColor" />
             <dx:GridViewDataTextColumn FieldName="Restriction" Name="Restriction" />
         </Columns>
     </dx:ASPxGridView>

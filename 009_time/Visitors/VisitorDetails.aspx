@@ -123,12 +123,12 @@
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="DailyEntries" Name="DailyEntries" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdAccessZones" Name="IdAccessZones" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdType" Name="IdType" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdAccessZones" Name="IdAccessZones" PropertiesComboBox-ValueField="IdAccessZones" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdType" Name="IdType" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="IdVisitorsSportAccessZones" Name="IdVisitorsSportAccessZones" />
             <dx:GridViewDataTextColumn FieldName="MonthEntries" Name="MonthEntries" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
-            <dx:GridViewDataTextColumn FieldName="Type" Name="Type" />
+            <dx:GridViewDataComboBoxColumn FieldName="Type" Name="Type" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataTextColumn FieldName="WeekEntries" Name="WeekEntries" />
         </Columns>
     </dx:ASPxGridView>

@@ -61,7 +61,7 @@ namespace Portal.Tests
             foreach (var id in ids.Take(2))
             {
                 var superiors = Rows(browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + id), "ASPxGridViewEmployeeSuperior");
-                Assert.Matches(ids[2] + "</td><td[^>]*>1</td><td[^>]*>0;2</td>", superiors);
+                Assert.Matches(">Led Boss</td><td[^>]*>1</td><td[^>]*>0;2</td>", superiors); // the leader by name
             }
         }
 

@@ -196,7 +196,7 @@ namespace Portal.Tests
                 var profiles = Regex.Match(details, "id=\"[^\"]*ASPxGridViewEmployeeProfile\".*?</table>", RegexOptions.Singleline).Value;
                 var planId = Option(plans, "ASPxComboBoxEditProfile", plan);
                 Assert.NotEqual("", planId);
-                Assert.Matches(first.ToString("dd/MM/yyyy") + "[^<]*</td>.*>" + planId + "<", Regex.Replace(profiles, "\\s+", " ")); // from the first of the month, that plan
+                Assert.Matches(first.ToString("dd/MM/yyyy") + "[^<]*</td>.*>" + plan + "<", Regex.Replace(profiles, "\\s+", " ")); // from the first of the month, that plan
                 Assert.Contains("value=\"" + department + "\" name=\"ctl00$MainContent$SelectionTree$ddNodes\"", details); // the employee's department
             }
         }

@@ -655,6 +655,18 @@ namespace DevExpress.Web
         }
     }
 
+    /// <summary>A colour input (#rrggbb on the wire); Value is a System.Drawing.Color, null when empty.</summary>
+    public class ASPxColorEdit : ASPxTextEdit
+    {
+        public override object Value
+        {
+            get { return string.IsNullOrEmpty(Text) ? (object)null : System.Drawing.ColorTranslator.FromHtml(Text); }
+            set { Text = value is System.Drawing.Color color ? string.Format(CultureInfo.InvariantCulture, "#{0:x2}{1:x2}{2:x2}", color.R, color.G, color.B) : string.Empty; }
+        }
+
+        internal override string InputType => "color";
+    }
+
     /// <summary>A text box with a drop-down panel holding DropDownWindowTemplate's controls.</summary>
     [ParseChildren(true)]
     [PersistChildren(false)]

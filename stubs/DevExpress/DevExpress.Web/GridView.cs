@@ -167,6 +167,10 @@ namespace DevExpress.Web
 
     public class GridViewDataColorEditColumn : GridViewDataColumn
     {
+        internal override Control CreateEditor()
+        {
+            return new ASPxColorEdit();
+        }
     }
 
     public class ComboBoxProperties
