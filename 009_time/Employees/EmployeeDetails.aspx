@@ -265,7 +265,7 @@
             <dx:GridViewDataComboBoxColumn FieldName="IdEmployeesSuperior" Name="IdEmployeesSuperior" PropertiesComboBox-ValueField="IdEmployees" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Level" Name="Level" />
             <dx:GridViewDataTextColumn FieldName="TypeOfLevel" Name="TypeOfLevel" />
-            <dx:GridViewDataTextColumn FieldName="TypeOfLevelString" Name="TypeOfLevelString" />
+            <dx:GridViewDataTextColumn FieldName="TypeOfLevelString" Name="TypeOfLevelString"><EditItemTemplate><dx:ASPxListBox ID="ASPxListBoxTypeOfLevel" runat="server" OnDataBound="ASPxListBoxTypeOfLevel_DataBound"><Items><dx:ListEditItem Text="Absences" Value="0" /><dx:ListEditItem Text="Vacations" Value="1" /><dx:ListEditItem Text="Movements" Value="2" /><dx:ListEditItem Text="Expenses" Value="3" /></Items></dx:ASPxListBox></EditItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButton9" runat="server" />
@@ -798,7 +798,6 @@
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDocumentsTypeDelete" runat="server" />
-    <dx:ASPxListBox ID="ASPxListBoxTypeOfLevel" runat="server" OnDataBound="ASPxListBoxTypeOfLevel_DataBound" />
     <dx:ASPxButton ID="ASPxButtonDeleteHourPackageManualAdjustment" runat="server" OnClick="ASPxButtonDeleteHourPackageManualAdjustment_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeContingent" runat="server" OnClick="ASPxButtonDeleteEmployeeContingent_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeContingentValue" runat="server" OnClick="ASPxButtonDeleteEmployeeContingentValue_Click" />

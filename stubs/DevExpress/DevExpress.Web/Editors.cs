@@ -926,9 +926,11 @@ namespace DevExpress.Web
                 item.Selected = false;
         }
 
+        /// <summary>A list bound with no data source (a grid's edit template binding) keeps the items its markup declares.</summary>
         protected override void PerformDataBinding(IEnumerable dataSource)
         {
-            _state.Bind(dataSource, TextField, ValueField, ImageUrlField, Columns);
+            if (dataSource != null)
+                _state.Bind(dataSource, TextField, ValueField, ImageUrlField, Columns);
         }
 
         protected override object SaveViewState()
