@@ -15,11 +15,20 @@ namespace track.domain.Entities
         [Key]
         public Guid IdScalesServicesRules { get; set; }
         public Guid IdScalesServices { get; set; }
-        public string Restriction1 { get; set; }
-        public string Restriction2 { get; set; }
+        /// <summary>The first and second of the '|'-separated Restrictions (the stored column).</summary>
+        [NotMapped]
+        public string Restriction1 { get { return Restriction(0); } set { Restrictions = value + "|" + Restriction(1); } }
+        [NotMapped]
+        public string Restriction2 { get { return Restriction(1); } set { Restrictions = Restriction(0) + "|" + value; } }
         public string Restrictions { get; set; }
         public string TextColor { get; set; }
         [NotMapped]
         public Color TextColorAsColor { get { return ColorTranslator.FromHtml(TextColor ?? string.Empty); } set { TextColor = ColorTranslator.ToHtml(value); } }
+
+        private string Restriction(int index)
+        {
+            string[] parts = (Restrictions ?? string.Empty).Split('|');
+            return index < parts.Length ? parts[index] : string.Empty;
+        }
     }
 }
