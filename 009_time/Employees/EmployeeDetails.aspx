@@ -242,10 +242,10 @@
                 </CustomButtons>
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeSuperior" Name="IdEmployeeSuperior" Visible="false" />
-            <dx:GridViewDataTextColumn FieldName="IdEmployeesSuperior" Name="IdEmployeesSuperior" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdEmployeesSuperior" Name="IdEmployeesSuperior" PropertiesComboBox-ValueField="IdEmployees" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Level" Name="Level" />
             <dx:GridViewDataTextColumn FieldName="TypeOfLevel" Name="TypeOfLevel" />
-            <dx:GridViewDataTextColumn FieldName="TypeOfLevelString" Name="TypeOfLevelString" />
+            <dx:GridViewDataTextColumn FieldName="TypeOfLevelString" Name="TypeOfLevelString"><EditItemTemplate><dx:ASPxListBox ID="ASPxListBoxTypeOfLevel" runat="server" OnDataBound="ASPxListBoxTypeOfLevel_DataBound"><Items><dx:ListEditItem Text="Absences" Value="0" /><dx:ListEditItem Text="Vacations" Value="1" /><dx:ListEditItem Text="Movements" Value="2" /><dx:ListEditItem Text="Expenses" Value="3" /></Items></dx:ASPxListBox></EditItemTemplate></dx:GridViewDataTextColumn>
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButton9" runat="server" />
@@ -303,7 +303,7 @@
             <dx:GridViewDataTextColumn FieldName="IdEmployeeProfile" Name="IdEmployeeProfile" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DataEnd" Name="DataEnd" />
             <dx:GridViewDataDateColumn FieldName="DataInit" Name="DataInit" />
-            <dx:GridViewDataTextColumn FieldName="IdProfile" Name="IdProfile" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdProfile" Name="IdProfile" PropertiesComboBox-ValueField="IdProfile" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteProfile" runat="server" />
@@ -318,7 +318,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeesScalesServices" Name="IdEmployeesScalesServices" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="Id_ScalesServices" Name="Id_ScalesServices" />
+            <dx:GridViewDataComboBoxColumn FieldName="Id_ScalesServices" Name="Id_ScalesServices" PropertiesComboBox-ValueField="IdScalesServices" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Percentage" Name="Percentage" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
@@ -355,7 +355,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="Id" Name="Id" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdSchedule" Name="IdSchedule" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdSchedule" Name="IdSchedule" PropertiesComboBox-ValueField="IdSchedules" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="IsBaseSchedule" Name="IsBaseSchedule" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
@@ -427,6 +427,7 @@
         <Columns>
             <dx:GridViewCommandColumn Name="buttons" ShowSelectCheckbox="true" />
             <dx:GridViewDataTextColumn FieldName="IdUsersInDevice" Name="IdUsersInDevice" Visible="false" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdDevice" Name="IdDevice" PropertiesComboBox-ValueField="IdDevices" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="HasPassword" Name="HasPassword" />
             <dx:GridViewDataCheckColumn FieldName="HasCard" Name="HasCard" />
             <dx:GridViewDataCheckColumn FieldName="HasFingerPrint" Name="HasFingerPrint" />
@@ -476,7 +477,7 @@
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="BalanceHoursFormat" Name="BalanceHoursFormat" />
             <dx:GridViewDataDateColumn FieldName="Date" Name="Date" />
-            <dx:GridViewDataTextColumn FieldName="Month" Name="Month" />
+            <dx:GridViewDataComboBoxColumn FieldName="Month" Name="Month" PropertiesComboBox-ValueField="Month" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataTextColumn FieldName="Year" Name="Year" />
         </Columns>
     </dx:ASPxGridView>
@@ -495,7 +496,7 @@
             <dx:GridViewDataTextColumn FieldName="IdHoursPackageManualAdjustments" Name="IdHoursPackageManualAdjustments" Visible="false" />
             <dx:GridViewDataTextColumn FieldName="Balance" Name="Balance" />
             <dx:GridViewDataTextColumn FieldName="BalanceHoursFormat" Name="BalanceHoursFormat" />
-            <dx:GridViewDataTextColumn FieldName="Month" Name="Month" />
+            <dx:GridViewDataComboBoxColumn FieldName="Month" Name="Month" PropertiesComboBox-ValueField="Month" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
             <dx:GridViewDataTextColumn FieldName="Year" Name="Year" />
         </Columns>
     </dx:ASPxGridView>
@@ -649,7 +650,7 @@
             <dx:GridViewDataTextColumn FieldName="BalanceDays" Name="BalanceDays" />
             <dx:GridViewDataTextColumn FieldName="BalanceHours" Name="BalanceHours" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdContingent" Name="IdContingent" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdContingent" Name="IdContingent" PropertiesComboBox-ValueField="IdContingent" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Manual" Name="Manual" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
             <dx:GridViewDataTextColumn FieldName="UsedDays" Name="UsedDays" />
@@ -777,7 +778,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeContract" Name="IdEmployeeContract" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdContract" Name="IdContract" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdContract" Name="IdContract" PropertiesComboBox-ValueField="IdContract" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
     </dx:ASPxGridView>
@@ -793,7 +794,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeSkill" Name="IdEmployeeSkill" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DateEnd" Name="DateEnd" />
-            <dx:GridViewDataTextColumn FieldName="IdSkill" Name="IdSkill" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdSkill" Name="IdSkill" PropertiesComboBox-ValueField="IdSkill" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeSkill" runat="server" OnClick="ASPxButtonDeleteEmployeeSkill_Click" />
@@ -808,7 +809,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeOperationalSkill" Name="IdEmployeeOperationalSkill" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="DateEnd" Name="DateEnd" />
-            <dx:GridViewDataTextColumn FieldName="IdOperationalRequirements" Name="IdOperationalRequirements" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdOperationalRequirements" Name="IdOperationalRequirements" PropertiesComboBox-ValueField="IdOperationalRequirements" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeOperationalSkill" runat="server" OnClick="ASPxButtonDeleteEmployeeOperationalSkill_Click" />
@@ -823,7 +824,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdEmployeeCareerFunction" Name="IdEmployeeCareerFunction" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
-            <dx:GridViewDataTextColumn FieldName="IdCareerFunction" Name="IdCareerFunction" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdCareerFunction" Name="IdCareerFunction" PropertiesComboBox-ValueField="IdCareerFunction" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataCheckColumn FieldName="IsPromotion" Name="IsPromotion" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
         </Columns>
@@ -842,7 +843,7 @@
             <dx:GridViewDataTextColumn FieldName="Description" Name="Description" />
             <dx:GridViewDataDateColumn FieldName="ExameDate" Name="ExameDate" />
             <dx:GridViewDataDateColumn FieldName="ExpirationDate" Name="ExpirationDate" />
-            <dx:GridViewDataTextColumn FieldName="IdAptitudeExam" Name="IdAptitudeExam" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdAptitudeExam" Name="IdAptitudeExam" PropertiesComboBox-ValueField="IdAptitudeExams" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDeleteAptitudeExamEmployee" runat="server" OnClick="ASPxButtonDeleteAptitudeExamEmployee_Click" />
@@ -857,7 +858,7 @@
             </dx:GridViewCommandColumn>
             <dx:GridViewDataTextColumn FieldName="IdDocuments" Name="IdDocuments" Visible="false" />
             <dx:GridViewDataDateColumn FieldName="ExpirationDate" Name="ExpirationDate" />
-            <dx:GridViewDataTextColumn FieldName="IdDocumentsType" Name="IdDocumentsType" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdDocumentsType" Name="IdDocumentsType" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
             <dx:GridViewDataTextColumn FieldName="Name" Name="Name" />
             <dx:GridViewDataTextColumn FieldName="Path" Name="Path" />
         </Columns>
@@ -898,7 +899,6 @@
         </Columns>
     </dx:ASPxGridView>
     <dx:ASPxButton ID="ASPxButtonDocumentsTypeDelete" runat="server" />
-    <dx:ASPxListBox ID="ASPxListBoxTypeOfLevel" runat="server" OnDataBound="ASPxListBoxTypeOfLevel_DataBound" />
     <dx:ASPxButton ID="ASPxButtonDeleteHourPackageManualAdjustment" runat="server" OnClick="ASPxButtonDeleteHourPackageManualAdjustment_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeContingent" runat="server" OnClick="ASPxButtonDeleteEmployeeContingent_Click" />
     <dx:ASPxButton ID="ASPxButtonDeleteEmployeeContingentValue" runat="server" OnClick="ASPxButtonDeleteEmployeeContingentValue_Click" />
