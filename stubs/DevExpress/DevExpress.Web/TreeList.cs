@@ -54,6 +54,8 @@ namespace DevExpress.Web.ASPxTreeList
                     _owner.SelectedKeys.Add(Key);
                 else
                     _owner.SelectedKeys.Remove(Key);
+                if (_owner.SettingsSelection.Recursive)
+                    ChildNodes.ForEach(child => child.Selected = value);
             }
         }
 
@@ -510,6 +512,9 @@ namespace DevExpress.Web.ASPxTreeList
             writer.RenderEndTag();
         }
 
+        // Recursive selection: a click ticks or unticks the boxes rendered after the node at a deeper level (its descendants).
+        private const string RecursiveClick = "for (var b = document.getElementsByName(this.name), i = [].indexOf.call(b, this) + 1; i < b.length && +this.dataset.level < +b[i].dataset.level; i++) b[i].checked = this.checked;";
+
         private void RenderNode(HtmlTextWriter writer, TreeListNode node)
         {
             TableRow row = new TableRow();
@@ -517,7 +522,7 @@ namespace DevExpress.Web.ASPxTreeList
             first.Style["padding-left"] = (node.Level * 16) + "px";
             string key = HttpUtility.HtmlAttributeEncode(node.Key);
             if (SettingsSelection.Enabled)
-                first.Controls.Add(new LiteralControl("<input type=\"checkbox\" name=\"" + UniqueID + "$sel\" value=\"" + key + "\"" + (node.Selected ? " checked=\"checked\"" : string.Empty) + " />"));
+                first.Controls.Add(new LiteralControl("<input type=\"checkbox\"" + (SettingsSelection.Recursive ? " data-level=\"" + node.Level + "\" onclick=\"" + HttpUtility.HtmlAttributeEncode(RecursiveClick) + "\"" : string.Empty) + " name=\"" + UniqueID + "$sel\" value=\"" + key + "\"" + (node.Selected ? " checked=\"checked\"" : string.Empty) + " />"));
             if (SettingsBehavior.AllowFocusedNode)
                 first.Controls.Add(new LiteralControl("<input type=\"radio\" name=\"" + UniqueID + "$focus\" value=\"" + key + "\"" + (node.Focused ? " checked=\"checked\"" : string.Empty) + " />"));
             row.Cells.Add(first);
