@@ -646,7 +646,7 @@ namespace DevExpress.Web
 
         internal override void AddInputAttributes(HtmlTextWriter writer)
         {
-            writer.AddAttribute("step", Increment.ToString(CultureInfo.InvariantCulture));
+            writer.AddAttribute("step", "any");
             if (MinValue != 0m || MaxValue != 0m)
             {
                 writer.AddAttribute("min", MinValue.ToString(CultureInfo.InvariantCulture));
