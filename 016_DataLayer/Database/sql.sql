@@ -4567,12 +4567,18 @@ CREATE TABLE [VisitorsQrCode] (
 )
  GO 
 CREATE TABLE [VisitorsSportAccessZones] (
+    [idVisitorsSportAccessZones] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [balance] nvarchar(max),
+    [dailyEntries] int DEFAULT 0,
     [deletedAt] datetime,
     [endDate] datetime,
+    [idAccessZones] uniqueidentifier,
     [idType] uniqueidentifier,
     [idVisitors] uniqueidentifier,
+    [monthEntries] int DEFAULT 0,
     [startDate] datetime,
-    [type] int DEFAULT 0
+    [type] int DEFAULT 0,
+    [weekEntries] int DEFAULT 0
 )
  GO 
 CREATE TABLE [VisitorsSportClasses] (

@@ -8069,19 +8069,31 @@ IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'qrcode' AND Object_ID = 
  GO 
 IF OBJECT_ID(N'VisitorsSportAccessZones') IS NULL
 CREATE TABLE [VisitorsSportAccessZones] (
+    [idVisitorsSportAccessZones] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
+    [balance] nvarchar(max),
+    [dailyEntries] int DEFAULT 0,
     [deletedAt] datetime,
     [endDate] datetime,
+    [idAccessZones] uniqueidentifier,
     [idType] uniqueidentifier,
     [idVisitors] uniqueidentifier,
+    [monthEntries] int DEFAULT 0,
     [startDate] datetime,
-    [type] int DEFAULT 0
+    [type] int DEFAULT 0,
+    [weekEntries] int DEFAULT 0
 )
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idVisitorsSportAccessZones' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [idVisitorsSportAccessZones] uniqueidentifier NOT NULL DEFAULT NEWID()
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'balance' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [balance] nvarchar(max)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dailyEntries' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [dailyEntries] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deletedAt' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [deletedAt] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'endDate' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [endDate] datetime
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idAccessZones' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [idAccessZones] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idType' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [idType] uniqueidentifier
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idVisitors' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [idVisitors] uniqueidentifier
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'monthEntries' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [monthEntries] int DEFAULT 0
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'startDate' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [startDate] datetime
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'type' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [type] int DEFAULT 0
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'weekEntries' AND Object_ID = Object_ID(N'VisitorsSportAccessZones')) ALTER TABLE [VisitorsSportAccessZones] ADD [weekEntries] int DEFAULT 0
  GO 
 IF OBJECT_ID(N'VisitorsSportClasses') IS NULL
 CREATE TABLE [VisitorsSportClasses] (

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using track.domain.Attributes;
 
 namespace track.domain.Entities
 {
+    [TableName("VisitorsSportAccessZones")]
     public class VisitorSportAccessZoneDto
     {
         public string Balance { get; set; }
@@ -11,6 +13,7 @@ namespace track.domain.Entities
         public Guid IdAccessZones { get; set; }
         public Guid IdType { get; set; }
         public Guid IdVisitors { get; set; }
+        [Key]
         public Guid IdVisitorsSportAccessZones { get; set; }
         public int MonthEntries { get; set; }
         public DateTime StartDate { get; set; }
