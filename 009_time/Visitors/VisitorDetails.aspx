@@ -129,11 +129,11 @@
             <dx:GridViewDataTextColumn FieldName="DailyEntries" Name="DailyEntries" />
             <dx:GridViewDataDateColumn FieldName="EndDate" Name="EndDate" />
             <dx:GridViewDataComboBoxColumn FieldName="IdAccessZones" Name="IdAccessZones" PropertiesComboBox-ValueField="IdAccessZones" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
-            <dx:GridViewDataComboBoxColumn FieldName="IdType" Name="IdType" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" />
+            <dx:GridViewDataComboBoxColumn FieldName="IdType" Name="IdType" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Guid" PropertiesComboBox-ClientInstanceName="cmbIdType" />
             <dx:GridViewDataTextColumn FieldName="IdVisitorsSportAccessZones" Name="IdVisitorsSportAccessZones" />
             <dx:GridViewDataTextColumn FieldName="MonthEntries" Name="MonthEntries" />
             <dx:GridViewDataDateColumn FieldName="StartDate" Name="StartDate" />
-            <dx:GridViewDataComboBoxColumn FieldName="Type" Name="Type" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" />
+            <dx:GridViewDataComboBoxColumn FieldName="Type" Name="Type" PropertiesComboBox-ValueField="Id" PropertiesComboBox-TextField="Name" PropertiesComboBox-ValueType="System.Int32" PropertiesComboBox-ClientSideEvents-SelectedIndexChanged="function(s, e) { cmbIdType.PerformCallback(s.value); }" />
             <dx:GridViewDataTextColumn FieldName="WeekEntries" Name="WeekEntries" />
         </Columns>
     </dx:ASPxGridView>

@@ -728,10 +728,11 @@ namespace DevExpress.Web
 
         private readonly ListEditState _state = new ListEditState();
         private string _text;
+        private string _posted;
 
         public new ListEditItemCollection Items => _state.Items;
         public ListBoxColumnCollection Columns { get; } = new ListBoxColumnCollection();
-        public ClientSideEvents ClientSideEvents { get; } = new ClientSideEvents();
+        public ClientSideEvents ClientSideEvents { get; internal set; } = new ClientSideEvents();
         public string ClientInstanceName { get; set; }
         public string TextField { get; set; }
         public string ValueField { get; set; }
@@ -772,7 +773,7 @@ namespace DevExpress.Web
 
         public object Value
         {
-            get { return ListEditState.ToValueType(SelectedItem?.Value, ValueType); }
+            get { return ListEditState.ToValueType(SelectedItem?.Value ?? _posted, ValueType); }
             set { _state.SelectOnly(value == null ? null : Items.FindByValue(value)); }
         }
 
@@ -820,6 +821,8 @@ namespace DevExpress.Web
             ListEditItem item = Items.FirstOrDefault(i => ListEditState.Key(i.Value) == posted);
             bool changed = item != SelectedItem;
             _state.SelectOnly(item);
+            // A combo whose items its callback fills keeps the value its client posted, though its items are rebuilt without it.
+            _posted = item == null && Callback != null && posted.Length > 0 ? posted : null;
             return changed;
         }
 

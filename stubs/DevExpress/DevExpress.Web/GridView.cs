@@ -181,6 +181,8 @@ namespace DevExpress.Web
         public string ValueField { get; set; }
         [TypeConverter(typeof(ValueTypeConverter))]
         public Type ValueType { get; set; } = typeof(string);
+        public ClientSideEvents ClientSideEvents { get; } = new ClientSideEvents();
+        public string ClientInstanceName { get; set; }
     }
 
     public class GridViewDataComboBoxColumn : GridViewDataColumn
@@ -189,7 +191,8 @@ namespace DevExpress.Web
 
         internal override Control CreateEditor()
         {
-            ASPxComboBox comboBox = new ASPxComboBox { TextField = PropertiesComboBox.TextField, ValueField = PropertiesComboBox.ValueField, ValueType = PropertiesComboBox.ValueType };
+            ASPxComboBox comboBox = new ASPxComboBox { TextField = PropertiesComboBox.TextField, ValueField = PropertiesComboBox.ValueField, ValueType = PropertiesComboBox.ValueType,
+                ClientSideEvents = PropertiesComboBox.ClientSideEvents, ClientInstanceName = PropertiesComboBox.ClientInstanceName };
             if (PropertiesComboBox.DataSource != null)
             {
                 comboBox.DataSource = PropertiesComboBox.DataSource;
