@@ -708,7 +708,7 @@ namespace Portal.Tests
 
         internal static string Option(Page page, string id, string text)
         {
-            var select = Regex.Match(page.Html, "<select name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
+            var select = Regex.Match(page.Html, "<select [^>]*?name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
             return Regex.Matches(select, "<option value=\"([^\"]*)\"[^>]*>\\s*([^<]*?)\\s*</option>").Cast<Match>()
                 .First(m => WebUtility.HtmlDecode(m.Groups[2].Value) == text).Groups[1].Value;
         }
