@@ -624,7 +624,6 @@ namespace DevExpress.Web
     {
         public decimal MinValue { get; set; }
         public decimal MaxValue { get; set; }
-        public decimal Increment { get; set; } = 1m;
         public decimal Number
         {
             get { return (decimal?)Value ?? 0m; }
