@@ -839,7 +839,8 @@ namespace DevExpress.Web
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
-            if (ReadOnly)
+            // A disabled combo renders disabled (System.Web under Mono renders only its class).
+            if (ReadOnly || !IsEnabled)
                 writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
             if (!ClientVisible)
                 writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
@@ -952,7 +953,9 @@ namespace DevExpress.Web
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            Page?.RegisterRequiresPostBack(this);
+            // A disabled list posts nothing: it keeps its selection rather than loading an empty one.
+            if (IsEnabled)
+                Page?.RegisterRequiresPostBack(this);
         }
 
         protected override bool LoadPostData(string postDataKey, NameValueCollection postCollection)
@@ -962,6 +965,8 @@ namespace DevExpress.Web
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
+            if (!IsEnabled)
+                writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
             ClientSideEvents.AddAttributes(writer);
             base.AddAttributesToRender(writer);
         }
@@ -1115,7 +1120,8 @@ namespace DevExpress.Web
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            Page?.RegisterRequiresPostBack(this);
+            if (IsEnabled)
+                Page?.RegisterRequiresPostBack(this);
         }
 
         protected override bool LoadPostData(string postDataKey, NameValueCollection postCollection)
