@@ -168,7 +168,7 @@ namespace Portal.Tests
         public HttpStatusCode Status;
         public string Html;
 
-        /// <summary>The form's fields as a browser posts them: hidden and text inputs, selected options, checked boxes.</summary>
+        /// <summary>The form's fields as a browser posts them: hidden and text inputs, selected options, checked boxes (none disabled).</summary>
         public Dictionary<string, string> Fields()
         {
             var fields = new Dictionary<string, string>();
@@ -187,7 +187,7 @@ namespace Portal.Tests
                 var name = Attribute(select.Groups[1].Value, "name");
                 var option = Regex.Matches(select.Groups[2].Value, "<option\\b[^>]*>", RegexOptions.IgnoreCase).Cast<Match>()
                     .FirstOrDefault(o => Attribute(o.Value, "selected") != null);
-                if (name != null)
+                if (name != null && Attribute(select.Groups[1].Value, "disabled") == null)
                     fields[name] = WebUtility.HtmlDecode(option == null ? "" : Attribute(option.Value, "value") ?? "");
             }
             return fields;
