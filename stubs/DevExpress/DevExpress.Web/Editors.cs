@@ -662,7 +662,13 @@ namespace DevExpress.Web
         public override object Value
         {
             get { return string.IsNullOrEmpty(Text) ? (object)null : System.Drawing.ColorTranslator.FromHtml(Text); }
-            set { Text = value is System.Drawing.Color color ? string.Format(CultureInfo.InvariantCulture, "#{0:x2}{1:x2}{2:x2}", color.R, color.G, color.B) : string.Empty; }
+            set { Text = value is System.Drawing.Color color ? Html(color) : string.Empty; }
+        }
+
+        /// <summary>The colour as the input posts it, #rrggbb.</summary>
+        internal static string Html(System.Drawing.Color color)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "#{0:x2}{1:x2}{2:x2}", color.R, color.G, color.B);
         }
 
         internal override string InputType => "color";

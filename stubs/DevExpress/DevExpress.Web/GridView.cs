@@ -1294,7 +1294,7 @@ namespace DevExpress.Web
             if (column is GridViewDataCheckColumn)
                 return value is bool b && b ? "\u2611" : "\u2610";
             if (value is Color color)
-                return string.Format(CultureInfo.InvariantCulture, "#{0:x2}{1:x2}{2:x2}", color.R, color.G, color.B);
+                return ASPxColorEdit.Html(color);
             if (!string.IsNullOrEmpty(column.DisplayFormatString) && value != null)
                 return string.Format(CultureInfo.CurrentCulture, column.DisplayFormatString.Contains("{") ? column.DisplayFormatString : "{0:" + column.DisplayFormatString + "}", value);
             return Convert.ToString(value, CultureInfo.CurrentCulture);
