@@ -531,6 +531,7 @@ namespace Data
                             else
                             {
                                  // se já existe concatenar o plate
+                                 dtDay[0]["idCanteenMenuReservations"] = string.Format("{0},{1}", dtDay[0]["idCanteenMenuReservations"], id);
                                  dtDay[0]["plates"] = string.Format("{0}, {1}", dtDay[0]["plates"], dr["plate"]);                                 
                             }
                         }
@@ -581,6 +582,7 @@ namespace Data
                             {
                                 // se já existe concatenar o plate
                                 dtDay[0]["plates"] = string.Format("{0}, {1}", dtDay[0]["plates"], dr["plate"]);
+                                dtDay[0]["idCanteenMenuReservations"] = string.Format("{0},{1}", dtDay[0]["idCanteenMenuReservations"], id);
                             }
                         }
                     }
