@@ -38,7 +38,7 @@ namespace Data
             SELECT cp.*, cpt.name as typeName
             FROM CanteenPlates cp, CanteenPlatesType cpt
             WHERE cp.deletedAt IS NULL AND cpt.deletedAt IS NULL AND cp.idCanteenPlatesType = cpt.id
-            AND cp.name = '" + name + @"'
+            AND cp.name = '" + EscapeSqlLiteral(name) + @"'
             ORDER BY cp.name ";
             return GetFromDBDataTable(query);
         }
@@ -50,7 +50,7 @@ namespace Data
             string query = @"SET DATEFORMAT ymd 
             SELECT *, '' as weekDay
             FROM CanteenMenu
-            WHERE deletedAt IS NULL AND name = '" + name + @"'
+            WHERE deletedAt IS NULL AND name = '" + EscapeSqlLiteral(name) + @"'
             ORDER BY name ";
             return GetFromDBDataTable(query);
         }
@@ -168,13 +168,13 @@ namespace Data
 
         public int AddMaterialRequestOptions(string name, bool enable)
         {
-            string query = String.Format("SET DATEFORMAT ymd INSERT INTO MaterialRequestOptions (id, name, enable, createdAt) VALUES ('{0}', '{1}', '{2}', '{3}') ", Guid.NewGuid(), name, Conversions.BoolToInt(enable), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false));
+            string query = String.Format("SET DATEFORMAT ymd INSERT INTO MaterialRequestOptions (id, name, enable, createdAt) VALUES ('{0}', '{1}', '{2}', '{3}') ", Guid.NewGuid(), EscapeSqlLiteral(name), Conversions.BoolToInt(enable), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false));
             return ExecuteScalar(query);
         }
 
         public int UpdateMaterialRequestOptions(string id, string name, bool enable)
         {
-            string query = String.Format("SET DATEFORMAT ymd UPDATE MaterialRequestOptions SET name = '{0}', enable = '{1}', updatedAt = '{2}' WHERE id = '{3}'", name, Conversions.BoolToInt(enable), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), id);
+            string query = String.Format("SET DATEFORMAT ymd UPDATE MaterialRequestOptions SET name = '{0}', enable = '{1}', updatedAt = '{2}' WHERE id = '{3}'", EscapeSqlLiteral(name), Conversions.BoolToInt(enable), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), id);
             return ExecuteScalar(query);
         }
 
@@ -228,7 +228,7 @@ namespace Data
         #region Reasons
         public int UpdateReasonsCode(string idReasons, string name, string description, string code, string abbreviation)
         {
-            string query = "SET DATEFORMAT ymd UPDATE [Reasons] SET name = '" + name + "', description = '" + description + "', code = '" + code + "', abbreviation = '" + abbreviation + "', updatedAt = '" + Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false) + "' WHERE idReasons = '" + idReasons + "'";
+            string query = "SET DATEFORMAT ymd UPDATE [Reasons] SET name = '" + EscapeSqlLiteral(name) + "', description = '" + EscapeSqlLiteral(description) + "', code = '" + EscapeSqlLiteral(code) + "', abbreviation = '" + EscapeSqlLiteral(abbreviation) + "', updatedAt = '" + Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false) + "' WHERE idReasons = '" + idReasons + "'";
             return ExecuteScalar(query);
         }
 
