@@ -410,13 +410,13 @@ AND Date Between  '{0}' and '{1}' order by date desc)
             From Moviments M
             Where idMovimentsDirection = 'd4a7affe-5bb3-421f-a164-9165291a737f'
             AND M.movimentType = '36fed3ea-aede-4fa4-b826-b2e647d372b4'
-            AND  M.device in (select idDevices from AuthenticationPathDevices WHERE deviceType = 0)
+            {2}
             AND Date Between  '{0}' and '{1}'", Conversions.DateTimeToString(startTime, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(endTime, "yyyy-MM-dd HH:mm:ss"), filterDevice);
             sqlQ += string.Format(@" Select Count(*) AS employeesMovimentsIn
             From Moviments M
             Where idMovimentsDirection = '9e2bd17b-a423-48be-b412-8d1b898cd3df'
             AND M.movimentType = '36fed3ea-aede-4fa4-b826-b2e647d372b4'
-            AND  M.device in (select idDevices from AuthenticationPathDevices WHERE deviceType = 0)
+            {2}
             AND Date Between  '{0}' and '{1}'", Conversions.DateTimeToString(startTime, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(endTime, "yyyy-MM-dd HH:mm:ss"), filterDevice);
 
 
