@@ -134,7 +134,7 @@ namespace Data
             WHERE tmp.deletedAt IS NULL AND tmp.startDate BETWEEN '2000-01-01' AND '{0}' AND tmp.idEmployees IN ({1})
             AND tmp.idTaskManagement = tm.idTaskManagement AND tmp.idTaskManagementUnits = tmu.idTaskManagementUnits AND tmp.idEmployees = e.idEmployees
 
-            UNION
+            UNION ALL
 
             SELECT SUM(ec.value) as packageHours
             FROM EmployeesComplaints ec, Employees e
@@ -382,7 +382,7 @@ namespace Data
                     string idNewCloudService = System.Guid.NewGuid().ToString();
                     string sqlInsert = string.Format("INSERT INTO CloudService (idCloudService, idCloudServiceType, name, time, date, active, repeat, daysToRepeat, numberDaysBack, repeatTime, timeToRepeat, repeatDuration, createdAt, allEmployees, companyCode, onlyFromLastExport, fileName, sqlInstance, sqlDatabase, sqlLogin, sqlPass, apiUrl, nextRun, oneTimePerMonth, dayOfMonth) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '{10}', '{11}', '{12}', '{13}', '{14}', '{15}', '{16}', '{17}', '{18}', '{19}', '{20}', '{21}', '{22}', '{23}', '{24}') ", idNewCloudService, SqlEscape(idCloudServiceType), SqlEscape(name), SqlEscape(strTime), track.domain.Helpers.Conversions.DateTimeToString(date, "yyyy-MM-dd HH:mm:ss"), track.domain.Helpers.Conversions.BoolToInt(active), track.domain.Helpers.Conversions.BoolToInt(repeat), SqlEscape(daysToRepeat), numberDaysBack, track.domain.Helpers.Conversions.BoolToInt(repeatTime), SqlEscape(timeToRepeat), SqlEscape(repeatDuration), track.domain.Helpers.Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), track.domain.Helpers.Conversions.BoolToInt(allEmployees), SqlEscape(companyCode), track.domain.Helpers.Conversions.BoolToInt(onlyFromLastExport), SqlEscape(fileName), SqlEscape(sqlInstance), SqlEscape(sqlDatabase), SqlEscape(sqlLogin), SqlEscape(sqlPass), SqlEscape(apiUrl), track.domain.Helpers.Conversions.DateTimeToString(dtNextRun, "yyyy-MM-dd HH:mm:ss"), track.domain.Helpers.Conversions.BoolToInt(oneTimePerMonth), dayOfMonth);
                     if (ExecuteScalar(sqlInsert) >= 0) { return idNewCloudService; }
-                    return idNewCloudService;
+                    return "-2";
                 }
                 catch (System.Exception e)
                 {
