@@ -313,8 +313,14 @@ namespace Data
         {
             string idUser = Guid.NewGuid().ToString();
             string sql = string.Format(SQL_INSERT_Users, idUser, EscapeSql(name), EscapeSql(email), EscapeSql(username), Conversions.GetMd5Hash(password), Conversions.BoolToInt(active), EscapeSql(phone), EscapeSql(idEmployee), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss"), EscapeSql(usernameAD), Conversions.BoolToInt(automaticApproval), Conversions.BoolToInt(changePasswordNextLogin), Conversions.BoolToInt(adminApproval));
-            ExecuteScalar(sql);
-            return idUser;
+            if (ExecuteScalar(sql) >= 0)
+            {
+                return idUser;
+            }
+            else
+            {
+                return "-1";
+            }
         }
 
 
@@ -348,7 +354,7 @@ namespace Data
                         int parcelMinutes = 15; // dafault
                         try
                         {
-                            parcelMinutes = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["parcelMinutes"]);
+                            parcelMinutes = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["parcelMinutes"] ?? parcelMinutes.ToString());
                         }
                         catch (Exception e)
                         {
@@ -357,7 +363,7 @@ namespace Data
                         double parcelValue = 1.5; // dafault
                         try
                         {
-                            parcelValue = Conversions.GetDouble(System.Configuration.ConfigurationManager.AppSettings["parcelValue"], 0.0);
+                            parcelValue = Conversions.GetDouble(System.Configuration.ConfigurationManager.AppSettings["parcelValue"], parcelValue);
                         }
                         catch (Exception e)
                         {
@@ -487,7 +493,7 @@ namespace Data
                             int parcelMinutes = 15;
                             try
                             {
-                                parcelMinutes = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["parcelMinutes"]);
+                                parcelMinutes = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["parcelMinutes"] ?? parcelMinutes.ToString());
                             }
                             catch (Exception e)
                             {
