@@ -114,7 +114,7 @@ namespace Data
         }
 
         /// <summary>
-        /// Returns visitor movements on the given devices whose date equals some visitor's latest
+        /// Returns visitor movements on the given devices whose date equals that visitor's latest
         /// date for this movement type and whose direction is the one treated as inside. idDevices
         /// may be a bare or quoted comma list, as handled by ToSqlInList.
         /// </summary>
@@ -128,7 +128,7 @@ namespace Data
             FROM MovimentsVisitors mv, Visitors v
 
             WHERE mv.idVisitors = v.idVisitors
-            AND date in (SELECT MAX(m2.date) FROM MovimentsVisitors m2 WHERE m2.movimentType = '36fed3ea-aede-4fa4-b826-b2e647d372b4' GROUP BY m2.idVisitors)
+            AND mv.date = (SELECT MAX(m2.date) FROM MovimentsVisitors m2 WHERE m2.movimentType = '36fed3ea-aede-4fa4-b826-b2e647d372b4' AND m2.idVisitors = mv.idVisitors)
             AND mv.device in ({0}) AND mv.idMovimentsDirection = '9e2bd17b-a423-48be-b412-8d1b898cd3df'
 
             ORDER BY mv.date DESC", ToSqlInList(idDevices));
@@ -151,7 +151,7 @@ namespace Data
             FROM Moviments m, Employees e
 
             WHERE m.idEmployee = e.idEmployees
-            AND date in (SELECT MAX(m2.date) FROM Moviments m2 WHERE m2.movimentType = '36fed3ea-aede-4fa4-b826-b2e647d372b4' GROUP BY m2.idEmployee)
+            AND m.date = (SELECT MAX(m2.date) FROM Moviments m2 WHERE m2.movimentType = '36fed3ea-aede-4fa4-b826-b2e647d372b4' AND m2.idEmployee = m.idEmployee)
             AND m.device in ({0}) AND m.idMovimentsDirection = '9e2bd17b-a423-48be-b412-8d1b898cd3df'
 
             ORDER BY m.date DESC", ToSqlInList(idDevices));
