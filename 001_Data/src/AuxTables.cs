@@ -26,6 +26,19 @@ namespace Data
         /// </summary>
         private static string EscapeSql(string value) => value?.Replace("'", "''");
 
+        private static bool IsCommentOnly(string batch)
+        {
+            foreach (string line in batch.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None))
+            {
+                string trimmed = line.Trim();
+                if (trimmed.Length > 0 && !trimmed.StartsWith("--"))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
         public string GetDatabaseVersion()
         {
             // Returns the first column of the first 'time' row. With SELECT *, that depends on the
@@ -204,9 +217,9 @@ namespace Data
                 // Execute the SQL Commands accordingly
                 for (int i = 0; i < commands.Length; i++)
                 {
-                    // Empty fragments, bare line breaks and fragments that begin with a comment
+                    // Empty fragments, bare line breaks and fragments that hold only comments
                     // are not sent to the server.
-                    if (commands[i] == string.Empty || commands[i] == "\r\n" || commands[i].StartsWith("--"))
+                    if (commands[i] == string.Empty || commands[i] == "\r\n" || IsCommentOnly(commands[i]))
                     {
                         continue;
                     }
