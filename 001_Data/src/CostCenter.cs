@@ -94,7 +94,8 @@ namespace Data
         {
             try
             {
-                string update = string.Format("SET DATEFORMAT ymd UPDATE CostCenter SET idParent ='{0}', name = '{1}', description = '{2}', code = '{4}', updatedAt = '{5}' WHERE idCostCenter = '{3}'", EscapeSql(idFather), EscapeSql(name), EscapeSql(description), EscapeSql(id), EscapeSql(codigo), track.domain.Helpers.Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false));
+                string parent = ((idFather == null) || (idFather == "0")) ? "NULL" : "'" + EscapeSql(idFather) + "'";
+                string update = string.Format("SET DATEFORMAT ymd UPDATE CostCenter SET idParent ={0}, name = '{1}', description = '{2}', code = '{4}', updatedAt = '{5}' WHERE idCostCenter = '{3}'", parent, EscapeSql(name), EscapeSql(description), EscapeSql(id), EscapeSql(codigo), track.domain.Helpers.Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false));
 
                 ExecuteScalar(update, false, false, false);
             }
@@ -111,7 +112,7 @@ namespace Data
         {
             string hasIt = HasConstruction(idCostCenter);
 
-            if (hasIt == "-1")
+            if (hasIt != "0")
             {
                 return -1;
             }
@@ -216,6 +217,7 @@ namespace Data
     {
         public static int MaxTentativas = 3;
 
+        [ThreadStatic]
         private static System.Data.SqlClient.SqlConnection _connection;
 
         public static bool ResetConnection()
