@@ -141,7 +141,7 @@ namespace Data
                         UpdateHourPackageRealResumeOfEmpAndTypeDB(
                             idEmployee
                             , idType
-                            , totalNew
+                            , totalNew + nMinutes
                             , date);
 
                         result = 1;
