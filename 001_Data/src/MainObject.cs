@@ -368,7 +368,7 @@ namespace Data
 					Thread.Sleep(100);
 
 					//caso seja isert, deleto ou update ele salva na tabelinha
-					if (strSql.ToUpper().Contains("INSERT") || strSql.Contains("UPDATE") || strSql.Contains("DELETE"))
+					if (strSql.ToUpper().Contains("INSERT") || strSql.ToUpper().Contains("UPDATE") || strSql.ToUpper().Contains("DELETE"))
 					{
 						string cmd = "INSERT INTO [SyncToServer] ([oid],[query],[crt_at],[upl_at],[state]) VALUES ('{0}', '{1}', '{2}', '{3}', 0) ";
                         // Base64 keeps quotes in the original statement from breaking the
