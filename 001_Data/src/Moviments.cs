@@ -26,7 +26,7 @@ namespace Data
             "idException, createdAt) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}')";
 
         private static readonly string SQL_UPDATE_Exception = "SET DATEFORMAT ymd UPDATE [Exceptions] SET day = '{0}', month = '{1}', year = '{2}', date = '{3}', idEmployee = '{4}', idMoviment = '{5}', exceptionType = '{6}', priority = '{7}', comments = '{8}', trated = '{9}', ignored = '{10}', updatedAt = '{12}' WHERE idException = '{11}'";
-        private readonly string SQL_UPDATE_Moviment_JUST = "SET DATEFORMAT ymd UPDATE [Moviments] SET justification = '{0}', idUserJust = '{2}', updatedAt = '{3}' WHERE idMoviments = {1}";
+        private readonly string SQL_UPDATE_Moviment_JUST = "SET DATEFORMAT ymd UPDATE [Moviments] SET justification = '{0}', idUserJust = '{2}', updatedAt = '{3}' WHERE idMoviments = '{1}'";
 
         private static readonly string SQL_UPDATE_Moviment_TypeAndDate = "SET DATEFORMAT ymd UPDATE [Moviments] SET movimentType = '{0}', date = '{2}', updatedAt = '{3}' WHERE idMoviments = '{1}'";
         private static readonly string SQL_SET_Exception_Trated = "SET DATEFORMAT ymd UPDATE [Exceptions] SET trated = '{0}', updatedAt = '{2}' WHERE idException = '{1}'";
@@ -401,8 +401,8 @@ namespace Data
             "INSERT INTO [Moviments] (idMoviments, date, day, month, year, idEmployee, movimentType, device, photo, ignored, idUser, justification, workCode, latitude, longitude, createdAt, approved, isTimeMoviment, isAccessMoviment, approvedBySuperior, insertType, manualyClassified, doorId, descriptionA, descriptionB, descriptionC, descriptionD, descriptionE, idZones, driveMovement, movementSource) "
             + "VALUES ('{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '0', '{10}', '{11}', '{12}', '{13}', '{14}', '{15}', '{16}', '{17}',  '{18}', '{19}', '{20}',"
             + " '{21}', '{22}', '{23}', '{24}', '{25}', '{26}', '{27}', '{28}', '{29}', '{30}')",
-                insertCondition, idMoviment, Conversions.DateTimeToString(date, Constants.DateTimeDataBaseFormatStringHours), date.Day, date.Month, date.Year, idEmp, movimentType, device, photo, idUser,
-                EscapeSqlText(just), workCode, latitude, longitude, Conversions.DateTimeNowToString(Constants.DateTimeDataBaseFormatStringHours), Conversions.BoolToInt(approved), isTimeMoviment, isAccessMoviment,
+                insertCondition, idMoviment, Conversions.DateTimeToString(date, Constants.DateTimeDataBaseFormatStringHours), date.Day, date.Month, date.Year, idEmp, movimentType, EscapeSqlText(device), photo, idUser,
+                EscapeSqlText(just), EscapeSqlText(workCode), EscapeSqlText(latitude), EscapeSqlText(longitude), Conversions.DateTimeNowToString(Constants.DateTimeDataBaseFormatStringHours), Conversions.BoolToInt(approved), isTimeMoviment, isAccessMoviment,
                 approvedBySuperior, insertType, Conversions.BoolToInt(manualyClassified), doorId, EscapeSqlText(descriptionA), EscapeSqlText(descriptionB), EscapeSqlText(descriptionC), EscapeSqlText(descriptionD), EscapeSqlText(descriptionE), idZone, driverStatus, (int) movementSource);
 
             sql = sql.Replace("'NULL'", "NULL");
@@ -1295,6 +1295,8 @@ namespace Data
                 {
                     if (dsDepartments.Tables[0].Rows.Count != 0)
                         sql = Parameters.AddUserDepartmentsPermissions(sql, dsDepartments.Tables[0], "e", aux.getIdEmployee(idUser), true, "");
+                    else
+                        sql += " AND (e.idEmployees = '" + aux.getIdEmployee(idUser) + "' OR e.idEmployees IN (SELECT idEmployees FROM EmployeeSuperior WHERE deletedAt IS NULL AND idEmployeesSuperior = '" + aux.getIdEmployee(idUser) + "')) ";
                 }
                 else
                 {
@@ -2345,7 +2347,7 @@ namespace Data
                         }
                     }
 
-                    extra += string.Format(" AND ip IN ({0})", ipList);
+                    extra += ipList == "" ? " AND 1 = 0" : string.Format(" AND ip IN ({0})", ipList);
                 }
             }
 
