@@ -142,7 +142,7 @@ namespace Data
 
         public DataTable GetEmployeeBySkillNotWorking(string idSkill, DateTime date)
         {
-            string sql = "SELECT distinct(e.idEmployees),number,name,idDepartment,idProfile,initials, e.id_ScalesServices,idSuperior FROM Employees e, EmployeeSkill es, Scale sc WHERE es.deletedAt IS NULL AND e.idEmployees=es.idEmployee AND es.idSkill= '{0}' AND sc.date <> '{1}'";
+            string sql = "SELECT distinct(e.idEmployees),number,name,idDepartment,idProfile,initials, e.id_ScalesServices,idSuperior FROM Employees e, EmployeeSkill es WHERE es.deletedAt IS NULL AND e.idEmployees=es.idEmployee AND es.idSkill= '{0}' AND NOT EXISTS (SELECT 1 FROM Scale sc WHERE sc.deletedAt IS NULL AND sc.idEmployees=e.idEmployees AND sc.date = '{1}')";
             sql = string.Format(sql, SqlText(idSkill), Conversions.DateTimeToString(date, "yyyy-MM-dd HH:mm:ss"));
             DataSet dataSet = GetFromDB(sql);
 
@@ -161,7 +161,7 @@ namespace Data
 
         public DataTable GetEmployeeNotWorkingSkill(string idSkill, DateTime date)
         {
-            string sql = "SELECT distinct(e.idEmployees),number,name,idDepartment,idProfile,initials, e.id_ScalesServices,idSuperior FROM Employees e, EmployeeSkill es WHERE es.deletedAt IS NULL AND e.idEmployees=es.idEmployee AND es.idSkill= '{0}'";
+            string sql = "SELECT distinct(e.idEmployees),number,name,idDepartment,idProfile,initials, e.id_ScalesServices,idSuperior FROM Employees e, EmployeeSkill es WHERE es.deletedAt IS NULL AND e.idEmployees=es.idEmployee AND es.idSkill= '{0}' AND NOT EXISTS (SELECT 1 FROM Scale sc WHERE sc.deletedAt IS NULL AND sc.idEmployees=e.idEmployees AND sc.date = '{1}')";
             sql = string.Format(sql, SqlText(idSkill), Conversions.DateTimeToString(date, "yyyy-MM-dd HH:mm:ss"));
             DataSet dataSet = GetFromDB(sql);
 
