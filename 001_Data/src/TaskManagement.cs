@@ -19,6 +19,11 @@ namespace Data
             aux = new AuxTables(conn);
         }
 
+        private static string EscapeSql(string value)
+        {
+            return value?.Replace("'", "''");
+        }
+
         #region TaskManagement
 
         #region Insert, Update, Select, Delete
@@ -47,8 +52,8 @@ namespace Data
                         string sql = string.Format(@"SET DATEFORMAT ymd 
                         INSERT INTO TaskManagement (idTaskManagement, code, name, idTaskManagementProfile, active, barcodeNumber, createdAt, idParent, idMachine, idTaskManagementUnits, minNumberEmployees, maxNumberEmployees, taskManagementIndexType, taskManagementIndexValue, idCostCenter, nameDevice, observations, expectedHours, card, codSeccao, codExercicio, numDoc, tipoDoc, codSeccao_encomenda, codExercicio_encomenda, numDoc_encomenda, tipoDoc_encomenda, sendedEticadata, codeAuxiliar, idEmployees, closedOnSgm, ignoreToSgm) 
                         VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '{10}', '{11}', '{12}', '{13}', '{14}', '{15}', '{16}', '{17}', '{18}', '{19}', '{20}', '{21}', '{22}', '{23}', '{24}', '{25}', '{26}', '{27}', '{28}', '{29}', '0', '0')",
-                            uid, code, name, idTaskManagementProfile, active, barcodeNumber, Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idParent, idMachine, idTaskManagementUnits, minNumberEmployees, maxNumberEmployees, taskManagementIndexType, taskManagementIndexValue.ToString().Replace(",", "."),
-                            idCostCenter, nameDevice, observations, Conversions.DateTimeToString(expectedHours, "yyyy-MM-dd HH:mm:ss"), card, codSeccao, codExercicio, numDoc, tipoDoc, codSeccao_encomenda, codExercicio_encomenda, numDoc_encomenda, tipoDoc_encomenda, Conversions.BoolToInt(sendedEticadata), codeAuxiliar, idEmployees);
+                            uid, code, EscapeSql(name), idTaskManagementProfile, active, barcodeNumber, Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idParent, idMachine, idTaskManagementUnits, minNumberEmployees, maxNumberEmployees, taskManagementIndexType, taskManagementIndexValue.ToString().Replace(",", "."),
+                            idCostCenter, nameDevice, EscapeSql(observations), Conversions.DateTimeToString(expectedHours, "yyyy-MM-dd HH:mm:ss"), card, codSeccao, codExercicio, numDoc, tipoDoc, codSeccao_encomenda, codExercicio_encomenda, numDoc_encomenda, tipoDoc_encomenda, Conversions.BoolToInt(sendedEticadata), codeAuxiliar, idEmployees);
 
                         sql = sql.Replace("'NULL'", "NULL");
 
@@ -243,7 +248,7 @@ namespace Data
 
         public DataSet getTaskManagementByName(string name)
         {
-            string sql = String.Format(@"SET DATEFORMAT ymd SELECT tm.[idTaskManagement], tm.[code], tm.codeAuxiliar, tm.[name], tm.[idTaskManagementProfile], tm.active, tmp.name as profile, tm.barcodeNumber, tm.idTaskManagementUnits, tm.minNumberEmployees, tm.maxNumberEmployees, tm.taskManagementIndexType, tm.taskManagementIndexValue, tm.idCostCenter, tm.nameDevice, tm.observations, tm.expectedHours, tm.card, tm.iconName, tm.iconBytes, tm.idEmployees FROM TaskManagement tm, TaskManagementProfile tmp WHERE tm.deletedAt IS NULL AND tmp.deletedAt IS NULL AND tm.idTaskManagementProfile = tmp.idTaskManagementProfile AND name = '{0}'",
+            string sql = String.Format(@"SET DATEFORMAT ymd SELECT tm.[idTaskManagement], tm.[code], tm.codeAuxiliar, tm.[name], tm.[idTaskManagementProfile], tm.active, tmp.name as profile, tm.barcodeNumber, tm.idTaskManagementUnits, tm.minNumberEmployees, tm.maxNumberEmployees, tm.taskManagementIndexType, tm.taskManagementIndexValue, tm.idCostCenter, tm.nameDevice, tm.observations, tm.expectedHours, tm.card, tm.iconName, tm.iconBytes, tm.idEmployees FROM TaskManagement tm, TaskManagementProfile tmp WHERE tm.deletedAt IS NULL AND tmp.deletedAt IS NULL AND tm.idTaskManagementProfile = tmp.idTaskManagementProfile AND tm.name = '{0}'",
                 name);
 
             DataSet ds = GetFromDB(sql);
@@ -2133,7 +2138,7 @@ namespace Data
             WHERE (m.isTimeMoviment = 'True' OR m.isTimeMoviment IS NULL) AND m.deletedAt IS NULL AND m.ignored = 0 AND approved = 'False' 
             AND m.workCode in (SELECT code FROM TaskManagement WHERE deletedAt IS NULL)
             {0} AND m.date < '{1}'
-            ORDER BY m.date ASC ", filterIdEmployees, date);
+            ORDER BY m.date ASC ", filterIdEmployees, Conversions.DateTimeToString(date, "yyyy-MM-dd HH:mm:ss"));
 
             return GetFromDBDataTable(sql, 0);
         }
@@ -2141,7 +2146,7 @@ namespace Data
         public int UpdateTaskManagementName(string idTaskManagement, string name, string idEmployees)
         {
             string sqlEmployee = string.IsNullOrEmpty(idEmployees) ? "idEmployees = NULL" : "idEmployees = '" + idEmployees + "'"; 
-            return ExecuteScalar("SET DATEFORMAT ymd UPDATE TaskManagement SET name = '" + name + "', updatedAt = '" + Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false) + "', " + sqlEmployee + " WHERE idTaskManagement = '" + idTaskManagement + "'", false, false, false);
+            return ExecuteScalar("SET DATEFORMAT ymd UPDATE TaskManagement SET name = '" + EscapeSql(name) + "', updatedAt = '" + Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false) + "', " + sqlEmployee + " WHERE idTaskManagement = '" + idTaskManagement + "'", false, false, false);
         }
 
         public DataTable GetEmployeesOrMachinesRunningByEmployeeToClose(string idEmployees)
@@ -2318,7 +2323,7 @@ namespace Data
         public int UpdateTaskManagementEmployeesOrMachinesMovementsValidation(string idTaskManagementEmployeesOrMachinesMovements, DateTime startDate, DateTime endDate, DateTime normalHours, DateTime extraHours, DateTime breakHours, DateTime driveHours, string observations, bool approved)
         {
             return ExecuteScalar(string.Format("SET DATEFORMAT ymd UPDATE TaskManagementEmployeesOrMachinesMovements SET startDate = '{0}', endDate = '{1}', normalHours = '{2}', extraHours = '{3}', breakHours = '{4}', driveHours = '{5}', observations = '{6}', approved = '{7}', updatedAt = '{8}' WHERE idTaskManagementEmployeesOrMachinesMovements = '{9}'",
-            Conversions.DateTimeToString(startDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(endDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(normalHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(extraHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(breakHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(driveHours, "yyyy-MM-dd HH:mm:ss"), observations, Conversions.BoolToInt(approved), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idTaskManagementEmployeesOrMachinesMovements), false, false, false);
+            Conversions.DateTimeToString(startDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(endDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(normalHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(extraHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(breakHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(driveHours, "yyyy-MM-dd HH:mm:ss"), EscapeSql(observations), Conversions.BoolToInt(approved), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idTaskManagementEmployeesOrMachinesMovements), false, false, false);
         }
         #endregion
     }
