@@ -24,14 +24,14 @@ namespace Data
         readonly string SQL_GET_UserExternal  = "SET DATEFORMAT ymd SELECT     Users.idUsers, Users.name, Users.email, Users.username, Users.password, Users.active, Users.phone, Users.idEmployees, Users.usernameAD FROM Users INNER JOIN UsersExternal ON Users.username = UsersExternal.login WHERE Users.deletedAt IS NULL AND (Users.username = '{0}') AND (UsersExternal.[key] = '{1}') AND (DATEADD(hh,1,UsersExternal.date) > getdate())";
  
         readonly string SQL_GET_UserDepartment = "SET DATEFORMAT ymd SELECT d.idDepartment,d.name,d.idFather,d.description FROM Users as u, UsersDepartment as ud, Department as d WHERE u.deletedAt IS NULL AND u.idUsers=ud.idUsers AND ud.idDepartment=d.idDepartment AND u.idUsers= '{0}'";
-        readonly string SQL_GET_UserRoles = "SELECT r.idRoles ,r.name ,r.description FROM Roles as r, UsersRoles as ur, Users as u WHERE u.deletedAt IS NULL AND r.idRoles=ur.idRoles AND ur.idUsers=u.idUsers AND u.idUsers= '{0}'";
+        readonly string SQL_GET_UserRoles = "SELECT r.idRoles ,r.name ,r.description FROM Roles as r, UsersRoles as ur, Users as u WHERE u.deletedAt IS NULL AND ur.deletedAt IS NULL AND r.idRoles=ur.idRoles AND ur.idUsers=u.idUsers AND u.idUsers= '{0}'";
         readonly string SQL_GET_UserByDepartment = "SET DATEFORMAT ymd SELECT u.idUsers, u.name, u.email, u.username, u.password, u.active, u.phone, u.idEmployees, u.usernameAD FROM Users as u,UsersDepartment as ud,Department as d WHERE u.deletedAt IS NULL AND ud.idDepartment = d.idDepartment AND u.idUsers=ud.idUsers AND d.idDepartment= '{0}'";
         readonly string SQL_GET_AllFunctions = "SELECT idFunctions ,name ,description FROM Functions WHERE deletedAt IS NULL ";
         readonly string SQL_GET_AllRoles = "SELECT idRoles ,name ,description ,system FROM Roles WHERE deletedAt IS NULL ";
 
         readonly string SQL_VERIFY_USER = "SET DATEFORMAT ymd SELECT idUsers FROM USERS WHERE deletedAt IS NULL AND userName = '{0}'";
 
-        readonly string SQL_INSERT_Users = "SET DATEFORMAT ymd INSERT INTO [Users] (idUsers, name, email, username, password, active, phone, idEmployees, createdAt, usernameAD) VALUES ('{0}', '{1}', '{2}', '{3}', {4}, '{5}', '{6}', '{7}', '{8}', '{9}') ";
+        readonly string SQL_INSERT_Users = "SET DATEFORMAT ymd INSERT INTO [Users] (idUsers, name, email, username, password, active, phone, idEmployees, createdAt, usernameAD) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}') ";
         readonly string SQL_UPDATE_Users = "SET DATEFORMAT ymd UPDATE [Users] SET name = '{0}', email = '{1}', username = '{2}', active = '{3}', phone = '{4}', idEmployees = '{5}', updatedAt = '{7}', usernameAD = '{8}' WHERE idUsers = '{6}'";
         readonly string SQL_UPDATE_UsersPass = "SET DATEFORMAT ymd UPDATE [Users] SET password = '{0}', updatedAt = '{2}' WHERE idUsers = '{1}'";
 
