@@ -518,12 +518,12 @@ namespace Data
 
         /// <summary>
         /// Excludes recipient rows with active = 3, which DeactivateWarning sets. Soft-deleted
-        /// recipient rows are not filtered, unlike the other recipient queries.
+        /// recipient rows are filtered, as in the other recipient queries.
         /// </summary>
         public DataTable GetEmployeeWarnings (string idEmployees)
         {
             string sqlStrQuery =
-                string.Format(" SELECT [EmployeeWarnings].idEmployees, [EmployeeWarnings].active, [Warnings].idWarnings, [Warnings].title, [Warnings].description, [Warnings].publishDate, [Warnings].entryDate FROM [Warnings], [EmployeeWarnings] WHERE Warnings.deletedAt IS NULL AND [EmployeeWarnings].idWarnings=[Warnings].idWarnings AND [EmployeeWarnings].idEmployees= '{0}' AND [EmployeeWarnings].active!=3 ORDER BY publishDate DESC", SqlText(idEmployees));
+                string.Format(" SELECT [EmployeeWarnings].idEmployees, [EmployeeWarnings].active, [Warnings].idWarnings, [Warnings].title, [Warnings].description, [Warnings].publishDate, [Warnings].entryDate FROM [Warnings], [EmployeeWarnings] WHERE Warnings.deletedAt IS NULL AND [EmployeeWarnings].deletedAt IS NULL AND [EmployeeWarnings].idWarnings=[Warnings].idWarnings AND [EmployeeWarnings].idEmployees= '{0}' AND [EmployeeWarnings].active!=3 ORDER BY publishDate DESC", SqlText(idEmployees));
             DataSet ds = this.GetFromDB(sqlStrQuery);
             if (ds != null)
             {
