@@ -308,7 +308,7 @@ namespace Data
             string idManageIRS = Guid.NewGuid().ToString();
 
             string strSql = @"SET DATEFORMAT ymd 
-                INSERT INTO [RH_ManageIRS] (idManageIRS, [description],[zone],[maritalStatus],[holders],[disabledPerson], incomeValue, taxDependent0, taxDependent1, taxDependent2, taxDependent3, taxDependent4, taxDependent5, taxAbove, _fixed, createdAt) 
+                INSERT INTO [RH_ManageIRS] (idManageIRS, [description],[zone],[maritalStatus],[holders],[disabledPerson], incomeValue, taxDependent0, taxDependent1, taxDependent2, taxDependent3, taxDependent4, taxDependent5, taxAbove, [fixed], createdAt) 
                  VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '{10}', '{11}', '{12}', '{13}', '{14}', '{15}')";
 
             string strSQL = String.Format(strSql, idManageIRS, SqlText(description), zone, maritalStatus, holders,
@@ -443,11 +443,11 @@ namespace Data
                     if (_incomeInt <= income || income == -1)
                     {
                         double td0 = Convert.ToSingle(row["taxDependent0"]);
-                        double td1 = Convert.ToSingle(row["taxDependent01"]);
-                        double td2 = Convert.ToSingle(row["taxDependent02"]);
-                        double td3 = Convert.ToSingle(row["taxDependent03"]);
-                        double td4 = Convert.ToSingle(row["taxDependent04"]);
-                        double td5 = Convert.ToSingle(row["taxDependent05"]);
+                        double td1 = Convert.ToSingle(row["taxDependent1"]);
+                        double td2 = Convert.ToSingle(row["taxDependent2"]);
+                        double td3 = Convert.ToSingle(row["taxDependent3"]);
+                        double td4 = Convert.ToSingle(row["taxDependent4"]);
+                        double td5 = Convert.ToSingle(row["taxDependent5"]);
                         double ta = Convert.ToSingle(row["taxAbove"]);
                         double f = Convert.ToSingle(row["fixed"]);
 
