@@ -408,7 +408,7 @@ namespace Data
             string ScalesServices = String.Empty;
             foreach (object id in arrayListScalesServices)
             {
-                ScalesServices = ScalesServices + (id != null ? id.ToString() : null) + ",";
+                ScalesServices = ScalesServices + "'" + Literal(id) + "',";
             }
             string t = ScalesServices.Substring(0, ScalesServices.Length - 1);
 
@@ -428,7 +428,7 @@ namespace Data
 
         public DataTable GetAllScalesServicesWithSchedule()
         {
-            string sql = @"SET DATEFORMAT ymd SELECT ss.id_ScalesServices, ss.id_Father, ss.name, ss.unitary, ss.description, ss.minEmpQuant, ss.maxEmpQuant, ss.switchTimeLimit, ss.preferenceTimeLimit, ss.code, ss.abbreviation, ss.xmlRules, ss.idDepartment, ss.numberOfHoursPerWorkingDay FROM ScalesServices ss WHERE ss.deletedAt IS NULL AND ";
+            string sql = @"SET DATEFORMAT ymd SELECT ss.id_ScalesServices, ss.id_Father, ss.name, ss.unitary, ss.description, ss.minEmpQuant, ss.maxEmpQuant, ss.switchTimeLimit, ss.preferenceTimeLimit, ss.code, ss.abbreviation, ss.xmlRules, ss.idDepartment, ss.numberOfHoursPerWorkingDay FROM ScalesServices ss WHERE ss.deletedAt IS NULL ";
             DataSet ds = this.GetFromDB(sql);
             if (ds != null)
             {
