@@ -1544,7 +1544,7 @@ namespace track.composition.Services.Dashboard
             if (week > 0 && year > 0)
             {
                 DateTime jan4 = new DateTime(year, 1, 4);
-                int daysToMonday = 4 - (int)jan4.DayOfWeek;
+                int daysToMonday = 4 - (jan4.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)jan4.DayOfWeek);
                 DateTime monday = jan4.AddDays(daysToMonday).AddDays((week - 1) * 7 - 3);
                 start = monday;
                 end = monday.AddDays(7).AddSeconds(-1);
