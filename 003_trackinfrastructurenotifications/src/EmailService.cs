@@ -111,13 +111,20 @@ namespace track.infrastructure.notifications
                     // returned.
                     if (mess.To.Count > 0)
                     {
-                        if (attachPath != "")
+                        try
                         {
-                            Attachment data = new Attachment(attachPath);
-                            mess.Attachments.Add(data);
-                        }
+                            if (!string.IsNullOrEmpty(attachPath))
+                            {
+                                Attachment data = new Attachment(attachPath);
+                                mess.Attachments.Add(data);
+                            }
 
-                        client.Send(mess);
+                            client.Send(mess);
+                        }
+                        finally
+                        {
+                            mess.Dispose();
+                        }
                     }
 
                     return true;
