@@ -245,7 +245,7 @@ namespace track.infrastructure.notifications
 
         /// <summary>
         /// Maps the SMTP flags to MailKit's TLS mode: no TLS for a relay, implicit TLS on 465,
-        /// STARTTLS when offered on other SSL ports, and Auto otherwise.
+        /// required STARTTLS on other SSL ports, and Auto otherwise.
         /// </summary>
         private static SecureSocketOptions ResolveSecureSocketOptions(SmtpConfig config)
         {
@@ -256,10 +256,10 @@ namespace track.infrastructure.notifications
 
             if (config.Ssl)
             {
-                // Port 465 -> SslOnConnect (implicit TLS); other ports -> STARTTLS when the server offers it.
+                // Port 465 -> SslOnConnect (implicit TLS); other ports -> STARTTLS, which the server must offer.
                 return config.Port == 465
                     ? SecureSocketOptions.SslOnConnect
-                    : SecureSocketOptions.StartTlsWhenAvailable;
+                    : SecureSocketOptions.StartTls;
             }
 
             return SecureSocketOptions.Auto;
