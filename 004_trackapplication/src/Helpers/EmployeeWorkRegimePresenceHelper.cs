@@ -181,6 +181,12 @@ namespace track.application.Helpers
                         }
 
                         var weekEnd = weekStart.AddDays(6);
+                        if (weekEnd < searchStartDate.Date || weekStart > searchEndDate.Date)
+                        {
+                            weekCursor = weekEnd.AddDays(1);
+                            continue;
+                        }
+
                         // Unlike the monthly summary, the week is not clipped, so presence days
                         // outside the calculation range still count.
                         var presenceDays = CountDistinctOnSitePresenceDays(employeeResumeDays, weekStart, weekEnd);
