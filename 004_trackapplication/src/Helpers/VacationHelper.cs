@@ -174,11 +174,10 @@ namespace track.application.Helpers
             IReadOnlyList<VacationDto> yearVacations,
             IReadOnlyList<AbsenceWithReasonDto> absences)
         {
-            // Yearly vacations are subtracted as marked, including ones still pending approval,
-            // while absences only count once fully approved.
+            // Yearly vacations and absences are only subtracted once fully approved.
             return totalVacationDays
                 - SumApprovedAbsencesDiscountingCurrentYear(absences)
-                - SumMarkedVacationDays(yearVacations);
+                - SumApprovedVacationDays(yearVacations);
         }
 
         public static double CalculateNumbDaysVacations(ILogicContext logic, string idEmployees, DateTime start, DateTime stop, string idVacType)
@@ -265,7 +264,7 @@ namespace track.application.Helpers
                     if (isPeriod)
                     {
                         // With grouping on, a gap shorter than 5 days is bridged when no day in
-                        // the gap has an employee schedule marked as absent, so rest days and
+                        // the gap has an employee schedule, so rest days and
                         // holidays join the two runs.
                         if (groupConsecutivePeriods && vacationsDays[i] - lastDay < 5)
                         {
@@ -274,8 +273,8 @@ namespace track.application.Helpers
                             {
                                 var schedule = logic.Core.GetScheduleFromDate(idEmployees, new DateTime(year, month, j));
                                 // A null schedule does not break the bridge; only a schedule that
-                                // explicitly reports no employee schedule does.
-                                if (schedule != null && !schedule.EmployeeHasSchedule)
+                                // explicitly reports an employee schedule does.
+                                if (schedule != null && schedule.EmployeeHasSchedule)
                                 {
                                     isRestDay = false;
                                     break;
