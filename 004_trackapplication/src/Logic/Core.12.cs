@@ -26,7 +26,7 @@ namespace track.application.Logic
             if (totalExtraHours <= decimal.Zero)
                 return;
             // The day and night portions are kept apart from totalExtraHours. Earlier rules
-            // consume the total, while the night and tier rules work from this split.
+            // consume the total, while the night rules work from this split.
             var (dayHours, nightHours) = GetExtraHoursDayAndNight(totalExtraHours, todayTimeMovementsList, schedule, employeeParameters);
             decimal dayExtraHours = dayHours;
             decimal nightExtraHours = nightHours;
@@ -65,7 +65,7 @@ namespace track.application.Logic
             {
                 DateTime todayFirstMovDate = todayTimeMovementsList[0].Date;
                 DateTime todayLastMovDate = todayTimeMovementsList[todayTimeMovementsList.Count - 1].Date;
-                if (todayFirstMovDate < date.Date && todayFirstMovDate < schedule.StartEntryHourDate && !schedule.EmployeeHasSchedule)
+                if (todayFirstMovDate < date.Date && todayFirstMovDate < schedule.StartEntryHourDate && !GetScheduleFromDate(idEmployees, date.AddDays(-1)).EmployeeHasSchedule)
                     for (int i = 0; i < todayTimeMovementsList.Count; i++)
                     {
                         MovementDto todayMovement = todayTimeMovementsList[i];
@@ -95,7 +95,7 @@ namespace track.application.Logic
                 if (todayLastMovDate > date.Date.AddDays(1).AddSeconds(-1) && todayLastMovDate > schedule.StopExitHourDate)
                 {
                     DateTime nextDate = date.AddDays(1);
-                    if (!schedule.EmployeeHasSchedule)
+                    if (!GetScheduleFromDate(idEmployees, nextDate).EmployeeHasSchedule)
                         for (int i = todayTimeMovementsList.Count - 1; i >= 0; i--)
                         {
                             MovementDto todayMovement = todayTimeMovementsList[i];
@@ -158,7 +158,7 @@ namespace track.application.Logic
                 if (dayBeforeIsHoliday && firstMovDate < date.Date && firstMovDate < schedule.StartEntryHourDate)
                 {
                     DateTime dayBeforeDate = date.AddDays(-1);
-                    if (!schedule.EmployeeHasSchedule)
+                    if (!GetScheduleFromDate(idEmployees, dayBeforeDate).EmployeeHasSchedule)
                         for (int i = 0; i < todayTimeMovementsList.Count; i++)
                         {
                             MovementDto todayMovement = todayTimeMovementsList[i];
@@ -624,7 +624,7 @@ namespace track.application.Logic
 
                         if (nightExtraHours > decimal.Zero && firstExtraHourNightType != null && dayExtraHours < decimal.One)
                         {
-                            decimal extraHour = decimal.One - dayExtraHours;
+                            decimal extraHour = Math.Min(decimal.One - dayExtraHours, nightExtraHours);
                             AddExtraHoursDto(idEmployees, date, date, extraHour, firstExtraHourNightType.IdTypeExtraHours, firstExtraHourNightType.IdTypeExtraHoursByCountry);
 
                             nightExtraHours = nightExtraHours - extraHour;
@@ -641,9 +641,9 @@ namespace track.application.Logic
                 }
             }
 
-            // From here on, the total is the day hours plus any night hours that were not recorded
+            // From here on, the total is the remaining total minus the night hours recorded
             // above.
-            totalExtraHours = dayExtraHours + nightExtraHours;
+            totalExtraHours -= nightHours - nightExtraHours;
 
             // Tier split: hours beyond 2 go to the third type, hours between 1 and 2 to the
             // second, and the first hour stays. For example, 3.25 gives 1.25 third, 1 second and 1
