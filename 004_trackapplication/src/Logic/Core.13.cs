@@ -313,7 +313,7 @@ namespace track.application.Logic
             }
             else if (absenceStopAux > endScheduleAux && absenceStartAux > startScheduleAux)
             {
-                return endScheduleAux.Subtract(absenceStartAux);
+                return absenceDuration;
             }
 
             // No overlap with the schedule gives zero.
