@@ -22,8 +22,8 @@ namespace track.application.Logic
         /// </summary>
         public string CheckReasonsContingent(string idEmployee, string emplNumber, string idReasons, DateTime startDate, DateTime endDate, bool diasSeguidos = false, bool insert = true, bool reasonChanged = false, string idAbsences = "")
         {
-            // An unparsable id or any thrown exception is logged, and the method returns an empty
-            // string, the same value returned when all checks pass. A missing reason also returns
+            // An unparsable id or any thrown exception is logged, and the method returns a
+            // non-empty message, so the absence is not accepted. A missing reason returns
             // an empty string.
             try
             {
@@ -306,7 +306,7 @@ namespace track.application.Logic
                 }
                 return "";
             }
-            catch (Exception ex) { AppLog.Log.Error("", ex); }
+            catch (Exception ex) { AppLog.Log.Error("", ex); return ex.Message + " " + emplNumber + "!"; }
             return "";
         }
 
