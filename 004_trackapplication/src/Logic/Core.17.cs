@@ -177,10 +177,13 @@ namespace track.application.Logic
                         siEt = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, siEt.Hour, siEt.Minute, siEt.Second);
 
                         // An end hour earlier than the start hour means the zone's hours cross
-                        // midnight. For example, 22:00–06:00 becomes today 22:00 to tomorrow
-                        // 06:00. The window is built on the current clock date, not on any
+                        // midnight. For example, 22:00–06:00 becomes yesterday 22:00 to today
+                        // 06:00 up to 06:00, and today 22:00 to tomorrow 06:00 after it. The
+                        // window is built on the current clock date, not on any
                         // movement date.
-                        if (siEt < siDt)
+                        if (siEt < siDt && DateTime.Now <= siEt)
+                            siDt = siDt.AddDays(-1);
+                        else if (siEt < siDt)
                             siEt = siEt.AddDays(1);
 
                         if (DateTime.Now >= siDt && DateTime.Now <= siEt)
