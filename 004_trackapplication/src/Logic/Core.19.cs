@@ -70,6 +70,18 @@ namespace track.application.Logic
             // and the stored value. With no date, "now" is taken in the zone set by the global
             // GmtTime parameter.
             DateTime dateTimeNow = date?.IgnoreMilliseconds() ?? TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, _logic.Parameters.ParametersDto.GmtTime).IgnoreMilliseconds();
+            // Live time movements use the current time in the employee's own zone, resolved here
+            // so every check below runs against the timestamp that is saved.
+            DateTime? liveDateTimeNow = null;
+            if (!(isAccessMoviment && !isTimeMoviment) && movementSource != MovementSource.AutomaticInOuts && movementSource != MovementSource.ZenvoLin && !_logic.Parameters.ParametersDto.UseLocalTime && !DomainLogicHelper.IsOfflineMovement(movementSource) && !DomainLogicHelper.IsManualMovement(movementSource))
+            {
+                var liveParametersSettings = GetEmployeeParametersDto(employee);
+                if (liveParametersSettings != null)
+                {
+                    liveDateTimeNow = (string.IsNullOrEmpty(liveParametersSettings.GmtTime) ? DateTime.Now : TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, liveParametersSettings.GmtTime)).IgnoreMilliseconds();
+                    dateTimeNow = liveDateTimeNow.Value;
+                }
+            }
             // A default justification is filled in by source only when none is given. ZenvoLin
             // movements stay with an empty one.
             if (string.IsNullOrEmpty(justification))
@@ -138,9 +150,9 @@ namespace track.application.Logic
             {
                 return new ResultDto<MovementDto> { Success = false, ErrorType = ErrorType.YourCitizenshipCardHasExpired, ErrorMessage = Resources.Localization.Resx.YourCitizenshipCardHasExpired };
             }
-            // Exams are checked only for disabled employees. A single exam whose range strictly
+            // Exams are checked for every employee. A single exam whose range strictly
             // contains the timestamp is enough.
-            if (_logic.Parameters.ParametersDto.ValidateEmployeeAptitudeExams && !employee.Enable)
+            if (_logic.Parameters.ParametersDto.ValidateEmployeeAptitudeExams)
             {
                 var listAptitudeExamEmployees = _logic.EmployeeRepository.GetAptitudeExamEmployeeListDto(new List<Guid> { idEmployees });
                 var aptitudeExamEmployee = false;
@@ -360,13 +372,13 @@ namespace track.application.Logic
                     }
                     // For live (not offline, not manual, not ZenvoLin) movements the timestamp is
                     // replaced with the current time in the employee's own zone, or server local
-                    // time if none is set. A caller-supplied date is discarded here, after the
-                    // duplicate and schedule checks were already run against the earlier value.
+                    // time if none is set. A caller-supplied date is discarded; the value was
+                    // resolved before the duplicate and schedule checks ran.
                     if (movementSource != MovementSource.ZenvoLin && !_logic.Parameters.ParametersDto.UseLocalTime && !DomainLogicHelper.IsOfflineMovement(movementSource) && !DomainLogicHelper.IsManualMovement(movementSource))
                     {
                         // Interpreting these conversions needs the same timezone id format the
                         // platform's TimeZoneInfo accepts, as for the global parameter.
-                        dateTimeNow = string.IsNullOrEmpty(employeeParametersSettings.GmtTime) ? DateTime.Now : TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, employeeParametersSettings.GmtTime);
+                        dateTimeNow = liveDateTimeNow ?? (string.IsNullOrEmpty(employeeParametersSettings.GmtTime) ? DateTime.Now : TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, employeeParametersSettings.GmtTime));
                     }
                 }
 
