@@ -433,6 +433,7 @@ namespace track.application.Logic
             catch (Exception ex)
             {
                 AppLog.Log.Error("", ex);
+                throw;
             }
 
 
@@ -572,7 +573,7 @@ namespace track.application.Logic
 
                 // Existing faults, extra hours and exceptions in the range are deleted before the
                 // recalculation creates them again. If recalculating fails afterwards, they stay
-                // deleted, because the error is only logged.
+                // deleted, and the error is logged and passed on to the caller.
                 _logic.EmployeeRepository.DeleteSystemFaults(idEmployeesList, startDate, AppConstants.GetEndDay(endDate));
                 _logic.EmployeeRepository.DeleteExtraHours(idEmployeesList, startDate, endDate);
                 _logic.EmployeeRepository.DeleteExceptions(idEmployeesList, startDate, endDate);
@@ -589,6 +590,7 @@ namespace track.application.Logic
             catch (Exception ex)
             {
                 AppLog.Log.Error("", ex);
+                throw;
             }
         }
 
