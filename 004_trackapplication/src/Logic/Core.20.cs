@@ -93,7 +93,7 @@ namespace track.application.Logic
                                 // The stop reuses the previous task's work code so it pairs with
                                 // that task, and is dated one second before the attendance
                                 // movement so it comes before it.
-                                AddMovementDto(movement.Date.AddSeconds(-1), movement.IdEmployee, EnumMovementSource.Application, AppIdentifiers.idMovimentsTypeTaskStop, null, "", false, true, "Fecho de tarefa automático com movimento de assiduidade", null, movementBeforeIn.WorkCode, 1, null, "", 0, movement.Latitude.Value, movement.Longitude.Value);
+                                AddMovementDto(movement.Date.AddSeconds(-1), movement.IdEmployee, EnumMovementSource.Application, AppIdentifiers.idMovimentsTypeTaskStop, null, "", false, true, "Fecho de tarefa automático com movimento de assiduidade", null, movementBeforeIn.WorkCode, 1, null, "", 0, movement.Latitude.GetValueOrDefault(), movement.Longitude.GetValueOrDefault());
                             }
                         }
                     }
@@ -142,6 +142,7 @@ namespace track.application.Logic
                 string currentMethod = MethodBase.GetCurrentMethod().Name;
 
                 string st = (_logic.ClientId != "" ? _logic.ClientId + " " : "") + "Error on " + currentMethod + ": " + e.Message + " | StackTrace: " + e.StackTrace;
+                AppLog.Log.Debug(st);
             }
             
             return;
