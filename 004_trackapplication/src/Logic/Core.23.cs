@@ -298,6 +298,19 @@ namespace track.application.Logic
             }
             #endregion Verificar se existem férias no período
 
+            // Duration is validated before any schedules or work summaries are loaded, so a
+            // rejected request does no further lookups.
+            var durationValidation = ValidateAbsenceDuration(reason, startDate, endDate, employee);
+            if (durationValidation != null)
+            {
+                return new ResultDto<List<AbsenceDto>>
+                {
+                    Success = false,
+                    ErrorType = durationValidation.ErrorType,
+                    ErrorMessage = durationValidation.ErrorMessage
+                };
+            }
+
             #region Validar contingentes
             var contingentChange = false;
             // On an edit, quota is only given back to the previous reason when the reason changes.
@@ -307,7 +320,6 @@ namespace track.application.Logic
                 if (absenceDto.Reason != idReason) // anterior diferente de atual
                 {
                     contingentChange = true;
-                    DeleteEmployeeContingent(absenceDto.Reason.ToString(), idEmployee.ToString(), startDate, endDate, consecutiveDays);
                 }
             }
             // remove do atual e previne contingente negativo
@@ -324,6 +336,9 @@ namespace track.application.Logic
                     ErrorMessage = checkContingentOfReason
                 };
             }
+
+            if (contingentChange)
+                DeleteEmployeeContingent(absenceDto.Reason.ToString(), idEmployee.ToString(), startDate, endDate, consecutiveDays);
 
             #endregion
 
@@ -368,18 +383,6 @@ namespace track.application.Logic
                                               "Editada em " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + $" por {employee.Name}";
             }
 
-            // Duration is validated before any schedules or work summaries are loaded, so a
-            // rejected request does no further lookups.
-            var durationValidation = ValidateAbsenceDuration(reason, startDate, endDate, employee);
-            if (durationValidation != null)
-            {
-                return new ResultDto<List<AbsenceDto>>
-                {
-                    Success = false,
-                    ErrorType = durationValidation.ErrorType,
-                    ErrorMessage = durationValidation.ErrorMessage
-                };
-            }
             // Schedules are loaded two days before the start, and work summaries one day either
             // side, so days next to the request are available when each day is processed.
             var holidayDictionary = GetSchedulesDictionary(idEmployee, startDate.AddDays(-2), AppConstants.GetEndDay(endDate.AddDays(1)));
@@ -391,9 +394,10 @@ namespace track.application.Logic
                 var startTime = startDate.TimeOfDay;
                 var endTime = endDate.TimeOfDay;
                 var firstDay = startDate.Date;
-                // The loop runs through the day of the end date, and every day gets the same start
+                // The loop runs through the day of the end date (or the day before it when the end
+                // time of day is not after the start time), and every day gets the same start
                 // and end time of day.
-                var lastDay = AppConstants.GetEndDay(endDate); // Usar o dia da data fim
+                var lastDay = endTime <= startTime ? AppConstants.GetEndDay(endDate.AddDays(-1)) : AppConstants.GetEndDay(endDate); // Usar o dia da data fim
                 
                 var createdAbsences = new List<AbsenceDto>();
                 var errors = new List<string>();
