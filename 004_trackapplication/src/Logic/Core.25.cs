@@ -603,6 +603,12 @@ namespace track.application.Logic
                                                         movi.Ignored = true;
                                                         _logic.CrudService.Update(movi);
 
+                                                        var moviIndex = movementsOfDay.IndexOf(movi);
+                                                        if (moviIndex >= 0 && moviIndex <= i)
+                                                        {
+                                                            i--;
+                                                        }
+
                                                         movementsOfDay.Remove(movi);
                                                     }
                                                 }
@@ -666,7 +672,8 @@ namespace track.application.Logic
                                                     // it was stored.
                                                     if (addedMovement.Success)
                                                     {
-                                                        movementsOfDay.Add(addedMovement.Data);
+                                                        movementsOfDay.Insert(i, addedMovement.Data);
+                                                        i++;
                                                     }
                                                 }
                                         
