@@ -1874,7 +1874,7 @@ namespace track.application.Logic
                                         }
                                         else
                                         {
-                                            AddMovement(schedule.ExitHourDate, idEmployees, nameEmployee, schedule.IdSchedules.ToString(), AppIdentifiers.idMovimentsTypeExitWork, idDevice, String.Empty, "Employee -" + nameEmployee + " schedule OUT on date: " + schedule.ExitHourDate.ToString(), workCode, tnaEvent, reasonDto);
+                                            AddMovement(movementDate, idEmployees, nameEmployee, schedule.IdSchedules.ToString(), AppIdentifiers.idMovimentsTypeExitWork, idDevice, String.Empty, "Employee -" + nameEmployee + " schedule OUT on date: " + movementDate.ToString(), workCode, tnaEvent, reasonDto);
                                         }
 
                                         return true;
@@ -2050,7 +2050,7 @@ namespace track.application.Logic
             {
                 // The first movement on such a day is always stored as extra hours, even when it
                 // falls at the usual working hour.
-                if (attState == (int)ClockingType.In && attState != (int)ClockingType.OvertimeIn)
+                if (attState == (int)ClockingType.In || attState == (int)ClockingType.OvertimeIn)
                 {
                     if (update)
                     {
@@ -2064,7 +2064,7 @@ namespace track.application.Logic
                     return true;
 
                 }
-                else if (attState == (int)ClockingType.Out && attState != (int)ClockingType.OvertimeOut)
+                else if (attState == (int)ClockingType.Out || attState == (int)ClockingType.OvertimeOut)
                 {
                     // A first Out with nothing to close is stored as ExitExtraHours.
                     if (update)
