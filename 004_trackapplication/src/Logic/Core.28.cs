@@ -327,7 +327,7 @@ namespace track.application.Logic
                     //##### VERIF RISC
                     scheduleValid = true;
                     // Only real schedules are checked for movements outside the schedule.
-                    if (idSchedule != AppIdentifiers.idSchedules.ToString())
+                    if (idSchedule != AppIdentifiers.idSchedules.ToString() && idSchedule != "-1")
                     {
                         bool requiredApprovalMovementsOutsideSchedule = _logic.Parameters.ParametersDto.RequiredApprovalMovementsOutsideSchedule;
                         EmployeeDto employee = _logic.AuxiliarTables.Employees.FirstOrDefault(x => x.IdEmployees == Guid.Parse(idEmployee));
