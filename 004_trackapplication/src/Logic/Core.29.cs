@@ -212,15 +212,15 @@ namespace track.application.Logic
                 else if ((lastInsertMovementManualLocked == false) && (lastInsertMovementIsTimeMovement == true) && (lastInsertMovementIsAccessMovement == true) && (_logic.Parameters.ParametersDto.TimeBetweenAccessMovs > 0))
                 {
                     // This applies only on exit punches when TimeBetweenAccessMovs is set in
-                    // minutes. The filter below keeps only movements dated on a different calendar
-                    // day than the punch. With 5 minutes, an exit at 23:58 and a movement at 00:01
-                    // the next day, both become access-only. A movement at 23:59 the same day is
-                    // ignored.
+                    // minutes. Any movement within that many minutes after the punch counts, on
+                    // the same day or the next. With 5 minutes, an exit at 23:58 and a movement at
+                    // 00:01 the next day, both become access-only, as does a movement at 23:59 the
+                    // same day.
                     if (DomainLogicHelper.IsExitMovement(movementType, false))
                     {
                         //verificar se última entrada está dentro do intervalo configurado
                         var lastMovements = _logic.MovementRepository.GetList(
-                            new List<Guid> { Guid.Parse(idEmployees) }, movementDate.AddSeconds(1), movementDate.AddMinutes(_logic.Parameters.ParametersDto.TimeBetweenAccessMovs), false, false, 1, false).Where(m => m.Date.Date != movementDate.Date).ToList();
+                            new List<Guid> { Guid.Parse(idEmployees) }, movementDate.AddSeconds(1), movementDate.AddMinutes(_logic.Parameters.ParametersDto.TimeBetweenAccessMovs), false, false, 1, false).ToList();
 
                         if (lastMovements.Count > 0)
                         {
@@ -563,6 +563,7 @@ namespace track.application.Logic
                 //Error
                 string currentMethodName = MethodBase.GetCurrentMethod().Name;
                 string message = (_logic.ClientId != "" ? _logic.ClientId + " " : "") + "Error on " + currentMethodName + ": " + ex.Message + " | StackTrace: " + ex.StackTrace;
+                AppLog.Log.Error(message, ex);
             }
         }
 
