@@ -126,16 +126,16 @@ public partial class Core
                             {
                                 DateTime dateMonday = (date.DayOfWeek == DayOfWeek.Saturday) ? date.AddDays(-1) : date.AddDays(-2);
                                 //lets get hours week
-                                var dictionarySchedulesWeek = GetSchedulesDictionary(employee.IdEmployees, dateMonday.Date, AppConstants.GetEndDay(dateMonday));
+                                var dictionarySchedulesWeek = GetSchedulesDictionary(employee.IdEmployees, dateMonday.Date, AppConstants.GetEndDay(date));
                                 if (dictionarySchedulesWeek.ContainsKey(date.Date) && dictionarySchedulesWeek[date.Date].EmployeeHasSchedule)
                                 {
                                     if (dictionarySchedulesWeek[date.Date].MonthIsento || dictionarySchedulesWeek[date.Date].WeekSchedule)
                                     {
-                                        if (schedule.MonthIsento)
+                                        if (dictionarySchedulesWeek[date.Date].MonthIsento)
                                         {
                                             return ResumePackageHoursMonth(employee, date, schedule, employeeParameters);
                                         }
-                                        else if (schedule.WeekSchedule)
+                                        else if (dictionarySchedulesWeek[date.Date].WeekSchedule)
                                         {
                                             return ResumePackageHoursWeek(employee, date, schedule, employeeParameters);
                                         }
@@ -484,6 +484,7 @@ public partial class Core
                                                     _logic.CrudService.Update<AbsenceDto>(absence.Absence);
                                                     AppLog.Log.Debug((_logic.UseCloud ? _logic.ClientId + " " : "") + "Discount hours : " + minutesAbsence.ToString());
                                                     minutesToPersist -= absence.Absence.Hours * 60 + absence.Absence.Minutes;
+                                                    totalHourPackage -= minutesAbsence;
                                                     UpdateAbsencesInfo(workResume, date, listAbsencesOfDay);
                                                 }
                                             }
@@ -668,7 +669,7 @@ public partial class Core
                                 {
                                     if (employeeParameters.HourPackageMaxMonthMinutesNegative < 0)
                                     {
-                                        minutesToPersist = employeeParameters.HourPackageMaxMonthMinutesNegative - totalHoursPackagesMonth;
+                                        minutesToPersist = Math.Min(0, employeeParameters.HourPackageMaxMonthMinutesNegative - totalHoursPackagesMonth);
                                     }
                                 }
                                 if (minutesToPersist + totalHoursPackagesYear < employeeParameters.HourPackageMaxYearMinutesNegative)
@@ -731,14 +732,14 @@ public partial class Core
                                             // The month cap takes only the room left after other
                                             // days; with a cap of 600 and 450 already stored, 150
                                             // is the most that can be stored.
-                                            minutesToPersist = employeeParameters.HourPackageMaxMonthMinutes - totalHoursPackagesMonth;
+                                            minutesToPersist = Math.Max(0, employeeParameters.HourPackageMaxMonthMinutes - totalHoursPackagesMonth);
                                         }
                                     }
                                     if (employeeParameters.HourPackageMaxYearMinutes > 0)
                                     {
                                         if (minutesToPersist + totalHoursPackagesYear > employeeParameters.HourPackageMaxYearMinutes)
                                         {
-                                            minutesToPersist = employeeParameters.HourPackageMaxYearMinutes - totalHoursPackagesYear;
+                                            minutesToPersist = Math.Max(0, employeeParameters.HourPackageMaxYearMinutes - totalHoursPackagesYear);
                                         }
                                     }
                                 }
