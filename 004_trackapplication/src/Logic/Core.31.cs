@@ -192,7 +192,7 @@ namespace track.application.Logic
                                 // Changes are sorted by IdSchedulesChange descending, so only the
                                 // highest-numbered matching change for the day decides where the
                                 // employee goes.
-                                Guid idKey = changes[0].IdScheduleBefore;
+                                Guid idKey = changes[0].IdScheduleAfter;
 
                                 // The Hashtable indexer returns null for a missing key, so the
                                 // first swapped employee for a schedule creates its list.
