@@ -815,8 +815,8 @@ namespace track.application.Logic
 		}
 
 		/// <summary>
-		/// Takes whole tolerance windows off the overtime total, once for each movement at or
-		/// beyond a window's outer bound.
+		/// Takes whole tolerance windows off the overtime total, each window at most once, when a
+		/// movement lies at or beyond that window's outer bound.
 		/// </summary>
 		private void RemoveToleranceTimeFromExtraHours(WorkResumeDto workResume, bool halfHoliday,
 			ScheduleDto schedule, List<MovementDto> todayTimeMovementsList)
@@ -837,23 +837,27 @@ namespace track.application.Logic
 				// removemos as horas extra feitas dentro do periodo de tolerancia da entrada e saida
 				if (workResume.ExtraHoursTimeSpan.TotalSeconds > 0)
 				{
+					bool entryToleranceRemoved = false;
+					bool exitToleranceRemoved = false;
+
 					foreach (MovementDto movement in todayTimeMovementsList)
 					{
 						DateTime movementDate = DomainLogicHelper.GetCorrectMovementDate(_logic.Parameters.ParametersDto.IgnoreSecondsOfMovements, movement);
 						
-						// Each movement at or before StartEntryHourDate removes the full entry
-						// window. With a 07:45–08:00 window that is 15 minutes per such movement.
-						if (movementDate <= schedule.StartEntryHourDate)
+						// The first movement at or before StartEntryHourDate removes the full entry
+						// window once. With a 07:45–08:00 window that is 15 minutes.
+						if (!entryToleranceRemoved && movementDate <= schedule.StartEntryHourDate)
 						{
+							entryToleranceRemoved = true;
 							// removemos o tempo de tolerancia entre a entrada mais psicologica e a entrada mais real (hora do horario)
 							workResume.ExtraHoursTimeSpan = workResume.ExtraHoursTimeSpan.Subtract(schedule.EntryHourDate - schedule.StartEntryHourDate);
 						}
 
-						// Each movement at or after StopExitHourDate removes the full exit window.
-						// The positive-total check runs once before the loop, so several matching
-						// movements can take the total below zero.
-						if (movementDate >= schedule.StopExitHourDate)
+						// The first movement at or after StopExitHourDate removes the full exit
+						// window once. The positive-total check runs once before the loop.
+						if (!exitToleranceRemoved && movementDate >= schedule.StopExitHourDate)
 						{
+							exitToleranceRemoved = true;
 							// removemos o tempo de tolerancia entre a saida mais real (hora do horario) e a saida mais psicologica (tolerancia)
 							workResume.ExtraHoursTimeSpan = workResume.ExtraHoursTimeSpan.Subtract(schedule.StopExitHourDate - schedule.ExitHourDate);
 						}
