@@ -114,7 +114,7 @@ namespace track.application.Logic
                             // punch at 21:15 leaves 1 h.
                             if (movDate.Hour >= 20 || movDate.Day != firstMovDate.Day)
                             {
-                                workResume.ExtraHoursTimeSpan = workResume.ExtraHoursTimeSpan.Subtract(TimeSpan.FromHours(1));
+                                workResume.ExtraHoursTimeSpan = workResume.ExtraHoursTimeSpan > TimeSpan.FromHours(1) ? workResume.ExtraHoursTimeSpan.Subtract(TimeSpan.FromHours(1)) : TimeSpan.Zero;
                                 break;
                             }
                         }
@@ -256,11 +256,12 @@ namespace track.application.Logic
                     }
                     if ((totalMinutesWeek + workResume.ExtraHoursTimeSpan.TotalMinutes) > maxMinutes)
                     {
-                        // Trims today's extra so the stored days plus today equal the cap. For
+                        // Trims today's extra so the stored days plus today equal the cap, or to
+                        // zero when the stored days alone reach it. For
                         // example, a cap of 10 h (600 min) with 480 already stored and 180 today
                         // leaves 120.
                         int result = maxMinutes - totalMinutesWeek;
-                        workResume.ExtraHoursTimeSpan = TimeSpan.FromMinutes(result);
+                        workResume.ExtraHoursTimeSpan = TimeSpan.FromMinutes(Math.Max(0, result));
                     }
                 }
             }
@@ -286,7 +287,7 @@ namespace track.application.Logic
                     if ((totalMinutesMonth + workResume.ExtraHoursTimeSpan.TotalMinutes) > maxMinutes)
                     {
                         int result = maxMinutes - totalMinutesMonth;
-                        workResume.ExtraHoursTimeSpan = TimeSpan.FromMinutes(result);
+                        workResume.ExtraHoursTimeSpan = TimeSpan.FromMinutes(Math.Max(0, result));
                     }
                 }
             }
@@ -312,7 +313,7 @@ namespace track.application.Logic
                     if ((totalMinutesYear + workResume.ExtraHoursTimeSpan.TotalMinutes) > maxMinutes)
                     {
                         int result = maxMinutes - totalMinutesYear;
-                        workResume.ExtraHoursTimeSpan = TimeSpan.FromMinutes(result);
+                        workResume.ExtraHoursTimeSpan = TimeSpan.FromMinutes(Math.Max(0, result));
                     }
                 }
             }
