@@ -165,9 +165,9 @@ namespace track.application.Logic
 					DateTime dayStart = new DateTime(day.Year, day.Month, day.Day, 0, 0, 0);
 					DateTime dayEnd = new DateTime(day.Year, day.Month, day.Day, 23, 59, 59);
 
-					// The lookup uses the whole absence range, not the current day, so only the
-					// first vacation found is removed on each iteration.
-					List<VacationDto> listVac = _logic.VacationRepository.GetVacationListDto(new List<Guid>() { idEmployees }, startDate, endDate, 1);
+					// The lookup uses the current day only, so the first vacation of this day is
+					// removed on each iteration.
+					List<VacationDto> listVac = _logic.VacationRepository.GetVacationListDto(new List<Guid>() { idEmployees }, dayStart, dayEnd, 1);
 					//Remover as ferias deste dia, caso existam
 					if (listVac != null && listVac.Count > 0)
 					{
