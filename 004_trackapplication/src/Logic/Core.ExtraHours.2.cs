@@ -462,9 +462,12 @@ namespace track.application.Logic
 				{
 					// With day hours present, the day hours count toward the first hour. Example:
 					// day 0.5 and night 2 gives 1.5 to the second-night type and leaves 0.5 night.
-					// If day hours exceed one, this amount can be larger than the night hours, and
-					// extraHoursNight then goes negative.
+					// The amount is capped at the night hours, so day hours beyond the first hour
+					// are never recorded under a night type.
 					decimal numbExtraHoursSecondExtraHourNight = extraHoursNight + extraHoursDay - 1;
+
+					if (numbExtraHoursSecondExtraHourNight > extraHoursNight)
+						numbExtraHoursSecondExtraHourNight = extraHoursNight;
 
 					if (numbExtraHoursSecondExtraHourNight > 0)
 						AddExtraHoursDto(idEmployees, processDate, processDate, numbExtraHoursSecondExtraHourNight, typeExtraHourSecondExtraHourNight.IdTypeExtraHours, typeExtraHourSecondExtraHourNight.IdTypeExtraHoursByCountry);
