@@ -460,8 +460,7 @@ namespace track.application.Logic
 
                 if (addSuccess)
                 {
-                    // A failed insert or update falls through to the success result with no data
-                    // below.
+                    // A failed insert or update returns an error result below.
                     ProcessVacationsSuccess(idEmployee, vacationDto.IdVacations, approved, dayOfProccess, dayOfProccess.DateTimeToString(), portalUrl);
                     return new ResultDto<List<VacationDto>>()
                     {
@@ -469,6 +468,13 @@ namespace track.application.Logic
                         Data = [vacationDto]
                     };
                 }
+
+                return new ResultDto<List<VacationDto>>
+                {
+                    Success = false,
+                    ErrorType = ErrorType.OtherErrorNotEspecified,
+                    ErrorMessage = $"{Resx.Error} {employeeDto.Number} - {employeeDto.Name}"
+                };
             }
 
             return new ResultDto<List<VacationDto>>
