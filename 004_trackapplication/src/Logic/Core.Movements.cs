@@ -27,7 +27,7 @@ namespace track.application.Logic
                     pDate = movementDate.Date;
 
                 if (_logic.Parameters.ParametersDto.IgnoreMovimentsDateGreaterThanToday &&
-                    movementDate > DateTime.Now)
+                    movementDate.Date > DateTime.Today)
                     return false;
 
                 // A malformed idDevice makes Guid.Parse throw, which the catch turns into false.
