@@ -239,9 +239,9 @@ namespace track.application.Logic
                         var nextIdSchedule = scheduleEntriesList[i + 1].Value;
                         var nextSched = GetSchedule(nextIdSchedule);
                         // EmployeeHasSchedule is only set inside this loop. The object GetSchedule
-                        // returns here has not passed through it, so this flag may not reflect the
-                        // next day's schedule id.
-                        nextDayHasSchedule = nextSched != null && nextSched.EmployeeHasSchedule;
+                        // returns here has not passed through it, so the schedule id is compared
+                        // the same way the loop does.
+                        nextDayHasSchedule = nextSched != null && nextSched.IdSchedules != AppIdentifiers.idSchedules;
                     }
 
                     if (!nextDayHasSchedule && movements != null && movements.Count > 0)
