@@ -237,7 +237,7 @@ namespace track.application.Logic
                 foreach (var kvp in aiByDay)
                 {
                     var p = GetActiveParameters(orderedParams, kvp.Key);
-                    if (p != null)
+                    if (p != null && kvp.Key >= startDate.Date && kvp.Key <= endDate.Date)
                     {
                         dict[kvp.Key] = BuildScheduleForDay(idEmployees, kvp.Key, kvp.Value.IdSchedule);
                     }
