@@ -341,14 +341,14 @@ namespace track.application.Logic
                         // once; without levels, only the first one is recorded.
                         if (IsApprovalByLevelsRequired(type, true))
                         {
-                            if (approved && !dto.IdEmployeesApprovedRejected.Contains(idEmployeeApproveReject.ToString()))
+                            if (approved && !(dto.IdEmployeesApprovedRejected ?? string.Empty).Contains(idEmployeeApproveReject.ToString()))
                             {
                                 dto.IdEmployeesApprovedRejected += (!string.IsNullOrEmpty(dto.IdEmployeesApprovedRejected) ? ";" : string.Empty) + idEmployeeApproveReject.ToString();
                                 dto.ApprovedRejected = approved.ToString();
                                 dto.DateApprovedRejected = DateTime.Now;
                             }
 
-                            if (delete && !dto.IdEmployeesDeleted.Contains(idEmployeeApproveReject.ToString()))
+                            if (delete && !(dto.IdEmployeesDeleted ?? string.Empty).Contains(idEmployeeApproveReject.ToString()))
                             {
                                 dto.IdEmployeesDeleted += (!string.IsNullOrEmpty(dto.IdEmployeesDeleted) ? ";" : string.Empty) + idEmployeeApproveReject.ToString();
                                 dto.Deleted = delete.ToString();
