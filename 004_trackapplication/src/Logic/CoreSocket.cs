@@ -118,7 +118,7 @@ namespace track.application.Logic
             // day takes a day's share off the minimum. The loop stops at the first day with a
             // schedule or at the requested date. This advances startDate, so the main loop starts
             // from there.
-            if (startDate.Month < date.Month)
+            if (startDate.Month != date.Month)
             {
                 while ((!schedulesEmploy.ContainsKey(startDate) || schedulesEmploy[startDate].EmployeeHasSchedule ==
                         false)
