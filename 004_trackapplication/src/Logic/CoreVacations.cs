@@ -150,7 +150,7 @@ namespace track.application.Logic
         /// with another vacation, -2 or -6 for an overlap with an absence (full or half day), -3
         /// for the department limit, -4 when there are no bookable days, -5 for a missing balance
         /// row or not enough balance on insert, -7 for not enough balance on edit, and -8 when the
-        /// update fails.
+        /// save or update fails.
         /// </summary>
         public int SaveNewVacations(string idVacation, string idEmployee, string empNumber, DateTime startDate, DateTime endDate, string comm, bool insert, string idTypeVac)
         {
@@ -354,9 +354,11 @@ namespace track.application.Logic
                                     comm, approve, Guid.Parse(idTypeVac), true);
                             }
 
-                            // iOk only reflects the last day written, so an earlier failure is
-                            // overwritten by a later success.
-                            iOk = voltar != "-1" ? 0 : -1;
+                            // iOk stays negative once any day fails to be written.
+                            if (voltar == "-1")
+                            {
+                                iOk = -1;
+                            }
 
                             this.AddOrUpdateApprovals("vacations", voltar, this._logic.EmployeeDetails.Employee.IdEmployees.ToString(), idEmployee, approve, true);
 
@@ -380,6 +382,10 @@ namespace track.application.Logic
                         {
                             return 2;
                         }
+                    }
+                    else
+                    {
+                        return -8;
                     }
                 }
                 else
@@ -498,9 +504,9 @@ namespace track.application.Logic
             }
             catch (Exception ex)
             {
-                // Exceptions are logged and swallowed, so a failure part-way through still returns
-                // 1.
+                // Exceptions are logged and a failure part-way through returns -8.
                 AppLog.Log.Error("", ex);
+                return -8;
             }
             return 1;
         }
@@ -707,9 +713,8 @@ namespace track.application.Logic
                 {
                     startDate = new DateTime(day.Year, day.Month, day.Day, schedule.EntryHourDate.Hour, schedule.EntryHourDate.Minute, schedule.EntryHourDate.Second);
                     // Adds whole hours only, e.g. entry 09:00 with MinWorkHours 8h00 ends the
-                    // morning at 13:00. An entry hour plus the half that passes 23 makes the
-                    // DateTime constructor throw.
-                    endDate = new DateTime(day.Year, day.Month, day.Day, schedule.EntryHourDate.Hour + halfDayMinutes, schedule.EntryHourDate.Minute, schedule.EntryHourDate.Second);
+                    // morning at 13:00. A morning that passes midnight ends on the next day.
+                    endDate = startDate.AddHours(halfDayMinutes);
                 }
             }
         }
