@@ -148,7 +148,7 @@ namespace track.application.Logic.ImportExport
                                 MovementKind = "F",
                                 EmployeeNumber = number,
                                 Code = reasonCode,
-                                DateStart = adr.EndDate,
+                                DateStart = adr.StartDate,
                                 DateEnd = adr.EndDate,
                                 DurationDisplay = hours.ToString(CultureInfo.InvariantCulture).Replace('.', ','),
                                 HoursKind = "Horas"
