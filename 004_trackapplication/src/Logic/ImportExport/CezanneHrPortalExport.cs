@@ -151,7 +151,8 @@ public static class CezanneHrPortalExport
             endHour = string.Empty;
         }
 
-        // An unpaired last movement is not flushed, so it never reaches the output.
+        // An unpaired last movement is flushed as a row with no end hour.
+        FlushRow();
         return rows;
     }
 
