@@ -293,11 +293,11 @@ namespace track.application.Logic.ImportExport
                         }
 
                         // If the entry fell in the early-morning part and no overlap was counted
-                        // above, the time from the entry up to the night-end time on the opening
-                        // day is added.
+                        // above, the time from the entry up to the exit or the night-end time on
+                        // the opening day, whichever is earlier, is added.
                         if (moved1)
                         {
-                            DateTime previousDayMidnight = ne.AddDays(-1);
+                            DateTime previousDayMidnight = movementDate < ne.AddDays(-1) ? movementDate : ne.AddDays(-1);
                             if (lastEntryNonDefaultDate < previousDayMidnight)
                             {
                                 totalDay += previousDayMidnight - lastEntryNonDefaultDate;
