@@ -266,9 +266,9 @@ public sealed class Integration2SoftExport
         // which makes 6. Anything longer than 6 becomes "   0.0".
         return quantity.Length switch
         {
-            1 => "   " + quantity,
-            2 => "  " + quantity,
-            3 => " " + quantity,
+            1 => "     " + quantity,
+            2 => "    " + quantity,
+            3 => "   " + quantity,
             4 => "  " + quantity,
             5 => " " + quantity,
             6 => quantity,
@@ -289,12 +289,12 @@ public sealed class Integration2SoftExport
 
     private static string AbsencesHoursCode(string code)
     {
-        // One- and two-character codes both get the "F0" prefix, so a 2-character code becomes 4
-        // characters. Empty or over-long codes become "F00".
+        // One-character codes get the "F0" prefix and two-character codes get "F", so the result
+        // is 3 characters. Empty or over-long codes become "F00".
         return code.Length switch
         {
             1 => "F0" + code,
-            2 => "F0" + code,
+            2 => "F" + code,
             3 => code,
             _ => "F00"
         };
