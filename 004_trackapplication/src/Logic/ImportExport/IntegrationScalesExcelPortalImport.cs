@@ -124,6 +124,11 @@ namespace track.application.Logic.ImportExport
                     // imports for that month find it through the filter above.
                     employeeDto.IdProfile = profileNew.IdProfile;
                     logic.CrudService.Update(employeeDto);
+                    if (profileEmployee != null)
+                    {
+                        profileEmployee.DataEnd = refDate.AddDays(-1);
+                        logic.CrudService.Update(profileEmployee);
+                    }
                     logic.CrudService.Add(new EmployeeProfileDto
                     {
                         IdEmployee = idEmployee,
