@@ -99,15 +99,15 @@ namespace track.application.Logic.ImportExport
                             vacationMinutesValue = vacationDayTimeSpan.Minutes;
                         }
 
-                        // Every vacation row has quantity "1" and an empty type, including half
-                        // days.
+                        // Every vacation row has an empty type; full days have quantity "1" and
+                        // half days their day fraction.
                         dtData.Rows.Add(
                             e.RhEmployeeNumber,
                             e.Name,
                             dateAux,
                             "",
                             _logic.Parameters.ParametersDto.VacationsCode,
-                            "1",
+                            vacation.NumberDays < 1 ? vacation.NumberDays.ToString().Replace('.', ',') : "1",
                             vacationHoursValue,
                             vacationMinutesValue,
                             e.CompanyNumber,
