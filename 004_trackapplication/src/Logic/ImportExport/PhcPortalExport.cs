@@ -196,19 +196,19 @@ public static class PhcPortalExport
                         string hoursText;
                         if (abstime.Minutes != 0)
                         {
-                            // Leftover minutes round to half hours: 1 to 30 minutes become ",5",
-                            // 31 to 59 round up to the next hour. Example: 2h10 is "2,5" and 2h45
-                            // is "3,0".
+                            // Leftover minutes round to half hours: 1 to 30 minutes become ",50",
+                            // 31 to 59 round up to the next hour. Example: 2h10 is "2,50" and 2h45
+                            // is "3,00".
                             hoursText = abstime.Minutes <= 30
-                                ? abstime.Hours + ",5"
-                                : (abstime.Hours + 1) + ",0";
+                                ? abstime.Hours + ",50"
+                                : (abstime.Hours + 1) + ",00";
                         }
                         else
                         {
                             // Absence quantities use a comma decimal, unlike extra hours;
                             // BuildTxtUtf8 strips both separators, so both give two digits after
                             // the point.
-                            hoursText = abstime.Hours + ",0";
+                            hoursText = abstime.Hours + ",00";
                         }
 
                         string deptCode = departments.FirstOrDefault(x => x.IdDepartment == employee.IdDepartment)?.Code ?? string.Empty;
