@@ -122,8 +122,8 @@ namespace track.application.Logic.ImportExport
             return "          ";
         }
         /// <summary>
-        /// Intended as a 6-char field. Lengths 4 and 5 get one pad space too many. Example: "1.5"
-        /// is " 1.5", while "10.5" is "  10.5". Any other length becomes "   0.0".
+        /// A 6-char field, right-aligned with spaces. Example: "1.5"
+        /// is "   1.5", while "10.5" is "  10.5". Any other length becomes "   0.0".
         /// </summary>
         private string QuantityBuilder(string Quantity)
         {
@@ -131,11 +131,11 @@ namespace track.application.Logic.ImportExport
             switch (Quantity.Length)
             {
                 case 1:
-                    return "   " + Quantity;
+                    return "     " + Quantity;
                 case 2:
-                    return "  " + Quantity;
+                    return "    " + Quantity;
                 case 3:
-                    return " " + Quantity;
+                    return "   " + Quantity;
                 case 4:
                     return "  " + Quantity;
                 case 5:
