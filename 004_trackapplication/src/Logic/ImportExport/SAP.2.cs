@@ -297,9 +297,8 @@ namespace track.application.Logic.ImportExport
                         continue;
                     }
 
-                    // This check covers absences lying entirely between the current day and the
-                    // end of the range, not only the current day.
-                    if (SapImportVacationsHasBlockingAbsence(idEmployee, day, rangeEnd.Date))
+                    // This check covers absences lying entirely within the current day.
+                    if (SapImportVacationsHasBlockingAbsence(idEmployee, day, dayEnd))
                     {
                         continue;
                     }
