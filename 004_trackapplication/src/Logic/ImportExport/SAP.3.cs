@@ -261,7 +261,7 @@ namespace track.application.Logic.ImportExport
 							{
 								num4 = employeeDto3.VigilantNumber;
 							}
-							if (dateTime2 == default(DateTime) && employeeDto3.JoinDateDecrypt != default(DateTime))
+							if (dtResult.Rows[i]["beginDate"].ToString() != "00000000" && !DateTime.TryParseExact(dtResult.Rows[i]["beginDate"].ToString(), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime _) && employeeDto3.JoinDateDecrypt != default(DateTime))
 							{
 								dateTime2 = employeeDto3.JoinDateDecrypt;
 							}
