@@ -152,7 +152,7 @@ namespace track.application.Logic.ImportExport
                         EntryHour = entryHourField,
                         ExitHour = exitHourField,
                         StartEntryHour = startEntryHourField,
-                        StopEntryHour = startExitHourField,
+                        StopEntryHour = stopEntryHourField,
                         StartExitHour = startExitHourField,
                         StopExitHour = stopEntryHourField,
                         Isento = false,
@@ -237,7 +237,7 @@ namespace track.application.Logic.ImportExport
                         scheduleUpdate.EntryHour = entryHourField;
                         scheduleUpdate.ExitHour = exitHourField;
                         scheduleUpdate.StartEntryHour = startEntryHourField;
-                        scheduleUpdate.StopEntryHour = startExitHourField;
+                        scheduleUpdate.StopEntryHour = stopEntryHourField;
                         scheduleUpdate.StartExitHour = startExitHourField;
                         scheduleUpdate.StopExitHour = stopEntryHourField;
                         scheduleUpdate.Isento = false;
@@ -605,10 +605,10 @@ namespace track.application.Logic.ImportExport
                                 List<ProfileMonthScheduleDto> profilesMonthSchedules = _logic.CrudService.GetByColumn<ProfileMonthScheduleDto>(Guid.Parse(idMonthSchedules), "IdMonthSchedules").ToList();
                                 if ((profilesMonthSchedules != null) && (profilesMonthSchedules.Count > 1))
                                 {
-                                    // Removes every link to the shared month, including this
-                                    // profile's own. This makes the code below create a separate
-                                    // month and link just for this profile.
-                                    _logic.CrudService.DeleteByColumn<ProfileMonthScheduleDto>(Guid.Parse(idMonthSchedules), "IdMonthSchedules");
+                                    // Removes only this profile's link to the shared month, so the
+                                    // other profiles keep theirs. This makes the code below create a
+                                    // separate month and link just for this profile.
+                                    _logic.CrudService.Delete<ProfileMonthScheduleDto>(profileMonthSchedule.IdProfileMonthSchedules);
                                     idMonthSchedules = "0";
                                 }
                             }
