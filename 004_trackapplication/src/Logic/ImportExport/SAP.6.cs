@@ -59,9 +59,9 @@ namespace track.application.Logic.ImportExport
                     dependents = auxDependents;
                 }
 
-                // An empty or non-numeric DiasFerias gives 0, and that 0 is still written as the
-                // year's vacation total below.
-                var holidays = 0;
+                // An empty or non-numeric DiasFerias gives -1, and the year's vacation total is
+                // then left as it is below.
+                var holidays = -1;
                 if (int.TryParse(diasFerias, out var auxHolidays))
                 { 
                     holidays = auxHolidays;
