@@ -184,11 +184,11 @@ namespace track.application.Logic.ImportExport
                             // 31 to 59 gives h+1,0. So 7h20 becomes "7,5" and 7h45 becomes "8,0".
                             if (ts.Minutes != 0)
                             {
-                                durationStr = ts.Minutes > 30 ? (ts.Hours + 1).ToString() + ",0" : ts.Hours.ToString() + ",5";
+                                durationStr = ts.Minutes > 30 ? ((int)ts.TotalHours + 1).ToString() + ",0" : ((int)ts.TotalHours).ToString() + ",5";
                             }
                             else
                             {
-                                durationStr = ts.Hours.ToString() + ",0";
+                                durationStr = ((int)ts.TotalHours).ToString() + ",0";
                             }
 
                             rows.Add(new Row
