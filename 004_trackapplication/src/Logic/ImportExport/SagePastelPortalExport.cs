@@ -90,6 +90,7 @@ namespace track.application.Logic.ImportExport
                     catch (Exception ex)
                     {
                         logic.LogExceptions("SagePastelPortalExport extra hours", ex, "BuildRows");
+                        throw;
                     }
                 }
 
@@ -102,6 +103,7 @@ namespace track.application.Logic.ImportExport
                     catch (Exception ex)
                     {
                         logic.LogExceptions("SagePastelPortalExport absences", ex, "BuildRows");
+                        throw;
                     }
                 }
 
@@ -114,6 +116,7 @@ namespace track.application.Logic.ImportExport
                     catch (Exception ex)
                     {
                         logic.LogExceptions("SagePastelPortalExport vacations", ex, "BuildRows");
+                        throw;
                     }
                 }
             }
