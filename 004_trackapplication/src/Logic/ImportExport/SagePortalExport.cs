@@ -153,7 +153,7 @@ namespace track.application.Logic.ImportExport
                 rows.Add(new Row
                 {
                     MovementKind = "H",
-                    EmployeeNumber = employeeDto.RhEmployeeNumber ?? string.Empty,
+                    EmployeeNumber = GetEmployeeExportNumber(employeeDto),
                     Date = dateOut,
                     Code = logic.Core.GetCodeFromTypeExtraHours(data.IdTypeExtraHours),
                     DurationHours = durForRow,
