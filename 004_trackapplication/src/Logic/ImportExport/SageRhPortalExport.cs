@@ -196,7 +196,7 @@ namespace track.application.Logic.ImportExport
                 rows.Add(new Row
                 {
                     MovementKind = "H",
-                    EmployeeNumber = employeeDto.RhEmployeeNumber ?? string.Empty,
+                    EmployeeNumber = GetEmployeeExportNumber(employeeDto),
                     Date = dateRow,
                     Code = logic.Core.GetCodeFromTypeExtraHours(extraHour.IdTypeExtraHours),
                     DurationHours = duration,
