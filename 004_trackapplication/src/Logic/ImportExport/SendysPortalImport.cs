@@ -77,7 +77,7 @@ public sealed class SendysPortalImport
             var subDep = row["SubDep"]?.ToString()?.Trim() ?? string.Empty;
             var adm = row["DataAdmissao"]?.ToString();
             // An empty or unparsable admission date leaves entryDate at default. It is then
-            // written as it stands, even onto an existing employee.
+            // written only for a new employee; an existing employee keeps its stored dates.
             if (!TryParseAdmissionDate(adm, out var entryDate))
                 entryDate = default;
 
@@ -124,8 +124,11 @@ public sealed class SendysPortalImport
                 // cached object still holds the new values.
                 existing.Name = name;
                 existing.IdDepartment = idSubDepartment;
-                existing.JoinDateDecrypt = entryDate;
-                existing.DateBirthDecrypt = birthForPortal;
+                if (entryDate != default)
+                {
+                    existing.JoinDateDecrypt = entryDate;
+                    existing.DateBirthDecrypt = birthForPortal;
+                }
                 existing.DeviceName = TruncateForDeviceName(name);
                 existing.HoursPackage = Convert.ToInt32(_logic.Parameters.ParametersDto.UseHourPackage, CultureInfo.InvariantCulture);
                 if (_logic.CrudService.Update(existing))
