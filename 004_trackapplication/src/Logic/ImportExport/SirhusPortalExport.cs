@@ -23,8 +23,8 @@ public static class SirhusPortalExport
         // list is present.
         var empList = (logic.EmployeeDetails.EmployeeEnabledList ?? logic.EmployeeDetails.EmployeeList) ?? Enumerable.Empty<EmployeeAggregateDto>();
         var rows = new List<Row>();
-        // The set is shared across all employees, so each calendar day gets at most one "SA" row
-        // in the whole export, not one per employee.
+        // The set is cleared for each employee, so each calendar day gets at most one "SA" row
+        // per employee.
         var subSeen = new HashSet<DateTime>();
 
         foreach (var id in employeeIdsOrdered)
@@ -34,6 +34,7 @@ public static class SirhusPortalExport
                 continue;
 
             var singleId = new List<Guid> { id };
+            subSeen.Clear();
 
             if (includeSubFood)
             {
