@@ -53,10 +53,11 @@ public static class TalentiaMovementExportBuilder
             var entryRealDate = DateTime.MinValue;
             var entryMovementId = Guid.Empty;
             var departmentName = group.First().Department?.Name ?? string.Empty;
+            var employeeWorkResumes = workResumes.Where(item => item.WorkResume.IdEmployee == group.Key).ToList();
 
             foreach (var movement in group)
             {
-                var movementWorkDay = ResolveProcessDay(workResumes, movement.Movement.Date);
+                var movementWorkDay = ResolveProcessDay(employeeWorkResumes, movement.Movement.Date);
                 // The first movement of each new process day is taken as the entry, whatever its
                 // type.
                 if (entryDate != movementWorkDay)
