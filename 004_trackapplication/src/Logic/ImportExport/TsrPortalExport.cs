@@ -144,12 +144,12 @@ namespace track.application.Logic.ImportExport
                                 // and more than 30 move up to the next whole hour. For example,
                                 // 2h10 gives "2,5" and 2h45 gives "3,0".
                                 dur = ts.Minutes > 30
-                                    ? (ts.Hours + 1) + ",0"
-                                    : ts.Hours + ",5";
+                                    ? ((int)ts.TotalHours + 1) + ",0"
+                                    : (int)ts.TotalHours + ",5";
                             }
                             else
                             {
-                                dur = ts.Hours + ",0";
+                                dur = (int)ts.TotalHours + ",0";
                             }
 
                             rows.Add(new Row
