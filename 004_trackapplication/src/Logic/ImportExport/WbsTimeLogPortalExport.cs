@@ -373,7 +373,7 @@ public static class WbsTimeLogPortalExport
         for (int r = headerRow + 1; r <= last; r++)
         {
             string wbs = GetCellText(ws.Row(r).Cell(colWbs)).Trim();
-            if (string.IsNullOrEmpty(wbs))
+            if (string.IsNullOrEmpty(wbs) || !IsValidNumericWbsCode(wbs))
             {
                 continue;
             }
