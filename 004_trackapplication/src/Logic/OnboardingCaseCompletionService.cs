@@ -165,7 +165,11 @@ namespace track.application.Logic
             List<OnboardingCaseDocumentDto> documents)
         {
             employee.Name = onboardingCase.PersonName?.Trim() ?? string.Empty;
-            employee.IdDepartment = onboardingCase.IdDepartment.Value;
+            if (onboardingCase.IdDepartment.HasValue)
+            {
+                employee.IdDepartment = onboardingCase.IdDepartment.Value;
+            }
+
             employee.JoinDateDecrypt = (onboardingCase.AdmissionDate ?? onboardingCase.DeadlineDate).Date;
             employee.Enable = true;
 
@@ -174,7 +178,10 @@ namespace track.application.Logic
                 employee.PersonalEmailDecrypt = onboardingCase.PersonEmail.Trim();
             }
 
-            employee.Number = onboardingCase.EmployeeNumber.Value;
+            if (onboardingCase.EmployeeNumber.HasValue)
+            {
+                employee.Number = onboardingCase.EmployeeNumber.Value;
+            }
 
             if (onboardingCase.BirthDate.HasValue && onboardingCase.BirthDate.Value > DateTime.MinValue)
             {
@@ -209,6 +216,12 @@ namespace track.application.Logic
 
                 EnsureEmployeeCareerFunction(onboardingCase.IdEmployee.Value, onboardingCase);
                 return FinalizeCase(onboardingCase, onboardingCase.IdEmployee.Value);
+            }
+
+            if (onboardingCase.EmployeeNumber.HasValue && onboardingCase.EmployeeNumber.Value > 0 &&
+                IsEmployeeNumberTaken(onboardingCase.EmployeeNumber.Value, Guid.Empty))
+            {
+                return track.application.Models.Onboarding.OnboardingCaseCompletionResult.Failed("Employee number already exists.");
             }
 
             var caseDocuments = _onboardingRepository.GetCaseDocuments(onboardingCase.IdOnboardingCase);
