@@ -509,6 +509,11 @@ namespace track.application.Logic
             if (nonNullableType == typeof(decimal))
                 return Convert.ToDecimal(value, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 
+            // Languages are stored as culture codes such as "pt-PT", matching GetEnumLanguage. The
+            // enum's own names can be its aliases (English, Portuguese), so they are not used.
+            if (value is AppLanguage language)
+                return language == AppLanguage.en_GB ? "en-GB" : language == AppLanguage.fr_FR ? "fr-FR" : language == AppLanguage.es_ES ? "es-ES" : "pt-PT";
+
             return value.ToString(); // Default conversion for other types
         }
 
