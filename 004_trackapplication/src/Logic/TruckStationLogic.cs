@@ -242,8 +242,8 @@ namespace track.application.Logic
                     continue;
 
                 // Because the grid caps MaxConvertibleCount at 1, any quantity above 1 stops the
-                // whole batch here. Records already added for earlier employees remain.
-                if (quantityPerEmployee > row.MaxConvertibleCount)
+                // whole batch here. Rows with nothing available are skipped below instead.
+                if (row.MaxConvertibleCount > 0 && quantityPerEmployee > row.MaxConvertibleCount)
                 {
                     result.Message = Resx.TruckStationConversionQuantityExceedsAvailable;
                     return result;
