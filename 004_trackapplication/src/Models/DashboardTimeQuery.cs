@@ -24,7 +24,7 @@ public sealed record DashboardTimeQuery
             MonthlyResumeDate = new DateTime(today.Year, today.Month, 1),
             VacationYear = today.Year,
             WeeklyReportWeek = GetIsoWeek(today),
-            WeeklyReportYear = today.Year,
+            WeeklyReportYear = today.AddDays(3 - ((int)today.DayOfWeek + 6) % 7).Year,
             PerformanceDate = new DateTime(today.Year, today.Month, 1),
             PerformanceChartYear = today.Year
         };
