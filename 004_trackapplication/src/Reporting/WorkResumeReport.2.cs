@@ -122,9 +122,9 @@ namespace track.application.Reporting
 
         private static bool AbsenceIsInsideDayWindow(AbsenceDto absence, DateTime startDay, DateTime endDay)
         {
-            // Only absences wholly inside the window count; one that starts before startDay or
-            // ends after endDay is not matched here, even if it covers the whole day.
-            return absence.StartDate >= startDay && absence.StartDate <= endDay && absence.EndDate >= startDay && absence.EndDate <= endDay;
+            // Any absence overlapping the window counts, including one that starts before
+            // startDay and ends after endDay.
+            return absence.StartDate <= endDay && absence.EndDate >= startDay;
         }
         }
 }
