@@ -740,7 +740,7 @@ namespace track.application.Reporting
 
                             if (getParamExtraHours && listExtraHours != null && listExtraHours.Count > 0)
                             {
-                                List<ExtraHourDto> listParamExtraHoursOfEmployee = listExtraHours.Where(x => x.Date.Date == currentDate.Date).ToList();
+                                List<ExtraHourDto> listParamExtraHoursOfEmployee = listExtraHoursOfEmployee.Where(x => x.Date.Date == currentDate.Date).ToList();
                                 if (listParamExtraHoursOfEmployee != null && listParamExtraHoursOfEmployee.Count > 0)
                                 {
                                     decimal extraHoursDay = 0;
