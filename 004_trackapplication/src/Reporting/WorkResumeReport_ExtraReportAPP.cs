@@ -157,6 +157,7 @@ namespace track.application.Reporting
             Dictionary<DateTime, ScheduleDto> schedulesDictionary = null;
             foreach (var employee in employeeReportList)
             {
+                schedulesDictionary = null;
                 System.TimeSpan totalMinWorkHours = new System.TimeSpan();
                 System.TimeSpan totalWorkHours = new System.TimeSpan();
                 System.TimeSpan totalExtraHours = new System.TimeSpan();
@@ -200,7 +201,7 @@ namespace track.application.Reporting
                             !dayWorkResume.IsOnVacancies)
                         {
                             // Schedules are fetched lazily, only when the first qualifying day is
-                            // met, and the dictionary is then reused for the rest of the call.
+                            // met, and the dictionary is then reused for the rest of this employee's days.
                             if (schedulesDictionary == null)
                             {
                                 // The schedule range is padded by one day on each side of the
