@@ -126,7 +126,7 @@ namespace track.application.Reporting
                         });
 
                         // Counts task punches across all codes for the day; the lunch deduction
-                        // below relies on this total, not on the punches of a single code.
+                        // below requires this total as well as the punches of the row's code.
                         int taskMovementCount = 0;
                         var movementsByWorkCode = new Dictionary<string, List<DateTime>>();
                         if (movements != null)
@@ -228,7 +228,7 @@ namespace track.application.Reporting
                             try
                             {
                                 // Desconta a pausa de almoço em falta quando só há uma entrada e uma saída.
-                                if (taskMovementCount == 2)
+                                if (taskMovementCount == 2 && dates.Count == 2)
                                 {
                                     // A missing setting counts as off, since only the value 1
                                     // enables either deduction.
