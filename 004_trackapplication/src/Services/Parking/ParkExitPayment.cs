@@ -45,9 +45,9 @@ namespace track.application.Services.Parking
 
                 return new ParkExitEvaluation
                 {
-                    AllowExit = false,
+                    AllowExit = remaining == 0,
                     RemainingDue = remaining,
-                    ClearExpiredPayment = true
+                    ClearExpiredPayment = remaining > 0
                 };
             }
 
