@@ -337,9 +337,8 @@ namespace track.application.Services.Parking
             {
                 item.Type = textBox.IsVariable ? "variable" : "text";
                 item.Text = textBox.Text ?? string.Empty;
-                // For variables the trimmed text is the token. Text is only null-guarded on the
-                // line above, so a null Text reaches Trim here.
-                item.Token = textBox.IsVariable ? textBox.Text.Trim() : string.Empty;
+                // For variables the trimmed text is the token. A null Text gives an empty token.
+                item.Token = textBox.IsVariable ? (textBox.Text ?? string.Empty).Trim() : string.Empty;
                 ApplyTextStyle(item, textBox.Font, textBox.FontSize, textBox.FontWeight, textBox.FontStyle, textBox.TextAlign, textBox.VerticalTextAlign, textBox.ForeColor, textBox.BackColor, textBox.LineHeight, textBox.OffsetX, textBox.OffsetY);
             }
             else if (obj is DateObject dateObject)
