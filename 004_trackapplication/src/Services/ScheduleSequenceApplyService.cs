@@ -94,7 +94,7 @@ namespace track.application.Services
             var scheduleSequenceNumber = startSequenceNumber;
             var totalLines = sequenceLines.Count;
 
-            if (!cyclic && (totalLines - scheduleSequenceNumber) < daysList.Count)
+            if (!cyclic && (totalLines - scheduleSequenceNumber + 1) < daysList.Count)
             {
                 return ScheduleSequenceApplyResult.Fail(ScheduleSequenceApplyError.NonCyclicSequenceTooShort);
             }
