@@ -78,6 +78,9 @@ namespace track.infrastructure.reporting.PortalXtraReports
                 return;
             }
 
+            // Values written for the previous row, so they are not mistaken for bound text.
+            Dictionary<XRControl, string> writtenValues = new Dictionary<XRControl, string>();
+
             // Removing before adding keeps one handler per method instance; because the handler is
             // a local function, each call creates a new delegate, so repeated wiring can still
             // stack handlers.
@@ -97,6 +100,17 @@ namespace track.infrastructure.reporting.PortalXtraReports
                 {
                     return;
                 }
+
+                // Text still holding a value written for an earlier row is cleared before filling.
+                foreach (KeyValuePair<XRControl, string> written in writtenValues)
+                {
+                    if (string.Equals(ReadControlText(written.Key), written.Value, StringComparison.Ordinal))
+                    {
+                        WriteControlText(written.Key, string.Empty);
+                    }
+                }
+
+                writtenValues.Clear();
 
                 foreach (XRControl control in AdvancedReportLayoutScanner.EnumerateBandControls(band))
                 {
@@ -120,6 +134,7 @@ namespace track.infrastructure.reporting.PortalXtraReports
                         if (!string.IsNullOrWhiteSpace(resolvedValue))
                         {
                             WriteControlText(control, resolvedValue);
+                            writtenValues[control] = resolvedValue;
                         }
                     }
                 }
