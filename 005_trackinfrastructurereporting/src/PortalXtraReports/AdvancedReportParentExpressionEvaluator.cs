@@ -18,7 +18,7 @@ namespace track.infrastructure.reporting.PortalXtraReports
         /// expressions that only contain such a reference among other terms.
         /// </summary>
         private static readonly Regex ParentExpressionPattern = new Regex(
-            @"^\[\^\.(.+)\]$",
+            @"^\[\^\.([^\]]+)\]$",
             RegexOptions.Compiled | RegexOptions.CultureInvariant);
 
         /// <summary>
