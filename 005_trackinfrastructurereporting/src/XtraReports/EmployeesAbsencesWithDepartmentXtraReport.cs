@@ -352,6 +352,12 @@ namespace track.infrastructure.reporting.XtraReports
                         cell.BackColor = System.Drawing.ColorTranslator.FromHtml(day.BackgroundColor);
                         cell.ForeColor = System.Drawing.ColorTranslator.FromHtml(day.ForegroundColor);
                     }
+                    else
+                    {
+                        // Restore the column colour set in AddData and the inherited text colour.
+                        cell.BackColor = xrTableRow6.Cells[i + 2].BackColor;
+                        cell.ForeColor = Color.Empty;
+                    }
                 }
             }
         }
