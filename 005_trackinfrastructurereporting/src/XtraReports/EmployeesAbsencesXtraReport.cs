@@ -329,13 +329,18 @@ namespace track.infrastructure.reporting.XtraReports
                 {
                     xrTableCell.Text = day.Value;
 
-                    // A blank value keeps the background from AddData, either weekend or
+                    // A blank value takes the column background from AddData, either weekend or
                     // WhiteSmoke. Only filled days take their own HTML colours, for vacation or
                     // justified or unjustified absence.
                     if (!string.IsNullOrWhiteSpace(day.Value))
                     {
                         xrTableCell.BackColor = System.Drawing.ColorTranslator.FromHtml(day.BackgroundColor);
                         xrTableCell.ForeColor = System.Drawing.ColorTranslator.FromHtml(day.ForegroundColor);
+                    }
+                    else
+                    {
+                        xrTableCell.BackColor = xrTableRow6.Cells[i + 2].BackColor;
+                        xrTableCell.ForeColor = xrTableCellNumber.ForeColor;
                     }
                 }
             }
