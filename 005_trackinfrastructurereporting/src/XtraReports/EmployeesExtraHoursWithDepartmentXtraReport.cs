@@ -293,8 +293,8 @@ namespace track.infrastructure.reporting.XtraReports
                 if (FindControl($"xrTableCellDayValue{i + 1}", true) is XRTableCell cell)
                 {
                     cell.Text = day.Value;
-                    // A blank or whitespace value prints as an empty cell and leaves the cell's
-                    // colours unchanged.
+                    // A blank or whitespace value prints as an empty cell and takes the column's
+                    // header background and the inherited foreground colour.
                     if (!string.IsNullOrWhiteSpace(day.Value))
                     {
                         // A colour string that FromHtml cannot parse is swallowed so one bad entry
@@ -313,6 +313,8 @@ namespace track.infrastructure.reporting.XtraReports
                     else
                     {
                         cell.Text = "";
+                        cell.BackColor = xrTableRow7.Cells[i + 2].BackColor;
+                        cell.ForeColor = Color.Empty;
                     }
                 }
             }
