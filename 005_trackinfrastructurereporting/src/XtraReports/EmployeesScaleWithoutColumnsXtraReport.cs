@@ -491,9 +491,11 @@ namespace track.infrastructure.reporting.XtraReports
                 // The employee is looked up by the index of the cell's row in the data table. When
                 // no such row exists, weekend shading falls back to the weekday text in the
                 // header.
-                if (dtResult.Rows.Count > cell.Row.Index)
+                cell.BackColor = Color.Empty;
+                cell.ForeColor = Color.Empty;
+                if (dtResult.Rows.Count > CurrentRowIndex)
                 {
-                    var employeeId = dtResult.Rows[cell.Row.Index]["idEmployee"].ToString();
+                    var employeeId = dtResult.Rows[CurrentRowIndex]["idEmployee"].ToString();
                     //Check if it is holiday
                     if (employeeId != "0" && _logic.Core.VerifyHolidays(realDate, employeeId))
                     {
@@ -547,6 +549,13 @@ namespace track.infrastructure.reporting.XtraReports
                 xrTableCellNumber.ForeColor = Color.Black;
                 xrTableCellName.BackColor = Color.LightGray;
                 xrTableCellName.ForeColor = Color.Black;
+            }
+            else
+            {
+                xrTableCellNumber.BackColor = Color.Empty;
+                xrTableCellNumber.ForeColor = Color.Empty;
+                xrTableCellName.BackColor = Color.Empty;
+                xrTableCellName.ForeColor = Color.Empty;
             }
         }
     }
