@@ -64,6 +64,8 @@ namespace track.infrastructure.reporting.XtraReports
             }
             // Empty cells are day cells; the day number is the suffix of the cell name, e.g.
             // "xrTableCellDayValue7" gives 7, indexing daysNumbers[6].
+            cell.BackColor = Color.Empty;
+            cell.ForeColor = Color.Empty;
             var day = Convert.ToInt32(cell.Name.Replace("xrTableCellDayValue", ""));
             //ArrayList is not generic but we don't care. Cast Appropriately
             var daysValues = (XRTableCell)daysNumbers[day - 1];
@@ -77,9 +79,9 @@ namespace track.infrastructure.reporting.XtraReports
             
             // Rows with a data row check holidays and weekends; rows past the end of dtResult fall
             // back to the weekday header text.
-            if (dtResult.Rows.Count > cell.Row.Index)
+            if (dtResult.Rows.Count > CurrentRowIndex)
             {
-                var numberEmployee = dtResult.Rows[cell.Row.Index]["idEmployee"].ToString();
+                var numberEmployee = dtResult.Rows[CurrentRowIndex]["idEmployee"].ToString();
 
                 // An idEmployee of "0" marks a separator row, which skips the holiday lookup but
                 // still gets weekend colouring.
@@ -143,6 +145,13 @@ namespace track.infrastructure.reporting.XtraReports
                 xrTableCellNumber.ForeColor = Color.Black;
                 xrTableCellName.BackColor = Color.LightGray;
                 xrTableCellName.ForeColor = Color.Black;
+            }
+            else
+            {
+                xrTableCellNumber.BackColor = Color.Empty;
+                xrTableCellNumber.ForeColor = Color.Empty;
+                xrTableCellName.BackColor = Color.Empty;
+                xrTableCellName.ForeColor = Color.Empty;
             }
         }
         #endregion  
