@@ -422,8 +422,8 @@ namespace track.infrastructure.reporting.XtraReports {
 
 
             // After the step back, iteratorDate is the last date printed. Unused columns are
-            // removed only when that date is not the first of a month.
-            if (iteratorDate.Day != 1) {
+            // removed when that date is not the first of a month or the period is shorter than 31 days.
+            if (iteratorDate.Day != 1 || iteratorDate < startDate.AddDays(30)) {
                 // This is the number of days in the period, counted inclusively, using the stop
                 // date after it was capped. For example, 01-02-2023 to 28-02-2023 gives 28, so j
                 // runs from 29 to 31.
