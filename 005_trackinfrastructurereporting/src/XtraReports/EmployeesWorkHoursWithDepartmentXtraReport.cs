@@ -287,13 +287,18 @@ namespace track.infrastructure.reporting.XtraReports
                 if (cell != null)
                 {
                     cell.Text = day.Value;
-                    // Colours change only when the day has a value. An empty day keeps whatever
-                    // colours the cell had from the previous record, since the cells are shared
-                    // between rows. Both colour strings must be parseable HTML colours.
+                    // Colours come from the day when it has a value. An empty day takes the column
+                    // shading of the header day cell and the inherited text colour, since the
+                    // cells are shared between rows. Both colour strings must be parseable HTML colours.
                     if (!string.IsNullOrWhiteSpace(day.Value))
                     {
                         cell.BackColor = ColorTranslator.FromHtml(day.BackgroundColor);
                         cell.ForeColor = ColorTranslator.FromHtml(day.ForegroundColor);
+                    }
+                    else
+                    {
+                        cell.BackColor = ((DevExpress.XtraReports.UI.XRTableCell)daysNumbers[i]).BackColor;
+                        cell.ForeColor = Color.Empty;
                     }
                 }
             }
