@@ -406,11 +406,16 @@ namespace track.infrastructure.reporting.XtraReports
                 {
                     c.Text = day.Value;
                     // Colours are parsed only for non-blank values, so blank days need no valid
-                    // colour strings. Those cells keep whatever colour they already had.
+                    // colour strings. Those cells take the column colour of the weekday row.
                     if (!string.IsNullOrWhiteSpace(day.Value))
                     {
                         c.BackColor = ColorTranslator.FromHtml(day.BackgroundColor);
                         c.ForeColor = ColorTranslator.FromHtml(day.ForegroundColor);
+                    }
+                    else
+                    {
+                        c.BackColor = ((XRTableCell)daysOfWeeks[i]).BackColor;
+                        c.ForeColor = xrTableRow2.ForeColor;
                     }
                 }
             }
