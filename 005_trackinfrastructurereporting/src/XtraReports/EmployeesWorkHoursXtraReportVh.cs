@@ -292,13 +292,18 @@ namespace track.infrastructure.reporting.XtraReports
                 if (FindControl($"xrTableCellDayValue{i + 1}", true) is XRTableCell xrTableCell)
                 {
                     xrTableCell.Text = item.Value;
-                    // The colours are applied only when there is a value. A blank entry keeps
-                    // whatever colour the cell already has, which can be the colour from an
-                    // earlier row, because cells are reused across rows.
+                    // The colours are applied only when there is a value. A blank entry takes
+                    // the column colour from the header row and the inherited text colour,
+                    // because cells are reused across rows.
                     if (!string.IsNullOrWhiteSpace(item.Value))
                     {
                         xrTableCell.BackColor = ColorTranslator.FromHtml(item.BackgroundColor);
                         xrTableCell.ForeColor = ColorTranslator.FromHtml(item.ForegroundColor);
+                    }
+                    else
+                    {
+                        xrTableCell.BackColor = xrTableRow6.Cells[i + 2].BackColor;
+                        xrTableCell.ForeColor = Color.Empty;
                     }
                 }
             }
