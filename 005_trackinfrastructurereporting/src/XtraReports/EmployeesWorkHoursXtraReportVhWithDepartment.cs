@@ -446,9 +446,14 @@ namespace track.infrastructure.reporting.XtraReports //track.infrastructure.repo
                 }
 
                 cell.Text = day.Value;
-                // A blank value gets no colour parsing, so its cell keeps the BackColor and
-                // ForeColor it already has.
-                if (string.IsNullOrWhiteSpace(day.Value)) continue;
+                // A blank value gets no colour parsing, so its cell takes back the column's
+                // header BackColor and the inherited ForeColor.
+                if (string.IsNullOrWhiteSpace(day.Value))
+                {
+                    cell.BackColor = xrTableRow7.Cells[i + 2].BackColor;
+                    cell.ForeColor = Color.Empty;
+                    continue;
+                }
 
                 // BackgroundColor and ForegroundColor must be HTML colour strings that
                 // ColorTranslator.FromHtml can read.
