@@ -746,6 +746,17 @@ namespace track.infrastructure.reporting.XtraReports
             // xrTableSubtitleFooter
             // 
             this.xrTableSubtitleFooter.Name = "xrTableSubtitleFooter";
+            this.xrTableSubtitleFooter.Rows.AddRange(new DevExpress.XtraReports.UI.XRTableRow[] {
+            this.xrTableRowFooterSubtitlesTitle,
+            this.xrTableRowSubtitleFooter1,
+            this.xrTableRowSubtitleFooter2,
+            this.xrTableRowSubtitleFooter3,
+            this.xrTableRowSubtitleFooter4,
+            this.xrTableRowSubtitleFooter5,
+            this.xrTableRowSubtitleFooter6,
+            this.xrTableRowSubtitleFooter7,
+            this.xrTableRowSubtitleFooter8,
+            this.xrTableRowSubtitleFooter9});
             this.xrTableSubtitleFooter.SizeF = new System.Drawing.SizeF(650F, 120F);
             this.xrTableSubtitleFooter.LocationF = new System.Drawing.PointF(30F, 45F);
             this.xrTableSubtitleFooter.Borders = DevExpress.XtraPrinting.BorderSide.All;
@@ -755,6 +766,72 @@ namespace track.infrastructure.reporting.XtraReports
             // 
             this.xrTableRowFooterSubtitlesTitle.Name = "xrTableRowFooterSubtitlesTitle";
             this.xrTableRowFooterSubtitlesTitle.Weight = 1D;
+            this.xrTableRowFooterSubtitlesTitle.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellHeadEmployeesData,
+            this.xrTableCellHeadSchedulesData});
+            this.xrTableRowSubtitleFooter1.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellFooterEmployeesName_1,
+            this.xrTableCellFooterEmployeesName1,
+            this.xrTableCellFooterScheduleIni1,
+            this.xrTableCellFooterScheduleName1,
+            this.xrTableCellFooterScheduleHours1,
+            this.xrTableCellFooterScheduleWeekdays1});
+            this.xrTableRowSubtitleFooter2.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellFooterEmployeesName_2,
+            this.xrTableCellFooterEmployeesName2,
+            this.xrTableCellFooterScheduleIni2,
+            this.xrTableCellFooterScheduleName2,
+            this.xrTableCellFooterScheduleHours2,
+            this.xrTableCellFooterScheduleWeekdays2});
+            this.xrTableRowSubtitleFooter3.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellFooterEmployeesName_3,
+            this.xrTableCellFooterEmployeesName3,
+            this.xrTableCellFooterScheduleIni3,
+            this.xrTableCellFooterScheduleName3,
+            this.xrTableCellFooterScheduleHours3,
+            this.xrTableCellFooterScheduleWeekdays3});
+            this.xrTableRowSubtitleFooter4.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellFooterEmployeesName_4,
+            this.xrTableCellFooterEmployeesName4,
+            this.xrTableCellFooterScheduleIni4,
+            this.xrTableCellFooterScheduleName4,
+            this.xrTableCellFooterScheduleHours4,
+            this.xrTableCellFooterScheduleWeekdays4});
+            this.xrTableRowSubtitleFooter5.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellFooterEmployeesName_5,
+            this.xrTableCellFooterEmployeesName5,
+            this.xrTableCellFooterScheduleIni5,
+            this.xrTableCellFooterScheduleName5,
+            this.xrTableCellFooterScheduleHours5,
+            this.xrTableCellFooterScheduleWeekdays5});
+            this.xrTableRowSubtitleFooter6.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellFooterEmployeesName_6,
+            this.xrTableCellFooterEmployeesName6,
+            this.xrTableCellFooterScheduleIni6,
+            this.xrTableCellFooterScheduleName6,
+            this.xrTableCellFooterScheduleHours6,
+            this.xrTableCellFooterScheduleWeekdays6});
+            this.xrTableRowSubtitleFooter7.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellFooterEmployeesName_7,
+            this.xrTableCellFooterEmployeesName7,
+            this.xrTableCellFooterScheduleIni7,
+            this.xrTableCellFooterScheduleName7,
+            this.xrTableCellFooterScheduleHours7,
+            this.xrTableCellFooterScheduleWeekdays7});
+            this.xrTableRowSubtitleFooter8.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellFooterEmployeesName_8,
+            this.xrTableCellFooterEmployeesName8,
+            this.xrTableCellFooterScheduleIni8,
+            this.xrTableCellFooterScheduleName8,
+            this.xrTableCellFooterScheduleHours8,
+            this.xrTableCellFooterScheduleWeekdays8});
+            this.xrTableRowSubtitleFooter9.Cells.AddRange(new DevExpress.XtraReports.UI.XRTableCell[] {
+            this.xrTableCellFooterEmployeesName_9,
+            this.xrTableCellFooterEmployeesName9,
+            this.xrTableCellFooterScheduleIni9,
+            this.xrTableCellFooterScheduleName9,
+            this.xrTableCellFooterScheduleHours9,
+            this.xrTableCellFooterScheduleWeekdays9});
             // 
             // xrPageNrsInfo
             // 
@@ -811,6 +888,7 @@ namespace track.infrastructure.reporting.XtraReports
             ((System.ComponentModel.ISupportInitialize)(this.xrTable1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.xrTableEmployesSchedulesDataText)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.xrTableEmployesSchedulesData)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
         }
     }
