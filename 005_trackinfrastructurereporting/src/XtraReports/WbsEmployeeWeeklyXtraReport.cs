@@ -516,7 +516,7 @@ namespace track.infrastructure.reporting.XtraReports
             });
             GroupHeader1.HeightF = 52F;
             GroupHeader1.Name = "GroupHeader1";
-            GroupHeader1.PageBreak = DevExpress.XtraReports.UI.PageBreak.AfterBand;
+            GroupHeader1.PageBreak = DevExpress.XtraReports.UI.PageBreak.BeforeBandExceptFirstEntry;
             GroupHeader1.RepeatEveryPage = true;
             //
             // xrLabelEmpNumberTitle
