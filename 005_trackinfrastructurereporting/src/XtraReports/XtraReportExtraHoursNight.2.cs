@@ -25,6 +25,7 @@ namespace track.infrastructure.reporting.XtraReports
             {
                 // Column 1 of the current master row is used as the employee number. It keys both
                 // the detail rows and the totals row.
+                ClearTotals();
                 DataRowView currentRow = (DataRowView)GetCurrentRow();
                 string filter = string.Format("number = '{0}'", currentRow[1].ToString());
                 // Each master row rebinds the detail band to just that employee's rows from the
@@ -32,8 +33,7 @@ namespace track.infrastructure.reporting.XtraReports
                 DataTable dv = DataTableHelper.FilterTable(result, filter);
                 DetailReport.DataSource = dv;
                 DataTable dv2 = DataTableHelper.FilterTable(employeeDetails, filter);
-                // If no totals row matches, every total cell and label keeps whatever text it
-                // already had.
+                // If no totals row matches, every total cell and label stays empty.
                 if (dv2 != null && dv2.Rows.Count > 0)
                 {
                     // Stored as whole minutes. Hours come from TotalHours, so they can pass 23.
@@ -158,7 +158,7 @@ namespace track.infrastructure.reporting.XtraReports
                     }
                     // Unlike the cell above, this label keeps the sign. For example, -65 minutes
                     // gives "-1:05:00".
-                    xrLabelTotalPackageHoursNegative.Text = string.Format("{0}:{1:mm}:00", (int)ts.TotalHours, ts);
+                    xrLabelTotalPackageHoursNegative.Text = (ts < TimeSpan.Zero ? "-" : "") + string.Format("{0}:{1:mm}:00", Math.Abs((int)ts.TotalHours), ts);
                     while (xrLabelTotalPackageHoursNegative.Text.Length < 5)
                     {
                         xrLabelTotalPackageHoursNegative.Text = "0" + xrLabelTotalPackageHoursNegative.Text;
@@ -166,14 +166,14 @@ namespace track.infrastructure.reporting.XtraReports
 
                     // Previous balance, in minutes, shown with a fixed ":00" seconds part.
                     ts = TimeSpan.FromMinutes(Convert.ToInt32(dv2.Rows[0]["totalPackageHoursBefore"]));
-                    xrLabelTotalPackageHoursBefore.Text = string.Format("{0}:{1:mm}:00", (int)ts.TotalHours, ts);
+                    xrLabelTotalPackageHoursBefore.Text = (ts < TimeSpan.Zero ? "-" : "") + string.Format("{0}:{1:mm}:00", Math.Abs((int)ts.TotalHours), ts);
                     while (xrLabelTotalPackageHoursBefore.Text.Length < 5)
                     {
                         xrLabelTotalPackageHoursBefore.Text = "0" + xrLabelTotalPackageHoursBefore.Text;
                     }
 
                     ts = TimeSpan.FromMinutes(Convert.ToInt32(dv2.Rows[0]["totalPackageHours"]));
-                    xrLabelTotalPackageHours.Text = string.Format("{0}:{1:mm}:00", (int)ts.TotalHours, ts);
+                    xrLabelTotalPackageHours.Text = (ts < TimeSpan.Zero ? "-" : "") + string.Format("{0}:{1:mm}:00", Math.Abs((int)ts.TotalHours), ts);
                     while (xrLabelTotalPackageHours.Text.Length < 5)
                     {
                         xrLabelTotalPackageHours.Text = "0" + xrLabelTotalPackageHours.Text;
@@ -251,9 +251,36 @@ namespace track.infrastructure.reporting.XtraReports
             catch (Exception err)
             {
                 // A null or DBNull value makes Convert.ToInt32 throw, so later cells in the row
-                // are not updated. The error is logged and the report goes on to the next row.
+                // stay empty. The error is logged and the report goes on to the next row.
                 Log.Error(LogCategory.RESX00016, err);
             }
+        }
+
+        private void ClearTotals()
+        {
+            xrTableCellTotalBreak.Text = string.Empty;
+            xrTableCellTotalEffective.Text = string.Empty;
+            xrTableCellTotalMeal.Text = string.Empty;
+            xrTableCellTotalExtra.Text = string.Empty;
+            xrTableCellTotalExtraNight.Text = string.Empty;
+            xrTableCellTotalWeeklyComplementaryBreakUntil8h.Text = string.Empty;
+            xrTableCellTotalWeeklyComplementaryBreakAfter8h.Text = string.Empty;
+            xrTableCellTotalHolidayUntil8h.Text = string.Empty;
+            xrTableCellTotalHolidayAfter8h.Text = string.Empty;
+            xrTableCellTotalCompensatoryBreak.Text = string.Empty;
+            xrTableCellTotalWeeklyRequiredBreakUntil8h.Text = string.Empty;
+            xrTableCellTotalWeeklyRequiredBreakAfter8h.Text = string.Empty;
+            xrTableCellTotalPackageHoursPositive.Text = string.Empty;
+            xrLabelTotalPackageHoursMonth.Text = string.Empty;
+            xrTableCellTotalPackageHoursNegative.Text = string.Empty;
+            xrLabelTotalPackageHoursNegative.Text = string.Empty;
+            xrLabelTotalPackageHoursBefore.Text = string.Empty;
+            xrLabelTotalPackageHours.Text = string.Empty;
+            xrLabelCompensatoryBreakBefore.Text = string.Empty;
+            xrLabelCompensatoryBreakMonth.Text = string.Empty;
+            xrLabelCompensatoryBreakAvailable.Text = string.Empty;
+            xrLabelCompensatoryBreakManual.Text = string.Empty;
+            xrLabelCompensatoryBreakFinal.Text = string.Empty;
         }
 
         protected override void Dispose(bool disposing)
