@@ -1,5 +1,6 @@
 #pragma warning disable SA1649
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using DevExpress.XtraReports.UI;
@@ -14,6 +15,7 @@ namespace track.infrastructure.reporting.XtraReports
     {
         ILogicContext _logic;
         VacationByGroupReportResult vacationByGroupResult;
+        private readonly Dictionary<XRTableCell, (System.Drawing.Color Back, System.Drawing.Color Fore)> _designerColors = new Dictionary<XRTableCell, (System.Drawing.Color Back, System.Drawing.Color Fore)>();
 
         private IContainer components;
         private DetailBand Detail;
@@ -308,6 +310,9 @@ namespace track.infrastructure.reporting.XtraReports
                 var cellApproved = this.FindControl("xrTableCellTotalApproved" + day, true) as XRTableCell;
                 var cellNotApproved = this.FindControl("xrTableCellTotalNotApproved" + day, true) as XRTableCell;
 
+                RestoreDesignerColors(cellApproved);
+                RestoreDesignerColors(cellNotApproved);
+
                 if (cellApproved is not null)
                     cellApproved.Text = totals.ApprovedByDay[day - 1].ToString("#0.#");
 
@@ -315,18 +320,40 @@ namespace track.infrastructure.reporting.XtraReports
                     cellNotApproved.Text = totals.NotApprovedByDay[day - 1].ToString("#0.#");
             }
 
-            // Days past month end, up to 31, only get their back colour changed. Their text is not
-            // cleared here.
+            // Days past month end, up to 31, get their text cleared and their back colour changed.
             for (int day = numberDays + 1; day <= 31; day++)
             {
                 var cellApproved = this.FindControl("xrTableCellTotalApproved" + day, true) as XRTableCell;
                 var cellNotApproved = this.FindControl("xrTableCellTotalNotApproved" + day, true) as XRTableCell;
 
                 if (cellApproved is not null)
+                {
+                    KeepDesignerColors(cellApproved);
+                    cellApproved.Text = string.Empty;
                     cellApproved.BackColor = _logic.Parameters.ParametersDto.DefaultBlankColor;
+                }
 
                 if (cellNotApproved is not null)
+                {
+                    KeepDesignerColors(cellNotApproved);
+                    cellNotApproved.Text = string.Empty;
                     cellNotApproved.BackColor = _logic.Parameters.ParametersDto.DefaultBlankColor;
+                }
+            }
+        }
+
+        private void KeepDesignerColors(XRTableCell cell)
+        {
+            if (!_designerColors.ContainsKey(cell))
+                _designerColors[cell] = (cell.BackColor, cell.ForeColor);
+        }
+
+        private void RestoreDesignerColors(XRTableCell cell)
+        {
+            if (cell is not null && _designerColors.TryGetValue(cell, out var colors))
+            {
+                cell.BackColor = colors.Back;
+                cell.ForeColor = colors.Fore;
             }
         }
 
@@ -348,10 +375,16 @@ namespace track.infrastructure.reporting.XtraReports
                 row = this.DetailReport.GetCurrentRow() as VacationByGroupReportViewModel;
 
             // Days are matched by their Day number, not by list position. When an employee has no
-            // entry for a day, the cell keeps whatever colours and text it already had.
+            // entry for a day, the cell gets its original colours back and empty text.
             var dayViewModel = row.Days.FirstOrDefault(x => x.Day == day);
             if (dayViewModel is null)
+            {
+                RestoreDesignerColors(xRTableCell);
+                xRTableCell.Text = string.Empty;
                 return;
+            }
+
+            KeepDesignerColors(xRTableCell);
 
             // FromHtml accepts "#RRGGBB" values or known colour names. A value it cannot parse
             // throws while the cell is being printed.
