@@ -22,6 +22,7 @@ namespace track.infrastructure.reporting.XtraReports
     {
         private readonly ILogicContext _logic;
         private VacationByGroupReportResult vacationByGroupResult;
+        private readonly Dictionary<XRTableCell, Color[]> cellDesignerColors = new Dictionary<XRTableCell, Color[]>();
         private IContainer components;
         private DetailBand Detail;
         private TopMarginBand TopMargin;
@@ -305,29 +306,45 @@ namespace track.infrastructure.reporting.XtraReports
                 {
                     // "#0.#" keeps at most one decimal and always a leading digit, for example 2
                     // prints "2", 0.5 prints "0.5" and 1.25 prints "1.3".
+                    xrTableCell.BackColor = DesignerColors(xrTableCell)[0];
                     xrTableCell.Text = totals.ApprovedByDay[i - 1].ToString("#0.#");
                 }
                 if (xrTableCell2 != null)
                 {
+                    xrTableCell2.BackColor = DesignerColors(xrTableCell2)[0];
                     xrTableCell2.Text = totals.NotApprovedByDay[i - 1].ToString("#0.#");
                 }
             }
-            // Only BackColor is set for days past the month's end. Text left from a longer month
-            // stays in these cells, and the blank colour is never cleared when a later, longer
-            // month is printed.
+            // Days past the month's end get the blank colour and empty text; the loop above gives
+            // real days their designer colour back when a later, longer month is printed.
             for (int i = numberDays + 1; i <= 31; i++)
             {
                 var xrTableCell = this.FindControl("xrTableCellTotalApproved" + i.ToString(), true) as XRTableCell;
                 var xrTableCell2 = this.FindControl("xrTableCellTotalNotApproved" + i.ToString(), true) as XRTableCell;
                 if (xrTableCell != null)
                 {
+                    DesignerColors(xrTableCell);
                     xrTableCell.BackColor = this._logic.Parameters.ParametersDto.DefaultBlankColor;
+                    xrTableCell.Text = string.Empty;
                 }
                 if (xrTableCell2 != null)
                 {
+                    DesignerColors(xrTableCell2);
                     xrTableCell2.BackColor = this._logic.Parameters.ParametersDto.DefaultBlankColor;
+                    xrTableCell2.Text = string.Empty;
                 }
             }
+        }
+
+        private Color[] DesignerColors(XRTableCell cell)
+        {
+            Color[] colors;
+            if (!cellDesignerColors.TryGetValue(cell, out colors))
+            {
+                colors = new[] { cell.BackColor, cell.ForeColor };
+                cellDesignerColors[cell] = colors;
+            }
+            return colors;
         }
 
         private void DetailReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
@@ -338,7 +355,7 @@ namespace track.infrastructure.reporting.XtraReports
         /// Fills one day cell of the current employee row from that row's Days list. Both number
         /// and the cell's prior content are ignored: the colour and text come only from the
         /// VacationByGroupDayViewModel whose Day equals day. When the row has no entry for that day
-        /// the method returns early, leaving whatever colour and text the cell already had.
+        /// the cell gets its designer colours back and empty text.
         /// </summary>
         private void PaintCell(XRTableCell xRTableCell, string number, int day)
         {
@@ -354,8 +371,12 @@ namespace track.infrastructure.reporting.XtraReports
             // neither the report nor DetailReport is positioned on a
             // VacationByGroupReportViewModel throws.
             VacationByGroupDayViewModel dayModel = currentRow.Days.FirstOrDefault(x => x.Day == day);
+            Color[] designerColors = DesignerColors(xRTableCell);
             if (dayModel == null)
             {
+                xRTableCell.BackColor = designerColors[0];
+                xRTableCell.ForeColor = designerColors[1];
+                xRTableCell.Text = string.Empty;
                 return;
             }
             // BackColor and TextColor are HTML colour strings parsed by ColorTranslator.FromHtml,
@@ -367,7 +388,7 @@ namespace track.infrastructure.reporting.XtraReports
 
         /// <summary>
         /// Each day cell's BeforePrint passes its own day number, 1..31. Cells for days a month
-        /// lacks receive no day model and keep their existing look.
+        /// lacks receive no day model and are cleared.
         /// </summary>
         private void xrTableCellDayValue1_BeforePrint(object sender, CancelEventArgs e)
         {
