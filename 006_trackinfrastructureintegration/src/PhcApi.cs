@@ -13,7 +13,7 @@ namespace track.infrastructure.integration
         private readonly ILogicContext _logic;
         private readonly string _url;
         private readonly HttpMessageHandler handler = new HttpClientHandler();
-        private static HttpClient client = null;
+        private HttpClient client = null;
 
 
         public PhcApi(ILogicContext logic, string url, string login, string password)
@@ -36,6 +36,13 @@ namespace track.infrastructure.integration
             var byteArray = new UTF8Encoding().GetBytes(login + ":" + password);
             var data = Convert.ToBase64String(byteArray);
             client.DefaultRequestHeaders.Add("Authorization", "Basic " + data);
+        }
+
+        private static string JsonText(string value)
+        {
+            if (value == null) return null;
+            var quoted = JsonConvert.ToString(value);
+            return quoted.Substring(1, quoted.Length - 2);
         }
 
         public async Task<bool> TestConnectionAsync()
@@ -118,11 +125,11 @@ namespace track.infrastructure.integration
                     "\"hsstamp\": \"{7}\"}}",
                     factor.ToString().Replace(",", "."),
                     quantity.ToString().Replace(",", "."),
-                    typeEhDesc,
+                    JsonText(typeEhDesc),
                     typeEhCode,
                     emplNumb,
                     date,
-                    empName,
+                    JsonText(empName),
                     id);
 
                 var httpContent = new StringContent(json, Encoding.UTF8, "application/json");
@@ -156,11 +163,11 @@ namespace track.infrastructure.integration
                     "\"hsstamp\": \"{7}\"}}",
                     factor.ToString().Replace(",", "."),
                     quantity.ToString().Replace(",", "."),
-                    typeEhDesc,
+                    JsonText(typeEhDesc),
                     typeEhCode,
                     emplNumb,
                     date,
-                    empName,
+                    JsonText(empName),
                     id);
 
                 var httpContent = new StringContent(json, Encoding.UTF8, "application/json");
@@ -320,7 +327,7 @@ namespace track.infrastructure.integration
                     "\"data\": \"{10:yyyy-MM-ddTHH:mm:ss.fffffff+00:00}\"," +
                     "\"nome\": \"{11}\"," +
                     "\"hsstamp\": \"{12}\"}}",
-                    date.Year, date.Month, date.Month, nameReason, idReason, numbDays, discontaSubsidioRefe.ToString().ToLower(), absenceJustified.ToString().ToLower(), descontaVenc.ToString().ToLower(), emplNumb, date, empName, id);
+                    date.Year, date.Month, date.Month, JsonText(nameReason), idReason, numbDays, discontaSubsidioRefe.ToString().ToLower(), absenceJustified.ToString().ToLower(), descontaVenc.ToString().ToLower(), emplNumb, date, JsonText(empName), id);
 
                 var httpContent = new StringContent(json, Encoding.UTF8, "application/json");
                 var rawMessage = await client.PostAsync("api/Absence", httpContent).ConfigureAwait(false);
@@ -358,7 +365,7 @@ namespace track.infrastructure.integration
                     "\"data\": \"{10:yyyy-MM-ddTHH:mm:ss.fffffff+00:00}\"," +
                     "\"nome\": \"{11}\"," +
                     "\"hsstamp\": \"{12}\"}}",
-                    date.Year, date.Month, date.Month, nameReason, idReason, numbDays, discontaSubsidioRefe.ToString().ToLower(), absenceJustified.ToString().ToLower(), descontaVenc.ToString().ToLower(), emplNumb, date, empName, id);
+                    date.Year, date.Month, date.Month, JsonText(nameReason), idReason, numbDays, discontaSubsidioRefe.ToString().ToLower(), absenceJustified.ToString().ToLower(), descontaVenc.ToString().ToLower(), emplNumb, date, JsonText(empName), id);
 
                 var httpContent = new StringContent(json, Encoding.UTF8, "application/json");
                 var rawMessage = await client.PutAsync("api/Absence", httpContent).ConfigureAwait(false);
