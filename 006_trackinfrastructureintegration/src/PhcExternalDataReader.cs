@@ -19,7 +19,7 @@ namespace track.infrastructure.integration
                 InitialCatalog = sqlDatabase,
                 UserID = sqlLogin,
                 Password = sqlPassword,
-                TrustServerCertificate = true
+                TrustServerCertificate = false
             };
 
             _connectionString = connectionStringBuilder.ConnectionString;
