@@ -211,7 +211,8 @@ namespace track.infrastructure.integration
 
                         var movements = _logic.MovementRepository.GetAggregateList(filter);
                         var filteredMovements = movements.Where(m => (m.Movement.MovimentType == AppIdentifiers.idMovimentsTypeTaskStop || m.Movement.MovimentType == AppIdentifiers.idMovimentsTypeExitToExteriorWork)
-                                                                    && (onlyNotSent == false || m.Movement.SentToEticadata == false)).ToList();
+                                                                    && (onlyNotSent == false || m.Movement.SentToEticadata == false)
+                                                                    && (!byCreated || m.Movement.CreatedAt <= endDate)).ToList();
                         if (filteredMovements.Any())
                         {
                             foreach (var end in filteredMovements)
