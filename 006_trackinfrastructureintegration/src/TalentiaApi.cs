@@ -149,6 +149,10 @@ namespace track.infrastructure.integration
                 {
                     return await response.Content.ReadAsStringAsync();
                 }
+                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                {
+                    Token = "";
+                }
             }
             return "";
         }
