@@ -314,9 +314,9 @@ namespace track.infrastructure.integration
             var terminal = move.TerminalId.PadLeft(4, '0');
             var released = "30";
             var timestamp = move.Timestamp.ToString("yyyyMMddHHmmss"); // yyyyMMddHHmmss
-            // PadRight pads on the right, so "7" becomes "7000", unlike the left padding used for
+            // PadLeft pads on the left, so "7" becomes "0007", like the left padding used for
             // the terminal and the id.
-            var companyCode = move.EmployeeCompany.PadRight(4, '0');
+            var companyCode = move.EmployeeCompany.PadLeft(4, '0');
             var idNumber = move.EmployeeId.PadLeft(4, '0');
             
             return terminal + released + timestamp + companyCode + idNumber;
