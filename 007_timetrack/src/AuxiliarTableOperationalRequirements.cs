@@ -107,12 +107,16 @@ namespace time.track
                     return;
                 };
 
-            // Every row is sent, edited or not. Each call overwrites changedSinceLastSave, so
-            // afterwards the flag reflects only the last row's result.
+            // Every row is sent, edited or not. If any row fails, changedSinceLastSave stays raised
+            // after the loop.
+            bool allSaved = true;
             foreach (var binding in bindingList)
             {
-                this.performOperationalRequirementTableSave(binding);
+                if (!this.performOperationalRequirementTableSave(binding))
+                    allSaved = false;
             }
+            if (!allSaved)
+                main.changedSinceLastSave = true;
             this.bindOperationalRequirementsTable(true);
 
 
