@@ -108,12 +108,16 @@ namespace time.track
                     return;
                 };
 
-            // All rows are sent, changed or not. The flag is overwritten per row, so it ends up
-            // holding only the last result.
+            // All rows are sent, changed or not. Any failed row leaves the flag set, whatever
+            // later rows return.
+            bool allSaved = true;
             foreach (var binding in bindingList)
             {
-                this.performSkillTableSave(binding);
+                if (!this.performSkillTableSave(binding))
+                    allSaved = false;
             }
+            if (!allSaved)
+                main.changedSinceLastSave = true;
             this.bindSkillTable(true);
 
 
