@@ -108,12 +108,16 @@ namespace time.track
                     return;
                 };
 
-            // Each row is saved separately, edited or not. changedSinceLastSave is overwritten
-            // every time, so it ends with the last row's outcome.
+            // Each row is saved separately, edited or not. changedSinceLastSave stays set if any
+            // row failed to save.
+            bool allSaved = true;
             foreach (var binding in bindingList)
             {
-                this.performTaskManagementProfileTableSave(binding);
+                if (!this.performTaskManagementProfileTableSave(binding))
+                    allSaved = false;
             }
+            if (!allSaved)
+                main.changedSinceLastSave = true;
             this.bindTaskManagementProfileTable(true);
 
 
