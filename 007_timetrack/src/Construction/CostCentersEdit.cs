@@ -87,19 +87,21 @@ namespace time.track.Construction
         private void treeList1_DragDrop(object sender, DragEventArgs e)
         {
             DragCC dragObj = GetDragCC(e.Data);
-            // The local shadows the field, so hit-testing uses the list that raised the event
-            // while the condition below reads the field's focus state.
+            // The local shadows the field, so hit-testing uses the list that raised the event.
             DevExpress.XtraTreeList.TreeList treeList1;
             treeList1 = sender as DevExpress.XtraTreeList.TreeList;
             // Retrieve information about the drop target.
             TreeListHitInfo hitInfo = treeList1.CalcHitInfo(treeList1.PointToClient(new Point(e.X, e.Y)));
+            if (hitInfo.Node == null)
+            {
+                return;
+            }
          
-            // The move branch runs only when the tree itself is not focused; a drop while it is
-            // focused falls through to the text-drop branches below, keyed on the focused column.
-            if ((dragObj != null) && ((this.treeList1.Focused == false)))
+            // The move branch runs whenever a cost-centre object is dropped; other drops fall
+            // through to the text-drop branches below, keyed on the focused column.
+            if (dragObj != null)
             {      
-                // hitInfo.Node is dereferenced here without a check, so a drop outside any node
-                // reaches this line with no node.
+                // hitInfo.Node is not null here, as drops outside any node return above.
                 if (MessageBox.Show("Do you want to move '" + dragObj.name + "' \r\n" + " to department? '" + hitInfo.Node.GetDisplayText("Codigo") + " - " + hitInfo.Node.GetDisplayText("Nome") + "'", "Select option", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {        
                 //Dragging from another source
@@ -195,12 +197,12 @@ namespace time.track.Construction
         }
         private void TreeListDragOver(object sender, DragEventArgs e)
         {
-            TreeListNode hoverNode = GetTopSelectedNode();
+            TreeListNode hoverNode = treeList1.CalcHitInfo(treeList1.PointToClient(new Point(e.X, e.Y))).Node;
             DragCC dragObj;
      
                dragObj = GetDragCC(e.Data);
             // Set Effect based upon the KeyState.
-            if (hoverNode!=null && (((e.KeyState & 4) == 4) || hoverNode.GetDisplayText("Nome")=="Departments"))
+            if (hoverNode!=null && dragObj!=null && (((e.KeyState & 4) == 4) || hoverNode.GetDisplayText("Nome")=="Departments"))
             {
             
                 // Department entries (isCostCenter 0) may only go onto the level-0 "Departments"
@@ -400,9 +402,8 @@ namespace time.track.Construction
         {
             if (data.GetDataPresent(typeof(DevExpress.XtraTreeList.Nodes.TreeListNode)))
             {
-                // Reads the data by the type's full name with autoConvert enabled (the 1 converts
-                // to true).
-                return (DevExpress.XtraTreeList.Nodes.TreeListNode)data.GetData(typeof(DevExpress.XtraTreeList.Nodes.TreeListNode).FullName, 1);
+                // Reads the data by the type's full name with autoConvert enabled.
+                return (DevExpress.XtraTreeList.Nodes.TreeListNode)data.GetData(typeof(DevExpress.XtraTreeList.Nodes.TreeListNode).FullName, true);
             }
             return null;
         }
@@ -411,7 +412,7 @@ namespace time.track.Construction
         {
             if (data.GetDataPresent(typeof(DragCC)))
             {
-                return (DragCC)data.GetData(typeof(DragCC).FullName, 1);
+                return (DragCC)data.GetData(typeof(DragCC).FullName, true);
             }
             return null;
         }
@@ -443,9 +444,12 @@ namespace time.track.Construction
         {
             
 
-            // The tree is cleared first, so the node passed in is no longer part of it when the
-            // entries are appended under it.
+            // The tree is cleared first, and a fresh "Departments" root replaces the node passed
+            // in before the entries are appended under it.
             treeList1.Nodes.Clear();
+            node = treeList1.AppendNode(new object[] { "Departments" }, (TreeListNode)null);
+            node.SetValue(0, "");
+            node.Tag = global::track.domain.Entities.CostCenterDto.Create(Guid.Empty);
             IEnumerable<CostCenterDto> source = CostCentersServices.Default.getCostCenters();                                               
 
                 source = from x in source
@@ -471,8 +475,11 @@ namespace time.track.Construction
 
         private void ConfirmRemove(object sender, EventArgs e)
         {
-            // The confirmation text ends with the focused node's name; FocusedNode must not be
-            // null here.
+            if (treeList1.FocusedNode == null)
+            {
+                return;
+            }
+            // The confirmation text ends with the focused node's name.
             MessageForm messageForm2 = new MessageForm(main.fmLanguage.GetWord(260), main.fmLanguage.GetWord(350), main.fmLanguage.GetWord(352) + " " + treeList1.FocusedNode.GetDisplayText("Nome") + " ?");
             messageForm2.ShowDialog();
             if (messageForm2.DialogResult == DialogResult.OK)
