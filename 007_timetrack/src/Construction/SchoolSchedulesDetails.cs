@@ -223,7 +223,8 @@ namespace time.track.Construction
             FormSchoolSchedulesDetails rm = new FormSchoolSchedulesDetails();
 
 
-            LookUpLanguageResource(this);
+            foreach (Control control in Controls)
+                LookUpLanguageResource(control);
         }
         #endregion
 
