@@ -31,7 +31,7 @@ namespace time.track
     /// Report designer window built on the standard designer base, with its layout saving, layout
     /// restoring and cleanup overridden by empty steps.
     /// </summary>
-    public class CustomDesignForm : XRDesignFormExBase
+    public partial class CustomDesignForm : XRDesignFormExBase
     {
         public CustomDesignForm()
         {
@@ -39,7 +39,7 @@ namespace time.track
 
         protected override void Dispose(bool disposing)
         {
-
+            base.Dispose(disposing);
         }
 
 
