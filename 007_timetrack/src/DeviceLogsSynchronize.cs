@@ -225,7 +225,7 @@ namespace time.track
                     // in the list.
                     int indexDeviceConfig = main.DevConnections.FindIndex(x => x.description == AppSettings.Settings.DeviceDescription);
                     if (indexDeviceConfig >= 0)
-                        this.lookUpEditDeviceSource.EditValue = main.DevConnections[indexDeviceConfig];
+                        this.lookUpEditDeviceSource.EditValue = main.DevConnections[indexDeviceConfig].number;
 
                     break;
                 default:
@@ -235,7 +235,7 @@ namespace time.track
                     {
                         if (list[0] is DeviceConnections.DeviceConnection)
                         {
-                            this.lookUpEditDeviceSource.EditValue = (DeviceConnections.DeviceConnection)list[0];
+                            this.lookUpEditDeviceSource.EditValue = ((DeviceConnections.DeviceConnection)list[0]).number;
                         }
                     }
                     break;
@@ -458,6 +458,8 @@ namespace time.track
             // A null result means nothing was evaluated. Both grids are emptied and every control
             // disabled for the run is enabled again, so the screen never stays locked after a
             // failed or empty fetch.
+            if (e.Error != null)
+                this.newMovs = null;
             if (this.newMovs is null)
             {
                 this.gridControlNewMovs.DataSource = null;
@@ -469,6 +471,10 @@ namespace time.track
                 // earlier load.
                 this.layoutControlItem8.Text = String.Format(confi.imported + " ({0})", gridViewNewMovs.RowCount);
                 this.simpleButtonImport.Enabled = false;
+                this.simpleButtonSave.Enabled = true;
+                this.simpleButtonCancel.Enabled = true;
+                this.simpleButtonSynchronize.Enabled = true;
+                this.simpleButtonCreateTask.Enabled = true;
                 this.lookUpEditDeviceSource.Enabled = true;
                 // Filter Period
                 this.checkEditFilterPeriod.Enabled = true;
@@ -494,6 +500,10 @@ namespace time.track
             this.layoutControlItem8.Text = String.Format(confi.imported + " ({0})", this.gridViewNewMovs.RowCount);
             // Import is only offered when the evaluation returned at least one row.
             this.simpleButtonImport.Enabled = (this.gridViewImportedMovs.RowCount == 0) ? false : true;
+            this.simpleButtonSave.Enabled = true;
+            this.simpleButtonCancel.Enabled = true;
+            this.simpleButtonSynchronize.Enabled = true;
+            this.simpleButtonCreateTask.Enabled = true;
             this.lookUpEditDeviceSource.Enabled = true;
             // Filter Period
             this.checkEditFilterPeriod.Enabled = true;
