@@ -152,8 +152,12 @@ namespace time.track
             strReason += " MovTypeJorney: " + movTypeJorneyWasSelected.ToString() + "\r\n";
             strReason += " AddEntryExitMovements: " + checkEditaddEntryExitMovements.Checked.ToString() + "\r\n";
             strReason += " AddBreakMovements: " + checkEditaddBreakMovements.Checked.ToString() + "\r\n";
-            foreach (int daysHere in checkedComboBoxEdit.Properties.GetItems().GetCheckedValues())
+            foreach (object checkedValue in checkedComboBoxEdit.Properties.GetItems().GetCheckedValues())
             {
+                if (!(checkedValue is int daysHere))
+                {
+                    continue;
+                }
                 daysToRepeat += "," + daysHere;
                 strReason += "Days: " + daysHere + "\r\n";
             }
