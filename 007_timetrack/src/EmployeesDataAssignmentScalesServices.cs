@@ -196,17 +196,17 @@ namespace time.track
                 this.dateEditBeginDate.EditValue != null &&
                 this.lookUpEditSchedule.EditValue != null)
             {
-                // Both period bounds are parsed from the begin date with the current culture;
-                // dateEditEndDate is not read.
+                // Both period bounds are parsed with the current culture; the end bound comes from
+                // dateEditEndDate, or from the begin date when no end date is given.
                 startDate = DateTime.Parse(this.dateEditBeginDate.EditValue.ToString());
-                endDate = DateTime.Parse(this.dateEditBeginDate.EditValue.ToString());
+                endDate = DateTime.Parse((this.dateEditEndDate.EditValue ?? this.dateEditBeginDate.EditValue).ToString());
                 idScalesServices = this.lookUpEditSchedule.EditValue.ToString();
 
                 //Define as datas de início e fim dos períodos a todos 
                 this.startDate = this.startDate.Day == 1 ? this.startDate : new DateTime(this.startDate.Year, this.startDate.Month, 1);
 
-                // The period becomes the whole month of the begin date. For example, 5 December
-                // gives 1 December to 31 December: AddMonths moves into January of the next year,
+                // The period runs from the start of the begin month to the end of the end month. For example, 5 December
+                // gives 31 December as end: AddMonths moves into January of the next year,
                 // and stepping back one day from 1 January lands on 31 December.
                 DateTime lastMonth = endDate.AddMonths(1);
                 this.endDate = new DateTime(lastMonth.Year, lastMonth.Month, 1).AddDays(-1);
