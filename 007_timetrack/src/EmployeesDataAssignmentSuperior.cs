@@ -123,8 +123,8 @@ namespace time.track
             this.lookUpEditSuperior.Properties.DataSource = new ParametersLookupProperty(43, GetListSuperiors());
             this.lookUpEditSuperior.Properties.View.BestFitColumns();
 
-            // The four items are localized through gStrings, while the save handler compares
-            // EditValue with the untranslated keys.
+            // The four items are localized through gStrings, and the save handler compares
+            // EditValue with the same localized texts.
             this.checkedComboBoxEditTypeOfLevel.Properties.Items.AddRange(new string[] { Program.gStrings.getString("Type of Level 1"), Program.gStrings.getString("Type of Level 2"), Program.gStrings.getString("Type of Level 3"), Program.gStrings.getString("Type of Level 4") });
         }
         /// <summary>
@@ -207,19 +207,19 @@ namespace time.track
                 // null on the first save.
                 switch (this.checkedComboBoxEditTypeOfLevel.EditValue.ToString())
                 {
-                    case "Type of Level 1":
+                    case string s when s == Program.gStrings.getString("Type of Level 1"):
                         typeOfLevel = "1";
                         break;
 
-                    case "Type of Level 2":
+                    case string s when s == Program.gStrings.getString("Type of Level 2"):
                         typeOfLevel = "2";
                         break;
 
-                    case "Type of Level 3":
+                    case string s when s == Program.gStrings.getString("Type of Level 3"):
                         typeOfLevel = "3";
                         break;
 
-                    case "Type of Level 4":
+                    case string s when s == Program.gStrings.getString("Type of Level 4"):
                         typeOfLevel = "4";
                         break;
                 }
