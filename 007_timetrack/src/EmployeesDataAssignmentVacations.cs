@@ -173,10 +173,11 @@ namespace time.track
                 // Only the year of the chosen date is used. The cast requires EditValue to be a
                 // DateTime.
                 this.year = ((DateTime)this.dateEditVacationsResumeYear.EditValue).Year;
-                // Convert.ToInt32 throws FormatException on blank or non-numeric text, and
-                // OverflowException beyond the Int32 range.
-                this.total = Convert.ToInt32(this.textEditVacationsTotal.Text.Trim());
-                this.older = Convert.ToInt32(this.textEditVacationsOlder.Text.Trim());
+                // Blank, non-numeric or out-of-range text in total or older returns with the
+                // dialog open.
+                if (!int.TryParse(this.textEditVacationsTotal.Text.Trim(), out this.total) ||
+                    !int.TryParse(this.textEditVacationsOlder.Text.Trim(), out this.older))
+                    return;
                 this.code = Convert.ToString(this.textEditVacationsCode.Text.Trim());
                 this.notes = Convert.ToString(this.textEditVacationsNotes.Text.Trim());
 
