@@ -177,6 +177,8 @@ namespace time.track.ImpExp
                             treeListColumnNumber.Visible = false;
                         }
 
+                        Exception rowError = null;
+
                         foreach (DataRow r in t.Rows)
                         {
                             try
@@ -226,24 +228,27 @@ namespace time.track.ImpExp
                                     }
                                     catch (Exception e3)
                                     {
-
+                                        throw;
                                     }
                                 }
                             }
                             catch (Exception e4)
                             {
-
+                                rowError = e4;
                             }
                         }
 
                         treeList1.ExpandAll();
+
+                        if (rowError != null)
+                            throw rowError;
                     }
                 }
             }
             catch (Exception e1)
             {
-                // If opening the file or running the query fails, the error text is shown and the
-                // DONE message is skipped.
+                // If opening the file, running the query or handling any row fails, the error text
+                // is shown and the DONE message is skipped.
                 DevExpress.XtraEditors.XtraMessageBox.Show(e1.Message);
                 return;
             }
