@@ -187,7 +187,7 @@ namespace time.track
 
             // Only a left click on the state image toggles the check. The node is focused first so
             // that Space then acts on the same node.
-            if (info.HitInfoType == DevExpress.XtraTreeList.HitInfoType.SelectImage)
+            if (info.HitInfoType == DevExpress.XtraTreeList.HitInfoType.StateImage)
             {
                 treeList1.FocusedNode = info.Node;
                 CheckNode(info.Node);
@@ -272,7 +272,7 @@ namespace time.track
                 else if (!hasEmployees)
                 {
                     // SELECTED DEPARTMENT
-                    dep.Checked = true;
+                    if (dep == node) dep.Checked = isChecked;
                 }
                 else
                 {
@@ -335,6 +335,11 @@ namespace time.track
         private void simpleButtonRefresh_Click(object sender, EventArgs e)
         {
             LoadGrid();
+        }
+
+        private void simpleButtonExport_Click(object sender, EventArgs e)
+        {
+            ExportCsvFile();
         }
         #endregion Filters
 
@@ -464,12 +469,11 @@ namespace time.track
 
         private void popupContainerEdit1_Closed(object sender, ClosedEventArgs e)
         {
-            // Only the first checked root department is read, so employees checked under other
-            // departments are not collected. With no checked department the call gets null and the
-            // selection becomes empty.
+            // Checked employees are collected from every root department, partly checked ones
+            // included. With no checked employee the selection becomes empty.
             selectedDepartments = new ArrayList();
 
-            selectedEmployees = new ArrayList(GetAllCheckedEmployeeIds(treeList1.Nodes.FirstOrDefault(x => x.Checked == true)));
+            selectedEmployees = new ArrayList(treeList1.Nodes.SelectMany(x => GetAllCheckedEmployeeIds(x)).ToList());
         }
         #endregion Form Events
 
@@ -713,6 +717,7 @@ namespace time.track
             // simpleButtonExport
             // 
             this.simpleButtonExport.Name = "simpleButtonExport";
+            this.simpleButtonExport.Click += new System.EventHandler(this.simpleButtonExport_Click);
             // 
             // gridControl1
             // 
