@@ -459,12 +459,11 @@ namespace time.track
 
         private void popupContainerEdit1_Closed(object sender, ClosedEventArgs e)
         {
-            // Only the first checked root department is read, so employees checked under other
-            // departments are not collected. With no checked department the call gets null and the
-            // selection becomes empty.
+            // Checked employees are collected from every root department. With no checked
+            // employee the selection becomes empty.
             selectedDepartments = new ArrayList();
 
-            selectedEmployees = new ArrayList(GetAllCheckedEmployeeIds(treeList1.Nodes.FirstOrDefault(x => x.Checked == true)));
+            selectedEmployees = new ArrayList(treeList1.Nodes.SelectMany(x => GetAllCheckedEmployeeIds(x)).ToList());
         }
         #endregion Form Events
 
