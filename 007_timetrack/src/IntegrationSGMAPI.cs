@@ -191,15 +191,16 @@ namespace time.track {
                                         // The control passed through, sets the object field, through GetType()
                                         // First finds the property in the class
                                         var i = operations.Select($"OperationId = {operationId}");
-                                        string tr = $"data.{i[0]["Operation"]}";
-                                        var s = sgmApi.GetType().GetProperty(tr);
+                                        string tr = $"{i[0]["Operation"]}";
+                                        var data = sgmApi.data;
+                                        var s = data.GetType().GetProperty(tr);
                                         // Gets its child, for ex. in this case the SgmWebServiceApiTest has an object as a product of from the property... 
-                                        var data1 = s.GetValue(sgmApi, null);
+                                        var data1 = s.GetValue(data, null);
                                         // Sets the for it's child a property with a given name 
                                         var property = data1.GetType().GetProperty(textEdit.Name);
                                         property.SetValue(data1, textEdit.Text, null);
-                                        // The class SgmWebServiceApiTest is given to the prperty data1
-                                        sgmApi.GetType().GetProperty("data").SetValue(sgmApi, data1, null);
+                                        // The data object holding data1 is given back to sgmApi
+                                        sgmApi.GetType().GetProperty("data").SetValue(sgmApi, data, null);
                                     }
                                 }
                             }
@@ -245,7 +246,7 @@ namespace time.track {
             {
                 Log.Information("Iniciando teste de conexão do SAP SGM API");
             // Nothing is selected, so report failure without calling the service.
-            if (lookUpEditOperations.EditValue == null)
+            if (lookUpEditOperations.EditValue == null && selectedOperation == 0)
                 return false;
 
             // 0 means no operation has been chosen yet, so fall back to the first row.
@@ -373,7 +374,7 @@ namespace time.track {
             }
 
             // Reads the response
-            if (responseList != null && responseList.Count == 0)
+            if (responseList == null || responseList.Count == 0)
                 if (response.Contains(sgmApi.responseOk)) {
                     // Success drops the cached login state and unit list.
                     if (buttonTest != null) {
@@ -421,11 +422,11 @@ namespace time.track {
                     }
 
                     // Test for openning the connection by loggin in to ecp and create the uEntity list for future use
-                    if ((bool)typeof(SessionCache)
+                    if (typeof(SessionCache)
                         .Assembly
                         .GetType("track.application.Model.SessionCache")
                         .GetField("_validUentities", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
-                        .GetValue(this))
+                        .GetValue(this) != null)
 
                         typeof(SessionCache)
                             .Assembly
