@@ -194,7 +194,7 @@ namespace time.track
 
             // Only a left click on the state image toggles the check. The node is focused first so
             // that Space then acts on the same node.
-            if (info.HitInfoType == DevExpress.XtraTreeList.HitInfoType.SelectImage)
+            if (info.HitInfoType == DevExpress.XtraTreeList.HitInfoType.StateImage)
             {
                 treeList1.FocusedNode = info.Node;
                 CheckNode(info.Node);
@@ -279,7 +279,7 @@ namespace time.track
                 else if (!hasEmployees)
                 {
                     // SELECTED DEPARTMENT
-                    dep.Checked = true;
+                    if (dep == node) dep.Checked = isChecked;
                 }
                 else
                 {
