@@ -188,22 +188,23 @@ namespace time.track
 
                     _isAction = true;
 
-                    // Any exception from loading or querying is swallowed here, so no message
-                    // appears and the grid keeps its previous rows.
+                    // Any exception from loading or querying is passed to the outer handler,
+                    // which shows the error message.
                     try
                     {
-                        // Rebuilt from individually checked employees only. This replaces the
-                        // department members that GetSelectedEmployees added just before, so the
-                        // query receives only the checked employee IDs.
+                        // Rebuilt from checked employees plus the members of the departments
+                        // that GetSelectedEmployees collected just before.
                         _selectedEmployees = new ArrayList();
                         TreeListNodes nodes = treeList1.Nodes;
-                        LoadEmployees(nodes);
+                        _selectedEmployees = LoadCheckedEmployees(nodes);
                         var employeesIDs = _selectedEmployees.ToArray();
                         PrimaveraMapSchedulesDto[] items = EmployeesConnector.Queries.PrimaveraGetMapScheduleList(employeesIDs, dateEditStart.DateTime, dateEditStop.DateTime);
                         gridControl1.DataSource = items;
                     }
                     catch
-                    { }
+                    {
+                        throw;
+                    }
                     finally
                     {
                         _isAction = false;
@@ -409,9 +410,8 @@ namespace time.track
               dataTable.Columns.Add(Language.cmnDate);
             dataTable.Columns.Add(Language.mnuShifts);
             dataTable.Columns.Add(Language.cmnTaskManagement);
-            // DataSource is null until a search has filled the grid, and this cast loop then
-            // throws with no handler here.
-            foreach (PrimaveraMapSchedulesDto dto in (PrimaveraMapSchedulesDto[])gridControl1.DataSource)
+            // DataSource is null until a search has filled the grid; no rows are added then.
+            foreach (PrimaveraMapSchedulesDto dto in (PrimaveraMapSchedulesDto[])gridControl1.DataSource ?? new PrimaveraMapSchedulesDto[0])
             {
                 dataTable.Rows.Add(dto.Number,dto.Date, dto.MovType,dto.TaskManagementCode);
             }
