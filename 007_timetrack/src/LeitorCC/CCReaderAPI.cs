@@ -243,7 +243,7 @@ namespace LeitorCC
 
                         c.CardID = idCard.getIntegratedCircuitCardID().ToString();
                         c.AccidentalIndications = idCard.getID().getAccidentalIndications();
-                        if (new[] { "1.0", "1.1" }.Contains(idCard.getID().getDocumentVersion()))
+                        if (readAddress)
                         {
                             this.readAddress(c);
                             this.readPhoto(c);
