@@ -149,9 +149,7 @@ namespace time.track.Others
         public static void FillDepartmentsChild(Guid fatherId, TreeListNode father, TreeList treeList, List<DepartmentDto> departmentsList, List<EmployeeAggregateDto> employeesList,
                                          ArrayList selectedDepartments, ArrayList selectedEmployees, bool fillEmployees, List<DepartmentDto> departmentsAdd)
         {
-            // A call with Guid.Empty adds nothing, so the call from FillDepartmentsTree with
-            // Guid.Empty leaves the root without children.
-            if (fatherId == Guid.Empty) return;
+            // A call with Guid.Empty adds the top-level departments under the root.
 
                 // Get departments childs
                 List<DepartmentDto> fatherChilds = departmentsList.FindAll(x => x.FatherId == fatherId).OrderBy(o => o.Abbreviation).ToList();
@@ -401,8 +399,6 @@ namespace time.track.Others
         public static void FillCostCenterChild(Guid fatherId, TreeListNode father, TreeList treeList, List<CostCenterDto> costCenterList, DataTable dtTaskManagement,
                                          ArrayList selectedCostCenter, ArrayList selectedTaskManagement, bool fillEmployees)
         {
-            if (fatherId == Guid.Empty) return;
-
             // Get departments childs
             List<CostCenterDto> fatherChilds = costCenterList.FindAll(x => x.FatherId == fatherId).OrderBy(o => o.Abbreviation).ToList();
 
@@ -519,8 +515,8 @@ namespace time.track.Others
                         node.SetValue("Column3", 0);
                         node.SetValue("Column4", false);
                         node.SetValue("Column5", false);
-                        // The cast to string throws if Abbreviation holds DBNull.
-                        node.SetValue("Column6", string.IsNullOrEmpty((string)task.Row["Abbreviation"]) ? string.Empty : task.Row["Abbreviation"] + " ");
+                        // A DBNull Abbreviation is treated as empty.
+                        node.SetValue("Column6", string.IsNullOrEmpty(task.Row["Abbreviation"] as string) ? string.Empty : task.Row["Abbreviation"] + " ");
                         node.SetValue("Column7", task.Row["Name"]);
                         node.SetValue("IDEmployee", task.Row["IDTaskManagement"]);
 
@@ -638,9 +634,7 @@ namespace time.track.Others
         public static void FillServicesChild(string fatherId, TreeListNode father, TreeList treeList, DataTable dtServices, DataTable employees,
                                          ArrayList selectedServices, ArrayList selectedEmployees, bool fillEmployees)
         {
-            // A call with "-1" adds nothing, so the call from FillServicesTree with "-1" leaves
-            // the root without children.
-            if (fatherId == "-1") return;
+            // A call with "-1" adds the top-level services under the root.
 
             var services = new DataView(dtServices) { Sort = "Abbreviation Asc" };
             // The loop enumerates Table.Rows in table order, not the sorted view, so children
@@ -674,7 +668,7 @@ namespace time.track.Others
                         treeChild.StateImageIndex = 2;
 
                         // Recursive
-                        AppUtils.FillServicesChild((string)child["IdScalesAssiduityCards"], treeChild, treeList, dtServices, employees, selectedServices, selectedEmployees, fillEmployees);
+                        AppUtils.FillServicesChild((string)child["IDScalesServices"], treeChild, treeList, dtServices, employees, selectedServices, selectedEmployees, fillEmployees);
                         AppUtils.FillServicesEmployees((string)child["IDScalesServices"], treeChild, treeList, employees, selectedEmployees);
                     }
                     else
@@ -696,7 +690,7 @@ namespace time.track.Others
                         treeChild.StateImageIndex = 2;
 
                         // Recursive
-                        AppUtils.FillServicesChild((string)child["IdScalesAssiduityCards"], treeChild, treeList,dtServices, employees, selectedServices, selectedEmployees, fillEmployees);
+                        AppUtils.FillServicesChild((string)child["IDScalesServices"], treeChild, treeList,dtServices, employees, selectedServices, selectedEmployees, fillEmployees);
                         AppUtils.FillServicesEmployees((string)child["IDScalesServices"], treeChild, treeList, employees, selectedEmployees);
                     }
                 }
@@ -719,7 +713,7 @@ namespace time.track.Others
                     treeChild.StateImageIndex = 2;
 
                     // Recursive
-                    AppUtils.FillServicesChild((string)child["IdScalesAssiduityCards"], treeChild, treeList, dtServices, employees, selectedServices, selectedEmployees, fillEmployees);
+                    AppUtils.FillServicesChild((string)child["IDScalesServices"], treeChild, treeList, dtServices, employees, selectedServices, selectedEmployees, fillEmployees);
                     AppUtils.FillServicesEmployees((string)child["IDScalesServices"], treeChild, treeList, employees, selectedEmployees);
                 }
             }
@@ -744,10 +738,11 @@ namespace time.track.Others
 
                 var dataAux = new DataView(employees) { Sort = "Name Asc" };
 
-                // Once any row matches, every row of the employees table is appended under this
-                // node, sorted by Name.
+                // Only the rows that match this service are appended under this node, sorted by
+                // Name.
                 foreach (DataRowView employee in dataAux)
                 {
+                    if ((Guid)employee["IDEmployee"] != Guid.Parse(idScalesServices)) continue;
                     TreeListNode node = treeList.AppendNode(new object[] { employee["Abbreviation"] + " " + employee["Name"], 4 }, father);
                     node.Checked = false;
 
@@ -887,10 +882,17 @@ namespace time.track.Others
         /// <returns></returns>
         public static List<TreeDepEmp> GetSelectedNodes(DevExpress.XtraTreeList.TreeList treeList, DevExpress.XtraEditors.PopupContainerEdit popupContainerEdit = null, NodeFilterType filterType = NodeFilterType.EmployeesOnly)
         {
-            // filterType is not passed on, so the list holds every checked node.
+            // The checked nodes are narrowed by filterType.
             var selectedEmployees = new List<TreeDepEmp>();
 
             GetCheckedNodes(treeList, selectedEmployees, popupContainerEdit);
+            if (filterType == NodeFilterType.EmployeesOnly)
+                selectedEmployees.RemoveAll(x => x.NodeBelongsTo != Department.Employee);
+            else if (filterType == NodeFilterType.OnlyParent)
+            {
+                var checkedNodes = treeList.GetAllCheckedNodes();
+                selectedEmployees = selectedEmployees.Where((x, i) => checkedNodes[i].ParentNode == null || !checkedNodes[i].ParentNode.Checked).ToList();
+            }
             
             return selectedEmployees;
         }
@@ -904,8 +906,8 @@ namespace time.track.Others
                         TreeDepEmp depEmployee = new TreeDepEmp();
 
 
-                        // The unboxing cast requires IDEmployee to hold a Guid.
-                        depEmployee.Id = (Guid)node["IDEmployee"];
+                        // IDEmployee may hold a Guid, a string id or nothing (root).
+                        depEmployee.Id = ToGuid(node["IDEmployee"]);
 
 
                         if (node.Tag != null)
@@ -938,6 +940,14 @@ namespace time.track.Others
 
                         lt.Add(depEmployee);
             }
+        }
+
+        private static Guid ToGuid(object value)
+        {
+            if (value is Guid) return (Guid)value;
+            Guid result;
+            Guid.TryParse(Convert.ToString(value), out result);
+            return result;
         }
 
 
