@@ -635,11 +635,12 @@ namespace track.application.Logic
                                             {
                                                 if (moveDate < currentBreak.EntryHourDate)
                                                 {
+                                                    DateTime breakAbsenceEnd = currentBreak.EntryHourDate;
                                                     if (currentBreak.EntryHourDate - moveDate > tsWorkDay)
-                                                        currentBreak.EntryHourDate = moveDate.Add(tsWorkDay);
+                                                        breakAbsenceEnd = moveDate.Add(tsWorkDay);
 
                                                     tsWorkDay = tsWorkDay.Add(-CheckIfCanAddAbsence(idEmployee, moveDate,
-                                                        currentBreak.EntryHourDate, AppIdentifiers.idReasonsFault, false,
+                                                        breakAbsenceEnd, AppIdentifiers.idReasonsFault, false,
                                                         false, schedule, listAbsencesOfDay, ref tsTotalAbsences, workResume));
                                                     if (tsWorkDay.TotalMinutes <= 0)
                                                         break;
