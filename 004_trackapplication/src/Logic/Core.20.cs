@@ -52,7 +52,7 @@ namespace track.application.Logic
                         // the day. It is dated one second earlier with work code "0", so a
                         // movement at 08:00:00 gets a start at 07:59:59.
                         if (movementsOfDayWithAccessOrTimeOperation != null && movementsOfDayWithAccessOrTimeOperation.Count == 0)                        
-                            AddMovementDto(movement.Date.AddSeconds(-1), movement.IdEmployee, EnumMovementSource.Application, null, null, "", false, true, "Inicio de assiduidade automático", null, "0", 1, null, "", 0, movement.Latitude.Value, movement.Longitude.Value);
+                            AddMovementDto(movement.Date.AddSeconds(-1), movement.IdEmployee, EnumMovementSource.Application, null, null, "", false, true, "Inicio de assiduidade automático", null, "0", 1, null, "", 0, movement.Latitude.GetValueOrDefault(), movement.Longitude.GetValueOrDefault());
                         
                     }
                     else
@@ -67,7 +67,7 @@ namespace track.application.Logic
                             var movementsOfDayWithAccessOrTimeOperationAfterStart = movementsOfDay.Where(x => ((!int.TryParse(x.WorkCode, out int workCodeValue) || workCodeValue > 10) && (x.Date > lastMovimentDate && x.Date < movement.Date))).ToList();
 
                             if (movementsOfDayWithAccessOrTimeOperationAfterStart != null && movementsOfDayWithAccessOrTimeOperationAfterStart.Count == 0)
-                                AddMovementDto(movement.Date.AddSeconds(-1), movement.IdEmployee, EnumMovementSource.Application, null, null, "", false, true, "Inicio de assiduidade automático", null, "0", 1, null, "", 0, movement.Latitude.Value, movement.Longitude.Value);
+                                AddMovementDto(movement.Date.AddSeconds(-1), movement.IdEmployee, EnumMovementSource.Application, null, null, "", false, true, "Inicio de assiduidade automático", null, "0", 1, null, "", 0, movement.Latitude.GetValueOrDefault(), movement.Longitude.GetValueOrDefault());
                         }
                     }
                 }
@@ -131,7 +131,7 @@ namespace track.application.Logic
                             if (movementBeforeIn.MovimentType == AppIdentifiers.idMovimentsTypeTaskStart || movementBeforeIn.MovimentType == AppIdentifiers.idMovimentsTypeExitToExteriorWork)
                             {
                                 AppLog.Log.Debug((_logic.ClientId != "" ? _logic.ClientId + " " : "") + "Last employee moviment is entry task, forgot to close task. Automatic close");
-                                AddMovementDto(movement.Date.AddSeconds(-1), movement.IdEmployee, EnumMovementSource.Application, AppIdentifiers.idMovimentsTypeTaskStop, null, "", false, true, "Fecho de tarefa automático", null, movementBeforeIn.WorkCode, 1, null, "", 0, movement.Latitude.Value, movement.Longitude.Value);
+                                AddMovementDto(movement.Date.AddSeconds(-1), movement.IdEmployee, EnumMovementSource.Application, AppIdentifiers.idMovimentsTypeTaskStop, null, "", false, true, "Fecho de tarefa automático", null, movementBeforeIn.WorkCode, 1, null, "", 0, movement.Latitude.GetValueOrDefault(), movement.Longitude.GetValueOrDefault());
                             }
                         }
                     }
