@@ -693,6 +693,12 @@ namespace track.application.Logic
                                                             movi.Ignored = true;
                                                             _logic.CrudService.Update(movi);
 
+                                                            var moviIndex = movementsOfDay.IndexOf(movi);
+                                                            if (moviIndex >= 0 && moviIndex <= i)
+                                                            {
+                                                                i--;
+                                                            }
+
                                                             movementsOfDay.Remove(movi);
                                                         }
                                                     }
