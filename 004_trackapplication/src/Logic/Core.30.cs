@@ -676,7 +676,7 @@ public partial class Core
                                 {
                                     if (employeeParameters.HourPackageMaxYearMinutesNegative < 0)
                                     {
-                                        minutesToPersist = employeeParameters.HourPackageMaxYearMinutesNegative - totalHoursPackagesYear;
+                                        minutesToPersist = Math.Min(0, employeeParameters.HourPackageMaxYearMinutesNegative - totalHoursPackagesYear);
                                     }
                                 }
 
