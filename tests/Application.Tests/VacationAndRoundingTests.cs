@@ -10,14 +10,15 @@ namespace Application.Tests
     public class VacationAndRoundingTests
     {
         [Fact]
-        public void Vacation_balance_subtracts_marked_days_per_calendar_date_and_approved_absences()
+        public void Vacation_balance_subtracts_approved_days_per_calendar_date_and_approved_absences()
         {
             var vacations = new List<VacationDto>
             {
-                new VacationDto { StartDate = new DateTime(2024, 7, 1), NumberDays = 1 },
-                new VacationDto { StartDate = new DateTime(2024, 7, 1), NumberDays = 1 },
-                new VacationDto { StartDate = new DateTime(2024, 7, 2), NumberDays = 0.5f, IdVacationsType = Guid.NewGuid() },
-                new VacationDto { StartDate = new DateTime(2024, 7, 2), NumberDays = 0.5f, IdVacationsType = Guid.NewGuid() }
+                new VacationDto { StartDate = new DateTime(2024, 7, 1), NumberDays = 1, Approved = true, ApprovedBySuperior = true },
+                new VacationDto { StartDate = new DateTime(2024, 7, 1), NumberDays = 1, Approved = true, ApprovedBySuperior = true },
+                new VacationDto { StartDate = new DateTime(2024, 7, 2), NumberDays = 0.5f, IdVacationsType = Guid.NewGuid(), Approved = true, ApprovedBySuperior = true },
+                new VacationDto { StartDate = new DateTime(2024, 7, 2), NumberDays = 0.5f, IdVacationsType = Guid.NewGuid(), Approved = true, ApprovedBySuperior = true },
+                new VacationDto { StartDate = new DateTime(2024, 7, 3), NumberDays = 1 }
             };
             AbsenceWithReasonDto Absence(int hours, bool approved) => new AbsenceWithReasonDto
             {
@@ -26,8 +27,9 @@ namespace Application.Tests
             };
             var absences = new List<AbsenceWithReasonDto> { Absence(6, true), Absence(4, true), Absence(8, false) };
 
-            // Two marked days (1 July once, 1 July again only once, two half days of 2 July make
-            // one) and one and a half absence days (6h is a day, 4h half a day) leave 22 - 3.5.
+            // Two approved days (1 July once, 1 July again only once, two half days of 2 July make
+            // one; 3 July still awaits approval) and one and a half absence days (6h is a day, 4h
+            // half a day) leave 22 - 3.5.
             Assert.Equal(18.5, VacationHelper.CalculateVacationBalance(22, vacations, absences));
         }
 
