@@ -78,5 +78,15 @@ namespace Application.Tests
 
             Assert.Equal(3, core.CountConsecutiveWorkDays(baseline, Day, true, Day.AddDays(-4)));
         }
+
+        [Fact]
+        public void An_absence_after_the_schedule_end_takes_no_time_of_it()
+        {
+            var core = new Core(FakeLogicContext.Create());
+
+            // 18:30-19:30 lies wholly after a 09:00-18:00 schedule.
+            Assert.Equal(TimeSpan.Zero, core.GetAbsenceDurationWithSchedule(Day.AddHours(9), Day.AddHours(18),
+                Day.AddHours(18).AddMinutes(30), Day.AddHours(19).AddMinutes(30), false));
+        }
     }
 }
