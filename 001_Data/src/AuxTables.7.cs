@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using Newtonsoft.Json;
@@ -238,9 +239,9 @@ namespace Data
 
             string generatedId = Guid.NewGuid().ToString();
 
-            string sql = String.Format("SET DATEFORMAT ymd INSERT INTO [Zones] (idZones, name, startHour, endHour, createdAt, idEmployees) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}')",
+            string sql = Regex.Replace(String.Format("SET DATEFORMAT ymd INSERT INTO [Zones] (idZones, name, startHour, endHour, createdAt, idEmployees) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}')",
                 generatedId, EscapeSqlLiteral(name), Conversions.DateTimeToString(startHour, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(endHour, "yyyy-MM-dd HH:mm:ss")
-                , Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss"), EscapeSqlLiteral(idEmployees)).Replace("'NULL'", "NULL");
+                , Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss"), EscapeSqlLiteral(idEmployees)), "(?<!')'NULL'(?!')", "NULL");
 
             if (ExecuteScalar(sql) >= 0)
             {
@@ -268,7 +269,7 @@ namespace Data
                  + "', endHour = '" + Conversions.DateTimeToString(endHour, "yyyy-MM-dd HH:mm:ss") + "', updatedAt = '" +
                  Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss") + "', idEmployees = '" + EscapeSqlLiteral(idEmployees) + "' WHERE idZones = '" + EscapeSqlLiteral(idZones) + "'";
 
-            sql = sql.Replace("'NULL'", "NULL");
+            sql = Regex.Replace(sql, "(?<!')'NULL'(?!')", "NULL");
 
             return ExecuteScalar(sql);
 
