@@ -117,6 +117,20 @@ namespace Data.Tests
             Assert.Equal(superior, logic.EmployeeDetails.EmployeeSuperiorList.Single().IdEmployeesSuperior);
         }
 
+        [Fact]
+        public void A_canteen_plate_whose_name_has_an_apostrophe_is_found_by_that_name()
+        {
+            string connectionString = NewConnectionString();
+            CreateLogic(connectionString);
+            var auxTables = new AuxTables(connectionString);
+            Assert.True(auxTables.AddCanteenPlates(AppIdentifiers.idCanteenPlatesType.ToString(), "Arroz d'Ana") >= 0);
+
+            var plates = auxTables.GetCanteenPlatesByName("Arroz d'Ana");
+
+            Assert.Equal(1, plates.Rows.Count);
+            Assert.Equal("Arroz d'Ana", plates.Rows[0]["name"]);
+        }
+
         private class TableRow
         {
             public string Name { get; set; }
