@@ -131,6 +131,18 @@ namespace Data.Tests
             Assert.Equal("Arroz d'Ana", plates.Rows[0]["name"]);
         }
 
+        [Fact]
+        public void A_new_task_whose_name_has_an_apostrophe_is_stored_with_that_name()
+        {
+            string connectionString = NewConnectionString();
+            var logic = CreateLogic(connectionString);
+
+            string id = new TaskManagement(connectionString).newOrUpdateTaskManagement("-1", "101", "Obra d'Ana", AppIdentifiers.idTaskManagementProfileTask.ToString(), 1, "101", "", "",
+                Guid.Empty.ToString(), 0, 0, 0, 0, AppIdentifiers.idCostCenter.ToString(), "Obra", "Casa d'Ana", DateTime.Now.Date, "", "", null, "", "");
+
+            Assert.Equal("Obra d'Ana", logic.QueryCustom<TableRow>("SELECT name FROM TaskManagement WHERE idTaskManagement = @Id", new { Id = Guid.Parse(id) }).Single().Name);
+        }
+
         private class TableRow
         {
             public string Name { get; set; }
