@@ -245,9 +245,9 @@ namespace time.track.portal
             var scheduleSequenceNumber = Conversions.GetInt(ASPxComboBoxNumber.Value, 0);
 
             // For a non-cyclic run, the elements left from the start position must cover every
-            // collected day. For example, with 10 elements, a start of 4 and 7 days, only 6
+            // collected day. For example, with 10 elements, a start of 4 and 8 days, only 7
             // elements remain, so the run is rejected.
-            if (!ASPxCheckBoxSequence.Checked && ScheduleSequenceApplyList.Count - scheduleSequenceNumber < days.Count)
+            if (!ASPxCheckBoxSequence.Checked && ScheduleSequenceApplyList.Count - scheduleSequenceNumber + 1 < days.Count)
             {
                 ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheNumberOfDaysToImplementTheSequenceIsLessThanTheNumberOfDaysAvailableInTheSequencePleaseSelectTheOptionCyclicSequence);
                 return;
