@@ -34,7 +34,7 @@ public class DashboardSource
             MonthlyResumeDate = monthlyResumeDate,
             VacationYear = vacationYear,
             WeeklyReportWeek = weeklyReportWeek > 0 ? weeklyReportWeek : defaults.WeeklyReportWeek,
-            WeeklyReportYear = weeklyReportYear,
+            WeeklyReportYear = weeklyReportWeek > 0 ? weeklyReportYear : defaults.WeeklyReportYear,
             PerformanceDate = performanceDate,
             PerformanceChartYear = performanceChartYear
         };
@@ -49,7 +49,7 @@ public class DashboardSource
     public object GetVacationData(int vacationYear) => Service.LoadVacation(Logic, null, vacationYear);
 
     public object GetWeeklyReportData(int week, int year) =>
-        Service.LoadWeeklyReport(Logic, null, week > 0 ? week : DashboardTimeQuery.CreateDefault().WeeklyReportWeek, year);
+        Service.LoadWeeklyReport(Logic, null, week > 0 ? week : DashboardTimeQuery.CreateDefault().WeeklyReportWeek, week > 0 ? year : DashboardTimeQuery.CreateDefault().WeeklyReportYear);
 
     /// <summary>Employee photos from the client's pictures folder (TimeTrack.GetEmployeePhotoUrl).</summary>
     private sealed class PortalEmployeePhotoService : IEmployeePhotoService
