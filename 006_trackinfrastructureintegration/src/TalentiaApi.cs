@@ -204,6 +204,11 @@ namespace track.infrastructure.integration
                     AppLog.Log.Debug("Message (json): " + json);
                     AppLog.Log.Debug("Response message: " + message);
 
+                    if (rawMessage.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                    {
+                        Token = "";
+                    }
+
                     return rawMessage.IsSuccessStatusCode;
                 }
             }
