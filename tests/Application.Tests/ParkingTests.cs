@@ -35,5 +35,16 @@ namespace Application.Tests
             Assert.Equal(2.00m, evaluation.RemainingDue);
             Assert.True(evaluation.ClearExpiredPayment);
         }
+
+        [Fact]
+        public void Exit_after_the_tolerance_with_the_due_already_paid_is_allowed_and_keeps_the_payment()
+        {
+            var evaluation = ParkExitPayment.Evaluate(3.00m, new DateTime(2024, 3, 5, 10, 20, 0),
+                new DateTime(2024, 3, 5, 10, 0, 0), 3.00m, 15);
+
+            Assert.True(evaluation.AllowExit);
+            Assert.Equal(0m, evaluation.RemainingDue);
+            Assert.False(evaluation.ClearExpiredPayment);
+        }
     }
 }
