@@ -76,6 +76,23 @@ namespace Infrastructure.Tests
         }
 
         [Fact]
+        public async Task Uman_movement_of_a_one_digit_company_carries_the_company_zero_padded_on_the_left()
+        {
+            StandIns.Give("uman", "_staff", new object[]
+            {
+                new { companyToken = "0007", employeeId = "5011", name = "Eva Costa", admissionDate = "2020-01-02" }
+            });
+            var ws = new uManWS(StandIns.HrUrl("uman"), "user", "secret");
+
+            var punch = DateTime.Now.Date.AddHours(9).AddMinutes(10);
+            Assert.True(await ws.SendMovementsAsync(new List<uManWS.MovementUMan>
+            {
+                new uManWS.MovementUMan { TerminalId = "33", Timestamp = punch, EmployeeCompany = "7", EmployeeId = "5011" }
+            }));
+            Assert.Equal("003330" + punch.ToString("yyyyMMddHHmmss") + "00075011", (string)StandIns.Received("uman").Last()["stream"]);
+        }
+
+        [Fact]
         public async Task Unikpeople_staff_import_and_attendance_export()
         {
             StandIns.Give("unikpeople", "_staff", new object[]
