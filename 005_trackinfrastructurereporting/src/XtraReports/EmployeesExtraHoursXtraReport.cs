@@ -423,8 +423,8 @@ namespace track.infrastructure.reporting.XtraReports
                 if (dayCell != null)
                 {
                     dayCell.Text = currentDay.Value;
-                    // A blank or whitespace value clears the text and leaves the cell colours
-                    // unchanged.
+                    // A blank or whitespace value clears the text and takes the column's header
+                    // background and the inherited foreground colour.
                     if (!String.IsNullOrWhiteSpace(currentDay.Value))
                         try
                         {
@@ -437,7 +437,11 @@ namespace track.infrastructure.reporting.XtraReports
                         }
                         catch { }
                     else
+                    {
                         dayCell.Text = "";
+                        dayCell.BackColor = xrTableRow7.Cells[j + 2].BackColor;
+                        dayCell.ForeColor = Color.Empty;
+                    }
                 }
             }
 
