@@ -381,9 +381,10 @@ namespace track.infrastructure.reporting.XtraReports
                 i++;
             }
             // After the loop day1 is the first date past stopDate. Stepping back one day lands on
-            // stopDate again, and no columns are removed when that date falls on the 1st.
+            // stopDate again; columns are removed when that date is not the 1st or the range is
+            // shorter than 31 days.
             day1 = day1.AddDays(-1);
-            if (day1.Day != 1)
+            if (day1.Day != 1 || day1 < startDate.AddDays(30))
             {
                 // This is the inclusive length of the range in days. For example, 1 Mar to 15 Mar
                 // gives stop minus 29 Feb, which is 15 days, so columns 16 to 31 are dropped.
