@@ -232,6 +232,27 @@ namespace Reporting.Tests
         }
 
         [Fact]
+        public void Vacations_by_group_report_shows_each_employee_only_his_own_days()
+        {
+            var data = new VacationByGroupReportResult();
+            data.SelectedMonths.Add(new SelectedMonthViewModel { Month = 1, Year = 2024 });
+            data.Rows.Add(new VacationByGroupReportViewModel { Number = 41, Name = "Sara Matos", Month = 1, Year = 2024,
+                Days = { new VacationByGroupDayViewModel { Day = 5, Value = "VA", BackColor = "#90EE90", TextColor = "#000000" } } });
+            data.Rows.Add(new VacationByGroupReportViewModel { Number = 42, Name = "Hugo Neves", Month = 1, Year = 2024,
+                Days = { new VacationByGroupDayViewModel { Day = 8, Value = "VP", BackColor = "#FFFF00", TextColor = "#000000" } } });
+            data.Totals.Add(new VacationByGroupTotalsRowViewModel { Month = 1, Year = 2024 });
+
+            var report = new XtraReportVacationsOverall(Logic());
+            report.AddData(data, false);
+            var rows = Rows(report);
+
+            // Sara's day 5 stays hers: Hugo has no entry for that day.
+            IndexOf(rows, "41", "Sara Matos", "VA");
+            int hugo = IndexOf(rows, "42", "Hugo Neves", "VP");
+            Assert.DoesNotContain("VA", rows[hugo]);
+        }
+
+        [Fact]
         public void Visitors_parking_report_shows_the_access_date_and_device()
         {
             var report = new XtraReportLprVisitors(Logic());
