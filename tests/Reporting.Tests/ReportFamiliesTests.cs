@@ -253,6 +253,38 @@ namespace Reporting.Tests
         }
 
         [Fact]
+        public void Night_work_report_keeps_the_minus_of_a_package_balance_under_an_hour()
+        {
+            // The employees with their totals (minutes, compensatory ones in seconds), then their days.
+            var employees = new DataTable();
+            employees.Columns.Add("idEmployee", typeof(Guid));
+            employees.Columns.Add("number", typeof(int));
+            employees.Columns.Add("name", typeof(string));
+            employees.Columns.Add("depName", typeof(string));
+            var totals = new[] { "totalBreak", "totalEffective", "totalMeal", "totalExtra", "totalExtraNight", "totalWeeklyComplementaryBreakUntil8h", "totalWeeklyComplementaryBreakAfter8h", "totalHolidayUntil8h", "totalHolidayAfter8h", "totalCompensatoryBreak", "totalWeeklyRequiredBreakUntil8h", "totalWeeklyRequiredBreakAfter8h", "totalPackageHoursPositive", "totalPackageHoursNegative", "totalPackageHoursBefore", "totalPackageHours", "totalCompensatoryBreakBefore", "totalCompensatoryBreakAvailable", "totalcompensatoryBreakManual", "totalCompensatoryBreakFinal" };
+            foreach (var column in totals)
+                employees.Columns.Add(column, typeof(int));
+            var id = Guid.NewGuid();
+            var employee = employees.Rows.Add(id, 7, "Vera Lima", "Turnos");
+            foreach (var column in totals)
+                employee[column] = column == "totalPackageHours" ? -30 : 0;
+            var days = new DataTable();
+            days.Columns.Add("idEmployee", typeof(Guid));
+            days.Columns.Add("number", typeof(int));
+            days.Columns.Add("date", typeof(string));
+            days.Rows.Add(id, 7, "08-01-2024");
+
+            var report = new XtraReportEmployeesNightWork(Logic());
+            report.addData(employees, days, Start, Stop, "", "", false);
+            var rows = Rows(report);
+
+            // Half an hour short: the balance reads -0:30:00, not a half-hour credit.
+            IndexOf(rows, "Vera Lima");
+            IndexOf(rows, "-0:30:00");
+            Assert.DoesNotContain(rows, r => r.Contains("0:30:00"));
+        }
+
+        [Fact]
         public void Visitors_parking_report_shows_the_access_date_and_device()
         {
             var report = new XtraReportLprVisitors(Logic());
