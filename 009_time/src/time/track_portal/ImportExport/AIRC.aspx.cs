@@ -279,9 +279,7 @@ namespace time.track_portal.ImportExport
                             _finalresult12.Rows.Add();
                             _finalresult12.Rows[_finalresult12.Rows.Count - 1]["HorasFaltas"] = "F";
                             _finalresult12.Rows[_finalresult12.Rows.Count - 1]["Funcionario"] = employeenumber;
-                            // Both date columns take the absence EndDate, so each absence is
-                            // exported as a single day.
-                            _finalresult12.Rows[_finalresult12.Rows.Count - 1]["Data"] = absences.EndDate;
+                            _finalresult12.Rows[_finalresult12.Rows.Count - 1]["Data"] = absences.StartDate;
                             _finalresult12.Rows[_finalresult12.Rows.Count - 1]["DataEnd"] = absences.EndDate;
                             _finalresult12.Rows[_finalresult12.Rows.Count - 1]["Codigo"] = absences.Reason.Code;
                             // Converts the stored hours and minutes into decimal hours. For
@@ -300,7 +298,7 @@ namespace time.track_portal.ImportExport
                             _finalresultForm9.Rows[_finalresultForm9.Rows.Count - 1]["Codigo"] = absences.ReasonCode;
                             _finalresultForm9.Rows[_finalresultForm9.Rows.Count - 1]["Duracao"] = totalHoursAsDouble.ToString().Replace('.', ',');
                             _finalresultForm9.Rows[_finalresultForm9.Rows.Count - 1]["Funcionario"] = employeenumber;
-                            _finalresultForm9.Rows[_finalresultForm9.Rows.Count - 1]["Data"] = absences.EndDate;
+                            _finalresultForm9.Rows[_finalresultForm9.Rows.Count - 1]["Data"] = absences.StartDate;
                             _finalresultForm9.Rows[_finalresultForm9.Rows.Count - 1]["DataEnd"] = absences.EndDate;
 
                             if (_finalresultForm9.Rows[_finalresultForm9.Rows.Count - 1]["Horas"].ToString().CompareTo("0") == 0)
