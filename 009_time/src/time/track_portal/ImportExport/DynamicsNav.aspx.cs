@@ -384,12 +384,13 @@ namespace time.track_portal.ImportExport
                                         }
                                     }
                                     // Morning part: with the window ending at day 11 06:00, this
-                                    // compares against day 10 06:00. An entry at 04:00 with no
-                                    // later branch taken adds 2 h. The flag is always cleared so
+                                    // compares against day 10 06:00, or the exit when it is
+                                    // earlier. An entry at 04:00 with no later branch taken adds 2
+                                    // h, or 1 h with an exit at 05:00. The flag is always cleared so
                                     // that one entry is counted at most once.
                                     if (invertCounter)
                                     {
-                                        DateTime nightEndTimeMinus = nightEndTime.AddDays(-1);
+                                        DateTime nightEndTimeMinus = moveDate < nightEndTime.AddDays(-1) ? moveDate : nightEndTime.AddDays(-1);
                                         if (entryMoviment < nightEndTimeMinus)
                                         {
                                             tsWorkedOffSchedule += (nightEndTimeMinus) - entryMoviment;
