@@ -250,6 +250,10 @@ namespace time.track_portal.ImportExport
                         }
                         
                     }
+
+                    // A pending punch left unpaired at the end is added with no end time.
+                    if (workNumber != "")
+                        _finalresult22.Rows.Add(new object[] { workNumber, workName, lastName, nameType, dateOnly, code, activity, timeCode, beginTime, endTime, comments, action });
                 }
             }
 
