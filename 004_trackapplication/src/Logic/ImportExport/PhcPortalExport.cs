@@ -200,15 +200,15 @@ public static class PhcPortalExport
                             // 31 to 59 round up to the next hour. Example: 2h10 is "2,50" and 2h45
                             // is "3,00".
                             hoursText = abstime.Minutes <= 30
-                                ? abstime.Hours + ",50"
-                                : (abstime.Hours + 1) + ",00";
+                                ? (int)abstime.TotalHours + ",50"
+                                : ((int)abstime.TotalHours + 1) + ",00";
                         }
                         else
                         {
                             // Absence quantities use a comma decimal, unlike extra hours;
                             // BuildTxtUtf8 strips both separators, so both give two digits after
                             // the point.
-                            hoursText = abstime.Hours + ",00";
+                            hoursText = (int)abstime.TotalHours + ",00";
                         }
 
                         string deptCode = departments.FirstOrDefault(x => x.IdDepartment == employee.IdDepartment)?.Code ?? string.Empty;

@@ -277,12 +277,12 @@ namespace time.track_portal.ImportExport
 								if (ts.Minutes!=0)
 								{
 									if (ts.Minutes > 30)
-										subtotalltAbsences = (ts.Hours + 1).ToString() + ",0";
+										subtotalltAbsences = ((int)ts.TotalHours + 1).ToString() + ",0";
 									else
-										subtotalltAbsences = (ts.Hours).ToString() + ",5";
+										subtotalltAbsences = ((int)ts.TotalHours).ToString() + ",5";
 								}
 								else
-									subtotalltAbsences = (ts.Hours).ToString() + ",0";
+									subtotalltAbsences = ((int)ts.TotalHours).ToString() + ",0";
 
 								_finalresult2.Rows.Add();
 								_finalresult2.Rows[_finalresult2.Rows.Count - 1]["company"] = employeeDto.NotesDecrypt;

@@ -266,16 +266,16 @@ namespace time.track_portal.ImportExport
                                     // 2h00 gives "2,0".
                                     if (absTime.Minutes > 30)
                                     {
-                                        duration = (absTime.Hours + 1).ToString() + ",0";
+                                        duration = ((int)absTime.TotalHours + 1).ToString() + ",0";
                                     }
                                     else
                                     {
-                                        duration = (absTime.Hours).ToString() + ",5";
+                                        duration = ((int)absTime.TotalHours).ToString() + ",5";
                                     }
                                 }
                                 else
                                 {
-                                    duration = (absTime.Hours).ToString() + ",0";
+                                    duration = ((int)absTime.TotalHours).ToString() + ",0";
                                 }
                                 _finalresult3.Rows[_finalresult3.Rows.Count - 1]["Duracao"] = duration;
                             }

@@ -335,16 +335,16 @@ namespace time.track_portal.ImportExport
                                 {
                                     if (totalHoursAbsence.Minutes > 30)
                                     {
-                                        total = (totalHoursAbsence.Hours + 1).ToString() + ",0";
+                                        total = ((int)totalHoursAbsence.TotalHours + 1).ToString() + ",0";
                                     }
                                     else
                                     {
-                                        total = totalHoursAbsence.Hours.ToString() + ",5";
+                                        total = ((int)totalHoursAbsence.TotalHours).ToString() + ",5";
                                     }
                                 }
                                 else
                                 {
-                                    total = totalHoursAbsence.Hours.ToString() + ",0";
+                                    total = ((int)totalHoursAbsence.TotalHours).ToString() + ",0";
                                 }
 
 
