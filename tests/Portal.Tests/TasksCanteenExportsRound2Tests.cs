@@ -162,9 +162,9 @@ namespace Portal.Tests
             var file = browser.Get(new Uri(Regex.Match(created.Html, "window.open\\('([^']*)'").Groups[1].Value).PathAndQuery).Html;
             var lines = file.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(2, lines.Length);
-            // company, 11-digit number, 20-wide name, the day, type 01 (absence), the schedule's 8 work hours ("8,0"), factor 0.
-            Assert.Matches("(?m)^\\S{3} \\d{11} Ugo Phc {13} " + day + " 01 0000000080 0000000000 ", file);
-            Assert.Matches("(?m)^\\S{3} \\d{11} Vera Phc {12} " + day + " 01 0000000080 0000000000 ", file);
+            // company, 11-digit number, 20-wide name, the day, type 01 (absence), the schedule's 8 work hours ("8,00"), factor 0.
+            Assert.Matches("(?m)^\\S{3} \\d{11} Ugo Phc {13} " + day + " 01 0000000800 0000000000 ", file);
+            Assert.Matches("(?m)^\\S{3} \\d{11} Vera Phc {12} " + day + " 01 0000000800 0000000000 ", file);
         }
 
         private static string[] AddEmployees(Browser browser, params string[] names)

@@ -277,12 +277,12 @@ namespace time.track_portal.ImportExport
 								if (ts.Minutes!=0)
 								{
 									if (ts.Minutes > 30)
-										subtotalltAbsences = ((int)ts.TotalHours + 1).ToString() + ",0";
+										subtotalltAbsences = ((int)ts.TotalHours + 1).ToString() + ",00";
 									else
-										subtotalltAbsences = ((int)ts.TotalHours).ToString() + ",5";
+										subtotalltAbsences = ((int)ts.TotalHours).ToString() + ",50";
 								}
 								else
-									subtotalltAbsences = ((int)ts.TotalHours).ToString() + ",0";
+									subtotalltAbsences = ((int)ts.TotalHours).ToString() + ",00";
 
 								_finalresult2.Rows.Add();
 								_finalresult2.Rows[_finalresult2.Rows.Count - 1]["company"] = employeeDto.NotesDecrypt;
@@ -397,8 +397,7 @@ namespace time.track_portal.ImportExport
 						line += " ";
 						// Decimal separators are stripped and the digits zero-padded to 10, so the
 						// decimals are implied. For example, "1.50" becomes "0000000150", and an
-						// absence "2,5" becomes "0000000025". The two sources therefore differ in
-						// implied decimal places.
+						// absence "2,50" becomes "0000000250".
 						string quantity = (table.Rows[i]["quantity"].ToString()).Replace(",", "").Replace(".", "");
 						while (quantity.Length < 10)
 							quantity = "0" + quantity;
