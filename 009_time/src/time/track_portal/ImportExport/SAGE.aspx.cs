@@ -252,7 +252,7 @@ namespace time.track_portal.ImportExport
                             // grid source by the same index, so both tables must stay row-aligned.
                             _finalresult14.Rows.Add();
                             _finalresult14.Rows[_finalresult14.Rows.Count - 1]["HorasFaltas"] = "H";
-                            _finalresult14.Rows[_finalresult14.Rows.Count - 1]["Funcionario"] = employee.RhEmployeeNumber;
+                            _finalresult14.Rows[_finalresult14.Rows.Count - 1]["Funcionario"] = employee.RhEmployeeNumber.Trim() == string.Empty ? employee.Number.ToString() : employee.RhEmployeeNumber.Trim();
                             // With "export date equals end" checked, every row is dated with the
                             // range end instead of its own date.
                             if (ASPxCheckBoxCreate.Checked == true)

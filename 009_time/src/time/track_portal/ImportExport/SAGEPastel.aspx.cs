@@ -251,7 +251,7 @@ namespace time.track_portal.ImportExport
 
                             _finalresult21.Rows.Add();
                             _finalresult21.Rows[_finalresult21.Rows.Count - 1]["HorasFaltas"] = "H";
-                            _finalresult21.Rows[_finalresult21.Rows.Count - 1]["Funcionario"] = em.RhEmployeeNumber;
+                            _finalresult21.Rows[_finalresult21.Rows.Count - 1]["Funcionario"] = em.RhEmployeeNumber.Trim() == String.Empty ? em.Number.ToString() : em.RhEmployeeNumber.Trim();
 
                             // With the end-date option checked, every row is dated on the filter's
                             // end date instead of the day of the overtime, so all records fall on

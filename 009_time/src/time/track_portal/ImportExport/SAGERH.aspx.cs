@@ -181,7 +181,7 @@ namespace time.track_portal.ImportExport
 
                             // An employee with a blank RH number is exported under the internal
                             // number instead.
-                            string rhEmployeeNumber = emp.RhEmployeeNumber;
+                            string rhEmployeeNumber = emp.RhEmployeeNumber.Trim();
                             if (rhEmployeeNumber.Trim() == string.Empty)
                             {
                                 rhEmployeeNumber = emp.Number.ToString();
