@@ -526,12 +526,12 @@ namespace time.track_portal.ImportExport
             Dictionary<Guid, double> idToMinutes)
         {
             int lastRow = ws.LastRowUsed()?.RowNumber() ?? headerRow;
-            // The sheet is read again here instead of reusing the preview table, so rows with
-            // non-numeric codes are written too, even though the preview hid them.
+            // The sheet is read again here instead of reusing the preview table; rows with
+            // non-numeric codes are skipped, as the preview skips them.
             for (int r = headerRow + 1; r <= lastRow; r++)
             {
                 string wbs = ws.Row(r).Cell(colWbs).GetString().Trim();
-                if (string.IsNullOrEmpty(wbs))
+                if (string.IsNullOrEmpty(wbs) || !IsValidNumericWbsCode(wbs))
                     continue;
 
                 // A row is internal (a parent) when some other sheet code starts with this code
@@ -543,8 +543,9 @@ namespace time.track_portal.ImportExport
                     && x.StartsWith(wbs + ".", StringComparison.OrdinalIgnoreCase));
 
                 double minutes = GetMinutesForWbs(wbs, isInternal, tasksInScope, idToMinutes);
-                // Every row with a non-empty code is overwritten with a number, 0 when nothing
-                // matches, so old values in the time-log column never survive the export.
+                // Every row with a valid code is overwritten with a number, 0 when nothing
+                // matches, so old values in the time-log column of those rows never survive the
+                // export.
                 ws.Row(r).Cell(colTimeLog).Value = minutes;
             }
         }
