@@ -200,6 +200,11 @@ namespace time.track_portal.ImportExport
                                                 TimeTrackLogic.Logic.CrudService.Update(employee);
                                                 result = 1;
                                             }
+                                            if (profile != null)
+                                            {
+                                                profile.DataEnd = new DateTime(year, month, 1).AddDays(-1);
+                                                TimeTrackLogic.Logic.CrudService.Update(profile);
+                                            }
                                             // This period runs from the first day of the chosen
                                             // month to 2100-01-01, so the profile stays in force
                                             // for every later month unless another period is
