@@ -59,6 +59,24 @@ namespace Application.Tests
         }
 
         [Fact]
+        public void Fixed_width_absence_line_keeps_a_two_character_code_three_wide()
+        {
+            var table = new System.Data.DataTable();
+            foreach (var column in new[] { "HorasFaltas", "Funcionario" })
+                table.Columns.Add(column);
+            table.Columns.Add("Data", typeof(DateTime));
+            foreach (var column in new[] { "Codigo", "Duracao", "Horas", "Subs.Alimentacao", "Subs.Turno", "ExcluiEstatisticas", "ExcluiProcessamento" })
+                table.Columns.Add(column);
+            table.Rows.Add("F", "42", new DateTime(2024, 3, 5), "12", "7,5", "1", "0", "0", "0", "0");
+            var writer = new StringWriter();
+
+            Integration2SoftExport.WriteExportLines(writer, table);
+
+            // F, the number in 10, ddMMyyyy, "F" and the code in 3, the hours in 6, then the flags.
+            Assert.Equal("F" + "        42" + "05032024" + "F12" + "  7.50" + "10000" + writer.NewLine, writer.ToString());
+        }
+
+        [Fact]
         public void Semicolon_file_starts_with_a_byte_order_mark()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
