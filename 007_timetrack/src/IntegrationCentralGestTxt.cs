@@ -186,7 +186,7 @@ namespace time.track
 
             // Only a left click on the state image toggles the check. The node is focused first so
             // that Space then acts on the same node.
-            if (info.HitInfoType == DevExpress.XtraTreeList.HitInfoType.SelectImage)
+            if (info.HitInfoType == DevExpress.XtraTreeList.HitInfoType.StateImage)
             {
                 treeList1.FocusedNode = info.Node;
                 CheckNode(info.Node);
@@ -270,7 +270,7 @@ namespace time.track
                 else if (!hasEmployees)
                 {
                     // SELECTED DEPARTMENT
-                    dep.Checked = true;
+                    if (dep == node) dep.Checked = isChecked;
                 }
                 else
                 {
@@ -333,6 +333,11 @@ namespace time.track
         private void simpleButtonRefresh_Click(object sender, EventArgs e)
         {
             LoadGrid();
+        }
+
+        private void simpleButtonExport_Click(object sender, EventArgs e)
+        {
+            ExportTxtFile();
         }
         #endregion Filters
 
@@ -699,6 +704,7 @@ namespace time.track
             // simpleButtonExport
             // 
             this.simpleButtonExport.Name = "simpleButtonExport";
+            this.simpleButtonExport.Click += new System.EventHandler(this.simpleButtonExport_Click);
             // 
             // gridControl1
             // 
