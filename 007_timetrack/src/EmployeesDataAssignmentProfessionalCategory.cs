@@ -193,16 +193,17 @@ namespace time.track
                 this.dateEditBeginDate.EditValue != null &&
                 this.lookUpEditCargo.EditValue != null)
             {
-                // Both bounds come from the begin date, and dateEditEndDate is not read. The value
-                // goes through ToString and DateTime.Parse, both using the current culture.
+                // The start comes from the begin date and the end from dateEditEndDate, or from the
+                // begin date when no end date is given. The value goes through ToString and
+                // DateTime.Parse, both using the current culture.
                 startDate = DateTime.Parse(this.dateEditBeginDate.EditValue.ToString());
-                endDate = DateTime.Parse(this.dateEditBeginDate.EditValue.ToString());
+                endDate = DateTime.Parse((this.dateEditEndDate.EditValue ?? this.dateEditBeginDate.EditValue).ToString());
                 idCareerFunction = this.lookUpEditCargo.EditValue.ToString();
 
                 //Define as datas de início e fim dos períodos a todos 
                 this.startDate = this.startDate.Day == 1 ? this.startDate : new DateTime(this.startDate.Year, this.startDate.Month, 1);
 
-                // The period is rounded to the whole month of the begin date. startDate moves to
+                // The period is rounded to whole months. startDate moves to
                 // day 1; endDate is pushed one month on, set to day 1, then moved back a day. For
                 // example, 17 March gives 1 March to 31 March. 31 January still ends on 31
                 // January, because AddMonths first clamps to the end of February.

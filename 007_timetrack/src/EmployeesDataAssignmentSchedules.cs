@@ -179,16 +179,16 @@ namespace time.track
                 this.dateEditBeginDate.EditValue != null &&
                 this.lookUpEditSchedule.EditValue != null)
             {
-                // Start and end are both taken from the begin date, parsed with the current
-                // culture. dateEditEndDate is ignored.
+                // Start is taken from the begin date and end from dateEditEndDate, or from the
+                // begin date when no end date is given, parsed with the current culture.
                 startDate = DateTime.Parse(this.dateEditBeginDate.EditValue.ToString());
-                endDate = DateTime.Parse(this.dateEditBeginDate.EditValue.ToString());
+                endDate = DateTime.Parse((this.dateEditEndDate.EditValue ?? this.dateEditBeginDate.EditValue).ToString());
                 idSchedules = this.lookUpEditSchedule.EditValue.ToString();
 
                 //Define as datas de início e fim dos períodos a todos 
                 this.startDate = this.startDate.Day == 1 ? this.startDate : new DateTime(this.startDate.Year, this.startDate.Month, 1);
 
-                // Rounds to the begin date's month. For example, 30 April gives 1 April to 30
+                // Rounds to the end date's month. For example, 30 April gives 1 April to 30
                 // April: AddMonths gives 30 May, day 1 is 1 May, and one day back is 30 April.
                 DateTime lastMonth = endDate.AddMonths(1);
                 this.endDate = new DateTime(lastMonth.Year, lastMonth.Month, 1).AddDays(-1);
