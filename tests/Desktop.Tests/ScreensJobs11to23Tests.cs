@@ -343,6 +343,45 @@ namespace Desktop.Tests
         }
 
         [Fact]
+        public void CentralGest_lists_the_absences_of_employees_checked_under_two_departments()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                var first = TwoEmployees(main, "CGS2A", 820);
+                var second = TwoEmployees(main, "CGS2B", 840);
+                Guid reason = Guid.NewGuid();
+                Logic.GenericRepository.ExecuteCustom("INSERT INTO Reasons (idReasons, name, code, isExported) VALUES (@Id, 'Dentist', 'C02', 1)", new { Id = reason });
+                var day = DateTime.Today.AddDays(-8);
+                foreach (var employee in first.Concat(second))
+                {
+                    Assert.True(Logic.CrudService.Add(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Reason = reason, Hours = 1,
+                        Approved = true, ApprovedBySuperior = true, StartDate = day.AddHours(9), EndDate = day.AddHours(10), DateOfProccess = day }));
+                }
+
+                ImportExport host = main.OpenImportExport();
+                var screen = host.CentralGestCsv;
+                host.tabs.SelectedTab = (TabPage)screen.Parent;
+                Field<DateEdit>(screen, "dateEditStart").DateTime = day;
+                Field<DateEdit>(screen, "dateEditStop").DateTime = day;
+                // One employee checked in each department, as clicking the rows does.
+                var tree = Field<TreeList>(screen, "treeList1");
+                var check = screen.GetType().GetMethod("CheckNode", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (var employee in new[] { first[0], second[1] })
+                {
+                    check.Invoke(screen, new object[] { tree.GetNodeList().First(n => (tree.GetDataRecordByNode(n) as NodeData)?.Id == employee.IdEmployees) });
+                }
+                screen.GetType().GetMethod("popupContainerEdit1_Closed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, null });
+                Click(screen, "simpleButtonRefresh");
+
+                var numbers = ((System.Collections.IEnumerable)Field<GridControl>(screen, "gridControl1").DataSource).Cast<object>()
+                    .Select(r => r.GetType().GetProperty("EmployeeNumber").GetValue(r).ToString());
+                Assert.Equal(new[] { first[0].RhEmployeeNumber, second[1].RhEmployeeNumber }, numbers.OrderBy(n => n));
+                main.closePaginaPrincipal();
+            });
+        }
+
+        [Fact]
         public void CezanneHR_lists_the_absences_of_the_checked_employees_with_their_hours_and_codes()
         {
             FormMain main = DesktopSession.OpenMain();
