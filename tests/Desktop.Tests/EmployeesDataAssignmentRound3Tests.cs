@@ -132,6 +132,30 @@ namespace Desktop.Tests
         }
 
         [Fact]
+        public void Automatic_ins_and_outs_are_set_with_the_journey_movement_type_checked()
+        {
+            DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                EmployeeDto[] employees = AddEmployees("journey");
+                EmployeesDataAssignment screen = Open(9, employees);
+                bool closed = false;
+                Assign(screen, popup =>
+                {
+                    Field<DateEdit>(popup, "dateEdit1").EditValue = new DateTime(2026, 4, 1);
+                    Field<DateEdit>(popup, "dateEdit2").EditValue = new DateTime(2026, 4, 30);
+                    Field<TimeEdit>(popup, "timeEdit1").EditValue = new TimeSpan(9, 0, 0);
+                    Field<CheckedComboBoxEdit>(popup, "checkedComboBoxEdit").EditValue = "1, 5, movTypeJorney";
+                    closed = !SaveStaysOpen(popup);
+                });
+                Assert.True(closed);
+                List<EmployeeAutomaticInOutDto> rows = Logic.CrudService.GetAll<EmployeeAutomaticInOutDto>().Where(a => employees.Any(e => e.IdEmployees == a.IdEmployee)).ToList();
+                Assert.Equal(new[] { "0,1,5", "0,1,5" }, rows.Select(a => a.DaysToRepeat));
+                Retire(employees);
+            });
+        }
+
+        [Fact]
         public void Contingent_is_assigned_to_two_employees_with_the_portal_numbers_and_refused_without_a_contingent()
         {
             DesktopSession.OpenMain();
