@@ -2,7 +2,6 @@ using Microsoft.ApplicationBlocks.Data;
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Text.RegularExpressions;
 using track.domain;
 using track.infrastructure.logging;
 
@@ -342,7 +341,7 @@ namespace Data
 
             string query = string.Format(@"SET DATEFORMAT ymd INSERT INTO [MaterialRequest] (idMaterialRequest, idEmployees, description, status, idMaterialRequestOptions, [size], quantity, createdAt) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}')", guid, SqlText(idEmployees), SqlText(description), status, SqlText(idMaterialRequestOptions), SqlText(size), SqlText(quantity), track.domain.Helpers.Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss"));
 
-            query = Regex.Replace(query, "(?<!')'NULL'(?!')", "NULL");
+            query = SqlNullLiterals(query);
 
             if (ExecuteScalar(query) >= 0)
             {
@@ -474,7 +473,7 @@ namespace Data
 
             string query = string.Format(@"SET DATEFORMAT ymd INSERT INTO [MaterialRequest] (idMaterialRequest, idEmployees, description, status, idMaterialRequestOptions, [size], quantity, createdAt) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}')", guid, SqlText(idEmployees), SqlText(description), status, SqlText(idMaterialRequestOptions), SqlText(size), SqlText(quantity), track.domain.Helpers.Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss"));
 
-            query = Regex.Replace(query, "(?<!')'NULL'(?!')", "NULL");
+            query = SqlNullLiterals(query);
 
             if (ExecuteScalar(query) >= 0)
             {
@@ -515,7 +514,7 @@ namespace Data
 
             string query = string.Format(@"SET DATEFORMAT ymd UPDATE MaterialRequest SET idEmployees = '{0}', description = '{1}', status = '{2}', idMaterialRequestOptions = '{3}', [size] = '{4}', quantity = '{5}', updatedAt = '{6}' WHERE idMaterialRequest = '{7}'", SqlText(idEmployees), SqlText(description), status, SqlText(idMaterialRequestOptions), SqlText(size), SqlText(quantity), track.domain.Helpers.Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss"), SqlText(idMaterialRequest));
 
-            query = Regex.Replace(query, "(?<!')'NULL'(?!')", "NULL");
+            query = SqlNullLiterals(query);
 
             if (ExecuteScalar(query) >= 0)
             {

@@ -112,7 +112,7 @@ namespace Data {
         public DataTable GetSystemAuditByDate(DateTime startDate, DateTime endDate, string listEmployees, int numberOfRegisters) {
             string employeeFilter = "";
             if (listEmployees != "") {
-                employeeFilter = $" AND e.idEmployees IN ({string.Join(",", (listEmployees ?? "").Split(',').Select(x => "'" + x.Trim().Trim('\'').Replace("'", "''") + "'"))}) ";
+                employeeFilter = $" AND e.idEmployees IN ({QuoteSqlList(listEmployees)}) ";
             }
 
             string topFilter = "";

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Text.RegularExpressions;
 using track.domain.Helpers;
 using track.infrastructure.logging;
 using Newtonsoft.Json;
@@ -239,9 +238,9 @@ namespace Data
 
             string generatedId = Guid.NewGuid().ToString();
 
-            string sql = Regex.Replace(String.Format("SET DATEFORMAT ymd INSERT INTO [Zones] (idZones, name, startHour, endHour, createdAt, idEmployees) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}')",
+            string sql = SqlNullLiterals(String.Format("SET DATEFORMAT ymd INSERT INTO [Zones] (idZones, name, startHour, endHour, createdAt, idEmployees) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}')",
                 generatedId, EscapeSqlLiteral(name), Conversions.DateTimeToString(startHour, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(endHour, "yyyy-MM-dd HH:mm:ss")
-                , Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss"), EscapeSqlLiteral(idEmployees)), "(?<!')'NULL'(?!')", "NULL");
+                , Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss"), EscapeSqlLiteral(idEmployees)));
 
             if (ExecuteScalar(sql) >= 0)
             {
@@ -269,7 +268,7 @@ namespace Data
                  + "', endHour = '" + Conversions.DateTimeToString(endHour, "yyyy-MM-dd HH:mm:ss") + "', updatedAt = '" +
                  Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss") + "', idEmployees = '" + EscapeSqlLiteral(idEmployees) + "' WHERE idZones = '" + EscapeSqlLiteral(idZones) + "'";
 
-            sql = Regex.Replace(sql, "(?<!')'NULL'(?!')", "NULL");
+            sql = SqlNullLiterals(sql);
 
             return ExecuteScalar(sql);
 

@@ -401,6 +401,15 @@ namespace Data
         }
 
         /// <summary>
+        /// Turns each quoted 'NULL' placeholder into a real NULL, leaving alone a 'NULL' that is
+        /// part of an escaped text value (a quote doubled beside it).
+        /// </summary>
+        protected static string SqlNullLiterals(string sql)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(sql, "(?<!')'NULL'(?!')", "NULL");
+        }
+
+        /// <summary>
         /// Hides any password before logging. Text that cannot be parsed is replaced whole, so
         /// nothing of it is logged.
         /// </summary>

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 using Microsoft.ApplicationBlocks.Data;
 using System.Collections.Generic;
 using track.domain;
@@ -357,7 +356,7 @@ namespace Data
             + "'{21}')",
                 idMoviment, Conversions.DateTimeToString(date, Constants.DateTimeDataBaseFormatStringHours), date.Day, date.Month, date.Year, idEmp, movimentType, device, 0, idUser, "0", "0", Conversions.DateTimeNowToString(Constants.DateTimeDataBaseFormatStringHours),
                 Conversions.BoolToInt(approved), isTimeMoviment, isAccessMoviment, approvedBySuperior, doorId, idMovimentsDirection, idDoor, EscapeSqlText(just), idZone);
-            sql = Regex.Replace(sql, "(?<!')'NULL'(?!')", "NULL");
+            sql = SqlNullLiterals(sql);
             #endregion
             int r = ExecuteScalar(sql, false, false, false);
 
@@ -406,7 +405,7 @@ namespace Data
                 EscapeSqlText(just), EscapeSqlText(workCode), EscapeSqlText(latitude), EscapeSqlText(longitude), Conversions.DateTimeNowToString(Constants.DateTimeDataBaseFormatStringHours), Conversions.BoolToInt(approved), isTimeMoviment, isAccessMoviment,
                 approvedBySuperior, insertType, Conversions.BoolToInt(manualyClassified), doorId, EscapeSqlText(descriptionA), EscapeSqlText(descriptionB), EscapeSqlText(descriptionC), EscapeSqlText(descriptionD), EscapeSqlText(descriptionE), idZone, driverStatus, (int) movementSource);
 
-            sql = Regex.Replace(sql, "(?<!')'NULL'(?!')", "NULL");
+            sql = SqlNullLiterals(sql);
             #endregion
             int r = ExecuteScalar(sql, true, false, false);
 

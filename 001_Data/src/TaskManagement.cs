@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using System.Text.RegularExpressions;
 using track.infrastructure.logging;
 using Microsoft.ApplicationBlocks.Data;
 using track.domain;
@@ -56,7 +55,7 @@ namespace Data
                             uid, code, EscapeSql(name), idTaskManagementProfile, active, barcodeNumber, Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idParent, idMachine, idTaskManagementUnits, minNumberEmployees, maxNumberEmployees, taskManagementIndexType, taskManagementIndexValue.ToString().Replace(",", "."),
                             idCostCenter, nameDevice, EscapeSql(observations), Conversions.DateTimeToString(expectedHours, "yyyy-MM-dd HH:mm:ss"), card, codSeccao, codExercicio, numDoc, tipoDoc, codSeccao_encomenda, codExercicio_encomenda, numDoc_encomenda, tipoDoc_encomenda, Conversions.BoolToInt(sendedEticadata), codeAuxiliar, idEmployees);
 
-                        sql = Regex.Replace(sql, "(?<!')'NULL'(?!')", "NULL");
+                        sql = SqlNullLiterals(sql);
 
                         if (ExecuteScalar(sql) >= 0)
                         {
@@ -81,7 +80,7 @@ namespace Data
                     UPDATE TaskManagement SET code = '{0}', name = '{1}', idTaskManagementProfile = '{2}', active = '{4}', barcodeNumber = '{5}', updatedAt = '{6}', idTaskManagementUnits = '{7}', minNumberEmployees = '{8}', maxNumberEmployees = '{9}', taskManagementIndexType = '{10}', taskManagementIndexValue = '{11}', idCostCenter = '{12}', nameDevice = '{13}', observations = '{14}', expectedHours = '{15}', card = '{16}', codeAuxiliar = '{17}', idEmployees = '{18}' WHERE idTaskManagement = '{3}'",
                         code, EscapeSql(name), idTaskManagementProfile, idTaskManagement, active, barcodeNumber, Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idTaskManagementUnits, minNumberEmployees, maxNumberEmployees, taskManagementIndexType, taskManagementIndexValue.ToString().Replace(",", "."), idCostCenter, nameDevice, EscapeSql(observations), Conversions.DateTimeToString(expectedHours, "yyyy-MM-dd HH:mm:ss"), card, codeAuxiliar, idEmployees);
 
-                        sql = Regex.Replace(sql, "(?<!')'NULL'(?!')", "NULL");
+                        sql = SqlNullLiterals(sql);
 
                         if (ExecuteScalar(sql) >= 0)
                         {
@@ -111,7 +110,7 @@ namespace Data
                         VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '{10}', '{11}', '{12}', '{13}', '{14}', '{15}', '{16}', '{17}', '{18}', '{19}', '{20}', '{21}', '{22}', '{23}', '{24}', '{25}', '{26}', '{27}', '{28}', {29}, '{30}', '{31}', '0', '0')",
                         uid, code, EscapeSql(name), idTaskManagementProfile, active, barcodeNumber, Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idParent, idMachine, idTaskManagementUnits, minNumberEmployees, maxNumberEmployees, taskManagementIndexType, taskManagementIndexValue.ToString().Replace(",", "."), idCostCenter, nameDevice, EscapeSql(observations), Conversions.DateTimeToString(expectedHours, "yyyy-MM-dd HH:mm:ss"), card, codSeccao, codExercicio, numDoc, tipoDoc, codSeccao_encomenda, codExercicio_encomenda, numDoc_encomenda, tipoDoc_encomenda, Conversions.BoolToInt(sendedEticadata), iconName, "@iconBytes", codeAuxiliar, idEmployees);
 
-                    sql = Regex.Replace(sql, "(?<!')'NULL'(?!')", "NULL");
+                    sql = SqlNullLiterals(sql);
 
                     try
                     {
@@ -152,7 +151,7 @@ namespace Data
                     UPDATE TaskManagement SET code = '{0}', name = '{1}', idTaskManagementProfile = '{2}', active = '{4}', barcodeNumber = '{5}', updatedAt = '{6}', idTaskManagementUnits = '{7}', minNumberEmployees = '{8}', maxNumberEmployees = '{9}', taskManagementIndexType = '{10}', taskManagementIndexValue = '{11}', idCostCenter = '{12}', nameDevice = '{13}', observations = '{14}', expectedHours = '{15}', card = '{16}', iconName = '{17}', iconBytes = {18}, codeAuxiliar = '{19}', idEmployees = '{20}' WHERE idTaskManagement = '{3}'",
                         code, EscapeSql(name), idTaskManagementProfile, idTaskManagement, active, barcodeNumber, Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idTaskManagementUnits, minNumberEmployees, maxNumberEmployees, taskManagementIndexType, taskManagementIndexValue.ToString().Replace(",", "."), idCostCenter, nameDevice, EscapeSql(observations), Conversions.DateTimeToString(expectedHours, "yyyy-MM-dd HH:mm:ss"), card, iconName, "@iconBytes", codeAuxiliar, idEmployees);
 
-                    sql = Regex.Replace(sql, "(?<!')'NULL'(?!')", "NULL");
+                    sql = SqlNullLiterals(sql);
 
                     try
                     {
@@ -1294,8 +1293,8 @@ namespace Data
                         {
                             uid = Guid.NewGuid().ToString();
 
-                            sql = Regex.Replace(string.Format(@"SET DATEFORMAT ymd INSERT INTO TaskManagementEmployeesOrMachinesMovements (idTaskManagementEmployeesOrMachinesMovements, idTaskManagement, idSectors, idEmployees, idMachines, startDate, createdAt, done, idEmployeesThatStarted, onBreak, approved, extraHours, breakHours, driveHours, observations) Values ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}','{6}', 'false', '{7}', '{8}', '{9}', '{10}', '{11}', '{12}', '{13}')",
-                                uid, idTaskManagement, idSectors, employee, idMachines, Conversions.DateTimeToString(startDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idEmployeesThatStarted, Conversions.BoolToInt(onBreak), Conversions.BoolToInt(approved), Conversions.DateTimeToString(extraHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(breakHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(driveHours, "yyyy-MM-dd HH:mm:ss"), EscapeSql(observations)), "(?<!')'NULL'(?!')", "NULL");
+                            sql = SqlNullLiterals(string.Format(@"SET DATEFORMAT ymd INSERT INTO TaskManagementEmployeesOrMachinesMovements (idTaskManagementEmployeesOrMachinesMovements, idTaskManagement, idSectors, idEmployees, idMachines, startDate, createdAt, done, idEmployeesThatStarted, onBreak, approved, extraHours, breakHours, driveHours, observations) Values ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}','{6}', 'false', '{7}', '{8}', '{9}', '{10}', '{11}', '{12}', '{13}')",
+                                uid, idTaskManagement, idSectors, employee, idMachines, Conversions.DateTimeToString(startDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idEmployeesThatStarted, Conversions.BoolToInt(onBreak), Conversions.BoolToInt(approved), Conversions.DateTimeToString(extraHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(breakHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(driveHours, "yyyy-MM-dd HH:mm:ss"), EscapeSql(observations)));
 
                             AppLog.Log.Info(sql);
 
@@ -1319,8 +1318,8 @@ namespace Data
                     {
                         uid = Guid.NewGuid().ToString();
 
-                        sql = Regex.Replace(string.Format(@"SET DATEFORMAT ymd INSERT INTO TaskManagementEmployeesOrMachinesMovements (idTaskManagementEmployeesOrMachinesMovements, idTaskManagement, idSectors, idEmployees, idMachines, startDate, createdAt, done, idEmployeesThatStarted, onBreak, approved, extraHours, breakHours, driveHours, observations) Values ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}','{6}', 'false', '{7}', '{8}', '{9}', '{10}', '{11}', '{12}', '{13}')",
-                        uid, idTaskManagement, idSectors, idEmployees, idMachines, Conversions.DateTimeToString(startDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idEmployeesThatStarted, Conversions.BoolToInt(onBreak), Conversions.BoolToInt(approved), Conversions.DateTimeToString(extraHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(breakHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(driveHours, "yyyy-MM-dd HH:mm:ss"), EscapeSql(observations)), "(?<!')'NULL'(?!')", "NULL");
+                        sql = SqlNullLiterals(string.Format(@"SET DATEFORMAT ymd INSERT INTO TaskManagementEmployeesOrMachinesMovements (idTaskManagementEmployeesOrMachinesMovements, idTaskManagement, idSectors, idEmployees, idMachines, startDate, createdAt, done, idEmployeesThatStarted, onBreak, approved, extraHours, breakHours, driveHours, observations) Values ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}','{6}', 'false', '{7}', '{8}', '{9}', '{10}', '{11}', '{12}', '{13}')",
+                        uid, idTaskManagement, idSectors, idEmployees, idMachines, Conversions.DateTimeToString(startDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), idEmployeesThatStarted, Conversions.BoolToInt(onBreak), Conversions.BoolToInt(approved), Conversions.DateTimeToString(extraHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(breakHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(driveHours, "yyyy-MM-dd HH:mm:ss"), EscapeSql(observations)));
 
                         AppLog.Log.Info(sql);
 
@@ -2219,11 +2218,11 @@ namespace Data
             if (string.IsNullOrEmpty(idEmployeesThatStarted)) idEmployeesThatStarted = "NULL";
             if (string.IsNullOrEmpty(idEmployeesThatFinished)) idEmployeesThatFinished = "NULL";
 
-            return ExecuteScalar(Regex.Replace(string.Format(@"SET DATEFORMAT ymd 
+            return ExecuteScalar(SqlNullLiterals(string.Format(@"SET DATEFORMAT ymd 
                 INSERT INTO TaskManagementEmployeesOrMachinesMovements (idTaskManagementEmployeesOrMachinesMovements, idTaskManagement, idSectors, idEmployees, idMachines, startDate, endDate, createdAt, done, idEmployeesThatStarted, idEmployeesThatFinished, onBreak, approved, extraHours, breakHours, driveHours, observations) 
                 Values ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}','{6}', '{7}', '{8}', '{9}', '{10}', '{11}', '{12}', '{13}', '{14}', '{15}', '{16}')",
                 Guid.NewGuid(), idTaskManagement, idSectors, idEmployees, idMachines, Conversions.DateTimeToString(startDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(endDate, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), done, idEmployeesThatStarted, idEmployeesThatFinished,
-                Conversions.BoolToInt(onBreak), Conversions.BoolToInt(approved), Conversions.DateTimeToString(extraHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(breakHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(driveHours, "yyyy-MM-dd HH:mm:ss"), EscapeSql(observations)), "(?<!')'NULL'(?!')", "NULL"));
+                Conversions.BoolToInt(onBreak), Conversions.BoolToInt(approved), Conversions.DateTimeToString(extraHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(breakHours, "yyyy-MM-dd HH:mm:ss"), Conversions.DateTimeToString(driveHours, "yyyy-MM-dd HH:mm:ss"), EscapeSql(observations))));
         }
 
         public DataTable GetTaskManagementSectorsValidation(bool showApproved, bool showAll)

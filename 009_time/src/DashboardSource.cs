@@ -48,8 +48,11 @@ public class DashboardSource
 
     public object GetVacationData(int vacationYear) => Service.LoadVacation(Logic, null, vacationYear);
 
-    public object GetWeeklyReportData(int week, int year) =>
-        Service.LoadWeeklyReport(Logic, null, week > 0 ? week : DashboardTimeQuery.CreateDefault().WeeklyReportWeek, week > 0 ? year : DashboardTimeQuery.CreateDefault().WeeklyReportYear);
+    public object GetWeeklyReportData(int week, int year)
+    {
+        var defaults = DashboardTimeQuery.CreateDefault();
+        return Service.LoadWeeklyReport(Logic, null, week > 0 ? week : defaults.WeeklyReportWeek, week > 0 ? year : defaults.WeeklyReportYear);
+    }
 
     /// <summary>Employee photos from the client's pictures folder (TimeTrack.GetEmployeePhotoUrl).</summary>
     private sealed class PortalEmployeePhotoService : IEmployeePhotoService

@@ -70,16 +70,18 @@ namespace track.application.Logic
             // and the stored value. With no date, "now" is taken in the zone set by the global
             // GmtTime parameter.
             DateTime dateTimeNow = date?.IgnoreMilliseconds() ?? TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, _logic.Parameters.ParametersDto.GmtTime).IgnoreMilliseconds();
-            // Live time movements use the current time in the employee's own zone, resolved here
-            // so every check below runs against the timestamp that is saved.
-            DateTime? liveDateTimeNow = null;
+            // For live (not offline, not manual, not ZenvoLin) time movements the timestamp is
+            // replaced with the current time in the employee's own zone, or server local time if
+            // none is set, and a caller-supplied date is discarded. It is resolved here so every
+            // check below runs against the timestamp that is saved. Interpreting these conversions
+            // needs the same timezone id format the platform's TimeZoneInfo accepts, as for the
+            // global parameter.
             if (!(isAccessMoviment && !isTimeMoviment) && movementSource != MovementSource.AutomaticInOuts && movementSource != MovementSource.ZenvoLin && !_logic.Parameters.ParametersDto.UseLocalTime && !DomainLogicHelper.IsOfflineMovement(movementSource) && !DomainLogicHelper.IsManualMovement(movementSource))
             {
                 var liveParametersSettings = GetEmployeeParametersDto(employee);
                 if (liveParametersSettings != null)
                 {
-                    liveDateTimeNow = (string.IsNullOrEmpty(liveParametersSettings.GmtTime) ? DateTime.Now : TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, liveParametersSettings.GmtTime)).IgnoreMilliseconds();
-                    dateTimeNow = liveDateTimeNow.Value;
+                    dateTimeNow = (string.IsNullOrEmpty(liveParametersSettings.GmtTime) ? DateTime.Now : TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, liveParametersSettings.GmtTime)).IgnoreMilliseconds();
                 }
             }
             // A default justification is filled in by source only when none is given. ZenvoLin
@@ -369,16 +371,6 @@ namespace track.application.Logic
                     if (DomainLogicHelper.IsOfflineMovement(movementSource) && !employeeParametersSettings.AllowOfflineMovements)
                     {
                         return new ResultDto<MovementDto> { Success = false, ErrorType = ErrorType.EmployeeCanNotMakeOfflineMarking, ErrorMessage = Resources.Localization.Resx.CanNotMakeOfflineMarking };
-                    }
-                    // For live (not offline, not manual, not ZenvoLin) movements the timestamp is
-                    // replaced with the current time in the employee's own zone, or server local
-                    // time if none is set. A caller-supplied date is discarded; the value was
-                    // resolved before the duplicate and schedule checks ran.
-                    if (movementSource != MovementSource.ZenvoLin && !_logic.Parameters.ParametersDto.UseLocalTime && !DomainLogicHelper.IsOfflineMovement(movementSource) && !DomainLogicHelper.IsManualMovement(movementSource))
-                    {
-                        // Interpreting these conversions needs the same timezone id format the
-                        // platform's TimeZoneInfo accepts, as for the global parameter.
-                        dateTimeNow = liveDateTimeNow ?? (string.IsNullOrEmpty(employeeParametersSettings.GmtTime) ? DateTime.Now : TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, employeeParametersSettings.GmtTime));
                     }
                 }
 

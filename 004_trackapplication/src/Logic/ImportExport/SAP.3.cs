@@ -145,6 +145,7 @@ namespace track.application.Logic.ImportExport
 				catch
 				{
 				}
+				bool beginDateRead = false;
 				try
 				{
 					// An all-zero begin date becomes yesterday; one that fails to parse keeps
@@ -159,6 +160,7 @@ namespace track.application.Logic.ImportExport
 					{
 						dateTime2 = DateTime.ParseExact(dtResult.Rows[i]["beginDate"].ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
 					}
+					beginDateRead = true;
 				}
 				catch
 				{
@@ -261,7 +263,7 @@ namespace track.application.Logic.ImportExport
 							{
 								num4 = employeeDto3.VigilantNumber;
 							}
-							if (dtResult.Rows[i]["beginDate"].ToString() != "00000000" && !DateTime.TryParseExact(dtResult.Rows[i]["beginDate"].ToString(), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime _) && employeeDto3.JoinDateDecrypt != default(DateTime))
+							if (!beginDateRead && employeeDto3.JoinDateDecrypt != default(DateTime))
 							{
 								dateTime2 = employeeDto3.JoinDateDecrypt;
 							}
