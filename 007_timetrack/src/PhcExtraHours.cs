@@ -137,24 +137,26 @@ namespace time.track
 
         /// <summary>
         /// Builds selectedEmployees from the tree and writes the checked names into the editor
-        /// text. The text is appended to, not reset.
+        /// text. The text is cleared first, then rebuilt.
         /// </summary>
         private void GetEmployees()
         {
             selectedEmployees = new ArrayList();
+            popupContainerEdit1.Text = string.Empty;
             // Retrieve the nodes collection of the TreeList.
             TreeListNodes nodes = treeList1.Nodes;
             //Load TreeView node collection and Employees information. 
             LoadEmployees(nodes);
 
-            // Each pass adds a running count at the front. With employees A and B checked and an
-            // empty text, LoadEmployees leaves "A, B, " and this loop turns it into "( 2 )  ( 1 )
-            // A, B, ".
+            // The total count is added once at the front. With employees A and B checked,
+            // LoadEmployees leaves "A, B, " and this turns it into "( 2 )  A, B, ".
             int cnt = 0;
             foreach (object ary in selectedEmployees)
             {
-                popupContainerEdit1.Text = "( " + ++cnt + " )" + "  " + popupContainerEdit1.Text;
+                ++cnt;
             }
+            if (cnt > 0)
+                popupContainerEdit1.Text = "( " + cnt + " )" + "  " + popupContainerEdit1.Text;
         }
 
         /// <summary>
@@ -228,15 +230,15 @@ namespace time.track
                                 popupContainerEdit1.Text += n.GetValue("Name").ToString() + ", ";
                             }
 
-                            // For a checked node, every direct child's ID is also added,
-                            // unconverted and whatever its Type. The list can therefore hold
-                            // strings and raw values, and a checked child department appears
-                            // twice.
+                            // For a checked node, each direct child department's ID is also
+                            // added as a string, unless it is already in the list.
                             if (n.Nodes != null)
                             {
                                 foreach (TreeListNode chnode in n.Nodes)
                                 {
-                                    selectedDepartments.Add(chnode.GetValue("ID"));
+                                    string chId = Convert.ToString(chnode.GetValue("ID"));
+                                    if ("Department".Equals(chnode.GetValue("Type")) && !selectedDepartments.Contains(chId))
+                                        selectedDepartments.Add(chId);
                                 }
                             }
                             break;
@@ -336,9 +338,10 @@ namespace time.track
             dataTable.Columns.Add(Language.cmnCode, typeof(string));
             dataTable.Columns.Add(Language.cmnDescription, typeof(string));
             dataTable.Columns.Add(Language.cmnQuantity, typeof(decimal));
-            // DataSource is null until a search succeeds, and this loop then throws; nothing here
-            // catches it. Values go in by position, so the array order must match the columns
-            // added above. The quantity column receives QtdMinutes as is.
+            // DataSource is null until a search succeeds, and nothing is exported then. Values go
+            // in by position, so the array order must match the columns added above. The
+            // quantity column receives QtdMinutes as is.
+            if (gridControl1.DataSource == null) return;
             foreach (ExtraHoursDto extraHoursDto in (ExtraHoursDto[])gridControl1.DataSource)
                 dataTable.Rows.Add(new object[6]
                 {
