@@ -20,7 +20,7 @@ namespace time.track
     {
         Integration_PHC patternForm;
         /// <summary>
-        /// Null until Refresh has loaded once. Export iterates it and throws before that.
+        /// Null until Refresh has loaded once. Export treats it as empty before that.
         /// </summary>
         List<TypeExtraHourDto> alltypeExtraHours = null;
         private readonly FormMain main = null;
@@ -114,7 +114,7 @@ namespace time.track
             dataTable.Columns.Add(Language.cmnDescription);
             dataTable.Columns.Add(Language.cmnFactor);
 
-            foreach (TypeExtraHourDto dto in alltypeExtraHours)
+            foreach (TypeExtraHourDto dto in alltypeExtraHours ?? new List<TypeExtraHourDto>())
             {
                 dataTable.Rows.Add(dto.Code, dto.Description, dto.Factor);
             }
