@@ -168,7 +168,7 @@ namespace time.track
 
         /// <summary>
         /// Same re-sync as in the monthly report. The depth-first walk re-applies the flags from
-        /// idsList, and reaching the end of the tree throws and exits through the catch.
+        /// idsList to every node, starting at the first root.
         /// </summary>
         private void popupContainerEdit1_Closed(object sender, DevExpress.XtraEditors.Controls.ClosedEventArgs e)
         {
@@ -176,17 +176,9 @@ namespace time.track
             ArrayList idsList = new System.Collections.ArrayList();
             this.getSelectedDepartments(ref namesList, ref idsList);
             string text = String.Join(", ", (string[])namesList.ToArray(Type.GetType("System.String")));
-            TreeListNode node = treeList1.FocusedNode;
-            if (node == null)
-                node = treeList1.Nodes[0];
-            do
+            TreeListNode node = treeList1.Nodes.Count > 0 ? treeList1.Nodes[0] : null;
+            while (node != null)
             {
-                if (node.HasChildren)
-                    node = node.FirstNode;
-                else if (node.NextNode != null)
-                    node = node.NextNode;
-                else if (node.ParentNode != null)
-                    node = node.ParentNode.NextNode;
                 try
                 {
                     CheckNode(node, idsList.Contains(node.GetValue(treeListColumnId)));
@@ -195,8 +187,15 @@ namespace time.track
                 {
                     break;
                 }
+                if (node.HasChildren)
+                    node = node.FirstNode;
+                else
+                {
+                    while (node.NextNode == null && node.ParentNode != null)
+                        node = node.ParentNode;
+                    node = node.NextNode;
+                }
             }
-            while (node.ParentNode != null);
             popupContainerEdit1.Text = text;
         }
         
@@ -286,7 +285,7 @@ namespace time.track
         }
 
         /// <summary>
-        /// Any date change drops the table and grid columns, so rows from the previous range never
+        /// Any date change drops the table and the grid's data, so rows from the previous range never
         /// sit under new dates.
         /// </summary>
         private void dateEditStop_EditValueChanged(object sender, EventArgs e)
@@ -303,9 +302,6 @@ namespace time.track
         {
             result = null;
             gridControl1.DataSource = null;
-            // This also removes the designer-defined columns whose captions
-            // InitializeLanguageResource sets.
-            gridView1.Columns.Clear();
         }
 
         private void buttonGenerateListEmployees_Click(object sender, EventArgs e)
@@ -426,7 +422,7 @@ namespace time.track
                             var exitsAux = exits.Where(s => (s.Time ?? DateTime.Now) > minExitDateTime).OrderByDescending(d => d.Time)
                                 .FirstOrDefault();
                             if (exitsAux != null)
-                                exitsAux.Rejected = true;
+                                exits = exits.Where(x => x == exitsAux).ToList();
                         }
                         if (entries.FirstOrDefault() != null) {
                             var firstEntry = entries.FirstOrDefault();
@@ -440,7 +436,8 @@ namespace time.track
                         else
                             row["Entry"] = DBNull.Value;
                         var r = exits.FirstOrDefault(d => !d.Rejected);
-                        // The exit shown is the earliest exit in time order not flagged Rejected.
+                        // The exit shown is the latest exit after the first entry when there is one,
+                        // otherwise the earliest exit in time order; one flagged Rejected is skipped.
                         // None, or a null Time, gives DBNull.
                         row["Exit"] = r != null && r.Time != null ? (object) r.Time : DBNull.Value;
                         

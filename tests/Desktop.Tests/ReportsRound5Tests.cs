@@ -80,7 +80,7 @@ namespace Desktop.Tests
                 Click(screen, "simpleButtonSearch");
                 var rows = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToList();
                 // One row an employee a day: the day's schedule (09:00-17:00, 8 hours, no break), the first
-                // entry, and the first exit that the code keeps (it sets aside the day's last one).
+                // entry, and the day's last exit after that entry (the exit from work, not the one for the break).
                 Assert.Equal(new[] { "3100", "3100", "3101", "3101" }, rows.Select(r => (string)r["Number"]));
                 Assert.Equal(new[] { day, day.AddDays(1), day, day.AddDays(1) }, rows.Select(r => (DateTime)r["Date"]));
                 Assert.All(rows, r => Assert.Equal(schedule.Name, r["WorkSchedule"]));
@@ -89,7 +89,7 @@ namespace Desktop.Tests
                 Assert.Equal(new object[] { "Hall", "Hall", DBNull.Value, DBNull.Value }, rows.Select(r => r["Area"]));
                 Assert.Equal(new object[] { "7001", "7001", "", "" }, rows.Select(r => r["CardNumber"]));
                 Assert.Equal(new object[] { day.AddHours(9), DBNull.Value, day.AddHours(9), DBNull.Value }, rows.Select(r => r["Entry"]));
-                Assert.Equal(new object[] { day.AddHours(13), DBNull.Value, day.AddHours(13), DBNull.Value }, rows.Select(r => r["Exit"]));
+                Assert.Equal(new object[] { day.AddHours(18), DBNull.Value, day.AddHours(18), DBNull.Value }, rows.Select(r => r["Exit"]));
 
                 Click(screen, "buttonExport");
                 using (var book = new ClosedXML.Excel.XLWorkbook(ExportExcelFactory.LastFile))
