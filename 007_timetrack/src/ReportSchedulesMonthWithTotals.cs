@@ -259,10 +259,10 @@ namespace time.track
             }
             else
             {
-                // Monthly mode: row n is read against Start plus n days. Column names carry a
+                // Monthly mode: every day from Start to the end of its month is checked. Column names carry a
                 // day-number suffix, for example "gridColumnscheduleExit12" for day 12.
-                DateTime date = scheduleByMonthReportViewModel.Start.AddDays((double) e.ListSourceRowIndex);
-                for (int day = date.Day; date.Day <= day + 1; date = date.AddDays(1.0))
+                DateTime date = scheduleByMonthReportViewModel.Start;
+                for (int day = date.Day; date.Month == scheduleByMonthReportViewModel.Start.Month; date = date.AddDays(1.0), day = date.Day)
                 {
                     if (e.Column.Name == "gridColumnschedule" + (object) day)
                     {
