@@ -347,6 +347,7 @@ namespace time.track
             string strEmpId = ""; DateTime startDate = new DateTime(); DateTime endDate = new DateTime();
 
             strEmpId = (string)GetSelectedDepartmentsIds();
+            if (strEmpId == null) { main.Activate(); main.Focus(); return; }
             startDate = (DateTime)dateEditStart.EditValue;
             endDate = ((DateTime)dateEditStop.EditValue).AddDays(1);
 
