@@ -184,7 +184,7 @@ namespace time.track
                 return;
             }
 
-            this.role.chgFunction(function.Id, this.checkEditAccessRole.Checked);
+            this.role.chgFunction(function.Id, ((CheckEdit)sender).Checked);
         }
 
         /// <summary>
@@ -344,9 +344,9 @@ namespace time.track
                         return;
                     }
                     this.main.RoleProxy.clearCache();
-                    // The local copy takes its Id from the focused grid row, if one is focused. It
-                    // gets local audit values before being appended to saved.
-                    var found = (RoleDto)this.gridView1.GetFocusedRow();
+                    // The local copy takes its Id from the role the server returned. It gets local
+                    // audit values before being appended to saved.
+                    var found = saved[0];
                     if (found is not null)
                     {
                         this.role.Id = found.Id;
@@ -391,8 +391,9 @@ namespace time.track
                 this.role = saved[^1] as RoleDto;
                 this.refreshRoles();
                 // gridColumnName is bound to Id, so this finds the saved role's row after the
-                // reload and refocuses it.
-                int rowHandle = this.gridView1.LocateByValue(0, this.gridColumnName, this.role.Id);
+                // reload and refocuses it. The reload's focus change replaces role, so the Id is
+                // read from saved.
+                int rowHandle = this.gridView1.LocateByValue(0, this.gridColumnName, saved[^1].Id);
                 this.gridView1.FocusedRowHandle = rowHandle;
             }
             catch (Exception exception)
