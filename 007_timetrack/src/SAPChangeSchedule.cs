@@ -119,7 +119,7 @@ namespace time.track
         private void Setup_Controls()
         {
             treeList1.BeginUpdate();
-            treeList1.DataSource = main.organization;
+            treeList1.DataSource = main?.organization;
             treeList1.EndUpdate();
 
             DateTime lastMonthStart = DateTime.Now.AddMonths(-1);
@@ -276,6 +276,7 @@ namespace time.track
 
                         // Ativa o GridControl após validação
                         gridControl1.Enabled = true;
+                        simpleButtonExport.Enabled = true;
 
                         // Prepara e exporta os dados
 
