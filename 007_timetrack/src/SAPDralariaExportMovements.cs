@@ -240,9 +240,9 @@ namespace time.track
         private void treeList1_MouseDown(object sender, MouseEventArgs e)
         {
             TreeListHitInfo check = this.treeList1.CalcHitInfo(new System.Drawing.Point(e.X, e.Y));
-            // The hit test uses the click point, and only a node already checked at mouse-down is
-            // passed on.
-            if (check.Node != null && check.Node.CheckState == CheckState.Checked)
+            // The hit test uses the click point, and a node whose check box is clicked is passed
+            // on, whether it is being ticked or unticked.
+            if (check.Node != null && check.HitInfoType == HitInfoType.Check)
             {
                 BuildSelectedList(check.Node);
             }
