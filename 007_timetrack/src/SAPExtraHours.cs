@@ -276,6 +276,7 @@ namespace time.track
 
                         // Ativa o GridControl após validação
                         gridControl1.Enabled = true;
+                        simpleButtonExport.Enabled = true;
 
                         // Prepara e exporta os dados
 
