@@ -227,8 +227,9 @@ namespace time.track
         private void treeList1_MouseDown(object sender, MouseEventArgs e)
         {
             TreeListHitInfo check = this.treeList1.CalcHitInfo(new System.Drawing.Point(e.X, e.Y));
-            // Only a node already checked at mouse-down is passed on.
-            if (check.Node != null && check.Node.CheckState == CheckState.Checked)
+            // A node whose check box is clicked is passed on, whether it is being ticked or
+            // unticked.
+            if (check.Node != null && check.HitInfoType == HitInfoType.Check)
             {
                 BuildSelectedList(check.Node);
             }
@@ -380,8 +381,8 @@ namespace time.track
                     return;
                 }
 
-                //those that are not exporting
-                result.Where(r => r.error_txt == Resources.FAILED).ToList().ForEach(r =>
+                //those that were exported
+                result.Where(r => r.error_txt != Resources.FAILED).ToList().ForEach(r =>
                     result.Remove(r));
             }
             else
