@@ -219,7 +219,7 @@ namespace time.track
         private void treeList1_MouseDown(object sender, MouseEventArgs e)
         {
             TreeListHitInfo check = this.treeList1.CalcHitInfo(new System.Drawing.Point(e.X, e.Y));
-            if (check.Node != null && check.Node.CheckState == CheckState.Checked)
+            if (check.Node != null && check.HitInfoType == HitInfoType.Check)
             {
                 BuildSelectedList(check.Node);
             }
@@ -315,14 +315,14 @@ namespace time.track
 
                 // One pass per employee returned for the date range. A row is added when the
                 // report's unit table for the current selection and range lists the employee's
-                // number, or when no employees are selected and the employee's department at the
-                // stop date is not among the selected departments.
+                // number, or when no employees are selected and either no departments are selected
+                // or the employee's department at the stop date is among the selected departments.
                 foreach (Employee employee in new EmployeeProvider(sap.SessionPath).GetAllByRangeOfDate(dateEditStart.DateTime, dateEditStop.DateTime))
                 {
                     // The first row carries CostCenter2 if set, otherwise CostCenter1, otherwise
                     // an empty string, always with company "1" and 100 percent.
                     if(main.ReportProvider().ProcessUnitDataTable(selectedDepartments, selectedEmployees, dateEditStart.DateTime, dateEditStop.DateTime).Select("number = '" + employee.Number + "'").Length > 0||
-                        (!selectedDepartments.Contains(employee.CurrentSituation(dateEditStop.DateTime).DepartmentId) && selectedEmployees.Count == 0))
+                        ((selectedDepartments.Count == 0 || selectedDepartments.Contains(employee.CurrentSituation(dateEditStop.DateTime).DepartmentId)) && selectedEmployees.Count == 0))
                         result.Rows.Add(employee.Number, employee.LastName, employee.FirstName, employee.AdmissionDate, "1", employee.CostCenter2 ?? employee.CostCenter1 ?? "", "100");
                     // When CostCenter2 is set, a second row with CostCenter1 follows under the
                     // same test. CostCenter1 "A" with CostCenter2 "B" gives rows "B" then "A",
@@ -330,7 +330,7 @@ namespace time.track
                     if(employee.CostCenter2 != null)
                     {
                         if(main.ReportProvider().ProcessUnitDataTable(selectedDepartments, selectedEmployees, dateEditStart.DateTime, dateEditStop.DateTime).Select("number = '" + employee.Number + "'").Length > 0 ||
-                        (!selectedDepartments.Contains(employee.CurrentSituation(dateEditStop.DateTime).DepartmentId) && selectedEmployees.Count == 0))
+                        ((selectedDepartments.Count == 0 || selectedDepartments.Contains(employee.CurrentSituation(dateEditStop.DateTime).DepartmentId)) && selectedEmployees.Count == 0))
                             result.Rows.Add(employee.Number, employee.LastName, employee.FirstName, employee.AdmissionDate, "1", employee.CostCenter1 ?? "", "100");
                     }      
                 }
@@ -381,7 +381,7 @@ namespace time.track
 
                 foreach (DataRowView row in gridView1.DataSource as DataView)
                 {
-                    gridView1.DeleteRow(gridView1.GetRowHandle(gridView1.LocateByValue("Date", Convert.ToDateTime(row["Date"]))));
+                    gridView1.DeleteRow(gridView1.GetRowHandle(gridView1.LocateByValue("Date", row["Date"])));
                 }
             }
             else
