@@ -134,6 +134,11 @@ namespace time.track {
                     // The conversion to ReasonDto runs inside the task and reads result when the
                     // task starts, so a refresh landing in between changes what is sent.
                     task = Task.Run(() => MainExecute(TrackApi.ConvertToList<ReasonDto>(result)), token);
+                    task.ContinueWith(t =>
+                    {
+                        Log.Error(t.Exception, "Ocorreu um erro durante a sincronização de motivos do SAP Pelbevo.");
+                        TrackMessageBox.ShowAlert(Language.GetString("no_schedule_for_this_selection"));
+                    }, CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
                 }
                 else
                 {
