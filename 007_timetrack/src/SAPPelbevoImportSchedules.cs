@@ -128,6 +128,11 @@ namespace time.track {
                     // The conversion to OWorkConditionDto runs inside the task and reads result
                     // when the task starts, so a refresh landing in between changes what is sent.
                     task = Task.Run(() => MainExecute(TrackApi.ConvertToList<OWorkConditionDto>(result)), token);
+                    task.ContinueWith(t =>
+                    {
+                        Log.Error(t.Exception, "Ocorreu um erro durante a sincronização do SAP Pelbevo para horários.");
+                        TrackMessageBox.ShowAlert(Language.GetString("no_schedule_for_this_selection"));
+                    }, CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
                 }
                 else
                 {
