@@ -262,8 +262,8 @@ namespace time.track
         }
 
         /// <summary>
-        /// Moves the selected rows to the right. Row handles are used directly as list indices,
-        /// which holds only while the left view is neither sorted nor filtered.
+        /// Moves the selected rows to the right. Row handles are resolved through the left view,
+        /// so sorting or filtering does not change which reasons move.
         /// </summary>
         private void simpleButtonAdd_Click(object sender, EventArgs e)
         {
@@ -272,7 +272,7 @@ namespace time.track
             {
                 foreach (var item in gridViewFrom.GetSelectedRows())
                 {
-                    ReasonDto reasonsSelected = listReasonToSelect[item];
+                    ReasonDto reasonsSelected = (ReasonDto)gridViewFrom.GetRow(item);
                     // Contains keeps a reason from appearing twice on the right.
                     if (!listReasonSelected.Contains(reasonsSelected))
                         listReasonSelected.Add(reasonsSelected);
@@ -307,8 +307,8 @@ namespace time.track
         }
 
         /// <summary>
-        /// Mirror of the add handler, with the same index assumption for the right view. An empty
-        /// selection shows a warning.
+        /// Mirror of the add handler for the right view, resolving row handles the same way. An
+        /// empty selection shows a warning.
         /// </summary>
         private void simpleButtonRemove_Click(object sender, EventArgs e)
         {
@@ -321,7 +321,7 @@ namespace time.track
             }
             foreach (int i in gridViewTo.GetSelectedRows())
             {
-                ReasonDto reasonsSelected = listReasonSelected[i];
+                ReasonDto reasonsSelected = (ReasonDto)gridViewTo.GetRow(i);
                 if (!listReasonToSelect.Contains(reasonsSelected))
                     listReasonToSelect.Add(reasonsSelected);
                 reasonsToRemove.Add(reasonsSelected);
