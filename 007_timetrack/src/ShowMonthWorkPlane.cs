@@ -30,8 +30,8 @@ namespace time.track {
         public FormMain main;
         private string idEmployee;
         /// <summary>
-        /// month and year are set only by the combo change handlers, and the day-edit dialog reads
-        /// them. remarkDays reads the combos directly.
+        /// month and year are set only by the combo change handlers. The day-edit dialog takes the
+        /// date of the selected appointment. remarkDays reads the combos directly.
         /// </summary>
         private int month;
         private int year;
@@ -128,8 +128,10 @@ namespace time.track {
         {
             // Relies on an appointment being selected. schedulerControl1_Click enables this button
             // only in that case.
-            int day = schedulerControl1.SelectedAppointments.FirstOrDefault().Start.Day;
-            WorkPlanByEmployeeDialog workPlanByEmployeeDialog = new WorkPlanByEmployeeDialog(month, day, year, idEmployee, this.gridLookUpEditEmployees.Text);
+            Appointment selectedAppointment = schedulerControl1.SelectedAppointments.FirstOrDefault();
+            if (selectedAppointment == null) return;
+            int day = selectedAppointment.Start.Day;
+            WorkPlanByEmployeeDialog workPlanByEmployeeDialog = new WorkPlanByEmployeeDialog(selectedAppointment.Start.Month, day, selectedAppointment.Start.Year, idEmployee, this.gridLookUpEditEmployees.Text);
             DialogResult result;
 
             workPlanByEmployeeDialog.main = main;
@@ -185,6 +187,10 @@ namespace time.track {
 
 	    private void simpleButtonExport_Click(object sender, EventArgs e) {
             DataTable dtEmployees = serviceFactory.FingerprintReaderService.ReadData(new List<EmployeeDto> { serviceFactory.EmployeeService.GetEmployeeById(new EmployeeDto { Code = idEmployee })}, 82, out string error_SFPR);
+            if (dtEmployees == null || dtEmployees.Rows.Count == 0) {
+                XtraMessageBox.Show(error_SFPR);
+                return;
+            }
             // The query is deferred. Each FirstOrDefault below runs the projection again over
             // dtEmployees.
             var employee = dtEmployees.AsEnumerable().Select(row => new {
