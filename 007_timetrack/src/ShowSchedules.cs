@@ -235,6 +235,9 @@ namespace time.track {
             // name.
             ScheduleDto schedule = serviceFactory.ScheduleService.GetSchedulesByName(this.GetSelectedScheduleName()).FirstOrDefault(s => s.Id == this.selectedIdSchedule); 
 
+            if (schedule == null)
+                return;
+
             DateTime date = DateTime.Now;
             ScheduledEmployeeBreakReport scheduledEmployeeBreakReport = new ScheduledEmployeeBreakReport(main, "\r\n", "\r\n", schedule.Name, schedule.Breaks, date, true);
             ReportPreview reportPreview1 = new ReportPreview(scheduledEmployeeBreakReport);
