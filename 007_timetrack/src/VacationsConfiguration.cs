@@ -505,10 +505,21 @@ namespace time.track
             FormMain.Instance.SplashScreenManagerMain.ShowWaitForm();
             FormMain.Instance.SplashScreenManagerMain.SetWaitFormCaption(Resources.SAVING);
             FormMain.Instance.Processing = true;
-            saved = this.main.VacationEnhancementRuleProxy.Post([vacationEnchancement]);
-            // The wait form is closed right after the call, before the result is checked.
-            FormMain.Instance.SplashScreenManagerMain.CloseWaitForm();
-            FormMain.Instance.Processing = false;
+            try
+            {
+                saved = this.main.VacationEnhancementRuleProxy.Post([vacationEnchancement]);
+            }
+            catch (Exception exception)
+            {
+                XtraMessageBox.Show(this.main.LookAndFeel, exception.Message, Resources.ENHANCEMENT_OF_VACATIONS_ADD_RULE, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            finally
+            {
+                // The wait form is closed right after the call, before the result is checked.
+                FormMain.Instance.SplashScreenManagerMain.CloseWaitForm();
+                FormMain.Instance.Processing = false;
+            }
             if (saved.Count is 0)
             {
                 XtraMessageBox.Show(this.main.LookAndFeel, Resources.ENHANCEMENT_OF_VACATIONS_RULE_NO_CHANGE, Resources.ENHANCEMENT_OF_VACATIONS_ADD_RULE, MessageBoxButtons.OK, MessageBoxIcon.Error);
