@@ -120,9 +120,9 @@ public partial class AccessZoneList : BasePageExtended
 
     protected void ButtonNew_Click(object sender, EventArgs e)
     {
-        // No option is passed, so the details page opens as access control whatever section this
-        // list was opened from.
-        Response.Redirect("~/AccessControl/AccessZoneDetails.aspx");
+        // The option is passed on, so the details page opens under the same section, menu and
+        // rights as this list.
+        Response.Redirect("~/AccessControl/AccessZoneDetails.aspx?option=" + option);
     }
 
     protected void ASPxGridView1_RowUpdating(object sender, ASPxDataUpdatingEventArgs e)
