@@ -124,6 +124,10 @@ public class AiScheduleList : BasePageExtended {
 
     protected void ASPxGridView1_RowInserting(object sender, ASPxDataInsertingEventArgs e) {
         var scheduleAuto = new AiScheduleDto();
+        scheduleAuto.IdSchedule = Conversions.GetGuid(e.NewValues["IdSchedule"]);
+        scheduleAuto.Date = Conversions.GetDateTime(e.NewValues["Date"]);
+        // A schedule chosen by hand is marked manual, as in the update handler.
+        scheduleAuto.IsManual = true;
 
         this.TimeTrackLogic.Logic.CrudService.Add(scheduleAuto);
         // Cancelling stops the grid's own data source from handling the change, since the service
