@@ -17,8 +17,8 @@ public partial class AlertDetails : BasePageExtended
 {
     /// <summary>
     /// Session-backed, so the list survives postbacks between loading an alert and saving it. It is
-    /// only set when an existing alert is bound, and only the update path of ButtonAdd_Click reads
-    /// it.
+    /// set when an existing alert is bound and reloaded by the update path of ButtonAdd_Click, which
+    /// is its only reader.
     /// </summary>
     public List<EmployeeAlertDto> EmployeeAlertList
     {
@@ -236,9 +236,9 @@ public partial class AlertDetails : BasePageExtended
             var employeeNamesById = Logic.AuxiliarTables.Employees.ToDictionary(e => e.IdEmployees, e => e.Name);
 
 
-            // The loaded links are kept in session. On save, the update path compares the tree
-            // selection against this snapshot to decide which links to add or delete, so it must
-            // be taken on the same page visit that the save follows.
+            // The loaded links are kept in session. On save, the update path reloads the links for
+            // the saved alert and compares the tree selection against them to decide which links
+            // to add or delete.
             EmployeeAlertList = Logic.CrudService.GetByColumn<EmployeeAlertDto>(alertDto.IdAlerts, "idAlerts").ToList();
 
             var selectedList = EmployeeAlertList
@@ -387,69 +387,70 @@ public partial class AlertDetails : BasePageExtended
                 if (listBoxProperties != null)
                 {
                     listBoxProperties.UnselectAll();
+                    var ids = properties.Split(';');
                     // Document ids 1..13 map to Items[0..12]. The labels here repeat the literal
                     // names LoadScreen puts in the list, so both places must change together.
-                    if (properties.Contains("1"))
+                    if (ids.Contains("1"))
                     {
                         listBoxProperties.Items[0].Selected = true;
                         propertiesText += "NIF; ";
                     }
-                    if (properties.Contains("2"))
+                    if (ids.Contains("2"))
                     {
                         listBoxProperties.Items[1].Selected = true;
                         propertiesText += "CC/BI; ";
                     }
-                    if (properties.Contains("3"))
+                    if (ids.Contains("3"))
                     {
                         listBoxProperties.Items[2].Selected = true;
                         propertiesText += "Passaporte; ";
                     }
-                    if (properties.Contains("4"))
+                    if (ids.Contains("4"))
                     {
                         listBoxProperties.Items[3].Selected = true;
                         propertiesText += "Morada; ";
                     }
-                    if (properties.Contains("5"))
+                    if (ids.Contains("5"))
                     {
                         listBoxProperties.Items[4].Selected = true;
                         propertiesText += "Código-postal; ";
                     }
-                    if (properties.Contains("6"))
+                    if (ids.Contains("6"))
                     {
                         listBoxProperties.Items[5].Selected = true;
                         propertiesText += "Telemovel pessoal; ";
                     }
-                    if (properties.Contains("7"))
+                    if (ids.Contains("7"))
                     {
                         listBoxProperties.Items[6].Selected = true;
                         propertiesText += "Telemovel empresa; ";
                     }
-                    if (properties.Contains("8"))
+                    if (ids.Contains("8"))
                     {
                         listBoxProperties.Items[7].Selected = true;
                         propertiesText += "Telefone pessoal; ";
                     }
-                    if (properties.Contains("9"))
+                    if (ids.Contains("9"))
                     {
                         listBoxProperties.Items[8].Selected = true;
                         propertiesText += "Telefone empresa; ";
                     }
-                    if (properties.Contains("10"))
+                    if (ids.Contains("10"))
                     {
                         listBoxProperties.Items[9].Selected = true;
                         propertiesText += "Email pessoal; ";
                     }
-                    if (properties.Contains("11"))
+                    if (ids.Contains("11"))
                     {
                         listBoxProperties.Items[10].Selected = true;
                         propertiesText += "Email empresa; ";
                     }
-                    if (properties.Contains("12"))
+                    if (ids.Contains("12"))
                     {
                         listBoxProperties.Items[11].Selected = true;
                         propertiesText += "NIB; ";
                     }
-                    if (properties.Contains("13"))
+                    if (ids.Contains("13"))
                     {
                         listBoxProperties.Items[12].Selected = true;
                         propertiesText += "Segurança Social; ";
@@ -632,6 +633,7 @@ public partial class AlertDetails : BasePageExtended
             || alertDto.IdAlertType == AppIdentifiers.idAlertsTypeMonthFaults
             || alertDto.IdAlertType == AppIdentifiers.idAlertsTypeYearExtraHours
             || alertDto.IdAlertType == AppIdentifiers.idAlertsTypeYearFaults
+            || alertDto.IdAlertType == AppIdentifiers.idAlertsTypeMonthLate
             || alertDto.IdAlertType == AppIdentifiers.idAlertsTypeReactivation
             || alertDto.IdAlertType == AppIdentifiers.idAlertsTypeMonthlyPayment
             || alertDto.IdAlertType == AppIdentifiers.idAlertsTypeUntrainedDays
@@ -647,7 +649,7 @@ public partial class AlertDetails : BasePageExtended
             // integer string such as "5". Line 236 reads it back with Convert.ToInt32, so it must
             // stay a bare number.
             date = date.AddDays(1);
-            properties = ASPxSpinProperties.Value.ToString();
+            properties = Convert.ToInt32(ASPxSpinProperties.Value).ToString();
         }
         else if (alertDto.IdAlertType == AppIdentifiers.idAlertsTypeMovimentFailure
             || alertDto.IdAlertType == AppIdentifiers.idAlertsTypeAnnuity
@@ -688,7 +690,7 @@ public partial class AlertDetails : BasePageExtended
             // Network failure also starts now, and its spin value (minutes, default 30) is stored
             // as a bare integer string.
             date = DateTime.Now;
-            properties = ASPxSpinProperties.Value.ToString();
+            properties = Convert.ToInt32(ASPxSpinProperties.Value).ToString();
         }
         else if (alertDto.IdAlertType == AppIdentifiers.idAlertsTypeDocumentsEnding)
         {
@@ -696,7 +698,7 @@ public partial class AlertDetails : BasePageExtended
             // Builds "Days=<n>:Documents=<ids>;". For example, 30 days with Contracts and Exam
             // gives "Days=30:Documents=1;4;". BindDetails splits this on ':' and then '=', so both
             // separators and the key order must stay as they are.
-            properties = "Days=" + ASPxSpinProperties.Value.ToString() + ":Documents=";
+            properties = "Days=" + Convert.ToInt32(ASPxSpinProperties.Value) + ":Documents=";
             var listBox = (ASPxListBox)ASPxDropDownEditProperties.FindControl("listBoxProperties");
             if (listBoxDaysToRepeat != null)
             {
@@ -757,6 +759,7 @@ public partial class AlertDetails : BasePageExtended
                 // Set-based diff. Employees already linked keep their rows and their existing
                 // LastProcess. Only newly selected employees get rows with the new date, and only
                 // deselected ones are deleted, by their link id.
+                EmployeeAlertList = Logic.CrudService.GetByColumn<EmployeeAlertDto>(alertDto.IdAlerts, "idAlerts").ToList();
                 var selectedIds = new HashSet<Guid>(selectedItems.Select(x => x.Id));
                 var existingIds = new HashSet<Guid>(EmployeeAlertList.Select(x => x.IdEmployees));
 
