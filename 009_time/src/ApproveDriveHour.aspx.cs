@@ -113,7 +113,7 @@ public partial class ApproveDriveHour : BasePageExtended
             foreach (var movement in movementList)
             {
                 var wrDto = rel.FirstOrDefault(wr => wr.Employee.IdEmployees == movement.IdEmployee && wr.WorkResume.StartOfDay <= movement.Date && wr.WorkResume.EndOfDay >= movement.Date);
-                if (wrDto != null)
+                if (wrDto != null && !list.Any(x => x.IdWorkResume == wrDto.WorkResume.IdWorkResume.ToString()))
                 {
                     list.Add(MapToViewModel(wrDto));
                 }
