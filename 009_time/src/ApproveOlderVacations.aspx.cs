@@ -201,6 +201,10 @@ using track.application.Models;
         {
             var resume = ApproveOlderVacationsList?.FirstOrDefault(x => x.IdVacationsResume == idVacationsResume);
             if (resume == null) return;
+
+            var details = TimeTrackLogic.Logic.EmployeeDetails;
+            if (details.Role.OnlyIsDataBool) return;
+            if (!details.User.AutomaticApproval && details.Employee.IdEmployees == Conversions.GetGuid(resume.VacationResume.IdEmployee)) return;
             
             resume.VacationResume.OlderApproved = true;
             CrudService.Update(resume.VacationResume);
