@@ -255,6 +255,9 @@ using track.domain.Entities;
         /// </summary>
         private void ApprovedDeleteSelected(bool approve)
         {
+            if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+                return;
+
             // Selection is read once before the loop, because each per-row reload rebinds the
             // grid.
             List<Guid> listIds = ASPxGridView1.GetSelectedFieldValues("IdVacations").OfType<Guid>().ToList();
