@@ -228,8 +228,12 @@ public partial class AuthenticationPathDetails : BasePageExtended
         AuthenticationPathDto deviceData = newRecord ? new AuthenticationPathDto() : CrudService.Get<AuthenticationPathDto>(Guid.Parse(Request.QueryString["id"].ToString()));
 
         deviceData.Name = ASPxTextBoxName.Text;
-        // The cast assumes a movement rule is selected; with no selection the value is null and
-        // the cast throws.
+        // A movement rule must be selected before the value is cast.
+        if (ASPxComboBoxMovementsRules.Value == null)
+        {
+            ShowAlertBox("O campo '" + ASPxLabelMovementsRules.Text + "' é obrigatório.", "Warning");
+            return;
+        }
         deviceData.MovementsRules = (int)ASPxComboBoxMovementsRules.Value;
         deviceData.ValidateA1 = ASPxCheckBoxValidateA1.Checked ? 1 : 0;
         deviceData.ValidateAptitudeExams = ASPxCheckBoxValidateAptitudeExams.Checked ? 1 : 0;
@@ -329,10 +333,10 @@ public partial class AuthenticationPathDetails : BasePageExtended
             IdDevices = e.NewValues["IdDevices"].ToString().GetGuid(),
             DeviceType = e.NewValues["DeviceType"].GetInt(),
             OrderPath = e.NewValues["OrderPath"].GetInt(),
-            IdDevicesGranted = e.NewValues["IdDevicesGranted"].ToString().GetGuid(),
+            IdDevicesGranted = Convert.ToString(e.NewValues["IdDevicesGranted"]).GetGuid(),
             RelayGranted = e.NewValues["RelayGranted"].GetInt(),
             RelayGrantedExit = e.NewValues["RelayGrantedExit"].GetInt(),
-            IdDevicesDenied = e.NewValues["IdDevicesDenied"].ToString().GetGuid(),
+            IdDevicesDenied = Convert.ToString(e.NewValues["IdDevicesDenied"]).GetGuid(),
             RelayDenied = e.NewValues["RelayDenied"].GetInt(),
             IdDevicesPair = GetDevicesSelected(sender, "DevicesPair", "ASPxListBoxDevicesPair"),
             IdDevicesExit = GetDevicesSelected(sender, "DevicesExit", "ASPxListBoxDevicesExit"),
@@ -374,10 +378,10 @@ public partial class AuthenticationPathDetails : BasePageExtended
             item.IdDevices = e.NewValues["IdDevices"].ToString().GetGuid();
             item.DeviceType = e.NewValues["DeviceType"].GetInt();
             item.OrderPath = e.NewValues["OrderPath"].GetInt();
-            item.IdDevicesGranted = e.NewValues["IdDevicesGranted"].ToString().GetGuid();
+            item.IdDevicesGranted = Convert.ToString(e.NewValues["IdDevicesGranted"]).GetGuid();
             item.RelayGranted = e.NewValues["RelayGranted"].GetInt();
             item.RelayGrantedExit = e.NewValues["RelayGrantedExit"].GetInt();
-            item.IdDevicesDenied = e.NewValues["IdDevicesDenied"].ToString().GetGuid();
+            item.IdDevicesDenied = Convert.ToString(e.NewValues["IdDevicesDenied"]).GetGuid();
             item.RelayDenied = e.NewValues["RelayDenied"].GetInt();
             item.IdDevicesPair = GetDevicesSelected(sender, "DevicesPair", "ASPxListBoxDevicesPair");
             item.IdDevicesExit = GetDevicesSelected(sender, "DevicesExit", "ASPxListBoxDevicesExit");
@@ -392,8 +396,7 @@ public partial class AuthenticationPathDetails : BasePageExtended
 
     protected void ASPxGridView1_RowValidating(object sender, DevExpress.Web.Data.ASPxDataValidationEventArgs e)
     {
-        // Only device and type are required; the granted and denied devices are still read with
-        // ToString and throw if left empty.
+        // Only device and type are required; the granted and denied devices may be left empty.
         if (e.NewValues["IdDevices"] == null)
         {
             e.Errors[ASPxGridView1.Columns["IdDevices"]] = "Campo obrigatório";
