@@ -92,8 +92,8 @@ public partial class AuxiliaryTables_MovimentsReasons : BasePageExtended
         // ignored with no error.
         if (movimentReasonDto != null)
         {
-            CrudService.Delete<MovimentReasonDto>(id);
-            AuxiliarTables.MovimentReasons.Remove(movimentReasonDto);
+            if (CrudService.Delete<MovimentReasonDto>(id))
+                AuxiliarTables.MovimentReasons.Remove(movimentReasonDto);
         }
 
         e.Cancel = true;
@@ -142,6 +142,7 @@ public partial class AuxiliaryTables_MovimentsReasons : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
             foreach (var keyValue in fieldValues)
             {
                 // Selected values come back as objects, so each is parsed from its string form
@@ -151,14 +152,17 @@ public partial class AuxiliaryTables_MovimentsReasons : BasePageExtended
                                                     .FirstOrDefault(x => x.IdMovimentsReasons == id);
                 if (typeTransaction != null)
                 {
-                    CrudService.Delete<MovimentReasonDto>(id);
-                    AuxiliarTables.MovimentReasons.Remove(typeTransaction);
+                    if (CrudService.Delete<MovimentReasonDto>(id))
+                        AuxiliarTables.MovimentReasons.Remove(typeTransaction);
+                    else
+                        allDeleted = false;
                 }
             }
 
             // The success message appears even when none of the selected ids were still in the
             // cache.
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.ReasonsOfMovements), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.ReasonsOfMovements), "Success");
             BindGridView();
         }
         catch (Exception ex)
