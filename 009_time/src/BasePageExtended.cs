@@ -2789,7 +2789,7 @@ public class BasePageExtended : BasePage
                         {
                             string fileUrl = TimeTrackLogic.DownloadsUrl + idAbsences.ToString() + "/" + fileInfo.Name;
                             ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow",
-                                $"window.open('{fileUrl}','_blank');", true);
+                                $"window.open('{HttpUtility.JavaScriptStringEncode(fileUrl)}','_blank');", true);
                         }
                     }
                     else
@@ -2840,7 +2840,7 @@ public class BasePageExtended : BasePage
                 string fileUrl = TimeTrackLogic.DownloadsUrl + absencesJustificationDto.IdAbsences.ToString() +
                                  "/" + fileInfo.Name;
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow",
-                    $"window.open('{fileUrl}','_blank');", true);
+                    $"window.open('{HttpUtility.JavaScriptStringEncode(fileUrl)}','_blank');", true);
             }
         }
         catch (Exception exception)
