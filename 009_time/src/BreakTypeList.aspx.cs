@@ -146,7 +146,11 @@ public class BreakTypeList : BasePageExtended
         var id = (Guid)e.Keys["IdBreakType"];
         var breakTypeDto = TimeTrackLogic.Logic.AuxiliarTables.BreakTypes.FirstOrDefault(x => x.IdBreakType == id);
 
-        if (breakTypeDto != null)
+        if (breakTypeDto != null
+            && id != AppIdentifiers.idBreakType
+            && id != AppIdentifiers.idBreakTypeDinner
+            && id != AppIdentifiers.idBreakTypeLunch
+            && id != AppIdentifiers.idBreakTypeSnack)
         {
             TimeTrackLogic.Logic.CrudService.Delete<BreakTypeDto>(id);
             TimeTrackLogic.Logic.AuxiliarTables.BreakTypes.Remove(breakTypeDto);
