@@ -162,7 +162,7 @@ public partial class CanteenMenuBuild : BasePageExtended
         // Year items start at last year, so index 0 is last year, 1 this year and 2 next year.
         int nYear = ASPxComboBoxYear.SelectedIndex + (DateTime.Now.Year - 1);
 
-        // GetWeeks appends to the weeks list itself and does not clear it first.
+        // GetWeeks starts a new weeks list and fills it for the chosen month.
         weeks = GetWeeks(new DateTime(nYear, nMonth, 1));
 
         int nSelectedWeek = 0;
@@ -171,8 +171,8 @@ public partial class CanteenMenuBuild : BasePageExtended
         {
 
             // The week number shown is for day 1, 8, 15 and so on of the month, one per week
-            // entry; a sixth entry would give day 36, which is out of range and throws.
-            DateTime dayInWeek = new DateTime(nYear, nMonth, i * 7 + 1);
+            // entry; a day past the month's end is held at the last day of the month.
+            DateTime dayInWeek = new DateTime(nYear, nMonth, Math.Min(i * 7 + 1, DateTime.DaysInMonth(nYear, nMonth)));
 
             // FirstDay with Monday counts week 1 as the week that holds 1 January, with weeks
             // starting on Monday.
