@@ -120,6 +120,8 @@ public class Schedules_ChangeWorkPlane : BasePageExtended
 
         //Schedules
         sessionIdPrimarySchedule = "0";
+        ASPxTextBoxOldSchedule.Text = string.Empty;
+        tbIdOldSchedule.Text = string.Empty;
         sessionIdSchedulesChange = "0";
         
         // The base schedule for the date. It is kept in sessionIdPrimarySchedule so a later save
@@ -222,6 +224,18 @@ public class Schedules_ChangeWorkPlane : BasePageExtended
             return;
         }
 
+        if (string.IsNullOrEmpty(idOldSchedule))
+        {
+            ShowAlertBox(track.resources.Resources.Localization.Resx.TheEmployeeHasNoScheduledForTheSelectedDay, "Error");
+            return;
+        }
+
+        if (ASPxComboBoxNewSchedule.SelectedItem == null)
+        {
+            ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorMakeTheChange, "Error");
+            return;
+        }
+
         //Special scenario
         if (ASPxComboBoxNewSchedule.SelectedItem.Value.ToString() == sessionIdPrimarySchedule && sessionIdSchedulesChange != "0")
         {
@@ -255,8 +269,8 @@ public class Schedules_ChangeWorkPlane : BasePageExtended
                 scheduleChange.Year = date.Year;
                 scheduleChange.IdEmployee = Guid.Parse(idEmployee);
                 scheduleChange.IdScheduleAfter = Guid.Parse(ASPxComboBoxNewSchedule.SelectedItem.Value.ToString());
-                // Guid.Parse throws if tbIdOldSchedule is empty, which happens when no schedule
-                // was found for the date.
+                // tbIdOldSchedule was checked above, so it holds the schedule found for the
+                // date.
                 scheduleChange.IdScheduleBefore = Guid.Parse(idOldSchedule);
                 scheduleChange.Comments = string.Empty;
                 scheduleChange.Status = validationResult;
