@@ -559,7 +559,7 @@ public partial class Configuration : BasePageExtended
     {
         try
         {
-            List<object> fieldValues = ASPxGridView1.GetSelectedFieldValues(new string[] { "Id" });
+            List<object> fieldValues = ASPxGridViewVacationsnhancementRule.GetSelectedFieldValues(new string[] { "Id" });
             if (fieldValues.Count == 0)
             {
                 ShowAlertBox(Resx.YouHaveToChooseALineToDelete, "Warning", "");
