@@ -143,17 +143,28 @@ public class AuxiliaryTables_CostCenterList : BasePageExtended
 
         if (costCenter != null)
         {
+            var previousName = costCenter.Name;
+            var previousDescription = costCenter.Description;
             costCenter.Name = e.NewValues["Name"].ToString();
             // An empty Description is stored as an empty string, not null.
             costCenter.Description = e.NewValues["Description"]?.ToString() ?? string.Empty;
-            Logic.CrudService.Update(costCenter);
-
-            var costCenterForUpdate = Logic.EmployeeDetails.CostCenterList.FirstOrDefault(x => x.IdCostCenter == idCostCenter);
-
-            if (costCenterForUpdate != null)
+            if (Logic.CrudService.Update(costCenter))
             {
-                costCenterForUpdate.Name = costCenter.Name;
-                costCenterForUpdate.Description = costCenter.Description;
+                var costCenterForUpdate = Logic.EmployeeDetails.CostCenterList.FirstOrDefault(x => x.IdCostCenter == idCostCenter);
+
+                if (costCenterForUpdate != null)
+                {
+                    costCenterForUpdate.Name = costCenter.Name;
+                    costCenterForUpdate.Description = costCenter.Description;
+                }
+            }
+            else
+            {
+                // On failure the cached entry keeps its previous values and an error is shown.
+                costCenter.Name = previousName;
+                costCenter.Description = previousDescription;
+                ASPxGridView1.JSProperties["cpAlertIcon"] = "e";
+                ASPxGridView1.JSProperties["cpAlertMessage"] = Resx.ErrorChangingCostCenter;
             }
         }
 
