@@ -139,7 +139,7 @@ public partial class Common_DashboardAccess : BasePageExtended
 
                 newsDiv.InnerHtml += "<div class=\"news_header_left\">";
                 newsDiv.InnerHtml += "<div class=\"newsDivCategoryTitle\">" + Resx.Category + ":</div>";
-                newsDiv.InnerHtml += "<div class=\"newsDivCategory\">" + item.NewTypeName + "</div>";
+                newsDiv.InnerHtml += "<div class=\"newsDivCategory\">" + System.Web.HttpUtility.HtmlEncode(item.NewTypeName) + "</div>";
                 newsDiv.InnerHtml += "</div>";
 
                 newsDiv.InnerHtml += "<div class=\"news_header_right\">";
@@ -150,7 +150,7 @@ public partial class Common_DashboardAccess : BasePageExtended
                 newsDiv.InnerHtml += "</div>";
 
                 //Body
-                newsDiv.InnerHtml += "<div class=\"newsDivTitle\">" + item.Name + "</div>";
+                newsDiv.InnerHtml += "<div class=\"newsDivTitle\">" + System.Web.HttpUtility.HtmlEncode(item.Name) + "</div>";
                 newsDiv.InnerHtml += "<div class=\"newsDivHTML\">" + item.Description + "</div>";
 
                 newsDiv.InnerHtml += "</div>";
