@@ -155,14 +155,14 @@ public class Common_DashboardStack : BasePageExtended
                 newsDiv.InnerHtml += "<div class=\"news_header\">";
                 newsDiv.InnerHtml += "<div class=\"news_header_left\">";
                 newsDiv.InnerHtml += "<div class=\"newsDivCategoryTitle\">" + Resx.Category + ":</div>";
-                newsDiv.InnerHtml += "<div class=\"newsDivCategory\">" + item.NewTypeName + "</div>";
+                newsDiv.InnerHtml += "<div class=\"newsDivCategory\">" + HttpUtility.HtmlEncode(item.NewTypeName) + "</div>";
                 newsDiv.InnerHtml += "</div>";
                 newsDiv.InnerHtml += "<div class=\"news_header_right\">";
                 newsDiv.InnerHtml += "<div class=\"newsDivDateTitle\">" + Resx.PublicationDate + ":</div>";
                 newsDiv.InnerHtml += "<div class=\"newsDivDate\">" + item.Start.ToString("yyyy-MM-dd") + "</div>";
                 newsDiv.InnerHtml += "</div>";
                 newsDiv.InnerHtml += "</div>";
-                newsDiv.InnerHtml += "<div class=\"newsDivTitle\">" + item.Name + "</div>";
+                newsDiv.InnerHtml += "<div class=\"newsDivTitle\">" + HttpUtility.HtmlEncode(item.Name) + "</div>";
                 newsDiv.InnerHtml += "<div class=\"newsDivHTML\">" + item.Description + "</div>";
                 newsDiv.InnerHtml += "</div>";
 
