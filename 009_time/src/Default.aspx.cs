@@ -84,8 +84,8 @@ public partial class Schedules_Default : BasePageExtended
     int year;
 
     /// <summary>
-    /// Week number of the grid's first row. It is set by displayTheDaysOfTheMonth and read only
-    /// through firstMonthWeekOdd. Until a month has been drawn during this request it stays 0,
+    /// Week number of the grid's first row. It is set by displayTheDaysOfTheMonth and, in month
+    /// mode, by the apply handler, and read only through firstMonthWeekOdd. Otherwise it stays 0,
     /// which counts as even.
     /// </summary>
     int startWeekYear;
@@ -878,6 +878,9 @@ public partial class Schedules_Default : BasePageExtended
 
         // Get selected month
         month = comboBoxEditMonth.SelectedIndex >= 0 ? comboBoxEditMonth.SelectedIndex + 1 : DateTime.Now.Month;
+
+        if (!ASPxCheckBoxEditAllYear.Checked)
+            startWeekYear = CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(new DateTime(year, month, 1), CalendarWeekRule.FirstDay, DayOfWeek.Monday);
 
         // Get selected operation and schedule
         int operation, schedule;
@@ -2760,13 +2763,24 @@ public partial class Schedules_Default : BasePageExtended
                             .ToList();
 
                         // When more than one link row points at the current schedule, all of those
-                        // link rows are deleted and a fresh copy is created. Editing the shared
-                        // record in place would change every month linked to it.
+                        // link rows are deleted, the other months are linked to it again, and a
+                        // fresh copy is created for this month. Editing the shared record in place
+                        // would change every month linked to it.
                         if (pmsRowsList != null && pmsRowsList.Count > 1)
                         {
                             CrudService.DeleteByColumn<ProfileMonthScheduleDto>(
                             Guid.Parse(idSelectedMonthSchedule),
                             "IdMonthSchedules");
+
+                            foreach (var pms in pmsRowsList)
+                                if (!(pms.IdProfile == Guid.Parse(selectedProfile) && pms.Month == month && pms.Year == year))
+                                    CrudService.Add(new ProfileMonthScheduleDto()
+                                    {
+                                        Year = pms.Year,
+                                        Month = pms.Month,
+                                        IdProfile = pms.IdProfile,
+                                        IdMonthSchedules = pms.IdMonthSchedules
+                                    });
 
                             // Setting "-1" forces the create branch below, which adds a new
                             // schedule and a new link row for this month.
