@@ -108,6 +108,8 @@ public partial class DepartmentDetails : BasePageExtended
         var departmentDto = add ? new DepartmentDto() : Logic.EmployeeDetails.DepartmentList.FirstOrDefault(x => x.IdDepartment == System.Guid.Parse(Request.QueryString["idDepartment"].ToString()));
 
         TreeDto node = SelectionTree.GetFocusedNode();
+        var original = new { departmentDto.Name, departmentDto.Description, departmentDto.Code, departmentDto.Css, departmentDto.IdFather };
+        Action restoreDepartment = () => { departmentDto.Name = original.Name; departmentDto.Description = original.Description; departmentDto.Code = original.Code; departmentDto.Css = original.Css; departmentDto.IdFather = original.IdFather; };
         departmentDto.Name = ASPxTextBoxName.Text;
         departmentDto.Description = ASPxTextBoxDescription.Text;
         departmentDto.Code = ASPxTextBoxCode.Text;
@@ -118,6 +120,7 @@ public partial class DepartmentDetails : BasePageExtended
         // Blocks only direct self-parenting; a descendant chosen as parent is not checked here.
         if (departmentDto.IdDepartment == departmentDto.IdFather)
         {
+            restoreDepartment();
             ShowAlertBox("Não é possível um departamento ser pai de ele próprio!", "Warning");
             return;
         }
@@ -166,6 +169,7 @@ public partial class DepartmentDetails : BasePageExtended
             }
             else
             {
+                restoreDepartment();
                 ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorChangingDepartment, "Error");
 
             }
