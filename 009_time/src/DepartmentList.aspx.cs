@@ -173,6 +173,13 @@ public partial class DepartmentList : BasePageExtended
 
     protected void ButtonSave_Click(object sender, EventArgs e)
     {
+        // Save stores both the deleted and the edited departments, so it needs the update right.
+        if (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsDepartmentsUpdate))
+        {
+            ShowAlertBox(track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning");
+            return;
+        }
+
         var editedDictionary = DepartmentsList.ToDictionary(x => x.IdDepartment);
 
         var DepartmentDeleted = TimeTrackLogic.Logic.EmployeeDetails.DepartmentList.Where(o => o.IdDepartment != AppIdentifiers.idDepartment && !editedDictionary.ContainsKey(o.IdDepartment)).ToList();
