@@ -307,11 +307,23 @@ public partial class DeviceDetails : BasePageExtended
 
         // This must agree with the rule in Page_Load, since both decide between Add and Update.
         bool Create = (Request.QueryString["idDevice"] == null);
+        if (!Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsDevicesCreate) && Create || !Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsDevicesUpdate) && !Create)
+        {
+            ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
 
         // Create mode is decided the same way as on load: no idDevice in the query string means a
         // new device. In edit mode the device is looked up again by the id in the query string
         // rather than taken from the form.
         DeviceDto device = Create ? new DeviceDto() : Logic.EmployeeDetails.DeviceList.Where(x => x.IdDevices == Guid.Parse(Request.QueryString["idDevice"].ToString())).FirstOrDefault();
+        if (device == null)
+        {
+            ShowAlertBox(Resx.TheIdIsNotValid, "Warning", "DeviceList.aspx");
+            return;
+        }
+        DeviceDto original = new DeviceDto();
+        original.UpdateFrom(device);
         device.Name = ASPxTextBoxName.Text;
         device.Location = ASPxTextBoxLocation.Text;
         // Empty text is rejected above, but non-numeric text such as "12a" becomes 0 here. The
@@ -368,9 +380,10 @@ public partial class DeviceDetails : BasePageExtended
 
         // The range checks run only after every field has been copied onto the device object. When
         // editing, that object comes from Logic.EmployeeDetails.DeviceList, so the entry in that
-        // list already holds the typed values even when this check returns early.
+        // list is restored from the copy taken before when this check returns early.
         if (device.Port < 1)
         {
+            device.UpdateFrom(original);
             ShowAlertBox(Resx.ThePortHasToBeANumber, "Warning");
             return;
         }
@@ -378,6 +391,7 @@ public partial class DeviceDetails : BasePageExtended
         // that failed to parse.
         if (device.Number < 1)
         {
+            device.UpdateFrom(original);
             ShowAlertBox(Resx.TheFieldTerminalNumberCantBeLessThan1, "Warning");
             return;
         }
@@ -418,7 +432,10 @@ public partial class DeviceDetails : BasePageExtended
                 ShowAlertBox(Resx.SuccessfullyModifiedDevice, "Success", "DeviceList.aspx");
             }
             else
+            {
+                device.UpdateFrom(original);
                 ShowAlertBox(Resx.ErrorModifiedDevice, "Error");
+            }
         }
     }
 
@@ -553,7 +570,7 @@ public partial class DeviceDetails : BasePageExtended
     /// </summary>
     protected void ASPxComboBoxBrand_ValueChanged(object sender, EventArgs e)
     {
-        if (ASPxComboBoxBrand.SelectedItem.Value != null)
+        if (ASPxComboBoxBrand.SelectedItem != null && ASPxComboBoxBrand.SelectedItem.Value != null)
             BindComboBoxModel(Guid.Parse(ASPxComboBoxBrand.SelectedItem.Value.ToString()));
         else
         {
