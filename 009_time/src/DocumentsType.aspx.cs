@@ -85,9 +85,9 @@ public class AuxiliaryTables_DocumentsTypeList : BasePageExtended
 
         if (dto != null)
         {
-            // The service result is ignored; the cache entry is removed regardless.
-            Logic.CrudService.Delete<DocumentTypeDto>(id);
-            Logic.AuxiliarTables.DocumentTypes.Remove(dto);
+            // The cache entry is removed only when the service delete succeeds.
+            if (Logic.CrudService.Delete<DocumentTypeDto>(id))
+                Logic.AuxiliarTables.DocumentTypes.Remove(dto);
         }
 
         // Cancelled because the cache has already been changed above.
@@ -136,6 +136,8 @@ public class AuxiliaryTables_DocumentsTypeList : BasePageExtended
                 return;
             }
 
+            bool allDeleted = true;
+
             foreach (object item in list)
             {
                 // Selected values come back as objects and are parsed back into Guids.
@@ -146,12 +148,15 @@ public class AuxiliaryTables_DocumentsTypeList : BasePageExtended
                 // Ids no longer in the cache are skipped without a message.
                 if (dto != null)
                 {
-                    Logic.CrudService.Delete<DocumentTypeDto>(idToDelete);
-                    Logic.AuxiliarTables.DocumentTypes.Remove(dto);
+                    if (Logic.CrudService.Delete<DocumentTypeDto>(idToDelete))
+                        Logic.AuxiliarTables.DocumentTypes.Remove(dto);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(Resx.SuccessfullyDeleted, "Success", "");
+            if (allDeleted)
+                ShowAlertBox(Resx.SuccessfullyDeleted, "Success", "");
             // atualizar lista após delete
             BindGridView();
         }
