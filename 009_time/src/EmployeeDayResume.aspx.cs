@@ -313,6 +313,14 @@ public class EmployeeDayResume : BasePageExtended
             return;
         }
 
+        // With no employee selected, the user is warned once and no report is opened.
+        if (Logic.EmployeeDetails.Role.OnlyIsDataBool != true && SelectionTree.GetSelectedEmployees().Count == 0)
+        {
+            ASPxWebDocumentViewer1.Visible = false;
+            ShowAlertBox(Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning", "");
+            return;
+        }
+
         this.GenerateData(recalc);
         this.GenerateReport();
     }
