@@ -155,9 +155,12 @@ public partial class EmployeeDayResumeLate : BasePageExtended
         }
         catch (Exception Ex)
         {
-            // Errors are only logged, with no alert; the report is then built from whatever tables
-            // were stored before.
+            // Errors are logged and shown; the stored tables are cleared so no earlier report
+            // data is used.
             track.infrastructure.logging.AppLog.Log.Error("", Ex);
+            resultResumeDelays = null;
+            selectedEmployeesResumeDelays = null;
+            ShowAlertBox(Ex.Message, "Error");
         }
     }
 
