@@ -25,6 +25,7 @@ public partial class EmployeeDayResumeMovements : BasePageExtended
     protected ASPxLabel ASPxLabel2;
     protected ASPxDateEdit ASPxDateEdit2;
     protected ASPxWebDocumentViewer ASPxWebDocumentViewer1;
+    private bool dataLoadFailed;
 
     /// <summary>
     /// Access is checked before anything else, so a rejected user gets no labels, audit entry or
@@ -187,6 +188,9 @@ public partial class EmployeeDayResumeMovements : BasePageExtended
         catch (Exception exception)
         {
             AppLog.Log.Error("", exception);
+            this.dataLoadFailed = true;
+            this.ASPxWebDocumentViewer1.Visible = false;
+            this.ShowAlertBox(exception.Message, "Error", "");
         }
     }
 
@@ -227,7 +231,10 @@ public partial class EmployeeDayResumeMovements : BasePageExtended
         this.GenerateData();
 
         // gerar relatório
-        this.GenerateReport();
+        if (!this.dataLoadFailed)
+        {
+            this.GenerateReport();
+        }
     }
 
     #endregion Events
