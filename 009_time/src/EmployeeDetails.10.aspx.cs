@@ -26,7 +26,7 @@ public partial class EmployeeDetails : BasePageExtended
 	{
 		try
 		{
-			var selectedRows = ASPxGridViewEmployeeTaskManagement.GetSelectedFieldValues("IdEmployeeTaskManagement");
+			var selectedRows = ASPxGridViewEmployeeTaskManagement.GetSelectedFieldValues("IdEmployeesTaskManagement");
 			if (selectedRows.Count == 0)
 			{
 				ShowAlertBox(Resources.Localization.Resx.YouHaveToChooseALineToDelete, "Warning", "");
@@ -222,6 +222,7 @@ public partial class EmployeeDetails : BasePageExtended
 			}
 
 			TimeTrackLogic.Logic.CrudService.Update(item);
+			SalaryFileName = string.Empty;
 		}
 		e.Cancel = true;
 		ASPxGridViewEmployeeSalary.CancelEdit();
