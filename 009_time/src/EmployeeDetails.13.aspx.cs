@@ -111,9 +111,9 @@ public partial class EmployeeDetails : BasePageExtended
             if (item != null)
             {
                 item.Factor = (decimal)e.NewValues["Factor"];
-                // ToString throws on a null Code or Description, and only Description and Factor
+                // ToString throws on a null Description, and only Description and Factor
                 // are checked in RowValidating.
-                item.Code = e.NewValues["Code"].ToString();
+                item.Code = Convert.ToString(e.NewValues["Code"]);
                 item.Description = e.NewValues["Description"].ToString();
                 // A null NumberHours throws here; new rows default it to 0 because its editor is
                 // read-only on insert.
@@ -159,7 +159,7 @@ public partial class EmployeeDetails : BasePageExtended
             if (item != null)
             {
                 item.Factor = (decimal)e.NewValues["Factor"];
-                item.Code = e.NewValues["Code"].ToString();
+                item.Code = Convert.ToString(e.NewValues["Code"]);
                 item.Description = e.NewValues["Description"].ToString();
                 item.NumberHours = (int)e.NewValues["NumberHours"];
                 item.IsByPeriod = Conversions.GetBool(e.NewValues["IsByPeriod"], true);
