@@ -250,14 +250,14 @@ public partial class EmployeeDetails : BasePageExtended
         EmployeeTerminalsDataSource = null;
 
         // With birth 2000-01-01 the age label shows the years from then to today, and service runs
-        // from today to the 2100-12-31 exit date, so a new record shows about 75 years of service
+        // from the entry date to today, so a new record shows zero years of service
         // until real dates are entered.
         ASPxDateEditDateBirth.Date = new DateTime(2000, 1, 1).Date;
         ASPxDateEditEntryDate.Date = DateTime.Now;
         ASPxDateEditExitDate.Date = new DateTime(2100, 12, 31).Date;
         ASPxDateEditA1.Date = new DateTime(2100, 12, 31).Date;
         ASPxLabelAgeShow.Text = MathHelper.CalculateYearsToDate(ASPxDateEditDateBirth.Date, DateTime.Now).ToString();
-        ASPxLabelServiceShow.Text = MathHelper.CalculateYearsToDate(ASPxDateEditEntryDate.Date, ASPxDateEditExitDate.Date).ToString();
+        ASPxLabelServiceShow.Text = MathHelper.CalculateYearsToDate(ASPxDateEditEntryDate.Date, DateTime.Now).ToString();
         ASPxDateEditPublicFunctionJoinDate.Date = new DateTime(1900, 1, 1);
 
         // Photo state is reset before the lists are rebound so a photo from a previously viewed
