@@ -55,6 +55,11 @@ public partial class EmployeeDetails : BasePageExtended
 
     protected void ASPxGridViewHourPackageManualAdjustment_RowValidating(object sender, DevExpress.Web.Data.ASPxDataValidationEventArgs e)
     {
+        if (e.NewValues["BalanceHoursFormat"] == null)
+        {
+            e.Errors[ASPxGridViewHourPackageManualAdjustment.Columns["BalanceHoursFormat"]] = "Campo obrigatório";
+            e.RowError += "O campo '" + ASPxGridViewHourPackageManualAdjustment.Columns["BalanceHoursFormat"].Caption + "' é obrigatório. ";
+        }
     }
 
     protected void ASPxGridViewHourPackageManualAdjustment_InitNewRow(object sender, DevExpress.Web.Data.ASPxDataInitNewRowEventArgs e)
@@ -313,7 +318,7 @@ public partial class EmployeeDetails : BasePageExtended
         // Links the value to the first employee assignment of this contingent. If the employee has
         // no such assignment, the row is dropped without saving and the edit form stays open.
         EmployeeContingentDto contingentDto = EmployeeAggregate.EmployeeContingentList.FirstOrDefault(x => x.IdContingent == idContingent);
-        if (contingentDto == null) return;
+        if (contingentDto == null) { e.Cancel = true; return; }
 
         // The grid edits a single DynamicBalance in whatever unit the contingent uses. The same
         // figure is written to both BalanceDays and BalanceHours, and the display code later reads
@@ -357,11 +362,11 @@ public partial class EmployeeDetails : BasePageExtended
         if (dto != null)
         {
             // Switching the contingent while editing also moves the value to that contingent's
-            // employee assignment. If the employee has none, the handler returns before e.Cancel
-            // is set, so the grid's own update runs instead.
+            // employee assignment. If the employee has none, the update is cancelled without
+            // saving.
             Guid idContingent = (Guid)e.NewValues["IdContingent"];
             EmployeeContingentDto contingentDto = EmployeeAggregate.EmployeeContingentList.FirstOrDefault(x => x.IdContingent == idContingent);
-            if (contingentDto == null) return;
+            if (contingentDto == null) { e.Cancel = true; return; }
 
             float dynamicBalance = Convert.ToSingle(e.NewValues["DynamicBalance"]);
             dto.IdContingent = idContingent;
