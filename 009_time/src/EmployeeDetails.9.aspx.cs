@@ -149,8 +149,8 @@ public partial class EmployeeDetails : BasePageExtended
     }
 
     /// <summary>
-    /// Only EndDate is checked here. The direct casts in insert and update throw if other required
-    /// values such as BeginDate or RandomTime are null.
+    /// EndDate, MovimentType, BeginDate, Time and RandomTime are checked here, because the direct
+    /// casts in insert and update throw if these values are null.
     /// </summary>
     protected void ASPxGridViewEmployeeAutomaticInOut_RowValidating(object sender, DevExpress.Web.Data.ASPxDataValidationEventArgs e)
     {
@@ -158,6 +158,14 @@ public partial class EmployeeDetails : BasePageExtended
         {
             e.Errors[ASPxGridViewEmployeeAutomaticInOut.Columns["EndDate"]] = "Campo obrigatório";
             e.RowError += "O campo '" + ASPxGridViewEmployeeAutomaticInOut.Columns["EndDate"].Caption + "' é obrigatório. ";
+        }
+        foreach (var field in new[] { "MovimentType", "BeginDate", "Time", "RandomTime" })
+        {
+            if (e.NewValues[field] == null)
+            {
+                e.Errors[ASPxGridViewEmployeeAutomaticInOut.Columns[field]] = "Campo obrigatório";
+                e.RowError += "O campo '" + ASPxGridViewEmployeeAutomaticInOut.Columns[field].Caption + "' é obrigatório. ";
+            }
         }
     }
 
