@@ -38,7 +38,17 @@ public partial class EmployeeDetails : BasePageExtended
     /// The aggregate is kept in session so that postbacks and callbacks work on the same record
     /// that was loaded on the first request.
     /// </summary>
-    public EmployeeAggregateDto EmployeeAggregate { get { return GetSessionValue<EmployeeAggregateDto>("EmployeeAggregate"); } set { SetSessionValue("EmployeeAggregate", value); } }
+    public EmployeeAggregateDto EmployeeAggregate { get { return GetSessionValue<EmployeeAggregateDto>(PageInstanceSessionKey("EmployeeAggregate")); } set { SetSessionValue(PageInstanceSessionKey("EmployeeAggregate"), value); } }
+
+    /// <summary>
+    /// Builds a session key tied to this page instance, so each opened page keeps its own record.
+    /// </summary>
+    private string PageInstanceSessionKey(string name)
+    {
+        if (ViewState["PageInstanceKey"] == null)
+            ViewState["PageInstanceKey"] = Guid.NewGuid().ToString("N");
+        return name + "_" + ViewState["PageInstanceKey"];
+    }
     public string SalaryFileName { get { return GetSessionValue<string>("SalaryFileName"); } set { SetSessionValue("SalaryFileName", value); } }
     public string DocumentFileName { get { return GetSessionValue<string>("DocumentFileName"); } set { SetSessionValue("DocumentFileName", value); } }
     /// <summary>
