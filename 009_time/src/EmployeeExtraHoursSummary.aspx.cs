@@ -7,6 +7,7 @@ public partial class EmployeeDayResumeExtraHours : BasePageExtended
 {
     // => Page Header ->
     #region "Private vars"  
+    private bool generateDataFailed;
     #endregion
     #region "Initialize session"
     protected void Page_Load(object sender, EventArgs e)
@@ -161,9 +162,14 @@ public partial class EmployeeDayResumeExtraHours : BasePageExtended
         }
         catch (Exception Ex)
         {
-            // Any failure is only logged, with no message to the user; the stored tables are left
-            // as they were, and GenerateReport then works from them.
+            // Any failure is logged and reported to the user; the stored tables are emptied and
+            // the viewer hidden so no earlier report is shown.
             track.infrastructure.logging.AppLog.Log.Error("", Ex);
+            generateDataFailed = true;
+            resultResumeExtraHours = new System.Data.DataTable();
+            selectedEmployeesResumeExtraHours = new System.Data.DataTable();
+            ASPxWebDocumentViewer1.Visible = false;
+            ShowAlertBox(track.resources.Resources.Localization.Resx.AnErrorOccurred, "Error");
         }
     }
 
@@ -206,8 +212,12 @@ public partial class EmployeeDayResumeExtraHours : BasePageExtended
             return;
         }
         // GenerateReport runs even when GenerateData stops early, so its empty check is the guard
-        // for that case.
+        // for that case; it is skipped only when the data query fails.
         GenerateData();
+        if (generateDataFailed)
+        {
+            return;
+        }
         GenerateReport();
     }
     #endregion
