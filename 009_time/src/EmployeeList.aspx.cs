@@ -197,6 +197,9 @@ public partial class EmployeeList : BasePageExtended
         if (!EnsureSessionForGridCallback())
             return;
 
+        if (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalEmployeesUpdate))
+            return;
+
         if (e.VisibleIndex < 0)
             return;
 
