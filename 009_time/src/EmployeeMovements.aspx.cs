@@ -562,7 +562,7 @@ public partial class Employees_EmployeeMovements : BasePageExtended
                     }
                 }
 
-                if ( dtm.Rows.Count > 0 )
+                if ( strJustAbonos.Length >= 2 )
                     terminal = strJustAbonos.Substring( 2 );
 
                 if ( dayOfProcessStart.Date < DateTime.Now.Date && dtm.Rows.Count % 2 != 0 )
@@ -1184,15 +1184,11 @@ public partial class Employees_EmployeeMovements : BasePageExtended
     protected void ASPxButtonValidToEmployees_Click( object sender, EventArgs e )
     {
         CloseToEmployees( true );
-
-        ShowAlertBox( track.resources.Resources.Localization.Resx.LeafValidated, "Success", "" );
     }
 
     protected void ASPxButtonInvalidToEmployees_Click( object sender, EventArgs e )
     {
         CloseToEmployees( false );
-
-        ShowAlertBox( track.resources.Resources.Localization.Resx.LeafNotValidated, "Success", "" );
     }
 
     private void CloseToEmployees( bool state )
@@ -1230,6 +1226,8 @@ public partial class Employees_EmployeeMovements : BasePageExtended
                 w.ClosedToEmployees = state;
                 TimeTrackLogic.Logic.CrudService.Update(w);
             }
+
+            ShowAlertBox( state ? track.resources.Resources.Localization.Resx.LeafValidated : track.resources.Resources.Localization.Resx.LeafNotValidated, "Success", "" );
         }
         catch ( Exception err )
         {
