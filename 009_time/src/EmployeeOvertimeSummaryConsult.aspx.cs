@@ -418,7 +418,7 @@ public class Employees_EmployeeOvertimeSummaryConsult : BasePageExtended
                     {
                         string[] strartSplit = workRes.Rows[i]["extraHoursManualValue"].ToString().Split(':');
                         wd.ExtraHoursManual = true;
-                        wd.ExtraHoursManualValue = new DateTime(1800, 1, 1, Convert.ToInt32(strartSplit[0]), Convert.ToInt32(strartSplit[1]), 0);
+                        wd.ExtraHoursManualValue = new DateTime(1800, 1, 1, Convert.ToInt32(strartSplit[0]), strartSplit.Length > 1 ? Convert.ToInt32(strartSplit[1]) : 0, 0);
                     }
                     TimeTrackLogic.Logic.CrudService.Update(wd);
                 }
