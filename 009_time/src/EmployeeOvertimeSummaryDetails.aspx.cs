@@ -206,7 +206,7 @@ public partial class Employees_EmployeeOvertimeSummaryDetails : BasePageExtended
                 string fundament = rowE["fundament"].ToString();
                 string validationObs = rowE["validationObs"].ToString();
 
-                workRes2.Rows.Add(employeeIdentifier, idWorkResume, idWorkResumeExtraHours, number, emplName, depName, extraStart, extraEnd, track.application.Helpers.DateTimeHelper.TimeSpanToHourFormat(TimeSpan.FromMinutes(extraHours)), extraHoursApproved, compensation, fundament, validationObs, track.domain.Helpers.Conversions.GetBool(rowE["closed"], false));
+                workRes2.Rows.Add(idEmployee, idWorkResume, idWorkResumeExtraHours, number, emplName, depName, extraStart, extraEnd, track.application.Helpers.DateTimeHelper.TimeSpanToHourFormat(TimeSpan.FromMinutes(extraHours)), extraHoursApproved, compensation, fundament, validationObs, track.domain.Helpers.Conversions.GetBool(rowE["closed"], false));
             }
 
             ASPxGridViewSequentialScales.DataSource = workRes2;
@@ -311,8 +311,9 @@ public partial class Employees_EmployeeOvertimeSummaryDetails : BasePageExtended
                         // The id is placed inside a DataTable filter expression, so it must stay a
                         // plain Guid string.
                         var SearchRowInfo = workRes2.Select("idWorkResumeExtraHours = '" + idWorkResumeExtraHours + "'");
+                        track.domain.Entities.WorkResumeExtraHourDto storedRecord = TimeTrackLogic.Logic.CrudService.Get<track.domain.Entities.WorkResumeExtraHourDto>(Guid.Parse(idWorkResumeExtraHours));
 
-                        if (SearchRowInfo.Length > 0)
+                        if (SearchRowInfo.Length > 0 && storedRecord != null)
                         {
                             string fieldsChanged = "";
                             string fieldsChanged_Eng = "";
@@ -324,15 +325,15 @@ public partial class Employees_EmployeeOvertimeSummaryDetails : BasePageExtended
                             bool extraHoursAprovedOld = false;
                             try
                             {
-                                extraHoursAprovedOld = Convert.ToBoolean(SearchRowInfo[0]["extraHoursAproved"]); ;
+                                extraHoursAprovedOld = Convert.ToBoolean(storedRecord.ExtraHoursApproved);
                             }
                             catch
                             {
                                 extraHoursAprovedOld = false;
                             }
-                            string validationObsOld = SearchRowInfo[0]["validationObs"].ToString();
-                            string compensationOld = SearchRowInfo[0]["compensation"].ToString();
-                            string fundamentOld = SearchRowInfo[0]["fundament"].ToString();
+                            string validationObsOld = storedRecord.ValidationObs ?? "";
+                            string compensationOld = storedRecord.Compensation ?? "";
+                            string fundamentOld = storedRecord.Fundament ?? "";
 
                             // Each changed field appends one fragment per language. The four
                             // strings are built in parallel from the same resource keys.
@@ -466,7 +467,7 @@ public partial class Employees_EmployeeOvertimeSummaryDetails : BasePageExtended
             ASPxGridView gridView = sender as ASPxGridView;
             ASPxCheckBox check = (ASPxCheckBox)gridView.FindRowCellTemplateControl(e.VisibleIndex, null, "chk");
 
-            if (track.domain.Helpers.Conversions.GetBool(gridView.GetRowValues(e.VisibleIndex, new string[] { "extraHoursAproved" }), false))
+            if (track.domain.Helpers.Conversions.GetBool(gridView.GetRowValues(e.VisibleIndex, "extraHoursApproved"), false))
             {
                 check.Checked = true;
             }
