@@ -288,13 +288,14 @@ public partial class EmployeeWorkResumeNew : BasePageExtended
     }
 
     /// <summary>
-    /// A linear scan over the loaded rows; false when nothing has been loaded in this request.
+    /// A linear scan over the loaded rows; when nothing has been loaded in this request the rows
+    /// are first loaded from the current filters.
     /// </summary>
     private bool IsListedWorkResume(Guid idWorkResume)
     {
         if (result == null)
         {
-            return false;
+            refreshData();
         }
         foreach (DataRow row in result.Rows)
         {
