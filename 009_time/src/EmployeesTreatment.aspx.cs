@@ -296,7 +296,7 @@ public partial class EmployeesTreatment : BasePageExtended
                 // to the end of the day is used.
                 if (workResume.IsNew)
                 {
-                    ScheduleDto schedule = TimeTrackLogic.Logic.Core.GetScheduleFromDate(id, workResume.Date);
+                    ScheduleDto schedule = TimeTrackLogic.Logic.Core.GetScheduleFromDate(workResume.IdEmployee, workResume.Date);
                     if (schedule != null)
                     {
                         startOfDay = schedule.StartOfDay;
@@ -372,63 +372,63 @@ public partial class EmployeesTreatment : BasePageExtended
                     // Each of the ten entry/exit columns maps in order to M1..M10. The old
                     // timestamp passed here identifies the movement to mark as ignored when the
                     // value is replaced or cleared.
-                    if (e.OldValues["MovEntry1"].ToString() != movEntry1)
+                    if (Convert.ToString(e.OldValues["MovEntry1"]) != movEntry1)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry1, e.OldValues["MovEntry1"].ToString(), workResume.M1);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry1, Convert.ToString(e.OldValues["MovEntry1"]), workResume.M1);
                         changed = true;
                         recalcData = true;
                     }
-                    if (e.OldValues["MovExit1"].ToString() != movExit1)
+                    if (Convert.ToString(e.OldValues["MovExit1"]) != movExit1)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movExit1, e.OldValues["MovExit1"].ToString(), workResume.M2);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movExit1, Convert.ToString(e.OldValues["MovExit1"]), workResume.M2);
                         changed = true;
                         recalcData = true;
                     }
-                    if (e.OldValues["MovEntry2"].ToString() != movEntry2)
+                    if (Convert.ToString(e.OldValues["MovEntry2"]) != movEntry2)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry2, e.OldValues["MovEntry2"].ToString(), workResume.M3);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry2, Convert.ToString(e.OldValues["MovEntry2"]), workResume.M3);
                         changed = true;
                         recalcData = true;
                     }
-                    if (e.OldValues["MovExit2"].ToString() != movExit2)
+                    if (Convert.ToString(e.OldValues["MovExit2"]) != movExit2)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movExit2, e.OldValues["MovExit2"].ToString(), workResume.M4);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movExit2, Convert.ToString(e.OldValues["MovExit2"]), workResume.M4);
                         changed = true;
                         recalcData = true;
                     }
-                    if (e.OldValues["MovEntry3"].ToString() != movEntry3)
+                    if (Convert.ToString(e.OldValues["MovEntry3"]) != movEntry3)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry3, e.OldValues["MovEntry3"].ToString(), workResume.M5);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry3, Convert.ToString(e.OldValues["MovEntry3"]), workResume.M5);
                         changed = true;
                         recalcData = true;
                     }
-                    if (e.OldValues["MovExit3"].ToString() != movExit3)
+                    if (Convert.ToString(e.OldValues["MovExit3"]) != movExit3)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movExit3, e.OldValues["MovExit3"].ToString(), workResume.M6);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movExit3, Convert.ToString(e.OldValues["MovExit3"]), workResume.M6);
                         changed = true;
                         recalcData = true;
                     }
-                    if (e.OldValues["MovEntry4"].ToString() != movEntry4)
+                    if (Convert.ToString(e.OldValues["MovEntry4"]) != movEntry4)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry4, e.OldValues["MovEntry4"].ToString(), workResume.M7);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry4, Convert.ToString(e.OldValues["MovEntry4"]), workResume.M7);
                         changed = true;
                         recalcData = true;
                     }
-                    if (e.OldValues["MovExit4"].ToString() != movExit4)
+                    if (Convert.ToString(e.OldValues["MovExit4"]) != movExit4)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movExit4, e.OldValues["MovExit4"].ToString(), workResume.M8);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movExit4, Convert.ToString(e.OldValues["MovExit4"]), workResume.M8);
                         changed = true;
                         recalcData = true;
                     }
-                    if (e.OldValues["MovEntry5"].ToString() != movEntry5)
+                    if (Convert.ToString(e.OldValues["MovEntry5"]) != movEntry5)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry5, e.OldValues["MovEntry5"].ToString(), workResume.M9);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movEntry5, Convert.ToString(e.OldValues["MovEntry5"]), workResume.M9);
                         changed = true;
                         recalcData = true;
                     }
-                    if (e.OldValues["MovExit5"].ToString() != movExit5)
+                    if (Convert.ToString(e.OldValues["MovExit5"]) != movExit5)
                     {
-                        ProcessMovements(workResume, startOfDay, endOfDay, movExit5, e.OldValues["MovExit5"].ToString(), workResume.M10);
+                        ProcessMovements(workResume, startOfDay, endOfDay, movExit5, Convert.ToString(e.OldValues["MovExit5"]), workResume.M10);
                         changed = true;
                         recalcData = true;
                     }
@@ -507,7 +507,14 @@ public partial class EmployeesTreatment : BasePageExtended
                                 hourPackageResume.TotalManual = result;
                                 hourPackageResume.Locked = true;
                             }
-                            TimeTrackLogic.Logic.CrudService.Update(hourPackageResume);
+                            if (hourPackageResume.IsNew)
+                            {
+                                TimeTrackLogic.Logic.CrudService.Add(hourPackageResume);
+                            }
+                            else
+                            {
+                                TimeTrackLogic.Logic.CrudService.Update(hourPackageResume);
+                            }
                             recalcData = true;
                         }
                     }
