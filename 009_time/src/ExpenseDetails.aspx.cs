@@ -186,6 +186,7 @@ public partial class ExpenseDetails : BasePageExtended
                 {
                     if (ExpenseAttachment.IsNew)
                     {
+                        if (ExpenseAttachment.IsDeleted == true) continue;
                         ExpenseAttachment.IdExpenses = data.Id;
                         TimeTrackLogic.Logic.CrudService.Add(ExpenseAttachment);
                     }
@@ -235,7 +236,7 @@ public partial class ExpenseDetails : BasePageExtended
                 if (fileInfo.Exists)
                 {
                     string path = TimeTrackLogic.DownloadsUrl + file.Id.ToString() + "/" + fileInfo.Name;
-                    ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + path + "','_blank');", true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + HttpUtility.JavaScriptStringEncode(path) + "','_blank');", true);
                 }
             }
         }
