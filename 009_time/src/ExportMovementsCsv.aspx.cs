@@ -136,7 +136,7 @@ public partial class ExportMovementsCsv : BasePageExtended
                 string res = "ID_User,DataMov";
                 foreach (DataRow row in _finalresult22.Rows)
                     res +=
-                        $"\n\"{row["number"]},\"\"{string.Format("{0:yyyy-MM-dd HH:mm:ss.fff}\"\"\"", row["date"])}";
+                        $"\n\"{row["number"]}\",\"{string.Format("{0:yyyy-MM-dd HH:mm:ss.fff}", row["date"])}\"";
 
                 res += "\n";
                 writter.Write(res);
