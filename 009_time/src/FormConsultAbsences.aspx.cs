@@ -228,6 +228,8 @@ public class FormConsultAbsences : BasePageExtended
                                     for (int i = 0; i < ids.Length; i++)
                                     {
                                         string id = ids[i];
+                                        if (string.IsNullOrEmpty(id))
+                                            continue;
                                         EmployeeDto emp = AuxiliarTables.Employees.FirstOrDefault(x => x.IdEmployees == Guid.Parse(id));
                                         if (emp != null)
                                         {
@@ -539,7 +541,7 @@ public class FormConsultAbsences : BasePageExtended
 
                     if (TimeTrackLogic.Logic.Parameters.ParametersDto.AutomaticRecalcData)
                     {
-                        TimeTrackLogic.Logic.Core.RecalcData(null, employeeID, accessDate, accessDate, false);
+                        TimeTrackLogic.Logic.Core.RecalcData(null, employeeID, accessDate, accessDateEnd, false);
                     }
 
                     TimeTrackLogic.Logic.Core.CheckTrackingRequests(nAbsence, "absences", employeeID, approved, false, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
