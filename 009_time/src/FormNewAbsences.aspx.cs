@@ -251,6 +251,7 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
             }
             catch { }
             bool addAbsence = false;
+            bool hasError = false;
             var reason = TimeTrackLogic.Logic.EmployeeDetails.ReasonList.FirstOrDefault(x => x.IdReasons == idReasons);
             bool countNumberDays = reason != null && reason.CalendarDays == 1;
             bool mandatoryAddJustificationDocument = reason != null && reason.MandatoryAddJustificationDocument;
@@ -296,6 +297,7 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
                     if (dateStartAux.Date == dateEndAux.Date && TimeTrackLogic.DbMethods.GetEmployeeDatePeriodAbsences(idEmployeeString, dateStartAux, dateEndAux).Rows.Count > 0)
                     {
                         this.ShowAlertBox(Resx.AlreadyScheduledAbsencesForThisDate, "Error");
+                        hasError = true;
                         continue;
                     }
                 }
@@ -339,6 +341,7 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
                 if (errorString != "")
                 {
                     ShowAlertBox(errorString, "Error");
+                    hasError = true;
                 }
                 else
                 {
@@ -373,6 +376,11 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
                         //send alert the super admin to validate the absence
                         TimeTrackLogic.Logic.Core.needToSendAlert(idEmployeeString, AppIdentifiers.idAlertsTypeEmployeesVacationsFaults.ToString(), dateStartAux, "", "", "", "", "", idApprovals[0].ToString(), "", "AbsencesVacations/" + "FormConsultAbsences.aspx?idEmployee=" + idEmployeeString + "&date=" + dateStartAux.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Absence, reasonName);
                         TimeTrackLogic.Logic.Core.needToSendAlert(idEmployeeString, AppIdentifiers.idAlertsTypeMarkAbsences.ToString(), dateStartAux, "", "", "", "", "", idApprovals[0].ToString(), "", "AbsencesVacations/" + "FormConsultAbsences.aspx?idEmployee=" + idEmployeeString + "&date=" + dateStartAux.ToString("yyyy-MM-dd"), "", TimeTrackLogic.PortalUrl, Resx.Absence, reasonName);
+                    }
+
+                    if (list.Count == 0 || list.Contains(-1) || list.Contains(-2) || list.Contains(-3) || list.Contains(-4) || list.Contains(-5) || list.Contains(-6))
+                    {
+                        hasError = true;
                     }
 
                     if (alert == null)
@@ -441,6 +449,10 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
                         TimeTrackLogic.Logic.Core.RecalcData(null, idEmployeeString, dateStartAux, dateEndAux, false);
                     }
                 }
+            }
+            if (hasError)
+            {
+                return;
             }
             if (addAbsence)
             {
@@ -609,7 +621,7 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
                     this,
                     this.GetType(),
                     "OpenWindow",
-                    "window.open('" + fileUrl + "','_blank');",
+                    "window.open('" + System.Web.HttpUtility.JavaScriptStringEncode(fileUrl) + "','_blank');",
                     true);
             }            
         }
