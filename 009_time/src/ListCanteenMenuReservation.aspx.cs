@@ -182,7 +182,7 @@ public partial class ListCanteenMenuReservation : BasePageExtended
             //--> Como temos semanas com 2 meses e temos que definir assim uma qualquer
             //--> vou pegar no mês que é comum (que pertence à data grégora de semana) e 
             //--> ir avançando semanas e vendo.
-            DateTime date = new DateTime(year, month, i * 7 + 1);
+            DateTime date = new DateTime(year, month, Math.Min(i * 7 + 1, DateTime.DaysInMonth(year, month)));
             int weekOfYear = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(date, System.Globalization.CalendarWeekRule.FirstDay, DayOfWeek.Monday);
 
             WeekDto week = (WeekDto)weeks[i];
