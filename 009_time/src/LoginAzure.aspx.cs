@@ -287,6 +287,16 @@ public class LoginAzure : BasePageExtended
             return;
         }
 
+        // Check the assertion is meant for this application, is within its validity window and is used only once
+        if (!ValidateSamlConditions(xmlDoc, namespaceManager))
+        {
+            AppLog.Log.Error("Azure SAML: Assertion conditions validation failed");
+            LabelStatus.Visible = true;
+            LabelStatus.Text = "Erro na autenticação Azure AD.";
+            ShowAlertBox("Resposta Azure AD inválida.", "error");
+            return;
+        }
+
         // Extract NameID from Subject
         var samlNameId = ExtractNameId(xmlDoc, namespaceManager);
 
@@ -396,6 +406,44 @@ public class LoginAzure : BasePageExtended
 
         AppLog.Log.Debug("Azure SAML: All signatures verified successfully");
         return true;
+    }
+
+    private bool ValidateSamlConditions(XmlDocument xmlDoc, XmlNamespaceManager namespaceManager)
+    {
+        var assertion = xmlDoc.SelectSingleNode("/samlp:Response/saml:Assertion", namespaceManager) as XmlElement;
+        var conditions = assertion?.SelectSingleNode("saml:Conditions", namespaceManager) as XmlElement;
+        if (conditions == null || string.IsNullOrEmpty(conditions.GetAttribute("NotOnOrAfter")) || string.IsNullOrEmpty(assertion.GetAttribute("ID")))
+        {
+            return false;
+        }
+
+        var now = DateTime.UtcNow;
+        var notOnOrAfter = XmlConvert.ToDateTime(conditions.GetAttribute("NotOnOrAfter"), XmlDateTimeSerializationMode.Utc);
+        var notBefore = conditions.GetAttribute("NotBefore");
+        if (now >= notOnOrAfter || (!string.IsNullOrEmpty(notBefore) && now < XmlConvert.ToDateTime(notBefore, XmlDateTimeSerializationMode.Utc)))
+        {
+            return false;
+        }
+
+        var spEntityId = TimeTrackLogic.Logic.Parameters.ParametersDto.AzureAdSpEntityId;
+        var audienceMatch = false;
+        foreach (XmlNode audience in conditions.SelectNodes("saml:AudienceRestriction/saml:Audience", namespaceManager))
+        {
+            if (!string.IsNullOrEmpty(spEntityId) && string.Equals(audience.InnerText.Trim(), spEntityId, StringComparison.Ordinal))
+            {
+                audienceMatch = true;
+            }
+        }
+
+        if (!audienceMatch)
+        {
+            return false;
+        }
+
+        // An assertion already seen within its validity window is rejected
+        var existing = System.Web.HttpRuntime.Cache.Add("AzureSamlAssertion_" + assertion.GetAttribute("ID"), true, null, notOnOrAfter,
+            System.Web.Caching.Cache.NoSlidingExpiration, System.Web.Caching.CacheItemPriority.NotRemovable, null);
+        return existing == null;
     }
 
     private string ExtractNameId(XmlDocument xmlDoc, XmlNamespaceManager namespaceManager)
