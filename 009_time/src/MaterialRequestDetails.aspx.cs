@@ -275,7 +275,7 @@ public partial class MaterialRequestDetails : BasePageExtended
                 if (info.Exists)
                 {
                     string windowLoc = TimeTrackLogic.DownloadsUrl + idMaterialRequestFiles + "/" + info.Name;
-                    ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", $"window.open('{windowLoc}','_blank');", true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", $"window.open('{HttpUtility.JavaScriptStringEncode(windowLoc)}','_blank');", true);
                 }
             }
         }
