@@ -132,6 +132,11 @@ public class NewDetails : BasePageExtended
         // The save path checks the mode again from the query string, because nothing from
         // Page_Load carries over to this postback.
         var IsInsert = Request.QueryString["idNews"] == null;
+        if ((!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalNewsCreate) && IsInsert) || (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalNewsUpdate) && !IsInsert))
+        {
+            ShowAlertBox(track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
         var idNews = Conversions.GetGuid(Request.QueryString["idNews"]);
 
         // In edit mode the record is read fresh from the store, and only the fields below are
