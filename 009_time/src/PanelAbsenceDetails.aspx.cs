@@ -232,7 +232,7 @@ public partial class PanelAbsenceDetails : BasePageExtended
 
         try
         {
-            var results = Core.CheckAbsencesToAddOrEdit(PanelAbsenceAbsenceSelected.Absence, EmployeeTreatmentViewModelSelected.IdEmployee, startDateTime, endDateTime, idReason, comments, isAllDayAbsence, justificationFilesForSave, TimeTrackLogic.PortalUrl);
+            var results = Core.CheckAbsencesToAddOrEdit(PanelAbsenceAbsenceSelected?.Absence, EmployeeTreatmentViewModelSelected.IdEmployee, startDateTime, endDateTime, idReason, comments, isAllDayAbsence, justificationFilesForSave, TimeTrackLogic.PortalUrl);
             if (!results.Success)
             {
                 var alertType = "Warning";
