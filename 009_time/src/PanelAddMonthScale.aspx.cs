@@ -70,9 +70,9 @@ public partial class PanelAddMonthScale : BasePageExtended
     private void BindDetails(Guid idProfile)
     {
         // Retrieve the profile details from the list
-        Profile = Logic.EmployeeDetails.ProfileEnabledList.Find(x => x.IdProfile == idProfile);
+        Profile = Logic.EmployeeDetails.ProfileList.Find(x => x.IdProfile == idProfile);
 
-        // When the plan is not found among enabled plans, Profile stays null and the fields stay
+        // When the plan is not found, Profile stays null and the fields stay
         // empty; saving then fails on the null Profile.
         if (Profile == null) return;
 
@@ -83,12 +83,11 @@ public partial class PanelAddMonthScale : BasePageExtended
         ASPxCheckBoxAvailable.Checked = Profile.AvailableToAllDepartments;
         ASPxCheckBoxAtive.Checked = Profile.Enabled;
 
+        // Department links are loaded for every plan so the stored links are known on save;
+        // they are shown in the tree only when the plan is not available to all departments.
+        ProfileDepartmentList = Logic.CrudService.GetByColumn<ProfileDepartmentDto>(Profile.IdProfile, "idProfile").ToList();
         if (!ASPxCheckBoxAvailable.Checked)
         {
-            // Department links are loaded only when the plan is not available to all departments;
-            // otherwise ProfileDepartmentList stays the empty list set in Page_Load, so no links
-            // are known for deletion on save.
-            ProfileDepartmentList = Logic.CrudService.GetByColumn<ProfileDepartmentDto>(Profile.IdProfile, "idProfile").ToList();
             if (ProfileDepartmentList != null && ProfileDepartmentList.Count > 0)
             {
                 List<TreeDto> customSelectionList = new List<TreeDto>();
@@ -163,8 +162,9 @@ public partial class PanelAddMonthScale : BasePageExtended
                 // a reload.
                 Logic.EmployeeDetails.ProfileList.Add(Profile);
                 Logic.AuxiliarTables.Profiles.Add(Profile);
-                // The text fields are cleared so another plan can be entered, but Profile keeps
-                // IsNew and the same object, so the checkboxes and tree keep their values.
+                // The text fields are cleared and a new Profile is started so another plan can be
+                // entered; the checkboxes and tree keep their values.
+                Profile = new ProfileDto { IsNew = true };
                 ASPxTextBox1.Text = "";
                 ASPxTextBox2.Text = "";
                 ASPxTextBox3.Text = "";
