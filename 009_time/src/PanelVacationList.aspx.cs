@@ -102,7 +102,7 @@ public partial class PanelVacationList : BasePageExtended
                 new[] { CrudOrderBy.Ascending("Year") }
             );
 
-            if (vacationResume.Count > 0)
+            if (vacationResume.Count > 0 && !ret.Contains(-1))
             {
                 VacationResumeDto vac = vacationResume[0];
                 vac.Used -= Convert.ToSingle(numberDays);
