@@ -269,9 +269,9 @@ public partial class ProfileDetails : BasePageExtended
             {
                 if (TimeTrackLogic.Logic.CrudService.Update(roleDto))
                 {
-                    // The stored list is the one loaded when the page opened, so the difference
-                    // below is against that state, not against the current database.
-                    var idsSelected = new HashSet<Guid>(FunctionsOfProfile.Select(b => b.IdFunctions));
+                    // The list is read again for this role, so the difference below is against
+                    // the current database.
+                    var idsSelected = new HashSet<Guid>(TimeTrackLogic.Logic.UserService.GetFunctionListDto(roleDto.IdRoles).Select(b => b.IdFunctions));
 
                     // Funcionalidades novas no form
                     var idsToInsert = nodes.Where(x => x.Checked && !idsSelected.Contains(new Guid(x.Name)))
@@ -320,6 +320,7 @@ public partial class ProfileDetails : BasePageExtended
         catch (Exception ex)
         {
             track.infrastructure.logging.AppLog.Log.Error("Erro in updating role: " + ex);
+            ShowAlertBox(Request.QueryString["idRoles"] == null || Request.QueryString["idCopy"] != null ? Resources.Localization.Resx.ErrorAddingNewPermissions : Resources.Localization.Resx.FailedToUpdatePermissions, "error");
         }
     }
 
