@@ -522,6 +522,13 @@ public partial class ReasonDetails : BasePageExtended
 
     protected void Button2_Click(object sender, EventArgs e)
     {
+        if (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsReasonListNew) && Request.QueryString["idReasons"] == null
+            || !TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsReasonListUpdate) && Request.QueryString["idReasons"] != null)
+        {
+            ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
+
         // Only an exactly empty name is rejected here. A name made only of spaces passes this
         // check.
         if (string.Compare(ASPxTextBoxName.Text, string.Empty) == 0)
@@ -580,7 +587,8 @@ public partial class ReasonDetails : BasePageExtended
 
                 if (existingReason != null)
                 {
-                    existingReason = Conversions.DeepClone(reasonDto);
+                    var existingIndex = TimeTrackLogic.Logic.AuxiliarTables.Reasons.IndexOf(existingReason);
+                    TimeTrackLogic.Logic.AuxiliarTables.Reasons[existingIndex] = Conversions.DeepClone(reasonDto);
                 }
             }
 
@@ -589,9 +597,12 @@ public partial class ReasonDetails : BasePageExtended
                 .Where(item => item.Selected)
                 .Select(item => Guid.Parse(item.Value.ToString())));
 
-            // The ids already linked are taken from the session copy loaded by BindDetails, or the
-            // empty list set for a new reason, so the diff below only inserts links that were
-            // added and deletes links that were removed on this page.
+            // The ids already linked are read again for this reason, or an empty list is used for
+            // a new reason, so the diff below only inserts links that were added and deletes links
+            // that were removed on this page.
+            ReasonContingentList = newModeEnabled
+                ? new List<ReasonContingentDto>()
+                : TimeTrackLogic.Logic.CrudService.GetByColumn<ReasonContingentDto>(reasonDto.IdReasons, "idReasons").ToList();
             var existingIds = new HashSet<Guid>(ReasonContingentList.Select(reasonContingent => reasonContingent.IdContingent));
 
             // Except on two sets gives the change in both directions. For example, with selected
