@@ -118,6 +118,7 @@ public partial class ReasonList : BasePageExtended
             if (auxiliarItem != null)
             {
                 var auxiliarTableReasons = itemDto.DeepClone();
+                AuxiliarTables.Reasons[AuxiliarTables.Reasons.IndexOf(auxiliarItem)] = auxiliarTableReasons;
             }
         }
 
@@ -144,9 +145,10 @@ public partial class ReasonList : BasePageExtended
             {
                 try
                 {
-                    // VisibleIndex indexes the cached ReasonList directly, so the preview is only
-                    // right while the grid rows keep the list's order.
-                    var item = TimeTrackLogic.Logic.EmployeeDetails.ReasonList[e.VisibleIndex];
+                    // The row's key is looked up in the cached ReasonList, so the preview follows
+                    // the row whatever order the grid shows.
+                    var keyId = (Guid)e.KeyValue;
+                    var item = TimeTrackLogic.Logic.EmployeeDetails.ReasonList.FirstOrDefault(x => x.IdReasons == keyId);
                     if (item != null)
                     {
                         e.Cell.BackColor = System.Drawing.ColorTranslator.FromHtml(item.BackColorAsColor);
