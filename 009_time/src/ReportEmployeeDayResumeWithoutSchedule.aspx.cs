@@ -165,9 +165,11 @@ public class ReportEmployeeDayResumeWithoutSchedule : BasePageExtended
         }
         catch (Exception ex)
         {
-            // Failures are only logged; result keeps its previous value and GenerateReport runs on
-            // it.
+            // Failures are logged and shown, and result is cleared, so GenerateReport shows no
+            // earlier report.
             AppLog.Log.Error("", ex);
+            result = null;
+            ShowAlertBox(Resources.Localization.Resx.AnErrorOccurred, "Error");
         }
     }
 
