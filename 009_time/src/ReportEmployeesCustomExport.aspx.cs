@@ -74,10 +74,11 @@ public partial class ReportEmployeesCustomExport : BasePageExtended
                 ? EmployeeDetails.IdEmployeeList 
                 : SelectionTree.GetSelectedEmployees());
 
-        // On an empty result the alert shows and the grid is not rebound in this handler.
+        // On an empty result the alert shows and the grid is rebound to the empty result.
         if (ReportEmployeesCustomExportList == null || ReportEmployeesCustomExportList.Count == 0)
         {
             ShowAlertBox(Resx.ThereArentDataToGenerateTheReport, "Info");
+            BindGridView();
             return;
         }
 
