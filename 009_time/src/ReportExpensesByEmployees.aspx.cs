@@ -107,6 +107,7 @@ public partial class ReportExpensesByEmployees : BasePageExtended
                 if (SelectedEmployeesExpensesByEmployees.Count == 0)
                 {
                     ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    ReportExpensesByEmployeesList = null;
                     return;
                 }
 
@@ -122,6 +123,8 @@ public partial class ReportExpensesByEmployees : BasePageExtended
             catch (Exception ex)
             {
                 AppLog.Log.Error("", ex);
+                ReportExpensesByEmployeesList = null;
+                ShowAlertBox("Erro ao gerar os dados do relatório.", "Error");
             }
         }
 
