@@ -144,7 +144,15 @@ public partial class ReportSchedulesMonthWithTotals : BasePageExtended
 
         // A null result or an empty employee list stops here with an info message, so the grid is
         // not bound again.
-        ReportSchedulesMonthWithTotalsList = ReportsManager.Schedule.GetScheduleByMonthReport(selectedNodes, year, month, false, true, 1, false);
+        ReportSchedulesMonthWithTotalsList = ReportsManager.Schedule.GetScheduleByMonthReport(selectedNodes, year, month, false, true, 1, false)
+            ?? new ScheduleByMonthReportViewModel()
+            {
+                Month = month,
+                Year = year,
+                Employees = new List<ScheduleByMonthReportEmployeeViewModel>(),
+                Reasons = new List<SchedulesReportReasonViewModel>(),
+                Schedules = new List<SchedulesReportScheduleViewModel >()
+            };
         
         if (ReportSchedulesMonthWithTotalsList == null || ReportSchedulesMonthWithTotalsList.Employees.Count == 0)
         {
