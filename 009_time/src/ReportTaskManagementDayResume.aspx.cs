@@ -133,6 +133,7 @@ public class ReportTaskManagementDayResume : BasePageExtended
             if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
 			{
 				idEmp.Add(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
+				empIds = $"'{TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString()}'";
                 selectedEmployees.Rows.Add(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), this.EmployeeDetails.Employee.Number, this.EmployeeDetails.Employee.Name, this.EmployeeDetails.Department.Name);
             }				
 			else
