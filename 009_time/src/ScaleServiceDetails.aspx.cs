@@ -213,8 +213,18 @@ public partial class ScaleServiceDetails : BasePageExtended
             // Id_ScalesServices is available as the foreign key.
             if (save)
             {
-                AuxiliarTables.ScalesServices.Add(scaledService);
-                EmployeeDetails.ScaleServiceList.Add(scaledService);
+                if (editMode)
+                {
+                    AuxiliarTables.ScalesServices.Add(scaledService);
+                    EmployeeDetails.ScaleServiceList.Add(scaledService);
+                }
+                else
+                {
+                    var index = AuxiliarTables.ScalesServices.FindIndex(x => x.Id_ScalesServices == scaledService.Id_ScalesServices);
+                    if (index >= 0) AuxiliarTables.ScalesServices[index] = scaledService;
+                    index = EmployeeDetails.ScaleServiceList.FindIndex(x => x.Id_ScalesServices == scaledService.Id_ScalesServices);
+                    if (index >= 0) EmployeeDetails.ScaleServiceList[index] = scaledService;
+                }
 
                 var preScheduleList = editMode ?
                     new List<ScaleServiceScheduleDto>() :
