@@ -109,6 +109,12 @@ public partial class ScaleServiceList : BasePageExtended
 
         if(scaleServiceDto != null) {
 
+            var oldName = scaleServiceDto.Name;
+            var oldDescription = scaleServiceDto.Description;
+            var oldMinEmpQuant = scaleServiceDto.MinEmpQuant;
+            var oldMaxEmpQuant = scaleServiceDto.MaxEmpQuant;
+            var oldNumberOfHoursPerWorkingDay = scaleServiceDto.NumberOfHoursPerWorkingDay;
+
             scaleServiceDto.Name = e.NewValues["Name"].ToString();
             scaleServiceDto.Description = e.NewValues["Description"] != null ? e.NewValues["Description"].ToString() : string.Empty;
             // A blank or unconvertible value keeps the current number instead of resetting it.
@@ -116,7 +122,22 @@ public partial class ScaleServiceList : BasePageExtended
             scaleServiceDto.MaxEmpQuant = Conversions.GetInt(e.NewValues["MaxEmpQuant"], scaleServiceDto.MaxEmpQuant);
             scaleServiceDto.NumberOfHoursPerWorkingDay = Conversions.GetInt(e.NewValues["NumberOfHoursPerWorkingDay"], scaleServiceDto.NumberOfHoursPerWorkingDay);
             
-            TimeTrackLogic.Logic.CrudService.Update(scaleServiceDto);
+            var isUpdateSuccess = TimeTrackLogic.Logic.CrudService.Update(scaleServiceDto);
+
+            if (!isUpdateSuccess)
+            {
+                scaleServiceDto.Name = oldName;
+                scaleServiceDto.Description = oldDescription;
+                scaleServiceDto.MinEmpQuant = oldMinEmpQuant;
+                scaleServiceDto.MaxEmpQuant = oldMaxEmpQuant;
+                scaleServiceDto.NumberOfHoursPerWorkingDay = oldNumberOfHoursPerWorkingDay;
+                ASPxGridView1.JSProperties["cpAlertIcon"] = "e";
+                ASPxGridView1.JSProperties["cpAlertMessage"] = Resx.ErrorUpdatingService;
+                e.Cancel = true;
+                ASPxGridView1.CancelEdit();
+                BindGridView();
+                return;
+            }
 
             // The employee list that feeds the grid is a separate cached copy, so it is synced
             // field by field to show the edit without reloading.
