@@ -257,13 +257,12 @@ public partial class Schedules_ScheduleDetails : BasePageExtended
         ASPxTimeEditToleranceMonthIsento.DateTime = ToScheduleSqlSafeTime(schedule.ToleranceMonthIsento);
         ASPxCheckBoxCountAsNightHours.Checked = schedule.CountAsNightHours;
 
-        // Department links are loaded only when the plan is limited to certain departments. With
-        // "available to all" checked, ScheduleDepartmentList keeps whatever value the session
-        // already holds.
+        // Department links are always loaded from the plan, so a later save compares against
+        // them. The tree selection is set only when the plan is limited to certain departments.
+        ScheduleDepartmentList = TimeTrackLogic.Logic.ScheduleRepository.GetDepartmentListDtoBySchedule(schedule.IdSchedules);
         if (!ASPxCheckBoxAvailableToAll.Checked)
         {
             List<TreeDto> departments = new List<TreeDto>();
-            ScheduleDepartmentList = TimeTrackLogic.Logic.ScheduleRepository.GetDepartmentListDtoBySchedule(schedule.IdSchedules);
             departments = ScheduleDepartmentList.Select(scheduleDepartment => new TreeDto() { Id = scheduleDepartment.IdDepartment, Name = scheduleDepartment.Name }).ToList();
             this.SelectionTree.SetCustomSelection(departments);
         }
@@ -531,6 +530,7 @@ public partial class Schedules_ScheduleDetails : BasePageExtended
         {
             foreach (var schedulebreaks in ScheduleBreaksList)
             {
+                if (schedulebreaks.IsNew && schedulebreaks.IsDeleted) continue;
                 if (schedulebreaks.IsNew)
                 {
                     schedulebreaks.IdSchedules = schedule.IdSchedules;
