@@ -282,6 +282,7 @@ public class ScheduleSequenceDetails : BasePageExtended {
 
         foreach (var ssElementWithScheduleDto in SsElementDtoList) {
             ssElementWithScheduleDto.Schedule = scheduleFixed;
+            ssElementWithScheduleDto.IdSchedule = AppIdentifiers.idSchedules;
         }
 
         this.BindGridView();
