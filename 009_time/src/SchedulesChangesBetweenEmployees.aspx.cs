@@ -148,6 +148,16 @@ public partial class Schedules_SchedulesChangesBetweenEmployees : BasePageExtend
                 ASPxTextBoxEmployee2Schedule.Text = scheduleDto.Name;
             }
         }
+        else if (option == 1)
+        {
+            ASPxTextBoxEmployee1IdSchedule.Text = string.Empty;
+            ASPxTextBoxEmployee1Schedule.Text = string.Empty;
+        }
+        else
+        {
+            ASPxTextBoxEmployee2IdSchedule.Text = string.Empty;
+            ASPxTextBoxEmployee2Schedule.Text = string.Empty;
+        }
     }
 
     /// <summary>
@@ -192,14 +202,20 @@ public partial class Schedules_SchedulesChangesBetweenEmployees : BasePageExtend
         string idSchedulesEmployee2 = ASPxTextBoxEmployee2IdSchedule.Text;
 
         var isEmployee = TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool;
+
+        if (!Guid.TryParse(idSchedulesEmployee1, out Guid idSchedule1) || !Guid.TryParse(idSchedulesEmployee2, out Guid idSchedule2))
+        {
+            ShowAlertBox(Resx.ErrorMakeTheChange, "Error");
+            return;
+        }
         
         var changeRequest = new ScheduleChangeRequestDto()
         {
             IdEmployeesRequest = Guid.Parse(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString()),
             IdEmployeesTarget1 = Guid.Parse(idEmployees),
             IdEmployeesTarget2 = Guid.Parse(idEmployee2),
-            IdSchedulesEmployee1 = Guid.Parse(idSchedulesEmployee1),
-            IdSchedulesEmployee2 = Guid.Parse(idSchedulesEmployee2),
+            IdSchedulesEmployee1 = idSchedule1,
+            IdSchedulesEmployee2 = idSchedule2,
             Date = date,
         };
 
