@@ -171,6 +171,7 @@ public partial class SchedulesChangesList : BasePageExtended
 
 	protected void ButtonAprovar_Command(object sender, CommandEventArgs e)
 	{
+		if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool) return;
 		string changeId = e.CommandArgument.ToString();
 		ScheduleChangeDto changeToUpdate = TimeTrackLogic.Logic.CrudService.Get<ScheduleChangeDto>(Guid.Parse(changeId));
 		if (changeToUpdate != null)
@@ -185,6 +186,7 @@ public partial class SchedulesChangesList : BasePageExtended
 
 	protected void ButtonRecusar_Command(object sender, CommandEventArgs e)
 	{
+		if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool) return;
 		string changeId = e.CommandArgument.ToString();
 		ScheduleChangeDto changeToUpdate = TimeTrackLogic.Logic.CrudService.Get<ScheduleChangeDto>(Guid.Parse(changeId));
 		if (changeToUpdate != null)
@@ -199,6 +201,7 @@ public partial class SchedulesChangesList : BasePageExtended
 
 	protected void ImageButtonDisapprove_Command(object sender, CommandEventArgs e)
 	{
+		if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool) return;
 		string changeId = e.CommandArgument.ToString();
 		ScheduleChangeDto changeToUpdate = TimeTrackLogic.Logic.CrudService.Get<ScheduleChangeDto>(Guid.Parse(changeId));
 		if (changeToUpdate != null)
