@@ -133,7 +133,7 @@ public class SeoMeta : UserControl
         // Sets Page.Title rather than emitting a meta tag; if Page.Title already held text, the
         // title becomes "Page - Portal X" and then overwrites it.
         AddMetaTag("title", title);
-        AddMetaTag("description", description);
+        AddMetaName("description", description);
         AddMetaName("keywords", keywords);
         // An empty or whitespace Robots value falls back to index,follow instead of omitting the
         // tag.
