@@ -218,6 +218,12 @@ public class ServiceDetails : BasePageExtended
         }
 
         bool isInsert = Request.QueryString["idService"] == null;
+        if ((isInsert && TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsServiceCreate) == false) ||
+            (!isInsert && TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsServiceUpdate) == false))
+        {
+            this.ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
         var idService = Conversions.GetGuid(Request.QueryString["idService"]);
 
         CloudServiceDto cloudServiceDto = isInsert
