@@ -128,22 +128,22 @@ public partial class Schedules_ShowExceptions : BasePageExtended
                 else if (dt.Rows[i]["exceptionType"].ToString() == domain.AppIdentifiers.idExceptionTypeForgotEntry.ToString())
                 {
                     dt.Rows[i]["nameException"] = Resources.Localization.Resx.ForgotToPunchEntry;
-                    dt.Rows[i]["comments"] = Resources.Localization.Resx.ExtraHours;
+                    dt.Rows[i]["comments"] = Resources.Localization.Resx.ForgotToPunchEntry;
                 }
                 else if (dt.Rows[i]["exceptionType"].ToString() == domain.AppIdentifiers.idExceptionTypeForgotExit.ToString())
                 {
                     dt.Rows[i]["nameException"] = Resources.Localization.Resx.ForgotToRegisterExit;
-                    dt.Rows[i]["comments"] = Resources.Localization.Resx.ExtraHours;
+                    dt.Rows[i]["comments"] = Resources.Localization.Resx.ForgotToRegisterExit;
                 }
                 else if (dt.Rows[i]["exceptionType"].ToString() == domain.AppIdentifiers.idExceptionTypeNotDefined.ToString())
                 {
                     dt.Rows[i]["nameException"] = Resources.Localization.Resx.NotDefined;
-                    dt.Rows[i]["comments"] = Resources.Localization.Resx.ExtraHours;
+                    dt.Rows[i]["comments"] = Resources.Localization.Resx.NotDefined;
                 }
                 else if (dt.Rows[i]["exceptionType"].ToString() == domain.AppIdentifiers.idExceptionTypeMovimentInAbsence.ToString())
                 {
                     dt.Rows[i]["nameException"] = Resources.Localization.Resx.MovementInAbsence;
-                    dt.Rows[i]["comments"] = Resources.Localization.Resx.ExtraHours;
+                    dt.Rows[i]["comments"] = Resources.Localization.Resx.MovementInAbsence;
                 }
             }
         }
@@ -199,7 +199,7 @@ public partial class Schedules_ShowExceptions : BasePageExtended
         //dataTable to be filled with information from database
         DataTable dt = new DataTable();
 
-        // Any exception inside is swallowed; the grid then keeps whatever it was last bound to.
+        // Any exception inside is reported to the user and the grid is cleared.
         try
         {
             //Validate selected dates 
@@ -306,8 +306,12 @@ public partial class Schedules_ShowExceptions : BasePageExtended
                 }
             }
         }
-        catch
+        catch (Exception ex)
         {
+            sessionDtNotTrated = new DataTable();
+            gridExceptionList.DataSource = sessionDtNotTrated;
+            gridExceptionList.DataBind();
+            ShowAlertBox(ex.Message, "Error", "");
         }
     }
 
