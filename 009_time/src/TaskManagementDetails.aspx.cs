@@ -465,6 +465,7 @@ public class TaskManagement_TaskManagementDetails : BasePageExtended
                 "", "", "", "", "", "", "", "", false);
 
             System.Data.DataTable SectorTasks = null;
+            bool isNewTask = idTaskManagement == "-1";
 
             if (idTaskManagement == "-1")
             {
@@ -603,7 +604,7 @@ public class TaskManagement_TaskManagementDetails : BasePageExtended
                 //Refresh CostCenters list & valor tarefa hora list
                 RefreshCostCenterTasksData(true, false);
 
-                if (idTaskManagement != "-1")
+                if (!isNewTask)
                 {
                     string fileString = Shared.Rm_GetString("TaskChanged", "PT") + " " + loginfo;
                     string fileStringEN = Shared.Rm_GetString("TaskChanged", "EN") + " " + loginfoEN;
