@@ -109,7 +109,7 @@ public partial class TaskManagement_TaskManagementSectorsValidation : BasePageEx
         Image imageNotApproved = (Image)grid.FindRowCellTemplateControl(e.VisibleIndex, null, "ImageNotApproved");
         Image imageApproved = (Image)grid.FindRowCellTemplateControl(e.VisibleIndex, null, "ImageApproved");
 
-        if (Convert.ToBoolean(e.GetValue("hasTasksToApprove")))
+        if (!Convert.ToBoolean(e.GetValue("hasTasksToApprove")))
         {
             imageNotApproved.Visible = false;
             imageApproved.Visible = true;
