@@ -98,9 +98,9 @@ public class TaskManagement_MachinesDetails : BasePageExtended
 
                 ASPxTextBoxNameDevice.Text = dtTask.Rows[0]["nameDevice"].ToString();
 
-                // Convert.ToInt32 rounds a fractional price to a whole number, and a DBNull price
+                // Convert.ToDecimal keeps a fractional price as stored, and a DBNull price
                 // throws, which is caught and logged in Page_Load.
-                ASPxSpinEditPrice.Value = Convert.ToInt32(dtTask.Rows[0]["price"]);
+                ASPxSpinEditPrice.Value = Convert.ToDecimal(dtTask.Rows[0]["price"]);
 
                 ASPxCheckBoxActive.Checked = Convert.ToBoolean(dtTask.Rows[0]["active"]);
                 ASPxCheckBoxCanWorkWithoutEmployee.Checked = Convert.ToBoolean(dtTask.Rows[0]["canWorkWithoutEmployee"]);
