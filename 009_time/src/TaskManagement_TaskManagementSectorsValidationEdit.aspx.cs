@@ -357,6 +357,9 @@ public partial class TaskManagementSectorsValidationEdit : BasePageExtended
     /// </summary>
     private void ApproveOrDelete(bool delete)
     {
+        if (!TimeTrackLogic.Logic.FunctionExists(delete ? AppIdentifiers.idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationEditDelete : AppIdentifiers.idFunctionstimetrackPortalTaskManagementTaskManagementSectorsValidationEditEdit))
+            return;
+
         // Indicar qual linha(s) foram selecionadas
         List<object> fieldValues = gridExceptionList.GetSelectedFieldValues("idTaskManagementEmployeesOrMachinesMovements");
 
