@@ -108,11 +108,11 @@ public partial class ZoneList : BasePageExtended
         // A key that is not a GUID does nothing and sets no alert.
         if (Guid.TryParse(e.Keys["IdZones"].ToString(), out id))
         {
-            // Geofences are removed before the zone itself; if the zone delete then fails, its
-            // geofences are already gone.
-            TimeTrackLogic.Logic.CrudService.DeleteByColumn<ZoneGeofenceDto>(id, "idZones");
+            // Geofences are removed only after the zone itself; if the zone delete fails, its
+            // geofences are kept.
             if (TimeTrackLogic.Logic.CrudService.Delete<ZoneDto>(id))
             {
+                TimeTrackLogic.Logic.CrudService.DeleteByColumn<ZoneGeofenceDto>(id, "idZones");
                 // "s" and "e" are the alert icon codes read by the client-side script together
                 // with cpAlertMessage.
                 ASPxGridView1.JSProperties["cpAlertIcon"] = "s";
