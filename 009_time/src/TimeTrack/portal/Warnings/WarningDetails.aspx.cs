@@ -189,6 +189,11 @@ using track.domain.Helpers;
             // The page decides between a new and an existing announcement the same way Page_Load
             // does, from whether the query value is present.
             bool isNew = Request.QueryString["idWarning"] == null;
+            if ((!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalWarningsCreate) && isNew) || (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalWarningsUpdate) && !isNew))
+            {
+                ShowAlertBox(track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+                return;
+            }
             Guid idWarning = Request.QueryString["idWarning"].GetGuid();
             WarningDto warningDto = isNew ? new WarningDto() : TimeTrackLogic.Logic.CrudService.Get<WarningDto>(idWarning);
             warningDto.Title = ASPxTextBoxTitle.Text.Replace("\"", "").Replace("'", "");
@@ -266,12 +271,13 @@ using track.domain.Helpers;
         private void SaveFiles(List<Guid> employeesSelected, Guid idWarnings)
         {
             // Each document is handled by its session flags in this order: IsNew, then IsDeleted,
-            // then IsEdited. A document flagged both new and deleted takes the new branch, and one
+            // then IsEdited. A document flagged both new and deleted is skipped, and one
             // with no flag set is left as it is.
             foreach (WarningDocumentDto documentDto in WarningDocumentDtoList)
             {
                 if (documentDto.IsNew)
                 {
+                    if (documentDto.IsDeleted) continue;
                     documentDto.IdWarnings = idWarnings;
                     TimeTrackLogic.Logic.CrudService.Add(documentDto);
 
@@ -384,7 +390,7 @@ using track.domain.Helpers;
 
             if (WarningDocumentDtoList != null)
             {
-                WarningDocumentDtoList.Add(new WarningDocumentDto { DocumentBytes = uploadedFile.FileBytes, DocumentName = uploadedFile.FileName });
+                WarningDocumentDtoList.Add(new WarningDocumentDto { IsNew = true, DocumentBytes = uploadedFile.FileBytes, DocumentName = uploadedFile.FileName });
                 BindGridView();
             }
 
