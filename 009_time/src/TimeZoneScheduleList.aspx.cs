@@ -125,7 +125,7 @@ public partial class TimeZoneScheduleList : BasePageExtended
 
     protected void ButtonNew_Click(object sender, EventArgs e)
     {
-        Response.Redirect("~/AccessControl/TimeZoneScheduleDetails.aspx");
+        Response.Redirect("~/AccessControl/TimeZoneScheduleDetails.aspx?option=" + option);
     }
 
     protected void ASPxGridView1_RowUpdating(object sender, DevExpress.Web.Data.ASPxDataUpdatingEventArgs e)
