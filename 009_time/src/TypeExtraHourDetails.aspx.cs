@@ -121,6 +121,7 @@ public class TypeExtraHourDetails : BasePageExtended
                 if (found != null)
                 {
                     if (found.Code != typeExtraHours.Code
+                        || found.IsByPeriod != typeExtraHours.IsByPeriod
                         || found.Factor != typeExtraHours.Factor
                         || found.NumberHours != typeExtraHours.NumberHours
                         || found.Description != typeExtraHours.Description
@@ -131,6 +132,7 @@ public class TypeExtraHourDetails : BasePageExtended
                         TimeTrackLogic.Logic.CrudService.Update(typeExtraHours);
 
                         found.Code = typeExtraHours.Code;
+                        found.IsByPeriod = typeExtraHours.IsByPeriod;
                         found.Factor = typeExtraHours.Factor;
                         found.NumberHours = typeExtraHours.NumberHours;
                         found.Description = typeExtraHours.Description;
@@ -213,10 +215,19 @@ public class TypeExtraHourDetails : BasePageExtended
         var typeExtraHour = TypeExtraHourList.FirstOrDefault(x => x.IdTypeExtraHours == id);
         if (typeExtraHour != null)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<TypeExtraHourDto>(id);
-            TypeExtraHourList.Remove(typeExtraHour);
+            if (Guid.Parse(ASPxComboBoxCountry.Value.ToString()) == AppIdentifiers.idCountry)
+            {
+                TimeTrackLogic.Logic.CrudService.Delete<TypeExtraHourDto>(id);
+                TypeExtraHourList.Remove(typeExtraHour);
 
-            TimeTrackLogic.Logic.AuxiliarTables.TypeExtraHours.RemoveAll(x => x.IdTypeExtraHours == id);
+                TimeTrackLogic.Logic.AuxiliarTables.TypeExtraHours.RemoveAll(x => x.IdTypeExtraHours == id);
+            }
+            else
+            {
+                if (typeExtraHour.IdTypeExtraHoursByCountry.HasValue)
+                    TimeTrackLogic.Logic.CrudService.Delete<TypeExtraHourByCountryDto>(typeExtraHour.IdTypeExtraHoursByCountry.Value);
+                TypeExtraHourList.Remove(typeExtraHour);
+            }
         }
         e.Cancel = true;
         BindGridView();
@@ -224,7 +235,7 @@ public class TypeExtraHourDetails : BasePageExtended
 
     protected void ASPxGridView1_RowValidating(object sender, DevExpress.Web.Data.ASPxDataValidationEventArgs e)
     {
-        ValidateRequiredFields((ASPxGridView)sender, e, new[] { "Description", "Factor" });
+        ValidateRequiredFields((ASPxGridView)sender, e, new[] { "Code", "Description", "Factor" });
     }
 
     protected void ASPxGridView1_RowInserting(object sender, DevExpress.Web.Data.ASPxDataInsertingEventArgs e)
@@ -249,8 +260,9 @@ public class TypeExtraHourDetails : BasePageExtended
         }
         else
         {
-            var typeExtraHoursByCountry = new TypeExtraHourByCountryDto
+            var typeExtraHoursByCountry = new TypeExtraHourDto
             {
+                IdTypeExtraHoursByCountry = Guid.NewGuid(),
                 Factor = (decimal)e.NewValues["Factor"],
                 Code = e.NewValues["Code"].ToString(),
                 Description = e.NewValues["Description"].ToString(),
@@ -259,7 +271,7 @@ public class TypeExtraHourDetails : BasePageExtended
                 StartTime = Conversions.GetDateTime(e.NewValues["StartTime"], false),
                 EndTime = Conversions.GetDateTime(e.NewValues["EndTime"], false),
                 UpdatedAt = DateTime.Now
-            };
+            }.ToTypeExtraHourByCountryDto(Guid.Parse(ASPxComboBoxCountry.Value.ToString()));
 
             TimeTrackLogic.Logic.CrudService.Add(typeExtraHoursByCountry);
             LoadInitData();
