@@ -1650,6 +1650,20 @@ public partial class WorkFlow_Vacations : BasePageExtended
         return totalS;
     }
     
+    private void KeepExistingVacations(DateTime day)
+    {
+        var existingList = TimeTrackLogic.Logic.VacationRepository.GetVacationListDto(new List<Guid>() { Guid.Parse(idEmpVacSel) }, day.Date, AppConstants.GetEndDay(day), 0);
+        if (existingList == null) return;
+        foreach (VacationDto existing in existingList)
+        {
+            VacationDto old = TimeTrackLogic.Logic.CrudService.Get<VacationDto>(Guid.Parse(existing.IdVacations.ToString()));
+            if (old != null)
+            {
+                TimeTrackLogic.Logic.CrudService.Update<VacationDto>(old);
+            }
+        }
+    }
+
     private String ObtemDiaSemana(String p)
     {
         if (p.Equals("Monday"))
@@ -1967,10 +1981,12 @@ public partial class WorkFlow_Vacations : BasePageExtended
                             if (dtApprovedVacations.Length > 0)
                             {
                                 notCreatedForBeforeToday = true;
+                                KeepExistingVacations(data1);
                             }
                             else if (TimeTrackLogic.Logic.Parameters.ParametersDto.LimitDepartmentVacations > 0 && dtDepartmentVacationsByDay.Length >= TimeTrackLogic.Logic.Parameters.ParametersDto.LimitDepartmentVacations)
                             {
                                 notCreateForDepartmentLimit = true;
+                                KeepExistingVacations(data1);
                             }
                             else if (hasScheduleToSelectedDay & !isHoliday)
                             {
@@ -2134,7 +2150,11 @@ public partial class WorkFlow_Vacations : BasePageExtended
                                     TimeTrackLogic.Logic.Core.CheckTrackingRequests(id, "vacations", idEmpVacSel, approved, false, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
                                 }
                             }
-                            else notCreateForNotScheduleDay = true;
+                            else
+                            {
+                                notCreateForNotScheduleDay = true;
+                                KeepExistingVacations(data1);
+                            }
                         }
                         k++;
                         j++;
