@@ -206,7 +206,7 @@ using static System.DateTime;
 
         protected void ASPxGridViewEmployeeProfile_RowInserting(object sender, DevExpress.Web.Data.ASPxDataInsertingEventArgs e)
         {
-            // IdProfile and both dates are required for the casts to succeed. Only the dates are
+            // IdProfile and both dates are required for the casts to succeed. All three are
             // checked in validation.
             EmployeeProfileDto employeeProfileDto = new EmployeeProfileDto
             {
@@ -278,6 +278,12 @@ using static System.DateTime;
                 e.Errors[ASPxGridViewEmployeeProfile.Columns["DataEnd"]] = "Campo obrigatório";
                 e.RowError += $"O campo '{ASPxGridViewEmployeeProfile.Columns["DataEnd"].Caption}' é obrigatório. ";
             }
+
+            if (e.NewValues["IdProfile"] == null)
+            {
+                e.Errors[ASPxGridViewEmployeeProfile.Columns["IdProfile"]] = "Campo obrigatório";
+                e.RowError += $"O campo '{ASPxGridViewEmployeeProfile.Columns["IdProfile"].Caption}' é obrigatório. ";
+            }
         }
 
         protected void ASPxGridViewEmployeeProfile_InitNewRow(object sender, DevExpress.Web.Data.ASPxDataInitNewRowEventArgs e)
@@ -323,8 +329,8 @@ using static System.DateTime;
 
         protected void ASPxGridViewEmployeeScaleService_RowInserting(object sender, DevExpress.Web.Data.ASPxDataInsertingEventArgs e)
         {
-            // Id_ScalesServices is cast without a null check in validation, so it must be supplied
-            // by the grid editor.
+            // Id_ScalesServices is checked for null in validation, so it is supplied by the grid
+            // editor when this runs.
             EmployeeScaleServiceDto employeeScaleServiceDto = new EmployeeScaleServiceDto
             {
                 IdEmployees = EmployeeAggregate.Employee.IdEmployees,
@@ -391,6 +397,12 @@ using static System.DateTime;
             {
                 e.Errors[ASPxGridViewEmployeeScaleService.Columns["EndDate"]] = "Campo obrigatório";
                 e.RowError += $"O campo '{ASPxGridViewEmployeeScaleService.Columns["EndDate"].Caption}' é obrigatório. ";
+            }
+
+            if (e.NewValues["Id_ScalesServices"] == null)
+            {
+                e.Errors[ASPxGridViewEmployeeScaleService.Columns["Id_ScalesServices"]] = "Campo obrigatório";
+                e.RowError += $"O campo '{ASPxGridViewEmployeeScaleService.Columns["Id_ScalesServices"].Caption}' é obrigatório. ";
             }
         }
 
