@@ -212,9 +212,8 @@ namespace time.track.portal
 
             var filtered = new List<EmployeeScaleServiceDto>();
 
-            // Collapses every employee to one row. Only the first record of each group is copied,
-            // so its StartDate/EndDate drive later date clipping even when a different record is
-            // the one that overlaps the period.
+            // Collapses every employee to one row. Only the first record of each group that
+            // overlaps the period is copied, so its StartDate/EndDate drive later date clipping.
             var grouped = originalList.GroupBy(x => x.IdEmployees).ToList();
 
             foreach (var group in grouped)
@@ -232,7 +231,7 @@ namespace time.track.portal
                 if (!anyOverlap)
                     continue;
 
-                var first = group.First();
+                var first = group.First(entry => entry.StartDate.Date <= endDate && entry.EndDate.Date >= startDate);
 
                 filtered.Add(new EmployeeScaleServiceDto
                 {
@@ -589,7 +588,7 @@ namespace time.track.portal
 
                         // The balance is in minutes: worked minutes, minus expected hours times
                         // 60, plus the previous balance. For example, 9930 - 168*60 + 0 = -150.
-                        var totalExpectedHoursBalance = (int)monthHours - (totalExpectedHours * 60) + balanceBeforeMonth;
+                        var totalExpectedHoursBalance = (int)monthHours - ((totalExpectedHours - numberOfVacations) * 60) + balanceBeforeMonth;
 
                         string expectedHours = (totalExpectedHours - numberOfVacations) + ":00";
                         string numberVacations = numberOfVacations + ":00";
@@ -598,10 +597,9 @@ namespace time.track.portal
                         minutes = Convert.ToInt32((totalExpectedHoursBalance % 60));
 
                         // Integer division and remainder keep the sign. -150 gives hours = -2 and
-                        // minutes = -30, and the minus sign is dropped from the minutes so it
-                        // prints "-02:30". A deficit under one hour, such as -30, prints "00:30"
-                        // with no sign.
-                        string balance = $"{hours:00}:{(minutes < 0 ? minutes * -1 : minutes):00}";
+                        // minutes = -30, and the sign is printed once in front so it prints
+                        // "-02:30". A deficit under one hour, such as -30, prints "-00:30".
+                        string balance = $"{(totalExpectedHoursBalance < 0 ? "-" : "")}{Math.Abs(hours):00}:{Math.Abs(minutes):00}";
                         string positiveHours = $"{balanceMonth:00}:00";
                         string negativeHoursString = $"{negativeHours:00}:00";
                         string numberOfHoursCompensationString = $"{numberOfHoursCompensation:00}:00";
@@ -1212,9 +1210,9 @@ namespace time.track.portal
                         if(scaleServiceRule != null)
                         {
                             double value = Conversions.GetDouble(scaleServiceRule.Restriction1, 0);
-                            // The limit is compared directly with total minutes, so Restriction1
-                            // is read as minutes here, while the other hour rules multiply by 60.
-                            if (data.MonthHours.TotalMinutes > value)
+                            // Restriction1 is in hours, so it is multiplied by 60 before being
+                            // compared with total minutes, as the other hour rules do.
+                            if (data.MonthHours.TotalMinutes > value * 60)
                             {
                                 e.Cell.BackColor = ColorTranslator.FromHtml(scaleServiceRule.BackColor);
                                 e.Cell.ForeColor = ColorTranslator.FromHtml(scaleServiceRule.TextColor);
