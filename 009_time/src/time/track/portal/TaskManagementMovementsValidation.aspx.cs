@@ -56,8 +56,12 @@ namespace time.track.Portal
                 }
             }
 
-            // The table is a plain instance field and is null on a fresh request, so this rebind
-            // only happens when loadGrid already ran earlier in the same request lifecycle.
+            // On postbacks and callbacks the table built by the last loadGrid is taken from the
+            // session, so the grid can be rebound for paging, sorting and selection.
+            if (IsPostBack || IsCallback)
+            {
+                dtTaskManagementMovementsValidation = Session["dtTaskManagementMovementsValidation"] as DataTable;
+            }
             if (dtTaskManagementMovementsValidation != null)
             {
                 ASPxGridView1.KeyFieldName = "idWorkResume";
@@ -282,6 +286,8 @@ namespace time.track.Portal
                         );
                 }
             }
+
+            Session["dtTaskManagementMovementsValidation"] = dtTaskManagementMovementsValidation;
 
             //Finally we must load the grid with the data
             ASPxGridView1.DataSource = dtTaskManagementMovementsValidation;
