@@ -44,6 +44,11 @@ namespace time.track.Portal
                 }
             }
 
+            if (IsCallback || IsPostBack)
+            {
+                dtTaskManagementMovementsWeekView = Session["TaskManagementMovementsWeekView_dt"] as DataTable;
+            }
+
             if (dtTaskManagementMovementsWeekView != null)
             {
                 ASPxGridView1.KeyFieldName = "idEmployees";
@@ -168,6 +173,8 @@ namespace time.track.Portal
                            dates[6], movs[6], employees[6], times[6], tasks[6]);
                 }
             }
+
+            Session["TaskManagementMovementsWeekView_dt"] = dtTaskManagementMovementsWeekView;
 
             ASPxGridView1.DataSource = dtTaskManagementMovementsWeekView;
             ASPxGridView1.KeyFieldName = "idEmployees";
