@@ -272,10 +272,10 @@ namespace time.track_portal
 			foreach (Guid idg in idsSelected)
 			{
 				MovementsViewModel movement = ApproveMovimentsList.FirstOrDefault(x => x.IdMoviments == idg);
-				// Applies the same rules as the hidden buttons: own entries are skipped without
-				// AutomaticApproval, and rows that are already Approved are skipped. Each item can
-				// still show its own alert.
-				if (movement != null && (TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval || !(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees == movement.IdEmployee)) && !movement.Approved)
+				// Applies the same rules as the hidden buttons: a role limited to its own data
+				// approves nothing, own entries are skipped without AutomaticApproval, and rows that
+				// are already Approved are skipped. Each item can still show its own alert.
+				if (movement != null && !TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool && (TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval || !(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees == movement.IdEmployee)) && !movement.Approved)
 				{
 					ApproveMovement(idg, approve: true);
 				}
