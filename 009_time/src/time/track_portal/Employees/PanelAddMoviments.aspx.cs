@@ -73,6 +73,7 @@ namespace time.track_portal.Employees
             // When editing an existing movement, its employee and date overwrite IdEmployeeToPanel
             // and DateMovimentToPanel, so the employee lookup and date fields below use the
             // movement's own values.
+            object restoredWorkCode = null;
             if (IdMovimentsToPanel != Guid.Empty)
             {
                 MovementDto mv = TimeTrackLogic.Logic.CrudService.Get<MovementDto>(IdMovimentsToPanel);
@@ -88,6 +89,7 @@ namespace time.track_portal.Employees
                     ASPxTextBoxJustification.Text = mv.Justification;
 
                     ASPxComboBoxWorkCode.Value = mv.WorkCode;
+                    restoredWorkCode = mv.WorkCode;
                     // This overrides the default type chosen above with the stored movement's
                     // type.
                     ASPxComboBoxType.Value = mv.MovimentType;
@@ -109,9 +111,16 @@ namespace time.track_portal.Employees
 
             ASPxComboBoxWorkCode.DataSource = Core.GetTaskManagementsWithTime();
             ASPxComboBoxWorkCode.DataBind();
-            // SelectedIndex is set after DataBind, so it replaces the work code restored from the
-            // edited movement.
-            ASPxComboBoxWorkCode.SelectedIndex = 0;
+            // After DataBind, the work code restored from the edited movement is reapplied;
+            // otherwise the first entry is selected.
+            if (restoredWorkCode != null)
+            {
+                ASPxComboBoxWorkCode.Value = restoredWorkCode;
+            }
+            else
+            {
+                ASPxComboBoxWorkCode.SelectedIndex = 0;
+            }
 
             ASPxComboBoxMovimentsReasons.DataSource = TimeTrackLogic.Logic.AuxiliarTables.MovimentReasons;
             ASPxComboBoxMovimentsReasons.DataBind();
@@ -166,6 +175,9 @@ namespace time.track_portal.Employees
                 return;
             }
 
+            MovementDto edit_mv = null;
+            bool replacementAdded = false;
+
             try
             {
                 // Combines the date from the date editor with the time from the time editor, down
@@ -183,8 +195,6 @@ namespace time.track_portal.Employees
                     ShowAlertBox(Resx.ValidatedDayItIsNotPossibleToMakeChanges, "Warning");
                     return;
                 }
-
-                MovementDto edit_mv = null;
 
                 // When editing, the old movement is marked Ignored before the grace-period query,
                 // so it does not count as a clash with its own replacement. Every failure path
@@ -266,6 +276,7 @@ namespace time.track_portal.Employees
 
                     if (result.Success)
                     {
+                        replacementAdded = true;
                         // The approval record, tracking requests and parameter checks are applied
                         // only once a movement exists, because each of them needs
                         // result.Data.IdMoviments.
@@ -317,6 +328,18 @@ namespace time.track_portal.Employees
             catch (Exception ex)
             {
                 AppLog.Log.Error("Error add new moviment", ex);
+                if (edit_mv != null && !replacementAdded)
+                {
+                    try
+                    {
+                        edit_mv.Ignored = false;
+                        CrudService.Update(edit_mv);
+                    }
+                    catch (Exception restoreEx)
+                    {
+                        AppLog.Log.Error("Error restoring moviment", restoreEx);
+                    }
+                }
                 ShowAlertBox(Resx.ErrorAddingMovement, "Error");
             }
         }
