@@ -67,6 +67,12 @@ namespace time.track_portal.Employees
             //
             // Agora verifica se existe algum funcionário ou máquina selecionado
             //
+            if (ASPxComboBoxMachines.Value == null && ASPxComboBoxEmployees.Value == null)
+            {
+                ShowAlertBox("Please select an employee or a machine.", "Warning");
+                return;
+            }
+            //
             string currentIdMachine = "";
             //
             if (ASPxComboBoxMachines.Value != null && ASPxComboBoxEmployees.Value != null)
