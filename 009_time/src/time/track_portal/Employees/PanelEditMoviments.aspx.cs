@@ -209,8 +209,8 @@ namespace time.track_portal.Employees
 
                             // Access granted and access denied leave the type combo untouched. It
                             // keeps the value it already held: the first item after initial load,
-                            // or the value from the previous refresh. Save then writes that combo
-                            // value into MovimentType.
+                            // or the value from the previous refresh. Save keeps the movement's
+                            // stored type instead of that combo value.
                             if (movement.MovimentType == AppIdentifiers.idMovimentsTypeAccessDenied || movement.MovimentType == AppIdentifiers.idMovimentsTypeAccessGranted)
                             {
                                 //Keeps to respect code behind
@@ -1119,6 +1119,7 @@ namespace time.track_portal.Employees
                 for (var i = 0; i < PanelEditMovimentsList.Count; i++)
                 {
                     var movement = PanelEditMovimentsList[i];
+                    var originalType = movement.MovimentType;
 
                     switch (i)
                     {
@@ -1220,6 +1221,13 @@ namespace time.track_portal.Employees
                             movement.IsTelework = this.ASPxCheckBoxIsTelework12.Checked;
                             movement.IdZones = this.ASPxComboBoxZones12.Value.GetGuid();
                             break;
+                    }
+
+                    // Types with no matching item in the type combo keep their stored value.
+                    if (originalType == AppIdentifiers.idMovimentsTypeAccessDenied || originalType == AppIdentifiers.idMovimentsTypeAccessGranted
+                        || (!this.EditTask && (originalType == AppIdentifiers.idMovimentsTypeExitToExteriorWork || originalType == AppIdentifiers.idMovimentsTypeEntryAfterExteriorWork)))
+                    {
+                        movement.MovimentType = originalType;
                     }
 
                     // Each movement is stored right after its fields are set. A failure partway
