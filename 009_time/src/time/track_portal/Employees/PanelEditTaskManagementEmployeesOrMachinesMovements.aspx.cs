@@ -83,9 +83,11 @@ namespace time.track_portal.Employees
             TaskManagementEmployeeOrMachineMovementDto entry = CrudService.Get<TaskManagementEmployeeOrMachineMovementDto>(Guid.Parse(idTaskManagementEmployeesOrMachinesMovements));
             if (entry != null)
             {
-                // Both dates are written from the editors on every save.
-                entry.StartDate = ASPxDateEditEntry.Date;
-                entry.EndDate = ASPxDateEditExit.Date;
+                // Each date is written from its editor only when its block is shown.
+                if (divMov1.Visible)
+                    entry.StartDate = ASPxDateEditEntry.Date;
+                if (divMov2.Visible)
+                    entry.EndDate = ASPxDateEditExit.Date;
                 CrudService.Update(entry);
             }
             //
