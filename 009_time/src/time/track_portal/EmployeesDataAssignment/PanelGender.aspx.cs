@@ -51,6 +51,12 @@ namespace time.track_portal.EmployeesDataAssignment
         /// </summary>
         protected void ButtonSave_Click(object sender, EventArgs e)
         {
+            if (ASPxRadioButtonListGender.SelectedIndex < 0)
+            {
+                ShowAlertBox(Resx.RequiredFields + ": " + Resx.Gender, AppConstants.Error, "");
+                return;
+            }
+
             foreach (Guid idEmployee in EmployeesDataAssignmentIdsSelected)
             {
                 EmployeeDto auxEmployee = AuxiliarTables.Employees.FirstOrDefault(x => x.IdEmployees == idEmployee);
@@ -58,7 +64,7 @@ namespace time.track_portal.EmployeesDataAssignment
                 if (auxEmployee != null)
                 {
                     // The selected index is stored, not the item value, so item order must stay 0
-                    // = Male, 1 = Female; with nothing selected this writes -1.
+                    // = Male, 1 = Female.
                     auxEmployee.Gender = ASPxRadioButtonListGender.SelectedIndex;
                     
                     CrudService.Update(auxEmployee);
