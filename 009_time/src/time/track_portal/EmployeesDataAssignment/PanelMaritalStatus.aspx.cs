@@ -36,6 +36,12 @@ namespace time.track_portal.EmployeesDataAssignment
 
         protected void ButtonSave_Click(object sender, EventArgs e)
         {
+            if (this.ASPxRadioButtonListMaritalStatus.SelectedIndex < 0)
+            {
+                this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.RequiredFields + ": " + global::track.resources.Resources.Localization.Resx.MaritalStatus, "Error");
+                return;
+            }
+
             // With no employees selected, nothing is written but the success alert still appears.
             foreach (var idEmployee in EmployeesDataAssignmentIdsSelected)
             {
@@ -44,8 +50,7 @@ namespace time.track_portal.EmployeesDataAssignment
                 if (employee != null)
                 {
                     // The stored status is the selected position, not the item's Value, so the
-                    // list order must match the values "0" to "5"; with nothing selected this is
-                    // -1.
+                    // list order must match the values "0" to "5".
                     employee.MaritalStatus = this.ASPxRadioButtonListMaritalStatus.SelectedIndex;
 
                     CrudService.Update(employee);
