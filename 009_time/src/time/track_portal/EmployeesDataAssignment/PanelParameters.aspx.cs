@@ -28,11 +28,8 @@ namespace time.track_portal.EmployeesDataAssignment
                 return;
 
             AddViewPageAudit("DataAtribs", "EmployeeParameters");
-            // The night-work times and the three outside-schedule checkboxes start from the global
-            // parameters, but loadLanguageResources runs first and clears both time edits, so the
-            // defaults shown come only from this block.
-            ASPxTimeEditStartNightWork.DateTime = TimeTrackLogic.Logic.Parameters.ParametersDto.ExtraHourNightShift;
-            ASPxTimeEditEndNightWork.DateTime = TimeTrackLogic.Logic.Parameters.ParametersDto.ExtraHourNightShiftEnd;
+            // The three outside-schedule checkboxes start from the global parameters; the
+            // night-work times start empty, so a save leaves each employee's own times unchanged.
             ASPxCheckBoxRequiredApprovalMovementsOutsideSchedule.Checked = TimeTrackLogic.Logic.Parameters.ParametersDto.RequiredApprovalMovementsOutsideSchedule;
             ASPxCheckBoxRejectedMovementsOutsideScheduleCreateMovementOnSchedule.Checked = TimeTrackLogic.Logic.Parameters.ParametersDto.RejectedMovementsOutsideScheduleCreateMovementOnSchedule;
             ASPxCheckBoxNeedToBeInZoneForMovimentsBeAccepted.Checked = TimeTrackLogic.Logic.Parameters.ParametersDto.NeedToBeInZoneForMovimentsBeAccepted;
@@ -61,10 +58,13 @@ namespace time.track_portal.EmployeesDataAssignment
             ASPxCheckBoxAllowDrag.Text = Resx.AllowDrag;
             ASPxLabelGmtTime.Text = Resx.TimeZone + ":";
 
-            ASPxComboBoxGmtTime.DataSource = GmtTimeDto.GetData();
-            ASPxComboBoxGmtTime.DataBind();
-            // Cleared on every request, so after a postback the time zone combo is empty again.
-            ASPxComboBoxGmtTime.Value = null;
+            if (!IsCallback && !IsPostBack)
+            {
+                ASPxComboBoxGmtTime.DataSource = GmtTimeDto.GetData();
+                ASPxComboBoxGmtTime.DataBind();
+                // Cleared only on the first request, so a postback keeps the chosen time zone.
+                ASPxComboBoxGmtTime.Value = null;
+            }
 
             ASPxCheckBoxusePackageHours.Text = Resx.UsePackageHours;
 
@@ -81,11 +81,14 @@ namespace time.track_portal.EmployeesDataAssignment
             ASPxCheckBoxfourMovesADay.Text = Resx.FourMovesADay;
             ASPxCheckBoxfourMovesADay.ToolTip = Resx.FourMovesADayInfo;
 
-            // These are cleared on every request, so a postback resets them before the click
-            // handler reads them; a null value later means "leave unchanged".
-            ASPxSpinEditMinExtraHoursToExport.Value = null;
-            ASPxTimeEditStartNightWork.Value = null;
-            ASPxTimeEditEndNightWork.Value = null;
+            // These are cleared only on the first request, so a postback keeps the entered values
+            // for the click handler; a null value later means "leave unchanged".
+            if (!IsCallback && !IsPostBack)
+            {
+                ASPxSpinEditMinExtraHoursToExport.Value = null;
+                ASPxTimeEditStartNightWork.Value = null;
+                ASPxTimeEditEndNightWork.Value = null;
+            }
         }
 
         /// <summary>
