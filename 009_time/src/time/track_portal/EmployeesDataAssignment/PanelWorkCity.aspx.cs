@@ -105,15 +105,33 @@ namespace time.track_portal.EmployeesDataAssignment
                             continue;
 
                         // A period that starts on or after the new start date would be empty or
-                        // negative once cut, so it is deleted.
+                        // negative once cut, so it is deleted, or moved to start after the new end
+                        // if it runs past it.
                         if (defaultPeriodEndDate < currentAssignment.StartDate.Date)
                         {
-                            CrudService.Delete<global::track.domain.Entities.EmployeeWorkCityDto>(currentAssignment.Id);
+                            if (currentAssignment.EndDate.Date > assignmentEndDate)
+                            {
+                                currentAssignment.StartDate = assignmentEndDate.AddDays(1);
+                                currentAssignment.UpdatedAt = DateTime.Now;
+                                CrudService.Update(currentAssignment);
+                            }
+                            else
+                                CrudService.Delete<global::track.domain.Entities.EmployeeWorkCityDto>(currentAssignment.Id);
                         }
                         else
                         {
-                            // Cutting an overlapping period removes its tail even when it ran past
-                            // the new end date; nothing is added after the new period.
+                            // Cutting an overlapping period keeps its tail past the new end date
+                            // as a separate period after the new one.
+                            if (currentAssignment.EndDate.Date > assignmentEndDate)
+                                CrudService.Add(new global::track.domain.Entities.EmployeeWorkCityDto
+                                {
+                                    Id = Guid.NewGuid(),
+                                    IdEmployees = idEmployee,
+                                    IdCity = currentAssignment.IdCity,
+                                    StartDate = assignmentEndDate.AddDays(1),
+                                    EndDate = currentAssignment.EndDate,
+                                    CreatedAt = DateTime.Now
+                                });
                             currentAssignment.EndDate = defaultPeriodEndDate;
                             currentAssignment.UpdatedAt = DateTime.Now;
                             CrudService.Update(currentAssignment);
