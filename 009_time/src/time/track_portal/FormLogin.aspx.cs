@@ -556,7 +556,7 @@ namespace time.track_portal
                     }
 
 
-                    FormsAuthenticationTicket ticket = new FormsAuthenticationTicket(1, txtBoxLogin1.Text, DateTime.Now, DateTime.Now.AddMonths(1), true, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), FormsAuthentication.FormsCookiePath);
+                    FormsAuthenticationTicket ticket = new FormsAuthenticationTicket(1, login, DateTime.Now, DateTime.Now.AddMonths(1), true, TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString(), FormsAuthentication.FormsCookiePath);
 
                     // Encrypt the ticket.
                     string encTicket = FormsAuthentication.Encrypt(ticket);
