@@ -123,6 +123,7 @@ namespace time.track_portal.ImportExport
             // Empties the export table before a new consult, so rows from the previous query are
             // not written to the file.
             _finalresult12.Clear();
+            _finalresultForm9.Clear();
 
             // The same audit text is built in four languages, and all four are stored with one
             // audit entry.
@@ -343,10 +344,10 @@ namespace time.track_portal.ImportExport
                 TimeTrackLogic.Logic.Core.addSystemAudit(global::track.domain.AppIdentifiers.idSystemAuditTypeAction, desc1, desc2, desc3, desc4, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
                 StreamWriter sw;
-                // The name has minute resolution and is prefixed with the localized word for
-                // absences. File.CreateText overwrites an existing file, so two exports in the
-                // same minute replace each other.
-                string fileName = "AIRC" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // The name has minute resolution plus a unique suffix, and is prefixed with the
+                // localized word for absences. The suffix keeps two exports in the same minute
+                // in separate files.
+                string fileName = "AIRC" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 fileName = global::track.resources.Resources.Localization.Resx.Absences + fileName;
                 string fileName2 = Path.Combine(TimeTrackLogic.DownloadsPath, fileName);
                 sw = File.CreateText(fileName2);
