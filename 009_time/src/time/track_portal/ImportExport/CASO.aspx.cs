@@ -176,10 +176,10 @@ namespace time.track_portal.ImportExport
 
                     // RhEmployeeNumber em vez de Number
                     string number = emp.RhEmployeeNumber.Trim();
-                    // The HR employee number is used when it is set; otherwise the internal number
-                    // is used instead. numFunc is an int column, so a non-numeric value here makes
-                    // the row assignment fail.
-                    if (number == string.Empty)
+                    // The HR employee number is used when it is a valid number; otherwise the internal
+                    // number is used instead, since numFunc is an int column.
+                    int parsedNumber;
+                    if (!int.TryParse(number, out parsedNumber))
                         number = emp.Number.ToString();
 
 
@@ -256,10 +256,12 @@ namespace time.track_portal.ImportExport
                 string Message_ES = string.Format(global::track.application.Logic.Shared.Rm_GetString("ExportFilesIntegration", "ES"), "CASO");
                 TimeTrackLogic.Logic.Core.addSystemAudit(global::track.domain.AppIdentifiers.idSystemAuditTypeAction, Message_PT, Message_EN, Message_FR, Message_ES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                // The name holds only the year and month without padding, e.g. "CASO_2024_3.txt",
-                // so a second export in the same month overwrites the first.
+                // The name holds only the year and month without padding, e.g. "CASO_2024_3.txt";
+                // each export is written to its own subfolder, so exports do not share a file.
                 string filename = "CASO_" + DateTime.Now.Year.ToString() + "_" + DateTime.Now.Month.ToString() + ".txt";
-                string fullname = System.IO.Path.Combine(TimeTrackLogic.DownloadsPath, filename);
+                string folder = Guid.NewGuid().ToString("N");
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(TimeTrackLogic.DownloadsPath, folder));
+                string fullname = System.IO.Path.Combine(TimeTrackLogic.DownloadsPath, folder, filename);
                 sw = System.IO.File.CreateText(fullname);//da nome a devolver
                 try
                 {
@@ -287,7 +289,7 @@ namespace time.track_portal.ImportExport
                     System.IO.FileInfo fi = new System.IO.FileInfo(fullname);
                     if (fi.Exists)
                     {
-                        string url = TimeTrackLogic.DownloadsUrl + fi.Name;
+                        string url = TimeTrackLogic.DownloadsUrl + folder + "/" + fi.Name;
                         // The browser opens the file through the public downloads URL, so
                         // DownloadsPath and DownloadsUrl must point to the same folder.
                         ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + url + "','_blank');", true);
