@@ -100,6 +100,8 @@ namespace time.track_portal.ImportExport
             TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters = ASPxDateEdit2.Date;
 
             // Rows from an earlier search are removed so that searches never add to each other.
+            if (dt == null)
+                BuildFinalTable();
             dt.Clear();
 
             string text_PT = string.Format(Shared.Rm_GetString("ConsultMoviments", "PT"), Shared.Rm_GetString("Calvafen", "PT"), SelectionTree.DdNodes.Text, ASPxDateEdit1.Text, ASPxDateEdit2.Text);
