@@ -139,8 +139,8 @@ namespace time.track_portal.ImportExport
         protected void ButtonCreate_Click(object sender, EventArgs e)
         {
             // DtIntegrationCentralGest is null until the first consult; on a postback before that,
-            // Page_Load does not bind it and this check fails.
-            if (DtIntegrationCentralGest.Rows.Count == 0)
+            // Page_Load does not bind it and this check treats it as having no data.
+            if (DtIntegrationCentralGest == null || DtIntegrationCentralGest.Rows.Count == 0)
             {
                 ShowAlertBox(Resx.TheTableHasNoData, "Error", "");
                 return;
