@@ -23,6 +23,7 @@ using ClosedXML.Excel;
 using ExcelDataReader;
 
 using Microsoft.Owin;
+using System.Globalization;
 
 
 
@@ -118,8 +119,8 @@ namespace time.track_portal.ImportExport
             _finalresult22.Columns.Add("firstName", typeof(string));
             _finalresult22.Columns.Add("lastname", typeof(string));
             _finalresult22.Columns.Add("nameType", typeof(string));
-            // "date" is typed DateTime, but the rows supply a "dd/MM/yyyy" string. The DataTable
-            // converts that string using the current culture.
+            // "date" is typed DateTime. The rows supply a DateTime parsed from the "dd/MM/yyyy"
+            // text with the same culture that produced it.
             _finalresult22.Columns.Add("date", typeof(DateTime));
             _finalresult22.Columns.Add("code", typeof(string));
             _finalresult22.Columns.Add("activity", typeof(string));
@@ -216,7 +217,7 @@ namespace time.track_portal.ImportExport
                                 endTime = Convert.ToDateTime(dtL.Rows[i]["date"]).ToString("HH:mm:ss");
                                 // A row is closed when a second punch falls on the same day as the
                                 // pending begin time.
-                                _finalresult22.Rows.Add(new object[] { workNumber, workName, lastName, nameType, dateOnly, code, activity, timeCode, beginTime, endTime, comments, action });
+                                _finalresult22.Rows.Add(new object[] { workNumber, workName, lastName, nameType, DateTime.ParseExact(dateOnly, "dd/MM/yyyy", CultureInfo.CurrentCulture), code, activity, timeCode, beginTime, endTime, comments, action });
                                 workNumber = "";
                                 workName = "";
                                 dateOnly = "";
@@ -229,7 +230,7 @@ namespace time.track_portal.ImportExport
                                 // The day changed for the same employee, so the single punch from
                                 // the previous day is written with endTime still "" from the last
                                 // reset.
-                                _finalresult22.Rows.Add(new object[] { workNumber, workName, lastName, nameType, dateOnly, code, activity, timeCode, beginTime, endTime, comments, action });
+                                _finalresult22.Rows.Add(new object[] { workNumber, workName, lastName, nameType, DateTime.ParseExact(dateOnly, "dd/MM/yyyy", CultureInfo.CurrentCulture), code, activity, timeCode, beginTime, endTime, comments, action });
                                 workNumber = dtL.Rows[i]["number"].ToString();
                                 workName = dtL.Rows[i]["name"].ToString();
                                 dateOnly = Convert.ToDateTime(dtL.Rows[i]["date"]).ToString("dd/MM/yyyy");
@@ -242,7 +243,7 @@ namespace time.track_portal.ImportExport
                             // When the employee changes, the pending row is added unclosed. This
                             // relies on workNumber being non-empty here, which holds because this
                             // branch is reached only after the first branch failed.
-                            _finalresult22.Rows.Add(new object[] { workNumber, workName, lastName, nameType, dateOnly, code, activity, timeCode, beginTime, endTime, comments, action });
+                            _finalresult22.Rows.Add(new object[] { workNumber, workName, lastName, nameType, DateTime.ParseExact(dateOnly, "dd/MM/yyyy", CultureInfo.CurrentCulture), code, activity, timeCode, beginTime, endTime, comments, action });
                             workNumber = dtL.Rows[i]["number"].ToString();
                             workName = dtL.Rows[i]["name"].ToString();
                             dateOnly = Convert.ToDateTime(dtL.Rows[i]["date"]).ToString("dd/MM/yyyy");
@@ -253,7 +254,7 @@ namespace time.track_portal.ImportExport
 
                     // A pending punch left unpaired at the end is added with no end time.
                     if (workNumber != "")
-                        _finalresult22.Rows.Add(new object[] { workNumber, workName, lastName, nameType, dateOnly, code, activity, timeCode, beginTime, endTime, comments, action });
+                        _finalresult22.Rows.Add(new object[] { workNumber, workName, lastName, nameType, DateTime.ParseExact(dateOnly, "dd/MM/yyyy", CultureInfo.CurrentCulture), code, activity, timeCode, beginTime, endTime, comments, action });
                 }
             }
 
