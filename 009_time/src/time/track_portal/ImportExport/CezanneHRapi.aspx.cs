@@ -154,7 +154,7 @@ namespace time.track_portal.ImportExport
                     var request = new RestRequest { Method = Method.Post };
                     request.AddHeader("cache-control", "no-cache");
                     request.AddHeader("content-type", "application/x-www-form-urlencoded");
-                    request.AddParameter("application/x-www-form-urlencoded", "grant_type=client_credentials&client_id=" + client_id + "&client_secret=" + client_secret, ParameterType.RequestBody);
+                    request.AddParameter("application/x-www-form-urlencoded", "grant_type=client_credentials&client_id=" + Uri.EscapeDataString(client_id) + "&client_secret=" + Uri.EscapeDataString(client_secret), ParameterType.RequestBody);
                     var response_2 = client.Execute(request);
                     dynamic tokenRet = JObject.Parse(response_2.Content);
                     token = tokenRet.access_token;
@@ -285,6 +285,8 @@ namespace time.track_portal.ImportExport
             catch (Exception ex)
             {
                 AppLog.Log.Error("", ex);
+                ShowAlertBox(Resx.AnErrorOccurredImportProcessMakeSure, "Error", "");
+                return;
             }
 
 
