@@ -409,7 +409,9 @@ namespace time.track_portal.ImportExport
             var group = TimeTrackLogic.Logic.CrudService.Get<ExportModelGroupDto>(idGroup);
             var groupName = group?.Name ?? "Export";
             var modelsByGroup = TimeTrackLogic.Logic.CrudService
-                .GetByFilter<ExportModelDto>(CrudFilter.Equal("IdExportModelGroup", idGroup))
+                .GetByFilters<ExportModelDto>(
+                    CrudFilter.Equal("IdExportModelGroup", idGroup),
+                    CrudFilter.Equal("IsActive", true))
                 .OrderBy(x => x.EntityType)
                 .ToList();
 
