@@ -470,10 +470,9 @@ namespace time.track_portal.ImportExport
                 if (Conversions.GetDouble(resF.Rows[i]["numberDays"], 0) < 1)
                     totalHours /= 2;
 
-                // A period whose start and end are the same instant, with a non-zero start hour,
-                // takes its hours from the time part. As written, end minus start here is always
-                // zero, so such a row carries 0 hours.
-                if (startVacationsDate == endVacationsDate && startVacationsDate.Hour > 0)
+                // A period whose start and end fall on the same day, with a non-zero start hour,
+                // takes its hours from the time part, as end minus start.
+                if (startVacationsDate.Date == endVacationsDate.Date && startVacationsDate.Hour > 0)
                 {
                     TimeSpan ts2 = new TimeSpan(startVacationsDate.Hour, startVacationsDate.Minute, startVacationsDate.Second);
                     ts1 = new TimeSpan(endVacationsDate.Hour, endVacationsDate.Minute, endVacationsDate.Second) - ts2;
