@@ -390,7 +390,7 @@ namespace time.track_portal.ImportExport
                         }
 
                         // se for num mesmo dia a hora do registo tem de ser maior que a hora de inicio da ausencia pela janela de justificação unica
-                        if (startVacationsDate == endVacationsDate && startVacationsDate.Hour > 0)
+                        if (startVacationsDate.Date == endVacationsDate.Date && startVacationsDate.Hour > 0)
                         {
                             var ts2 = new TimeSpan(startVacationsDate.Hour, startVacationsDate.Minute, startVacationsDate.Second);
                             // For a single-day entry with a start hour after midnight, the hours
