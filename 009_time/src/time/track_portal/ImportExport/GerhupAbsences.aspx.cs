@@ -231,9 +231,11 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                // A failure here is only logged, with no alert. The audit entry and the grid
-                // binding below still run.
+                // A failure here is logged, the partial rows are discarded and the user is alerted.
+                // The audit entry and the grid binding below still run.
                 AppLog.Log.Error("", ex);
+                BuildFinalTable();
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheTableHasNoData);
             }
 
             // The audit entry is written in four languages from the same resource key. It records
@@ -274,12 +276,14 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                // The file name is fixed, so each export overwrites the previous file in the
+                // The file name is fixed, so each export is saved in its own subfolder of the
                 // downloads folder.
                 string fileName = "S02_001_Ausencias_v1.0_TP.xlsx";
                 AppLog.Log.Debug("FileName: " + fileName);
 
-                string exportfilepath = Path.Combine(TimeTrackLogic.DownloadsPath, fileName);
+                string exportFolder = Guid.NewGuid().ToString("N");
+                Directory.CreateDirectory(Path.Combine(TimeTrackLogic.DownloadsPath, exportFolder));
+                string exportfilepath = Path.Combine(TimeTrackLogic.DownloadsPath, exportFolder, fileName);
 
                 XLWorkbook workbook = new XLWorkbook();
 
@@ -350,7 +354,7 @@ namespace time.track_portal.ImportExport
                 // The download window opens only if the file exists after saving.
                 if (fExportFile.Exists)
                 {
-                    string downloadUrl = TimeTrackLogic.DownloadsUrl + fExportFile.Name;
+                    string downloadUrl = TimeTrackLogic.DownloadsUrl + exportFolder + "/" + fExportFile.Name;
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + downloadUrl + "','_blank');", true);
                 }
 
