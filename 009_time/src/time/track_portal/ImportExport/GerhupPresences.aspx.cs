@@ -354,9 +354,12 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                // Errors are only logged, so the user gets no message and the grid keeps whatever
-                // was bound before.
+                // Errors are logged and the partial result is discarded, so the grid shows an
+                // empty table and nothing incomplete can be exported.
                 AppLog.Log.Error("", ex);
+                BuildFinalTable();
+                ASPxGridView1.DataSource = finalResult;
+                ASPxGridView1.DataBind();
             }
         }
 
