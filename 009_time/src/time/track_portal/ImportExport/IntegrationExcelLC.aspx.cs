@@ -228,7 +228,7 @@ namespace time.track_portal.ImportExport
                             DateTime dateJob = new DateTime(2100, 12, 31);
 
                             //TRY GET VALUES
-                            if (row[5].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 5 && row[5].ToString() != "")
                             {
                                 if (Guid.TryParse(row[5].ToString(), out Guid idDepartmentGuid))
                                     idDepartment = idDepartmentGuid.ToString();
