@@ -121,7 +121,8 @@ namespace time.track_portal.ImportExport
                                                 var findreasonClone = TimeTrackLogic.Logic.EmployeeDetails.ReasonList.FirstOrDefault(r => r.IdReasons == reason.IdReasons);
                                                 if (findreasonClone != null)
                                                 {
-                                                    findreasonClone = reason.DeepClone();
+                                                    findreasonClone.Name = reasonName;
+                                                    findreasonClone.ExportedInDays = exportedInDays;
                                                 }
                                             }
 
@@ -420,7 +421,7 @@ namespace time.track_portal.ImportExport
                 var time = new TimeSpan(defaultTime.Hour, defaultTime.Minute, defaultTime.Second);
                 var hours = time.TotalHours;
 
-                if (startVacationsDate == endVacationsDate && startVacationsDate.Hour > 0)
+                if (startVacationsDate.Date == endVacationsDate.Date && startVacationsDate.Hour > 0)
                 {
                     var justVacationsTime = new TimeSpan(startVacationsDate.Hour, startVacationsDate.Minute, startVacationsDate.Second);
 
@@ -555,9 +556,9 @@ namespace time.track_portal.ImportExport
                                 BusinessCalendarHelper
                                     .GetMonthFromInt(Convert.ToInt32(dtTOConline.Rows[i]["month"]))?.ToLower() ?? ""));
                         var monthRefCol =
-                            MonthNames.Find(x => x.StartsWith(
+                            MonthNames.Find(x => x.ToLower().StartsWith(
                                 BusinessCalendarHelper
-                                    .GetMonthFromInt(Convert.ToInt32(dtTOConline.Rows[i]["monthRef"])) ?? ""));
+                                    .GetMonthFromInt(Convert.ToInt32(dtTOConline.Rows[i]["monthRef"]))?.ToLower() ?? ""));
 
                         if (typeName != null && nameEmployee != null &&
                             yearCol != null && yearRefCol != null && monthCol != null && monthRefCol != null)
