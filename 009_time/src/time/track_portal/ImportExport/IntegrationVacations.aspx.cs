@@ -165,7 +165,7 @@ namespace time.track_portal.ImportExport
                                 DateTime entry = now;
                                 DateTime exitDate = new DateTime(2100, 12, 31);
                                 int gender = 0;
-                                int maritalStatus = 0;
+                                int maritalStatus = -1;
                                 string department = AppIdentifiers.idDepartment.ToString();
                                 string identityCard = "";
                                 DateTime expirationDate = now.AddYears(5);
@@ -383,11 +383,11 @@ namespace time.track_portal.ImportExport
                                     numberProfessionalSituation = row[28].ToString();
                                 }
                                 string QRCode_card = "";
-                                if (dtExcel.Columns.Count > 29 && row[29].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 29 && row[29].ToString() != "")
                                 {
                                     QRCode_card = row[29].ToString();
                                 }
-                                if (dtExcel.Columns.Count > 30 && row[30].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 30 && row[30].ToString() != "")
                                 {
                                     //Cities can be id or name
                                     Guid tempGuid;
@@ -404,43 +404,43 @@ namespace time.track_portal.ImportExport
                                         }
                                     }
                                 }
-                                if (dtExcel.Columns.Count > 31 && row[31] != null && row[31].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 31 && row[31] != null && row[31].ToString() != "")
                                 {
                                     //QRCode
                                     QRCode = row[31].ToString();
                                 }
 
                                 string username = "";
-                                if (dtExcel.Columns.Count > 32 && row[32] != null && row[32].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 32 && row[32] != null && row[32].ToString() != "")
                                 {
                                     username = row[32].ToString();
                                 }
 
                                 string password = "";
-                                if (dtExcel.Columns.Count > 33 && row[33] != null && row[33].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 33 && row[33] != null && row[33].ToString() != "")
                                 {
                                     password = row[33].ToString();
                                 }
 
                                 string insuranceType = "";
-                                if (dtExcel.Columns.Count > 35 && row[35] != null && row[35].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 35 && row[35] != null && row[35].ToString() != "")
                                 {
                                     insuranceType = row[35].ToString();
                                 }
 
                                 string insuranceCompany = "";
-                                if (dtExcel.Columns.Count > 36 && row[36] != null && row[36].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 36 && row[36] != null && row[36].ToString() != "")
                                 {
                                     insuranceCompany = row[36].ToString();
                                 }
 
                                 string insurancePolicy = "";
-                                if (dtExcel.Columns.Count > 37 && row[37] != null && row[37].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 37 && row[37] != null && row[37].ToString() != "")
                                 {
                                     insurancePolicy = row[37].ToString();
                                 }
 
-                                if (dtExcel.Columns.Count > 38 && row[38] != null && row[38].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 38 && row[38] != null && row[38].ToString() != "")
                                 {
                                     try
                                     {
@@ -449,7 +449,7 @@ namespace time.track_portal.ImportExport
                                     }
                                     catch { }
                                 }
-                                if (dtExcel.Columns.Count > 39 && row[39] != null && row[39].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 39 && row[39] != null && row[39].ToString() != "")
                                 {
                                     try
                                     {
@@ -458,7 +458,7 @@ namespace time.track_portal.ImportExport
                                     }
                                     catch { }
                                 }
-                                if (dtExcel.Columns.Count > 43 && row[43] != null && row[43].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 43 && row[43] != null && row[43].ToString() != "")
                                 {
                                     try
                                     {
@@ -470,7 +470,7 @@ namespace time.track_portal.ImportExport
                                 double daysOfVacations = -1;
                                 double oldDaysOfVacations = -1;
 
-                                if (dtExcel.Columns.Count > 44 && row[44].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 44 && row[44].ToString() != "")
                                 {
                                     try
                                     {
@@ -478,7 +478,7 @@ namespace time.track_portal.ImportExport
                                     }
                                     catch { }
                                 }
-                                if (dtExcel.Columns.Count > 45 && row[45].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 45 && row[45].ToString() != "")
                                 {
                                     try
                                     {
@@ -486,7 +486,7 @@ namespace time.track_portal.ImportExport
                                     }
                                     catch { }
                                 }
-                                if (dtExcel.Columns.Count > 46 && row[46] != null && row[46].ToString() != "")
+                                if (dtExcel.Columns.Count - 1 > 46 && row[46] != null && row[46].ToString() != "")
                                 {
                                     usernameAD = row[46].ToString();
                                 }
@@ -652,7 +652,7 @@ namespace time.track_portal.ImportExport
                                             {
                                                 maritalStatus = Convert.ToInt32(dtEmp.Rows[0]["maritalStatus"]);
                                             }
-                                            catch { }
+                                            catch { maritalStatus = 0; }
                                         }
 
 
@@ -937,8 +937,8 @@ namespace time.track_portal.ImportExport
 
                                         string newEmpId = TimeTrackLogic.DbMethods.AddOrUpdateEmployee(number, name, gender, 0, dateBirth, department, fiscalNumber, identityCard, expirationDate, AppIdentifiers.idCity.ToString(), passport, AppIdentifiers.idCountry.ToString(),
                                         entry, nationality, address, postalCode, companyMobilePhone, city, AppIdentifiers.idCountry.ToString(), phone, mobilePhone, email, companyPhone, companyEmail, "", "", "", "", "", "", "", enable, "", "-1", true,
-                                        AppIdentifiers.idProfile.ToString(), socialSecurity, AppIdentifiers.idAcademicDegree.ToString(), "", deviceName, 0, "", rhNumber, "", 0, maritalStatus, "", nib, 0, 0, 0, "", 0, "0", 0, "", "", "",
-                                        AppIdentifiers.idCity.ToString(), TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreHolidays, datePublicServiceEntry, professionalSituation, numberProfessionalSituation, TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreExtraHours,
+                                        AppIdentifiers.idProfile.ToString(), socialSecurity, AppIdentifiers.idAcademicDegree.ToString(), "", deviceName, 0, "", rhNumber, "", 0, maritalStatus == -1 ? 0 : maritalStatus, "", nib, 0, 0, 0, "", 0, "0", 0, "", "", "",
+                                        workCity, TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreHolidays, datePublicServiceEntry, professionalSituation, numberProfessionalSituation, TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreExtraHours,
                                         false, 0, 0, 0, false, false, "", true, true, "", AppIdentifiers.idCostCenter.ToString(), "", "", insuranceType, insuranceCompany, insurancePolicy, insuranceStartDate,
                                         insuranceEndDate, exitDate, new DateTime(2100, 12, 31), false, false, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", false, false, true, "", true, true, "");
 
