@@ -52,9 +52,9 @@ namespace time.track_portal.ImportExport
                 ASPxDateEdit2.Date = TimeTrackLogic.Logic.EmployeeDetails.EndDateFilters;
                 LoadInitialData();
             }
-            else if (_finalresult10 != null)
+            else if (_finalresultForm7 != null)
             {
-                ASPxGridView1.DataSource = _finalresult10;
+                ASPxGridView1.DataSource = _finalresultForm7;
                 ASPxGridView1.DataBind();
             }
         }
