@@ -230,9 +230,12 @@ namespace time.track_portal.ImportExport
 
                 if (i != -1)
                 {
-                    string idWeek = ASPxGridView1.GetRowValues(i, "id").ToString();
-                    string name = ASPxGridView1.GetRowValues(i, "name").ToString();
-                    ASPxGridView1.DeleteRow(i);
+                    string idWeek = Convert.ToString(ASPxGridView1.GetRowValues(i, "Efectv"));
+                    string name = Convert.ToString(ASPxGridView1.GetRowValues(i, "Nome"));
+                    DataRow focusedRow = ASPxGridView1.GetDataRow(i);
+                    if (focusedRow != null) dtExcel8.Rows.Remove(focusedRow);
+                    ASPxGridView1.DataSource = dtExcel8;
+                    ASPxGridView1.DataBind();
 
                     string description = string.Format(global::track.application.Logic.Shared.Rm_GetString("DailyPlan", "PT") + " {0}", name);
                     string descriptionEN = string.Format(global::track.application.Logic.Shared.Rm_GetString("DailyPlan", "EN") + " {0}", name);
