@@ -823,8 +823,8 @@ namespace time.track_portal.ImportExport
             while (startVacationsDate.Date >= ASPxDateEdit1.Date.Date && startVacationsDate.Date <= ASPxDateEdit2.Date.Date && startVacationsDate.Date <= endVacationsDate.Date)
             {
                 DataTable dt = new DataTable();
-                // The default day length is 08:00, meaning 8 hours. It is replaced only when dt
-                // has a row.
+                // The default day length is 08:00, meaning 8 hours. It is replaced when dt has a
+                // row or when the day has a schedule.
                 DateTime minWorkHours = new DateTime(2001, 1, 1, 8, 0, 0);
 
                 // Days without a schedule entry, or whose entry says the employee has no schedule,
@@ -844,12 +844,16 @@ namespace time.track_portal.ImportExport
                 {
                     minWorkHours = Convert.ToDateTime(dt.Rows[0]["minWorkHours"]);
                 }
+                else if (schedulesCache.ContainsKey(startVacationsDate.Date) && schedulesCache[startVacationsDate.Date].EmployeeHasSchedule)
+                {
+                    minWorkHours = schedulesCache[startVacationsDate.Date].MinWorkHours;
+                }
                 TimeSpan ts = new TimeSpan(minWorkHours.Hour, minWorkHours.Minute, minWorkHours.Second);
                 double quantityHours = ts.TotalHours;
                 // For a single-day vacation with a start time, the duration is the span between
                 // its start and end times. For example, 09:00 to 13:00 gives 4 hours. This needs
-                // the start and end to be exactly equal, including time.
-                if (startVacationsDate == endVacationsDate && startVacationsDate.Hour > 0)
+                // the vacation to start and end on the same day.
+                if (Convert.ToDateTime(resF.Rows[i]["startDate"]).Date == endVacationsDate.Date && startVacationsDate.Hour > 0)
                 {
                     // valor hora a hora - obter diferença entre ultima hora e 1 hora
                     TimeSpan t1 = new TimeSpan(startVacationsDate.Hour, startVacationsDate.Minute, startVacationsDate.Second);
