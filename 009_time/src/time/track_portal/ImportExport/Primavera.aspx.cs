@@ -761,9 +761,9 @@ namespace time.track_portal.ImportExport
                 _finalresult.Rows[_finalresult.Rows.Count - 1]["Data"] = startVacationsDate.ToString();
                 _finalresult.Rows[_finalresult.Rows.Count - 1]["Codigo"] = TimeTrackLogic.Logic.Parameters.ParametersDto.VacationsCode;
                 //calculo da duração, considerando 8 horas como standard e 4 como meio dia                                
-                if (dtResultMinWorkHours != null && dtResultMinWorkHours.Rows.Count > 0)
+                if (schedules.ContainsKey(startVacationsDate.Date) && schedules[startVacationsDate.Date].EmployeeHasSchedule)
                 {
-                    dtMinWorkHours = Convert.ToDateTime(dtResultMinWorkHours.Rows[0]["minWorkHours"]);
+                    dtMinWorkHours = schedules[startVacationsDate.Date].MinWorkHours;
                 }
 
                 TimeSpan temp = new TimeSpan(dtMinWorkHours.Hour, dtMinWorkHours.Minute, dtMinWorkHours.Second);
@@ -771,7 +771,7 @@ namespace time.track_portal.ImportExport
 
                 // A single-day vacation with a start time is measured from start to end time. For
                 // example, 09:00 to 13:00 gives 4h.
-                if (startVacationsDate == endVacationsDate && startVacationsDate.Hour > 0)
+                if (Convert.ToDateTime(resF.Rows[i]["startDate"]).Date == endVacationsDate.Date && startVacationsDate.Hour > 0)
                 {
                     var startVacationsDateTime = new TimeSpan(startVacationsDate.Hour, startVacationsDate.Minute, startVacationsDate.Second);
                     temp = new TimeSpan(endVacationsDate.Hour, endVacationsDate.Minute, endVacationsDate.Second) - startVacationsDateTime;
