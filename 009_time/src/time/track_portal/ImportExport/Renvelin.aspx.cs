@@ -225,6 +225,7 @@ namespace time.track_portal.ImportExport
             catch (Exception e)
             {
                 AppLog.Log.Error("BuildConfFile1", e);
+                throw;
             }
         }
     }
