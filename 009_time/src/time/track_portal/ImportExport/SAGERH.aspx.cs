@@ -500,7 +500,7 @@ namespace time.track_portal.ImportExport
 
                 // A single-day vacation with a time part uses end minus start instead. For
                 // example, 09:00 to 13:00 gives 4.
-                if (startVacationsDate == endVacationsDate && startVacationsDate.Hour > 0)
+                if (startVacationsDate.Date == endVacationsDate.Date && endVacationsDate > startVacationsDate && startVacationsDate.Hour > 0)
                 {
                     TimeSpan intervalVac = new TimeSpan(startVacationsDate.Hour, startVacationsDate.Minute, startVacationsDate.Second);
                     TimeSpan interval1 = new TimeSpan(endVacationsDate.Hour, endVacationsDate.Minute, endVacationsDate.Second);
