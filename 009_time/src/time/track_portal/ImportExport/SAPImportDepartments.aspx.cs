@@ -136,8 +136,8 @@ namespace time.track_portal.ImportExport
                 AppLog.Log.Error("Invalid upload file name: " + fileName);
                 return;
             }
-            // The import button is enabled as soon as the file is saved, even if parsing below
-            // fails. On failure the session table keeps its previous value.
+            // The import button is enabled as soon as the file is saved. If parsing below fails,
+            // the button is disabled again and the session table is cleared.
             this.FileUploadDocument.SaveAs(tmpDocName);
             this.Label1.Visible = true;
             this.ButtonImport.Enabled = true;
@@ -154,6 +154,9 @@ namespace time.track_portal.ImportExport
             catch (Exception ex)
             {
                 AppLog.Log.Error("Error import employees from SAP: " + ex.Message, ex);
+                this.dtExcel13 = null;
+                this.ButtonImport.Enabled = false;
+                ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorImportingFile, "Error", "");
             }
         }
 
