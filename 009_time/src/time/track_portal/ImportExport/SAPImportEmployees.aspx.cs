@@ -490,8 +490,8 @@ namespace time.track_portal.ImportExport
             string FilePath = StringHelper.RandomString(8);
             string saveLocation = tempPath + "\\" + FilePath;
 
-            // The grid is only refreshed if parsing succeeds; the import button is enabled even
-            // when parsing fails and the old session table remains.
+            // The grid is only refreshed if parsing succeeds; when parsing fails the import button
+            // is disabled and the session table is cleared.
             FileUploadDocument.SaveAs(saveLocation);
             Label1.Visible = true;
             ButtonImport.Enabled = true;
@@ -505,6 +505,9 @@ namespace time.track_portal.ImportExport
             catch (Exception ex)
             {
                 AppLog.Log.Error("Error import employees from SAP: " + ex.Message, ex);
+                dtExcel10 = null;
+                ButtonImport.Enabled = false;
+                ShowAlertBox(Resx.ErrorImportingFile, "Error");
             }
         }
 
