@@ -138,8 +138,7 @@ namespace time.track_portal.ImportExport
 
             try
             {
-                // If parsing throws, only a log line is written and the previous session table
-                // stays in the grid and for import.
+                // If parsing throws, the previous session table is cleared and import is disabled.
                 dtExcel14 = sap.importFileEmployeesDepartment(saveLocation);
 
                 ASPxGridView1.DataSource = dtExcel14;
@@ -148,6 +147,11 @@ namespace time.track_portal.ImportExport
             catch (Exception ex)
             {
                 AppLog.Log.Error("Error import employees from SAP: " + ex.Message, ex);
+                dtExcel14 = null;
+                ButtonImport.Enabled = false;
+                ASPxGridView1.DataSource = null;
+                ASPxGridView1.DataBind();
+                ShowAlertBox(Resx.ErrorImportingFile, "Error");
             }
         }
     }
