@@ -133,8 +133,8 @@ namespace time.track_portal.ImportExport
 			ButtonImport.Enabled = true;
 			try
 			{
-				// A parse failure is only logged. The session table keeps its previous value while
-				// Label1 and the Import button have already been enabled.
+				// A parse failure clears the session table, hides the grid and Label1, disables the
+				// Import button and shows an error.
 				dtExcel12 = sap.importFileEmployeesScales(filePath);
 				ASPxGridView1.DataSource = dtExcel12;
 				ASPxGridView1.DataBind();
@@ -142,6 +142,11 @@ namespace time.track_portal.ImportExport
 			catch (System.Exception ex)
 			{
 				AppLog.Log.Error("Error import employees from SAP: " + ex.Message, ex);
+				dtExcel12 = null;
+				Label1.Visible = false;
+				ButtonImport.Enabled = false;
+				ASPxGridView1.Visible = false;
+				ShowAlertBox(Resources.Localization.Resx.ErrorImportingFile, "Error");
 			}
 		}
 
