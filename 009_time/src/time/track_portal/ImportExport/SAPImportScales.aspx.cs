@@ -131,8 +131,8 @@ namespace time.track_portal.ImportExport
 			ButtonImport.Enabled = true;
 			try
 			{
-				// On a parse error the exception is only logged. The previous session table and
-				// the enabled Import button remain.
+				// On a parse error the exception is logged, the session table is cleared and the
+				// Import button is disabled.
 				dtExcel11 = sap.importFileScales(filePath);
 				ASPxGridView1.DataSource = dtExcel11;
 				ASPxGridView1.DataBind();
@@ -140,6 +140,9 @@ namespace time.track_portal.ImportExport
 			catch (System.Exception ex)
 			{
 				AppLog.Log.Error("Error import employees from SAP: " + ex.Message, ex);
+				dtExcel11 = null;
+				ButtonImport.Enabled = false;
+				ShowAlertBox(Resources.Localization.Resx.ErrorImportingFile, "Error");
 			}
 		}
 	}
