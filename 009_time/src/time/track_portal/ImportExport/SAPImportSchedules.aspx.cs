@@ -129,7 +129,7 @@ namespace time.track_portal.ImportExport
 			ButtonImport.Enabled = true;
 			try
 			{
-				// Parse errors are logged only, leaving the previous session table in place.
+				// Parse errors clear the session table and disable the import.
 				dtExcel9 = sap.importFileSchedules(filePath);
 				ASPxGridView1.DataSource = dtExcel9;
 				ASPxGridView1.DataBind();
@@ -137,6 +137,9 @@ namespace time.track_portal.ImportExport
 			catch (System.Exception ex)
 			{
 				AppLog.Log.Error("Error import employees from SAP: " + ex.Message, ex);
+				dtExcel9 = null;
+				ButtonImport.Enabled = false;
+				ShowAlertBox(Resources.Localization.Resx.ErrorImportingFile, "Error");
 			}
 		}
 
