@@ -224,7 +224,7 @@ namespace time.track_portal.ImportExport
                     if(line.Length > 0)
                     {
                         // A non-empty line shorter than 24 characters throws here. The whole file
-                        // is then rejected, and UploadFile only logs the error.
+                        // is then rejected, and UploadFile reports the error.
                         string number = line.Substring(0, 8);
                         string beginDate = line.Substring(8, 8);
                         string endDate = line.Substring(16, 8);
@@ -247,14 +247,19 @@ namespace time.track_portal.ImportExport
 			ButtonImport.Enabled = true;
 			try
 			{
-				// On a read error the exception is only logged, leaving the previous session table
-				// and the enabled Import button.
+				// On a read error the exception is logged and shown, the session table is cleared
+				// and the Import button is disabled.
 				dtExcel15 = importFile(filePath);
+				ASPxGridView1.Visible = true;
 				ASPxGridView1.DataSource = dtExcel15;
+				ASPxGridView1.DataBind();
 			}
 			catch (System.Exception ex)
 			{
 				AppLog.Log.Error("Error import employees from SAP: " + ex.Message, ex);
+				dtExcel15 = null;
+				ButtonImport.Enabled = false;
+				ShowAlertBox(Resources.Localization.Resx.ErrorImportingFile, "Error");
 			}
 		}
 	}
