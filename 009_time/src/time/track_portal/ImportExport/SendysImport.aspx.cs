@@ -95,9 +95,13 @@ namespace time.track_portal.ImportExport
 
             for (int i = 0; i < dtExcel7.Rows.Count; i++)
             {
-                // A non-numeric NumEmp makes Convert.ToInt32 throw here. Nothing catches it, so
-                // the whole import stops before any employee is written.
-                int number = Convert.ToInt32(dtExcel7.Rows[i]["NumEmp"]);
+                // A non-numeric NumEmp rejects the whole file here, before any employee is written.
+                int number;
+                if (!int.TryParse(Convert.ToString(dtExcel7.Rows[i]["NumEmp"]), out number))
+                {
+                    ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorLoadingEmployeesFileIncoherent, "Error", "");
+                    return;
+                }
                 AppLog.Log.Debug("Check employees limit");
                 // A number that appears twice in the file and is missing from the database is
                 // counted twice. The estimate can therefore be higher than the seats actually
@@ -368,6 +372,7 @@ namespace time.track_portal.ImportExport
             try
             {
                 System.Collections.ArrayList readedLines = CsvHelper.ReadCSVText(SendysImportFileName);
+                dtExcel7.Rows.Clear();
                 processDocument(readedLines);
 
                 ASPxGridView1.DataSource = dtExcel7;
