@@ -218,9 +218,10 @@ namespace time.track
 
         private void treeList1_MouseDown(object sender, MouseEventArgs e)
         {
-            // Only a node already checked at mouse-down is passed on.
+            // A node whose check box is clicked is passed on, whether it is being ticked or
+            // unticked.
             TreeListHitInfo check = this.treeList1.CalcHitInfo(new System.Drawing.Point(e.X, e.Y));
-            if (check.Node != null && check.Node.CheckState == CheckState.Checked)
+            if (check.Node != null && check.HitInfoType == HitInfoType.Check)
             {
                 BuildSelectedList(check.Node);
             }
