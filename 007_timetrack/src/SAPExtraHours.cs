@@ -119,7 +119,7 @@ namespace time.track
         private void Setup_Controls()
         {
             treeList1.BeginUpdate();
-            treeList1.DataSource = main.organization;
+            treeList1.DataSource = main?.organization;
             treeList1.EndUpdate();
 
             DateTime lastMonthStart = DateTime.Now.AddMonths(-1);
