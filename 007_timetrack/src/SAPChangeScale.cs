@@ -249,6 +249,7 @@ namespace time.track
                     {
                         // Ativa o GridControl após validação
                         gridControl1.Enabled = true;
+                        simpleButtonExport.Enabled = true;
 
                         // Prepara e exporta os dados
                         result = sap.Export_SAP_ChangeScale(idParameter, selectedEmployees);
