@@ -162,23 +162,11 @@ namespace time.track
             this.getSelectedDepartments(ref namesList, ref idsList);
             // Every entry in namesList must be a string, or ToArray throws InvalidCastException.
             string text = string.Join(", ", (string[])namesList.ToArray(Type.GetType("System.String")));
-            TreeListNode node = this.treeList1.FocusedNode;
-            // With no focused node the walk starts at the first root, so the tree needs at least
-            // one node here.
-            if (node == null)
-                node = this.treeList1.Nodes[0];
-            // Depth-first step: first child, else next sibling, else the parent's next sibling.
-            // The loop ends once the walk reaches a top-level node.
-            do
+            // Depth-first walk over every node, starting at the first root: first child, else the
+            // next sibling of the node or of its nearest ancestor that has one.
+            TreeListNode node = this.treeList1.Nodes.Count > 0 ? this.treeList1.Nodes[0] : null;
+            while (node != null)
             {
-                if (node.HasChildren)
-                    node = node.FirstNode;
-                else if (node.NextNode != null)
-                    node = node.NextNode;
-                else if (node.ParentNode != null)
-                    node = node.ParentNode.NextNode;
-                // Past the last node the step yields null and reading it throws. The catch turns
-                // that into the end of the walk instead of an unhandled exception.
                 try
                 {
                     CheckNode(node, idsList.Contains(node.GetValue(treeListColumnId)));
@@ -187,8 +175,15 @@ namespace time.track
                 {
                     break;
                 }
+                if (node.HasChildren)
+                    node = node.FirstNode;
+                else
+                {
+                    while (node.NextNode == null && node.ParentNode != null)
+                        node = node.ParentNode;
+                    node = node.NextNode;
+                }
             }
-            while (node.ParentNode != null);
             this.popupContainerEdit1.Text = text;
         }
 
