@@ -53,6 +53,43 @@ namespace Desktop.Tests
         }
 
         [Fact]
+        public void Roles_a_new_role_keeps_its_own_row_when_saved_again_and_a_ticked_function_is_stored()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                var function = new FunctionDto { IdFunctions = Guid.NewGuid(), Name = "Approve " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+                Assert.True(Logic.CrudService.Add(function));
+                RolesAdministration screen = main.OpenRolesAdministration();
+                var roles = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                var memo = Field<MemoEdit>(screen, "memoEditDesc");
+                var save = Field<SimpleButton>(screen, "simpleButtonSave");
+                var others = Logic.CrudService.GetAll<RoleDto>().Where(r => r.DeletedAt == null).ToDictionary(r => r.IdRoles, r => r.Name + "|" + r.Description);
+                Assert.NotNull(roles.GetFocusedRow());
+
+                // A new role, not an access role, with one function ticked in the grid.
+                Field<SimpleButton>(screen, "simpleButtonClean").PerformClick();
+                Field<TextEdit>(screen, "textEditName").Text = "Auditors";
+                memo.Text = "first";
+                var functions = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl2");
+                var row = functions.Rows.Cast<DataGridViewRow>().Single(r => ((FunctionDto)r.DataBoundItem).Id == function.Id);
+                functions.CurrentCell = row.Cells[0];
+                row.Cells[0].Value = true;
+                save.PerformClick();
+
+                RoleDto stored = Logic.CrudService.GetAll<RoleDto>().Single(r => r.DeletedAt == null && r.Name == "Auditors");
+                Assert.Contains(Logic.CrudService.GetAll<FunctionRoleDto>(), l => l.DeletedAt == null && l.IdRoles == stored.IdRoles && l.IdFunctions == function.Id);
+                // The saved role is the one shown, and saving it again changes it and no other role.
+                Assert.Equal(stored.IdRoles, ((RoleDto)roles.GetFocusedRow()).Id);
+                memo.Text = "second";
+                save.PerformClick();
+                var now = Logic.CrudService.GetAll<RoleDto>().Where(r => r.DeletedAt == null).ToList();
+                Assert.Equal("second", now.Single(r => r.Name == "Auditors").Description);
+                Assert.All(others, o => Assert.Equal(o.Value, now.Where(r => r.IdRoles == o.Key).Select(r => r.Name + "|" + r.Description).Single()));
+            });
+        }
+
+        [Fact]
         public void Exceptions_lists_the_untreated_ignores_two_selected_and_does_nothing_without_a_selection()
         {
             FormMain main = DesktopSession.OpenMain();
