@@ -212,6 +212,53 @@ namespace Desktop.Tests
             });
         }
         [Fact]
+        public void Pelbevo_absences_follow_the_department_ticked_and_unticked_with_the_mouse_and_a_click_on_its_name_changes_nothing()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                Guid reason = Guid.NewGuid();
+                Logic.GenericRepository.ExecuteCustom("INSERT INTO Reasons (idReasons, name, code, isExported) VALUES (@Id, 'Medical', 'PM', 1)", new { Id = reason });
+                var dep = main.CatalogResources.Departments.Save(new DepartmentDto { Name = "PELM", Description = "PELM", Code = "PELM" });
+                var day = new DateTime(2024, 3, 6);
+                foreach (int i in new[] { 0, 1 })
+                {
+                    var employee = new EmployeeDto { IdEmployees = Guid.NewGuid(), Number = 870 + i, Name = "PELM " + i, RhEmployeeNumber = (860 + i).ToString(), IdDepartment = dep.Id, Enable = true, CreatedAt = DateTime.Now };
+                    Assert.True(Logic.CrudService.Add(employee));
+                    Logic.AuxiliarTables.Employees.Add(employee);
+                    Assert.True(Logic.CrudService.Add(new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employee.IdEmployees, Reason = reason,
+                        Approved = true, ApprovedBySuperior = true, StartDate = day.AddHours(9), EndDate = day.AddHours(11), Hours = 2, DateOfProccess = day }));
+                }
+                Integration_SAP host = main.OpenIntegrationSAP();
+                SAPPelbevoExportAbsences screen = host.PelbevoAbsences;
+                host.tabs.SelectedTab = (TabPage)screen.Parent;
+                Field<DateEdit>(screen, "dateEditStart").DateTime = day;
+                Field<DateEdit>(screen, "dateEditStop").DateTime = day;
+                var tree = Field<TreeList>(screen, "treeList1");
+                if (tree.Nodes.Count == 0)
+                {
+                    Call(screen, "OnLoad", EventArgs.Empty);
+                }
+                var node = tree.GetNodeList().First(n => (string)n.GetValue("Name") == "PELM");
+                var points = Enumerable.Range(0, 200).SelectMany(y => Enumerable.Range(0, 200).Select(x => new System.Drawing.Point(x, y))).Where(p => tree.CalcHitInfo(p).Node == node).ToList();
+                // A click on the node's check box (the box then toggles), or on its name (nothing toggles), and the popup closed.
+                Func<HitInfoType, bool, string[]> click = (where, check) =>
+                {
+                    var point = points.First(p => tree.CalcHitInfo(p).HitInfoType == where);
+                    Call(screen, "treeList1_MouseDown", tree, new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
+                    node.Checked = check;
+                    Call(screen, "popupContainerEdit1_QueryResultValue", null, null);
+                    return ((System.Collections.Generic.List<global::track.application.ViewModels.SapViewModel.SapAbsencePelbevo>)Field<GridControl>(screen, "gridControl1").DataSource)
+                        .Select(r => r.RhEmployeeNumber).OrderBy(n => n).ToArray();
+                };
+                Assert.Equal(new[] { "860", "861" }, click(HitInfoType.Check, true));
+                Assert.Equal(new[] { "860", "861" }, click(HitInfoType.Cell, true));
+                Assert.Empty(click(HitInfoType.Check, false));
+                main.closePaginaPrincipal();
+            });
+        }
+
+        [Fact]
         public void Task_report_sums_the_time_of_two_employees_on_the_tasks_of_the_ticked_cost_centre_and_reads_nothing_without_one()
         {
             FormMain main = DesktopSession.OpenMain();
