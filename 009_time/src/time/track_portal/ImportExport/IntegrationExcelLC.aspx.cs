@@ -247,11 +247,11 @@ namespace time.track_portal.ImportExport
                                 }
                             }
                             // The same column 5 value is also carried as the company number.
-                            if (dtExcelLC.Columns.Count > 5 && row[5] != null && row[5].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 5 && row[5] != null && row[5].ToString() != "")
                             {
                                 companyNumber = row[5].ToString();
                             }
-                            if (dtExcelLC.Columns.Count > 6 && row[6].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 6 && row[6].ToString() != "")
                             {
                                 try
                                 {
@@ -262,7 +262,7 @@ namespace time.track_portal.ImportExport
                                 }
                                 catch { }
                             }
-                            if (dtExcelLC.Columns.Count > 7 && row[7] != null && row[7].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 7 && row[7] != null && row[7].ToString() != "")
                             {
                                 try
                                 {
@@ -270,11 +270,11 @@ namespace time.track_portal.ImportExport
                                 }
                                 catch { }
                             }
-                            if (dtExcelLC.Columns.Count > 9 && row[9] != null && row[9].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 9 && row[9] != null && row[9].ToString() != "")
                             {
                                 identityCardNumber = row[9].ToString();
                             }
-                            if (dtExcelLC.Columns.Count > 10 && row[10].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 10 && row[10].ToString() != "")
                             {
                                 try
                                 {
@@ -282,7 +282,7 @@ namespace time.track_portal.ImportExport
                                 }
                                 catch { }
                             }
-                            if (dtExcelLC.Columns.Count > 11 && row[11].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 11 && row[11].ToString() != "")
                             {
                                 try
                                 {
@@ -290,7 +290,7 @@ namespace time.track_portal.ImportExport
                                 }
                                 catch { }
                             }
-                            if (dtExcelLC.Columns.Count > 13 && row[13].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 13 && row[13].ToString() != "")
                             {
                                 // As with departments, nationality accepts an id or a name, and an
                                 // unknown name keeps the default.
@@ -303,7 +303,7 @@ namespace time.track_portal.ImportExport
                                         idNationality = nationalityDto.IdNationality.ToString();
                                 }
                             }
-                            if (dtExcelLC.Columns.Count > 15 && row[15].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 15 && row[15].ToString() != "")
                             {
                                 try
                                 {
@@ -311,27 +311,27 @@ namespace time.track_portal.ImportExport
                                 }
                                 catch { }
                             }
-                            if (dtExcelLC.Columns.Count > 16 && row[16] != null && row[16].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 16 && row[16] != null && row[16].ToString() != "")
                             {
                                 socialSecurityNumber = row[16].ToString();
                             }
-                            if (dtExcelLC.Columns.Count > 17 && row[17] != null && row[17].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 17 && row[17] != null && row[17].ToString() != "")
                             {
                                 fiscalNumber = row[17].ToString();
                             }
-                            if (dtExcelLC.Columns.Count > 18 && row[18] != null && row[18].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 18 && row[18] != null && row[18].ToString() != "")
                             {
                                 professionalCaterory = row[18].ToString();
                             }
-                            if (dtExcelLC.Columns.Count > 19 && row[19] != null && row[19].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 19 && row[19] != null && row[19].ToString() != "")
                             {
                                 numberProfessionalCategory = row[19].ToString();
                             }
-                            if (dtExcelLC.Columns.Count > 20 && row[20] != null && row[20].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 20 && row[20] != null && row[20].ToString() != "")
                             {
                                 aptitudeExamNameHealth = row[20].ToString();
                             }
-                            if (dtExcelLC.Columns.Count > 21 && row[21] != null && row[21].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 21 && row[21] != null && row[21].ToString() != "")
                             {
                                 try
                                 {
@@ -339,7 +339,7 @@ namespace time.track_portal.ImportExport
                                 }
                                 catch { }
                             }
-                            if (dtExcelLC.Columns.Count > 22 && row[22] != null && row[22].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 22 && row[22] != null && row[22].ToString() != "")
                             {
                                 try
                                 {
@@ -351,12 +351,12 @@ namespace time.track_portal.ImportExport
                             string rfidCardNumber = "";
                             // Column 25 holds the card number and column 26 the QR text. Either
                             // one being blank skips that step for the row.
-                            if (dtExcelLC.Columns.Count > 25 && row[25].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 25 && row[25].ToString() != "")
                             {
                                 rfidCardNumber = row[25].ToString();
                             }
                             string qrCode = "";
-                            if (dtExcelLC.Columns.Count > 26 && row[26] != null && row[26].ToString() != "")
+                            if (dtExcelLC.Columns.Count - 1 > 26 && row[26] != null && row[26].ToString() != "")
                             {
                                 qrCode = row[26].ToString();
                             }

@@ -159,21 +159,21 @@ namespace time.track_portal.ImportExport
                             string insuranceCompany = "";
                             string insurancePolicy = "";
 
-                            socialSecurity = dtTOConline.Columns.Count > 2 ? row[2].ToString() : socialSecurity;
-                            fiscalNumber = dtTOConline.Columns.Count > 3 ? row[3].ToString() : fiscalNumber;
-                            if (dtTOConline.Columns.Count > 4 && row[4].ToString() != "")
+                            socialSecurity = dtTOConline.Columns.Count - 1 > 2 ? row[2].ToString() : socialSecurity;
+                            fiscalNumber = dtTOConline.Columns.Count - 1 > 3 ? row[3].ToString() : fiscalNumber;
+                            if (dtTOConline.Columns.Count - 1 > 4 && row[4].ToString() != "")
                             {
                                 try { joinDate = Convert.ToDateTime(row[4]); } catch { }
                             }
-                            if (dtTOConline.Columns.Count > 8 && row[8].ToString() != "")
+                            if (dtTOConline.Columns.Count - 1 > 8 && row[8].ToString() != "")
                             {
                                 try { dateBirth = Convert.ToDateTime(row[8]); } catch { }
                             }
-                            if (dtTOConline.Columns.Count > 9 && row[9].ToString() != "")
+                            if (dtTOConline.Columns.Count - 1 > 9 && row[9].ToString() != "")
                             {
                                 identityNumber = (row[9].ToString());
                             }
-                            if (dtTOConline.Columns.Count > 10 && row[10].ToString() != "")
+                            if (dtTOConline.Columns.Count - 1 > 10 && row[10].ToString() != "")
                             {
                                 int genderId = -1;
                                 if (int.TryParse(row[10].ToString(), out genderId))
@@ -202,9 +202,9 @@ namespace time.track_portal.ImportExport
                                 }
                             }
 
-                            address = dtTOConline.Columns.Count > 16 ? row[16].ToString() : address;
-                            postalCode = dtTOConline.Columns.Count > 17 ? row[17].ToString() : postalCode;
-                            if (dtTOConline.Columns.Count > 18 && row[18].ToString() != "")
+                            address = dtTOConline.Columns.Count - 1 > 16 ? row[16].ToString() : address;
+                            postalCode = dtTOConline.Columns.Count - 1 > 17 ? row[17].ToString() : postalCode;
+                            if (dtTOConline.Columns.Count - 1 > 18 && row[18].ToString() != "")
                             {
                                 Guid cityId;
                                 if (Guid.TryParse(row[18].ToString(), out cityId))
@@ -221,11 +221,11 @@ namespace time.track_portal.ImportExport
                                     }
                                 }
                             }
-                            personalEmail = dtTOConline.Columns.Count > 20 ? row[20].ToString() : personalEmail;
-                            personalHousePhone = dtTOConline.Columns.Count > 21 ? row[21].ToString() : personalHousePhone;
-                            personalMobilePhone = dtTOConline.Columns.Count > 22 ? row[22].ToString() : personalMobilePhone;
+                            personalEmail = dtTOConline.Columns.Count - 1 > 20 ? row[20].ToString() : personalEmail;
+                            personalHousePhone = dtTOConline.Columns.Count - 1 > 21 ? row[21].ToString() : personalHousePhone;
+                            personalMobilePhone = dtTOConline.Columns.Count - 1 > 22 ? row[22].ToString() : personalMobilePhone;
 
-                            if (dtTOConline.Columns.Count > 34 && row[34].ToString() != "")
+                            if (dtTOConline.Columns.Count - 1 > 34 && row[34].ToString() != "")
                             {
                                 Guid departmentId;
                                 if (Guid.TryParse(row[34].ToString(), out departmentId))
@@ -242,12 +242,12 @@ namespace time.track_portal.ImportExport
                                 }
                             }
 
-                            if (dtTOConline.Columns.Count > 35 && row[35] != null && row[35].ToString() != "")
+                            if (dtTOConline.Columns.Count - 1 > 35 && row[35] != null && row[35].ToString() != "")
                             {
                                 insuranceCompany = row[35].ToString();
                             }
 
-                            if (dtTOConline.Columns.Count > 36 && row[36] != null && row[36].ToString() != "")
+                            if (dtTOConline.Columns.Count - 1 > 36 && row[36] != null && row[36].ToString() != "")
                             {
                                 insurancePolicy = row[36].ToString();
                             }
