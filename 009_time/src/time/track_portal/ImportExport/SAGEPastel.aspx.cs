@@ -615,10 +615,10 @@ namespace time.track_portal.ImportExport
                             totalDayHours /= 2;
                         }
 
-                        // When the vacation starts and ends at the same moment with a non-zero
+                        // When the vacation starts and ends on the same day with a non-zero
                         // start hour, the day's hours are replaced by the time between start and
                         // end. For example, 09:00 to 13:00 gives 4.
-                        if (startVacationsDate == endVacationsDate && startVacationsDate.Hour > 0)
+                        if (startVacationsDate.Date == endVacationsDate.Date && startVacationsDate.Hour > 0)
                         {
                             TimeSpan initDayHours = new TimeSpan(startVacationsDate.Hour, startVacationsDate.Minute,
                                 startVacationsDate.Second);
