@@ -603,7 +603,7 @@ namespace time.track_portal.ImportExport
                     }
                     // A single-day vacation with a start time uses its own span and overrides the
                     // halving. For example, 09:00 to 13:00 gives 4 hours.
-                    if (startVacationsDate == endVacationsDate && startVacationsDate.Hour > 0)
+                    if (startVacationsDate.Date == endVacationsDate.Date && startVacationsDate.Hour > 0)
                     {
                         var startDateTime = new TimeSpan(startVacationsDate.Hour, startVacationsDate.Minute, startVacationsDate.Second);
                         var endDateTime = new TimeSpan(endVacationsDate.Hour, endVacationsDate.Minute, endVacationsDate.Second);
