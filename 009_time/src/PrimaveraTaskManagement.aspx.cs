@@ -191,9 +191,9 @@ public partial class PrimaveraTaskManagement : BasePageExtended
         try
         {
             string Filename;
-            // Time is given to the minute only. A second export in the same minute overwrites the
-            // file.
-            Filename = "Primavera" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+            // Time is given to the minute only, with a unique suffix, so a second export in the same
+            // minute gets its own file.
+            Filename = "Primavera" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
             AppLog.Log.Debug("FileName: " + Filename);
 
             string f = Path.Combine(TimeTrackLogic.DownloadsPath, Filename);

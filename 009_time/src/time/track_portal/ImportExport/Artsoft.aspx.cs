@@ -322,9 +322,9 @@ namespace time.track_portal.ImportExport
                 TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, typeAudit1, typeAudit2, typeAudit3, typeAudit4,
                 TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                // The timestamp goes down to the minute, so two exports of the same type in the
-                // same minute share a file name, and File.CreateText overwrites the earlier one.
-                var file = "Artsoft_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // The timestamp goes down to the minute, and a unique suffix keeps two exports in the
+                // same minute from sharing a file name.
+                var file = "Artsoft_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
 
                 // The type prefix is added only for overtime or absences. For value 0 (all types)
                 // the name stays as "Artsoft_<timestamp>.txt".

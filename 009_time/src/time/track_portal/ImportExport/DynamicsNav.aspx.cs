@@ -468,10 +468,10 @@ namespace time.track_portal.ImportExport
                 TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, PortugueseLabel, EnglishLabel, fRLabel, SpanishLabel, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
                 System.IO.StreamWriter file;
-                string fileName = "Dynamics" + System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                string fileName = "Dynamics" + System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 // Only "Extra hours" (1) and "Absences" (2) get a name prefix. "All" (0) and night
-                // work (3) keep the plain name. The minute-level timestamp keeps file names
-                // distinct per minute.
+                // work (3) keep the plain name. The minute-level timestamp and a unique
+                // suffix keep file names distinct.
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))
                 {
 

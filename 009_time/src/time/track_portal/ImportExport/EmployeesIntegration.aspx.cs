@@ -401,9 +401,9 @@ namespace time.track_portal.ImportExport
 
                 TimeTrackLogic.Logic.Core.addSystemAudit(Domain.AppIdentifiers.idSystemAuditTypeAction, auditMessagePT, auditMessageEN, auditMessageFR, auditMessageES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                // The timestamp has minute precision, so two exports of the same type in the same
-                // minute share one name, and File.CreateText overwrites the earlier file.
-                string fileName = "GRHEVP_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm")  + ".ASC";
+                // The timestamp has minute precision and a unique suffix, so two exports in the same
+                // minute do not share one name.
+                string fileName = "GRHEVP_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N")  + ".ASC";
 
                 // The localized type name is put in front of the file name. Extra hours loses its
                 // spaces, and "all" keeps the plain name.

@@ -408,9 +408,9 @@ namespace time.track_portal.ImportExport
             try
             {
                 StreamWriter sw;
-                // The minute-level timestamp keeps names apart between exports. The type prefix is
+                // The minute-level timestamp and a unique suffix keep names apart between exports. The type prefix is
                 // added only for the single-type options 1 and 2, and "all" keeps the bare name.
-                string _fileName = "Eticadata_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                string _fileName = "Eticadata_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
 
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))
                 {

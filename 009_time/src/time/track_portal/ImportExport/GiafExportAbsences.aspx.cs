@@ -185,9 +185,9 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                // The name has minute resolution, so two exports in the same minute go to the same
-                // path.
-                var filenameExport = "GIAF" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // The name has minute resolution and a unique suffix, so two exports in the same minute
+                // go to separate paths.
+                var filenameExport = "GIAF" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 var filePath = Path.Combine(TimeTrackLogic.DownloadsPath, filenameExport);
 
                 GIAF objGIAF = new GIAF(TimeTrackLogic.Logic);

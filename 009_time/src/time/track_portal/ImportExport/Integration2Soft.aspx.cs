@@ -413,7 +413,7 @@ namespace time.track_portal.ImportExport
                 StreamWriter mEscreverFich;
 
                 //define pasta e nome de ficheiro e cria/abre o ficheiro para escrever
-                string outputFile = "2Soft" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                string outputFile = "2Soft" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 // Radio value 1 means overtime only and 2 means absences only. Any other value
                 // (all) keeps the bare name with no prefix.
                 switch (Convert.ToInt32(this.ASPxRadioButtonList1.Value))
@@ -428,8 +428,8 @@ namespace time.track_portal.ImportExport
                         break;
                 }
                 string fileFullPath = Path.Combine(TimeTrackLogic.DownloadsPath, outputFile);
-                // CreateText overwrites any file with the same name. The name only has minute
-                // precision, so two exports of the same type in the same minute share one file.
+                // CreateText overwrites any file with the same name. The name has minute precision and a
+                // unique suffix, so two exports in the same minute do not share one file.
                 mEscreverFich = File.CreateText(fileFullPath);
 
                 try

@@ -316,10 +316,10 @@ namespace time.track_portal.ImportExport
             try
             {
 
-                // The file name is precise to the minute, and the writer opens with overwrite, so
-                // two exports in the same minute write to the same file. The text is encoded in
+                // The file name is precise to the minute with a unique suffix, so two exports in the
+                // same minute write to separate files. The text is encoded in
                 // Windows-1252.
-                string l_file = "META4" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".xls";
+                string l_file = "META4" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".xls";
 
                 string newFile = Path.Combine(TimeTrackLogic.DownloadsPath, l_file);
                 FileHelper.EnsureDirectoryExists(newFile);

@@ -332,10 +332,10 @@ namespace time.track_portal.ImportExport
 
 				#endregion
 				StreamWriter Linha = null;
-				// The minute-level timestamp makes the file name unique per minute. A second
-				// export within the same minute and type overwrites the file. Types 1 and 2 add a
+				// The minute-level timestamp and a unique suffix make the file name unique, so a
+				// second export within the same minute does not overwrite the file. Types 1 and 2 add a
 				// localized prefix, and "all" has none.
-				string sFilename = "PHC_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+				string sFilename = "PHC_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
 				switch (Convert		.ToInt32(ASPxRadioButtonList1.Value))
 				{
 					case 1:

@@ -1063,11 +1063,11 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                // Example filename: "Wintouch2024_01_31_17_05.txt". Minute precision means two
-                // exports in the same minute overwrite each other. Only "extra hours" (1) and
+                // Example filename: "Wintouch2024_01_31_17_05_<32 hex digits>.txt". The unique suffix
+                // keeps two exports in the same minute apart. Only "extra hours" (1) and
                 // "absences" (2) get a localized prefix, with spaces removed for extra hours.
                 // "All" (0) and "vacations" (3) keep the bare name.
-                string filename = "Wintouch" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                string filename = "Wintouch" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))
                 {
                     case 1:

@@ -938,9 +938,9 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                // The timestamp is to the minute, so two exports of the same type within one
-                // minute share a file name.
-                string filename = "Primavera" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // The timestamp is to the minute, with a unique suffix, so two exports within one
+                // minute do not share a file name.
+                string filename = "Primavera" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 // Converting the radio value throws when no option is selected. The outer catch
                 // reports this as a file error.
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))

@@ -708,9 +708,9 @@ namespace time.track_portal.ImportExport
                 // fails.
                 TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, Title, TitleEN, TitleFR, TitleES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                // The file name has minute resolution. A second export of the same type within the
-                // same minute reuses the name, and File.CreateText overwrites the earlier file.
-                string filename = "Sage" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // The file name has minute resolution and a unique suffix, so a second export within the
+                // same minute does not overwrite the earlier file.
+                string filename = "Sage" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
 
                 // Only extra hours and absences get a localized prefix. "All" and vacations keep
                 // the bare name.

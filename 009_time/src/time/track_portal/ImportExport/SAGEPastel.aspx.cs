@@ -729,11 +729,11 @@ namespace time.track_portal.ImportExport
                 string tempES = string.Format(Shared.Rm_GetString("ExportFilesIntegration", "ES"), "SAGE Pastel Payroll");
                 TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, tempPT, tempEN, tempFR, tempES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
       
-                string txt = "Sage" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                string txt = "Sage" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
 
                 // Overtime-only and absence-only exports get a localized prefix on the file name.
-                // "All" and vacations keep the plain "Sage" name with a minute timestamp, so two
-                // exports in the same minute share one file name.
+                // "All" and vacations keep the plain "Sage" name with a minute timestamp and a
+                // unique suffix, so two exports in the same minute do not share one file name.
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))
                 {
                     case 1:

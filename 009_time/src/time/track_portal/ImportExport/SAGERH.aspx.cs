@@ -584,9 +584,9 @@ namespace time.track_portal.ImportExport
                                                             ses,
                                                             TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(),
                                                             "Portal");
-                // The file name carries the creation time to the minute. Extra hours and absences
+                // The file name carries the creation time to the minute and a unique suffix. Extra hours and absences
                 // get a prefix; "all" and vacations do not.
-                string fileName = "Sage" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                string fileName = "Sage" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))
                 {
                     case 1:

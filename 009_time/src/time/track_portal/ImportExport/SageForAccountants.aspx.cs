@@ -358,9 +358,9 @@ namespace time.track_portal.ImportExport
                 string strMessageActivityES = string.Format(Shared.Rm_GetString("ExportFilesIntegration", "ES"), "SageForAccountants");
                 TimeTrackLogic.Logic.Core.addSystemAudit(global::track.domain.AppIdentifiers.idSystemAuditTypeAction, strMessageActivityPT, strMessageActivityEN, strMessageActivityFR, strMessageActivityES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                // The timestamp in the name has minute precision, so two exports within the same
-                // minute reuse the same file name.
-                string sfileName = "SageForAccountants_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                // The timestamp in the name has minute precision; the unique suffix keeps two exports
+                // within the same minute apart.
+                string sfileName = "SageForAccountants_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 // Only overtime (1) and absences (2) get a type prefix. "All" and vacations use
                 // the bare name.
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))

@@ -320,7 +320,7 @@ namespace time.track_portal.ImportExport
 
                 TimeTrackLogic.Logic.Core.addSystemAudit(idSystemAuditTypeAction, message1, message2, message3, message4, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                string fileConfName = "Sendys" + Resources.Localization.Resx.Absences + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                string fileConfName = "Sendys" + Resources.Localization.Resx.Absences + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 string fileAndPath = System.IO.Path.Combine(TimeTrackLogic.DownloadsPath,fileConfName);
                 FileHelper.EnsureDirectoryExists(fileAndPath);
 

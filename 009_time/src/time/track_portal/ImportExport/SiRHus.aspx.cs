@@ -485,10 +485,10 @@ namespace time.track_portal.ImportExport
             try
             {
                 StreamWriter writer;
-                // The name has minute resolution, so two exports in the same minute share a file.
-                // File.CreateText overwrites an existing file with that name. The content is plain
+                // The name has minute resolution and a unique suffix, so two exports in the same minute
+                // get separate files. The content is plain
                 // semicolon-separated text despite the .xls extension.
-                string confFileName = "siRHus" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".xls";
+                string confFileName = "siRHus" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".xls";
                 var confFileToDownloadPath = System.IO.Path.Combine(TimeTrackLogic.DownloadsPath, confFileName);
 
                 // Creates the downloads folder when it does not exist yet, so that CreateText does

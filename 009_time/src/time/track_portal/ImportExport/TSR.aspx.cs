@@ -388,9 +388,9 @@ namespace time.track_portal.ImportExport
                 // an audit entry.
                 TimeTrackLogic.Logic.Core.addSystemAudit(idSystemAuditTypeAction, auditMessagePt, auditMessageEn, auditMessageFr, auditMessageEs, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                // The timestamp has minute resolution. Type "1" or "2" adds a localized prefix,
+                // The timestamp has minute resolution and a unique suffix. Type "1" or "2" adds a localized prefix,
                 // and "0" (all) keeps the bare TSR_ name.
-                string outputFilename = "TSR_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".txt";
+                string outputFilename = "TSR_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
                 switch (Convert.ToInt32(ASPxRadioButtonList1.Value))
                 {
                     case 1:
