@@ -385,10 +385,12 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                // The file name is fixed, so every export overwrites the same file in the
+                // The file name is fixed, so each export is saved in its own subfolder of the
                 // downloads folder.
                 string auxFileName = "S02_002_Presencas_v1.0_TP.xlsx";
-                string filePath = Path.Combine(TimeTrackLogic.DownloadsPath, auxFileName);
+                string exportFolder = Guid.NewGuid().ToString("N");
+                Directory.CreateDirectory(Path.Combine(TimeTrackLogic.DownloadsPath, exportFolder));
+                string filePath = Path.Combine(TimeTrackLogic.DownloadsPath, exportFolder, auxFileName);
                 AppLog.Log.Debug("FileName: " + auxFileName);
                 XLWorkbook wb = new XLWorkbook();
                 DataTable table = new DataTable();
@@ -452,7 +454,7 @@ namespace time.track_portal.ImportExport
                 FileInfo info = new FileInfo(filePath);
                 if (info.Exists)
                 {
-                    string arquivoUrl = TimeTrackLogic.DownloadsUrl + info.Name;
+                    string arquivoUrl = TimeTrackLogic.DownloadsUrl + exportFolder + "/" + info.Name;
                     // The browser opens the file from the downloads URL only when the file exists
                     // on disk after saving.
                     ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + arquivoUrl + "','_blank');", true);

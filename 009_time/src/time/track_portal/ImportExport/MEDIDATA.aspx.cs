@@ -372,12 +372,13 @@ namespace time.track_portal.ImportExport
 
                 StreamWriter stream = null;
 
-                // Year and month are not zero-padded, so month 3 gives "_3". File.CreateText
-                // overwrites an existing file, so a second export in the same month replaces the
+                // Year and month are not zero-padded, so month 3 gives "_3". Each export is written
+                // to its own subfolder, so a second export in the same month does not replace the
                 // first.
                 string filename = "MEDIDATA_" + DateTime.Now.Year.ToString() + "_" + DateTime.Now.Month.ToString() + ".txt";
 
-                string fullPath = Path.Combine(TimeTrackLogic.DownloadsPath, filename);
+                string folder = Guid.NewGuid().ToString("N");
+                string fullPath = Path.Combine(TimeTrackLogic.DownloadsPath, folder, filename);
                 FileHelper.EnsureDirectoryExists(fullPath);
                 stream = File.CreateText(fullPath);
                 // compor ficheiro
@@ -409,7 +410,7 @@ namespace time.track_portal.ImportExport
                     FileInfo file = new FileInfo(fullPath);
                     if (file.Exists)
                     {
-                        string url = TimeTrackLogic.DownloadsUrl + file.Name;
+                        string url = TimeTrackLogic.DownloadsUrl + folder + "/" + file.Name;
                         // Opens the generated file in a new browser window once the file exists in
                         // the downloads folder.
                         ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + url + "','_blank');", true);

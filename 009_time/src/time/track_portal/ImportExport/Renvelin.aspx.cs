@@ -173,9 +173,10 @@ namespace time.track_portal.ImportExport
                 Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, logPT, logEN, logFR, logES, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
                 // The file name holds only the year and an unpadded month, such as "_3" for March.
-                // File.CreateText overwrites the file, so each export in the same month replaces
-                // the previous one.
-                string fileName = Path.Combine(TimeTrackLogic.DownloadsPath, "Integration_Renvelin_" + DateTime.Now.Year.ToString() + "_" + DateTime.Now.Month.ToString() + ".txt");
+                // Each export is written to its own subfolder, so an export in the same month does
+                // not replace the previous one.
+                string folder = Guid.NewGuid().ToString("N");
+                string fileName = Path.Combine(TimeTrackLogic.DownloadsPath, folder, "Integration_Renvelin_" + DateTime.Now.Year.ToString() + "_" + DateTime.Now.Month.ToString() + ".txt");
                 FileHelper.EnsureDirectoryExists(fileName);
                 // The grid's DataSource is finalresult, which Page_Load rebinds on postback.
                 generateFile(fileName, (DataTable)ASPxGridView1.DataSource);
@@ -184,7 +185,7 @@ namespace time.track_portal.ImportExport
 
                 if (file.Exists)
                 {
-                    string urlName = TimeTrackLogic.DownloadsUrl + file.Name;
+                    string urlName = TimeTrackLogic.DownloadsUrl + folder + "/" + file.Name;
 
                     // The download opens in a new window only when the file exists.
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + urlName + "','_blank');", true);

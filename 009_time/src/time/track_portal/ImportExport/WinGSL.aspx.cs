@@ -320,8 +320,8 @@ namespace time.track_portal.ImportExport
                 var auditLog4 = string.Format(Shared.Rm_GetString("ExportFilesIntegration", "ES"), "WinGSL");
                 TimeTrackLogic.Logic.Core.addSystemAudit(AppIdentifiers.idSystemAuditTypeAction, auditLog1, auditLog2, auditLog3, auditLog4, TimeTrackLogic.Logic.EmployeeDetails.User.IdUsers.ToString(), "Portal");
 
-                // The file name holds only the current year and month without padding, so a second
-                // export in the same month overwrites the first.
+                // The file name holds only the current year and month without padding; each export
+                // is written to its own subfolder, so a second one does not overwrite the first.
                 string fileName = "WinGSL_" + DateTime.Now.Year.ToString() + "_" + DateTime.Now.Month.ToString() + ".txt";
 
                 // The company name is padded or cut to exactly four characters to start each
@@ -341,7 +341,8 @@ namespace time.track_portal.ImportExport
                     //ignore
                 }
 
-                string file = Path.Combine(TimeTrackLogic.DownloadsPath, fileName);
+                string folder = Guid.NewGuid().ToString("N");
+                string file = Path.Combine(TimeTrackLogic.DownloadsPath, folder, fileName);
                 FileHelper.EnsureDirectoryExists(file);
 
                 // The writer is closed only after the inner try ends, so an exception from the
@@ -374,7 +375,7 @@ namespace time.track_portal.ImportExport
                     FileInfo t = new FileInfo(file);
                     if (t.Exists)
                     {
-                        var path = TimeTrackLogic.DownloadsUrl + t.Name;                        
+                        var path = TimeTrackLogic.DownloadsUrl + folder + "/" + t.Name;                        
                         // The file is opened from its downloads URL in a new browser window after
                         // the response loads.
                         ScriptManager.RegisterStartupScript(this, GetType(), "OpenWindow", "window.open('" + path + "','_blank');", true);
