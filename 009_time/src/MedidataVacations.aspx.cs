@@ -246,9 +246,9 @@ public partial class MedidataVacations : BasePageExtended
         try
         {
             string Filename;
-            // Time is given to the minute only. Two exports in the same minute get the same name,
-            // and File.CreateText overwrites the first file.
-            Filename = "MEDIDATA_" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm") + ".txt";
+            // Time is given to the minute only, with a unique suffix, so two exports in the same
+            // minute do not overwrite each other.
+            Filename = "MEDIDATA_" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm") + "_" + Guid.NewGuid().ToString("N") + ".txt";
             AppLog.Log.Debug("FileName: " + Filename);
 
             string f = Path.Combine(TimeTrackLogic.DownloadsPath, Filename);

@@ -189,9 +189,9 @@ namespace time.track_portal.ImportExport
         {
             try
             {
-                // The file name has minute resolution, so two exports in the same minute get the
-                // same name.
-                var fileName = "SAP_" + DateTime.Now.ToString("yyyyMMdd_HHmm") + ".csv";
+                // The file name has minute resolution and a unique suffix, so two exports in the same
+                // minute get different names.
+                var fileName = "SAP_" + DateTime.Now.ToString("yyyyMMdd_HHmm") + "_" + Guid.NewGuid().ToString("N") + ".csv";
                 var fullPath = System.IO.Path.Combine(TimeTrackLogic.DownloadsPath, fileName);
 
                 sap.GenerateFileAllDataToCsv(fullPath, _finalresult17);
