@@ -329,6 +329,48 @@ namespace Portal.Tests
             Assert.Contains(rows.Values, r => Regex.IsMatch(string.Join("|", r), "^\\d+\\|Bruno Cezanne\\|\\|Marcações Dordebex\\|" + serial + "\\|NX\\|Frequência\\|HT\\|09:15:00\\|18:45:00"));
         }
 
+        /// <summary>MEDIDATA: the file's date is the absence's day as yyyy/MM/dd, as the grid shows it, with no time.</summary>
+        [Fact]
+        public void Medidata_WritesTheAbsenceDayAsYearMonthDay()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            Assert.Contains("Reason created successfully", EmployeesTimeTests.Alerts(browser.Submit(browser.Get("/Configurations/ReasonDetails.aspx"), "Button2", new Dictionary<string, string>
+            {
+                { "ASPxTextBoxName", "Clinic Visit" }, { "ASPxTextBoxabbreviation", "CLV" }, { "ASPxTextBoxCode", "CLV" }, { "ASPxCheckBoxAbsenceExportIntegration", "on" }
+            })));
+            Assert.Equal("ok", browser.Get("/Tests/AllReasons.aspx").Html.Trim());
+            browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
+            var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Rita Clinica") };
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            var day = first.AddDays(5);
+            var form = browser.Get("/AbsencesVacations/FormNewAbsences.aspx");
+            Assert.Contains("The employees absence has been added.", EmployeesTimeTests.Alerts(browser.Submit(form, "ButtonNew", new Dictionary<string, string>
+            {
+                { "ASPxDateEdit1", day.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", day.ToString("yyyy-MM-dd") }, { "ASPxComboBoxMotivo", Option(form, "ASPxComboBoxMotivo", "Clinic Visit") }
+            }, Tree + "$sel", ids)));
+
+            var medidata = browser.Get("/ImportExport/MEDIDATA.aspx");
+            var lines = CreatedFile(browser, browser.Submit(browser.Submit(medidata, "ButtonImport", Range(first, first.AddMonths(1).AddDays(-1)), Tree + "$sel", ids), "ButtonCreate", new Dictionary<string, string>()));
+            Assert.Equal(new[] { "|" + day.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture) + "|CLV|8.0|F" }, lines.Select(l => l.Substring(l.IndexOf('|'))));
+        }
+
+        /// <summary>CezanneHR: a day's punch left without its pair at the end of the consult (entry, exit, entry) is
+        /// written once, with no exit, after the day's pair.</summary>
+        [Fact]
+        public void CezanneHR_WritesTheLastUnpairedPunchOnce()
+        {
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
+            var ids = AddEmployees(browser, "Dora Cezanne");
+            var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(3);
+            foreach (var time in new[] { "08:00", "12:00", "13:00" })
+                AddMovement(browser, ids[0], day, time);
+
+            var page = browser.Get("/ImportExport/CezanneHR.aspx");
+            var rows = XlsxRows(browser, browser.Submit(browser.Submit(page, "ButtonImport", Range(day, day), Tree + "$sel", ids), "ButtonCreate", new Dictionary<string, string>()));
+            Assert.Equal(new[] { 4, 5 }, rows.Keys.OrderBy(r => r));
+            Assert.Equal(new[] { "08:00:00|12:00:00", "13:00:00|" }, new[] { 4, 5 }.Select(r => rows[r][8] + "|" + (rows[r].Length > 9 ? rows[r][9] : "")));
+        }
+
         /// <summary>The cells of the first sheet of the xlsx file a create button wrote (shared strings resolved, numbers as
         /// written), by row number; a row's cells from column A, empty where none.</summary>
         internal static Dictionary<int, string[]> XlsxRows(Browser browser, Page created)

@@ -142,6 +142,21 @@ namespace Portal.Tests
             Assert.Contains(">Fabio Lc<", tree);
         }
 
+        /// <summary>Employees from Excel (LC): a sheet of five columns (no department column) keeps the imported employee
+        /// in the default department, so he is in the tree; the row's key the page adds after the sheet's columns is no
+        /// department.</summary>
+        [Fact]
+        public void ExcelLc_SheetWithoutADepartmentColumn_KeepsTheDefaultDepartment()
+        {
+            var browser = _site.Licensed(Grants);
+            var consulted = Upload(browser, browser.Get("/ImportExport/IntegrationExcelLC.aspx"), "ASPxButtonConsult", "UploadControl", "lc5.xlsx", Workbook(
+                new object[] { "Empresa", "Numero", "Nome", "Sexo", "Estado" }, new object[] { "LC", 8975, "Gil Lc", "M", "S" }));
+            var keys = Regex.Matches(consulted.Html, "name=\"[^\"]*ASPxGridView1\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Contains("Process import completed", EmployeesTimeTests.Alerts(browser.Submit(consulted, "ButtonImport",
+                new Dictionary<string, string> { { "ASPxCheckBoxAddEmployee", "on" } }, "ASPxGridView1$sel", keys)));
+            Assert.Contains(">Gil Lc<", browser.Get("/Employees/ExpenseDetails.aspx").Html);
+        }
+
         /// <summary>SAP plans, each import refusing a file of no lines: schedule lines (code, name, hours, lunch break) become
         /// schedules; scale lines (a plan's code and a schedule code per weekday) become monthly plans with those schedules on
         /// each weekday, shown by the plans page; employee-scale lines (HR number, begin, end, plan code) give the SAP
