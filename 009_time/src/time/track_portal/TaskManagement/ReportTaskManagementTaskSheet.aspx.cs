@@ -70,6 +70,15 @@ namespace time.track_portal.TaskManagement
         {
             this.resultHoursPerTaskPerSectors = new DataTable();
          }
+        private static TimeSpan ParseTotalHours(string value)
+        {
+            var parts = value.Split(':');
+            return new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), 0);
+        }
+        private static string FormatTotalHours(TimeSpan value)
+        {
+            return $"{(int)value.TotalHours:00}:{value.Minutes:00}";
+        }
 
         /// <summary>
         /// Builds one report row per distinct day, task code and sector, summing normal, extra and
@@ -197,16 +206,15 @@ namespace time.track_portal.TaskManagement
                     else
                     {
                         // Totals are kept as "hh:mm" strings and parsed back before adding.
-                        // Formatting with hh wraps at 24 hours, so 20:00 plus 05:00 is stored as
-                        // 01:00.
-                        var val = TimeSpan.Parse(dtRows[0]["totalNormalHours"].ToString());
-                        dtRows[0]["totalNormalHours"] = val.Add(new TimeSpan(timeNormalHours.Hour, timeNormalHours.Minute, timeNormalHours.Second)).ToString(@"hh\:mm");
+                        // Whole hours are kept past 24, so 20:00 plus 05:00 is stored as 25:00.
+                        var val = ParseTotalHours(dtRows[0]["totalNormalHours"].ToString());
+                        dtRows[0]["totalNormalHours"] = FormatTotalHours(val.Add(new TimeSpan(timeNormalHours.Hour, timeNormalHours.Minute, timeNormalHours.Second)));
 
-                        val = TimeSpan.Parse(dtRows[0]["totalExtraHours"].ToString());
-                        dtRows[0]["totalExtraHOurs"] = val.Add(new TimeSpan(extraHours.Hour, extraHours.Minute, extraHours.Second)).ToString(@"hh\:mm");
+                        val = ParseTotalHours(dtRows[0]["totalExtraHours"].ToString());
+                        dtRows[0]["totalExtraHOurs"] = FormatTotalHours(val.Add(new TimeSpan(extraHours.Hour, extraHours.Minute, extraHours.Second)));
 
-                        val = TimeSpan.Parse(dtRows[0]["totalDriveHours"].ToString());
-                        dtRows[0]["totalDriveHours"] = val.Add(new TimeSpan(driveHours.Hour, driveHours.Minute, driveHours.Second)).ToString(@"hh\:mm");
+                        val = ParseTotalHours(dtRows[0]["totalDriveHours"].ToString());
+                        dtRows[0]["totalDriveHours"] = FormatTotalHours(val.Add(new TimeSpan(driveHours.Hour, driveHours.Minute, driveHours.Second)));
 
                         // Observations and employee names are appended only when not already
                         // contained in the text, and the check is a substring match.
