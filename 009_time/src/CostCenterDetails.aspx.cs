@@ -123,6 +123,12 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
 
         //Cria ou busca centro de custo
         bool registandoNovo = Request.QueryString["idCostCenter"] == null;
+        if (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterCreate) && registandoNovo ||
+            !TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesCostCenterUpdate) && !registandoNovo)
+        {
+            ShowAlertBox(Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
 
         // In edit mode the id is parsed again without TryParse, and an id missing from the list
         // leaves costCenterDto null.

@@ -415,6 +415,11 @@ public partial class Schedules_ScheduleDetails : BasePageExtended
         if (ValidateFields())
         {
             bool isCreate = Request.QueryString["idSchedule"] == null;
+            if ((!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalSchedulesCreate) && isCreate) || (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalSchedulesUpdate) && !isCreate))
+            {
+                ShowAlertBox(Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+                return;
+            }
 
             // On edit, the cached object from the user's schedule list is changed in place and
             // then sent to Update.

@@ -197,6 +197,12 @@ public partial class ZoneDetails : BasePageExtended
         }
 
         var isInserting = Request.QueryString["idZones"] == null;
+        if ((!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalZonesCreate) && isInserting) ||
+            (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalZonesUpdate) && !isInserting))
+        {
+            ShowAlertBox(Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
         var employeeNode = SelectionTree1.GetFocusedNode();
 
         // In update mode this parses the query string again; a non-Guid id throws here.
