@@ -95,11 +95,11 @@ public partial class ReportEmployeesDaysClosed : BasePageExtended
         // Users limited to their own data always get their own employee list, whatever the
         // selection tree holds.
         ReportEmployeesDaysClosedList = ReportsManager.Employee.GetEmployeesDaysClosedReport(Logic.EmployeeDetails.Role.OnlyIsDataBool ? this.EmployeeDetails.IdEmployeeList : this.SelectionTree.GetSelectedEmployees(), ASPxDateEditStartDate.Date, ASPxDateEditEndDate.Date, ASPxCheckBoxOnlyDaysClosed.Checked);
-        // On an empty or null result the grid is not rebound, so it keeps showing the previous
-        // rows until the next postback.
+        // On an empty or null result the alert shows and the grid is rebound to the empty result.
         if (ReportEmployeesDaysClosedList == null || ReportEmployeesDaysClosedList.Count == 0)
         {
             this.ShowAlertBox(Resx.ThereArentDataToGenerateTheReport, "Info");
+            BindGridView();
             return;
         }
 
