@@ -125,11 +125,12 @@ public partial class EmployeeDayResumeFaults : BasePageExtended
             else
             {
                 System.Collections.Generic.List<System.Guid> listEmployees = SelectionTree.GetSelectedEmployees();
-                // An empty selection returns before the query runs; result keeps its earlier
-                // contents, and GenerateReport then decides what is shown.
+                // An empty selection clears result and returns before the query runs, so
+                // GenerateReport shows no earlier report.
                 if (listEmployees.Count == 0)
                 {
                     ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    result = null;
                     return;
                 }
                 foreach (System.Guid ob in listEmployees)
@@ -199,9 +200,11 @@ public partial class EmployeeDayResumeFaults : BasePageExtended
         }
         catch (Exception Ex)
         {
-            // A failure is only logged; result keeps its previous value, so GenerateReport works
-            // from whatever was stored before.
+            // A failure is logged and shown; result is cleared, so GenerateReport shows no
+            // earlier report.
             track.infrastructure.logging.AppLog.Log.Error("", Ex);
+            result = null;
+            ShowAlertBox(track.resources.Resources.Localization.Resx.AnErrorOccurred, "Error");
         }
     }
 

@@ -129,6 +129,7 @@ public partial class EmployeeDayResumeWithZones : BasePageExtended
                     if (selection.Count == 0)
                     {
                         this.ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning", "");
+                        result = null;
                         return;
                     }
                     else
@@ -169,6 +170,8 @@ public partial class EmployeeDayResumeWithZones : BasePageExtended
         catch (Exception exception)
         {
             AppLog.Log.Error("", exception);
+            result = null;
+            this.ShowAlertBox(Resx.AnErrorOccurred, "Error", "");
         }
     }
 

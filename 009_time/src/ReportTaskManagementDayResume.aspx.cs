@@ -143,6 +143,7 @@ public class ReportTaskManagementDayResume : BasePageExtended
 				if (employees.Count == 0)
 				{
 					ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+					result = null;
 					return;
 				}
 
@@ -201,8 +202,10 @@ public class ReportTaskManagementDayResume : BasePageExtended
 		}
 		catch (Exception ex)
 		{
-			// Any failure is only logged, and result keeps whatever value it had before.
+			// Any failure is logged and shown, and result is cleared.
 			AppLog.Log.Error("", ex);
+			result = null;
+			ShowAlertBox(track.resources.Resources.Localization.Resx.AnErrorOccurred, "Error");
 		}
 	}
 	private void GenerateReport()

@@ -88,11 +88,11 @@ public partial class ReportTimeSheet : BasePageExtended
             else
             {
                 List<Guid> selectedEmployees = SelectionTree.GetSelectedEmployees();
-                // Without a selection the method returns before querying, so result keeps its
-                // earlier contents.
+                // Without a selection result is cleared and the method returns before querying.
                 if (selectedEmployees.Count == 0)
                 {
                     ShowAlertBox(Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    result = null;
                     return;
                 }
 
@@ -117,6 +117,8 @@ public partial class ReportTimeSheet : BasePageExtended
         catch (Exception ex)
         {
             AppLog.Log.Error("", ex);
+            result = null;
+            ShowAlertBox(Resources.Localization.Resx.AnErrorOccurred, "Error");
         }
     }
 

@@ -112,11 +112,12 @@ namespace time.track_portal
 
                     List<Guid> selectedData = SelectionTree.GetSelectedEmployees();
 
-                    // Returns without touching result, yet the click handler still calls
-                    // GenerateReport, which then shows the report from any earlier run.
+                    // Clears result before returning, as the click handler still calls
+                    // GenerateReport.
                     if (selectedData.Count == 0)
                     {
                         ShowAlertBox(Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning", "");
+                        result = null;
                         return;
                     }
 
@@ -170,6 +171,8 @@ namespace time.track_portal
             {
 
                 AppLog.Log.Error("", ex);
+                result = null;
+                ShowAlertBox(Resources.Localization.Resx.AnErrorOccurred, "Error", "");
 
             }
 
