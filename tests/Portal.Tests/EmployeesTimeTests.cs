@@ -262,6 +262,21 @@ namespace Portal.Tests
             Assert.Contains("Week sequence", Grid(browser.Get("/SequentialScales/ScheduleSequenceList.aspx")));
         }
 
+        /// <summary>A service renamed on its details page is listed once, under its new name.</summary>
+        [Fact]
+        public void ScaleServiceDetails_ARenamedService_IsListedOnceUnderItsNewName()
+        {
+            var browser = _site.Licensed("ModuleScales=true&ModuleScalesServices=true");
+            Assert.Contains("Added successfully", Alerts(browser.Submit(browser.Get("/ServiceScales/ScaleServiceDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Early service" } })));
+            var list = browser.Get("/ServiceScales/ScaleServiceList.aspx");
+            var details = browser.Get("/ServiceScales/ScaleServiceDetails.aspx?idService=" + StoredFlagsRound5Tests.ShownKeys(list)[StoredFlagsRound5Tests.RowIndex(list, "ASPxGridView1", "Early service")]);
+            Assert.Contains("Added successfully", Alerts(browser.Submit(details, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Late service" } })));
+
+            var grid = Grid(browser.Get("/ServiceScales/ScaleServiceList.aspx"));
+            Assert.Equal(1, Regex.Matches(grid, ">Late service<").Count);
+            Assert.DoesNotContain(">Early service<", grid);
+        }
+
         /// <summary>A new enabled employee given, through the data assignment page and its schedules popup, a new
         /// monthly plan with a 09:00-18:00 schedule on every day of this month; the employee's id.</summary>
         internal static string EmployeeOnAPlan(Browser browser, string name)

@@ -63,6 +63,26 @@ namespace Portal.Tests
             Assert.Contains("Weekend overtime", html);
         }
 
+        /// <summary>Another country's types, saved from the general ones, one deleted there: the general type is still listed for
+        /// the default country on a new session.</summary>
+        [Fact]
+        public void TypeExtraHourDetails_ATypeDeletedForAnotherCountry_StaysForTheDefaultCountry()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var countries = browser.PostBack(browser.Get("/AuxiliaryTables/Countries.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
+            browser.PostBack(countries, "ASPxGridView1", "UPDATE", EditRow(countries, ("Name", "Spain")));
+            var page = browser.Get("/Configurations/TypeExtraHourDetails.aspx");
+            page = browser.PostBack(page, "ASPxComboBoxCountry", "", new Dictionary<string, string> { { "ASPxComboBoxCountry", Option(page, "ASPxComboBoxCountry", "Spain") } });
+            var saved = browser.Submit(page, "ASPxButtonSave", new Dictionary<string, string>());
+            Assert.Contains("Data saved successfully", Alerts(saved));
+            browser.PostBack(saved, "ASPxGridView1", "DELETE|" + StoredFlagsRound5Tests.RowIndex(saved, "ASPxGridView1", "Day"), new Dictionary<string, string>());
+
+            var signedIn = _site.SignIn("admin", "admin");
+            var list = signedIn.Get("/Configurations/TypeExtraHourDetails.aspx");
+            var html = list.Html + string.Concat(Enumerable.Range(1, 3).Select(p => signedIn.PostBack(list, "ASPxGridView1", "PAGE|" + p, new Dictionary<string, string>()).Html));
+            Assert.Contains(">Day<", html);
+        }
+
         /// <summary>A restart asked for a terminal on DeviceList is queued as its command; EmployeesDeviceComms lists it back for that terminal.</summary>
         [Fact]
         public void EmployeesDeviceComms_RefusesNoDevice_AndListsTheCommandQueuedForATerminal()

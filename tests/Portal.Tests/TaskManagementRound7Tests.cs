@@ -54,6 +54,21 @@ namespace Portal.Tests
             Assert.Matches("<td[^>]*>M2</td><td[^>]*>Lathe</td><td[^>]*>[^<]*</td><td[^>]*>Não</td>", System.Net.WebUtility.HtmlDecode(Rows(disabled)));
         }
 
+        /// <summary>A machine saved at a price of 12.5 shows 12.5 when opened again, and keeps it when saved again.</summary>
+        [Fact]
+        public void MachinesDetails_AFractionalPrice_IsShownAndKeptOnTheNextSave()
+        {
+            var browser = _site.Licensed("UsersLimit=50&ModuleTaskManagement=true");
+            Assert.Contains("Machine added successfully", string.Join("|", Alerts(browser.Submit(browser.Get("/TaskManagement/MachinesDetails.aspx"), "ButtonSave",
+                new Dictionary<string, string> { { "ASPxTextBoxName", "Saw" }, { "ASPxTextBoxCode", "M9" }, { "ASPxSpinEditPrice", "12.5" }, { "ASPxCheckBoxActive", "on" } }))));
+            var list = browser.Get("/TaskManagement/MachinesList.aspx");
+            var url = "/TaskManagement/MachinesDetails.aspx?idMachines=" + StoredFlagsRound5Tests.ShownKeys(list)[StoredFlagsRound5Tests.RowIndex(list, "ASPxGridView1", "Saw")];
+            var details = browser.Get(url);
+            Assert.Equal("12.5", Page.Attribute(details.Tag("ASPxSpinEditPrice"), "value"));
+            browser.Submit(details, "ButtonSave", new Dictionary<string, string>());
+            Assert.Equal("12.5", Page.Attribute(browser.Get(url).Tag("ASPxSpinEditPrice"), "value"));
+        }
+
         /// <summary>The sector movements dashboard lists the tasks' sectors; the entry button of T42's Line B row adds the
         /// signed-in user's movement there, listed back.</summary>
         [Fact]
