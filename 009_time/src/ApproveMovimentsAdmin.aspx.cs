@@ -298,10 +298,10 @@ public partial class ApproveMovimentsAdmin : BasePageExtended
             {
                 var originalMovement = ApproveMovimentsAdminList?.FirstOrDefault(x => x.IdMoviments == id);
 
-                // Repeats the row rules of the grid on the server: a user without automatic
-                // approval cannot approve their own movements, and rows already approved are
-                // skipped.
-                if (originalMovement == null ||
+                // Repeats the row rules of the grid on the server: a role limited to its own data
+                // approves nothing, a user without automatic approval cannot approve their own
+                // movements, and rows already approved are skipped.
+                if (originalMovement == null || TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool ||
                         (!TimeTrackLogic.Logic.EmployeeDetails.User.AutomaticApproval && TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees == originalMovement.IdEmployee) ||
                         originalMovement.Approved) continue;
 
