@@ -204,6 +204,33 @@ namespace Portal.Tests
             Assert.Matches("\\|Vac Worker\\|[^|]+\\|2\\|", report);
         }
 
+        /// <summary>Two requested vacation days, one of them later covered by a period where vacations are not allowed: the year
+        /// saved again as shown keeps both requests (the refused day is not marked again, nor deleted).</summary>
+        [Fact]
+        public void Vacations_SavedAgain_KeepARequestOnADayLaterNotAllowed()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var id = EmployeeOnAPlan(browser, "Kept Vac");
+            var field = "ASPxTextBoxMonth" + DateTime.Now.Month + "Vacations";
+            var consult = new Dictionary<string, string> { { "SelectionTree$ddNodes$TreeDeps$focus", id } };
+            var shown = browser.Submit(browser.Get("/AbsencesVacations/Vacations.aspx"), "ASPxButtonConsult", consult);
+            var days = shown.Fields()[shown.NameOf(field)].Split(',');
+            var marked = Enumerable.Range(0, days.Length).Where(d => days[d] == "1").Take(2).ToList();
+            marked.ForEach(d => days[d] = "3");
+            Assert.Contains("Successfully saved vacations", Alerts(browser.Submit(shown, "ButtonSave", new Dictionary<string, string> { { field, string.Join(",", days) } })));
+
+            var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, marked[0] + 1).ToString("yyyy-MM-dd");
+            EmployeesTimeRound4Tests.Assign(browser, 22, new[] { id });
+            Assert.Contains("Successfully added", Alerts(browser.Submit(browser.Get("/Employees/PanelVacationsNotAllowed.aspx"), "ButtonSave",
+                new Dictionary<string, string> { { "ASPxDateEditStartDate", day }, { "ASPxDateEditEndDate", day } })));
+
+            System.Threading.Thread.Sleep(1000); // a save deletes the year's vacations it did not touch, stored over a second before it
+            var again = browser.Submit(browser.Get("/AbsencesVacations/Vacations.aspx"), "ASPxButtonConsult", consult);
+            Assert.Contains("Vacations days not allowed", Alerts(browser.Submit(again, "ButtonSave", consult)));
+            again = browser.Submit(browser.Get("/AbsencesVacations/Vacations.aspx"), "ASPxButtonConsult", consult);
+            Assert.Equal(marked, again.Fields()[again.NameOf(field)].Split(',').Select((s, d) => s == "3" ? d : -1).Where(d => d >= 0));
+        }
+
         [Fact]
         public void WorkResume_RefusesNoEmployee_RecalculatesTheDays_AndListsThem()
         {
