@@ -97,5 +97,19 @@ namespace Portal.Tests
             Assert.Contains("value=\"22:00\"", details.Tag("ASPxTimeEditInitHourNoc"));
             Assert.Contains("value=\"07:00\"", details.Tag("ASPxTimeEditEndHourNoc"));
         }
+
+        /// <summary>A 21:00-06:00 night window typed in the data assignment's parameters panel is stored for the employee.</summary>
+        [Fact]
+        public void PanelParameters_StoresATypedNightWindow()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var id = AddEmployees(browser, "Night Rui")[0];
+            Assign(browser, 6, new[] { id });
+            Assert.Contains("Parameters updated", Alerts(browser.Submit(browser.Get("/Employees/PanelParameters.aspx"), "ButtonSave", new Dictionary<string, string>
+                { { "ASPxCheckBoxDifferentConfigs", "on" }, { "ASPxTimeEditStartNightWork", "21:00" }, { "ASPxTimeEditEndNightWork", "06:00" } })));
+            var details = browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + id);
+            Assert.Contains("value=\"21:00\"", details.Tag("ASPxTimeEditInitHourNoc"));
+            Assert.Contains("value=\"06:00\"", details.Tag("ASPxTimeEditEndHourNoc"));
+        }
     }
 }
