@@ -65,8 +65,9 @@ public partial class VisitorList : BasePageExtended
             {
                 BindGridView();
             }
-            // The client script appends the row key to this URL when editing.
-            ASPxGridView1.JSProperties["cpEditRedirectUrl"] = "VisitorDetails.aspx?idVisitor=";
+            // The client script appends the row key to this URL when editing; the option is kept so
+            // the details page opens under the same section and rights.
+            ASPxGridView1.JSProperties["cpEditRedirectUrl"] = "VisitorDetails.aspx?option=" + option + "&idVisitor=";
         }
 
         private void loadLanguageResources()
@@ -120,7 +121,7 @@ public partial class VisitorList : BasePageExtended
         /// </summary>
         protected void ButtonNew_Click(object sender, EventArgs e)
         {
-            this.Page.Response.Redirect("VisitorDetails.aspx");
+            this.Page.Response.Redirect("VisitorDetails.aspx?option=" + option);
         }
 
         /// <summary>
