@@ -200,7 +200,7 @@ public class EfectiveWork : BasePageExtended
                     );
 
             // The result is assigned only after ConsultData returns. If it throws, the catch below
-            // logs the error and the previous tables stay in place.
+            // logs and shows the error and clears the result, so no earlier report data is used.
             DtResume = allHoursPackage;
             result = resulttemp;
             selectedEmployees = selectedEmployeestemp;
@@ -213,6 +213,8 @@ public class EfectiveWork : BasePageExtended
         catch (Exception ex)
         {
             AppLog.Log.Error("", ex);
+            result = null;
+            ShowAlertBox(ex.Message, "Error", "");
         }
     }
     /// <summary>

@@ -240,8 +240,8 @@ public class EmployeeDayResume : BasePageExtended
                     false, ASPxCheckBoxShowMovementsLocation.Checked, false, false, false, false, false, false, false
                     );
 
-            // The result is assigned only on success. On an exception it keeps its previous
-            // contents.
+            // The result is assigned only on success. On an exception it is cleared and the error
+            // shown, so no earlier report data is used.
             result = resulttemp;
             selectedEmployees = selectedEmployeestemp;
 
@@ -253,6 +253,8 @@ public class EmployeeDayResume : BasePageExtended
         catch (Exception ex)
         {
             AppLog.Log.Error("", ex);
+            result = null;
+            ShowAlertBox(ex.Message, "Error", "");
         }
 
     }
