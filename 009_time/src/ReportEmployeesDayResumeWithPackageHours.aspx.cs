@@ -212,9 +212,10 @@ public class ReportEmployeesDayResumeWithPackageHours : BasePageExtended
         }
         catch (Exception ex)
         {
-            // Errors are only logged; result then holds whatever was assigned before the failure,
-            // often an empty table, and the report step reports no data.
+            // Errors are logged and shown; result is cleared, so the report step opens no report.
             AppLog.Log.Error("", ex);
+            result = null;
+            ShowAlertBox(ex.Message, "Error");
         }
 
 
