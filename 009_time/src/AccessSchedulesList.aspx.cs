@@ -159,8 +159,8 @@ public class AccessSchedulesList : BasePageExtended
         // it.
         if (anAccessScheduleDto != null)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<AccessScheduleDto>(id);
-            AccessScheduleList.Remove(anAccessScheduleDto);
+            if (TimeTrackLogic.Logic.CrudService.Delete<AccessScheduleDto>(id))
+                AccessScheduleList.Remove(anAccessScheduleDto);
         }
 
         e.Cancel = true;
@@ -217,6 +217,8 @@ public class AccessSchedulesList : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var key in selectedKeys)
             {
                 // Each selected key is parsed back to a Guid to match IdAccessSchedules in the
@@ -227,15 +229,18 @@ public class AccessSchedulesList : BasePageExtended
 
                 if (anAccessScheduleDto != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<AccessScheduleDto>(idToDelete);
-                    AccessScheduleList.Remove(anAccessScheduleDto);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<AccessScheduleDto>(idToDelete))
+                        AccessScheduleList.Remove(anAccessScheduleDto);
+                    else
+                        allDeleted = false;
                 }
             }
 
             // The success alert shows even when none of the selected keys matched a cached row.
-            ShowAlertBox(
-                string.Format(track.resources.Resources.Localization.Resx.DeletedSuccessfullyPersonalized, track.resources.Resources.Localization.Resx.DailySchedule),
-                "Success", "");
+            if (allDeleted)
+                ShowAlertBox(
+                    string.Format(track.resources.Resources.Localization.Resx.DeletedSuccessfullyPersonalized, track.resources.Resources.Localization.Resx.DailySchedule),
+                    "Success", "");
             BindGridView();
         }
         catch (Exception ex)

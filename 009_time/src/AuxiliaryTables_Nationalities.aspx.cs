@@ -95,8 +95,8 @@ public partial class AuxiliaryTables_Nationalities : BasePageExtended
         var nationalityPositionDto = TimeTrackLogic.Logic.AuxiliarTables.Nationalities.FirstOrDefault(x => x.IdNationality == id);
         if (nationalityPositionDto != null)
         {
-            CrudService.Delete<NationalityDto>(id);
-            AuxiliarTables.Nationalities.Remove(nationalityPositionDto);
+            if (CrudService.Delete<NationalityDto>(id))
+                AuxiliarTables.Nationalities.Remove(nationalityPositionDto);
         }
 
         e.Cancel = true;
@@ -142,6 +142,8 @@ public partial class AuxiliaryTables_Nationalities : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var keyValue in fieldValues)
             {
                 var selectedId = Guid.Parse(keyValue.ToString());
@@ -152,15 +154,18 @@ public partial class AuxiliaryTables_Nationalities : BasePageExtended
                     var typeTransaction = TimeTrackLogic.Logic.AuxiliarTables.Nationalities.FirstOrDefault(x => x.IdNationality == selectedId);
                     if (typeTransaction != null)
                     {
-                        CrudService.Delete<NationalityDto>(selectedId);
-                        AuxiliarTables.Nationalities.Remove(typeTransaction);
+                        if (CrudService.Delete<NationalityDto>(selectedId))
+                            AuxiliarTables.Nationalities.Remove(typeTransaction);
+                        else
+                            allDeleted = false;
                     }
                 }                            
             }
 
             // The success text uses Resx.Nationality, singular, whatever the number of rows
             // deleted.
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Nationality), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Nationality), "Success");
             BindGridView();
         }
         catch (Exception ex)

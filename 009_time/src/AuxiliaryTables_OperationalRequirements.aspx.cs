@@ -92,8 +92,8 @@ public partial class AuxiliaryTables_OperationalRequirements : BasePageExtended
         var operationalRequirementDto = TimeTrackLogic.Logic.AuxiliarTables.OperationalRequirements.FirstOrDefault(x => x.IdOperationalRequirements == id);
         if (operationalRequirementDto != null)
         {
-            CrudService.Delete<OperationalRequirementDto>(id);
-            AuxiliarTables.OperationalRequirements.Remove(operationalRequirementDto);
+            if (CrudService.Delete<OperationalRequirementDto>(id))
+                AuxiliarTables.OperationalRequirements.Remove(operationalRequirementDto);
         }
 
         e.Cancel = true;
@@ -138,6 +138,8 @@ public partial class AuxiliaryTables_OperationalRequirements : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var keyValue in fieldValues)
             {
                 var id = Guid.Parse(keyValue.ToString());
@@ -145,14 +147,17 @@ public partial class AuxiliaryTables_OperationalRequirements : BasePageExtended
                                                     .FirstOrDefault(x => x.IdOperationalRequirements == id);
                 if (typeTransaction != null)
                 {
-                    CrudService.Delete<OperationalRequirementDto>(id);
-                    AuxiliarTables.OperationalRequirements.Remove(typeTransaction);
+                    if (CrudService.Delete<OperationalRequirementDto>(id))
+                        AuxiliarTables.OperationalRequirements.Remove(typeTransaction);
+                    else
+                        allDeleted = false;
                 }
             }
 
             // The message names Resx.OperationalRequirement, whereas the header uses
             // OperationalSkills.
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.OperationalRequirement), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.OperationalRequirement), "Success");
             BindGridView();
         }
         catch (Exception ex)

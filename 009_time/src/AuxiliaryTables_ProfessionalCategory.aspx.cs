@@ -89,8 +89,8 @@ public partial class AuxiliaryTables_ProfessionalCategory : BasePageExtended
         var careerFunctionDto = TimeTrackLogic.Logic.AuxiliarTables.CareerFunctions.FirstOrDefault(x => x.IdCareerFunction == id);
         if (careerFunctionDto != null)
         {
-            CrudService.Delete<CareerFunctionDto>(id);
-            AuxiliarTables.CareerFunctions.Remove(careerFunctionDto);
+            if (CrudService.Delete<CareerFunctionDto>(id))
+                AuxiliarTables.CareerFunctions.Remove(careerFunctionDto);
         }
 
         e.Cancel = true;
@@ -137,6 +137,8 @@ public partial class AuxiliaryTables_ProfessionalCategory : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var keyValue in fieldValues)
             {
                 var id = Guid.Parse(keyValue.ToString());
@@ -144,12 +146,15 @@ public partial class AuxiliaryTables_ProfessionalCategory : BasePageExtended
                                                     .FirstOrDefault(x => x.IdCareerFunction == id);
                 if (typeTransaction != null)
                 {
-                    CrudService.Delete<CareerFunctionDto>(id);
-                    AuxiliarTables.CareerFunctions.Remove(typeTransaction);
+                    if (CrudService.Delete<CareerFunctionDto>(id))
+                        AuxiliarTables.CareerFunctions.Remove(typeTransaction);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.ProfessionalCategory), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.ProfessionalCategory), "Success");
             BindGridView();
         }
         catch (Exception ex)

@@ -152,8 +152,8 @@ public class BreakTypeList : BasePageExtended
             && id != AppIdentifiers.idBreakTypeLunch
             && id != AppIdentifiers.idBreakTypeSnack)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<BreakTypeDto>(id);
-            TimeTrackLogic.Logic.AuxiliarTables.BreakTypes.Remove(breakTypeDto);
+            if (TimeTrackLogic.Logic.CrudService.Delete<BreakTypeDto>(id))
+                TimeTrackLogic.Logic.AuxiliarTables.BreakTypes.Remove(breakTypeDto);
         }
 
         e.Cancel = true;
@@ -223,6 +223,8 @@ public class BreakTypeList : BasePageExtended
             }
             else
             {
+                var allDeleted = true;
+
                 foreach (var id in selectedMonths)
                 {
                     var idToDelete = Guid.Parse(id.ToString());
@@ -239,12 +241,15 @@ public class BreakTypeList : BasePageExtended
 
                     if (breakTypeDto != null)
                     {
-                        TimeTrackLogic.Logic.CrudService.Delete<BreakTypeDto>(idToDelete);
-                        TimeTrackLogic.Logic.AuxiliarTables.BreakTypes.Remove(breakTypeDto);
+                        if (TimeTrackLogic.Logic.CrudService.Delete<BreakTypeDto>(idToDelete))
+                            TimeTrackLogic.Logic.AuxiliarTables.BreakTypes.Remove(breakTypeDto);
+                        else
+                            allDeleted = false;
                     }
                 }
 
-                ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.BreakTypes), "Success");
+                if (allDeleted)
+                    ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.BreakTypes), "Success");
                 BindGridView();
             }
         }

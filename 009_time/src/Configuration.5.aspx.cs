@@ -307,8 +307,8 @@ public partial class Configuration : BasePageExtended
         if (vacationToDelete != null)
         {
             //deleta configuração de férias
-            TimeTrackLogic.Logic.CrudService.Delete<VacationConfigurationDto>(idToDelete);
-            VacationConfigurationList.Remove(vacationToDelete);
+            if (TimeTrackLogic.Logic.CrudService.Delete<VacationConfigurationDto>(idToDelete))
+                VacationConfigurationList.Remove(vacationToDelete);
         }
 
         // Cancelling is needed because the delete was handled manually; the grid is then rebound
@@ -358,6 +358,8 @@ public partial class Configuration : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var selectedId in selectedValues)
             {
                 // Selected values are parsed through their text, so any key whose text is a Guid
@@ -368,12 +370,15 @@ public partial class Configuration : BasePageExtended
                 if (vacationToDelete != null)
                 {
                     // Deleta do banco de dados
-                    TimeTrackLogic.Logic.CrudService.Delete<VacationConfigurationDto>(idToDelete);
-                    VacationConfigurationList.Remove(vacationToDelete);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<VacationConfigurationDto>(idToDelete))
+                        VacationConfigurationList.Remove(vacationToDelete);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(Resx.SuccessfullyDeleted, "Success");
+            if (allDeleted)
+                ShowAlertBox(Resx.SuccessfullyDeleted, "Success");
             BindGridView();
         }
         catch (Exception ex)

@@ -148,8 +148,8 @@ public partial class AuxiliaryTables_Contingents : BasePageExtended
         if (contingentDto != null)
         {
 
-            TimeTrackLogic.Logic.CrudService.Delete<ContingentDto>(id);
-            TimeTrackLogic.Logic.AuxiliarTables.Contingents.Remove(contingentDto);
+            if (TimeTrackLogic.Logic.CrudService.Delete<ContingentDto>(id))
+                TimeTrackLogic.Logic.AuxiliarTables.Contingents.Remove(contingentDto);
         }
 
 
@@ -211,6 +211,8 @@ public partial class AuxiliaryTables_Contingents : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             // Itera pela lista de IDs selecionados
             foreach (var id in selectedIDSList)
             {
@@ -221,14 +223,17 @@ public partial class AuxiliaryTables_Contingents : BasePageExtended
 
                 if (contingentDto != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<ContingentDto>(idToDelete);
-                    TimeTrackLogic.Logic.AuxiliarTables.Contingents.Remove(contingentDto);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<ContingentDto>(idToDelete))
+                        TimeTrackLogic.Logic.AuxiliarTables.Contingents.Remove(contingentDto);
+                    else
+                        allDeleted = false;
                 }
             }
 
             // Success is reported even when some selected ids were no longer in the cached list
             // and were skipped.
-            ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.Contingents), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.Contingents), "Success");
             BindGridView();
 
         }

@@ -103,8 +103,8 @@ public partial class AuxiliaryTables_Contracts : BasePageExtended
         if (contractDto != null)
         {
 
-            TimeTrackLogic.Logic.CrudService.Delete<ContractDto>(id);
-            TimeTrackLogic.Logic.AuxiliarTables.Contracts.Remove(contractDto);
+            if (TimeTrackLogic.Logic.CrudService.Delete<ContractDto>(id))
+                TimeTrackLogic.Logic.AuxiliarTables.Contracts.Remove(contractDto);
         }
 
 
@@ -152,6 +152,8 @@ public partial class AuxiliaryTables_Contracts : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             // Itera pela lista de IDs selecionados
             foreach (var id in selectedIDSList)
             {
@@ -161,12 +163,15 @@ public partial class AuxiliaryTables_Contracts : BasePageExtended
 
                 if (contractDto != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<ContractDto>(idToDelete);
-                    TimeTrackLogic.Logic.AuxiliarTables.Contracts.Remove(contractDto);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<ContractDto>(idToDelete))
+                        TimeTrackLogic.Logic.AuxiliarTables.Contracts.Remove(contractDto);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.Contracts), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.Contracts), "Success");
             BindGridView();
 
         }

@@ -104,9 +104,9 @@ public class AuxiliaryTables_Countries : BasePageExtended
 
         if (dto != null)
         {
-            // The service result is ignored; the cache entry is removed whatever it returns.
-            Logic.CrudService.Delete<CountryDto>(id);
-            Logic.AuxiliarTables.Countries.Remove(dto);
+            // The cache entry is removed only when the service delete succeeds.
+            if (Logic.CrudService.Delete<CountryDto>(id))
+                Logic.AuxiliarTables.Countries.Remove(dto);
         }
 
         e.Cancel = true;
@@ -155,6 +155,8 @@ public class AuxiliaryTables_Countries : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (object item in list)
             {
                 Guid idToDelete = Guid.Parse(item.ToString());
@@ -169,13 +171,16 @@ public class AuxiliaryTables_Countries : BasePageExtended
 
                 if (dto != null)
                 {
-                    Logic.CrudService.Delete<CountryDto>(idToDelete);
-                    Logic.AuxiliarTables.Countries.Remove(dto);
+                    if (Logic.CrudService.Delete<CountryDto>(idToDelete))
+                        Logic.AuxiliarTables.Countries.Remove(dto);
+                    else
+                        allDeleted = false;
                 }
             }
 
             // Shown even when the only selection was the reserved country and nothing was deleted.
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Country), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Country), "Success", "");
             // atualizar lista após delete
             BindGridView();
         }

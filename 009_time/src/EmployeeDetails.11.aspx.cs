@@ -75,6 +75,8 @@ public partial class EmployeeDetails : BasePageExtended
                 ShowAlertBox(Resx.YouHaveToChooseALineToDelete, "Warning", "");
                 return;
             }
+            var allDeleted = true;
+
             foreach (var key in keys)
             {
                 Guid idToDelete = Guid.Parse(key.ToString());
@@ -89,13 +91,16 @@ public partial class EmployeeDetails : BasePageExtended
                     // item stays in the list and the loop stops. Rows deleted earlier in the loop
                     // stay deleted, and the catch below only logs, so no alert is shown and the
                     // grid is not rebound.
-                    CrudService.Delete<AptitudeExamEmployeeDto>(idToDelete);
-                    EmployeeAggregate.AptitudeExamEmployeeList.Remove(itemToRemove);
+                    if (CrudService.Delete<AptitudeExamEmployeeDto>(idToDelete))
+                        EmployeeAggregate.AptitudeExamEmployeeList.Remove(itemToRemove);
+                    else
+                        allDeleted = false;
                 }
 
             }
 
-            ShowAlertBox(String.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(String.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
 
             BindAptitudeExamEmployee();
         }
@@ -151,8 +156,8 @@ public partial class EmployeeDetails : BasePageExtended
         var itemToDelete = EmployeeAggregate.EmployeeCareerFunctionList.FirstOrDefault(x => x.IdEmployeeCareerFunction == id);
         if (itemToDelete != null)
         {
-            CrudService.Delete<EmployeeCareerFunctionDto>(id);
-            EmployeeAggregate.EmployeeCareerFunctionList.Remove(itemToDelete);
+            if (CrudService.Delete<EmployeeCareerFunctionDto>(id))
+                EmployeeAggregate.EmployeeCareerFunctionList.Remove(itemToDelete);
         }
 
         e.Cancel = true;
@@ -232,6 +237,8 @@ public partial class EmployeeDetails : BasePageExtended
                 ShowAlertBox(Resx.YouHaveToChooseALineToDelete, "Warning", "");
                 return;
             }
+            var allDeleted = true;
+
             foreach (var key in keys)
             {
                 Guid idToDelete = Guid.Parse(key.ToString());
@@ -239,13 +246,16 @@ public partial class EmployeeDetails : BasePageExtended
                 var itemToRemove = EmployeeAggregate.EmployeeCareerFunctionList.FirstOrDefault(x => x.IdEmployeeCareerFunction == idToDelete);
                 if (itemToRemove != null)
                 {
-                    CrudService.Delete<EmployeeCareerFunctionDto>(idToDelete);
-                    EmployeeAggregate.EmployeeCareerFunctionList.Remove(itemToRemove);
+                    if (CrudService.Delete<EmployeeCareerFunctionDto>(idToDelete))
+                        EmployeeAggregate.EmployeeCareerFunctionList.Remove(itemToRemove);
+                    else
+                        allDeleted = false;
                 }
 
             }
 
-            ShowAlertBox(String.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(String.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
 
             BindEmployeeCareerFunction();
         }
@@ -288,8 +298,8 @@ public partial class EmployeeDetails : BasePageExtended
         var itemToDelete = EmployeeAggregate.EmployeeOperationalSkillList.FirstOrDefault(x => x.IdEmployeeOperationalSkill == id);
         if (itemToDelete != null)
         {
-            CrudService.Delete<EmployeeOperationalSkillDto>(id);
-            EmployeeAggregate.EmployeeOperationalSkillList.Remove(itemToDelete);
+            if (CrudService.Delete<EmployeeOperationalSkillDto>(id))
+                EmployeeAggregate.EmployeeOperationalSkillList.Remove(itemToDelete);
         }
 
         e.Cancel = true;
@@ -354,6 +364,8 @@ public partial class EmployeeDetails : BasePageExtended
                 ShowAlertBox(Resx.YouHaveToChooseALineToDelete, "Warning", "");
                 return;
             }
+            var allDeleted = true;
+
             foreach (var key in keys)
             {
                 Guid idToDelete = Guid.Parse(key.ToString());
@@ -361,13 +373,16 @@ public partial class EmployeeDetails : BasePageExtended
                 var itemToRemove = EmployeeAggregate.EmployeeOperationalSkillList.FirstOrDefault(x => x.IdEmployeeOperationalSkill == idToDelete);
                 if (itemToRemove != null)
                 {
-                    CrudService.Delete<EmployeeOperationalSkillDto>(idToDelete);
-                    EmployeeAggregate.EmployeeOperationalSkillList.Remove(itemToRemove);
+                    if (CrudService.Delete<EmployeeOperationalSkillDto>(idToDelete))
+                        EmployeeAggregate.EmployeeOperationalSkillList.Remove(itemToRemove);
+                    else
+                        allDeleted = false;
                 }
 
             }
 
-            ShowAlertBox(String.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(String.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
 
             BindEmployeeOperationalSkill();
         }
@@ -408,8 +423,8 @@ public partial class EmployeeDetails : BasePageExtended
         var itemToDelete = EmployeeAggregate.EmployeeSkillList.FirstOrDefault(x => x.IdEmployeeSkill == id);
         if (itemToDelete != null)
         {
-            CrudService.Delete<EmployeeSkillDto>(id);
-            EmployeeAggregate.EmployeeSkillList.Remove(itemToDelete);
+            if (CrudService.Delete<EmployeeSkillDto>(id))
+                EmployeeAggregate.EmployeeSkillList.Remove(itemToDelete);
         }
 
         e.Cancel = true;
@@ -470,6 +485,8 @@ public partial class EmployeeDetails : BasePageExtended
                 ShowAlertBox(Resx.YouHaveToChooseALineToDelete, "Warning", "");
                 return;
             }
+            var allDeleted = true;
+
             foreach (var key in keys)
             {
                 Guid idToDelete = Guid.Parse(key.ToString());
@@ -477,13 +494,16 @@ public partial class EmployeeDetails : BasePageExtended
                 var itemToRemove = EmployeeAggregate.EmployeeSkillList.FirstOrDefault(x => x.IdEmployeeSkill == idToDelete);
                 if (itemToRemove != null)
                 {
-                    CrudService.Delete<EmployeeSkillDto>(idToDelete);
-                    EmployeeAggregate.EmployeeSkillList.Remove(itemToRemove);
+                    if (CrudService.Delete<EmployeeSkillDto>(idToDelete))
+                        EmployeeAggregate.EmployeeSkillList.Remove(itemToRemove);
+                    else
+                        allDeleted = false;
                 }
 
             }
 
-            ShowAlertBox(String.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(String.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
 
             BindEmployeeSkill();
         }
@@ -540,8 +560,8 @@ public partial class EmployeeDetails : BasePageExtended
         var itemToDelete = EmployeeAggregate.TrainingList.FirstOrDefault(x => x.IdTraining == id);
         if (itemToDelete != null)
         {
-            CrudService.Delete<TrainingDto>(id);
-            EmployeeAggregate.TrainingList.Remove(itemToDelete);
+            if (CrudService.Delete<TrainingDto>(id))
+                EmployeeAggregate.TrainingList.Remove(itemToDelete);
         }
 
         e.Cancel = true;

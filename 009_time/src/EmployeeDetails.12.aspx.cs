@@ -37,6 +37,8 @@ public partial class EmployeeDetails : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var item in selectedFieldValues)
             {
                 Guid idToDelete = Guid.Parse(item.ToString());
@@ -46,12 +48,15 @@ public partial class EmployeeDetails : BasePageExtended
                 TrainingDto item2 = EmployeeAggregate.TrainingList.FirstOrDefault(x => x.IdTraining == idToDelete);
                 if (item2 != null)
                 {
-                    Logic.CrudService.Delete<TrainingDto>(idToDelete);
-                    EmployeeAggregate.TrainingList.Remove(item2);
+                    if (Logic.CrudService.Delete<TrainingDto>(idToDelete))
+                        EmployeeAggregate.TrainingList.Remove(item2);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success");
             BindTraining();
         }
         catch (Exception ex)
@@ -311,8 +316,8 @@ public partial class EmployeeDetails : BasePageExtended
         PlateDto item = EmployeeAggregate.PlateList.FirstOrDefault(x => x.IdPlates == id);
         if (item != null)
         {
-            Logic.CrudService.Delete<PlateDto>(id);
-            EmployeeAggregate.PlateList.Remove(item);
+            if (Logic.CrudService.Delete<PlateDto>(id))
+                EmployeeAggregate.PlateList.Remove(item);
         }
 
         e.Cancel = true;
@@ -355,18 +360,23 @@ public partial class EmployeeDetails : BasePageExtended
                 ShowAlertBox(Resources.Localization.Resx.YouHaveToChooseALineToDelete);
                 return;
             }
+            var allDeleted = true;
+
             foreach (var item in selectedFieldValues)
             {
                 Guid idToDelete = Guid.Parse(item.ToString());
                 PlateDto item2 = EmployeeAggregate.PlateList.FirstOrDefault(x => x.IdPlates == idToDelete);
                 if (item2 != null)
                 {
-                    Logic.CrudService.Delete<PlateDto>(idToDelete);
-                    EmployeeAggregate.PlateList.Remove(item2);
+                    if (Logic.CrudService.Delete<PlateDto>(idToDelete))
+                        EmployeeAggregate.PlateList.Remove(item2);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.Plate), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.Plate), "Success");
             BindPlate();
         }
         catch (Exception ex)
@@ -425,8 +435,8 @@ public partial class EmployeeDetails : BasePageExtended
         AiEmployeeParameterDto item = EmployeeAggregate.AiEmployeeParameterList.FirstOrDefault(x => x.Id == id);
         if (item != null)
         {
-            Logic.CrudService.Delete<AiEmployeeParameterDto>(id);
-            EmployeeAggregate.AiEmployeeParameterList.Remove(item);
+            if (Logic.CrudService.Delete<AiEmployeeParameterDto>(id))
+                EmployeeAggregate.AiEmployeeParameterList.Remove(item);
         }
 
         e.Cancel = true;
@@ -490,8 +500,8 @@ public partial class EmployeeDetails : BasePageExtended
                 AiEmployeeParameterDto item2 = EmployeeAggregate.AiEmployeeParameterList.FirstOrDefault(x => x.Id == idToDelete);
                 if (item2 != null)
                 {
-                    Logic.CrudService.Delete<AiEmployeeParameterDto>(idToDelete);
-                    EmployeeAggregate.AiEmployeeParameterList.Remove(item2);
+                    if (Logic.CrudService.Delete<AiEmployeeParameterDto>(idToDelete))
+                        EmployeeAggregate.AiEmployeeParameterList.Remove(item2);
                 }
             }
 
@@ -599,8 +609,8 @@ public partial class EmployeeDetails : BasePageExtended
         AiEmployeeAllowedScheduleDto item = EmployeeAggregate.AiEmployeeAllowedScheduleList.FirstOrDefault(x => x.Id == id);
         if (item != null)
         {
-            Logic.CrudService.Delete<AiEmployeeAllowedScheduleDto>(id);
-            EmployeeAggregate.AiEmployeeAllowedScheduleList.Remove(item);
+            if (Logic.CrudService.Delete<AiEmployeeAllowedScheduleDto>(id))
+                EmployeeAggregate.AiEmployeeAllowedScheduleList.Remove(item);
         }
 
         e.Cancel = true;

@@ -474,8 +474,8 @@ public partial class EmployeeDetails : BasePageExtended
         VacationResumeDto? toDelete = EmployeeAggregate.VacationResumeList.FirstOrDefault(x => x.IdVacationsResume == idToDelete);
         if (toDelete != null)
         {
-            CrudService.Delete<VacationResumeDto>(idToDelete);
-            EmployeeAggregate.VacationResumeList.Remove(toDelete);
+            if (CrudService.Delete<VacationResumeDto>(idToDelete))
+                EmployeeAggregate.VacationResumeList.Remove(toDelete);
         }
 
         e.Cancel = true;

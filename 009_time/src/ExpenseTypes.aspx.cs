@@ -63,8 +63,8 @@ public partial class AuxiliaryTables_ExpenseTypes : BasePageExtended
         var item = TimeTrackLogic.Logic.AuxiliarTables.ExpenseTypes.FirstOrDefault(x => x.Id == id);
         if (item != null)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<ExpenseTypeDto>(id);
-            TimeTrackLogic.Logic.AuxiliarTables.ExpenseTypes.Remove(item);
+            if (TimeTrackLogic.Logic.CrudService.Delete<ExpenseTypeDto>(id))
+                TimeTrackLogic.Logic.AuxiliarTables.ExpenseTypes.Remove(item);
         }
         e.Cancel = true;
         BindGridView();
@@ -104,6 +104,8 @@ public partial class AuxiliaryTables_ExpenseTypes : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var row in rows)
             {
                 var idToDelete = System.Guid.Parse(row.ToString());
@@ -111,13 +113,16 @@ public partial class AuxiliaryTables_ExpenseTypes : BasePageExtended
                     TimeTrackLogic.Logic.AuxiliarTables.ExpenseTypes.FirstOrDefault(x => x.Id == idToDelete);
                 if (itemToDelete != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<ExpenseTypeDto>(idToDelete);
-                    TimeTrackLogic.Logic.AuxiliarTables.ExpenseTypes.Remove(itemToDelete);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<ExpenseTypeDto>(idToDelete))
+                        TimeTrackLogic.Logic.AuxiliarTables.ExpenseTypes.Remove(itemToDelete);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized,
-                Resources.Localization.Resx.CityOfWork), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized,
+                    Resources.Localization.Resx.CityOfWork), "Success");
 
             BindGridView();
         }

@@ -137,8 +137,8 @@ public partial class GroupList : BasePageExtended
         // removed causes no error.
         if (itemToRemove != null)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<GroupDto>(id);
-            GroupListDto.Remove(itemToRemove);
+            if (TimeTrackLogic.Logic.CrudService.Delete<GroupDto>(id))
+                GroupListDto.Remove(itemToRemove);
         }
 
         e.Cancel = true;
@@ -186,6 +186,8 @@ public partial class GroupList : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             // Each group is deleted one at a time; if one delete throws, the ones before it stay
             // deleted and no success message is shown.
             foreach (var item in selectedItemsId)
@@ -195,12 +197,15 @@ public partial class GroupList : BasePageExtended
 
                 if (itemToRemove != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<GroupDto>(idToDelete);
-                    GroupListDto.Remove(itemToRemove);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<GroupDto>(idToDelete))
+                        GroupListDto.Remove(itemToRemove);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Groups), LevelAlert.Success.ToString());
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Groups), LevelAlert.Success.ToString());
             BindGridView();
         }
         catch (Exception ex)

@@ -111,8 +111,8 @@ public class HolidayList : BasePageExtended
         var holiday = TimeTrackLogic.Logic.AuxiliarTables.Holidays.FirstOrDefault(x => x.IdHolidays == id);
         if (holiday != null)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<HolidayDto>(id);
-            TimeTrackLogic.Logic.AuxiliarTables.Holidays.Remove(holiday);
+            if (TimeTrackLogic.Logic.CrudService.Delete<HolidayDto>(id))
+                TimeTrackLogic.Logic.AuxiliarTables.Holidays.Remove(holiday);
         }
         e.Cancel = true;
         BindGridView();
@@ -184,18 +184,23 @@ public class HolidayList : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var item in list)
             {
                 Guid idToDelete = Guid.Parse(item.ToString());
                 var holiday = TimeTrackLogic.Logic.AuxiliarTables.Holidays.FirstOrDefault(x => x.IdHolidays == idToDelete);
                 if (holiday != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<HolidayDto>(idToDelete);
-                    TimeTrackLogic.Logic.AuxiliarTables.Holidays.Remove(holiday);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<HolidayDto>(idToDelete))
+                        TimeTrackLogic.Logic.AuxiliarTables.Holidays.Remove(holiday);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success");
             BindGridView();
         }
         catch (Exception ex)

@@ -89,9 +89,9 @@ public class AuxiliaryTables_MaterialRequestOptionsList : BasePageExtended
 
         if (dto != null)
         {
-            // The service result is ignored; the cache entry is removed regardless.
-            Logic.CrudService.Delete<MaterialRequestOptionDto>(id);
-            Logic.AuxiliarTables.MaterialRequestOptions.Remove(dto);
+            // The cache entry is removed only when the service delete succeeds.
+            if (Logic.CrudService.Delete<MaterialRequestOptionDto>(id))
+                Logic.AuxiliarTables.MaterialRequestOptions.Remove(dto);
         }
 
         e.Cancel = true;
@@ -143,6 +143,8 @@ public class AuxiliaryTables_MaterialRequestOptionsList : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (object item in list)
             {
                 Guid idToDelete = Guid.Parse(item.ToString());
@@ -153,12 +155,15 @@ public class AuxiliaryTables_MaterialRequestOptionsList : BasePageExtended
                 {
                     // Each delete is saved before its cache removal; an exception stops the loop
                     // with earlier rows already gone.
-                    Logic.CrudService.Delete<MaterialRequestOptionDto>(idToDelete);
-                    Logic.AuxiliarTables.MaterialRequestOptions.Remove(dto);
+                    if (Logic.CrudService.Delete<MaterialRequestOptionDto>(idToDelete))
+                        Logic.AuxiliarTables.MaterialRequestOptions.Remove(dto);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.MaterialRequest), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.MaterialRequest), "Success", "");
             // atualizar lista após delete
             BindGridView();
         }

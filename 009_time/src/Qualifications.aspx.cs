@@ -85,8 +85,8 @@ public partial class AuxiliaryTables_Qualifications : BasePageExtended
         // touched for it.
         if (dto != null)
         {
-            Logic.CrudService.Delete<AcademicDegreeDto>(idToDelete);
-            Logic.AuxiliarTables.AcademicDegrees.Remove(dto);
+            if (Logic.CrudService.Delete<AcademicDegreeDto>(idToDelete))
+                Logic.AuxiliarTables.AcademicDegrees.Remove(dto);
         }
 
         e.Cancel = true;
@@ -131,6 +131,8 @@ public partial class AuxiliaryTables_Qualifications : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             // Selected keys come back as objects and are parsed into Guids; a value that does not
             // parse throws and lands in the catch below.
             foreach (var idToDelete in selectedIds.Select(x => Guid.Parse(x.ToString())))
@@ -143,13 +145,16 @@ public partial class AuxiliaryTables_Qualifications : BasePageExtended
                 var dtoToDelete = Logic.AuxiliarTables.AcademicDegrees.FirstOrDefault(x => x.IdAcademicDegree == idToDelete);
                 if (dtoToDelete != null)
                 {
-                    Logic.CrudService.Delete<AcademicDegreeDto>(idToDelete);
-                    Logic.AuxiliarTables.AcademicDegrees.Remove(dtoToDelete);
+                    if (Logic.CrudService.Delete<AcademicDegreeDto>(idToDelete))
+                        Logic.AuxiliarTables.AcademicDegrees.Remove(dtoToDelete);
+                    else
+                        allDeleted = false;
                 }
             }
 
             // The success message is shown even when some ids were skipped or not found.
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Qualifications), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Qualifications), "Success");
             BindGridView();
         }
         catch (Exception ex)

@@ -79,8 +79,8 @@ public partial class AuxiliaryTables_Skills : BasePageExtended
         var dto = Logic.AuxiliarTables.Skills.FirstOrDefault(x => x.IdSkill == idToDelete);
         if (dto != null)
         {
-            Logic.CrudService.Delete<SkillDto>(idToDelete);
-            Logic.AuxiliarTables.Skills.Remove(dto);
+            if (Logic.CrudService.Delete<SkillDto>(idToDelete))
+                Logic.AuxiliarTables.Skills.Remove(dto);
         }
 
         e.Cancel = true;
@@ -121,6 +121,8 @@ public partial class AuxiliaryTables_Skills : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             // Unlike Qualifications, no skill is protected here; every selected id found in the
             // cache is deleted.
             foreach (var idToDelete in selectedIds.Select(x => Guid.Parse(x.ToString())))
@@ -128,12 +130,15 @@ public partial class AuxiliaryTables_Skills : BasePageExtended
                 var dtoToDelete = Logic.AuxiliarTables.Skills.FirstOrDefault(x => x.IdSkill == idToDelete);
                 if (dtoToDelete != null)
                 {
-                    Logic.CrudService.Delete<SkillDto>(idToDelete);
-                    Logic.AuxiliarTables.Skills.Remove(dtoToDelete);
+                    if (Logic.CrudService.Delete<SkillDto>(idToDelete))
+                        Logic.AuxiliarTables.Skills.Remove(dtoToDelete);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Competencies), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Competencies), "Success");
             BindGridView();
         }
         catch (Exception ex)

@@ -90,8 +90,8 @@ public partial class TaskManagement_TaskManagementProfileList : BasePageExtended
         TaskManagementProfileDto profile = TimeTrackLogic.Logic.AuxiliarTables.TaskManagementProfiles.FirstOrDefault(x => x.IdTaskManagementProfile == id);
         if (profile != null)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<TaskManagementProfileDto>(id);
-            TimeTrackLogic.Logic.AuxiliarTables.TaskManagementProfiles.Remove(profile);
+            if (TimeTrackLogic.Logic.CrudService.Delete<TaskManagementProfileDto>(id))
+                TimeTrackLogic.Logic.AuxiliarTables.TaskManagementProfiles.Remove(profile);
         }
 
         // Cancelling keeps the grid from removing the row itself after the manual removal.
@@ -133,6 +133,8 @@ public partial class TaskManagement_TaskManagementProfileList : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var selectedValue in selectedValues)
             {
                 // Each selected value goes through ToString and Guid.Parse, so a value that is not
@@ -141,13 +143,16 @@ public partial class TaskManagement_TaskManagementProfileList : BasePageExtended
                 TaskManagementProfileDto profile = TimeTrackLogic.Logic.AuxiliarTables.TaskManagementProfiles.FirstOrDefault(x => x.IdTaskManagementProfile == idToDelete);
                 if (profile != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<TaskManagementProfileDto>(idToDelete);
-                    TimeTrackLogic.Logic.AuxiliarTables.TaskManagementProfiles.Remove(profile);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<TaskManagementProfileDto>(idToDelete))
+                        TimeTrackLogic.Logic.AuxiliarTables.TaskManagementProfiles.Remove(profile);
+                    else
+                        allDeleted = false;
                 }
             }
 
             // The success message is shown even when some selected ids were not found in the list.
-            ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.Profile), "Success");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.Profile), "Success");
             BindGridView();
         }
         catch (Exception ex)

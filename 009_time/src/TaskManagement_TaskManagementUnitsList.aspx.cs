@@ -94,8 +94,8 @@ public partial class TaskManagement_TaskManagementUnitsList : BasePageExtended
         var mod = TimeTrackLogic.Logic.AuxiliarTables.TaskManagementUnits.FirstOrDefault(x => x.IdTaskManagementUnits == id);
         if (mod != null)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<TaskManagementUnitDto>(id);
-            TimeTrackLogic.Logic.AuxiliarTables.TaskManagementUnits.Remove(mod);
+            if (TimeTrackLogic.Logic.CrudService.Delete<TaskManagementUnitDto>(id))
+                TimeTrackLogic.Logic.AuxiliarTables.TaskManagementUnits.Remove(mod);
         }
 
         e.Cancel = true;
@@ -146,6 +146,8 @@ public partial class TaskManagement_TaskManagementUnitsList : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (object value in fieldValues)
             {
                 var idToDelete = Guid.Parse(value.ToString());
@@ -153,12 +155,15 @@ public partial class TaskManagement_TaskManagementUnitsList : BasePageExtended
                 var mod = TimeTrackLogic.Logic.AuxiliarTables.TaskManagementUnits.FirstOrDefault(x => x.IdTaskManagementUnits == idToDelete);
                 if (mod != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<TaskManagementUnitDto>(idToDelete);
-                    TimeTrackLogic.Logic.AuxiliarTables.TaskManagementUnits.Remove(mod);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<TaskManagementUnitDto>(idToDelete))
+                        TimeTrackLogic.Logic.AuxiliarTables.TaskManagementUnits.Remove(mod);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Units), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Units), "Success", "");
             BindGridView();
         }
         catch (Exception ex)

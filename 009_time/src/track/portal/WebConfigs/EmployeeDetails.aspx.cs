@@ -735,8 +735,8 @@ using track.application.Logic;
             // ignored.
             if (row != null)
             {
-                TimeTrackLogic.Logic.CrudService.Delete<EmployeeContractDto>(rowId);
-                EmployeeAggregate.EmployeeContractList.Remove(row);
+                if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeContractDto>(rowId))
+                    EmployeeAggregate.EmployeeContractList.Remove(row);
             }
 
             // The grid's own delete is cancelled, and the grid is rebound from the updated list.
