@@ -136,6 +136,8 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
            TimeTrackLogic.Logic.EmployeeDetails.CostCenterList.FirstOrDefault(x => x.IdCostCenter == System.Guid.Parse(Request.QueryString["idCostCenter"].ToString()));
 
         var arvore = SelectionTree.GetFocusedNode();
+        var original = new { costCenterDto.Name, costCenterDto.Description, costCenterDto.Code, costCenterDto.IdParent };
+        Action restoreCostCenter = () => { costCenterDto.Name = original.Name; costCenterDto.Description = original.Description; costCenterDto.Code = original.Code; costCenterDto.IdParent = original.IdParent; };
         //Popula os outros campos
         costCenterDto.Name = ASPxTextBoxName.Text;
         costCenterDto.Description = ASPxTextBoxDescription.Text;
@@ -147,6 +149,7 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
         // checked here.
         if (costCenterDto.IdCostCenter == costCenterDto.IdParent)
         {
+            restoreCostCenter();
             ShowAlertBox("Não é possível um centro de custo ser pai de ele próprio!", "Warning");
             return;
         }
@@ -156,6 +159,7 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
         if (TimeTrackLogic.Logic.AuxiliarTables.CostCenters != null && TimeTrackLogic.Logic.AuxiliarTables.CostCenters.Count > 0 &&
              TimeTrackLogic.Logic.AuxiliarTables.CostCenters.Exists(x => x.Name == costCenterDto.Name && x.IdCostCenter != costCenterDto.IdCostCenter))
         {
+            restoreCostCenter();
             ShowAlertBox(Resources.Localization.Resx.TheNameForThisCostCenterAlreadyExists, "Warning");
             return;
         }
@@ -201,6 +205,7 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
             }
             else
             {
+                restoreCostCenter();
                 ShowAlertBox(Resources.Localization.Resx.ErrorChangingCostCenter, "Error");
             }
         }
