@@ -231,6 +231,11 @@ public partial class ApproveAbsencesAdmin : BasePageExtended
         // goes on.
         foreach (var idAbsences in listIdsAbsences)
         {
+            // Approving follows the row rules of the grid: not for a data-only role, nor for the
+            // user's own absences without automatic approval.
+            var absence = ApproveAbsencesAdminList.FirstOrDefault(x => x.IdAbsences == idAbsences);
+            if (approve && absence != null && (EmployeeDetails.Role.OnlyIsDataBool || (!EmployeeDetails.User.AutomaticApproval && EmployeeDetails.Employee.IdEmployees == absence.IdEmployee)))
+                continue;
             ApproveDeleteAbsence(idAbsences, approve);
         }
 
