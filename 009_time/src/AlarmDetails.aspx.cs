@@ -137,6 +137,12 @@ public partial class AlarmDetails : BasePageExtended
             return;
         }
         bool add = Request.QueryString["idAlarm"] == null;
+        if ((!Logic.FunctionExists(track.domain.AppIdentifiers.idFunctionstimetrackPortalConfigurationsBuzzerCreate) && add) ||
+            (!Logic.FunctionExists(track.domain.AppIdentifiers.idFunctionstimetrackPortalConfigurationsBuzzerUpdate) && !add))
+        {
+            ShowAlertBox(track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
         var id = track.domain.Helpers.Conversions.GetGuid(Request.QueryString["idAlarm"], null);
 
         // When editing, the stored record is loaded and overwritten field by field, so fields this

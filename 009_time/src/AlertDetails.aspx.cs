@@ -541,6 +541,12 @@ public partial class AlertDetails : BasePageExtended
         }
 
         var isNewItem = Request.QueryString["idAlerts"] == null;
+        if ((!Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsAlertsCreate) && isNewItem)
+            || (!Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsAlertsUpdate) && !isNewItem))
+        {
+            ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
         var idAlerts = Conversions.GetGuid(Request.QueryString["idAlerts"]);
 
         // Editing reloads the stored alert and overwrites only the fields below. Anything this

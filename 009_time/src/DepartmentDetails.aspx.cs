@@ -102,6 +102,12 @@ public partial class DepartmentDetails : BasePageExtended
             return;
         }
         bool add = Request.QueryString["idDepartment"] == null;
+        if ((!Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsDepartmentsCreate) && add) ||
+            (!Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsDepartmentsUpdate) && !add))
+        {
+            ShowAlertBox(track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
 
         // Edit mode reparses the query id here; a malformed id throws, and an id not in the cache
         // leaves departmentDto null, which fails on the next assignment.
