@@ -103,6 +103,31 @@ namespace Portal.Tests
             Assert.DoesNotContain(">Saw room<", list.Html);
         }
 
+        /// <summary>The department tree saved by a user whose role may read departments but not change them: the Save is refused
+        /// and a department deleted in the tree stays (a new administrator session lists it).</summary>
+        [Fact]
+        public void DepartmentList_AUserWithoutTheUpdateRight_CannotDeleteADepartment()
+        {
+            var admin = _site.SignIn("admin", "admin");
+            Assert.Contains("Data saved successfully", Alerts(admin.Submit(admin.Get("/Configurations/DepartmentDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Kiln room" }, { "ASPxTextBoxCode", "Ki" } })));
+            var employee = admin.Get("/Tests/AddEmployees.aspx?names=Lia%20Forno").Html.Trim();
+            // A role with the departments' read function only, and a user of it given every department.
+            Assert.Contains("Permissions added successfully.", Alerts(admin.Submit(admin.Get("/Users/ProfileDetails.aspx"), "ButtonAdd",
+                new Dictionary<string, string> { { "TextBoxName", "Departments reader" } }, "ASPxTreeView1", new[] { "c4d7229e-396d-5693-a536-6fdbe1eb354b" })));
+            var page = admin.Get("/Users/UserDetails.aspx");
+            Assert.Contains("User added successfully", Alerts(admin.Submit(page, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxRoles", Option(page, "ASPxComboBoxRoles", "Departments reader") }, { "ASPxTextBox", "dreader" }, { "ASPxTextBoxP", "Pass-w0rd!X" },
+                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", employee }
+            }, "SelectionTree1$ddNodes$TreeDeps$sel", Regex.Matches(page.Html, "SelectionTree1\\$ddNodes\\$TreeDeps\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value))));
+
+            var reader = _site.SignIn("dreader", "Pass-w0rd!X");
+            var list = reader.Get("/Configurations/DepartmentList.aspx");
+            list = reader.PostBack(list, "ASPxTreeList1", "DELETE|" + NodeKey(list, "Kiln room"), new Dictionary<string, string>());
+            Assert.Contains("You are not allowed to access this page.", Alerts(reader.Submit(list, "ButtonSave", new Dictionary<string, string>())));
+            Assert.Contains(">Kiln room<", _site.SignIn("admin", "admin").Get("/Configurations/DepartmentList.aspx").Html);
+        }
+
         /// <summary>The canteen's plate types behind the canteen module: a node renamed in the tree is stored by Save, the other kept.</summary>
         [Fact]
         public void CanteenPlatesTypeList_RenamesANode_AndSaveStoresIt()

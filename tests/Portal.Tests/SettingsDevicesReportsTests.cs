@@ -187,6 +187,26 @@ namespace Portal.Tests
             Assert.Contains("Three faults in a row", list.Html);
         }
 
+        /// <summary>A month-late alert keeps its number of lates: saved with 4, it is listed and opened again with 4.</summary>
+        [Fact]
+        public void AlertDetails_AMonthLateAlertKeepsItsNumberOfLates()
+        {
+            AddEmployees("Rita Atraso");
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.Get("/Alerts/AlertDetails.aspx");
+            Assert.Contains("Alert added successfully", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxTextBoxName", "Four lates a month" }, { "ASPxComboBoxType", Option(page, "ASPxComboBoxType", "Month late") }, { "ASPxSpinProperties", "4" },
+                { "SelectionTree$ddNodes$TreeDeps$sel", TreeNode(page, "SelectionTree", "Rita Atraso") }
+            })));
+            // The list's row keys are in its client script's keys array, in row order; the row's Edit link gives its index.
+            var list = browser.Get("/Alerts/AlertList.aspx").Html;
+            var row = Regex.Matches(list, "<tr>.*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains("<td>Four lates a month</td>")).Value;
+            var keys = Regex.Matches(Regex.Match(list, "keys = \\[(.*?)\\]").Groups[1].Value, "\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            var opened = browser.Get("/Alerts/AlertDetails.aspx?idAlerts=" + keys[int.Parse(Regex.Match(row, "EDIT\\|(\\d+)").Groups[1].Value)]);
+            Assert.Contains("value=\"4\"", opened.Tag("ASPxSpinProperties"));
+        }
+
         [Fact]
         public void NewDetails_RefusesAnEmptyName_PublishesTwoNews_AndTheListShowsThem()
         {

@@ -111,6 +111,26 @@ namespace Portal.Tests
             Assert.Equal(2, Regex.Matches(list.Html, ">Fruit salad<").Count);
         }
 
+        /// <summary>The menu builder's weeks for a month of this year that reaches a sixth Monday-to-Sunday week: all six are
+        /// offered, the last one ending in the next month.</summary>
+        [Fact]
+        public void CanteenMenuBuild_AMonthOfSixWeeksListsAllItsWeeks()
+        {
+            var browser = _site.Licensed("UsersLimit=50&ModuleCanteen=true");
+            var year = DateTime.Today.Year;
+            var month = Enumerable.Range(1, 12).First(m => ((int)new DateTime(year, m, 1).DayOfWeek + 6) % 7 + DateTime.DaysInMonth(year, m) > 35);
+            var page = browser.Get("/Canteen/CanteenMenuBuild.aspx");
+            var chosen = browser.PostBack(page, "ASPxComboBoxMonth", "", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxMonth", Option(page, "ASPxComboBoxMonth", new DateTime(year, month, 1).ToString("MMMM", CultureInfo.InvariantCulture)) }
+            });
+            var last = new DateTime(year, month, DateTime.DaysInMonth(year, month));
+            var lastMonday = last.AddDays(-(((int)last.DayOfWeek + 6) % 7));
+            var weeks = Select(chosen, "ASPxComboBoxWeek");
+            Assert.Equal(6, Regex.Matches(weeks, "<option").Count);
+            Assert.Matches(">\\s*" + lastMonday.ToString("dd-MM-yyyy") + " - " + lastMonday.AddDays(6).ToString("dd-MM-yyyy") + "\\s*<", weeks);
+        }
+
         [Fact]
         public void ReportExpensesByEmployees_RefusesNoEmployee_AndGivesEachChosenEmployeesExpenses()
         {
