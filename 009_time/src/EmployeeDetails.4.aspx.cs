@@ -60,9 +60,10 @@ public partial class EmployeeDetails : BasePageExtended
             // throws. The lunch fields use GetValueOrDefault, so a null there reads as unchecked.
             ASPxRadioButtonListDeficient.SelectedIndex = EmployeeAggregate.Employee.Deficiency.GetValueOrDefault();
             ASPxRadioButtonListMaritalStatus.SelectedIndex = EmployeeAggregate.Employee.MaritalStatus;
-            // Age is counted up to now. Service years are counted up to the exit date.
+            // Age is counted up to now. Service years are counted up to the exit date, or up to now
+            // while the exit date is still ahead.
             ASPxLabelAgeShow.Text = MathHelper.CalculateYearsToDate(EmployeeAggregate.Employee.DateBirthDecrypt, DateTime.Now).ToString();
-            ASPxLabelServiceShow.Text = MathHelper.CalculateYearsToDate(EmployeeAggregate.Employee.JoinDateDecrypt, EmployeeAggregate.Employee.ExitDateDecrypt).ToString();
+            ASPxLabelServiceShow.Text = MathHelper.CalculateYearsToDate(EmployeeAggregate.Employee.JoinDateDecrypt, EmployeeAggregate.Employee.ExitDateDecrypt < DateTime.Now ? EmployeeAggregate.Employee.ExitDateDecrypt : DateTime.Now).ToString();
             ASPxDateEditIdentityTicketDate.Date = EmployeeAggregate.Employee.IdentityTicketDateDecrypt;
             ASPxComboBoxNationality.Value = EmployeeAggregate.Employee.Nationality;
             ASPxComboBoxPassportCountry.Value = EmployeeAggregate.Employee.PassportCountry;
