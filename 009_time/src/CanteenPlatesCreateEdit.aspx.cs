@@ -119,6 +119,13 @@ public partial class CanteenPlatesCreateEdit : BasePageExtended
 
     protected void ButtonAdd_Click(object sender, EventArgs e)
     {
+        if ((!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesNationalitiesCreate) && (this.id == "-1"))
+            || (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationsAuxiliaryTablesNationalitiesUpdate) && (this.id != "-1")))
+        {
+            this.ShowAlertBox(track.resources.Resources.Localization.Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
+
         if (this.ASPxTextBoxName.Text.CompareTo(string.Empty) == 0)
         {
             this.ShowAlertBox(track.resources.Resources.Localization.Resx.PleaseFillOutTheFieldOfAssignmentName, "Error", "");
