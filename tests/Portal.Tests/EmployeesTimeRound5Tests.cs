@@ -207,5 +207,19 @@ namespace Portal.Tests
                 new Dictionary<string, string> { { "ASPxDateEdit1", day }, { "ASPxDateEdit2", day } }, "SelectionTree$ddNodes$TreeDeps$sel", new[] { id });
             Assert.Contains("01:30", report.Html.Substring(Math.Max(0, report.Html.IndexOf("ASPxWebDocumentViewer1", StringComparison.Ordinal))));
         }
+
+        /// <summary>Two employees open in the editor at once (two tabs of one session); saving the first one's page renames
+        /// the first employee and leaves the second as it was.</summary>
+        [Fact]
+        public void EmployeeDetails_TwoEmployeesOpenAtOnce_SavingTheFirstPageChangesTheFirstEmployee()
+        {
+            var browser = _site.SignIn("admin", "admin");
+            var ids = AddEmployees(browser, "Tab Ana", "Tab Bia");
+            var first = browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + ids[0]);
+            browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + ids[1]);
+            Assert.Contains("Successfully updated employee", Alerts(browser.Submit(first, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Tab Ana Renamed" } })));
+            Assert.Contains("value=\"Tab Ana Renamed\"", browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + ids[0]).Tag("ASPxTextBoxName"));
+            Assert.Contains("value=\"Tab Bia\"", browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + ids[1]).Tag("ASPxTextBoxName"));
+        }
     }
 }
