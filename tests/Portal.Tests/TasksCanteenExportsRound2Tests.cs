@@ -187,6 +187,22 @@ namespace Portal.Tests
             Assert.Matches("(?m)^\\S{3} \\d{11} Vera Phc {12} " + day + " 01 0000000800 0000000000 ", file);
         }
 
+        /// <summary>Choosing a month of this year with one week more than its days 1, 8, 15, ... fall in (a five-week
+        /// February, a six-week month) lists all its weeks in the week box, the last one too.</summary>
+        [Fact]
+        public void ListCanteenMenuReservation_AMonthWithOneWeekMore_ListsAllItsWeeks()
+        {
+            var browser = _site.Licensed("UsersLimit=50&ModuleCanteen=true");
+            var year = DateTime.Now.Year;
+            Func<int, int> weeks = m => ((((int)new DateTime(year, m, 1).DayOfWeek + 6) % 7) + DateTime.DaysInMonth(year, m) + 6) / 7;
+            var month = Enumerable.Range(1, 12).First(m => (weeks(m) - 1) * 7 + 1 > DateTime.DaysInMonth(year, m));
+            var last = new DateTime(year, month, DateTime.DaysInMonth(year, month));
+            var page = browser.Get("/Canteen/ListCanteenMenuReservation.aspx");
+            var chosen = browser.PostBack(page, "ASPxComboBoxMonth", "", new Dictionary<string, string> { { "ASPxComboBoxMonth", CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(month) } });
+            Assert.Equal(HttpStatusCode.OK, chosen.Status);
+            Assert.Matches(">\\s*" + last.AddDays(-(((int)last.DayOfWeek + 6) % 7)).ToString("dd-MM-yyyy") + " - ", Select(chosen, "ASPxComboBoxWeek"));
+        }
+
         private static string[] AddEmployees(Browser browser, params string[] names)
         {
             var added = browser.Get("/Tests/AddEmployees.aspx?names=" + Uri.EscapeDataString(string.Join(",", names)));
