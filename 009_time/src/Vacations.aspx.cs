@@ -1370,6 +1370,8 @@ public partial class WorkFlow_Vacations : BasePageExtended
                                         for (int idx = 0; idx < ids.Length; idx++)
                                         {
                                             string id = ids[idx];
+                                            if (string.IsNullOrEmpty(id))
+                                                continue;
                                             EmployeeDto emp = AuxiliarTables.Employees.FirstOrDefault(x => x.IdEmployees == Guid.Parse(id));
                                             if (emp != null)
                                             {
