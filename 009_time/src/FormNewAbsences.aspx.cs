@@ -199,6 +199,12 @@ public partial class WorkFlow_FormNewAbsences : BasePageExtended
     protected void ButtonNew_Click(object sender, EventArgs e)
     {
         List<Guid> idApprovals = null;
+        if ((!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalAbsencesCreate) && idAbsence == "-1") ||
+            (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalAbsencesUpdate) && idAbsence != "-1"))
+        {
+            ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
         try
         {
             //Get diferential Dates

@@ -143,6 +143,12 @@ public partial class PanelAddMonthScale : BasePageExtended
             return;
         }
 
+        if ((!Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalScalesCreate) && Profile.IsNew) || (!Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalScalesUpdate) && !Profile.IsNew))
+        {
+            ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
+
         // Profile comes from session state, so these edits change the same object that was stored
         // when the page was first loaded.
         Profile.Name = ASPxTextBox1.Text;

@@ -290,6 +290,12 @@ public partial class UserDetails : BasePageExtended
         }
 
         bool newUser = Request.QueryString["id"] == null;
+        if ((!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationUsersCreate) && newUser) ||
+            (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalConfigurationUsersUpdate) && !newUser))
+        {
+            ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+            return;
+        }
 
         if (newUser)
         {

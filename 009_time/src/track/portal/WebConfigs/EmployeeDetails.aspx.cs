@@ -26,6 +26,15 @@ using track.application.Logic;
 
         protected void ButtonSave_Click(object sender, EventArgs e)
         {
+            bool hasEmptyID = Request.QueryString["idEmployee"] == null || Request.QueryString["idEmployee"].ToString() == "-1";
+            bool loadMine = Request.QueryString["idEmployee"] != null && Request.QueryString["idEmployee"].ToString() == "mine";
+            if (!TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalEmployeesCreate) && hasEmptyID
+                   || !TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalEmployeesUpdate) && !hasEmptyID && !loadMine
+                   || !TimeTrackLogic.Logic.FunctionExists(AppIdentifiers.idFunctionstimetrackPortalPersonalInfo) && loadMine)
+            {
+                ShowAlertBox(Resx.YouAreNotAllowedToAccessThisPage, "Warning", TimeTrackLogic.Logic.EmployeeDetails.HomeUrl);
+                return;
+            }
             if (ASPxSpinEditNumber.Text == "")
             {
                 ShowAlertBox(Resx.YouHaveToFillInTheNumberField, "Warning");
