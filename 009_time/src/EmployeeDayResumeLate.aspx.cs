@@ -85,11 +85,12 @@ public partial class EmployeeDayResumeLate : BasePageExtended
             else
             {
                 System.Collections.Generic.List<System.Guid> listEmployees = SelectionTree.GetSelectedEmployees();
-                // With no employee selected the method returns before the query, and the stored
-                // delay tables keep their earlier contents.
+                // With no employee selected the stored delay table is cleared and the method
+                // returns before the query, so GenerateReport shows no earlier report.
                 if (listEmployees.Count == 0)
                 {
                     ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    resultResumeDelays = null;
                     return;
                 }
                 foreach (System.Guid ob in listEmployees)

@@ -142,11 +142,12 @@ public partial class EmployeeDayResumeMovements : BasePageExtended
                 case false:
 
                 var selection = this.SelectionTree.GetSelectedEmployees();
-                // With nothing selected the method returns early; the tables keep their old
-                // contents and GenerateReport still runs afterwards.
+                // With nothing selected the stored table is cleared and the method returns early;
+                // GenerateReport still runs afterwards and shows no earlier report.
                 if (selection.Count == 0)
                 {
                     this.ShowAlertBox(Resx.YouMustSelectAtLeastOneEmployee, "Warning", "");
+                    this.dtEmployeeDayResumeMovements = null;
                     return;
                 }
                 else

@@ -90,11 +90,12 @@ public partial class EmployeeDayResumeExtraHours : BasePageExtended
             else
             {
                 System.Collections.Generic.List<System.Guid> listEmployees = SelectionTree.GetSelectedEmployees();
-                // An empty selection returns before ConsultData is called; the stored tables keep
-                // their earlier contents, and GenerateReport then decides what is shown.
+                // An empty selection clears the stored result and returns before ConsultData is
+                // called, so GenerateReport shows no earlier report.
                 if (listEmployees.Count == 0)
                 {
                     ShowAlertBox(track.resources.Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    resultResumeExtraHours = null;
                     return;
                 }
                 foreach (System.Guid ob in listEmployees)

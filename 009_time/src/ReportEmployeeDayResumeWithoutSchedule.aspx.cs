@@ -137,11 +137,12 @@ public class ReportEmployeeDayResumeWithoutSchedule : BasePageExtended
             {
                 var employees = SelectionTree.GetSelectedEmployees();
 
-                // Returning here leaves result as it was, so the following GenerateReport call can
-                // still show the previous report.
+                // Returning here clears result, so the following GenerateReport call shows no
+                // earlier report.
                 if (employees.Count == 0)
                 {
                     ShowAlertBox(Resources.Localization.Resx.YouMustSelectAtLeastOneEmployee, "Warning");
+                    result = null;
                     return;
                 }
                 foreach (var item in employees)
