@@ -33,22 +33,27 @@ public partial class EmployeeDetails : BasePageExtended
 				return;
 			}
 
+			var allDeleted = true;
+
 			// Each selected key is parsed back to a Guid. Ids not found in the aggregate are
-			// skipped. The server delete runs before the list removal, so if it throws, the list
-			// still holds the row.
+			// skipped. The server delete runs before the list removal, so if it throws or fails,
+			// the list still holds the row.
 			foreach (object row in selectedRows)
 			{
 				var idToDelete = Guid.Parse(row.ToString());
 				var item = EmployeeAggregate.EmployeeTaskManagementList.FirstOrDefault(x => x.IdEmployeesTaskManagement == idToDelete);
 				if (item != null)
 				{
-					TimeTrackLogic.Logic.CrudService.Delete<EmployeeTaskManagementDto>(idToDelete);
-					EmployeeAggregate.EmployeeTaskManagementList.Remove(item);
+					if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeTaskManagementDto>(idToDelete))
+						EmployeeAggregate.EmployeeTaskManagementList.Remove(item);
+					else
+						allDeleted = false;
 				}
 			}
 			// The success message is formatted with the CityOfWork resource for every grid on this
 			// page.
-			ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success", "");
+			if (allDeleted)
+				ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success", "");
 			BindEmployeeTaskManagement();
 		}
 		catch (Exception ex)
@@ -88,8 +93,8 @@ public partial class EmployeeDetails : BasePageExtended
 		var item = EmployeeAggregate.EmployeeDocumentTypeList.FirstOrDefault(x => x.Id == idToDelete);
 		if (item != null)
 		{
-			TimeTrackLogic.Logic.CrudService.Delete<EmployeeDocumentTypeDto>(idToDelete);
-			EmployeeAggregate.EmployeeDocumentTypeList.Remove(item);
+			if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeDocumentTypeDto>(idToDelete))
+				EmployeeAggregate.EmployeeDocumentTypeList.Remove(item);
 		}
 		// The grid's own delete is always cancelled, even when the id is not in the aggregate
 		// list, and the grid is rebound so the view matches the list.
@@ -119,17 +124,22 @@ public partial class EmployeeDetails : BasePageExtended
 				return;
 			}
 
+			var allDeleted = true;
+
 			foreach (object row in selectedRows)
 			{
 				var idToDelete = Guid.Parse(row.ToString());
 				var item = EmployeeAggregate.EmployeeDocumentTypeList.FirstOrDefault(x => x.Id == idToDelete);
 				if (item != null)
 				{
-					TimeTrackLogic.Logic.CrudService.Delete<EmployeeDocumentTypeDto>(idToDelete);
-					EmployeeAggregate.EmployeeDocumentTypeList.Remove(item);
+					if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeDocumentTypeDto>(idToDelete))
+						EmployeeAggregate.EmployeeDocumentTypeList.Remove(item);
+					else
+						allDeleted = false;
 				}
 			}
-			ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success", "");
+			if (allDeleted)
+				ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success", "");
 			BindEmployeeDocumentType();
 		}
 		catch (Exception ex)
@@ -186,8 +196,8 @@ public partial class EmployeeDetails : BasePageExtended
 		var item = EmployeeAggregate.EmployeeSalaryList.FirstOrDefault(x => x.IdEmployeesSalary == idToDelete);
 		if (item != null)
 		{
-			TimeTrackLogic.Logic.CrudService.Delete<EmployeeSalaryDto>(idToDelete);
-			EmployeeAggregate.EmployeeSalaryList.Remove(item);
+			if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeSalaryDto>(idToDelete))
+				EmployeeAggregate.EmployeeSalaryList.Remove(item);
 		}
 		e.Cancel = true;
 		BindEmployeeSalary();
@@ -274,17 +284,22 @@ public partial class EmployeeDetails : BasePageExtended
 				return;
 			}
 
+			var allDeleted = true;
+
 			foreach (object row in selectedRows)
 			{
 				var idToDelete = Guid.Parse(row.ToString());
 				var item = EmployeeAggregate.EmployeeSalaryList.FirstOrDefault(x => x.IdEmployeesSalary == idToDelete);
 				if (item != null)
 				{
-					TimeTrackLogic.Logic.CrudService.Delete<EmployeeSalaryDto>(idToDelete);
-					EmployeeAggregate.EmployeeSalaryList.Remove(item);
+					if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeSalaryDto>(idToDelete))
+						EmployeeAggregate.EmployeeSalaryList.Remove(item);
+					else
+						allDeleted = false;
 				}
 			}
-			ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success", "");
+			if (allDeleted)
+				ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success", "");
 			BindEmployeeSalary();
 		}
 		catch (Exception ex)
@@ -412,8 +427,8 @@ public partial class EmployeeDetails : BasePageExtended
 		var item = EmployeeAggregate.DocumentList.FirstOrDefault(x => x.IdDocuments == idToDelete);
 		if (item != null)
 		{
-			TimeTrackLogic.Logic.CrudService.Delete<DocumentDto>(idToDelete);
-			EmployeeAggregate.DocumentList.Remove(item);
+			if (TimeTrackLogic.Logic.CrudService.Delete<DocumentDto>(idToDelete))
+				EmployeeAggregate.DocumentList.Remove(item);
 		}
 		e.Cancel = true;
 		BindDocument();
@@ -491,17 +506,22 @@ public partial class EmployeeDetails : BasePageExtended
 				return;
 			}
 
+			var allDeleted = true;
+
 			foreach (object row in selectedRows)
 			{
 				var idToDelete = Guid.Parse(row.ToString());
 				var item = EmployeeAggregate.DocumentList.FirstOrDefault(x => x.IdDocuments == idToDelete);
 				if (item != null)
 				{
-					TimeTrackLogic.Logic.CrudService.Delete<DocumentDto>(idToDelete);
-					EmployeeAggregate.DocumentList.Remove(item);
+					if (TimeTrackLogic.Logic.CrudService.Delete<DocumentDto>(idToDelete))
+						EmployeeAggregate.DocumentList.Remove(item);
+					else
+						allDeleted = false;
 				}
 			}
-			ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success", "");
+			if (allDeleted)
+				ShowAlertBox(string.Format(Resources.Localization.Resx.DeletedSuccessfullyPersonalized, Resources.Localization.Resx.CityOfWork), "Success", "");
 			BindDocument();
 		}
 		catch (Exception ex)
@@ -602,8 +622,8 @@ public partial class EmployeeDetails : BasePageExtended
 		var item = EmployeeAggregate.AptitudeExamEmployeeList.FirstOrDefault(x => x.IdAptitudeExamsEmployee == idToDelete);
 		if (item != null)
 		{
-			TimeTrackLogic.Logic.CrudService.Delete<AptitudeExamEmployeeDto>(idToDelete);
-			EmployeeAggregate.AptitudeExamEmployeeList.Remove(item);
+			if (TimeTrackLogic.Logic.CrudService.Delete<AptitudeExamEmployeeDto>(idToDelete))
+				EmployeeAggregate.AptitudeExamEmployeeList.Remove(item);
 		}
 		e.Cancel = true;
 		BindAptitudeExamEmployee();

@@ -83,11 +83,11 @@ public partial class EmployeeDetails : BasePageExtended
                     var foundItem = EmployeeAggregate.AiEmployeeAllowedScheduleList.FirstOrDefault(x => x.Id == idToDelete);
                     if (foundItem != null)
                     {
-                        // Each row is deleted in storage first and then removed from the in-memory
-                        // list, so the grid rebind no longer shows it. Keys not in the list are
-                        // skipped.
-                        TimeTrackLogic.Logic.CrudService.Delete<AiEmployeeAllowedScheduleDto>(idToDelete);
-                        EmployeeAggregate.AiEmployeeAllowedScheduleList.Remove(foundItem);
+                        // Each row is deleted in storage first and, only when that succeeds,
+                        // removed from the in-memory list, so the grid rebind no longer shows it.
+                        // Keys not in the list are skipped.
+                        if (TimeTrackLogic.Logic.CrudService.Delete<AiEmployeeAllowedScheduleDto>(idToDelete))
+                            EmployeeAggregate.AiEmployeeAllowedScheduleList.Remove(foundItem);
                     }
                 }
                 BindAiEmployeeAllowedSchedule();
@@ -139,8 +139,8 @@ public partial class EmployeeDetails : BasePageExtended
             var item = EmployeeAggregate.EmployeeTypeExtraHourList.FirstOrDefault(x => x.IdEmployeesTypeExtraHours == id);
             if (item != null)
             {
-                TimeTrackLogic.Logic.CrudService.Delete<EmployeeTypeExtraHourDto>(id);
-                EmployeeAggregate.EmployeeTypeExtraHourList.Remove(item);
+                if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeTypeExtraHourDto>(id))
+                    EmployeeAggregate.EmployeeTypeExtraHourList.Remove(item);
             }
             // Cancelling stops the grid's own delete; removal goes through CrudService and the
             // aggregate list.

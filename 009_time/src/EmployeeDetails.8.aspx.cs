@@ -25,8 +25,8 @@ public partial class EmployeeDetails : BasePageExtended
         HourPackageManualAdjustmentDto dto = EmployeeAggregate.HourPackageManualAdjustmentList.FirstOrDefault(x => x.IdHoursPackageManualAdjustments == id);
         if (dto != null)
         {
-            CrudService.Delete<HourPackageManualAdjustmentDto>(id);
-            EmployeeAggregate.HourPackageManualAdjustmentList.Remove(dto);
+            if (CrudService.Delete<HourPackageManualAdjustmentDto>(id))
+                EmployeeAggregate.HourPackageManualAdjustmentList.Remove(dto);
         }
         // Stops the grid from trying its own delete against a data source it does not own.
         e.Cancel = true;
@@ -82,17 +82,22 @@ public partial class EmployeeDetails : BasePageExtended
                 ShowAlertBox(Resx.YouHaveToChooseALineToDelete, "Warning", "");
                 return;
             }
+            var allDeleted = true;
+
             foreach (object obj in SelectedFields)
             {
                 Guid idToDelete = Guid.Parse(obj.ToString());
                 HourPackageManualAdjustmentDto dto = EmployeeAggregate.HourPackageManualAdjustmentList.FirstOrDefault(x => x.IdHoursPackageManualAdjustments == idToDelete);
                 if (dto != null)
                 {
-                    CrudService.Delete<HourPackageManualAdjustmentDto>(idToDelete);
-                    EmployeeAggregate.HourPackageManualAdjustmentList.Remove(dto);
+                    if (CrudService.Delete<HourPackageManualAdjustmentDto>(idToDelete))
+                        EmployeeAggregate.HourPackageManualAdjustmentList.Remove(dto);
+                    else
+                        allDeleted = false;
                 }
             }
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
             BindHourPackageManualAdjustment();
         }
         catch (Exception ex)
@@ -142,8 +147,8 @@ public partial class EmployeeDetails : BasePageExtended
         EmployeeContingentDto dto = EmployeeAggregate.EmployeeContingentList.FirstOrDefault(x => x.IdEmployeesContingent == id);
         if (dto != null)
         {
-            CrudService.Delete<EmployeeContingentDto>(id);
-            EmployeeAggregate.EmployeeContingentList.Remove(dto);
+            if (CrudService.Delete<EmployeeContingentDto>(id))
+                EmployeeAggregate.EmployeeContingentList.Remove(dto);
         }
         e.Cancel = true;
         BindEmployeeContingent();
@@ -233,6 +238,8 @@ public partial class EmployeeDetails : BasePageExtended
                 ShowAlertBox(Resx.YouHaveToChooseALineToDelete, "Warning", "");
                 return;
             }
+            var allDeleted = true;
+
             // Every selected row is deleted through CrudService one at a time; there is no shared
             // transaction.
             foreach (object obj in SelectedFields)
@@ -241,11 +248,14 @@ public partial class EmployeeDetails : BasePageExtended
                 EmployeeContingentDto dto = EmployeeAggregate.EmployeeContingentList.FirstOrDefault(x => x.IdEmployeesContingent == idToDelete);
                 if (dto != null)
                 {
-                    CrudService.Delete<EmployeeContingentDto>(idToDelete);
-                    EmployeeAggregate.EmployeeContingentList.Remove(dto);
+                    if (CrudService.Delete<EmployeeContingentDto>(idToDelete))
+                        EmployeeAggregate.EmployeeContingentList.Remove(dto);
+                    else
+                        allDeleted = false;
                 }
             }
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
             BindEmployeeContingent();
         }
         catch (Exception ex)
@@ -348,8 +358,8 @@ public partial class EmployeeDetails : BasePageExtended
         EmployeeContingentValueDto dto = EmployeeAggregate.EmployeeContingentValueList.FirstOrDefault(x => x.IdEmployeesContingentValues == id);
         if (dto != null)
         {
-            CrudService.Delete<EmployeeContingentValueDto>(id);
-            EmployeeAggregate.EmployeeContingentValueList.Remove(dto);
+            if (CrudService.Delete<EmployeeContingentValueDto>(id))
+                EmployeeAggregate.EmployeeContingentValueList.Remove(dto);
         }
         e.Cancel = true;
         BindEmployeeContingentValue();
@@ -424,17 +434,22 @@ public partial class EmployeeDetails : BasePageExtended
                 ShowAlertBox(Resx.YouHaveToChooseALineToDelete, "Warning", "");
                 return;
             }
+            var allDeleted = true;
+
             foreach (object obj in SelectedFields)
             {
                 Guid idToDelete = Guid.Parse(obj.ToString());
                 EmployeeContingentValueDto dto = EmployeeAggregate.EmployeeContingentValueList.FirstOrDefault(x => x.IdEmployeesContingentValues == idToDelete);
                 if (dto != null)
                 {
-                    CrudService.Delete<EmployeeContingentValueDto>(idToDelete);
-                    EmployeeAggregate.EmployeeContingentValueList.Remove(dto);
+                    if (CrudService.Delete<EmployeeContingentValueDto>(idToDelete))
+                        EmployeeAggregate.EmployeeContingentValueList.Remove(dto);
+                    else
+                        allDeleted = false;
                 }
             }
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
             BindEmployeeContingentValue();
         }
         catch (Exception ex)

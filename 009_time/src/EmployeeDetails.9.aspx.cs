@@ -100,8 +100,8 @@ public partial class EmployeeDetails : BasePageExtended
     }
 
     /// <summary>
-    /// Removes the row from storage first, then from the aggregate. An id not found in the
-    /// aggregate is ignored, and nothing is deleted from storage either.
+    /// Removes the row from storage first, then from the aggregate only if that succeeded. An id
+    /// not found in the aggregate is ignored, and nothing is deleted from storage either.
     /// </summary>
     protected void ASPxGridViewEmployeeAutomaticInOut_RowDeleting(object sender, ASPxDataDeletingEventArgs e)
     {
@@ -109,8 +109,8 @@ public partial class EmployeeDetails : BasePageExtended
         var entity = EmployeeAggregate.EmployeeAutomaticInOutList.FirstOrDefault(x => x.IdEmployeesAutomaticInsOuts == id);
         if (entity != null)
         {
-            CrudService.Delete<EmployeeAutomaticInOutDto>(id);
-            EmployeeAggregate.EmployeeAutomaticInOutList.Remove(entity);
+            if (CrudService.Delete<EmployeeAutomaticInOutDto>(id))
+                EmployeeAggregate.EmployeeAutomaticInOutList.Remove(entity);
         }
 
         e.Cancel = true;
@@ -199,6 +199,8 @@ public partial class EmployeeDetails : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             // Each selected id is parsed from its string form. Ids that are no longer in the
             // aggregate are skipped without an error.
             foreach (var id in selectedIds)
@@ -207,14 +209,17 @@ public partial class EmployeeDetails : BasePageExtended
                 var entity = EmployeeAggregate.EmployeeAutomaticInOutList.FirstOrDefault(x => x.IdEmployeesAutomaticInsOuts == idToDelete);
                 if (entity != null)
                 {
-                    CrudService.Delete<EmployeeAutomaticInOutDto>(idToDelete);
-                    EmployeeAggregate.EmployeeAutomaticInOutList.Remove(entity);
+                    if (CrudService.Delete<EmployeeAutomaticInOutDto>(idToDelete))
+                        EmployeeAggregate.EmployeeAutomaticInOutList.Remove(entity);
+                    else
+                        allDeleted = false;
                     
                 }
             }
 
             // The success alert is shown even when none of the selected ids matched a row.
-            ShowAlertBox(string.Format(track.resources.Resources.Localization.Resx.DeletedSuccessfullyPersonalized, track.resources.Resources.Localization.Resx.AutomaticInsAndOuts), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(track.resources.Resources.Localization.Resx.DeletedSuccessfullyPersonalized, track.resources.Resources.Localization.Resx.AutomaticInsAndOuts), "Success", "");
             BindEmployeeAutomaticInOut();
         }
         catch (Exception ex)
@@ -343,8 +348,8 @@ public partial class EmployeeDetails : BasePageExtended
         var entity = EmployeeAggregate.EmployeeWorkRegimeList.FirstOrDefault(x => x.Id == id);
         if (entity != null)
         {
-            CrudService.Delete<EmployeeWorkRegimeDto>(id);
-            EmployeeAggregate.EmployeeWorkRegimeList.Remove(entity);
+            if (CrudService.Delete<EmployeeWorkRegimeDto>(id))
+                EmployeeAggregate.EmployeeWorkRegimeList.Remove(entity);
         }
 
         e.Cancel = true;
@@ -409,20 +414,25 @@ public partial class EmployeeDetails : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var id in selectedIds)
             {
                 Guid idToDelete = Guid.Parse(id.ToString());
                 var entity = EmployeeAggregate.EmployeeWorkRegimeList.FirstOrDefault(x => x.Id == idToDelete);
                 if (entity != null)
                 {
-                    CrudService.Delete<EmployeeWorkRegimeDto>(idToDelete);
-                    EmployeeAggregate.EmployeeWorkRegimeList.Remove(entity);
+                    if (CrudService.Delete<EmployeeWorkRegimeDto>(idToDelete))
+                        EmployeeAggregate.EmployeeWorkRegimeList.Remove(entity);
+                    else
+                        allDeleted = false;
                 }
             }
 
             // The entity label is a fixed Portuguese string rather than a resource, unlike the
             // other delete alerts.
-            ShowAlertBox(string.Format(track.resources.Resources.Localization.Resx.DeletedSuccessfullyPersonalized, "Grupo de regime"), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(track.resources.Resources.Localization.Resx.DeletedSuccessfullyPersonalized, "Grupo de regime"), "Success", "");
             BindEmployeeWorkRegime();
         }
         catch (Exception ex)
@@ -456,8 +466,8 @@ public partial class EmployeeDetails : BasePageExtended
         var entity = EmployeeAggregate.EmployeeZoneList.FirstOrDefault(x => x.IdEmployeesZones == id);
         if (entity != null)
         {
-            CrudService.Delete<EmployeeZoneDto>(id);
-            EmployeeAggregate.EmployeeZoneList.Remove(entity);
+            if (CrudService.Delete<EmployeeZoneDto>(id))
+                EmployeeAggregate.EmployeeZoneList.Remove(entity);
         }
 
         e.Cancel = true;
@@ -485,19 +495,24 @@ public partial class EmployeeDetails : BasePageExtended
                 return;
             }
 
+            var allDeleted = true;
+
             foreach (var id in selectedIds)
             {
                 Guid idToDelete = Guid.Parse(id.ToString());
                 var entity = EmployeeAggregate.EmployeeZoneList.FirstOrDefault(x => x.IdEmployeesZones == idToDelete);
                 if (entity != null)
                 {
-                    CrudService.Delete<EmployeeZoneDto>(idToDelete);
-                    EmployeeAggregate.EmployeeZoneList.Remove(entity);
+                    if (CrudService.Delete<EmployeeZoneDto>(idToDelete))
+                        EmployeeAggregate.EmployeeZoneList.Remove(entity);
+                    else
+                        allDeleted = false;
                 }
             }
 
             // The label shown to the user is the CityOfWork resource.
-            ShowAlertBox(string.Format(track.resources.Resources.Localization.Resx.DeletedSuccessfullyPersonalized, track.resources.Resources.Localization.Resx.CityOfWork), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(track.resources.Resources.Localization.Resx.DeletedSuccessfullyPersonalized, track.resources.Resources.Localization.Resx.CityOfWork), "Success", "");
             BindEmployeeZone();
         }
         catch (Exception ex)
@@ -534,8 +549,8 @@ public partial class EmployeeDetails : BasePageExtended
         var entity = EmployeeAggregate.EmployeeTaskManagementList.FirstOrDefault(x => x.IdEmployeesTaskManagement == id);
         if (entity != null)
         {
-            CrudService.Delete<EmployeeTaskManagementDto>(id);
-            EmployeeAggregate.EmployeeTaskManagementList.Remove(entity);
+            if (CrudService.Delete<EmployeeTaskManagementDto>(id))
+                EmployeeAggregate.EmployeeTaskManagementList.Remove(entity);
         }
 
         e.Cancel = true;

@@ -217,16 +217,17 @@ public class TypeExtraHourDetails : BasePageExtended
         {
             if (Guid.Parse(ASPxComboBoxCountry.Value.ToString()) == AppIdentifiers.idCountry)
             {
-                TimeTrackLogic.Logic.CrudService.Delete<TypeExtraHourDto>(id);
-                TypeExtraHourList.Remove(typeExtraHour);
+                if (TimeTrackLogic.Logic.CrudService.Delete<TypeExtraHourDto>(id))
+                {
+                    TypeExtraHourList.Remove(typeExtraHour);
 
-                TimeTrackLogic.Logic.AuxiliarTables.TypeExtraHours.RemoveAll(x => x.IdTypeExtraHours == id);
+                    TimeTrackLogic.Logic.AuxiliarTables.TypeExtraHours.RemoveAll(x => x.IdTypeExtraHours == id);
+                }
             }
             else
             {
-                if (typeExtraHour.IdTypeExtraHoursByCountry.HasValue)
-                    TimeTrackLogic.Logic.CrudService.Delete<TypeExtraHourByCountryDto>(typeExtraHour.IdTypeExtraHoursByCountry.Value);
-                TypeExtraHourList.Remove(typeExtraHour);
+                if (!typeExtraHour.IdTypeExtraHoursByCountry.HasValue || TimeTrackLogic.Logic.CrudService.Delete<TypeExtraHourByCountryDto>(typeExtraHour.IdTypeExtraHoursByCountry.Value))
+                    TypeExtraHourList.Remove(typeExtraHour);
             }
         }
         e.Cancel = true;

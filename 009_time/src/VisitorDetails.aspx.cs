@@ -863,8 +863,8 @@ public partial class VisitorDetails : BasePageExtended
 
         if (itemToRemove != null)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<VisitorSportAccessZoneDto>(id);
-            VisitorSportAccessZoneListDto.Remove(itemToRemove);
+            if (TimeTrackLogic.Logic.CrudService.Delete<VisitorSportAccessZoneDto>(id))
+                VisitorSportAccessZoneListDto.Remove(itemToRemove);
         }
         e.Cancel = true;
         BindVisitorSportAccessZone();
@@ -922,6 +922,8 @@ public partial class VisitorDetails : BasePageExtended
 
             }
 
+            var allDeleted = true;
+
             foreach (var value in selectedValues)
             {
                 var idToDelete = Guid.Parse(value.ToString());
@@ -930,12 +932,15 @@ public partial class VisitorDetails : BasePageExtended
 
                 if (row != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<VisitorSportAccessZoneDto>(idToDelete);
-                    VisitorSportAccessZoneListDto.Remove(row);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<VisitorSportAccessZoneDto>(idToDelete))
+                        VisitorSportAccessZoneListDto.Remove(row);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.CityOfWork), "Success", "");
             BindVisitorSportAccessZone();
         }
         catch (Exception ex)
@@ -1012,8 +1017,8 @@ public partial class VisitorDetails : BasePageExtended
 
         if (itemToRemove != null)
         {
-            TimeTrackLogic.Logic.CrudService.Delete<PlateDto>(id);
-            PlateListDto.Remove(itemToRemove);
+            if (TimeTrackLogic.Logic.CrudService.Delete<PlateDto>(id))
+                PlateListDto.Remove(itemToRemove);
         }
         e.Cancel = true;
         BindPlate();
@@ -1056,6 +1061,8 @@ public partial class VisitorDetails : BasePageExtended
 
             }
 
+            var allDeleted = true;
+
             foreach (var value in selectedValues)
             {
                 var idToDelete = Guid.Parse(value.ToString());
@@ -1064,12 +1071,15 @@ public partial class VisitorDetails : BasePageExtended
 
                 if (row != null)
                 {
-                    TimeTrackLogic.Logic.CrudService.Delete<PlateDto>(idToDelete);
-                    PlateListDto.Remove(row);
+                    if (TimeTrackLogic.Logic.CrudService.Delete<PlateDto>(idToDelete))
+                        PlateListDto.Remove(row);
+                    else
+                        allDeleted = false;
                 }
             }
 
-            ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Plate), "Success", "");
+            if (allDeleted)
+                ShowAlertBox(string.Format(Resx.DeletedSuccessfullyPersonalized, Resx.Plate), "Success", "");
             BindPlate();
         }
         catch (Exception ex)

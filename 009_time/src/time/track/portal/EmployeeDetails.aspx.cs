@@ -37,11 +37,11 @@ using static System.DateTime;
                         // without touching storage.
                         if (itemToDelete != null)
                         {
-                            // Storage is deleted first. If Delete throws, the item stays in the
-                            // in-memory list and the catch only logs, so earlier ids in the loop
-                            // stay deleted while later ones are not attempted.
-                            TimeTrackLogic.Logic.CrudService.Delete<VacationResumeDto>(idToDelete);
-                            EmployeeAggregate.VacationResumeList.Remove(itemToDelete);
+                            // Storage is deleted first. If Delete fails, the item stays in the
+                            // in-memory list; if it throws, the catch only logs, so earlier ids in
+                            // the loop stay deleted while later ones are not attempted.
+                            if (TimeTrackLogic.Logic.CrudService.Delete<VacationResumeDto>(idToDelete))
+                                EmployeeAggregate.VacationResumeList.Remove(itemToDelete);
                         }
                     }
 
@@ -118,8 +118,8 @@ using static System.DateTime;
 
             if (itemToDelete != null)
             {
-                TimeTrackLogic.Logic.CrudService.Delete<EmployeeNotAllowVacationDto>(idToDelete);
-                EmployeeAggregate.EmployeeNotAllowVacationList.Remove(itemToDelete);
+                if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeNotAllowVacationDto>(idToDelete))
+                    EmployeeAggregate.EmployeeNotAllowVacationList.Remove(itemToDelete);
             }
 
             // Cancelled for the same reason as inserting. The delete has already been done through
@@ -187,8 +187,8 @@ using static System.DateTime;
                             EmployeeAggregate.EmployeeNotAllowVacationList.FirstOrDefault(x => x.IdEmployeesNotAllowVacations == idToDelete);
                         if (itemToDelete != null)
                         {
-                            TimeTrackLogic.Logic.CrudService.Delete<EmployeeNotAllowVacationDto>(idToDelete);
-                            EmployeeAggregate.EmployeeNotAllowVacationList.Remove(itemToDelete);
+                            if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeNotAllowVacationDto>(idToDelete))
+                                EmployeeAggregate.EmployeeNotAllowVacationList.Remove(itemToDelete);
                         }
                     }
 
@@ -235,10 +235,10 @@ using static System.DateTime;
             if (itemToDelete != null)
             {
 
-                // The profile is deleted from storage and then dropped from the list so the rebind
-                // no longer shows it.
-                TimeTrackLogic.Logic.CrudService.Delete<EmployeeProfileDto>(idToDelete);
-                EmployeeAggregate.EmployeeProfileList.Remove(itemToDelete);
+                // The profile is deleted from storage and, once deleted, dropped from the list so
+                // the rebind no longer shows it.
+                if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeProfileDto>(idToDelete))
+                    EmployeeAggregate.EmployeeProfileList.Remove(itemToDelete);
             }
 
             e.Cancel = true;
@@ -311,8 +311,8 @@ using static System.DateTime;
                             EmployeeAggregate.EmployeeProfileList.FirstOrDefault(x => x.IdEmployeeProfile == idToDelete);
                         if (itemToDelete != null)
                         {
-                            TimeTrackLogic.Logic.CrudService.Delete<EmployeeProfileDto>(idToDelete);
-                            EmployeeAggregate.EmployeeProfileList.Remove(itemToDelete);
+                            if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeProfileDto>(idToDelete))
+                                EmployeeAggregate.EmployeeProfileList.Remove(itemToDelete);
                         }
                     }
 
@@ -357,8 +357,8 @@ using static System.DateTime;
             {
                 // This follows the same order as the other grids: storage first, then the
                 // in-memory list.
-                TimeTrackLogic.Logic.CrudService.Delete<EmployeeScaleServiceDto>(idToDelete);
-                EmployeeAggregate.EmployeeScaleServiceList.Remove(itemToDelete);
+                if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeScaleServiceDto>(idToDelete))
+                    EmployeeAggregate.EmployeeScaleServiceList.Remove(itemToDelete);
             }
 
             e.Cancel = true;
@@ -431,8 +431,8 @@ using static System.DateTime;
                             EmployeeAggregate.EmployeeScaleServiceList.FirstOrDefault(x => x.IdEmployeesScalesServices == idToDelete);
                         if (itemToDelete != null)
                         {
-                            TimeTrackLogic.Logic.CrudService.Delete<EmployeeScaleServiceDto>(idToDelete);
-                            EmployeeAggregate.EmployeeScaleServiceList.Remove(itemToDelete);
+                            if (TimeTrackLogic.Logic.CrudService.Delete<EmployeeScaleServiceDto>(idToDelete))
+                                EmployeeAggregate.EmployeeScaleServiceList.Remove(itemToDelete);
                         }
                     }
 

@@ -818,7 +818,9 @@ namespace time.track.portal
             }
             if (scale != null && idSchedulesSelected == AppIdentifiers.idSchedules)
             {
-                CrudService.Delete<ScaleDto>(scale.IdScale);
+                // A failed delete keeps the cached day and answers "-99" (not saved).
+                if (!CrudService.Delete<ScaleDto>(scale.IdScale))
+                    return "-99";
                 ScaleList.Remove(scale);
                 return "1";
             }
@@ -1381,8 +1383,8 @@ namespace time.track.portal
             catch (Exception ex)
             {
                 AppLog.Log.Error("Erro no CustomCallback", ex);
-                // "-99" tells the client that parsing or saving threw an exception, as distinct
-                // from the "0", "1" and "-2" results of SaveScale.
+                // "-99" tells the client that parsing or saving threw an exception; SaveScale
+                // gives the same answer when a delete fails.
                 grid.JSProperties["cpResult"] = "-99";
             }
         }
