@@ -126,7 +126,7 @@ public partial class ExportMovementsCsv : BasePageExtended
         try
         {
             // Create a file to write to.
-            string FileName = DateTime.Now.ToString("yyyy-MM-dd_HHmm") + ".csv";
+            string FileName = DateTime.Now.ToString("yyyy-MM-dd_HHmm") + "_" + Guid.NewGuid().ToString("N") + ".csv";
             AppLog.Log.Debug("FileName: " + FileName);
             var caminhoSaveLocal = Path.Combine(TimeTrackLogic.DownloadsPath, FileName);
             var writter = File.CreateText(caminhoSaveLocal);
