@@ -79,6 +79,7 @@ namespace Portal.Tests
             var sirhusLines = CreatedFile(browser, browser.Submit(browser.Submit(sirhus, "ButtonImport", Range(first, first.AddMonths(1).AddDays(-1)), Tree + "$sel", ids), "ButtonCreate", new Dictionary<string, string>()));
             Assert.Equal(6, sirhusLines.Length);
             Assert.All(sirhusLines, l => Assert.Matches("^F;000;\\d+;[^;]+;1$", l));
+            Assert.Contains(sirhusLines, l => l.Contains(";" + first.AddDays(3).ToString("yyyyMMdd") + ";")); // the grid's formatted day
 
             // Vacations CSV: a header, then a line per vacation day (date, whole-day period, year, name, number, superior).
             var csv = browser.Get("/ImportExport/VacationsCsvExport.aspx");

@@ -52,9 +52,9 @@ namespace time.track_portal.ImportExport
             else
             {
                 // Rebind results on callbacks and postbacks
-                if (_finalresult8 != null)
+                if (_finalresultForm5 != null)
                 {
-                    ASPxGridView1.DataSource = _finalresult8;
+                    ASPxGridView1.DataSource = _finalresultForm5;
                     ASPxGridView1.DataBind();
                 }
             }
@@ -345,7 +345,7 @@ namespace time.track_portal.ImportExport
                     _finalresultForm5.Rows[_finalresultForm5.Rows.Count - 1]["ref"] = "000";//código
                     _finalresultForm5.Rows[_finalresultForm5.Rows.Count - 1]["numFunc"] = employee.Number;
                     _finalresultForm5.Rows[_finalresultForm5.Rows.Count - 1]["Data"] = dataFormatada;
-                    _finalresultForm5.Rows[_finalresultForm5.Rows.Count - 1]["nHoras"] = myHoras.Quantity.ToString();
+                    _finalresultForm5.Rows[_finalresultForm5.Rows.Count - 1]["nHoras"] = horasToExtract;
 
                     j++;
                 }
