@@ -174,12 +174,12 @@ namespace Portal.Tests
             Assert.Equal(2, centralLines.Length);
             Assert.All(centralLines, l => Assert.Matches("^F {1,9}\\d{1,9}" + day.ToString("ddMMyyyy") + "MED 008\\.0010000$", l));
 
-            // TSR: fixed width, yyyydd, the number padded to 5, the code to 3, H, the hours without separator padded to 9.
+            // TSR: fixed width, yyyyMMdd, the number padded to 5, the code to 3, H, the hours without separator padded to 9.
             var tsr = browser.Get("/ImportExport/TSR.aspx");
             Assert.Contains("The table has no data.", EmployeesTimeTests.Alerts(browser.Submit(tsr, "ButtonCreate", new Dictionary<string, string>())));
             var tsrLines = CreatedFile(browser, browser.Submit(browser.Submit(tsr, "ButtonImport", month, Tree + "$sel", ids), "ButtonCreate", new Dictionary<string, string>()));
             Assert.Equal(2, tsrLines.Length);
-            Assert.All(tsrLines, l => Assert.Matches("^" + day.ToString("yyyydd") + "\\d{5}MEDH000000080$", l));
+            Assert.All(tsrLines, l => Assert.Matches("^" + day.ToString("yyyyMMdd") + "\\d{5}MEDH000000080$", l));
 
             // CASO: "number|d/M/yyyy|code|hours".
             var caso = browser.Get("/ImportExport/CASO.aspx");

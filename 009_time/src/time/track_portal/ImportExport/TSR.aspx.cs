@@ -418,7 +418,7 @@ namespace time.track_portal.ImportExport
                         // left-padded with zeros to 5, the code padded to 3, the letter "H", and
                         // the duration padded to 9. Values already longer than the width are
                         // written as they are.
-                        line = Convert.ToDateTime(_finalresult6.Rows[i]["Data"]).ToString("yyyydd");
+                        line = Convert.ToDateTime(_finalresult6.Rows[i]["Data"]).ToString("yyyyMMdd");
 
                         string num = _finalresult6.Rows[i]["Numero"].ToString();
                         while (num.Length < 5)
