@@ -218,6 +218,12 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
+            if (string.IsNullOrEmpty(ASPxTextBoxWS.Text) || string.IsNullOrEmpty(ASPxTextBoxLogin.Text) || string.IsNullOrEmpty(ASPxTextBoxPassword.Text))
+            {
+                ShowAlertBox(Resx.YouMustFillAllFieldsWithValidValues, "Error");
+                return;
+            }
+
             // The button handler is synchronous, so the async send runs on a pool thread and is
             // waited on; an exception there reaches this call wrapped in an AggregateException.
             Task.Run(() => GetDataFromUManAsync()).Wait();
