@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Portal.Tests.ImportsRound4Tests;
@@ -20,6 +21,19 @@ namespace Portal.Tests
         public ImportsRound5Tests(PortalSite site)
         {
             _site = site;
+        }
+
+        /// <summary>Talentia: a person whose company relationship has no inactivation date is still employed: imported active.</summary>
+        [Fact]
+        public void TalentiaImport_APersonWithoutAnInactivationDate_IsImportedActive()
+        {
+            var hr = (Environment.GetEnvironmentVariable("HR_STANDIN_URL") ?? "http://127.0.0.1:5091/").TrimEnd('/') + "/talentia/";
+            using (var client = new HttpClient())
+                Assert.True(client.PutAsync(hr + "_staff", new StringContent("[{\"PERSON_ID\":81,\"NumeroDeFuncionario\":\"9881\",\"NomeDeColaborador\":\"Vera Aberta\",\"_COMPANYRELATIONSHIP\":[{\"DataDeAdimissao\":\"2019-02-01T00:00:00\"}]}]")).Result.IsSuccessStatusCode);
+            var browser = _site.Licensed(Grants);
+            var consulted = browser.Submit(browser.Get("/ImportExport/TalentiaApiImportEmployees.aspx"), "ButtonImport", new Dictionary<string, string> { { "ASPxTextBoxWS", hr }, { "ASPxTextBoxLogin", "portal" }, { "ASPxTextBoxPassword", "secret" } });
+            Assert.Contains("Synchronized 1 Employees!", EmployeesTimeTests.Alerts(browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>())));
+            Assert.Contains("Vera Aberta", browser.Submit(browser.Get("/Employees/EmployeeList.aspx"), "ASPxButtonConsult", new Dictionary<string, string>()).Html);
         }
 
         /// <summary>Scales from Excel: an import before any file is refused; a sheet whose first row marks day 1, then an

@@ -164,10 +164,10 @@ namespace time.track_portal.ImportExport
                     DateTime dataAdmissao = new DateTime();
                     try { dataAdmissao = Convert.ToDateTime(dr["admissionDate"]); } catch (Exception) { }
 
-                    // An employee is active only while the last working date is in the future. A
+                    // An employee is active while the last working date is in the future. A
                     // relationship with no inactivation keeps the 2000-01-01 floor, so that
-                    // employee is imported as inactive.
-                    bool activo = ultimoDiaTrabalho > DateTime.Now ? true : false;
+                    // employee is also imported as active.
+                    bool activo = ultimoDiaTrabalho > DateTime.Now || ultimoDiaTrabalho == new DateTime(2000, 01, 01) ? true : false;
 
                     string existEmp = "0";
 
