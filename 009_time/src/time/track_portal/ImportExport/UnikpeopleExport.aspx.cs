@@ -243,9 +243,9 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            // Runs the async export to completion on the request thread, so alerts raised inside
-            // it are set before the page response is produced.
-            ExportToApiAsync().GetAwaiter().GetResult();
+            // Runs the async export on a pool thread and waits for it to complete, so alerts raised
+            // inside it are set before the page response is produced.
+            Task.Run(() => ExportToApiAsync()).GetAwaiter().GetResult();
         }
 
         private async Task ExportToApiAsync()
