@@ -149,14 +149,14 @@ namespace time.track_portal.ImportExport
 
                     if (existing != null)
                     {
-                        // Null fields from the API keep the current value, but gender, birth date,
-                        // exit date and active flag are always overwritten, so a blank birth date
-                        // becomes DateTime.MinValue.
+                        // Null fields from the API keep the current value, as does a blank or
+                        // unparsable birth date, but gender, exit date and active flag are always
+                        // overwritten.
                         existing.Name = unikEmployee.nome ?? existing.Name;
                         existing.CompanyEmailDecrypt = unikEmployee.email ?? existing.CompanyEmailDecrypt;
                         existing.FiscalNumberDecrypt = unikEmployee.nif ?? existing.FiscalNumberDecrypt;
                         existing.Gender = gender;
-                        existing.DateBirthDecrypt = dateBirth;
+                        if (dateBirth != DateTime.MinValue) existing.DateBirthDecrypt = dateBirth;
                         existing.ExitDateDecrypt = exitDate;
                         existing.Enable = enable;
                         if (weekHours != "0") existing.MinWeekHours = weekHours;
