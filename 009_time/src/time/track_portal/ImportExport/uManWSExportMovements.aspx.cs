@@ -101,8 +101,7 @@ namespace time.track_portal.ImportExport
         
         private async Task GetDataFromUManAsync()
         {
-            // An alert is shown and the method returns normally, so the caller still reports
-            // success even though nothing was sent.
+            // An alert is shown and the method returns normally without sending anything.
             if (string.IsNullOrEmpty(ASPxTextBoxWS.Text) || string.IsNullOrEmpty(ASPxTextBoxLogin.Text) || string.IsNullOrEmpty(ASPxTextBoxPassword.Text))
             {
                 ShowAlertBox(Resx.YouMustFillAllFieldsWithValidValues, "Error");
@@ -113,7 +112,8 @@ namespace time.track_portal.ImportExport
             // because ServicePointManager is process-wide.
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             uManWS uw = new uManWS(ASPxTextBoxWS.Text, ASPxTextBoxLogin.Text, ASPxTextBoxPassword.Text);
-            await uw.SendMovementsAsync(uManWSExportMovementsList);
+            List<MovementUMan> movements = uManWSExportMovementsList;
+            await Task.Run(() => uw.SendMovementsAsync(movements)).ConfigureAwait(false);
         }
 
         protected void ButtonCreate_Click(object sender, EventArgs e)
@@ -121,6 +121,12 @@ namespace time.track_portal.ImportExport
             if (uManWSExportMovementsList == null || uManWSExportMovementsList.Count == 0)
             {
                 ShowAlertBox(Resx.TheTableHasNoData, "Error");
+                return;
+            }
+
+            if (string.IsNullOrEmpty(ASPxTextBoxWS.Text) || string.IsNullOrEmpty(ASPxTextBoxLogin.Text) || string.IsNullOrEmpty(ASPxTextBoxPassword.Text))
+            {
+                ShowAlertBox(Resx.YouMustFillAllFieldsWithValidValues, "Error");
                 return;
             }
 
