@@ -36,6 +36,24 @@ namespace Portal.Tests
             Assert.Contains("Vera Aberta", browser.Submit(browser.Get("/Employees/EmployeeList.aspx"), "ASPxButtonConsult", new Dictionary<string, string>()).Html);
         }
 
+        /// <summary>uMan: a consult the server fails is told in an alert; an employee id that is no number is passed over and
+        /// the others are imported.</summary>
+        [Fact]
+        public void UManImport_TellsAFailedConsult_AndPassesOverAnIdThatIsNoNumber()
+        {
+            var hr = (Environment.GetEnvironmentVariable("HR_STANDIN_URL") ?? "http://127.0.0.1:5091/").TrimEnd('/') + "/uman/";
+            using (var client = new HttpClient())
+                Assert.True(client.PutAsync(hr + "_staff", new StringContent("[{\"companyToken\":\"0009\",\"employeeId\":\"X-1\",\"name\":\"Xavier Letra\",\"admissionDate\":\"2020-01-06T00:00:00\"},"
+                    + "{\"companyToken\":\"0009\",\"employeeId\":\"9111\",\"name\":\"Rosa Numero\",\"admissionDate\":\"2020-01-06T00:00:00\"}]")).Result.IsSuccessStatusCode);
+            var browser = _site.Licensed(Grants);
+            var page = browser.Get("/ImportExport/uManWSImportEmployees.aspx");
+            var login = new Dictionary<string, string> { { "ASPxTextBoxWS", hr + "missing/" }, { "ASPxTextBoxLogin", "portal" }, { "ASPxTextBoxPassword", "secret" } };
+            Assert.Contains("An error occurred communicating with the server please check your connection and try again.", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonImport", login)));
+            login["ASPxTextBoxWS"] = hr;
+            Assert.Contains("Process import completed", EmployeesTimeTests.Alerts(browser.Submit(browser.Submit(page, "ButtonImport", login), "ButtonCreate", new Dictionary<string, string>())));
+            Assert.Contains("Rosa Numero", browser.Submit(browser.Get("/Employees/EmployeeList.aspx"), "ASPxButtonConsult", new Dictionary<string, string>()).Html);
+        }
+
         /// <summary>Scales from Excel: an import before any file is refused; a sheet whose first row marks day 1, then an
         /// employee number and a schedule abbreviation a day, gives each employee a plan of his own ("number - name") holding
         /// this month's schedules, shown by the monthly plans page.</summary>

@@ -8,6 +8,7 @@ using track.application;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.integration;
+using track.infrastructure.logging;
 using static track.infrastructure.integration.uManWS;
 using track.resources.Resources.Localization;
 using ILogicContext = track.application.Interfaces.ILogicContext;
@@ -59,8 +60,16 @@ namespace time.track_portal.ImportExport
         protected void ButtonImport_Click(object sender, EventArgs e)
         {
             // Runs on a pool thread and waits for it; a failure comes back wrapped in an
-            // AggregateException that is not caught here.
-            Task.Run(() => GetDataFromUManAsync()).Wait();
+            // AggregateException and is shown to the user.
+            try
+            {
+                Task.Run(() => GetDataFromUManAsync()).Wait();
+            }
+            catch (AggregateException ex)
+            {
+                AppLog.Log.Error("uManWSImportEmployees", ex);
+                ShowAlertBox(Resx.AnErrorOccurredCommunicatingWithTheServerPleaseCheckYourConnectionAndTryAgain, "Error");
+            }
 
             ASPxGridView1.DataSource = uManWSImportEmployeesList;
             ASPxGridView1.DataBind();
@@ -112,9 +121,9 @@ namespace time.track_portal.ImportExport
                     TimeTrackLogic.Logic.AuxiliarTables.Departments.Add(Department);
                 }
 
-                // Throws FormatException on a non-numeric employee id, which stops the loop with
-                // the earlier rows already saved.
-                int employeeNumber = Convert.ToInt32(employee.employeeId);
+                // Rows with a non-numeric employee id are skipped.
+                if (!int.TryParse(employee.employeeId, out int employeeNumber))
+                    continue;
                 // A resignation date that is not after admission counts as still employed, and
                 // 2100-12-31 is the open-ended exit date.
                 DateTime ExitDate = employee.resignationDate > employee.admissionDate ? employee.resignationDate : new DateTime(2100, 12, 31);
