@@ -128,7 +128,7 @@ namespace time.track_portal
                 }
 
                 // First throws when no week matches the combo value, so the null check below is
-                // never reached; the exception ends in the empty catch.
+                // never reached; the exception ends in the catch.
                 WeekDto selectedWeek = ReportEmployeesWeekSchedulesWeekList.First(x => x.Id == ASPxComboBoxWeek.Value.GetInt());
 
                 if(selectedWeek == null)
@@ -182,8 +182,11 @@ namespace time.track_portal
                 }
 
             }
-            catch 
+            catch (Exception ex)
             {
+                AppLog.Log.Error("", ex);
+                ASPxWebDocumentViewer1.Visible = false;
+                ShowAlertBox(Resources.Localization.Resx.AnErrorOccurred, "Error", "");
             }
 
         }
