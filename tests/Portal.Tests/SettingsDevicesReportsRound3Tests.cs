@@ -385,6 +385,31 @@ namespace Portal.Tests
             Assert.Matches("Viewed page Holidays " + today.ToString("yyyy-MM-dd") + " [0-9:]+ Administrator Portal", report);
         }
 
+        /// <summary>The audit report for a user whose role may see it and whose own employee is disabled (no enabled employee): it lists no one's entries.</summary>
+        [Fact]
+        public void ReportSystemAudit_AUserWithNoEnabledEmployee_SeesNoEntries()
+        {
+            var admin = _site.SignIn("admin", "admin");
+            var employee = admin.Get("/Tests/AddEmployees.aspx?names=Rui%20Auditor").Html.Trim();
+            Assert.Contains("Permissions added successfully.", Alerts(admin.Submit(admin.Get("/Users/ProfileDetails.aspx"), "ButtonAdd",
+                new Dictionary<string, string> { { "TextBoxName", "Audit reader" } }, "ASPxTreeView1", new[] { "2942469e-20b3-5c54-b2fa-587804dbc55a" })));
+            var page = admin.Get("/Users/UserDetails.aspx");
+            Assert.Contains("User added successfully", Alerts(admin.Submit(page, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxRoles", Option(page, "ASPxComboBoxRoles", "Audit reader") }, { "ASPxTextBox", "areader" }, { "ASPxTextBoxP", "Pass-w0rd!X" },
+                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", employee }
+            })));
+            var list = admin.Get("/Employees/EmployeeList.aspx");
+            var row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>Rui Auditor<(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
+            Assert.Contains("Employee disable successfully", Alerts(admin.PostBack(list, "ASPxGridView1", "CUSTOM|processOnServerCustomButtonDisable|" + Regex.Match(row, "visibleIndex: (\\d+)").Groups[1].Value, new Dictionary<string, string>())));
+
+            var reader = _site.SignIn("areader", "Pass-w0rd!X");
+            var today = DateTime.Today.ToString("yyyy-MM-dd");
+            var report = reader.Submit(reader.Get("/Reports/ReportSystemAudit.aspx"), "ASPxButtonReport", new Dictionary<string, string> { { "ASPxDateEdit1", today }, { "ASPxDateEdit2", today } });
+            Assert.Contains("There are not data to generate the report.", Alerts(report));
+            Assert.DoesNotContain("Administrator", ReportText(report));
+        }
+
         /// <summary>The attendance reports over one week of two employees on a 09:00-18:00 (8 h) plan who worked 09:00-19:00 on its
         /// first day, the days recalculated: each report refuses no employee and gives each employee's computed line.</summary>
         [Fact]

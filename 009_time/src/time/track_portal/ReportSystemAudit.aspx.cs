@@ -119,6 +119,11 @@ namespace time.track_portal
                 {
                     idEmployeeList += (idEmployeeList == "" ? "" : ", ") + string.Format("'{0}'", employee.IdEmployees.ToString());
                 }
+                if (idEmployeeList == "")
+                {
+                    GenerateReport();
+                    return;
+                }
             }
             //BUSCA NA DATABASE///
             DataTable dtAux = this.TimeTrackLogic.DbMethods.GetSystemAuditByDate(ASPxDateEdit1.Date.Date, ASPxDateEdit2.Date.Date.AddDays(1).AddSeconds(-1), idEmployeeList);
