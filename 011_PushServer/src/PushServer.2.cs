@@ -155,7 +155,8 @@ namespace PushServer
             commands.Add($"DATA UPDATE ReaderProperty ID=2\tDoorID=1\tType=3\tAddress=2\tIPAddress=\tPort=4376\tMAC=\tInOut=1\tDisable=0\tVerifyType=0\tMulticast=\tDevID={devNum}");
 
             // 7. Parametros extra de seguridad
-            commands.Add($"DATA UPDATE DevParameters ID={devNum}\tName=IsSupportReaderEncrypt\tValue=0\tID={devNum}\tName=Reader485CommType\tValue=1");
+            commands.Add($"DATA UPDATE DevParameters ID={devNum}\tName=IsSupportReaderEncrypt\tValue=0");
+            commands.Add($"DATA UPDATE DevParameters ID={devNum}\tName=Reader485CommType\tValue=1");
 
             return commands;
         }
