@@ -57,7 +57,7 @@ namespace SupremaServer
         const String ACCESS_TZ_NAME = "AccessTZ";
 
         public event LogEventHandler OnLogEvent;
-        private int _handleTimer = -1;
+        private Dictionary<System.Timers.Timer, int> _timerHandles = new Dictionary<System.Timers.Timer, int>();
 
         /// <summary>
         /// Supremo configs
@@ -827,17 +827,17 @@ namespace SupremaServer
                                 {
                                     // When templates are not requested, the same empty table is
                                     // copied into every row.
-                                    templateData = GetUserTemplates(handle, deviceType, allUsers[i].userID, allUsers[i].numOfFinger);
+                                    templateData = GetUserTemplates(handle, deviceType, allUsers[i].userID, allUsers[i].numOfFinger) ?? AccessUtils.AccessUtils.GenerateFingerTable();
                                 }
                                 
-                                int dataPrivilege = 0;
-                                // The privilege is taken from securityLevel: 241 gives 0, 240
-                                // gives 1, and any other value stays 0.
-                                if (allUsers[i].securityLevel == 241)
+                                int dataPrivilege = allUsers[i].adminLevel;
+                                // The privilege is taken from adminLevel: 241 gives 0, 240
+                                // gives 1, and any other value is reported as stored.
+                                if (allUsers[i].adminLevel == 241)
                                 {
                                     dataPrivilege = 0;
                                 }
-                                else if (allUsers[i].securityLevel == 240)
+                                else if (allUsers[i].adminLevel == 240)
                                 {
                                     dataPrivilege = 1;
                                 }
@@ -1082,10 +1082,6 @@ namespace SupremaServer
                     return generalLogData;
                 }
 
-                // The buffer is sized from the count taken before reading, and each page is
-                // written at the offset after the records already read.
-                IntPtr logPtr = Marshal.AllocHGlobal(totalCount * Marshal.SizeOf(typeof(BSSDK.BSLogRecord)));
-
                 // Logs are read in pages whose size depends on the device type. A full page means
                 // more may follow, and a shorter one ends the loop. With 20000 records and 8192
                 // per page, the reads return 8192, 8192 and 3616.
@@ -1095,6 +1091,11 @@ namespace SupremaServer
                 else
                     BS_READ_LOG_MAX = 8192;
 
+                // The buffer holds the counted records plus one full page, and each page is
+                // written at the offset after the records already read. A page is only read while
+                // it still fits in the buffer.
+                int bufferCount = totalCount + BS_READ_LOG_MAX;
+                IntPtr logPtr = Marshal.AllocHGlobal(bufferCount * Marshal.SizeOf(typeof(BSSDK.BSLogRecord)));
 
                 do
                 {
@@ -1116,7 +1117,7 @@ namespace SupremaServer
                     }
 
                     readCount += count;
-                } while (count == BS_READ_LOG_MAX);
+                } while (count == BS_READ_LOG_MAX && readCount + BS_READ_LOG_MAX <= bufferCount);
 
                 for (int i = 0; i < readCount; i++)
                 {
@@ -1175,10 +1176,8 @@ namespace SupremaServer
                 // less returns true without touching the door.
                 System.Timers.Timer delayTime = new System.Timers.Timer(delay * 1000);
                 delayTime.Elapsed += new ElapsedEventHandler(delayTime_Elapsed);
-                // This single field holds the handle the elapsed handler relocks. Each unlock with
-                // a delay overwrites it, so a pending timer relocks whichever handle was stored
-                // last.
-                _handleTimer = handle;
+                // Each timer keeps the handle it relocks, so overlapping unlocks on different
+                // devices each relock their own door.
                 try
                 {
                     int result = BSSDK.BS_DoorControl(handle, 2, true);
@@ -1188,6 +1187,10 @@ namespace SupremaServer
                         return false;
                     }
 
+                    lock (_timerHandles)
+                    {
+                        _timerHandles[delayTime] = handle;
+                    }
                     delayTime.Start();
                     return true;
                 }
@@ -1207,17 +1210,28 @@ namespace SupremaServer
 
             delayTime.Stop();
 
-            // A value of -1 means no relock is pending. The field is reset after every elapse.
-            if (_handleTimer != -1)
+            int timerHandle = -1;
+            lock (_timerHandles)
             {
-                int result = BSSDK.BS_DoorControl(_handleTimer, 2, false);
+                if (_timerHandles.TryGetValue(delayTime, out timerHandle))
+                {
+                    _timerHandles.Remove(delayTime);
+                }
+                else
+                {
+                    timerHandle = -1;
+                }
+            }
+
+            // A value of -1 means no relock is pending for this timer.
+            if (timerHandle != -1)
+            {
+                int result = BSSDK.BS_DoorControl(timerHandle, 2, false);
                 if (result != BSSDK.BS_SUCCESS)
                 {
                     LogMessage("Error BS_RelayControlEx or BS_ReadNextLog: " + result.ToString());
                 }
             }
-
-            _handleTimer = -1;
         }
         /// <summary>
         /// Replaces the schedule timeZoneNumber with the given weekly blocks, then writes an access
@@ -1899,15 +1913,19 @@ namespace SupremaServer
                             byte[] StrIp = System.Text.Encoding.ASCII.GetBytes(ipAddress);
                             // The address text is copied as ASCII bytes into the byte array
                             // already in the cached struct.
+                            Array.Clear(m_ConfigBST.ipAddr, 0, m_ConfigBST.ipAddr.Length);
                             Buffer.BlockCopy(StrIp, 0, m_ConfigBST.ipAddr,0, StrIp.Length);
 
                             StrIp = System.Text.Encoding.ASCII.GetBytes(gateway);
+                            Array.Clear(m_ConfigBST.gateway, 0, m_ConfigBST.gateway.Length);
                             Buffer.BlockCopy(StrIp, 0, m_ConfigBST.gateway, 0, StrIp.Length);
 
                             StrIp = System.Text.Encoding.ASCII.GetBytes(subnetMask);
+                            Array.Clear(m_ConfigBST.subnetMask, 0, m_ConfigBST.subnetMask.Length);
                             Buffer.BlockCopy(StrIp, 0, m_ConfigBST.subnetMask, 0, StrIp.Length);
 
                             StrIp = System.Text.Encoding.ASCII.GetBytes(serverIP);
+                            Array.Clear(m_ConfigBST.serverIP, 0, m_ConfigBST.serverIP.Length);
                             Buffer.BlockCopy(StrIp, 0, m_ConfigBST.serverIP, 0, StrIp.Length);
 
                             // The port goes to serverPort when server mode is on and to port when

@@ -134,5 +134,23 @@ namespace Devices.Tests
             Assert.True(device.DeleteEnrollData(42, 12));
             Assert.Empty(File.ReadAllLines(Path.Combine(folder, "users.txt")));
         }
+
+        [Fact]
+        public void SupremaServerRelocksTheDoorOfEachOverlappingUnlock()
+        {
+            var first = Terminal("10.0.0.10");
+            var second = Terminal("10.0.0.11");
+            File.WriteAllText(Path.Combine(first, "suprema.txt"), "5503|1");
+            File.WriteAllText(Path.Combine(second, "suprema.txt"), "5504|1");
+            var server = new SupremaServer.SupremaServer();
+            server.startService();
+
+            Assert.True(server.UnlockDoor("10.0.0.10", 1, 0));
+            Assert.True(server.UnlockDoor("10.0.0.11", 1, 0));
+            System.Threading.Thread.Sleep(2500);
+
+            Assert.Contains(File.ReadAllLines(Path.Combine(first, "events.txt")), l => l.Contains("|lock|"));
+            Assert.Contains(File.ReadAllLines(Path.Combine(second, "events.txt")), l => l.Contains("|lock|"));
+        }
     }
 }
