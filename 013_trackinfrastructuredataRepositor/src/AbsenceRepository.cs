@@ -63,6 +63,7 @@ namespace track.infrastructure.data.Repositories
                     a.startDate BETWEEN '{DateTimeHelper.DateTimeToString(startDate.Value)}' AND '{DateTimeHelper.DateTimeToString(endDate.Value)}'
                     OR a.endDate BETWEEN '{DateTimeHelper.DateTimeToString(startDate.Value)}' AND '{DateTimeHelper.DateTimeToString(endDate.Value)}'
                     OR a.dateOfProccess BETWEEN '{DateTimeHelper.DateTimeToString(startDate.Value)}' AND '{DateTimeHelper.DateTimeToString(endDate.Value)}'
+                    OR (a.startDate <= '{DateTimeHelper.DateTimeToString(startDate.Value)}' AND a.endDate >= '{DateTimeHelper.DateTimeToString(endDate.Value)}')
                 )";
             }
 
@@ -205,7 +206,7 @@ namespace track.infrastructure.data.Repositories
             string sqlUpdate =
                 $@"SET DATEFORMAT ymd 
                 UPDATE EmployeeAbsences SET deletedAt = '{DateTimeHelper.DateTimeNowToString()}' 
-                WHERE deletedAt IS NULL AND idEmployees = '{idEmployees}' AND idAbsences = '{idAbsences}'";
+                WHERE deletedAt IS NULL AND idEmployee = '{idEmployees}' AND idAbsences = '{idAbsences}'";
 
             _repository.ExecuteCustom(sqlUpdate);
         }
