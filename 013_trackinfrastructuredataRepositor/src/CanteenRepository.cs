@@ -272,8 +272,8 @@ ORDER BY cmr.dateReservation, cmr.createdAt";
             else
             {
                 // Bookings made in one request share the employee, the date and the exact
-                // createdAt, because GETDATE() is evaluated once per batch. Grouping on these
-                // three fields rebuilds one row per request.
+                // createdAt, because the insert batch reads GETDATE() once into a variable.
+                // Grouping on these three fields rebuilds one row per request.
                 foreach (var dr in raw)
                 {
                     var existing = list.FirstOrDefault(r =>
@@ -550,10 +550,10 @@ WHERE cmr.deletedAt IS NULL AND cmr.idEmployees = @EmpId AND cmr.dateReservation
                     return -4;
                 }
 
-                var sb2 = new StringBuilder("SET DATEFORMAT ymd;");
+                var sb2 = new StringBuilder("SET DATEFORMAT ymd; DECLARE @now DATETIME = GETDATE();");
                 foreach (var cmp in ids)
                 {
-                    sb2.Append($"INSERT INTO CanteenMenuReservations (id, idCanteenMenuPlates, idEmployees, dateReservation, canceled, createdAt) VALUES (NEWID(), '{cmp}', '{idEmployee}', '{d}', 0, GETDATE());");
+                    sb2.Append($"INSERT INTO CanteenMenuReservations (id, idCanteenMenuPlates, idEmployees, dateReservation, canceled, createdAt) VALUES (NEWID(), '{cmp}', '{idEmployee}', '{d}', 0, @now);");
                 }
 
                 return ids.Count == 0 ? 1 : _repository.ExecuteCustom(sb2.ToString(), null);
