@@ -1353,7 +1353,7 @@ ORDER BY t.UserType, t.Number";
                             FROM UsersSectors us
                             WHERE us.deletedAt IS NULL AND us.idSectors = '{idSectors}')
                     )
-                    AND u.notAppearOnSectorsAddMovements = 0";
+                    AND (u.idUsers IS NULL OR u.notAppearOnSectorsAddMovements = 0)";
 
             // onlyIsData takes precedence over isAdmin and restricts the list to the single given
             // employee.
