@@ -90,11 +90,16 @@ namespace track.infrastructure.data.Repositories
         }
 
         /// <summary>
-        /// Unlike the expense query, there is no guard here for an empty or null employee list, and
+        /// Like the expense query, an empty or null employee list returns an empty result, but
         /// the date range applies to createdAt, not a request date.
         /// </summary>
         public List<MaterialRequestDto> GetMaterialRequestListDtoByEmployees(List<Guid> idEmployeesList, DateTime startDate, DateTime endDate, int option)
         {
+            if (idEmployeesList == null || !idEmployeesList.Any())
+            {
+                return new List<MaterialRequestDto>();
+            }
+
             string sqlFilter = "";
             // Only options 1 to 3 filter; this method has no paid option, so 4 or any other value
             // returns every status.
