@@ -358,11 +358,15 @@ namespace track.infrastructure.data.Repositories
             var now = DateTime.Now;
             var existingActiveIds = new HashSet<Guid>();
 
-            // Every row for the template is read, soft-deleted ones included. A soft-deleted row
-            // whose id is requested again is counted as present and is not inserted afresh. Its
-            // DeletedAt is not cleared.
+            // Every row for the template is read, soft-deleted ones included. Soft-deleted rows
+            // are left as they are, so an id requested again gets a new row.
             foreach (var row in rows)
             {
+                if (row.DeletedAt.HasValue)
+                {
+                    continue;
+                }
+
                 if (requestedIds.Contains(row.IdCareerFunction))
                 {
                     existingActiveIds.Add(row.IdCareerFunction);
@@ -774,7 +778,8 @@ namespace track.infrastructure.data.Repositories
                         : Math.Round(completionDurations.Average(), 1),
                     ExitsInPeriodTrendDelta = completedInPeriod.Count - previousCompletedInPeriod.Count,
                     InProgressTrendDelta = inProgressCases.Count - previousInProgressCases.Count,
-                    CompletedTrendDelta = completedCases.Count - previousCompletedInPeriod.Count,
+                    CompletedTrendDelta = completedCases.Count - completedCases.Count(onboardingCase =>
+                        (onboardingCase.CompletedAt?.Date ?? today) <= previousPeriodEnd),
                     PendingTasksTrendDelta = pendingTasksCount - previousPendingTasksCount,
                     DelayedTasksTrendDelta = delayedTasksCount - previousDelayedTasksCount,
                     AverageOffboardingDaysTrendDelta = ComputeAverageDelta(completionDurations, previousCompletionDurations)
