@@ -259,13 +259,14 @@ namespace track.infrastructure.data.Repositories
             // must use the alias a for assignments and s for surveys.
             var sql = $@" AND (a.[idEmployeesSubject] IN ({inIds}) OR a.[idEmployeesEvaluator] IN ({inIds})) ";
             // An assignment is in scope when its start date or its end date falls inside the
-            // window, both ends inclusive. An assignment that starts before the window and ends
-            // after it matches neither test, so it is left out.
+            // window, both ends inclusive, or when it starts before the window and ends after it.
             sql += @"
                 AND (
                     (CAST(a.[periodStart] AS date) >= @PeriodFilterStart AND CAST(a.[periodStart] AS date) <= @PeriodFilterEnd)
                     OR
                     (CAST(a.[periodEnd] AS date) >= @PeriodFilterStart AND CAST(a.[periodEnd] AS date) <= @PeriodFilterEnd)
+                    OR
+                    (CAST(a.[periodStart] AS date) < @PeriodFilterStart AND CAST(a.[periodEnd] AS date) > @PeriodFilterEnd)
                 ) ";
 
             var statusSql = BuildAssignmentStatusFilterSql(filter.StatusFilter);
