@@ -439,14 +439,16 @@ namespace track.infrastructure.data.Repositories
             // Subject or evaluator is in the selected employee list.
             var employeeMatchSql = $" AND (a.[idEmployeesSubject] IN ({subjectIdsSql}) OR a.[idEmployeesEvaluator] IN ({subjectIdsSql})) ";
 
-            // An assignment matches when its start or its end falls inside the filter range. A
-            // period that starts before the range and ends after it does not match. Example:
-            // period Jan 1 to Mar 31 with filter Feb 1 to Feb 28 is left out.
+            // An assignment matches when its start or its end falls inside the filter range, or
+            // when its period starts before the range and ends after it. Example:
+            // period Jan 1 to Mar 31 with filter Feb 1 to Feb 28 is included.
             var periodMatchSql = @"
                 AND (
                     (CAST(a.[periodStart] AS date) >= @PeriodFilterStart AND CAST(a.[periodStart] AS date) <= @PeriodFilterEnd)
                     OR
                     (CAST(a.[periodEnd] AS date) >= @PeriodFilterStart AND CAST(a.[periodEnd] AS date) <= @PeriodFilterEnd)
+                    OR
+                    (CAST(a.[periodStart] AS date) < @PeriodFilterStart AND CAST(a.[periodEnd] AS date) > @PeriodFilterEnd)
                 ) ";
 
             var sql = $@"
