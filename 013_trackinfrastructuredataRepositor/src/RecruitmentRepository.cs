@@ -186,7 +186,9 @@ namespace track.infrastructure.data.Repositories
             var answers = _repository.GetByColumn<RecruitmentKillerQuestionAnswerDto>(idRecruitmentCandidate, "IdRecruitmentCandidate")
                 .Where(answer => !answer.DeletedAt.HasValue)
                 .ToList();
-            var answersByQuestion = answers.ToDictionary(answer => answer.IdRecruitmentKillerQuestion);
+            var answersByQuestion = answers
+                .GroupBy(answer => answer.IdRecruitmentKillerQuestion)
+                .ToDictionary(group => group.Key, group => group.OrderByDescending(answer => answer.UpdatedAt ?? answer.CreatedAt).First());
 
             return questions
                 .Select(question =>
@@ -962,12 +964,12 @@ namespace track.infrastructure.data.Repositories
             var vacancyById = vacancies.ToDictionary(vacancy => vacancy.IdRecruitmentVacancy);
             var openVacancies = vacancies.Where(vacancy => vacancy.Status == RecruitmentVacancyStatus.Open).ToList();
             var openVacanciesCount = openVacancies.Count;
-            // Counts every vacancy that is open now, plus any non-open vacancy created on or
-            // before the previous end and last updated on or after the previous start. A vacancy
-            // with no CreatedAt is treated as created today.
+            // Counts every vacancy that is open now and was created on or before the previous end,
+            // plus any non-open vacancy created on or before the previous end and last updated on
+            // or after the previous start. A vacancy with no CreatedAt is treated as created today.
             var previousOpenVacanciesCount = vacancies.Count(vacancy =>
                 vacancy.Status == RecruitmentVacancyStatus.Open
-                    ? true
+                    ? (vacancy.CreatedAt?.Date ?? today) <= previousPeriodEnd
                     : (vacancy.CreatedAt?.Date ?? today) <= previousPeriodEnd
                       && vacancy.UpdatedAt.HasValue
                       && vacancy.UpdatedAt.Value.Date >= previousPeriodStart);
