@@ -17,9 +17,8 @@ namespace track.infrastructure.data.Repositories
     public sealed class RepositoryAuditWriter : IRepositoryAuditWriter
     {
         /// <summary>
-        /// Per-table skip decision, shared by every instance and thread. The first call for a table
-        /// fixes its result for the process lifetime, so a later call with a different App value
-        /// gets the cached answer.
+        /// Per-table and per-App skip decision, shared by every instance and thread. The first call
+        /// for a table and App value fixes its result for the process lifetime.
         /// </summary>
         private static readonly ConcurrentDictionary<string, bool> SkipTableCache =
             new ConcurrentDictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
@@ -132,12 +131,13 @@ namespace track.infrastructure.data.Repositories
 
             // Runs after the fixed-name check, so tables that are always skipped never enter the
             // cache.
-            if (SkipTableCache.TryGetValue(tableName, out var cached))
+            var cacheKey = tableName + "|" + (auditContext != null ? auditContext.App : string.Empty);
+            if (SkipTableCache.TryGetValue(cacheKey, out var cached))
                 return cached;
 
             // A null context counts as non-Service, so the write is audited.
             var skip = auditContext != null && string.Equals(auditContext.App, "Service", StringComparison.OrdinalIgnoreCase);
-            SkipTableCache.TryAdd(tableName, skip);
+            SkipTableCache.TryAdd(cacheKey, skip);
             return skip;
         }
 

@@ -143,6 +143,18 @@ namespace Data.Tests
             Assert.Equal("Obra d'Ana", logic.QueryCustom<TableRow>("SELECT name FROM TaskManagement WHERE idTaskManagement = @Id", new { Id = Guid.Parse(id) }).Single().Name);
         }
 
+        [Fact]
+        public void A_holiday_the_portal_adds_is_audited_after_the_service_added_one()
+        {
+            var logic = CreateLogic(NewConnectionString());
+            logic.LoadEmployeeDetails("Service", null, AppIdentifiers.idUsers);
+            Assert.True(logic.CrudService.Add(new HolidayDto { Name = "Carnaval", Day = 4, Month = 3, Year = 2025 }));
+            logic.LoadEmployeeDetails("Portal", null, AppIdentifiers.idUsers);
+            Assert.True(logic.CrudService.Add(new HolidayDto { Name = "Santo Antonio", Day = 13, Month = 6, Year = 2025 }));
+
+            Assert.Equal(new[] { "Portal" }, logic.QueryCustom<TableRow>("SELECT app AS name FROM AuditLog WHERE tableName = 'Holidays'").Select(r => r.Name));
+        }
+
         private class TableRow
         {
             public string Name { get; set; }
