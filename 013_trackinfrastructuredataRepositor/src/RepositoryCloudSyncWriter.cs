@@ -104,7 +104,7 @@ VALUES (@Oid, @Query, @CreatedAt, @UpdatedAt, 0)",
                         // e-mail address. \b after the name keeps @Id from matching the start of
                         // @IdEmployees.
                         var pattern = @"\B@" + Regex.Escape(name) + @"\b";
-                        query = Regex.Replace(query, pattern, FormatValue(value));
+                        query = Regex.Replace(query, pattern, FormatValue(value).Replace("$", "$$"));
                     }
                     return query;
                 }
@@ -178,7 +178,7 @@ VALUES (@Oid, @Query, @CreatedAt, @UpdatedAt, 0)",
                 var value = prop.GetValue(parameters);
                 var replacement = FormatValue(value);
                 var pattern = @"\B@" + Regex.Escape(prop.Name) + @"\b";
-                query = Regex.Replace(query, pattern, replacement);
+                query = Regex.Replace(query, pattern, replacement.Replace("$", "$$"));
             }
 
             return query;

@@ -155,6 +155,18 @@ namespace Data.Tests
             Assert.Equal(new[] { "Portal" }, logic.QueryCustom<TableRow>("SELECT app AS name FROM AuditLog WHERE tableName = 'Holidays'").Select(r => r.Name));
         }
 
+        [Fact]
+        public void An_expense_type_whose_name_has_a_dollar_sign_is_queued_for_the_cloud_with_that_name()
+        {
+            var logic = CreateLogic(NewConnectionString());
+            logic.GenericRepository.SendToCloud = true;
+
+            Assert.True(logic.CrudService.Add(new ExpenseTypeDto { Name = "Almoco ate 12$00" }));
+
+            string queued = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(logic.QueryCustom<TableRow>("SELECT query AS name FROM SyncToServer").Single().Name));
+            Assert.Contains("'Almoco ate 12$00'", queued);
+        }
+
         private class TableRow
         {
             public string Name { get; set; }
