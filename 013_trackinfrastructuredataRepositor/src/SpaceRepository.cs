@@ -383,8 +383,8 @@ AND (
                 IdSpacesPlaces = reserve.IdSpacesPlaces,
                 IdRooms = reserve.IdRooms,
                 IdRoomsPlaces = reserve.IdRoomsPlaces,
-                StartDate = reserve.StartDate,
-                EndDate = reserve.EndDate,
+                StartDate = reserve.StartDate.Date,
+                EndDate = reserve.EndDate.Date,
                 StartTime = reserve.StartTime,
                 EndTime = reserve.EndTime
             };
