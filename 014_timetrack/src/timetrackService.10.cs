@@ -336,7 +336,7 @@ namespace time.track
                     {
                         // This branch is taken when NeedToExecute says the alert is not due. The
                         // alert is stamped with today at 04:00.
-                        DbMethods.UpdateEmployeesAlertsLastProcess(dtAlerts.Rows[z]["idEmployeesAlerts"].ToString(), datetimeOccurenceDate);
+                        DbMethods.UpdateVisitorsAlertsLastProcess(dtAlerts.Rows[z]["idVisitorsAlerts"].ToString(), datetimeOccurenceDate);
                     }
                 }
             }
@@ -718,7 +718,7 @@ namespace time.track
 
                     // Single quotes are doubled, because the address is placed inside a quoted
                     // DataTable.Select filter.
-                    System.Data.DataRow[] dr = _dtAccessReport.Select(string.Format("sendToSpecificEmail = '{0}' ", lstEmails[z].Replace("'", "''")));
+                    System.Data.DataRow[] dr = _dtAccessReport.Select(string.Format("ISNULL(sendToSpecificEmail, '') = '{0}' ", lstEmails[z].Replace("'", "''")));
 
                     foreach (System.Data.DataRow drDr in dr)
                     {

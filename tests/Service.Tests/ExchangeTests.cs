@@ -64,6 +64,24 @@ namespace Service.Tests
         }
 
         [Fact]
+        public void A_visitors_alert_not_due_is_stamped_with_today_at_four()
+        {
+            using (var service = new ServiceTry())
+            {
+                Guid alert = Guid.NewGuid(), visitorsAlert = Guid.NewGuid();
+                service.Execute("INSERT INTO Alerts (idAlerts, active, idAlertType, name, repeat, oneTimePerMonth, date, createdAt) VALUES (@Id, 1, @Type, 'Documentos', 0, 0, @Day, @Day)",
+                    new { Id = alert, Type = AppIdentifiers.idAlertsTypeDocumentsEnding, Day = DateTime.Today.AddDays(-1) });
+                service.Execute("INSERT INTO VisitorsAlerts (idVisitorsAlerts, idAlerts) VALUES (@Id, @Alert)", new { Id = visitorsAlert, Alert = alert });
+                service.AddDueService(AppIdentifiers.idCloudServiceTypeAlerts, "Alerts");
+                service.Start();
+
+                service.Tick();
+
+                Assert.Equal(DateTime.Today.AddHours(4), service.Scalar<DateTime?>("SELECT lastProcess FROM VisitorsAlerts WHERE idVisitorsAlerts = @Id", new { Id = visitorsAlert }));
+            }
+        }
+
+        [Fact]
         public void An_export_files_row_writes_the_Drarilin_and_Primavera_files_of_yesterday()
         {
             DateTime day = DateTime.Today.AddDays(-1);
