@@ -235,7 +235,7 @@ namespace time.track
                                                                             0,    //comissionValue
                                                                             AppIdentifiers.idCostCenter.ToString(),     //idCostCenter
                                                                             "",   //strInternalCodAllocation
-                                                                            observations.Replace("'", ""),   //strObservations
+                                                                            (observations ?? "").Replace("'", ""),   //strObservations
                                                                             DateTime.Now.Date,  //dtmExpectedFinished
                                                                             "",                 //idTaskManagementRelationship
                                                                             "",                 //strLocationMap
@@ -705,7 +705,7 @@ namespace time.track
                                 // A new project also gets its own zone, named after the
                                 // description and linked to the task when both inserts succeeded.
                                 string idZones = DbMethods.AddZones(strDescricao, DateTime.Now.Date, DateTime.Now.Date.AddSeconds(-1), idEmployees);
-                                DbMethods.AddGeofences(new Guid().ToString(), idZones, "circle", "50", "39.44045, -9.185469");
+                                DbMethods.AddGeofences(Guid.NewGuid().ToString(), idZones, "circle", "50", "39.44045, -9.185469");
                                 if (idZones != "-1" && idTaskParent != "-1")
                                     DbMethods.AddZonesTaskManagement(idZones, idTaskParent);
                             }
@@ -897,7 +897,8 @@ namespace time.track
                                         // Both movements of the pair are marked together, so a
                                         // sent interval is never reported twice. The argument is a
                                         // ready-made quoted list of the two ids.
-                                        DbMethods.UpdateMovimentsSentToEticadata("'" + idMoviments + "', '" + idMovimentsNext + "'");
+                                        if (restResponse.IsSuccessful)
+                                            DbMethods.UpdateMovimentsSentToEticadata("'" + idMoviments + "', '" + idMovimentsNext + "'");
                                     }
                                 }
                             }
