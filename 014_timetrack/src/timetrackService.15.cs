@@ -80,10 +80,11 @@ namespace time.track
                                 postalCode = value;
                                 break;
                             case "city":
-                                // The value holds a city Guid, and Guid.Parse throws if it is not
-                                // one. SAP gets the city name, or an empty string when no city is
+                                // The value holds a city Guid; a value that is not one gives no
+                                // city. SAP gets the city name, or an empty string when no city is
                                 // found.
-                                var CityDto = this.Logic.CrudService.Get<global::track.domain.Entities.CityDto>(Guid.Parse(value));
+                                Guid cityId;
+                                var CityDto = Guid.TryParse(value, out cityId) ? this.Logic.CrudService.Get<global::track.domain.Entities.CityDto>(cityId) : null;
                                 city = CityDto?.Name ?? "";
                                 break;
                             case "personalHousePhone":
@@ -710,6 +711,8 @@ namespace time.track
 
         private async void uManExportMovements(string apiUrl, string login, string pass, DataTable dtEmployees)
         {
+            try
+            {
             // Nothing is sent unless TestConnection succeeds first. A failed test is logged and
             // the export ends.
             uManWS uManApi = new uManWS(apiUrl, login, pass);
@@ -757,6 +760,11 @@ namespace time.track
             else
             {
                 AppLog.Log.Debug((UseCloud ? ClientId : "") + " Error connect to uMan API");
+            }
+            }
+            catch (Exception ex)
+            {
+                AppLog.Log.Error((UseCloud ? ClientId : "") + " Error " + ex.Message, ex);
             }
         }
 

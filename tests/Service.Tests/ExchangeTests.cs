@@ -157,5 +157,22 @@ namespace Service.Tests
                 Assert.Equal(1, service.Scalar<int>("SELECT COUNT(*) FROM EmployeesDataChanged WHERE idEmployeesDataChanged = @Id AND deletedAt IS NOT NULL", new { Id = change }));
             }
         }
+
+        [Fact]
+        public void Approved_changes_clearing_a_city_and_then_another_employees_address_are_both_cleared()
+        {
+            using (var service = new ServiceTry())
+            {
+                Guid first = AddEmployee(service, 7, "Ana Silva"), second = AddEmployee(service, 8, "Rui Sousa");
+                foreach (var (employee, name, at) in new[] { (first, "city", DateTime.Now.AddMinutes(-1)), (second, "address", DateTime.Now) })
+                    service.Execute("INSERT INTO EmployeesDataChanged (idEmployeesDataChanged, idEmployees, name, value, oldValue, approved, createdAt) VALUES (NEWID(), @Employee, @Name, '', '', 1, @At)",
+                        new { Employee = employee, Name = name, At = at });
+                service.Start((24, "True"));
+
+                service.Tick();
+
+                Assert.Equal(2, service.Scalar<int>("SELECT COUNT(*) FROM EmployeesDataChanged WHERE idEmployees IN (@First, @Second) AND deletedAt IS NOT NULL", new { First = first, Second = second }));
+            }
+        }
     }
 }
