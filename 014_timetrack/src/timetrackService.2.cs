@@ -593,10 +593,14 @@ namespace time.track
                                     }
 
                                     // This line sits inside the try but not in the finally. If the
-                                    // task throws, the id stays in RunningServices and the service
-                                    // is skipped on every later pass until the process restarts.
+                                    // task throws, the catch below removes the id instead.
                                     RunningServices.Remove(idCloudService);//remover da lista porque já terminou
                                 }
+                            }
+                            catch (Exception ex)
+                            {
+                                RunningServices.Remove(idCloudService);
+                                AppLog.Log.Error((this.UseCloud ? threadClientId : "") + " Error running scheduled task: " + ex.Message, ex);
                             }
                             finally
                             {
