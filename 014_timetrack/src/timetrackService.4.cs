@@ -214,6 +214,8 @@ namespace time.track
         /// </summary>
         async void TalentiaImportEmployees(string apiUrl, string login, string pass)
         {
+          try
+          {
             TalentiaApi talentiaApi = new TalentiaApi(Logic, apiUrl, login, pass);
 
             bool testConnection = await talentiaApi.TestConnectionAsync();
@@ -292,6 +294,11 @@ namespace time.track
             {
                 AppLog.Log.Debug((UseCloud ? ClientId : "") + " Error connect to Talentia API");
             }
+          }
+          catch (Exception ex)
+          {
+            AppLog.Log.Error((UseCloud ? ClientId : "") + " Error " + ex.Message, ex);
+          }
         }
 
         /// <summary>
@@ -690,10 +697,8 @@ namespace time.track
                                 new SqlParameter("@rdata", string.Format("{0}", dt.Rows[i]["date"]))
                             });
 
-                            // Each booking is flagged as sent while the parameter list is still
-                            // being built, before any insert runs. An insert failure below
-                            // therefore leaves rows flagged that were not inserted.
-                            DbMethods.UpdateCanteenMenuReservationsSendToPhc(dt.Rows[i]["id"].ToString());
+                            // Each booking is flagged as sent only after its insert succeeds
+                            // below, so rows that were not inserted stay pending.
                         }
 
                         // sql is non-empty only when at least one row was read, so no connection
@@ -701,11 +706,13 @@ namespace time.track
                         if (!string.IsNullOrEmpty(sql)) {
                             using (SqlConnection conn = new SqlConnection(connectionString))
                             {
+                                int sent = 0;
                                 foreach (SqlParameter[] parameters in rowsParameters)
                                 {
                                     // One insert is run per booking on the same connection, and
                                     // the first failure stops the rest.
                                     SqlHelper.ExecuteNonQuery(conn, CommandType.Text, sql, parameters);
+                                    DbMethods.UpdateCanteenMenuReservationsSendToPhc(dt.Rows[sent++]["id"].ToString());
                                 }
                             }
                         }
