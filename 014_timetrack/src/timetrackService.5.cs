@@ -625,7 +625,7 @@ namespace time.track {
                 // using block. If mapping fails, the export is silently skipped.
                 if (NeedNetworkCredentials) {
                     using (var access = new UNCAccessWithCredentials.UNCAccessWithCredentials()) {
-                        if (access.NetUseWithCredentials(FolderSAPIn, NetworkCredentialsLogin,
+                        if (access.NetUseWithCredentials(FolderSAPOut, NetworkCredentialsLogin,
                             NetworkCredentialsDomain, NetworkCredentialsPassword))
                             ProcessOutFiles(FolderSAPOut, GetEmployees(serviceRow));
                     }
