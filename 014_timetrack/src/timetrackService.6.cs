@@ -75,7 +75,7 @@ namespace time.track
 
                     // Extra hours for this file also go into the shared list, so both extra-hours
                     // files receive every row gathered under either setting.
-                    if (NameFileExtraHoursSapAO != "")
+                    if (NameFileExtraHoursSapAO != "" && NameFileExtraHours == "")
                     {
                         var extraHours = sap.getExtraHours(employeeId, startDate, endDate);
                         if (extraHours != null && extraHours.Count > 0)
@@ -368,7 +368,6 @@ namespace time.track
                             }
                             var date = Convert.ToDateTime(dtVacations.Rows[j]["startDate"]);
                             var countDays = Convert.ToDouble(dtVacations.Rows[j]["numberDays"]);
-                            var dtEmployeeSchedule = new DataTable();
                             // Vacation days are exported only on days where the employee has a
                             // schedule, and never on holidays, Saturdays or Sundays.
                             if (!schedules.ContainsKey(date.Date) || !schedules[date.Date].EmployeeHasSchedule)
@@ -386,7 +385,7 @@ namespace time.track
                             dtPrimavera.Rows[dtPrimavera.Rows.Count - 1]["Data"] = date.ToString();
                             // Every exported vacation day uses the fixed code F50.
                             dtPrimavera.Rows[dtPrimavera.Rows.Count - 1]["Codigo"] = "F50";
-                            var f = Convert.ToDateTime(dtEmployeeSchedule.Rows[0]["minWorkHours"]);
+                            var f = schedules[date.Date].MinWorkHours;
                             var d = new TimeSpan(f.Hour, f.Minute, f.Second);
                             var durationHours = d.TotalHours;
                             // A vacation shorter than one day counts as half the daily minimum. An
@@ -396,7 +395,7 @@ namespace time.track
                             durationHours = Math.Round(durationHours, 2);
                             dtPrimavera.Rows[dtPrimavera.Rows.Count - 1]["Duracao"] = durationHours.ToString().Replace('.', ',');
                             dtPrimavera.Rows[dtPrimavera.Rows.Count - 1]["Horas"] = "1";
-                            if (Convert.ToInt32(dtVacations.Rows[j]["numberDays"].ToString()) >= 8)
+                            if (countDays >= 8)
                                 subsAlimentacao = 1;
                             else
                                 subsAlimentacao = 0;

@@ -117,6 +117,36 @@ namespace Service.Tests
         }
 
         [Fact]
+        public void An_export_files_row_writes_a_half_day_of_vacation_on_a_scheduled_weekday_to_the_Primavera_file()
+        {
+            DateTime day = DateTime.Today.AddDays(-1);
+            while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday) day = day.AddDays(-1);
+            string folder = Path.Combine(Path.GetTempPath(), "svc-export-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            using (var service = new ServiceTry())
+            {
+                Guid employee = AddEmployee(service, 7, "Ana Silva"), schedule = Guid.NewGuid(), profile = Guid.NewGuid(), month = Guid.NewGuid();
+                service.Execute(@"INSERT INTO Schedules (idSchedules, name, abbreviation, entryHour, exitHour, minWorkHours, startEntryHour, stopEntryHour, startExitHour, stopExitHour, hourToChangeDay, enabled)
+                    VALUES (@Id, 'Normal', 'N', @Entry, @Exit, @Work, @Zero, @Zero, @Zero, @Zero, @Zero, 1)",
+                    new { Id = schedule, Entry = new DateTime(1900, 1, 1, 9, 0, 0), Exit = new DateTime(1900, 1, 1, 18, 0, 0), Work = new DateTime(1900, 1, 1, 8, 0, 0), Zero = new DateTime(1900, 1, 1) });
+                service.Execute("INSERT INTO Profile (idProfile, name, createdAt) VALUES (@Id, 'Office', @Now)", new { Id = profile, Now = DateTime.Now });
+                service.Execute($"INSERT INTO MonthSchedules (idMonthSchedules, year, month, day{day.Day}) VALUES (@Id, @Year, @Month, @Schedule)", new { Id = month, day.Year, day.Month, Schedule = schedule });
+                service.Execute("INSERT INTO ProfileMonthSchedules (idProfileMonthSchedules, idProfile, idMonthSchedules, year, month) VALUES (NEWID(), @Profile, @Month, @Year, @MonthNumber)",
+                    new { Profile = profile, Month = month, day.Year, MonthNumber = day.Month });
+                service.Execute("INSERT INTO EmployeeProfile (idEmployeeProfile, idEmployee, idProfile, dataInit, dataEnd) VALUES (NEWID(), @Employee, @Profile, @Start, @End)",
+                    new { Employee = employee, Profile = profile, Start = day.AddYears(-1), End = day.AddYears(1) });
+                service.Execute(@"INSERT INTO Vacations (idVacations, idEmployees, dateOfProccess, startDate, endDate, numberDays, approved, approvedBySuperior, createdAt)
+                    VALUES (NEWID(), @Employee, @Day, @Day, @End, 0.5, 1, 1, @Day)", new { Employee = employee, Day = day, End = day.AddHours(13) });
+                service.AddDueService(AppIdentifiers.idCloudServiceTypeExportFiles, "Export", numberDaysBack: (DateTime.Today - day).Days);
+                service.Start((36, folder), (37, "primavera.txt"));
+
+                service.Tick();
+
+                Assert.Equal($"F         7{day:ddMMyyyy}F50  4.0010000", File.ReadAllLines(Path.Combine(folder, "primavera.txt")).Single());
+            }
+        }
+
+        [Fact]
         public void A_uMan_import_row_adds_new_staff_and_disables_who_resigned()
         {
             var staff = new JArray(
