@@ -219,8 +219,10 @@ namespace time.track
             {
                 foreach (DataRow dr in dtDocuments.Rows)
                 {
-                    // Compares the date only. The column named by dateColumnName must convert to
-                    // DateTime, so a DBNull value throws here.
+                    // Compares the date only. Rows whose column named by dateColumnName is DBNull
+                    // are skipped.
+                    if (Convert.IsDBNull(dr[dateColumnName]))
+                        continue;
                     DateTime expireDateCompetence = Convert.ToDateTime(dr[dateColumnName]);
                     if (expireDateCompetence.Date == warningDate.Date)
                     {
