@@ -869,7 +869,7 @@ namespace time.track
                                         // Each numeric code selects one employee field. Every
                                         // empty field sends a separate e-mail carrying the label
                                         // shown there, so one run can send several.
-                                        if (fields.Contains("1"))
+                                        if (fields.Split(';').Contains("1"))
                                         {
                                             // Only an exact empty string counts as not filled.
                                             // Whitespace counts as filled.
@@ -878,14 +878,14 @@ namespace time.track
                                                 NeedToSendEmails(alert, datenow, "", "", "", "", "", false, false, "NIF");
                                             }
                                         }
-                                        if (fields.Contains("2"))
+                                        if (fields.Split(';').Contains("2"))
                                         {
                                             if (dt_Employee.Rows[0]["identityTicket"].ToString() == "")
                                             {
                                                 NeedToSendEmails(alert, datenow, "", "", "", "", "", false, false, "CC/BI");
                                             }
                                         }
-                                        if (fields.Contains("3"))
+                                        if (fields.Split(';').Contains("3"))
                                         {
                                             if (dt_Employee.Rows[0]["passportNumber"].ToString() == "")
                                             {
@@ -1443,6 +1443,7 @@ namespace time.track
                             try
                             {
                                 ScheduleDto schedule = null;
+                                bool firstCheckSent = false;
                                 //verify if has schedule and is not on holidays, vacations or absences
                                 if (Logic.Core.EmployeeHasScheduleAndIsNotHolidaysVacationOrAbsence(yesterday, idEmployee, ref schedule))
                                 {
@@ -1450,6 +1451,7 @@ namespace time.track
                                     if (dt_movimentsOfEmployee == null || dt_movimentsOfEmployee.Rows.Count == 0)
                                     {
                                         NeedToSendEmails(alert, yesterday, "", "", "", "", "");
+                                        firstCheckSent = true;
                                     }
                                 }
 
@@ -1462,13 +1464,11 @@ namespace time.track
                                     if (Logic.Core.EmployeeHasScheduleAndIsNotHolidaysVacationOrAbsence(yesterday, idEmployee, ref processSchedule))
                                     {
                                         DataTable dt_movimentsAfterRecalc = DbMethods.GetAllLastEmployeeMovimentsFrominterval(idEmployee, processSchedule.StartOfDay, processSchedule.EndOfDay);
-                                        if (dt_movimentsAfterRecalc != null && dt_movimentsAfterRecalc.Rows.Count == 0)
+                                        if (!firstCheckSent && dt_movimentsAfterRecalc != null && dt_movimentsAfterRecalc.Rows.Count == 0)
                                         {
                                             NeedToSendEmails(alert, yesterday, "", "", "", "", "");
                                         }
                                     }
-
-                                    lastProcess = lastProcess.AddDays(1);
                                 }
                             }
                             catch (Exception ex)

@@ -64,6 +64,26 @@ namespace Service.Tests
         }
 
         [Fact]
+        public void A_documents_not_filled_rule_on_fields_10_to_13_sends_nothing_when_those_are_filled()
+        {
+            using (var service = new ServiceTry())
+            {
+                Guid employee = AddEmployee(service, 7, "Ana Silva", "ana@example.com"), alert = Guid.NewGuid(), employeeAlert = Guid.NewGuid();
+                service.Execute("UPDATE Employees SET idDepartment = @Department, personalEmail = 'ana@home.example', nib = 'PT50000201231234567890154', socialSecurity = '12345678901' WHERE idEmployees = @Id",
+                    new { Department = AppIdentifiers.idDepartment, Id = employee });
+                service.Execute(@"INSERT INTO Alerts (idAlerts, idAlertType, name, active, oneTimePerMonth, dayOfMonth, properties, sendToEmployees, employeesSubjectTemplate, employeesBodyTemplate)
+                    VALUES (@Id, @Type, 'Documents', 1, 1, @Day, '10;11;12;13;', 1, 'Missing', 'Missing')", new { Id = alert, Type = AppIdentifiers.idAlertsTypeDocumentsNotFilled, Day = DateTime.Now.Day });
+                service.Execute("INSERT INTO EmployeesAlerts (idEmployeesAlerts, idEmployees, idAlerts) VALUES (@Id, @Employee, @Alert)", new { Id = employeeAlert, Employee = employee, Alert = alert });
+                service.Start();
+
+                service.Tick();
+
+                Assert.Equal(1, service.Scalar<int>("SELECT COUNT(*) FROM EmployeesAlerts WHERE idEmployeesAlerts = @Id AND lastProcess > @Now", new { Id = employeeAlert, Now = DateTime.Now }));
+                Assert.Equal(0, service.Scalar<int>("SELECT COUNT(*) FROM AlertsEmail WHERE idEmployeesAlerts = @Id", new { Id = employeeAlert }));
+            }
+        }
+
+        [Fact]
         public void A_visitors_alert_not_due_is_stamped_with_today_at_four()
         {
             using (var service = new ServiceTry())
