@@ -45,8 +45,8 @@ namespace track.infrastructure.export.Helpers
 
         /// <summary>
         /// Column order and header text come from columnHeaders, where each key must name a public
-        /// property of T. A null dictionary or an unknown key throws, and the failure is returned
-        /// as false.
+        /// property of T. A null dictionary exports all public properties with translated headers.
+        /// An unknown key throws, and the failure is returned as false.
         /// </summary>
         public static bool GenerateExcelFile<T>(ILogicContext logicContext, string pathToSave, List<T> export, Dictionary<string, string> columnHeaders = null)
         {
@@ -58,6 +58,10 @@ namespace track.infrastructure.export.Helpers
                     var worksheet = workbook.Worksheets.Add(Resx.Page);
                     //Get the properties of type T so we can use the column names from the DTO
                     var properties = typeof(T).GetProperties().ToDictionary(p => p.Name, p => p);
+                    if (columnHeaders == null)
+                    {
+                        columnHeaders = properties.Keys.ToDictionary(k => k, k => StringHelper.GetTranslatedName(k));
+                    }
                     //pridať headre pre stĺpce
                     var cell = 1;
                     //Top Row, column names pre každý stĺpec
