@@ -70,9 +70,9 @@ namespace track.infrastructure.export.Helpers
                     rowIndex++;
                 }
 
-                // The picture is about 260 px high and is not anchored to row heights, so the
-                // fixed 18-row skip reserves space for it under default row heights. If the chart
-                // size changes, this skip has to change with it.
+                // The picture is 640 px wide, keeps the rendered aspect ratio, and is not anchored
+                // to row heights, so the skip scales at 18 rows per 260 px of picture height to
+                // reserve space for it under default row heights.
                 rowIndex = AddBlockChartImage(worksheet, rowIndex, block, scoreHeader, totalRowLabel, chartLegendAboveAverageLabel, chartLegendBelowAverageLabel);
                 rowIndex++;
             }
@@ -138,8 +138,9 @@ namespace track.infrastructure.export.Helpers
             using var imageStream = new MemoryStream(imageBytes);
             var picture = worksheet.AddPicture(imageStream);
             picture.MoveTo(worksheet.Cell(rowIndex, 1), 0, 0);
-            picture.WithSize(640, 260);
-            return rowIndex + 18;
+            var height = (int)Math.Round(640.0 * picture.OriginalHeight / picture.OriginalWidth);
+            picture.WithSize(640, height);
+            return rowIndex + (int)Math.Ceiling(18.0 * height / 260);
         }
 
         private static string FormatScore(decimal? score)
