@@ -1135,10 +1135,13 @@ namespace DataLayer
                 var result = File.Exists(filePath);
                 if (result)
                 {
-                    // Image.FromFile keeps the file locked until the image is disposed, and the
-                    // image is not disposed here.
-                    var bitmap = Image.FromFile(filePath) as Bitmap;
-                    if (bitmap != null) return Bitmap2Bytes(bitmap);
+                    // Image.FromFile keeps the file locked until the image is disposed, so the
+                    // image is disposed once its bytes are read.
+                    using (var image = Image.FromFile(filePath))
+                    {
+                        var bitmap = image as Bitmap;
+                        if (bitmap != null) return Bitmap2Bytes(bitmap);
+                    }
                 }
                 return null;
             }
