@@ -257,7 +257,9 @@ namespace DataLayer.Repositories
                         // Adiciona o filtro opcional se fornecido
                         if (!string.IsNullOrEmpty(optionalFilter))
                         {
-                            whereCondition += " " + optionalFilter;
+                            whereCondition += optionalFilter.TrimStart().StartsWith("AND ", StringComparison.OrdinalIgnoreCase)
+                                ? " " + optionalFilter
+                                : " AND " + optionalFilter;
                         }
                     }
                     else
@@ -383,7 +385,7 @@ namespace DataLayer.Repositories
                     if (exec)
                         CheckSendToCloud(sql, entity);
 
-                    if (exec && table != "AuditLog")
+                    if (exec && table != "AuditLog" && GetKeyProperty<T>()?.GetValue(entity) is Guid)
                     {
                         var keyProp = GetKeyProperty<T>();
                         var id = keyProp.GetValue(entity);
@@ -576,7 +578,7 @@ namespace DataLayer.Repositories
                     bool exec = connection.Execute(sql, parameters) >= 0;
 
                     if (exec)
-                        CheckSendToCloud(sql, null);
+                        CheckSendToCloud(sql, parameters);
                     
                     if (exec && affectedRecords.Count > 0 && App != "Service")
                     {
@@ -661,7 +663,7 @@ namespace DataLayer.Repositories
                 {
                     Thread.Sleep(100);
 
-                    if (strSql.ToUpper().Contains("INSERT") || strSql.Contains("UPDATE") || strSql.Contains("DELETE"))
+                    if (strSql.ToUpper().Contains("INSERT") || strSql.ToUpper().Contains("UPDATE") || strSql.ToUpper().Contains("DELETE"))
                     {
                         string rawSqlInsecure = ReplaceParametersWithValues(strSql, parameters);
 
