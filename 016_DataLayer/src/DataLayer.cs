@@ -1202,7 +1202,8 @@ namespace DataLayer
                 {
                     filePath = ResolvePicturePath(PicturesLocation, strFileName);
                 }
-                var bitmap = Image.FromFile(filePath) as Bitmap;
+                using var image = Image.FromFile(filePath);
+                var bitmap = image as Bitmap;
                 if (bitmap != null) return Bitmap2Bytes(bitmap);
                 return null;
             }
