@@ -862,6 +862,10 @@ namespace track.composition.Services.Dashboard
         {
             List<DashboardAuditRowViewModel> result = new List<DashboardAuditRowViewModel>();
             List<Guid> employeeIds = ResolveScopedEmployeeIds(logic, selectedEmployeeId, false);
+            if (employeeIds.Count == 0 && !logic.EmployeeDetails.Role.IsAdmin)
+            {
+                return result;
+            }
             List<SystemAuditDto> audits = logic.AuditRepository.GetSystemAuditListDtoByEmployees(employeeIds, DateTime.Now.Date, DateTime.Now);
             if (audits == null || audits.Count == 0)
             {
