@@ -97,7 +97,7 @@ namespace time.track
                             case "identityTicketCity":
                                 // Same Guid-to-name lookup as for the address city. Here the name
                                 // is used as the issuing place of the document.
-                                var identityticketCity = this.Logic.CrudService.Get<global::track.domain.Entities.CityDto>(Guid.Parse(value));
+                                var identityticketCity = Guid.TryParse(value, out Guid identityCityId) ? this.Logic.CrudService.Get<global::track.domain.Entities.CityDto>(identityCityId) : null;
                                 identityTicketCity = identityticketCity?.Name ?? "";
                              
                                 break;
