@@ -45,6 +45,8 @@ namespace time.track
         /// </summary>
         async void TalentiaExportMovements(string apiUrl, string login, string pass, DataTable dtEmployees)
         {
+          try
+          {
             TalentiaApi talentiaApi = new TalentiaApi(Logic, apiUrl, login, pass);
 
             // Nothing is read or marked when the connection test fails, so unexported movements
@@ -172,6 +174,11 @@ namespace time.track
             {
                 AppLog.Log.Debug((UseCloud ? ClientId : "") + " Error connect to Talentia API");
             }
+          }
+          catch (Exception ex)
+          {
+            AppLog.Log.Error((UseCloud ? ClientId : "") + " Error " + ex.Message, ex);
+          }
         }
 
         /// <summary>
