@@ -243,7 +243,7 @@ namespace time.track
                 foreach (var e in myDeserializedClass.data.PERSON)
                 {
                     // Both dates start at a floor of the year 2000. A person with no relationship,
-                    // or only older dates, keeps the floor, which makes them disabled below.
+                    // or only older dates, keeps the floor.
                     DateTime lastDate = new DateTime(2000, 1, 1);
                     DateTime admissionDate = new DateTime(2000, 1, 1);
 
@@ -262,9 +262,9 @@ namespace time.track
                         }
                     }
 
-                    // An employee is enabled only while their latest inactivation date is still in
-                    // the future.
-                    bool enable = lastDate > DateTime.Now;
+                    // An employee is enabled while their latest inactivation date is still in the
+                    // future, or when no relationship has an inactivation date (the floor).
+                    bool enable = lastDate > DateTime.Now || lastDate == new DateTime(2000, 1, 1);
 
                     int sexo = 0;
                     // Any gender value containing an uppercase "F" maps to 1. Everything else maps
