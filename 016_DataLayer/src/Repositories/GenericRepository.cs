@@ -752,7 +752,7 @@ namespace DataLayer.Repositories
                         // Regex para evitar substituir parcialmente parâmetros maiores
                         string pattern = $@"\B@{kvp.Key}\b";
 
-                        query = Regex.Replace(query, pattern, replacement);
+                        query = Regex.Replace(query, pattern, replacement.Replace("$", "$$"));
                     }
                     catch (Exception innerEx)
                     {
