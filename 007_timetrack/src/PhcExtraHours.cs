@@ -150,13 +150,8 @@ namespace time.track
 
             // The total count is added once at the front. With employees A and B checked,
             // LoadEmployees leaves "A, B, " and this turns it into "( 2 )  A, B, ".
-            int cnt = 0;
-            foreach (object ary in selectedEmployees)
-            {
-                ++cnt;
-            }
-            if (cnt > 0)
-                popupContainerEdit1.Text = "( " + cnt + " )" + "  " + popupContainerEdit1.Text;
+            if (selectedEmployees.Count > 0)
+                popupContainerEdit1.Text = "( " + selectedEmployees.Count + " )" + "  " + popupContainerEdit1.Text;
         }
 
         /// <summary>
