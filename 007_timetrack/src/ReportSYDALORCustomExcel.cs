@@ -176,8 +176,7 @@ namespace time.track
             ArrayList idsList = new System.Collections.ArrayList();
             this.getSelectedDepartments(ref namesList, ref idsList);
             string text = String.Join(", ", (string[])namesList.ToArray(Type.GetType("System.String")));
-            TreeListNode node = treeList1.Nodes.Count > 0 ? treeList1.Nodes[0] : null;
-            while (node != null)
+            foreach (TreeListNode node in treeList1.GetNodeList())
             {
                 try
                 {
@@ -186,14 +185,6 @@ namespace time.track
                 catch (Exception)
                 {
                     break;
-                }
-                if (node.HasChildren)
-                    node = node.FirstNode;
-                else
-                {
-                    while (node.NextNode == null && node.ParentNode != null)
-                        node = node.ParentNode;
-                    node = node.NextNode;
                 }
             }
             popupContainerEdit1.Text = text;
