@@ -162,10 +162,8 @@ namespace time.track
             this.getSelectedDepartments(ref namesList, ref idsList);
             // Every entry in namesList must be a string, or ToArray throws InvalidCastException.
             string text = string.Join(", ", (string[])namesList.ToArray(Type.GetType("System.String")));
-            // Depth-first walk over every node, starting at the first root: first child, else the
-            // next sibling of the node or of its nearest ancestor that has one.
-            TreeListNode node = this.treeList1.Nodes.Count > 0 ? this.treeList1.Nodes[0] : null;
-            while (node != null)
+            // Every node, depth first from the first root.
+            foreach (TreeListNode node in this.treeList1.GetNodeList())
             {
                 try
                 {
@@ -174,14 +172,6 @@ namespace time.track
                 catch (Exception)
                 {
                     break;
-                }
-                if (node.HasChildren)
-                    node = node.FirstNode;
-                else
-                {
-                    while (node.NextNode == null && node.ParentNode != null)
-                        node = node.ParentNode;
-                    node = node.NextNode;
                 }
             }
             this.popupContainerEdit1.Text = text;
