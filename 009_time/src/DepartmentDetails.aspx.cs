@@ -114,8 +114,8 @@ public partial class DepartmentDetails : BasePageExtended
         var departmentDto = add ? new DepartmentDto() : Logic.EmployeeDetails.DepartmentList.FirstOrDefault(x => x.IdDepartment == System.Guid.Parse(Request.QueryString["idDepartment"].ToString()));
 
         TreeDto node = SelectionTree.GetFocusedNode();
-        var original = new { departmentDto.Name, departmentDto.Description, departmentDto.Code, departmentDto.Css, departmentDto.IdFather };
-        Action restoreDepartment = () => { departmentDto.Name = original.Name; departmentDto.Description = original.Description; departmentDto.Code = original.Code; departmentDto.Css = original.Css; departmentDto.IdFather = original.IdFather; };
+        var original = new DepartmentDto();
+        original.UpdateFrom(departmentDto);
         departmentDto.Name = ASPxTextBoxName.Text;
         departmentDto.Description = ASPxTextBoxDescription.Text;
         departmentDto.Code = ASPxTextBoxCode.Text;
@@ -126,7 +126,7 @@ public partial class DepartmentDetails : BasePageExtended
         // Blocks only direct self-parenting; a descendant chosen as parent is not checked here.
         if (departmentDto.IdDepartment == departmentDto.IdFather)
         {
-            restoreDepartment();
+            departmentDto.UpdateFrom(original);
             ShowAlertBox("Não é possível um departamento ser pai de ele próprio!", "Warning");
             return;
         }
@@ -175,7 +175,7 @@ public partial class DepartmentDetails : BasePageExtended
             }
             else
             {
-                restoreDepartment();
+                departmentDto.UpdateFrom(original);
                 ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorChangingDepartment, "Error");
 
             }
