@@ -15,16 +15,6 @@ using track.resources.Resources.Localization;
 
 public partial class AlertDetails : BasePageExtended
 {
-    /// <summary>
-    /// Session-backed, so the list survives postbacks between loading an alert and saving it. It is
-    /// set when an existing alert is bound and reloaded by the update path of ButtonAdd_Click, which
-    /// is its only reader.
-    /// </summary>
-    public List<EmployeeAlertDto> EmployeeAlertList
-    {
-        get { return GetSessionValue<List<EmployeeAlertDto>>(nameof(EmployeeAlertList)); }
-        set { SetSessionValue(nameof(EmployeeAlertList), value); }
-    }
     protected void Page_Load(object sender, EventArgs e)
     {
         try
@@ -236,12 +226,11 @@ public partial class AlertDetails : BasePageExtended
             var employeeNamesById = Logic.AuxiliarTables.Employees.ToDictionary(e => e.IdEmployees, e => e.Name);
 
 
-            // The loaded links are kept in session. On save, the update path reloads the links for
-            // the saved alert and compares the tree selection against them to decide which links
-            // to add or delete.
-            EmployeeAlertList = Logic.CrudService.GetByColumn<EmployeeAlertDto>(alertDto.IdAlerts, "idAlerts").ToList();
+            // On save, the update path reloads the links for the saved alert and compares the tree
+            // selection against them to decide which links to add or delete.
+            var employeeAlertList = Logic.CrudService.GetByColumn<EmployeeAlertDto>(alertDto.IdAlerts, "idAlerts").ToList();
 
-            var selectedList = EmployeeAlertList
+            var selectedList = employeeAlertList
                 .Select(employeeAlert => new TreeDto
                 {
                     Id = employeeAlert.IdEmployees,
@@ -765,15 +754,15 @@ public partial class AlertDetails : BasePageExtended
                 // Set-based diff. Employees already linked keep their rows and their existing
                 // LastProcess. Only newly selected employees get rows with the new date, and only
                 // deselected ones are deleted, by their link id.
-                EmployeeAlertList = Logic.CrudService.GetByColumn<EmployeeAlertDto>(alertDto.IdAlerts, "idAlerts").ToList();
+                var employeeAlertList = Logic.CrudService.GetByColumn<EmployeeAlertDto>(alertDto.IdAlerts, "idAlerts").ToList();
                 var selectedIds = new HashSet<Guid>(selectedItems.Select(x => x.Id));
-                var existingIds = new HashSet<Guid>(EmployeeAlertList.Select(x => x.IdEmployees));
+                var existingIds = new HashSet<Guid>(employeeAlertList.Select(x => x.IdEmployees));
 
 
                 var add = selectedItems.Where(x => !existingIds.Contains(x.Id)).ToList();
                 // A duplicate row for one employee in the snapshot is removed only when that
                 // employee is deselected.
-                var remove = EmployeeAlertList.Where(x => !selectedIds.Contains(x.IdEmployees)).ToList();
+                var remove = employeeAlertList.Where(x => !selectedIds.Contains(x.IdEmployees)).ToList();
 
 
                 foreach (var item in add)
