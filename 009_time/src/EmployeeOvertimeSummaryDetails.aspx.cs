@@ -305,15 +305,15 @@ public partial class Employees_EmployeeOvertimeSummaryDetails : BasePageExtended
                         extraHours = new DateTime(1800, 1, 1, Convert.ToInt32(bb[0]), Convert.ToInt32(bb[1]), 0);
                     }
 
+                    track.domain.Entities.WorkResumeExtraHourDto workResumeExtraHours = TimeTrackLogic.Logic.CrudService.Get<track.domain.Entities.WorkResumeExtraHourDto>(Guid.Parse(idWorkResumeExtraHours));
 
                     try
                     {
                         // The id is placed inside a DataTable filter expression, so it must stay a
                         // plain Guid string.
                         var SearchRowInfo = workRes2.Select("idWorkResumeExtraHours = '" + idWorkResumeExtraHours + "'");
-                        track.domain.Entities.WorkResumeExtraHourDto storedRecord = TimeTrackLogic.Logic.CrudService.Get<track.domain.Entities.WorkResumeExtraHourDto>(Guid.Parse(idWorkResumeExtraHours));
 
-                        if (SearchRowInfo.Length > 0 && storedRecord != null)
+                        if (SearchRowInfo.Length > 0 && workResumeExtraHours != null)
                         {
                             string fieldsChanged = "";
                             string fieldsChanged_Eng = "";
@@ -325,15 +325,15 @@ public partial class Employees_EmployeeOvertimeSummaryDetails : BasePageExtended
                             bool extraHoursAprovedOld = false;
                             try
                             {
-                                extraHoursAprovedOld = Convert.ToBoolean(storedRecord.ExtraHoursApproved);
+                                extraHoursAprovedOld = Convert.ToBoolean(workResumeExtraHours.ExtraHoursApproved);
                             }
                             catch
                             {
                                 extraHoursAprovedOld = false;
                             }
-                            string validationObsOld = storedRecord.ValidationObs ?? "";
-                            string compensationOld = storedRecord.Compensation ?? "";
-                            string fundamentOld = storedRecord.Fundament ?? "";
+                            string validationObsOld = workResumeExtraHours.ValidationObs ?? "";
+                            string compensationOld = workResumeExtraHours.Compensation ?? "";
+                            string fundamentOld = workResumeExtraHours.Fundament ?? "";
 
                             // Each changed field appends one fragment per language. The four
                             // strings are built in parallel from the same resource keys.
@@ -420,7 +420,6 @@ public partial class Employees_EmployeeOvertimeSummaryDetails : BasePageExtended
                     }
 
                     // If no stored record has this id, the row is skipped without a message.
-                    track.domain.Entities.WorkResumeExtraHourDto workResumeExtraHours = TimeTrackLogic.Logic.CrudService.Get<track.domain.Entities.WorkResumeExtraHourDto>(Guid.Parse(idWorkResumeExtraHours));
                     if (workResumeExtraHours != null)
                     {
                         workResumeExtraHours.ExtraHoursApproved = extraHoursApproved;
