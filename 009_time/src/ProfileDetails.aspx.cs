@@ -11,8 +11,6 @@ using Resources = track.resources.Resources;
 public partial class ProfileDetails : BasePageExtended
 {
 
-    private List<FunctionDto> FunctionsOfProfile { get => GetSessionValue<List<FunctionDto>>("FunctionsOfProfile"); set => SetSessionValue("FunctionsOfProfile", value); }
-
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!ValidateUserAccess()) return;
@@ -163,13 +161,10 @@ public partial class ProfileDetails : BasePageExtended
             // OnlyIsData is stored as 1 or 0, and only 1 means checked.
             ASPxCheckBoxOnlyIsData.Checked = (roleDto.OnlyIsData == 1);
 
-            // Kept in session so the save can work out which links to add and which to remove.
-            FunctionsOfProfile = TimeTrackLogic.Logic.UserService.GetFunctionListDto(roleDto.IdRoles);
-
-            foreach (var item in FunctionsOfProfile)
+            foreach (var item in TimeTrackLogic.Logic.UserService.GetFunctionListDto(roleDto.IdRoles))
             {
                 // Nodes are matched by id anywhere in the tree; functions with no node (such as
-                // hidden ones) stay unchecked but are kept in the session list.
+                // hidden ones) stay unchecked.
                 TreeViewNode node = FindNodeByName(ASPxTreeView1.Nodes, item.IdFunctions.ToString());
                 if (node != null)
                     node.Checked = true;
