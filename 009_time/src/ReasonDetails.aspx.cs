@@ -14,28 +14,6 @@ using track.resources.Resources.Localization;
 public partial class ReasonDetails : BasePageExtended
 {
 
-    #region Properties
-
-    /// <summary>
-    /// The contingent links are kept in session, across postbacks of this page, so that saving can
-    /// compare the new selection with what was loaded.
-    /// </summary>
-    public List<ReasonContingentDto> ReasonContingentList
-    {
-
-        get
-        {
-            return GetSessionValue<List<ReasonContingentDto>>("ReasonContingentList");
-        }
-        set
-        {
-            SetSessionValue("ReasonContingentList", value);
-        }
-    }
-
-
-    #endregion
-
     protected void Page_Load(object sender, EventArgs e)
     {
 
@@ -45,7 +23,7 @@ public partial class ReasonDetails : BasePageExtended
         }
 
         // Setup runs only on the first GET. Postbacks and callbacks rely on view state for the
-        // control values and on session for ReasonContingentList.
+        // control values.
         if (!IsCallback && !IsPostBack)
         {
             AddViewPageAudit("AbsenceReason","");
@@ -73,9 +51,6 @@ public partial class ReasonDetails : BasePageExtended
                 //Desconta ausências nas horas previstas por defeito
                 ASPxCheckBoxDiscountPrevHours.Checked =
                     TimeTrackLogic.Logic.Parameters.ParametersDto.DiscountAbsencesFromExpectedHours;
-                // New reasons start with no contingent links, so every checked contingent on save
-                // is treated as an addition.
-                ReasonContingentList = new List<ReasonContingentDto>();
             }
 
             //Edit mode
@@ -303,12 +278,10 @@ public partial class ReasonDetails : BasePageExtended
         // matches ASPxCheckBoxNeedContingent_CheckedChanged.
         ASPxCheckBoxList1.Enabled = ASPxCheckBoxNeedContingent.Checked;
         ASPxCheckBoxList1.UnselectAll();
-        // The links read here are kept in session as the starting point for the add/remove diff
-        // when the page is saved.
-        ReasonContingentList = TimeTrackLogic.Logic.CrudService.GetByColumn<ReasonContingentDto>(reasonDto.IdReasons, "idReasons").ToList();
-        if (ReasonContingentList != null && ReasonContingentList.Count > 0)
+        var reasonContingentList = TimeTrackLogic.Logic.CrudService.GetByColumn<ReasonContingentDto>(reasonDto.IdReasons, "idReasons").ToList();
+        if (reasonContingentList != null && reasonContingentList.Count > 0)
         {
-            foreach (var contingent in ReasonContingentList)
+            foreach (var contingent in reasonContingentList)
             {
                 for (int i = 0; i < ASPxCheckBoxList1.Items.Count; i++)
                 {
@@ -600,10 +573,10 @@ public partial class ReasonDetails : BasePageExtended
             // The ids already linked are read again for this reason, or an empty list is used for
             // a new reason, so the diff below only inserts links that were added and deletes links
             // that were removed on this page.
-            ReasonContingentList = newModeEnabled
+            var reasonContingentList = newModeEnabled
                 ? new List<ReasonContingentDto>()
                 : TimeTrackLogic.Logic.CrudService.GetByColumn<ReasonContingentDto>(reasonDto.IdReasons, "idReasons").ToList();
-            var existingIds = new HashSet<Guid>(ReasonContingentList.Select(reasonContingent => reasonContingent.IdContingent));
+            var existingIds = new HashSet<Guid>(reasonContingentList.Select(reasonContingent => reasonContingent.IdContingent));
 
             // Except on two sets gives the change in both directions. For example, with selected
             // {A, B} and existing {B, C}, A is added, C is removed and B is left alone.
@@ -623,9 +596,9 @@ public partial class ReasonDetails : BasePageExtended
 
             foreach (var id in toRemove)
             {
-                // The session list holds the link rows themselves, and deleting one needs its
+                // The list holds the link rows themselves, and deleting one needs its
                 // IdReasonsContingent. The contingent id alone cannot identify the row to delete.
-                var reasonContingentToRemove = ReasonContingentList.FirstOrDefault(r => r.IdContingent == id);
+                var reasonContingentToRemove = reasonContingentList.FirstOrDefault(r => r.IdContingent == id);
 
                 if (reasonContingentToRemove != null)
                 {
