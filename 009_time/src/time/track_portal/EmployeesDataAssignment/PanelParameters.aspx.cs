@@ -33,6 +33,15 @@ namespace time.track_portal.EmployeesDataAssignment
             ASPxCheckBoxRequiredApprovalMovementsOutsideSchedule.Checked = TimeTrackLogic.Logic.Parameters.ParametersDto.RequiredApprovalMovementsOutsideSchedule;
             ASPxCheckBoxRejectedMovementsOutsideScheduleCreateMovementOnSchedule.Checked = TimeTrackLogic.Logic.Parameters.ParametersDto.RejectedMovementsOutsideScheduleCreateMovementOnSchedule;
             ASPxCheckBoxNeedToBeInZoneForMovimentsBeAccepted.Checked = TimeTrackLogic.Logic.Parameters.ParametersDto.NeedToBeInZoneForMovimentsBeAccepted;
+
+            ASPxComboBoxGmtTime.DataSource = GmtTimeDto.GetData();
+            ASPxComboBoxGmtTime.DataBind();
+            ASPxComboBoxGmtTime.Value = null;
+
+            // A null value later means "leave unchanged" for every employee.
+            ASPxSpinEditMinExtraHoursToExport.Value = null;
+            ASPxTimeEditStartNightWork.Value = null;
+            ASPxTimeEditEndNightWork.Value = null;
         }
 
         /// <summary>
@@ -58,14 +67,6 @@ namespace time.track_portal.EmployeesDataAssignment
             ASPxCheckBoxAllowDrag.Text = Resx.AllowDrag;
             ASPxLabelGmtTime.Text = Resx.TimeZone + ":";
 
-            if (!IsCallback && !IsPostBack)
-            {
-                ASPxComboBoxGmtTime.DataSource = GmtTimeDto.GetData();
-                ASPxComboBoxGmtTime.DataBind();
-                // Cleared only on the first request, so a postback keeps the chosen time zone.
-                ASPxComboBoxGmtTime.Value = null;
-            }
-
             ASPxCheckBoxusePackageHours.Text = Resx.UsePackageHours;
 
             ASPxCheckBoxRequiredApprovalMovementsOutsideSchedule.Text = Resx.RequiredApprovalOfMovementsOutsideWorkingHours;
@@ -80,15 +81,6 @@ namespace time.track_portal.EmployeesDataAssignment
             ASPxCheckBoxtwoMovesADay.ToolTip = Resx.TwoMovesADayInfo;
             ASPxCheckBoxfourMovesADay.Text = Resx.FourMovesADay;
             ASPxCheckBoxfourMovesADay.ToolTip = Resx.FourMovesADayInfo;
-
-            // These are cleared only on the first request, so a postback keeps the entered values
-            // for the click handler; a null value later means "leave unchanged".
-            if (!IsCallback && !IsPostBack)
-            {
-                ASPxSpinEditMinExtraHoursToExport.Value = null;
-                ASPxTimeEditStartNightWork.Value = null;
-                ASPxTimeEditEndNightWork.Value = null;
-            }
         }
 
         /// <summary>
