@@ -154,7 +154,7 @@ public partial class ReportSchedulesMonthWithTotals : BasePageExtended
                 Schedules = new List<SchedulesReportScheduleViewModel >()
             };
         
-        if (ReportSchedulesMonthWithTotalsList == null || ReportSchedulesMonthWithTotalsList.Employees.Count == 0)
+        if (ReportSchedulesMonthWithTotalsList.Employees.Count == 0)
         {
             ShowAlertBox(Resx.ThereArentDataToGenerateTheReport, "Info");
             return;
