@@ -63,11 +63,6 @@ public class ReportTaskManagementDaySheet : BasePageExtended
     {
         resultHoursPerTaskPerSectors = new DataTable();
     }
-    private static TimeSpan ParseTotalHours(string value)
-    {
-        var parts = value.Split(':');
-        return new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), 0);
-    }
     private static string FormatTotalHours(TimeSpan value)
     {
         return $"{(int)value.TotalHours:00}:{value.Minutes:00}";
@@ -187,13 +182,13 @@ public class ReportTaskManagementDaySheet : BasePageExtended
                 {
                     // Sums are kept as hh:mm text and parsed back each time. For example, 05:30
                     // plus 04:15 becomes 09:45.
-                    TimeSpan ts = ParseTotalHours(rows[0]["totalNormalHours"].ToString());
+                    TimeSpan ts = Conversions.GetTimeSpanFromString(rows[0]["totalNormalHours"].ToString());
                     rows[0]["totalNormalHours"] = FormatTotalHours(ts.Add(new TimeSpan(normalHoues.Hour, normalHoues.Minute, normalHoues.Second)));
 
-                    ts = ParseTotalHours(rows[0]["totalExtraHours"].ToString());
+                    ts = Conversions.GetTimeSpanFromString(rows[0]["totalExtraHours"].ToString());
                     rows[0]["totalExtraHOurs"] = FormatTotalHours(ts.Add(new TimeSpan(extarHours.Hour, extarHours.Minute, extarHours.Second)));
 
-                    ts = ParseTotalHours(rows[0]["totalDriveHours"].ToString());
+                    ts = Conversions.GetTimeSpanFromString(rows[0]["totalDriveHours"].ToString());
                     rows[0]["totalDriveHours"] = FormatTotalHours(ts.Add(new TimeSpan(driveHOurs.Hour, driveHOurs.Minute, driveHOurs.Second)));
 
                     // Observations and employees are appended only when they are not already
