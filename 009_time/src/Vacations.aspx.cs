@@ -1658,11 +1658,7 @@ public partial class WorkFlow_Vacations : BasePageExtended
         if (existingList == null) return;
         foreach (VacationDto existing in existingList)
         {
-            VacationDto old = TimeTrackLogic.Logic.CrudService.Get<VacationDto>(Guid.Parse(existing.IdVacations.ToString()));
-            if (old != null)
-            {
-                TimeTrackLogic.Logic.CrudService.Update<VacationDto>(old);
-            }
+            TimeTrackLogic.Logic.CrudService.Update<VacationDto>(existing);
         }
     }
 
