@@ -741,7 +741,6 @@ namespace time.track_portal.ImportExport
             // range.
             while (startVacationsDate.Date >= ASPxDateEdit1.Date.Date && startVacationsDate.Date <= ASPxDateEdit2.Date.Date && startVacationsDate.Date <= endVacationsDate.Date)
             {
-                DataTable dtResultMinWorkHours = new DataTable();
                 // This is the default day length of 8h, used as the full-day duration.
                 DateTime dtMinWorkHours = new DateTime(2001, 1, 1, 8, 0, 0);
 
