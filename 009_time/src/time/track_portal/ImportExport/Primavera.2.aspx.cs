@@ -822,9 +822,8 @@ namespace time.track_portal.ImportExport
             // than the range stops at the range end.
             while (startVacationsDate.Date >= ASPxDateEdit1.Date.Date && startVacationsDate.Date <= ASPxDateEdit2.Date.Date && startVacationsDate.Date <= endVacationsDate.Date)
             {
-                DataTable dt = new DataTable();
-                // The default day length is 08:00, meaning 8 hours. It is replaced when dt has a
-                // row or when the day has a schedule.
+                // The default day length is 08:00, meaning 8 hours. It is replaced when the day
+                // has a schedule.
                 DateTime minWorkHours = new DateTime(2001, 1, 1, 8, 0, 0);
 
                 // Days without a schedule entry, or whose entry says the employee has no schedule,
@@ -840,11 +839,7 @@ namespace time.track_portal.ImportExport
                 _finalresult.Rows[_finalresult.Rows.Count - 1]["Funcionario"] = resF.Rows[i]["rhEmployeeNumber"];
                 _finalresult.Rows[_finalresult.Rows.Count - 1]["Data"] = startVacationsDate.ToString();
                 _finalresult.Rows[_finalresult.Rows.Count - 1]["Codigo"] = TimeTrackLogic.Logic.Parameters.ParametersDto.VacationsCode;
-                if (dt != null && dt.Rows.Count > 0)
-                {
-                    minWorkHours = Convert.ToDateTime(dt.Rows[0]["minWorkHours"]);
-                }
-                else if (schedulesCache.ContainsKey(startVacationsDate.Date) && schedulesCache[startVacationsDate.Date].EmployeeHasSchedule)
+                if (schedulesCache.ContainsKey(startVacationsDate.Date) && schedulesCache[startVacationsDate.Date].EmployeeHasSchedule)
                 {
                     minWorkHours = schedulesCache[startVacationsDate.Date].MinWorkHours;
                 }
