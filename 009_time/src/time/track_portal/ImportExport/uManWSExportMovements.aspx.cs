@@ -101,13 +101,6 @@ namespace time.track_portal.ImportExport
         
         private async Task GetDataFromUManAsync()
         {
-            // An alert is shown and the method returns normally without sending anything.
-            if (string.IsNullOrEmpty(ASPxTextBoxWS.Text) || string.IsNullOrEmpty(ASPxTextBoxLogin.Text) || string.IsNullOrEmpty(ASPxTextBoxPassword.Text))
-            {
-                ShowAlertBox(Resx.YouMustFillAllFieldsWithValidValues, "Error");
-                return;
-            }
-
             // Forces TLS 1.2 for every outgoing connection in the process, not just this one,
             // because ServicePointManager is process-wide.
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
