@@ -177,17 +177,10 @@ namespace time.track_portal.ImportExport
         }
 
         /// <summary>
-        /// Sends each paired row to the Talentia API. An empty web service, login or password stops
-        /// it with an alert and nothing is sent.
+        /// Sends each paired row to the Talentia API.
         /// </summary>
         private async Task GetDataFromUManAsync()
         {
-            if (string.IsNullOrEmpty(ASPxTextBoxWS.Text) || string.IsNullOrEmpty(ASPxTextBoxLogin.Text) || string.IsNullOrEmpty(ASPxTextBoxPassword.Text))
-            {
-                ShowAlertBox(Resx.YouMustFillAllFieldsWithValidValues, "Error");
-                return;
-            }
-
             // This sets the TLS version for the whole process, not just this request.
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
