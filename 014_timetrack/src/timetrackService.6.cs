@@ -64,18 +64,9 @@ namespace time.track
                         }
                     }
 
-                    if (NameFileExtraHours != "")
-                    {
-                        var extraHours = sap.getExtraHours(employeeId, startDate, endDate);
-                        if (extraHours != null && extraHours.Count > 0)
-                        {
-                            sapExtraHours.AddRange(extraHours);
-                        }
-                    }
-
-                    // Extra hours for this file also go into the shared list, so both extra-hours
-                    // files receive every row gathered under either setting.
-                    if (NameFileExtraHoursSapAO != "" && NameFileExtraHours == "")
+                    // Extra hours are read once into the shared list, so both extra-hours files
+                    // receive every row gathered under either setting.
+                    if (NameFileExtraHours != "" || NameFileExtraHoursSapAO != "")
                     {
                         var extraHours = sap.getExtraHours(employeeId, startDate, endDate);
                         if (extraHours != null && extraHours.Count > 0)
