@@ -968,11 +968,9 @@ namespace track.infrastructure.data.Repositories
             // plus any non-open vacancy created on or before the previous end and last updated on
             // or after the previous start. A vacancy with no CreatedAt is treated as created today.
             var previousOpenVacanciesCount = vacancies.Count(vacancy =>
-                vacancy.Status == RecruitmentVacancyStatus.Open
-                    ? (vacancy.CreatedAt?.Date ?? today) <= previousPeriodEnd
-                    : (vacancy.CreatedAt?.Date ?? today) <= previousPeriodEnd
-                      && vacancy.UpdatedAt.HasValue
-                      && vacancy.UpdatedAt.Value.Date >= previousPeriodStart);
+                (vacancy.CreatedAt?.Date ?? today) <= previousPeriodEnd
+                && (vacancy.Status == RecruitmentVacancyStatus.Open
+                    || vacancy.UpdatedAt.HasValue && vacancy.UpdatedAt.Value.Date >= previousPeriodStart));
 
             var applicationsReceived = candidates
                 .Where(candidate => IsDateInPeriod(candidate.CreatedAt, periodStart, periodEnd))
