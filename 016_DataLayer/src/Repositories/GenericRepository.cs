@@ -385,16 +385,14 @@ namespace DataLayer.Repositories
                     if (exec)
                         CheckSendToCloud(sql, entity);
 
-                    if (exec && table != "AuditLog" && GetKeyProperty<T>()?.GetValue(entity) is Guid)
+                    if (exec && table != "AuditLog" && GetKeyProperty<T>()?.GetValue(entity) is Guid id)
                     {
-                        var keyProp = GetKeyProperty<T>();
-                        var id = keyProp.GetValue(entity);
                         var audit = new AuditLogDto
                         {
                             IdEmployees = this.IdEmployees,
                             IpAddress = this.IpAddress,
                             TableName = table,
-                            RecordId = (Guid)id,
+                            RecordId = id,
                             Action = "Insert",
                             ActionDate = DateTime.Now,
                             NewValues = JsonConvert.SerializeObject(entity),
