@@ -591,19 +591,15 @@ namespace time.track
                                             Conversions.GetBool(serviceRow["oneTimePerMonth"], false), Conversions.GetInt(serviceRow["dayOfMonth"], 1));
                                         Logic.CrudService.Update(endCloudDto);
                                     }
-
-                                    // This line sits inside the try but not in the finally. If the
-                                    // task throws, the catch below removes the id instead.
-                                    RunningServices.Remove(idCloudService);//remover da lista porque já terminou
                                 }
                             }
                             catch (Exception ex)
                             {
-                                RunningServices.Remove(idCloudService);
                                 AppLog.Log.Error((this.UseCloud ? threadClientId : "") + " Error running scheduled task: " + ex.Message, ex);
                             }
                             finally
                             {
+                                RunningServices.Remove(idCloudService);//remover da lista porque já terminou
                                 if (enteredRecalcSlot)
                                 {
                                     RecalcGate.Exit();
