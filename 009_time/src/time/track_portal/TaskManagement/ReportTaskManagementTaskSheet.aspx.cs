@@ -10,6 +10,7 @@ namespace time.track_portal.TaskManagement
     using time.track_portal;
     using global::track.application.Logic;
     using global::track.domain;
+    using global::track.domain.Helpers;
     using global::track.domain.Enums;
     using global::track.infrastructure.logging;
     using global::track.infrastructure.reporting.XtraReports;
@@ -70,11 +71,6 @@ namespace time.track_portal.TaskManagement
         {
             this.resultHoursPerTaskPerSectors = new DataTable();
          }
-        private static TimeSpan ParseTotalHours(string value)
-        {
-            var parts = value.Split(':');
-            return new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), 0);
-        }
         private static string FormatTotalHours(TimeSpan value)
         {
             return $"{(int)value.TotalHours:00}:{value.Minutes:00}";
@@ -207,13 +203,13 @@ namespace time.track_portal.TaskManagement
                     {
                         // Totals are kept as "hh:mm" strings and parsed back before adding.
                         // Whole hours are kept past 24, so 20:00 plus 05:00 is stored as 25:00.
-                        var val = ParseTotalHours(dtRows[0]["totalNormalHours"].ToString());
+                        var val = Conversions.GetTimeSpanFromString(dtRows[0]["totalNormalHours"].ToString());
                         dtRows[0]["totalNormalHours"] = FormatTotalHours(val.Add(new TimeSpan(timeNormalHours.Hour, timeNormalHours.Minute, timeNormalHours.Second)));
 
-                        val = ParseTotalHours(dtRows[0]["totalExtraHours"].ToString());
+                        val = Conversions.GetTimeSpanFromString(dtRows[0]["totalExtraHours"].ToString());
                         dtRows[0]["totalExtraHOurs"] = FormatTotalHours(val.Add(new TimeSpan(extraHours.Hour, extraHours.Minute, extraHours.Second)));
 
-                        val = ParseTotalHours(dtRows[0]["totalDriveHours"].ToString());
+                        val = Conversions.GetTimeSpanFromString(dtRows[0]["totalDriveHours"].ToString());
                         dtRows[0]["totalDriveHours"] = FormatTotalHours(val.Add(new TimeSpan(driveHours.Hour, driveHours.Minute, driveHours.Second)));
 
                         // Observations and employee names are appended only when not already
