@@ -546,7 +546,7 @@ namespace Data
                 return -1;
             }
 
-            return flag == -1 ? -1 : 0;
+            return flag;
         }
 
         public DataTable GetDepartmentName(string idDepart)
@@ -625,7 +625,7 @@ namespace Data
         /// </summary>
         public string GetDepartmentByName(string name)
         {
-            string flag = "-1";
+            string idDepartment = "-1";
             try
             {
                 string sql = $@"SET DATEFORMAT ymd SELECT idDepartment,idFather,name,description, ISNULL([code], '') as code, ISNULL([css], '') as css FROM Department WHERE deletedAt IS NULL AND (name = '{EscapeSql(name)}') ";
@@ -634,7 +634,7 @@ namespace Data
                 {
                     if (data.Tables[0].Rows.Count > 0)
                     {
-                        flag = data.Tables[0].Rows[0][0].ToString();
+                        idDepartment = data.Tables[0].Rows[0][0].ToString();
                     }
                 }
             }
@@ -643,7 +643,7 @@ namespace Data
                 AppLog.Log.Error("Error get Department by name!", ex);
                 return "-1";
             }
-            return flag;
+            return idDepartment;
         }
 
         /// <summary>
@@ -687,7 +687,7 @@ namespace Data
 
         public string GetDepartmentByNameAndFather(string name, string father)
         {
-            string flag = "-1";
+            string idDepartment = "-1";
             try
             {
                 // Names are not unique globally, so the parent narrows the match. Returns the
@@ -699,7 +699,7 @@ namespace Data
                 {
                     if (data.Tables[0].Rows.Count > 0)
                     {
-                        flag = data.Tables[0].Rows[0][0].ToString();
+                        idDepartment = data.Tables[0].Rows[0][0].ToString();
                     }
                 }
             }
@@ -709,7 +709,7 @@ namespace Data
                 return "-1";
             }
 
-            return flag;
+            return idDepartment;
         }
 
         public int changeDepartment(string idDepartment, string idFather, string name, string description, string code, string css)
