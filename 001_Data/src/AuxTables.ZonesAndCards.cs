@@ -344,20 +344,20 @@ namespace Data
 
             // Ordering by idPolygons and then createdAt keeps each polygon's points together and
             // in insertion order.
-            string sql_ = string.Format("SET DATEFORMAT ymd SELECT zg.*, z.name FROM ZonesGeofences zg, Zones z WHERE zg.deletedAt IS NULL AND z.deletedAt IS NULL {0} AND zg.idZones = z.idZones ORDER BY zg.idPolygons, zg.createdAt ", wherePart);
+            string sql = string.Format("SET DATEFORMAT ymd SELECT zg.*, z.name FROM ZonesGeofences zg, Zones z WHERE zg.deletedAt IS NULL AND z.deletedAt IS NULL {0} AND zg.idZones = z.idZones ORDER BY zg.idPolygons, zg.createdAt ", wherePart);
 
-            DataSet dt_ = GetFromDB(sql_);
+            DataSet data = GetFromDB(sql);
 
-            if (dt_ != null)
+            if (data != null)
             {
-                if (dt_.Tables.Count > 0)
+                if (data.Tables.Count > 0)
                 {
-                    return dt_.Tables[0];
+                    return data.Tables[0];
                 }
             }
 
             // Reached only when the query yields no table; the SQL is logged for diagnosis.
-            AppLog.Log.Info(sql_);
+            AppLog.Log.Info(sql);
             AppLog.Log.Error("Error selecting zones!", null);
 
             return null;
@@ -414,19 +414,19 @@ namespace Data
 
             // The unqualified idZones resolves to ZonesTaskManagement, since the joined
             // TaskManagement columns shown have no such name.
-            string sql_ = string.Format("SET DATEFORMAT ymd SELECT ztm.*, tm.code FROM ZonesTaskManagement ztm, TaskManagement tm WHERE ztm.deletedAt IS NULL AND ztm.idTaskManagement = tm.idTaskManagement AND idZones = '{0}' ", EscapeSqlLiteral(idZones));
+            string sql = string.Format("SET DATEFORMAT ymd SELECT ztm.*, tm.code FROM ZonesTaskManagement ztm, TaskManagement tm WHERE ztm.deletedAt IS NULL AND ztm.idTaskManagement = tm.idTaskManagement AND idZones = '{0}' ", EscapeSqlLiteral(idZones));
 
-            DataSet dt_ = GetFromDB(sql_);
+            DataSet data = GetFromDB(sql);
 
-            if (dt_ != null)
+            if (data != null)
             {
-                if (dt_.Tables.Count > 0)
+                if (data.Tables.Count > 0)
                 {
-                    return dt_.Tables[0];
+                    return data.Tables[0];
                 }
             }
 
-            AppLog.Log.Info(sql_);
+            AppLog.Log.Info(sql);
             AppLog.Log.Error("Error selecting zones!", null);
 
             return null;
@@ -436,19 +436,19 @@ namespace Data
         public DataTable GetZonesOfTaskManagement(string idTaskManagement)
         {
 
-            string sql_ = string.Format("SET DATEFORMAT ymd SELECT ztm.*, tm.code FROM ZonesTaskManagement ztm, TaskManagement tm WHERE ztm.deletedAt IS NULL AND ztm.idTaskManagement = tm.idTaskManagement AND tm.idTaskManagement = '{0}' ", EscapeSqlLiteral(idTaskManagement));
+            string sql = string.Format("SET DATEFORMAT ymd SELECT ztm.*, tm.code FROM ZonesTaskManagement ztm, TaskManagement tm WHERE ztm.deletedAt IS NULL AND ztm.idTaskManagement = tm.idTaskManagement AND tm.idTaskManagement = '{0}' ", EscapeSqlLiteral(idTaskManagement));
 
-            DataSet dt_ = GetFromDB(sql_);
+            DataSet data = GetFromDB(sql);
 
-            if (dt_ != null)
+            if (data != null)
             {
-                if (dt_.Tables.Count > 0)
+                if (data.Tables.Count > 0)
                 {
-                    return dt_.Tables[0];
+                    return data.Tables[0];
                 }
             }
 
-            AppLog.Log.Info(sql_);
+            AppLog.Log.Info(sql);
             AppLog.Log.Error("Error selecting zones!", null);
 
             return null;
