@@ -1,6 +1,0 @@
-namespace track.application.Logic
-{
-    public partial class Core
-    {
-    }
-}
