@@ -28,88 +28,88 @@ namespace track.application.Logic.ImportExport
 			// Maps payroll number to employee id for the employees the current user can see. On
 			// duplicate numbers the first one listed wins. A number missing from this map leads to
 			// an insert.
-			Hashtable hashtable = new Hashtable();
+			Hashtable idEmployeesByRhNumber = new Hashtable();
 			List<track.application.Dtos.Aggregates.EmployeeAggregateDto> employeeListByUser = this._logic.UserService.GetEmployeeListDtoByUser(this._logic.EmployeeDetails.User.IdUsers, true, false, Guid.Empty);
 			if (employeeListByUser != null)
 			{
 				foreach (track.application.Dtos.Aggregates.EmployeeAggregateDto employeeDto in employeeListByUser)
 				{
-					string text = employeeDto.Employee.IdEmployees.ToString();
+					string idEmployee = employeeDto.Employee.IdEmployees.ToString();
 					string rhEmployeeNumber = employeeDto.Employee.RhEmployeeNumber;
-					if (!string.IsNullOrEmpty(rhEmployeeNumber) && !hashtable.ContainsKey(rhEmployeeNumber))
+					if (!string.IsNullOrEmpty(rhEmployeeNumber) && !idEmployeesByRhNumber.ContainsKey(rhEmployeeNumber))
 					{
-						hashtable.Add(rhEmployeeNumber, text);
+						idEmployeesByRhNumber.Add(rhEmployeeNumber, idEmployee);
 					}
 				}
 			}
-			int num = 0;
+			int importedCount = 0;
 			for (int i = 0; i < dtResult.Rows.Count; i++)
 			{
 				// This conversion sits outside any try block, so a non-numeric number throws and
 				// ends the whole import.
-				int num2 = Convert.ToInt32(dtResult.Rows[i]["number"]);
-				string text2 = dtResult.Rows[i]["number"].ToString();
-				string text3 = dtResult.Rows[i]["name"].ToString().Replace("'", "");
-				string text4 = dtResult.Rows[i]["email"].ToString().Replace("'", "");
-				string text5 = dtResult.Rows[i]["address"].ToString().Replace("'", "") + dtResult.Rows[i]["address2"].ToString().Replace("'", "");
-				string text6 = dtResult.Rows[i]["postalCode"].ToString().Replace("'", "");
-				int num3 = 0;
-				int num4 = 0;
+				int number = Convert.ToInt32(dtResult.Rows[i]["number"]);
+				string rhNumber = dtResult.Rows[i]["number"].ToString();
+				string name = dtResult.Rows[i]["name"].ToString().Replace("'", "");
+				string email = dtResult.Rows[i]["email"].ToString().Replace("'", "");
+				string address = dtResult.Rows[i]["address"].ToString().Replace("'", "") + dtResult.Rows[i]["address2"].ToString().Replace("'", "");
+				string postalCode = dtResult.Rows[i]["postalCode"].ToString().Replace("'", "");
+				int dependenceNumber = 0;
+				int numberDependences = 0;
 				DateTime now = DateTime.Now;
-				DateTime dateTime = now.Date.AddYears(-30);
+				DateTime dateBirth = now.Date.AddYears(-30);
 				now = DateTime.Now;
-				DateTime dateTime2 = now.Date;
-				string text7 = "Imagem_default.svg";
-				int num5 = 0;
-				int num6 = 0;
-				string text8 = "-1";
+				DateTime joinDate = now.Date;
+				string photo = "Imagem_default.svg";
+				int gender = 0;
+				int deficiency = 0;
+				string identity = "-1";
 				now = DateTime.Now;
-				DateTime dateTime3 = now.Date;
-				string text9 = "-1";
-				string empty = "";
-				string obj = dtResult.Rows[i]["contactName"].ToString().Replace("'", "");
-				string text10 = dtResult.Rows[i]["phone"].ToString().Replace("'", "");
-				string text11 = dtResult.Rows[i]["num1"].ToString().Replace("'", "");
-				string text12 = dtResult.Rows[i]["num2"].ToString().Replace("'", "");
-				string text13 = dtResult.Rows[i]["num3"].ToString().Replace("'", "");
+				DateTime identityDate = now.Date;
+				string fiscalNumber = "-1";
+				string socialSecurity = "";
+				string emergencyName = dtResult.Rows[i]["contactName"].ToString().Replace("'", "");
+				string housePhone = dtResult.Rows[i]["phone"].ToString().Replace("'", "");
+				string mobilePhone = dtResult.Rows[i]["num1"].ToString().Replace("'", "");
+				string companyPhone = dtResult.Rows[i]["num2"].ToString().Replace("'", "");
+				string companyMobilePhone = dtResult.Rows[i]["num3"].ToString().Replace("'", "");
 				// Phone fields are packed leftwards, so blanks are filled from later columns in
-				// order. Example: phone "", num1 "", num2 "A", num3 "B" ends as phone "A", num1
-				// "B", num2 "", num3 "".
-				if (text10 == "" && text11 != "")
+				// order. Example: phone "", num1 "", number "A", dependenceNumber "B" ends as phone "A", num1
+				// "B", number "", dependenceNumber "".
+				if (housePhone == "" && mobilePhone != "")
 				{
-					text10 = text11;
-					text11 = "";
+					housePhone = mobilePhone;
+					mobilePhone = "";
 				}
-				if (text10 == "" && text12 != "")
+				if (housePhone == "" && companyPhone != "")
 				{
-					text10 = text12;
-					text12 = "";
+					housePhone = companyPhone;
+					companyPhone = "";
 				}
-				if (text10 == "" && text13 != "")
+				if (housePhone == "" && companyMobilePhone != "")
 				{
-					text10 = text13;
-					text13 = "";
+					housePhone = companyMobilePhone;
+					companyMobilePhone = "";
 				}
-				if (text11 == "" && text12 != "")
+				if (mobilePhone == "" && companyPhone != "")
 				{
-					text11 = text12;
-					text12 = "";
+					mobilePhone = companyPhone;
+					companyPhone = "";
 				}
-				if (text11 == "" && text13 != "")
+				if (mobilePhone == "" && companyMobilePhone != "")
 				{
-					text11 = text13;
-					text13 = "";
+					mobilePhone = companyMobilePhone;
+					companyMobilePhone = "";
 				}
-				string text14 = "0";
-				string text15 = string.Empty;
-				string text16 = "";
-				string text17 = "";
-				string text18 = "";
-				string text19 = "";
-				int num7 = -1;
-				if (hashtable.ContainsKey(text2))
+				string existingIdEmployee = "0";
+				string deviceName = string.Empty;
+				string iban4 = "";
+				string iban = "";
+				string iban2 = "";
+				string iban3 = "";
+				int maritalStatus = -1;
+				if (idEmployeesByRhNumber.ContainsKey(rhNumber))
 				{
-					text14 = hashtable[text2].ToString();
+					existingIdEmployee = idEmployeesByRhNumber[rhNumber].ToString();
 				}
 				string value = dtResult.Rows[i]["number"].ToString();
 				try
@@ -125,17 +125,17 @@ namespace track.application.Logic.ImportExport
 						now = DateTime.Now;
 						if (date < now.Date)
 						{
-							if (text14 != "0")
+							if (existingIdEmployee != "0")
 							{
-								EmployeeDto employeeDto2 = this._logic.CrudService.Get<EmployeeDto>(Guid.Parse(text14));
-								if (employeeDto2 != null)
+								EmployeeDto leftEmployee = this._logic.CrudService.Get<EmployeeDto>(Guid.Parse(existingIdEmployee));
+								if (leftEmployee != null)
 								{
-									employeeDto2.Enable = false;
-									employeeDto2.OldEmployee = true;
-									employeeDto2.Deleted = true;
-									employeeDto2.HasAccess = false;
-									employeeDto2.UpdatedAt = DateTime.Now;
-									this._logic.CrudService.Update<EmployeeDto>(employeeDto2);
+									leftEmployee.Enable = false;
+									leftEmployee.OldEmployee = true;
+									leftEmployee.Deleted = true;
+									leftEmployee.HasAccess = false;
+									leftEmployee.UpdatedAt = DateTime.Now;
+									this._logic.CrudService.Update<EmployeeDto>(leftEmployee);
 								}
 							}
 							continue;
@@ -154,11 +154,11 @@ namespace track.application.Logic.ImportExport
 					{
 						now = DateTime.Now;
 						now = now.AddDays(-1.0);
-						dateTime2 = now.Date;
+						joinDate = now.Date;
 					}
 					else
 					{
-						dateTime2 = DateTime.ParseExact(dtResult.Rows[i]["beginDate"].ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
+						joinDate = DateTime.ParseExact(dtResult.Rows[i]["beginDate"].ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
 					}
 					beginDateRead = true;
 				}
@@ -168,23 +168,23 @@ namespace track.application.Logic.ImportExport
 				try
 				{
 					// A missing or unparsable birth date falls back to thirty years before today.
-					dateTime = DateTime.ParseExact(dtResult.Rows[i]["dateBirth"].ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
+					dateBirth = DateTime.ParseExact(dtResult.Rows[i]["dateBirth"].ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
 				}
 				catch
 				{
 				}
-				text8 = dtResult.Rows[i]["identity"].ToString();
-				text9 = dtResult.Rows[i]["nif"].ToString();
-				empty = dtResult.Rows[i]["socialSecurity"].ToString();
-				text17 = dtResult.Rows[i]["iban"].ToString();
-				text18 = dtResult.Rows[i]["iban2"].ToString();
-				text19 = dtResult.Rows[i]["iban3"].ToString();
-				text16 = dtResult.Rows[i]["iban4"].ToString();
+				identity = dtResult.Rows[i]["identity"].ToString();
+				fiscalNumber = dtResult.Rows[i]["nif"].ToString();
+				socialSecurity = dtResult.Rows[i]["socialSecurity"].ToString();
+				iban = dtResult.Rows[i]["iban"].ToString();
+				iban2 = dtResult.Rows[i]["iban2"].ToString();
+				iban3 = dtResult.Rows[i]["iban3"].ToString();
+				iban4 = dtResult.Rows[i]["iban4"].ToString();
 				try
 				{
 					if (dtResult.Rows[i]["dependence"].ToString() != "")
 					{
-						num3 = Convert.ToInt32(dtResult.Rows[i]["dependence"]);
+						dependenceNumber = Convert.ToInt32(dtResult.Rows[i]["dependence"]);
 					}
 				}
 				catch
@@ -194,7 +194,7 @@ namespace track.application.Logic.ImportExport
 				{
 					if (dtResult.Rows[i]["numberDependences"].ToString() != "")
 					{
-						num4 = Convert.ToInt32(dtResult.Rows[i]["numberDependences"]);
+						numberDependences = Convert.ToInt32(dtResult.Rows[i]["numberDependences"]);
 					}
 				}
 				catch
@@ -204,20 +204,20 @@ namespace track.application.Logic.ImportExport
 				{
 					if (dtResult.Rows[i]["status"].ToString() != "")
 					{
-						num7 = Convert.ToInt32(dtResult.Rows[i]["status"]);
+						maritalStatus = Convert.ToInt32(dtResult.Rows[i]["status"]);
 						// Status codes 2 and 3 swap places and 6 becomes 4; every other value is
 						// stored as read. An unparsable status leaves -1, which keeps the stored
 						// marital status on update.
-						switch (num7)
+						switch (maritalStatus)
 						{
 						case 2:
-							num7 = 3;
+							maritalStatus = 3;
 							break;
 						case 3:
-							num7 = 2;
+							maritalStatus = 2;
 							break;
 						case 6:
-							num7 = 4;
+							maritalStatus = 4;
 							break;
 						}
 					}
@@ -227,19 +227,19 @@ namespace track.application.Logic.ImportExport
 				}
 				// Global parameters give the defaults; on update, the employee's own settings win
 				// when set.
-				bool value2 = this._logic.Parameters.ParametersDto.IgnoreHolidays;
-				bool value3 = this._logic.Parameters.ParametersDto.IgnoreExtraHours;
-				string text20 = AppIdentifiers.idCity.ToString();
-				string text21 = AppIdentifiers.idCountry.ToString();
+				bool ignoreHolidays = this._logic.Parameters.ParametersDto.IgnoreHolidays;
+				bool ignoreExtraHours = this._logic.Parameters.ParametersDto.IgnoreExtraHours;
+				string idCity = AppIdentifiers.idCity.ToString();
+				string idCountry = AppIdentifiers.idCountry.ToString();
 				CityDto cityDto = this._logic.CrudService.GetByColumn<CityDto>(dtResult.Rows[i]["city"].ToString(), "Name").FirstOrDefault();
 				if (cityDto != null)
 				{
-					text20 = cityDto.IdCity.ToString();
+					idCity = cityDto.IdCity.ToString();
 				}
-				if (text14 != "0" && Guid.TryParse(text14, out Guid result))
+				if (existingIdEmployee != "0" && Guid.TryParse(existingIdEmployee, out Guid existingId))
 				{
-					EmployeeDto employeeDto3 = this._logic.CrudService.Get<EmployeeDto>(result);
-					if (employeeDto3 != null)
+					EmployeeDto employee = this._logic.CrudService.Get<EmployeeDto>(existingId);
+					if (employee != null)
 					{
 						try
 						{
@@ -247,182 +247,182 @@ namespace track.application.Logic.ImportExport
 							// Gender, deficiency and device name are never read from the file, so
 							// they always come from the stored record. The name is always
 							// overwritten, even with an empty one.
-							if (text5 == "")
+							if (address == "")
 							{
-								text5 = employeeDto3.AddressDecrypt;
+								address = employee.AddressDecrypt;
 							}
-							if (text6 == "")
+							if (postalCode == "")
 							{
-								text6 = employeeDto3.PostalCodeDecrypt;
+								postalCode = employee.PostalCodeDecrypt;
 							}
-							if (num3 == 0)
+							if (dependenceNumber == 0)
 							{
-								num3 = employeeDto3.DependenceNumberDecrypt;
+								dependenceNumber = employee.DependenceNumberDecrypt;
 							}
-							if (num4 == 0)
+							if (numberDependences == 0)
 							{
-								num4 = employeeDto3.VigilantNumber;
+								numberDependences = employee.VigilantNumber;
 							}
-							if (!beginDateRead && employeeDto3.JoinDateDecrypt != default(DateTime))
+							if (!beginDateRead && employee.JoinDateDecrypt != default(DateTime))
 							{
-								dateTime2 = employeeDto3.JoinDateDecrypt;
+								joinDate = employee.JoinDateDecrypt;
 							}
-							if (num5 == 0)
+							if (gender == 0)
 							{
-								num5 = employeeDto3.Gender;
+								gender = employee.Gender;
 							}
-							if (num6 == 0)
+							if (deficiency == 0)
 							{
-								num6 = employeeDto3.Deficiency.GetValueOrDefault();
+								deficiency = employee.Deficiency.GetValueOrDefault();
 							}
-							if (text8 == "-1" || text8 == "")
+							if (identity == "-1" || identity == "")
 							{
-								text8 = employeeDto3.IdentityTicketDecrypt;
+								identity = employee.IdentityTicketDecrypt;
 							}
 							// The identity document date is never read from the file. The stored
 							// one is kept when set; otherwise today is written.
-							if (employeeDto3.IdentityTicketDateDecrypt != default(DateTime))
+							if (employee.IdentityTicketDateDecrypt != default(DateTime))
 							{
-								dateTime3 = employeeDto3.IdentityTicketDateDecrypt;
+								identityDate = employee.IdentityTicketDateDecrypt;
 							}
-							if (text9 == "-1" || text9 == "")
+							if (fiscalNumber == "-1" || fiscalNumber == "")
 							{
-								text9 = employeeDto3.FiscalNumberDecrypt;
+								fiscalNumber = employee.FiscalNumberDecrypt;
 							}
-							if (empty == "")
+							if (socialSecurity == "")
 							{
-								empty = employeeDto3.SocialSecurityDecrypt;
+								socialSecurity = employee.SocialSecurityDecrypt;
 							}
-							if (text10 == "")
+							if (housePhone == "")
 							{
-								text10 = employeeDto3.PersonalHousePhoneDecrypt;
+								housePhone = employee.PersonalHousePhoneDecrypt;
 							}
-							if (text11 == "")
+							if (mobilePhone == "")
 							{
-								text11 = employeeDto3.PersonalMobilePhoneDecrypt;
+								mobilePhone = employee.PersonalMobilePhoneDecrypt;
 							}
-							if (text13 == "")
+							if (companyMobilePhone == "")
 							{
-								text13 = employeeDto3.CompanyMobilePhoneDecrypt;
+								companyMobilePhone = employee.CompanyMobilePhoneDecrypt;
 							}
-							if (text12 == "")
+							if (companyPhone == "")
 							{
-								text12 = employeeDto3.CompanyPhoneDecrypt;
+								companyPhone = employee.CompanyPhoneDecrypt;
 							}
-							if (text15 == "")
+							if (deviceName == "")
 							{
-								text15 = employeeDto3.DeviceName;
+								deviceName = employee.DeviceName;
 							}
-							if (text17 == "")
+							if (iban == "")
 							{
-								text17 = employeeDto3.NibDecrypt;
+								iban = employee.NibDecrypt;
 							}
-							if (text4 == "")
+							if (email == "")
 							{
-								text4 = employeeDto3.PersonalEmailDecrypt;
+								email = employee.PersonalEmailDecrypt;
 							}
-							if (text18 == "")
+							if (iban2 == "")
 							{
-								text18 = employeeDto3.Nib2Decrypt;
+								iban2 = employee.Nib2Decrypt;
 							}
-							if (text19 == "")
+							if (iban3 == "")
 							{
-								text19 = employeeDto3.Nib3Decrypt;
+								iban3 = employee.Nib3Decrypt;
 							}
-							if (num7 == -1)
+							if (maritalStatus == -1)
 							{
-								num7 = employeeDto3.MaritalStatus;
+								maritalStatus = employee.MaritalStatus;
 							}
-							if (text16 == "")
+							if (iban4 == "")
 							{
-								text16 = employeeDto3.Nib4Decrypt;
+								iban4 = employee.Nib4Decrypt;
 							}
 							try
 							{
-								if (employeeDto3.IgnoreHolidays.HasValue)
+								if (employee.IgnoreHolidays.HasValue)
 								{
-									value2 = employeeDto3.IgnoreHolidays.Value;
+									ignoreHolidays = employee.IgnoreHolidays.Value;
 								}
 							}
 							catch
 							{
-								value2 = this._logic.Parameters.ParametersDto.IgnoreHolidays;
+								ignoreHolidays = this._logic.Parameters.ParametersDto.IgnoreHolidays;
 							}
 							try
 							{
-								if (employeeDto3.IgnoreExtraHours.HasValue)
+								if (employee.IgnoreExtraHours.HasValue)
 								{
-									value3 = employeeDto3.IgnoreExtraHours.Value;
+									ignoreExtraHours = employee.IgnoreExtraHours.Value;
 								}
 							}
 							catch
 							{
-								value3 = this._logic.Parameters.ParametersDto.IgnoreExtraHours;
+								ignoreExtraHours = this._logic.Parameters.ParametersDto.IgnoreExtraHours;
 							}
 							// A city name that matched no row leaves the default id, which here
 							// means the stored city is kept.
-							if (text20 == AppIdentifiers.idCity.ToString())
+							if (idCity == AppIdentifiers.idCity.ToString())
 							{
-								text20 = employeeDto3.City.ToString();
+								idCity = employee.City.ToString();
 							}
 							// The country is never read from the file, so an update always keeps
 							// the stored country.
-							if (text21 == AppIdentifiers.idCountry.ToString())
+							if (idCountry == AppIdentifiers.idCountry.ToString())
 							{
-								text21 = employeeDto3.Country.ToString();
+								idCountry = employee.Country.ToString();
 							}
-							if (obj == "")
+							if (emergencyName == "")
 							{
-								obj = employeeDto3.EmergencyName1Decrypt;
+								emergencyName = employee.EmergencyName1Decrypt;
 							}
 							// The fixed placeholder below is written when the stored record has no
 							// public function join date, matching the insert branch.
-							DateTime value4 = new DateTime(1900, 1, 1);
-							if (employeeDto3.PublicFunctionJoinDateDecrypt != default(DateTime))
+							DateTime publicFunctionJoinDate = new DateTime(1900, 1, 1);
+							if (employee.PublicFunctionJoinDateDecrypt != default(DateTime))
 							{
-								value4 = employeeDto3.PublicFunctionJoinDateDecrypt;
+								publicFunctionJoinDate = employee.PublicFunctionJoinDateDecrypt;
 							}
-							employeeDto3.Name = text3;
-							employeeDto3.Gender = num5;
-							employeeDto3.Deficiency = num6;
-							employeeDto3.DateBirthDecrypt = dateTime;
-							employeeDto3.FiscalNumberDecrypt = text9;
-							employeeDto3.IdentityTicketDecrypt = text8;
-							employeeDto3.IdentityTicketDateDecrypt = dateTime3;
-							employeeDto3.JoinDateDecrypt = dateTime2;
-							employeeDto3.AddressDecrypt = text5;
-							employeeDto3.PostalCodeDecrypt = text6;
-							employeeDto3.CompanyMobilePhoneDecrypt = text13;
-							if (Guid.TryParse(text20, out Guid result2))
+							employee.Name = name;
+							employee.Gender = gender;
+							employee.Deficiency = deficiency;
+							employee.DateBirthDecrypt = dateBirth;
+							employee.FiscalNumberDecrypt = fiscalNumber;
+							employee.IdentityTicketDecrypt = identity;
+							employee.IdentityTicketDateDecrypt = identityDate;
+							employee.JoinDateDecrypt = joinDate;
+							employee.AddressDecrypt = address;
+							employee.PostalCodeDecrypt = postalCode;
+							employee.CompanyMobilePhoneDecrypt = companyMobilePhone;
+							if (Guid.TryParse(idCity, out Guid city))
 							{
-								employeeDto3.City = result2;
+								employee.City = city;
 							}
-							if (Guid.TryParse(text21, out Guid result3))
+							if (Guid.TryParse(idCountry, out Guid country))
 							{
-								employeeDto3.Country = result3;
+								employee.Country = country;
 							}
-							employeeDto3.PersonalHousePhoneDecrypt = text10;
-							employeeDto3.PersonalMobilePhoneDecrypt = text11;
-							employeeDto3.PersonalEmailDecrypt = text4;
-							employeeDto3.CompanyPhoneDecrypt = text12;
+							employee.PersonalHousePhoneDecrypt = housePhone;
+							employee.PersonalMobilePhoneDecrypt = mobilePhone;
+							employee.PersonalEmailDecrypt = email;
+							employee.CompanyPhoneDecrypt = companyPhone;
 							// Company and personal email both take the single email column.
-							employeeDto3.CompanyEmailDecrypt = text4;
-							employeeDto3.EmergencyName1Decrypt = obj;
-							employeeDto3.SocialSecurityDecrypt = empty;
-							employeeDto3.DeviceName = text15;
-							employeeDto3.RhEmployeeNumber = text2;
-							employeeDto3.MaritalStatus = num7;
-							employeeDto3.VigilantNumber = num4;
-							employeeDto3.NibDecrypt = text17;
-							employeeDto3.DependenceNumberDecrypt = num3;
-							employeeDto3.Nib2Decrypt = text18;
-							employeeDto3.Nib3Decrypt = text19;
-							employeeDto3.Nib4Decrypt = text16;
-							employeeDto3.IgnoreHolidays = value2;
-							employeeDto3.PublicFunctionJoinDateDecrypt = value4;
-							employeeDto3.IgnoreExtraHours = value3;
-							this._logic.CrudService.Update<EmployeeDto>(employeeDto3);
-							num++;
+							employee.CompanyEmailDecrypt = email;
+							employee.EmergencyName1Decrypt = emergencyName;
+							employee.SocialSecurityDecrypt = socialSecurity;
+							employee.DeviceName = deviceName;
+							employee.RhEmployeeNumber = rhNumber;
+							employee.MaritalStatus = maritalStatus;
+							employee.VigilantNumber = numberDependences;
+							employee.NibDecrypt = iban;
+							employee.DependenceNumberDecrypt = dependenceNumber;
+							employee.Nib2Decrypt = iban2;
+							employee.Nib3Decrypt = iban3;
+							employee.Nib4Decrypt = iban4;
+							employee.IgnoreHolidays = ignoreHolidays;
+							employee.PublicFunctionJoinDateDecrypt = publicFunctionJoinDate;
+							employee.IgnoreExtraHours = ignoreExtraHours;
+							this._logic.CrudService.Update<EmployeeDto>(employee);
+							importedCount++;
 						}
 						catch (Exception ex)
 						{
@@ -436,75 +436,75 @@ namespace track.application.Logic.ImportExport
 					// New employees get fixed default ids, a placeholder password and passport
 					// number, and far-past or far-future placeholder dates for the unset insurance
 					// and exit values.
-					EmployeeDto employeeDto4 = new EmployeeDto();
-					employeeDto4.Number = Convert.ToInt32(num2);
-					employeeDto4.Name = text3;
-					employeeDto4.Gender = num5;
-					employeeDto4.Deficiency = num6;
-					employeeDto4.DateBirthDecrypt = dateTime;
-					employeeDto4.FiscalNumberDecrypt = text9;
-					employeeDto4.IdentityTicketDecrypt = text8;
-					employeeDto4.IdentityTicketDateDecrypt = dateTime3;
-					employeeDto4.IdentityTicketCity = AppIdentifiers.idCity;
-					employeeDto4.PassportNumberDecrypt = "0";
-					employeeDto4.PassportCountry = AppIdentifiers.idCountry;
-					employeeDto4.JoinDateDecrypt = dateTime2;
-					employeeDto4.Nationality = AppIdentifiers.idNationality;
-					employeeDto4.AddressDecrypt = text5;
-					employeeDto4.PostalCodeDecrypt = text6;
-					employeeDto4.CompanyMobilePhoneDecrypt = text13;
-					if (Guid.TryParse(text20, out Guid result4))
+					EmployeeDto newEmployee = new EmployeeDto();
+					newEmployee.Number = Convert.ToInt32(number);
+					newEmployee.Name = name;
+					newEmployee.Gender = gender;
+					newEmployee.Deficiency = deficiency;
+					newEmployee.DateBirthDecrypt = dateBirth;
+					newEmployee.FiscalNumberDecrypt = fiscalNumber;
+					newEmployee.IdentityTicketDecrypt = identity;
+					newEmployee.IdentityTicketDateDecrypt = identityDate;
+					newEmployee.IdentityTicketCity = AppIdentifiers.idCity;
+					newEmployee.PassportNumberDecrypt = "0";
+					newEmployee.PassportCountry = AppIdentifiers.idCountry;
+					newEmployee.JoinDateDecrypt = joinDate;
+					newEmployee.Nationality = AppIdentifiers.idNationality;
+					newEmployee.AddressDecrypt = address;
+					newEmployee.PostalCodeDecrypt = postalCode;
+					newEmployee.CompanyMobilePhoneDecrypt = companyMobilePhone;
+					if (Guid.TryParse(idCity, out Guid city))
 					{
-						employeeDto4.City = result4;
+						newEmployee.City = city;
 					}
-					if (Guid.TryParse(text21, out Guid result5))
+					if (Guid.TryParse(idCountry, out Guid country))
 					{
-						employeeDto4.Country = result5;
+						newEmployee.Country = country;
 					}
-					employeeDto4.PersonalHousePhoneDecrypt = text10;
-					employeeDto4.PersonalMobilePhoneDecrypt = text11;
-					employeeDto4.PersonalEmailDecrypt = text4;
-					employeeDto4.CompanyPhoneDecrypt = text12;
-					employeeDto4.CompanyEmailDecrypt = text4;
-					employeeDto4.Password = "0";
-					employeeDto4.Photo = text7;
-					employeeDto4.EmergencyName1Decrypt = obj;
-					employeeDto4.Enable = true;
-					employeeDto4.OldEmployee = false;
-					employeeDto4.HasAccess = true;
-					employeeDto4.IdProfile = AppIdentifiers.idProfile;
-					employeeDto4.SocialSecurityDecrypt = empty;
-					employeeDto4.IdAcademicDegree = AppIdentifiers.idAcademicDegree;
-					employeeDto4.WorkType = "Full-Time";
-					employeeDto4.DeviceName = text15;
-					employeeDto4.DevicePrivilege = 1;
-					employeeDto4.RhEmployeeNumber = text2;
-					employeeDto4.HoursPackage = Convert.ToInt32(this._logic.Parameters.ParametersDto.UseHourPackage);
-					employeeDto4.MaritalStatus = num7;
-					employeeDto4.VigilantNumber = num4;
-					employeeDto4.NibDecrypt = text17;
-					employeeDto4.DependenceNumberDecrypt = num3;
-					employeeDto4.Nib2Decrypt = text18;
-					employeeDto4.Nib3Decrypt = text19;
-					employeeDto4.Nib4Decrypt = text16;
-					employeeDto4.WorkCity = AppIdentifiers.idCity;
-					employeeDto4.IgnoreHolidays = value2;
-					employeeDto4.PublicFunctionJoinDateDecrypt = new DateTime(1900, 1, 1);
-					employeeDto4.IgnoreExtraHours = value3;
-					employeeDto4.IdCostCenter = AppIdentifiers.idCostCenter;
-					employeeDto4.InsuranceStartDateDecrypt = new DateTime(1900, 1, 1);
-					employeeDto4.InsuranceEndDateDecrypt = new DateTime(1900, 1, 1);
-					employeeDto4.ExitDateDecrypt = new DateTime(2100, 12, 31);
-					employeeDto4.A1 = new DateTime(2100, 12, 31);
-					EmployeeDto employeeDto5 = employeeDto4;
+					newEmployee.PersonalHousePhoneDecrypt = housePhone;
+					newEmployee.PersonalMobilePhoneDecrypt = mobilePhone;
+					newEmployee.PersonalEmailDecrypt = email;
+					newEmployee.CompanyPhoneDecrypt = companyPhone;
+					newEmployee.CompanyEmailDecrypt = email;
+					newEmployee.Password = "0";
+					newEmployee.Photo = photo;
+					newEmployee.EmergencyName1Decrypt = emergencyName;
+					newEmployee.Enable = true;
+					newEmployee.OldEmployee = false;
+					newEmployee.HasAccess = true;
+					newEmployee.IdProfile = AppIdentifiers.idProfile;
+					newEmployee.SocialSecurityDecrypt = socialSecurity;
+					newEmployee.IdAcademicDegree = AppIdentifiers.idAcademicDegree;
+					newEmployee.WorkType = "Full-Time";
+					newEmployee.DeviceName = deviceName;
+					newEmployee.DevicePrivilege = 1;
+					newEmployee.RhEmployeeNumber = rhNumber;
+					newEmployee.HoursPackage = Convert.ToInt32(this._logic.Parameters.ParametersDto.UseHourPackage);
+					newEmployee.MaritalStatus = maritalStatus;
+					newEmployee.VigilantNumber = numberDependences;
+					newEmployee.NibDecrypt = iban;
+					newEmployee.DependenceNumberDecrypt = dependenceNumber;
+					newEmployee.Nib2Decrypt = iban2;
+					newEmployee.Nib3Decrypt = iban3;
+					newEmployee.Nib4Decrypt = iban4;
+					newEmployee.WorkCity = AppIdentifiers.idCity;
+					newEmployee.IgnoreHolidays = ignoreHolidays;
+					newEmployee.PublicFunctionJoinDateDecrypt = new DateTime(1900, 1, 1);
+					newEmployee.IgnoreExtraHours = ignoreExtraHours;
+					newEmployee.IdCostCenter = AppIdentifiers.idCostCenter;
+					newEmployee.InsuranceStartDateDecrypt = new DateTime(1900, 1, 1);
+					newEmployee.InsuranceEndDateDecrypt = new DateTime(1900, 1, 1);
+					newEmployee.ExitDateDecrypt = new DateTime(2100, 12, 31);
+					newEmployee.A1 = new DateTime(2100, 12, 31);
+					EmployeeDto employeeDto5 = newEmployee;
 					// The row is counted only when the insert succeeds.
 					if (this._logic.CrudService.Add<EmployeeDto>(employeeDto5))
 					{
-						num++;
+						importedCount++;
 					}
 				}
 			}
-			return num;
+			return importedCount;
 		}
 
 		/// <summary>
