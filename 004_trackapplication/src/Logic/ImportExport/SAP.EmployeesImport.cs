@@ -111,7 +111,6 @@ namespace track.application.Logic.ImportExport
 				{
 					existingIdEmployee = idEmployeesByRhNumber[rhNumber].ToString();
 				}
-				string value = dtResult.Rows[i]["number"].ToString();
 				try
 				{
 					// A row whose end date is before today disables the stored employee, marks it
@@ -119,7 +118,7 @@ namespace track.application.Logic.ImportExport
 					// never counted and never inserted. An end date of today or later, or one that
 					// fails to parse, lets the row import as active. The all-zero number skips
 					// this check.
-					if (value != "00000000")
+					if (rhNumber != "00000000")
 					{
 						DateTime date = DateTime.ParseExact(dtResult.Rows[i]["endDate"].ToString(), "yyyyMMdd", CultureInfo.InvariantCulture).Date;
 						now = DateTime.Now;
@@ -437,7 +436,7 @@ namespace track.application.Logic.ImportExport
 					// number, and far-past or far-future placeholder dates for the unset insurance
 					// and exit values.
 					EmployeeDto newEmployee = new EmployeeDto();
-					newEmployee.Number = Convert.ToInt32(number);
+					newEmployee.Number = number;
 					newEmployee.Name = name;
 					newEmployee.Gender = gender;
 					newEmployee.Deficiency = deficiency;
@@ -496,9 +495,8 @@ namespace track.application.Logic.ImportExport
 					newEmployee.InsuranceEndDateDecrypt = new DateTime(1900, 1, 1);
 					newEmployee.ExitDateDecrypt = new DateTime(2100, 12, 31);
 					newEmployee.A1 = new DateTime(2100, 12, 31);
-					EmployeeDto employeeDto5 = newEmployee;
 					// The row is counted only when the insert succeeds.
-					if (this._logic.CrudService.Add<EmployeeDto>(employeeDto5))
+					if (this._logic.CrudService.Add<EmployeeDto>(newEmployee))
 					{
 						importedCount++;
 					}
