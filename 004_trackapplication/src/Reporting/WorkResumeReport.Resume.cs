@@ -1022,15 +1022,15 @@ namespace track.application.Reporting
                                     Guid newGuid = randomId ? Guid.NewGuid() : Guid.Empty;
                                     string minutesBalanceValue = "", extraHours = "", totalManual = "", totalManualApproved = "", actualHoursValue = "", effectiveWithoutNightValue = "",
                                     developmentHours = "",
-                                    text01 = "", text02 = "", text03 = "", text04 = "", text05 = "", text06 = "", text07 = "", text08 = "", text09 = "", text10 = "",
-                                    text11 = "", text12 = "", text13 = "", text14 = "", text15 = "", text16 = "", text17 = "", text18 = "", text19 = "", movementsZone = "";
+                                    extraHoursDefault = "", extraHoursFirstExtraHour = "", extraHoursSecondExtraHour = "", extraHoursThirdExtraHour = "", extraHoursSaturdays = "", extraHoursSundays = "", extraHoursHolidays = "", extraHoursDay = "", extraHoursNight = "", extraHoursNocturnal = "",
+                                    extraHoursUntilLimit = "", extraHoursAfterLimit = "", extraHoursOnDayOff = "", extraHoursWorkOnHolidays = "", extraHoursWorkOnSundays = "", extraHoursWorkOnSaturdays = "", extraHoursFirstExtraHourNight = "", extraHoursSecondExtraHourNight = "", extraHoursOnDayOffNight = "", movementsZone = "";
                                     AddDay(report, employeeDto, departmentDto.Name, function, currentDate, newGuid, hasAbsences, false, false, false,
                                         "", "", "", "", "", "", "", "", "", "", minWorkHoursString, "", "", "", observation, absenceString, false, 0, 0, 0, 0, textColor_auto, backColor_auto, scheduleName,
                                         minutesBalanceValue, extraHours, totalManual, totalManualApproved, null, null, null, null, null, null, null, null, null, null,
                                         startDay, endDay,
                                         "", "", "", developmentHours, null, "", false, "", false, false,
-                                        text01, text02, text03, text04, text05, text06, text07, text08, text09, text10, text11, text12, text13, text14,
-                                        text15, text16, text17, text18, text19, movementsZone,
+                                        extraHoursDefault, extraHoursFirstExtraHour, extraHoursSecondExtraHour, extraHoursThirdExtraHour, extraHoursSaturdays, extraHoursSundays, extraHoursHolidays, extraHoursDay, extraHoursNight, extraHoursNocturnal, extraHoursUntilLimit, extraHoursAfterLimit, extraHoursOnDayOff, extraHoursWorkOnHolidays,
+                                        extraHoursWorkOnSundays, extraHoursWorkOnSaturdays, extraHoursFirstExtraHourNight, extraHoursSecondExtraHourNight, extraHoursOnDayOffNight, movementsZone,
                                         false, "", "", "",
                                         false, "", "", hasVacations ? "S" : "N", hasAbsences ? "S" : "N", "S");
                                 }
