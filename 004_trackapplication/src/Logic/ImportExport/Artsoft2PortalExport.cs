@@ -159,9 +159,9 @@ public static class Artsoft2PortalExport
 					TimeSpan absencePeriod = new TimeSpan(absence.Hours, absence.Minutes, 0);
 					if (!(absencePeriod.TotalMinutes <= 0.0))
 					{
-						string num2 = (employee.RhEmployeeNumber ?? string.Empty).Trim();
-						if (num2.Length == 0)
-							num2 = employee.Number.ToString(CultureInfo.InvariantCulture);
+						string nrEmpr = (employee.RhEmployeeNumber ?? string.Empty).Trim();
+						if (nrEmpr.Length == 0)
+							nrEmpr = employee.Number.ToString(CultureInfo.InvariantCulture);
 						string tipoUnid = "1";
 						string nrUnidFmt = "1";
 						string valor = "1";
@@ -190,7 +190,7 @@ public static class Artsoft2PortalExport
 						DateTime ad = absence.StartDate;
 						rows.Add(new Row
 						{
-							NrEmpr = num2,
+							NrEmpr = nrEmpr,
 							DataEf = ad.ToString("yyyyMMdd", CultureInfo.InvariantCulture),
 							DataVal = ad.ToString("yyyyMMdd", CultureInfo.InvariantCulture),
 							Evento = absence.Abbreviation ?? string.Empty,

@@ -136,9 +136,9 @@ public static class ArtsoftPortalExport
 					// Absences with no hours and minutes produce no row.
 					if (!(abTs.TotalMinutes <= 0.0))
 					{
-						string num2 = (em.RhEmployeeNumber ?? string.Empty).Trim();
-						if (num2.Length == 0)
-							num2 = em.Number.ToString(CultureInfo.InvariantCulture);
+						string nrEmpr = (em.RhEmployeeNumber ?? string.Empty).Trim();
+						if (nrEmpr.Length == 0)
+							nrEmpr = em.Number.ToString(CultureInfo.InvariantCulture);
 						string tipo = "1";
 						string nrU = "1";
 						DateTime su = a.StartDate;
@@ -161,7 +161,7 @@ public static class ArtsoftPortalExport
 						DateTime dEf = a.StartDate;
 						rows.Add(new Row
 						{
-							NrEmpr = num2,
+							NrEmpr = nrEmpr,
 							DataEf = dEf.ToString("yyyyMMdd", CultureInfo.InvariantCulture),
 							DataVal = dEf.ToString("yyyyMMdd", CultureInfo.InvariantCulture),
 							Evento = a.ReasonCode ?? string.Empty,
