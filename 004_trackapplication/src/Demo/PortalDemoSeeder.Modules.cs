@@ -29,10 +29,10 @@ namespace track.application.Demo
         {
             for (int i = 1; i <= 3; i++)
             {
-                Guid typeId = PortalDemoIds.Id(30, i);
+                Guid typeId = PortalDemoIds.Id(PortalDemoIds.ExpenseType, i);
                 InsertIfMissing(typeId, new ExpenseTypeDto
                 {
-                    Id = PortalDemoIds.Id(30, i),
+                    Id = PortalDemoIds.Id(PortalDemoIds.ExpenseType, i),
                     Name = i == 1 ? "Deslocação" : (i == 2 ? "Refeição" : "Estadia")
                 });
             }
@@ -42,9 +42,9 @@ namespace track.application.Demo
             DateTime today = DateTime.Today;
             Insert(new ExpenseDto
             {
-                Id = PortalDemoIds.Id(31, 1),
-                IdEmployees = PortalDemoIds.Id(2, 4),
-                IdExpenseTypes = PortalDemoIds.Id(30, 1),
+                Id = PortalDemoIds.Id(PortalDemoIds.Expense, 1),
+                IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 4),
+                IdExpenseTypes = PortalDemoIds.Id(PortalDemoIds.ExpenseType, 1),
                 Description = "Deslocação a cliente",
                 RequestedValue = 42.50m,
                 ApprovedValue = 0m,
@@ -54,9 +54,9 @@ namespace track.application.Demo
             });
             Insert(new ExpenseDto
             {
-                Id = PortalDemoIds.Id(31, 2),
-                IdEmployees = PortalDemoIds.Id(2, 5),
-                IdExpenseTypes = PortalDemoIds.Id(30, 2),
+                Id = PortalDemoIds.Id(PortalDemoIds.Expense, 2),
+                IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 5),
+                IdExpenseTypes = PortalDemoIds.Id(PortalDemoIds.ExpenseType, 2),
                 Description = "Almoço de serviço",
                 RequestedValue = 18m,
                 ApprovedValue = 18m,
@@ -66,9 +66,9 @@ namespace track.application.Demo
             });
             Insert(new ExpenseDto
             {
-                Id = PortalDemoIds.Id(31, 3),
-                IdEmployees = PortalDemoIds.Id(2, 6),
-                IdExpenseTypes = PortalDemoIds.Id(30, 3),
+                Id = PortalDemoIds.Id(PortalDemoIds.Expense, 3),
+                IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 6),
+                IdExpenseTypes = PortalDemoIds.Id(PortalDemoIds.ExpenseType, 3),
                 Description = "Hotel",
                 RequestedValue = 90m,
                 ApprovedValue = 90m,
@@ -85,32 +85,32 @@ namespace track.application.Demo
 
             for (int i = 1; i <= 3; i++)
             {
-                InsertIfMissing(PortalDemoIds.Id(32, i), new WarningDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Warning, i), new WarningDto
                 {
-                    IdWarnings = PortalDemoIds.Id(32, i),
-                    IdEmployees = PortalDemoIds.Id(2, i),
+                    IdWarnings = PortalDemoIds.Id(PortalDemoIds.Warning, i),
+                    IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, i),
                     Title = "Aviso " + i,
                     Description = "Texto de aviso demo " + i,
                     PublishDate = today.AddDays(-i * 3),
                     EntryDate = today.AddDays(-i * 3)
                 });
 
-                InsertIfMissing(PortalDemoIds.Id(33, i), new NewDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.News, i), new NewDto
                 {
-                    IdNews = PortalDemoIds.Id(33, i),
+                    IdNews = PortalDemoIds.Id(PortalDemoIds.News, i),
                     Name = i == 1 ? "Reunião geral" : (i == 2 ? "Novo horário da cantina" : "Simulacro"),
                     Description = "Notícia demo " + i,
                     Start = today.AddDays(-10 + i),
                     Stop = today.AddDays(20)
                 });
 
-                InsertIfMissing(PortalDemoIds.Id(58, i), new MaterialRequestDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.MaterialRequest, i), new MaterialRequestDto
                 {
-                    IdMaterialRequest = PortalDemoIds.Id(58, i),
-                    IdEmployees = PortalDemoIds.Id(2, i + 2),
+                    IdMaterialRequest = PortalDemoIds.Id(PortalDemoIds.MaterialRequest, i),
+                    IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, i + 2),
                     Description = "Pedido de material " + i,
                     Status = i == 3 ? (byte)1 : (byte)0,
-                    IdMaterialRequestOptions = PortalDemoIds.Id(10, i),
+                    IdMaterialRequestOptions = PortalDemoIds.Id(PortalDemoIds.MaterialOption, i),
                     Size = "M",
                     Quantity = "1"
                 });
@@ -119,11 +119,11 @@ namespace track.application.Demo
 
         private void SeedCanteen()
         {
-            InsertIfMissing(PortalDemoIds.Id(42, 1), new CanteenPlateTypeDto { Id = PortalDemoIds.Id(42, 1), Name = "Sopa" });
-            InsertIfMissing(PortalDemoIds.Id(42, 2), new CanteenPlateTypeDto { Id = PortalDemoIds.Id(42, 2), Name = "Prato" });
-            InsertIfMissing(PortalDemoIds.Id(42, 3), new CanteenPlateDto { Id = PortalDemoIds.Id(42, 3), IdCanteenPlatesType = PortalDemoIds.Id(42, 1), Name = "Caldo verde" });
-            InsertIfMissing(PortalDemoIds.Id(42, 4), new CanteenPlateDto { Id = PortalDemoIds.Id(42, 4), IdCanteenPlatesType = PortalDemoIds.Id(42, 2), Name = "Frango assado" });
-            InsertIfMissing(PortalDemoIds.Id(42, 5), new CanteenMenuDto { Id = PortalDemoIds.Id(42, 5), Name = "Almoço", StartTime = Clock(12, 0), EndTime = Clock(14, 30) });
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Canteen, 1), new CanteenPlateTypeDto { Id = PortalDemoIds.Id(PortalDemoIds.Canteen, 1), Name = "Sopa" });
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Canteen, 2), new CanteenPlateTypeDto { Id = PortalDemoIds.Id(PortalDemoIds.Canteen, 2), Name = "Prato" });
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Canteen, 3), new CanteenPlateDto { Id = PortalDemoIds.Id(PortalDemoIds.Canteen, 3), IdCanteenPlatesType = PortalDemoIds.Id(PortalDemoIds.Canteen, 1), Name = "Caldo verde" });
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Canteen, 4), new CanteenPlateDto { Id = PortalDemoIds.Id(PortalDemoIds.Canteen, 4), IdCanteenPlatesType = PortalDemoIds.Id(PortalDemoIds.Canteen, 2), Name = "Frango assado" });
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Canteen, 5), new CanteenMenuDto { Id = PortalDemoIds.Id(PortalDemoIds.Canteen, 5), Name = "Almoço", StartTime = Clock(12, 0), EndTime = Clock(14, 30) });
 
             DateTime today = DateTime.Today;
             for (int i = 1; i <= 8; i++)
@@ -133,8 +133,8 @@ namespace track.application.Demo
                 // then reinserted here.
                 Insert(new CanteenMovementDto
                 {
-                    IdCanteenMovements = PortalDemoIds.Id(42, 20 + i),
-                    IdEmployees = PortalDemoIds.Id(2, i),
+                    IdCanteenMovements = PortalDemoIds.Id(PortalDemoIds.Canteen, 20 + i),
+                    IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, i),
                     Date = today.AddDays(-i),
                     TypeMovement = "CheckIn"
                 });
@@ -147,9 +147,9 @@ namespace track.application.Demo
 
             for (int i = 1; i <= 4; i++)
             {
-                InsertIfMissing(PortalDemoIds.Id(43, i), new TrainingCourseDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Training, i), new TrainingCourseDto
                 {
-                    IdTrainingCourse = PortalDemoIds.Id(43, i),
+                    IdTrainingCourse = PortalDemoIds.Id(PortalDemoIds.Training, i),
                     Name = names[i - 1],
                     Description = "Curso demo",
                     DeliveryType = i == 3 ? track.domain.Enums.TrainingDeliveryType.WebEvent : track.domain.Enums.TrainingDeliveryType.InPerson,
@@ -165,10 +165,10 @@ namespace track.application.Demo
             int year = DateTime.Today.Year;
             for (int i = 1; i <= 12; i++)
             {
-                InsertIfMissing(PortalDemoIds.Id(43, 20 + i), new EmployeeTrainingTargetDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Training, 20 + i), new EmployeeTrainingTargetDto
                 {
-                    IdEmployeeTrainingTarget = PortalDemoIds.Id(43, 20 + i),
-                    IdEmployee = PortalDemoIds.Id(2, i),
+                    IdEmployeeTrainingTarget = PortalDemoIds.Id(PortalDemoIds.Training, 20 + i),
+                    IdEmployee = PortalDemoIds.Id(PortalDemoIds.Employee, i),
                     Year = year,
                     RequiredMinutes = 40 * 60
                 });
@@ -179,9 +179,9 @@ namespace track.application.Demo
         {
             DateTime today = DateTime.Today;
 
-            InsertIfMissing(PortalDemoIds.Id(44, 1), new PerformanceSurveyDto
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Survey, 1), new PerformanceSurveyDto
             {
-                IdPerformanceSurvey = PortalDemoIds.Id(44, 1),
+                IdPerformanceSurvey = PortalDemoIds.Id(PortalDemoIds.Survey, 1),
                 Name = "Avaliação anual",
                 Description = "Inquérito demo",
                 IsActive = true,
@@ -193,9 +193,9 @@ namespace track.application.Demo
 
             for (int i = 1; i <= 4; i++)
             {
-                InsertIfMissing(PortalDemoIds.Id(44, 10 + i), new PerformanceSurveyQuestionDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Survey, 10 + i), new PerformanceSurveyQuestionDto
                 {
-                    IdPerformanceSurveyQuestion = PortalDemoIds.Id(44, 10 + i),
+                    IdPerformanceSurveyQuestion = PortalDemoIds.Id(PortalDemoIds.Survey, 10 + i),
                     Code = "Q" + i,
                     QuestionText = "Pergunta demo " + i,
                     Description = "Escala de 1 a 5",
@@ -210,20 +210,20 @@ namespace track.application.Demo
             string[] stages = { "Triagem", "Entrevista", "Oferta", "Contratado" };
             for (int i = 1; i <= 4; i++)
             {
-                InsertIfMissing(PortalDemoIds.Id(45, i), new RecruitmentPipelineStageDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Vacancy, i), new RecruitmentPipelineStageDto
                 {
-                    IdRecruitmentPipelineStage = PortalDemoIds.Id(45, i),
+                    IdRecruitmentPipelineStage = PortalDemoIds.Id(PortalDemoIds.Vacancy, i),
                     Name = stages[i - 1],
                     SortOrder = i,
                     IsDefault = i == 1
                 });
             }
 
-            InsertIfMissing(PortalDemoIds.Id(45, 11), new RecruitmentVacancyDto
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Vacancy, 11), new RecruitmentVacancyDto
             {
-                IdRecruitmentVacancy = PortalDemoIds.Id(45, 11),
+                IdRecruitmentVacancy = PortalDemoIds.Id(PortalDemoIds.Vacancy, 11),
                 JobTitle = "Técnico de produção",
-                IdDepartment = PortalDemoIds.Id(1, 2),
+                IdDepartment = PortalDemoIds.Id(PortalDemoIds.Department, 2),
                 Status = track.domain.Enums.RecruitmentVacancyStatus.Open,
                 Language = "pt-PT",
                 SalaryRange = "1200-1500",
@@ -231,11 +231,11 @@ namespace track.application.Demo
                 CompanyContext = string.Empty,
                 CompanyDescription = "Vaga demo aberta"
             });
-            InsertIfMissing(PortalDemoIds.Id(45, 12), new RecruitmentVacancyDto
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Vacancy, 12), new RecruitmentVacancyDto
             {
-                IdRecruitmentVacancy = PortalDemoIds.Id(45, 12),
+                IdRecruitmentVacancy = PortalDemoIds.Id(PortalDemoIds.Vacancy, 12),
                 JobTitle = "Operador logístico",
-                IdDepartment = PortalDemoIds.Id(1, 3),
+                IdDepartment = PortalDemoIds.Id(PortalDemoIds.Department, 3),
                 Status = track.domain.Enums.RecruitmentVacancyStatus.Open,
                 Language = "pt-PT",
                 SalaryRange = "1000-1200",
@@ -243,11 +243,11 @@ namespace track.application.Demo
                 CompanyContext = string.Empty,
                 CompanyDescription = "Vaga demo em entrevistas"
             });
-            InsertIfMissing(PortalDemoIds.Id(45, 13), new RecruitmentVacancyDto
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Vacancy, 13), new RecruitmentVacancyDto
             {
-                IdRecruitmentVacancy = PortalDemoIds.Id(45, 13),
+                IdRecruitmentVacancy = PortalDemoIds.Id(PortalDemoIds.Vacancy, 13),
                 JobTitle = "Assistente administrativo",
-                IdDepartment = PortalDemoIds.Id(1, 1),
+                IdDepartment = PortalDemoIds.Id(PortalDemoIds.Department, 1),
                 Status = track.domain.Enums.RecruitmentVacancyStatus.Closed,
                 Language = "pt-PT",
                 SalaryRange = string.Empty,
@@ -261,11 +261,11 @@ namespace track.application.Demo
                 // Candidates 1-3 go to vacancy 11, 4-6 to 12 and 7-8 to 13. Stages cycle from 1 to
                 // 4.
                 int vacancy = i <= 3 ? 11 : (i <= 6 ? 12 : 13);
-                InsertIfMissing(PortalDemoIds.Id(46, i), new RecruitmentCandidateDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Candidate, i), new RecruitmentCandidateDto
                 {
-                    IdRecruitmentCandidate = PortalDemoIds.Id(46, i),
-                    IdRecruitmentVacancy = PortalDemoIds.Id(45, vacancy),
-                    IdRecruitmentPipelineStage = PortalDemoIds.Id(45, (i - 1) % 4 + 1),
+                    IdRecruitmentCandidate = PortalDemoIds.Id(PortalDemoIds.Candidate, i),
+                    IdRecruitmentVacancy = PortalDemoIds.Id(PortalDemoIds.Vacancy, vacancy),
+                    IdRecruitmentPipelineStage = PortalDemoIds.Id(PortalDemoIds.Vacancy, (i - 1) % 4 + 1),
                     CandidateName = "Candidato " + i,
                     Email = "candidato" + i + "@example.com",
                     Phone = "93000000" + i,
@@ -283,9 +283,9 @@ namespace track.application.Demo
 
             for (int i = 1; i <= 10; i++)
             {
-                InsertIfMissing(PortalDemoIds.Id(40, i), new VisitorDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Visitor, i), new VisitorDto
                 {
-                    IdVisitors = PortalDemoIds.Id(40, i),
+                    IdVisitors = PortalDemoIds.Id(PortalDemoIds.Visitor, i),
                     Number = 5000 + i,
                     Name = "Visitante " + i,
                     CompanyDecrypt = i <= 6 ? "Cliente Norte" : "Cliente Sul",
@@ -300,10 +300,10 @@ namespace track.application.Demo
             DateTime today = DateTime.Today;
             for (int i = 1; i <= 8; i++)
             {
-                InsertIfMissing(PortalDemoIds.Id(40, 20 + i), new VisitorSportDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Visitor, 20 + i), new VisitorSportDto
                 {
-                    IdVisitorsSport = PortalDemoIds.Id(40, 20 + i),
-                    IdVisitors = PortalDemoIds.Id(40, i),
+                    IdVisitorsSport = PortalDemoIds.Id(PortalDemoIds.Visitor, 20 + i),
+                    IdVisitors = PortalDemoIds.Id(PortalDemoIds.Visitor, i),
                     DaillyEntries = 1,
                     WeekEntries = 3,
                     StartDate = today.AddMonths(-1),
@@ -316,9 +316,9 @@ namespace track.application.Demo
         {
             DateTime today = DateTime.Today;
 
-            InsertIfMissing(PortalDemoIds.Id(47, 1), new ParkingLotDto
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Park, 1), new ParkingLotDto
             {
-                IdParkingLots = PortalDemoIds.Id(47, 1),
+                IdParkingLots = PortalDemoIds.Id(PortalDemoIds.Park, 1),
                 Name = "Parque sede",
                 Description = "Parque demo",
                 MaxCapacity = 80,
@@ -332,8 +332,8 @@ namespace track.application.Demo
                 // 17:00 on their own day.
                 Insert(new ParkTicketDto
                 {
-                    IdParkTickets = PortalDemoIds.Id(47, 10 + i),
-                    IdDevices = PortalDemoIds.Id(18, 4),
+                    IdParkTickets = PortalDemoIds.Id(PortalDemoIds.Park, 10 + i),
+                    IdDevices = PortalDemoIds.Id(PortalDemoIds.Device, 4),
                     IssuedAt = today.AddDays(-i).AddHours(8),
                     AlreadyEnter = 1,
                     AlreadyExit = i == 1 ? (byte)0 : (byte)1,
@@ -342,17 +342,17 @@ namespace track.application.Demo
                 });
             }
 
-            InsertIfMissing(PortalDemoIds.Id(48, 1), new SpaceDto
-            { IdSpaces = PortalDemoIds.Id(48, 1), Name = "Edifício A", Code = "A", Active = true, StartDate = today.AddMonths(-1), EndDate = today.AddYears(1), MinDuration = 30, MaxDuration = 180 });
-            InsertIfMissing(PortalDemoIds.Id(48, 2), new SpaceDto
-            { IdSpaces = PortalDemoIds.Id(48, 2), Name = "Edifício B", Code = "B", Active = true, StartDate = today.AddMonths(-1), EndDate = today.AddYears(1), MinDuration = 30, MaxDuration = 120 });
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Space, 1), new SpaceDto
+            { IdSpaces = PortalDemoIds.Id(PortalDemoIds.Space, 1), Name = "Edifício A", Code = "A", Active = true, StartDate = today.AddMonths(-1), EndDate = today.AddYears(1), MinDuration = 30, MaxDuration = 180 });
+            InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Space, 2), new SpaceDto
+            { IdSpaces = PortalDemoIds.Id(PortalDemoIds.Space, 2), Name = "Edifício B", Code = "B", Active = true, StartDate = today.AddMonths(-1), EndDate = today.AddYears(1), MinDuration = 30, MaxDuration = 120 });
 
             for (int i = 1; i <= 3; i++)
             {
-                InsertIfMissing(PortalDemoIds.Id(48, 10 + i), new RoomDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Space, 10 + i), new RoomDto
                 {
-                    IdRooms = PortalDemoIds.Id(48, 10 + i),
-                    IdSpaces = i == 3 ? PortalDemoIds.Id(48, 2) : PortalDemoIds.Id(48, 1),
+                    IdRooms = PortalDemoIds.Id(PortalDemoIds.Space, 10 + i),
+                    IdSpaces = i == 3 ? PortalDemoIds.Id(PortalDemoIds.Space, 2) : PortalDemoIds.Id(PortalDemoIds.Space, 1),
                     Name = "Sala " + i,
                     Code = "S" + i,
                     Active = true,
@@ -370,12 +370,12 @@ namespace track.application.Demo
 
             for (int i = 1; i <= 4; i++)
             {
-                InsertIfMissing(PortalDemoIds.Id(39, i), new TaskManagementDto
+                InsertIfMissing(PortalDemoIds.Id(PortalDemoIds.Task, i), new TaskManagementDto
                 {
-                    IdTaskManagement = PortalDemoIds.Id(39, i),
+                    IdTaskManagement = PortalDemoIds.Id(PortalDemoIds.Task, i),
                     IdTaskManagementProfile = AppIdentifiers.idTaskManagementProfileTask,
-                    IdEmployees = PortalDemoIds.Id(2, i),
-                    IdCostCenter = PortalDemoIds.Id(5, 1),
+                    IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, i),
+                    IdCostCenter = PortalDemoIds.Id(PortalDemoIds.CostCenter, 1),
                     Code = "TAR" + i,
                     Name = "Tarefa demo " + i,
                     Active = 1,
@@ -389,8 +389,8 @@ namespace track.application.Demo
             {
                 Insert(new CountPeopleDto
                 {
-                    IdCountPeople = PortalDemoIds.Id(53, i),
-                    IdDevices = PortalDemoIds.Id(18, 3),
+                    IdCountPeople = PortalDemoIds.Id(PortalDemoIds.CountPeople, i),
+                    IdDevices = PortalDemoIds.Id(PortalDemoIds.Device, 3),
                     RegisterDate = today.AddDays(-i).AddHours(9),
                     EntryValue = i == 2 ? 45 : 8,
                     ExitValue = i == 2 ? 10 : 6,

@@ -36,23 +36,23 @@ namespace track.application.Demo
 
             // Deletes run before any insert, so reused prefixed ids never hit an existing key.
             // Responses are cleared before the SMS rows they point at.
-            DeleteSlot("Moviments", nameof(MovementDto.IdMoviments), 27);
-            DeleteSlot("Moviments", nameof(MovementDto.IdMoviments), 50);
-            DeleteSlot("Absences", nameof(AbsenceDto.IdAbsences), 28);
-            DeleteSlot("Vacations", nameof(VacationDto.IdVacations), 29);
-            DeleteSlot("Holidays", nameof(HolidayDto.IdHolidays), 15);
-            DeleteSlot("SchedulesChanges", nameof(ScheduleChangeDto.IdSchedulesChange), 49);
-            DeleteSlot("AiSchedules", "Id", 56);
-            DeleteSlot("AuditLog", "Id", 36);
-            DeleteSlot("TemperatureRecord", nameof(TemperatureRecordDto.IdTemperatureRecord), 37);
-            DeleteSlot("ManualSMSResponses", nameof(ManualSmsResponseDto.IdManualSMSResponses), 57);
-            DeleteSlot("ManualSMS", nameof(ManualSmsDto.IdManualSMS), 38);
-            DeleteSlot("HoursPackage", nameof(HourPackageDto.IdHoursPackage), 34);
-            DeleteSlot("TruckStation", nameof(TruckStationDto.IdTruckStation), 35);
-            DeleteSlot("Expenses", nameof(ExpenseDto.Id), 31);
-            DeleteSlot("CanteenMovements", nameof(CanteenMovementDto.IdCanteenMovements), 42);
-            DeleteSlot("ParkTickets", nameof(ParkTicketDto.IdParkTickets), 47);
-            DeleteSlot("CountPeople", nameof(CountPeopleDto.IdCountPeople), 53);
+            DeleteSlot("Moviments", nameof(MovementDto.IdMoviments), PortalDemoIds.Movement);
+            DeleteSlot("Moviments", nameof(MovementDto.IdMoviments), PortalDemoIds.AccessMovement);
+            DeleteSlot("Absences", nameof(AbsenceDto.IdAbsences), PortalDemoIds.Absence);
+            DeleteSlot("Vacations", nameof(VacationDto.IdVacations), PortalDemoIds.Vacation);
+            DeleteSlot("Holidays", nameof(HolidayDto.IdHolidays), PortalDemoIds.Holiday);
+            DeleteSlot("SchedulesChanges", nameof(ScheduleChangeDto.IdSchedulesChange), PortalDemoIds.ScheduleChange);
+            DeleteSlot("AiSchedules", "Id", PortalDemoIds.AiSchedule);
+            DeleteSlot("AuditLog", "Id", PortalDemoIds.Audit);
+            DeleteSlot("TemperatureRecord", nameof(TemperatureRecordDto.IdTemperatureRecord), PortalDemoIds.Temperature);
+            DeleteSlot("ManualSMSResponses", nameof(ManualSmsResponseDto.IdManualSMSResponses), PortalDemoIds.SmsResponse);
+            DeleteSlot("ManualSMS", nameof(ManualSmsDto.IdManualSMS), PortalDemoIds.Sms);
+            DeleteSlot("HoursPackage", nameof(HourPackageDto.IdHoursPackage), PortalDemoIds.HourPackage);
+            DeleteSlot("TruckStation", nameof(TruckStationDto.IdTruckStation), PortalDemoIds.Truck);
+            DeleteSlot("Expenses", nameof(ExpenseDto.Id), PortalDemoIds.Expense);
+            DeleteSlot("CanteenMovements", nameof(CanteenMovementDto.IdCanteenMovements), PortalDemoIds.Canteen);
+            DeleteSlot("ParkTickets", nameof(ParkTicketDto.IdParkTickets), PortalDemoIds.Park);
+            DeleteSlot("CountPeople", nameof(CountPeopleDto.IdCountPeople), PortalDemoIds.CountPeople);
 
             SeedHolidays(today, weekday);
             SeedClockings(start, today, weekday);
@@ -82,9 +82,9 @@ namespace track.application.Demo
 
         private void SeedHolidays(DateTime today, DateTime rollingHoliday)
         {
-            Insert(new HolidayDto { IdHolidays = PortalDemoIds.Id(15, 1), Name = "Ano Novo", Day = 1, Month = 1, Year = today.Year, Fixed = true, HolidayCity = AppIdentifiers.idCity });
-            Insert(new HolidayDto { IdHolidays = PortalDemoIds.Id(15, 2), Name = "Natal", Day = 25, Month = 12, Year = today.Year, Fixed = true, HolidayCity = AppIdentifiers.idCity });
-            Insert(new HolidayDto { IdHolidays = PortalDemoIds.Id(15, 3), Name = "Feriado demo", Day = rollingHoliday.Day, Month = rollingHoliday.Month, Year = rollingHoliday.Year, Fixed = false, HolidayCity = AppIdentifiers.idCity });
+            Insert(new HolidayDto { IdHolidays = PortalDemoIds.Id(PortalDemoIds.Holiday, 1), Name = "Ano Novo", Day = 1, Month = 1, Year = today.Year, Fixed = true, HolidayCity = AppIdentifiers.idCity });
+            Insert(new HolidayDto { IdHolidays = PortalDemoIds.Id(PortalDemoIds.Holiday, 2), Name = "Natal", Day = 25, Month = 12, Year = today.Year, Fixed = true, HolidayCity = AppIdentifiers.idCity });
+            Insert(new HolidayDto { IdHolidays = PortalDemoIds.Id(PortalDemoIds.Holiday, 3), Name = "Feriado demo", Day = rollingHoliday.Day, Month = rollingHoliday.Month, Year = rollingHoliday.Year, Fixed = false, HolidayCity = AppIdentifiers.idCity });
         }
 
         private void SeedClockings(DateTime start, DateTime today, DateTime holiday)
@@ -100,7 +100,7 @@ namespace track.application.Demo
                 if (day.Date == holiday.Date)
                     continue;
 
-                for (int n = 1; n <= 30; n++)
+                for (int n = 1; n <= PortalDemoIds.EmployeeCount; n++)
                 {
                     // Employees 27-30 never clock. On Saturdays only employees 1-4 do, and only on
                     // overtime Saturdays, from 08:02 to 13:00.
@@ -114,7 +114,7 @@ namespace track.application.Demo
                     // Employees 9 and 18 get yesterday's clockings as unapproved app entries.
                     bool pending = !weekend && n % 9 == 0 && day.Date == today.AddDays(-1);   // drive movement
 
-                    Guid employeeId = PortalDemoIds.Id(2, n);
+                    Guid employeeId = PortalDemoIds.Id(PortalDemoIds.Employee, n);
                     DateTime entry = night ? At(day, 22, 5) : At(day, lunch ? 9 : 8, lunch ? 12 : 2);
                     DateTime exit = night ? At(day.AddDays(1), 6, 30) : At(day, weekend ? 13 : 17, weekend ? 0 : 32);
 
@@ -130,7 +130,7 @@ namespace track.application.Demo
         {
             Insert(new MovementDto
             {
-                IdMoviments = PortalDemoIds.Id(27, _movementIndex++),
+                IdMoviments = PortalDemoIds.Id(PortalDemoIds.Movement, _movementIndex++),
                 IdEmployee = employeeId,
                 Date = when,
                 Day = when.Day,
@@ -138,17 +138,17 @@ namespace track.application.Demo
                 Year = when.Year,
                 MovimentType = entry ? AppIdentifiers.idMovimentsTypeEntryWork : AppIdentifiers.idMovimentsTypeExitWork,
                 IdMovimentsDirection = entry ? AppIdentifiers.idMovimentsDirectionEntry : AppIdentifiers.idMovimentsDirectionExit,
-                Device = PortalDemoIds.Id(18, entry ? 1 : 2),
+                Device = PortalDemoIds.Id(PortalDemoIds.Device, entry ? 1 : 2),
                 IdDoor = AppIdentifiers.idDoors,
                 IsTimeMoviment = true,
                 IsAccessMoviment = false,
-                IsTelework = !night && employeeId == PortalDemoIds.Id(2, 8),
+                IsTelework = !night && employeeId == PortalDemoIds.Id(PortalDemoIds.Employee, 8),
                 Approved = !pending,
                 ApprovedBySuperior = !pending,
                 AprovmentLevel = pending ? (byte)0 : (byte)TypeOfApproval.ApproveBySuperior,
                 InsertType = pending ? (byte)MovimentInsertType.App : (byte)MovimentInsertType.Manual,
                 DriveMovement = pending,
-                IdZones = PortalDemoIds.Id(16, night ? 2 : 1),
+                IdZones = PortalDemoIds.Id(PortalDemoIds.Zone, night ? 2 : 1),
                 DateAdd = when
             });
         }
@@ -162,7 +162,7 @@ namespace track.application.Demo
 
                 for (int n = 1; n <= 12; n++)
                 {
-                    Guid employeeId = PortalDemoIds.Id(2, n);
+                    Guid employeeId = PortalDemoIds.Id(PortalDemoIds.Employee, n);
                     // Employee 1 has no exit today, so today's access entry stays open.
                     bool noExit = n == 1 && day.Date == today.Date;   // open card in zone for the dashboard
 
@@ -177,7 +177,7 @@ namespace track.application.Demo
         {
             Insert(new MovementDto
             {
-                IdMoviments = PortalDemoIds.Id(50, _accessMovementIndex++),
+                IdMoviments = PortalDemoIds.Id(PortalDemoIds.AccessMovement, _accessMovementIndex++),
                 IdEmployee = employeeId,
                 Date = when,
                 Day = when.Day,
@@ -185,14 +185,14 @@ namespace track.application.Demo
                 Year = when.Year,
                 MovimentType = entry ? AppIdentifiers.idMovimentsTypeEntryWork : AppIdentifiers.idMovimentsTypeExitWork,
                 IdMovimentsDirection = entry ? AppIdentifiers.idMovimentsDirectionEntry : AppIdentifiers.idMovimentsDirectionExit,
-                Device = PortalDemoIds.Id(18, 3),
+                Device = PortalDemoIds.Id(PortalDemoIds.Device, 3),
                 IdDoor = AppIdentifiers.idDoors,
                 IsTimeMoviment = false,
                 IsAccessMoviment = true,
                 Approved = true,
                 ApprovedBySuperior = true,
                 InsertType = (byte)MovimentInsertType.Manual,
-                IdZones = PortalDemoIds.Id(16, 1),
+                IdZones = PortalDemoIds.Id(PortalDemoIds.Zone, 1),
                 DateAdd = when
             });
         }
@@ -202,13 +202,13 @@ namespace track.application.Demo
             DateTime sick = FindWeekday(today.AddDays(-12));
             Insert(new AbsenceDto
             {
-                IdAbsences = PortalDemoIds.Id(28, 1),
-                IdEmployees = PortalDemoIds.Id(2, 6),
+                IdAbsences = PortalDemoIds.Id(PortalDemoIds.Absence, 1),
+                IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 6),
                 StartDate = sick,
                 EndDate = sick.AddDays(2),
                 DateOfProccess = sick,
                 NumberDays = 3,
-                Reason = PortalDemoIds.Id(14, 1),
+                Reason = PortalDemoIds.Id(PortalDemoIds.Reason, 1),
                 Comments = "Baixa de 3 dias",
                 Justify = "Atestado",
                 Approved = true,
@@ -216,26 +216,26 @@ namespace track.application.Demo
             });
             Insert(new AbsenceDto
             {
-                IdAbsences = PortalDemoIds.Id(28, 2),
-                IdEmployees = PortalDemoIds.Id(2, 7),
+                IdAbsences = PortalDemoIds.Id(PortalDemoIds.Absence, 2),
+                IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 7),
                 StartDate = FindWeekday(today.AddDays(-4)),
                 EndDate = FindWeekday(today.AddDays(-4)),
                 DateOfProccess = today.AddDays(-4),
                 NumberDays = 1,
-                Reason = PortalDemoIds.Id(14, 2),
+                Reason = PortalDemoIds.Id(PortalDemoIds.Reason, 2),
                 Comments = "Falta injustificada",
                 Approved = true,
                 ApprovedBySuperior = true
             });
             Insert(new AbsenceDto
             {
-                IdAbsences = PortalDemoIds.Id(28, 3),
-                IdEmployees = PortalDemoIds.Id(2, 8),
+                IdAbsences = PortalDemoIds.Id(PortalDemoIds.Absence, 3),
+                IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 8),
                 StartDate = FindWeekday(today.AddDays(-2)),
                 EndDate = FindWeekday(today.AddDays(-2)),
                 DateOfProccess = today.AddDays(-2),
                 NumberDays = 1,
-                Reason = PortalDemoIds.Id(14, 3),
+                Reason = PortalDemoIds.Id(PortalDemoIds.Reason, 3),
                 Comments = "À espera de aprovação",
                 Justify = "Formação externa",
                 Approved = false,
@@ -261,8 +261,8 @@ namespace track.application.Demo
 
             Insert(new VacationDto
             {
-                IdVacations = PortalDemoIds.Id(29, 1),
-                IdEmployees = PortalDemoIds.Id(2, 9),
+                IdVacations = PortalDemoIds.Id(PortalDemoIds.Vacation, 1),
+                IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 9),
                 StartDate = firstQueued,
                 EndDate = firstQueuedEnd,
                 DateOfProccess = firstQueued,
@@ -276,8 +276,8 @@ namespace track.application.Demo
             });
             Insert(new VacationDto
             {
-                IdVacations = PortalDemoIds.Id(29, 2),
-                IdEmployees = PortalDemoIds.Id(2, 10),
+                IdVacations = PortalDemoIds.Id(PortalDemoIds.Vacation, 2),
+                IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 10),
                 StartDate = FindWeekday(today.AddDays(3)) > today ? FindWeekday(today.AddDays(-3)) : FindWeekday(today.AddDays(-3)),
                 EndDate = FindWeekday(today.AddDays(-3)),
                 DateOfProccess = today.AddDays(-3),
@@ -291,8 +291,8 @@ namespace track.application.Demo
             });
             Insert(new VacationDto
             {
-                IdVacations = PortalDemoIds.Id(29, 3),
-                IdEmployees = PortalDemoIds.Id(2, 11),
+                IdVacations = PortalDemoIds.Id(PortalDemoIds.Vacation, 3),
+                IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 11),
                 StartDate = new DateTime(today.Year - 1, 8, 10),
                 EndDate = new DateTime(today.Year - 1, 8, 14),
                 DateOfProccess = new DateTime(today.Year - 1, 7, 1),
@@ -309,8 +309,8 @@ namespace track.application.Demo
 
         private void SeedScheduleChanges(DateTime today)
         {
-            Guid manhaId = PortalDemoIds.Id(19, 1);
-            Guid noiteId = PortalDemoIds.Id(19, 2);
+            Guid manhaId = PortalDemoIds.Id(PortalDemoIds.Schedule, 1);
+            Guid noiteId = PortalDemoIds.Id(PortalDemoIds.Schedule, 2);
 
             for (int i = 1; i <= 4; i++)
             {
@@ -318,8 +318,8 @@ namespace track.application.Demo
                 DateTime day = FindWeekday(today.AddDays(-i * 2));
                 Insert(new ScheduleChangeDto
                 {
-                    IdSchedulesChange = PortalDemoIds.Id(49, i),
-                    IdEmployee = PortalDemoIds.Id(2, 11 + i),
+                    IdSchedulesChange = PortalDemoIds.Id(PortalDemoIds.ScheduleChange, i),
+                    IdEmployee = PortalDemoIds.Id(PortalDemoIds.Employee, 11 + i),
                     Date = day,
                     Day = day.Day,
                     Month = day.Month,
@@ -344,9 +344,9 @@ namespace track.application.Demo
                     DateTime day = FindWeekday(today.AddDays(-i));
                     Insert(new AiScheduleDto
                     {
-                        Id = PortalDemoIds.Id(56, n++),
-                        IdEmployee = PortalDemoIds.Id(2, emp),
-                        IdSchedule = PortalDemoIds.Id(19, 1),
+                        Id = PortalDemoIds.Id(PortalDemoIds.AiSchedule, n++),
+                        IdEmployee = PortalDemoIds.Id(PortalDemoIds.Employee, emp),
+                        IdSchedule = PortalDemoIds.Id(PortalDemoIds.Schedule, 1),
                         Date = day,
                         IsManual = emp == 1
                     });
@@ -360,12 +360,12 @@ namespace track.application.Demo
             {
                 Insert(new AuditLogDto
                 {
-                    Id = PortalDemoIds.Id(36, i),
-                    IdEmployees = PortalDemoIds.Id(2, 3),
+                    Id = PortalDemoIds.Id(PortalDemoIds.Audit, i),
+                    IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, 3),
                     App = "Portal",
                     IpAddress = "10.0.0.15",
                     TableName = i % 2 == 0 ? "Employees" : "Moviments",
-                    RecordId = PortalDemoIds.Id(2, i),
+                    RecordId = PortalDemoIds.Id(PortalDemoIds.Employee, i),
                     Action = i % 2 == 0 ? "Update" : "Consult",
                     ActionDate = today.AddDays(-i),
                     OldValues = "{}",
@@ -385,9 +385,9 @@ namespace track.application.Demo
             {
                 Insert(new TemperatureRecordDto
                 {
-                    IdTemperatureRecord = PortalDemoIds.Id(37, i),
-                    IdEmployees = PortalDemoIds.Id(2, i),
-                    IdDevices = PortalDemoIds.Id(18, 3),
+                    IdTemperatureRecord = PortalDemoIds.Id(PortalDemoIds.Temperature, i),
+                    IdEmployees = PortalDemoIds.Id(PortalDemoIds.Employee, i),
+                    IdDevices = PortalDemoIds.Id(PortalDemoIds.Device, 3),
                     Date = today.AddDays(-i),
                     Number = 1000 + i,
                     Mask = 1,
@@ -400,12 +400,12 @@ namespace track.application.Demo
         {
             for (int i = 1; i <= 4; i++)
             {
-                Guid smsId = PortalDemoIds.Id(38, i);
+                Guid smsId = PortalDemoIds.Id(PortalDemoIds.Sms, i);
                 Insert(new ManualSmsDto
                 {
                     IdManualSMS = smsId,
-                    IdEmployeesWhoSent = PortalDemoIds.Id(2, 3),
-                    IdEmployeesWhoReceived = PortalDemoIds.Id(2, i),
+                    IdEmployeesWhoSent = PortalDemoIds.Id(PortalDemoIds.Employee, 3),
+                    IdEmployeesWhoReceived = PortalDemoIds.Id(PortalDemoIds.Employee, i),
                     Number = "91000000" + i,
                     Message = "Mensagem demo " + i,
                     DateSend = today.AddDays(-i),
@@ -415,7 +415,7 @@ namespace track.application.Demo
                 {
                     Insert(new ManualSmsResponseDto
                     {
-                        IdManualSMSResponses = PortalDemoIds.Id(57, i),
+                        IdManualSMSResponses = PortalDemoIds.Id(PortalDemoIds.SmsResponse, i),
                         IdManualSMS = smsId,
                         Number = "91000000" + i,
                         Message = "Resposta demo",
@@ -431,8 +431,8 @@ namespace track.application.Demo
             {
                 Insert(new HourPackageDto
                 {
-                    IdHoursPackage = PortalDemoIds.Id(34, i),
-                    IdEmployee = PortalDemoIds.Id(2, i),
+                    IdHoursPackage = PortalDemoIds.Id(PortalDemoIds.HourPackage, i),
+                    IdEmployee = PortalDemoIds.Id(PortalDemoIds.Employee, i),
                     Date = new DateTime(today.Year, today.Month, 1),
                     Month = today.Month,
                     Year = today.Year,
@@ -447,14 +447,14 @@ namespace track.application.Demo
             {
                 Insert(new TruckStationDto
                 {
-                    IdTruckStation = PortalDemoIds.Id(35, i),
-                    IdEmployee = PortalDemoIds.Id(2, 12 + i),
+                    IdTruckStation = PortalDemoIds.Id(PortalDemoIds.Truck, i),
+                    IdEmployee = PortalDemoIds.Id(PortalDemoIds.Employee, 12 + i),
                     Year = today.Year,
                     Month = today.Month,
                     Quantity = i,
                     WeekdayMinutesConsumed = 90 * i,
                     SaturdayMinutesConsumed = i == 1 ? 0 : 45,
-                    IdCreatedByEmployee = PortalDemoIds.Id(2, 3)
+                    IdCreatedByEmployee = PortalDemoIds.Id(PortalDemoIds.Employee, 3)
                 });
             }
         }

@@ -100,7 +100,7 @@ namespace track.application.Demo
 
                 Insert(new ParameterDto
                 {
-                    IdParameters = PortalDemoIds.Id(59, 1),
+                    IdParameters = PortalDemoIds.Id(PortalDemoIds.WindowMarker, 1),
                     Name = "PortalDemoWindowDate",
                     Value = today,
                     DefaultValue = string.Empty
