@@ -14,7 +14,7 @@ namespace PushServer
 {
     /// <summary>
     /// The listener of the push server and what the request handlers of PushServer.cs and
-    /// PushServer.2.cs call: terminals call it over HTTP (registry, getrequest, devicecmd, cdata),
+    /// PushServer.Ec16Commands.cs call: terminals call it over HTTP (registry, getrequest, devicecmd, cdata),
     /// each request on its own connection, answered and closed.
     /// </summary>
     public partial class PushServer
