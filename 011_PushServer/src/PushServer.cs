@@ -84,7 +84,7 @@ namespace PushServer
         /// </summary>
         private void getrequestProcess(string sHttpVersion, string sMimeType1, ref Socket remoteSocket, string serialNumber, bool pushVersionEqualOrGreaterTo3, DateTime dateNow)
         {
-            var TotalBytesa = 0;
+            var totalBytes = 0;
             string sBuffer = "";
 
             // sBuffer is always empty at this point, so the branch depends only on the device
@@ -174,11 +174,11 @@ namespace PushServer
             
                 AccessUtils.AccessUtils.LogPush.Debug("send to " + serialNumber + " cmdstring: " + sBuffer);
                 byte[] bSendData = System.Text.Encoding.GetEncoding("gb2312").GetBytes(sBuffer);
-                TotalBytesa = bSendData.Length;
+                totalBytes = bSendData.Length;
                 SendHeader(serialNumber,
                     sHttpVersion,
                     sMimeType1,
-                    TotalBytesa,
+                    totalBytes,
                     " 200 OK", dateNow, ref remoteSocket);
                 SendToBrowser(serialNumber, bSendData, ref remoteSocket);
                 remoteSocket.Close();
@@ -236,10 +236,10 @@ namespace PushServer
                         }
                     }
                 }
-                bool skipToCatch = false;
+                bool rebootQueued = false;
 
                 // Matching on "HH:mm" means the reboot is sent on every check-in during that
-                // minute. A reboot replaces all other work for the reply, because skipToCatch
+                // minute. A reboot replaces all other work for the reply, because rebootQueued
                 // bypasses both the log pull and the command queue.
                 if (rebootTime != "")
                 {
@@ -250,7 +250,7 @@ namespace PushServer
                             string RebootCommand = GetRebootCommand(pushVersionEqualOrGreaterTo3);
                             _commandCount++;
                             sBuffer += FormatToCommand(_commandCount, RebootCommand);
-                            skipToCatch = true;
+                            rebootQueued = true;
                         }
                         catch (Exception ex)
                         {
@@ -258,7 +258,7 @@ namespace PushServer
                         }
                     }
                 }
-                if (!skipToCatch)
+                if (!rebootQueued)
                 {
                     if (hasEmployeesToSendToDevice)
                     {
@@ -670,11 +670,11 @@ namespace PushServer
 
                 AccessUtils.AccessUtils.LogPush.Debug("send to " + serialNumber + " cmdstring: " + sBuffer);
                 byte[] bSendData = System.Text.Encoding.GetEncoding("gb2312").GetBytes(sBuffer);
-                TotalBytesa = bSendData.Length;
+                totalBytes = bSendData.Length;
                 SendHeader(serialNumber,
                     sHttpVersion,
                     sMimeType1,
-                    TotalBytesa,
+                    totalBytes,
                     " 200 OK", dateNow, ref remoteSocket);
                 SendToBrowser(serialNumber, bSendData, ref remoteSocket);
                 remoteSocket.Close();
