@@ -187,16 +187,15 @@ namespace PushServer
                 // TryParse branch above.
                 long cardNumberValue = long.Parse(cardNumber);
                 string hexValue = cardNumberValue.ToString("x");
-                string hexValue2 = hexValue;
                 string result = "";
-                while (hexValue2.Length > 0)
+                while (hexValue.Length > 0)
                 {
-                    if (hexValue2.Length == 1)
+                    if (hexValue.Length == 1)
                     {
-                        hexValue2 = "0" + hexValue2;
+                        hexValue = "0" + hexValue;
                     }
-                    result += hexValue2.Substring(hexValue2.Length - 2, 2);
-                    hexValue2 = hexValue2.Substring(0, hexValue2.Length - 2);
+                    result += hexValue.Substring(hexValue.Length - 2, 2);
+                    hexValue = hexValue.Substring(0, hexValue.Length - 2);
                 }
                 formattedCard = result;
             }
@@ -296,10 +295,10 @@ namespace PushServer
                 AccessUtils.AccessUtils.LogPush.Debug("SerialNumber to change settings. Ignore device: " + serialNumber);
                 // The two commands are joined into one response body. The ids 399 and 223 are
                 // recorded in _commandSendToDevice with a trailing colon.
-                string str = this.FormatToCommand(399, "SET OPTIONS WebServerPort=8084");
-                _commandSendToDevice.Add(399.ToString() + ":");
+                string str = this.FormatToCommand(399, "SET OPTIONS WebServerPort=" + DefaultPort);
+                _commandSendToDevice.Add("399:");
                 str += this.FormatToCommand(223, "CONTROL DEVICE 03000000");
-                _commandSendToDevice.Add(223.ToString() + ":");
+                _commandSendToDevice.Add("223:");
                 AccessUtils.AccessUtils.LogPush.Debug("send to " + serialNumber + " cmdstring: " + str);
                 // The length in the header is the gb2312 byte count of the body, not its character
                 // count, so the encoding must be the same for both.
