@@ -11,7 +11,7 @@ namespace track.infrastructure.reporting.XtraReports
 {
     public partial class EmployeesYearSchedulesXtraReport : XtraReport
     {
-        private void EmployeesWeekSchedulesXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
+        private void EmployeesYearSchedulesXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
             ScheduleByYearReportEmployeeViewModel currentRow = GetCurrentRow() as ScheduleByYearReportEmployeeViewModel;
             if(currentRow == null)
@@ -201,7 +201,7 @@ namespace track.infrastructure.reporting.XtraReports
             return resul;
         }
 
-        private void xrTableCell39_PrintOnPage(object sender, PrintOnPageEventArgs e)
+        private void xrTableCellMonth_PrintOnPage(object sender, PrintOnPageEventArgs e)
         {
             try
             {

@@ -3018,10 +3018,10 @@ namespace track.infrastructure.reporting.XtraReports
             this.PageWidth = 1169;
             this.PaperKind = DXPaperKind.A4;
             this.Version = "24.2";
-            this.DataSourceRowChanged += new DataSourceRowEventHandler(this.EmployeesWeekSchedulesXtraReport_DataSourceRowChanged);
+            this.DataSourceRowChanged += new DataSourceRowEventHandler(this.EmployeesYearSchedulesXtraReport_DataSourceRowChanged);
             this.StyleSheet.AddRange(new XRControlStyle[] {
             this.xrControlStyle1});
-            this.xrTableCellMonth.PrintOnPage += new PrintOnPageEventHandler(this.xrTableCell39_PrintOnPage);
+            this.xrTableCellMonth.PrintOnPage += new PrintOnPageEventHandler(this.xrTableCellMonth_PrintOnPage);
             ((System.ComponentModel.ISupportInitialize)(this.xrTable1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.xrTable3)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.xrTableLegendFHA)).EndInit();
