@@ -2462,7 +2462,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.PageWidth = 1169;
             this.PaperKind = DXPaperKind.A4;
             this.Version = "24.2";
-            this.DataSourceRowChanged += new DataSourceRowEventHandler(this.EmployeesWeekSchedulesXtraReport_DataSourceRowChanged);
+            this.DataSourceRowChanged += new DataSourceRowEventHandler(this.EmployeesMonthlySchedulesWithDayOffVacationsXtraReport_DataSourceRowChanged);
             this.StyleSheet.AddRange(new XRControlStyle[] {
             this.xrControlStyle1});
             this.xrTableCell20.PrintOnPage += new PrintOnPageEventHandler(this.xrTableCell20_PrintOnPage);

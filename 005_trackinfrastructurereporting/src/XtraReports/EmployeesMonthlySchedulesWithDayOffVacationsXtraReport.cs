@@ -365,7 +365,7 @@ namespace track.infrastructure.reporting.XtraReports
 		/// Runs once per employee row and fills that employee's day values into the shared day
 		/// cells. Days[0] goes to cell 1, and the cap of 31 matches the number of cells.
 		/// </summary>
-		private void EmployeesWeekSchedulesXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
+		private void EmployeesMonthlySchedulesWithDayOffVacationsXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
 		{
 			// Rows of any other type are ignored, which leaves the cells from the previous row
 			// unchanged.

@@ -2400,7 +2400,7 @@ namespace track.infrastructure.reporting.XtraReports
             this.PageWidth = 1169;
             this.PaperKind = DXPaperKind.A4;
             this.Version = "24.2";
-            this.DataSourceRowChanged += new DataSourceRowEventHandler(this.EmployeesWeekSchedulesXtraReport_DataSourceRowChanged);
+            this.DataSourceRowChanged += new DataSourceRowEventHandler(this.EmployeesMonthlySchedulesXtraReport_DataSourceRowChanged);
             this.StyleSheet.AddRange(new XRControlStyle[] {
             this.xrControlStyle1});
             ((System.ComponentModel.ISupportInitialize)(this.xrTable3)).EndInit();

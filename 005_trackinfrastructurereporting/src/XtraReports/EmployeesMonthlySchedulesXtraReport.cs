@@ -175,7 +175,7 @@ namespace track.infrastructure.reporting.XtraReports
         /// Fires for each data row. The same 31 value cells are shared by every detail row, so each
         /// employee's values overwrite the previous ones before that row is printed.
         /// </summary>
-        private void EmployeesWeekSchedulesXtraReport_DataSourceRowChanged(object sender, DevExpress.XtraReports.UI.DataSourceRowEventArgs e)
+        private void EmployeesMonthlySchedulesXtraReport_DataSourceRowChanged(object sender, DevExpress.XtraReports.UI.DataSourceRowEventArgs e)
         {
             ScheduleByMonthReportEmployeeViewModel employeeWeekReport = GetCurrentRow() as ScheduleByMonthReportEmployeeViewModel;
             // Rows that are not employee view models, such as a null current row, leave the cells

@@ -99,7 +99,7 @@ namespace track.infrastructure.reporting.XtraReports
             return t;
         }
 
-        private void EmployeesWeekSchedulesXtraReport_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
+        private void XtraReportTotalsTemperature_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
         }
     }
