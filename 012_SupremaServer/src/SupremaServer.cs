@@ -579,9 +579,9 @@ namespace SupremaServer
                                 // scans, and finger i starts at i*768. The sum stops at the end of
                                 // the array, and the ushort cast keeps the low 16 bits: a sum of
                                 // 70000 is stored as 4464.
-                                for (int x = (i * TEMPLATE_SIZE * 2); x < ((i + 1) * TEMPLATE_SIZE * 2) && x < templates.Length; x++)
+                                for (int x = (i * TEMPLATE_SIZE * NUMBER_OF_SCANS); x < ((i + 1) * TEMPLATE_SIZE * NUMBER_OF_SCANS) && x < templates.Length; x++)
                                 {
-                                    checksum += (int)templates[x];
+                                    checksum += templates[x];
                                 }
                                 newUser.fingerChecksum[i] = (ushort)checksum;
                             }
@@ -661,9 +661,9 @@ namespace SupremaServer
                             for (int i = 0; i < numberOfFingers; i++)
                             {
                                 checksum = 0;
-                                for (int x = (i * TEMPLATE_SIZE * 2); x < ((i + 1) * TEMPLATE_SIZE * 2) && x < templates.Length; x++)
+                                for (int x = (i * TEMPLATE_SIZE * NUMBER_OF_SCANS); x < ((i + 1) * TEMPLATE_SIZE * NUMBER_OF_SCANS) && x < templates.Length; x++)
                                 {
-                                    checksum += (int)templates[x];
+                                    checksum += templates[x];
                                 }
                                 User.checksum[i] = (ushort)checksum;
                             }
@@ -925,7 +925,7 @@ namespace SupremaServer
                         for (int i = 0; i < numberOfFingers; i++)
                         {
                             //Buffer handle template for the scans:
-                            System.Buffer.BlockCopy(bDataTemplate, i * (TEMPLATE_SIZE * 2), bDataTemplateFormatted, 0, (TEMPLATE_SIZE * NUMBER_OF_SCANS));
+                            System.Buffer.BlockCopy(bDataTemplate, i * (TEMPLATE_SIZE * NUMBER_OF_SCANS), bDataTemplateFormatted, 0, (TEMPLATE_SIZE * NUMBER_OF_SCANS));
 
                             // The formatted buffer is reused on every pass, so each row gets its
                             // own clone.
@@ -977,7 +977,7 @@ namespace SupremaServer
                     {
                         // There is room for five fingers of two scans each, 3840 bytes, because
                         // the finger count is unknown before the read.
-                        byte[] bDataTemplate = new byte[2*(TEMPLATE_SIZE * 5)];
+                        byte[] bDataTemplate = new byte[NUMBER_OF_SCANS*(TEMPLATE_SIZE * 5)];
 
                         IntPtr userPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(BSSDK.BEUserHdr)));
 
@@ -996,7 +996,7 @@ namespace SupremaServer
                         for (int i = 0; i < user.numOfFinger; i++)
                         {
                             //Buffer handle template for the scans:
-                            System.Buffer.BlockCopy(bDataTemplate, i * (TEMPLATE_SIZE * 2), bDataTemplateFormatted, 0, (TEMPLATE_SIZE * NUMBER_OF_SCANS));
+                            System.Buffer.BlockCopy(bDataTemplate, i * (TEMPLATE_SIZE * NUMBER_OF_SCANS), bDataTemplateFormatted, 0, (TEMPLATE_SIZE * NUMBER_OF_SCANS));
 
                             templateData.Rows.Add(i, string.Empty, (TEMPLATE_SIZE * NUMBER_OF_SCANS), bDataTemplateFormatted.Clone());
                         }
