@@ -493,11 +493,10 @@ namespace SupremaServer
                 {
                     // Ticks are 100 ns, so dividing by 10,000,000 gives seconds. The local
                     // wall-clock time is sent as if it counted from 1970.
-                    nowTime = (int)((DateTime.Now.Ticks - new DateTime(1970, 1, 1).Ticks) / 10000000);
+                    nowTime = (int)((DateTime.Now.Ticks - new DateTime(1970, 1, 1).Ticks) / TimeSpan.TicksPerSecond);
                 }
                 else
                 {
-                    TimeZoneInfo myZone = TimeZoneInfo.Local;
                     TimeSpan offset = TimeZoneInfo.Local.BaseUtcOffset;
 
                     DateTime serverTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
@@ -506,7 +505,7 @@ namespace SupremaServer
                     // hours. The minutes part of an offset such as +5:30 is not used.
                     serverTime = serverTime.AddHours(timeZoneGMT - offset.Hours);
 
-                    nowTime = (int)((serverTime.Ticks - new DateTime(1970, 1, 1).Ticks) / 10000000);
+                    nowTime = (int)((serverTime.Ticks - new DateTime(1970, 1, 1).Ticks) / TimeSpan.TicksPerSecond);
                 }
 
                 int result = BSSDK.BS_SetTime(handle, nowTime);
