@@ -342,7 +342,7 @@ namespace track.infrastructure.reporting.XtraReports //track.infrastructure.repo
             // The range is capped at 31 days, one per day column. For example, a range of 28 days
             // fills cells 2 to 29 and leaves lastCellHeader at 29. A range longer than 31 days
             // stops after the 31st column, whatever stopDate is.
-            for (var data1 = startDate; data1 <= stopDate && dayPos < 31; data1 = data1.AddDays(1))
+            for (var date = startDate; date <= stopDate && dayPos < 31; date = date.AddDays(1))
             {
                 // Day columns start after the number and name cells, so day index 0 maps to cell
                 // 2.
@@ -355,12 +355,12 @@ namespace track.infrastructure.reporting.XtraReports //track.infrastructure.repo
                     break;
                 }
 
-                xrTableRow6.Cells[cellPos].Text = data1.Day.ToString();
+                xrTableRow6.Cells[cellPos].Text = date.Day.ToString();
                 xrTableRow6.Cells[cellPos].BackColor = Color.WhiteSmoke;
                 xrTableRow7.Cells[cellPos].BackColor = Color.WhiteSmoke;
                 xrTableRow2.Cells[cellPos].BackColor = Color.WhiteSmoke;
 
-                switch (data1.DayOfWeek)
+                switch (date.DayOfWeek)
                 {
                     case DayOfWeek.Monday:
                         xrTableRow7.Cells[cellPos].Text = @resources.Resources.Localization.Resx.Monday3;
@@ -403,10 +403,10 @@ namespace track.infrastructure.reporting.XtraReports //track.infrastructure.repo
             // Header text is cleared from the first column after the last filled day up to the
             // last day column. The final cell is excluded because it belongs to the totals. With a
             // 28-day range, cells 30 up to Count - 2 are cleared.
-            for (var dayVale = lastCellHeader + 1; dayVale < xrTableRow6.Cells.Count - 1; dayVale++)
+            for (var cellIndex = lastCellHeader + 1; cellIndex < xrTableRow6.Cells.Count - 1; cellIndex++)
             {
-                xrTableRow6.Cells[dayVale].Text = "";
-                xrTableRow7.Cells[dayVale].Text = "";
+                xrTableRow6.Cells[cellIndex].Text = "";
+                xrTableRow7.Cells[cellIndex].Text = "";
             }
 
             // The field name must match the department property of DaysHoursReportViewModel for
