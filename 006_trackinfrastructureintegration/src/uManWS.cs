@@ -115,8 +115,8 @@ namespace track.infrastructure.integration
             try
             {
                 // Dummy SOAP request just to check if server responds
-                var dummXml = BuildSoapEnvelope("", 0); // empty token, 0 days
-                var content = new StringContent(dummXml, Encoding.UTF8, "text/xml");
+                var dummyXml = BuildSoapEnvelope("", 0); // empty token, 0 days
+                var content = new StringContent(dummyXml, Encoding.UTF8, "text/xml");
 
                 var response = await client.PostAsync("EmployeeDataForTA?wsdl", content).ConfigureAwait(false);
 
