@@ -24,7 +24,7 @@ public class SettingsRepository : ISettingsRepository
     public bool SetDefaultParameters()
     {
         var query = @"SET DATEFORMAT ymd UPDATE [Parameters] SET value = defaultValue, updatedAt = '" + DateTimeHelper.DateTimeNowToString() + "' ";
-        var resukt = _repository
+        var result = _repository
             .UpdateDeleteCustom
             (
                 query,
@@ -33,7 +33,7 @@ public class SettingsRepository : ISettingsRepository
                 string.Empty
             );
         
-        return resukt;
+        return result;
     }
 
     public bool SetDefaultDepartmentToEmployees(Guid idDepartment)
@@ -61,7 +61,7 @@ public class SettingsRepository : ISettingsRepository
                 SELECT e.*
                 " + query2;
         
-        var resukt = _repository
+        var result = _repository
             .UpdateDeleteCustom
             (
                 query,
@@ -70,7 +70,7 @@ public class SettingsRepository : ISettingsRepository
                 query3
             );
         
-        return resukt;
+        return result;
     }
 
     /// <summary>
