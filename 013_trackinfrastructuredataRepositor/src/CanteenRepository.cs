@@ -444,14 +444,14 @@ INSERT INTO CanteenMenuPlates (id, idCanteenMenu, idCanteenPlates, date, submenu
                     // Rewind to the Sunday that starts the reservation date's week, since
                     // DayOfWeek counts Sunday as 0. A Wednesday reservation date moves back three
                     // days.
-                    var aa = dateReservation.AddDays(-(int)dateReservation.DayOfWeek);
+                    var sunday = dateReservation.AddDays(-(int)dateReservation.DayOfWeek);
                     // Step back one more week, so the deadline always falls in the week before the
                     // meal week.
-                    aa = aa.AddDays(-7);
+                    sunday = sunday.AddDays(-7);
                     // The deadline day is that earlier Sunday plus dayOfWeekUntilAllowReservation.
                     // A value of 4 gives the Thursday of the previous week, and values above 6 run
                     // into the meal week itself.
-                    var allowed = aa.AddDays(dayOfWeekUntilAllowReservation);
+                    var allowed = sunday.AddDays(dayOfWeekUntilAllowReservation);
                     // Only the date is kept from the computed day, and the time of day comes from
                     // startTime. Any date part of startTime is ignored.
                     allowed = new DateTime(allowed.Year, allowed.Month, allowed.Day, startTime.Hour, startTime.Minute, startTime.Second);
@@ -582,9 +582,9 @@ WHERE cmr.deletedAt IS NULL AND cmr.idEmployees = @EmpId AND cmr.dateReservation
             // off, minNumberOfDaysToCancel takes the place of the booking minimum.
             if (reservationsNeedToBeInWeekBefore)
             {
-                var aa = dateReservation.AddDays(-(int)dateReservation.DayOfWeek);
-                aa = aa.AddDays(-7);
-                var allowed = aa.AddDays(dayOfWeekUntilAllowReservation);
+                var sunday = dateReservation.AddDays(-(int)dateReservation.DayOfWeek);
+                sunday = sunday.AddDays(-7);
+                var allowed = sunday.AddDays(dayOfWeekUntilAllowReservation);
                 allowed = new DateTime(allowed.Year, allowed.Month, allowed.Day, startTime.Hour, startTime.Minute, startTime.Second);
                 if (DateTime.Now > allowed)
                 {
