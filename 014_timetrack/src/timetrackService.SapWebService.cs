@@ -165,7 +165,7 @@ namespace time.track
                                 // digits loses its first 4 characters, which gives BankNr = chars
                                 // 0-7, InterBankKey = chars 8-18 and BankAccountID = chars 19-20.
                                 // If the value is shorter than 21, the bank parts stay empty, but
-                                // the IBAN is still sent at line 231.
+                                // the IBAN is still sent with the bank data below.
                                 if (iban.Length >= 21)
                                 {
                                     string nib = iban;
@@ -271,7 +271,7 @@ namespace time.track
                             try
                             {
                                 // The bank update runs whenever a nib value arrived, even if its
-                                // bank parts could not be extracted at line 148.
+                                // bank parts could not be extracted from it above.
                                 if (iban != "")
                                 {
                                     // Currency "EUR", country "PT" and the fixed payment fields
@@ -317,7 +317,7 @@ namespace time.track
                                     if (maritalStatusErp == "")
                                     {
                                         // This fallback derives only "M" for a stored "1" and "S"
-                                        // for anything else, the same as the mapping at line 115.
+                                        // for anything else, the same as the maritalStatus mapping above.
                                         if (employeesDataChangedTable.Rows[i]["maritalStatus"].ToString() == "1")
                                         {
                                             maritalStatusErp = "M";
@@ -375,7 +375,7 @@ namespace time.track
                                         // and that skips this call.
                                         filhosDependentes = Convert.ToInt32(employeesDataChangedTable.Rows[i]["vigilantNumber"]);
                                     }
-                                    // This repeats the mapping at line 115 for the stored value. A
+                                    // This repeats the maritalStatus mapping above for the stored value. A
                                     // stored value outside 0-5 leaves PMaritalStatus empty.
                                     if (maritalStatus == "")
                                     {
