@@ -189,40 +189,40 @@ namespace time.track
 
     public static partial class LanguageResource
     {
-        public static string Code => Texts22.Get("LR_Code");
-        public static string Date => Texts22.Get("LR_Date");
-        public static string Department => Texts22.Get("LR_Department");
-        public static string Employees => Texts22.Get("LR_Employees");
-        public static string EndDate => Texts22.Get("LR_EndDate");
-        public static string Entity => Texts22.Get("LR_Entity");
-        public static string ErrorWhileExportingReport => Texts22.Get("LR_ErrorWhileExportingReport");
-        public static string Export => Texts22.Get("LR_Export");
-        public static string Family => Texts22.Get("LR_Family");
-        public static string File_Header_1 => Texts22.Get("LR_File_Header_1");
-        public static string File_Saved_In => Texts22.Get("LR_File_Saved_In");
-        public static string Files_Already_Exists => Texts22.Get("LR_Files_Already_Exists");
-        public static string Filters => Texts22.Get("LR_Filters");
-        public static string Holidays => Texts22.Get("LR_Holidays");
-        public static string InitialDate => Texts22.Get("LR_InitialDate");
-        public static string Message_Confirmation => Texts22.Get("LR_Message_Confirmation");
-        public static string Number => Texts22.Get("LR_Number");
-        public static string Other => Texts22.Get("LR_Other");
-        public static string Path => Texts22.Get("LR_Path");
-        public static string Person => Texts22.Get("LR_Person");
-        public static string Quantity => Texts22.Get("LR_Quantity");
-        public static string Refresh => Texts22.Get("LR_Refresh");
-        public static string Select_a_path => Texts22.Get("LR_Select_a_path");
-        public static string Sick => Texts22.Get("LR_Sick");
-        public static string Type => Texts22.Get("LR_Type");
-        public static string FirstName => Texts22.Get("LR_FirstName");
-        public static string LastName => Texts22.Get("LR_LastName");
-        public static string Activity => Texts22.Get("LR_Activity");
-        public static string Timecode => Texts22.Get("LR_Timecode");
-        public static string StartingHour => Texts22.Get("LR_StartingHour");
-        public static string EndingHour => Texts22.Get("LR_EndingHour");
-        public static string Comments => Texts22.Get("LR_Comments");
-        public static string Action => Texts22.Get("LR_Action");
-        public static string date_verification => Texts22.Get("LR_date_verification");
+        public static string Code => IntegrationTexts.Get("LR_Code");
+        public static string Date => IntegrationTexts.Get("LR_Date");
+        public static string Department => IntegrationTexts.Get("LR_Department");
+        public static string Employees => IntegrationTexts.Get("LR_Employees");
+        public static string EndDate => IntegrationTexts.Get("LR_EndDate");
+        public static string Entity => IntegrationTexts.Get("LR_Entity");
+        public static string ErrorWhileExportingReport => IntegrationTexts.Get("LR_ErrorWhileExportingReport");
+        public static string Export => IntegrationTexts.Get("LR_Export");
+        public static string Family => IntegrationTexts.Get("LR_Family");
+        public static string File_Header_1 => IntegrationTexts.Get("LR_File_Header_1");
+        public static string File_Saved_In => IntegrationTexts.Get("LR_File_Saved_In");
+        public static string Files_Already_Exists => IntegrationTexts.Get("LR_Files_Already_Exists");
+        public static string Filters => IntegrationTexts.Get("LR_Filters");
+        public static string Holidays => IntegrationTexts.Get("LR_Holidays");
+        public static string InitialDate => IntegrationTexts.Get("LR_InitialDate");
+        public static string Message_Confirmation => IntegrationTexts.Get("LR_Message_Confirmation");
+        public static string Number => IntegrationTexts.Get("LR_Number");
+        public static string Other => IntegrationTexts.Get("LR_Other");
+        public static string Path => IntegrationTexts.Get("LR_Path");
+        public static string Person => IntegrationTexts.Get("LR_Person");
+        public static string Quantity => IntegrationTexts.Get("LR_Quantity");
+        public static string Refresh => IntegrationTexts.Get("LR_Refresh");
+        public static string Select_a_path => IntegrationTexts.Get("LR_Select_a_path");
+        public static string Sick => IntegrationTexts.Get("LR_Sick");
+        public static string Type => IntegrationTexts.Get("LR_Type");
+        public static string FirstName => IntegrationTexts.Get("LR_FirstName");
+        public static string LastName => IntegrationTexts.Get("LR_LastName");
+        public static string Activity => IntegrationTexts.Get("LR_Activity");
+        public static string Timecode => IntegrationTexts.Get("LR_Timecode");
+        public static string StartingHour => IntegrationTexts.Get("LR_StartingHour");
+        public static string EndingHour => IntegrationTexts.Get("LR_EndingHour");
+        public static string Comments => IntegrationTexts.Get("LR_Comments");
+        public static string Action => IntegrationTexts.Get("LR_Action");
+        public static string date_verification => IntegrationTexts.Get("LR_date_verification");
     }
 }
 

@@ -90,23 +90,23 @@ namespace time.track
     /// <summary>Texts of the export screens' messages.</summary>
     public static class Home
     {
-        public static string e5 => Texts22.Get("Home_e5");
-        public static string e5_0__ => Texts22.Get("Home_e5_0");
-        public static string e5_1_ => Texts22.Get("Home_e5_1");
+        public static string e5 => IntegrationTexts.Get("Home_e5");
+        public static string e5_0__ => IntegrationTexts.Get("Home_e5_0");
+        public static string e5_1_ => IntegrationTexts.Get("Home_e5_1");
     }
 
     public static class Translations
     {
-        public static string no_data_to_export => Texts22.Get("no_data_to_export");
-        public static string error_exporting_data => Texts22.Get("error_exporting_data");
-        public static string export_success => Texts22.Get("export_success");
-        public static string required_field => Texts22.Get("required_field");
+        public static string no_data_to_export => IntegrationTexts.Get("no_data_to_export");
+        public static string error_exporting_data => IntegrationTexts.Get("error_exporting_data");
+        public static string export_success => IntegrationTexts.Get("export_success");
+        public static string required_field => IntegrationTexts.Get("required_field");
     }
 
-    /// <summary>The texts of these screens (Screens22/Texts22.resx).</summary>
-    public static class Texts22
+    /// <summary>The texts of these screens (Integration.Texts.resx).</summary>
+    public static class IntegrationTexts
     {
-        private static readonly System.Resources.ResourceManager manager = new System.Resources.ResourceManager("time.track.Texts22", typeof(Texts22).Assembly);
+        private static readonly System.Resources.ResourceManager manager = new System.Resources.ResourceManager("time.track.IntegrationTexts", typeof(IntegrationTexts).Assembly);
 
         public static string Get(string key) => manager.GetString(key) ?? key;
     }
