@@ -26,8 +26,8 @@ namespace time.track
             ExtraHours = Add(new SAPExtraHours(main), "SAPExtraHours");
             ExtraHours.SetPatternFormReference(this);
             AddClientPages(main);
-            AddClientPages22e(main);
-            AddClientPages22f(main);
+            AddPelbevoExportPages(main);
+            AddPelbevoImportPages(main);
         }
 
         public SAPAbsences Absences { get; }

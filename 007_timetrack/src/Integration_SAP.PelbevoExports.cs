@@ -8,7 +8,7 @@ namespace time.track
         public SAPPelbevoExportCostCenterAllocation PelbevoCostCenters { get; private set; }
 
         /// <summary>The older client screens' pages (the Pelbevo extra hours export).</summary>
-        private void AddClientPages22e(FormMain main)
+        private void AddPelbevoExportPages(FormMain main)
         {
             PelbevoExtraHours = new SAPPelbevoExportExtraHours(main) { Dock = DockStyle.Fill };
             PelbevoExtraHours.SetPatternFormReference(this);

@@ -13,7 +13,7 @@ namespace time.track
         public SAPPelbevoImportSchedules PelbevoImportSchedules { get; private set; }
 
         /// <summary>The Pelbevo imports' pages (the reasons and the work schedules of the customer's SAP).</summary>
-        private void AddClientPages22f(FormMain main)
+        private void AddPelbevoImportPages(FormMain main)
         {
             PelbevoImportReasons = new SAPPelbevoImportReasons(main) { Dock = DockStyle.Fill };
             PelbevoImportReasons.SetPatternFormReference(this);

@@ -40,7 +40,7 @@ namespace time.track
         public DesktopSettings Settings => settings ??= new DesktopSettings(logic);
 
         /// <summary>The menu entries of the report screens brought in here (the client SAP screens open in the SAP host).</summary>
-        private void AddScreens22dMenu()
+        private void AddReportTaskEmployeeMenu()
         {
             AddMenu("ReportTaskEmployee", () => OpenReportTaskEmployee());
         }

@@ -21,7 +21,7 @@ namespace time.track
 
     /// <summary>
     /// What the employee data assignment screen calls on the main window, and its opener (menu entry
-    /// added by AddScreens21Menu): the screen opens in a host form (FormDefault), whose popups read
+    /// added by AddAdministrationScreensMenu): the screen opens in a host form (FormDefault), whose popups read
     /// the chosen employees from it.
     /// </summary>
     public partial class FormMain

@@ -2,11 +2,11 @@ using System.Windows.Forms;
 
 namespace time.track
 {
-    /// <summary>The openers of the integration, report, designer and workflow screens (issue 22).</summary>
+    /// <summary>The openers of the integration, report, designer and workflow screens.</summary>
     public partial class FormMain
     {
         /// <summary>Adds the menu entries of these screens (to be called by InitializeComponent).</summary>
-        private void AddScreens22Menu()
+        private void AddIntegrationScreensMenu()
         {
             AddMenu("Integration_SAP", () => OpenIntegrationSAP());
             AddMenu("Integration_PHC", () => OpenIntegrationPHC());
@@ -14,9 +14,9 @@ namespace time.track
             AddMenu("ReportSectorTime", () => OpenReportSectorTime());
             AddMenu("ReportSystemAudit", () => OpenReportSystemAudit());
             AddMenu("WorkFlow", () => OpenWorkFlow());
-            AddScreens22cMenu();
-            AddScreens22dMenu();
-            AddScreens22gMenu();
+            AddTypeExtraHourMenu();
+            AddReportTaskEmployeeMenu();
+            AddReportSYDALORMenu();
         }
 
         public Integration_SAP OpenIntegrationSAP()

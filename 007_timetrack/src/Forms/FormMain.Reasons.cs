@@ -7,7 +7,7 @@ namespace time.track
 {
     /// <summary>
     /// What the reasons and school-schedule screens call on the main window (the host ToolBase, their
-    /// services, the sections of the window) and their openers (menu entries added by AddScreens21eMenu).
+    /// services, the sections of the window) and their openers (menu entries added by AddReasonsScreensMenu).
     /// </summary>
     public partial class FormMain
     {
@@ -84,7 +84,7 @@ namespace time.track
             return screen;
         }
 
-        private void AddScreens21eMenu()
+        private void AddReasonsScreensMenu()
         {
             AddMenu("Reasons", () => OpenShowReasons());
             AddMenu("SchoolSchedules", () => OpenShowSchoolSchedules());

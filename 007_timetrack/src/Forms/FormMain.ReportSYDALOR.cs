@@ -9,8 +9,8 @@ namespace time.track
     /// <summary>The per-day clocking report (ReportSYDALORCustomExcel) in the main panel, and the Excel export of a report screen's grid.</summary>
     public partial class FormMain
     {
-        /// <summary>The menu entries of these screens (called by AddScreens22Menu).</summary>
-        private void AddScreens22gMenu()
+        /// <summary>The menu entries of these screens (called by AddIntegrationScreensMenu).</summary>
+        private void AddReportSYDALORMenu()
         {
             AddMenu("ReportSYDALORCustomExcel", () => OpenReportSYDALORCustomExcel());
         }

@@ -9,7 +9,7 @@ namespace time.track
 {
     /// <summary>
     /// What the roles, exceptions, terminal-log and scales screens call on the main window, and their
-    /// openers (menu entries added by AddScreens21Menu).
+    /// openers (menu entries added by AddAdministrationScreensMenu).
     /// </summary>
     public partial class FormMain
     {
@@ -56,7 +56,7 @@ namespace time.track
         }
 
         /// <summary>Adds the menu entries of these screens (called by InitializeComponent).</summary>
-        private void AddScreens21Menu()
+        private void AddAdministrationScreensMenu()
         {
             AddMenu("RolesAdministration", () => OpenRolesAdministration());
             AddMenu("ShowExceptions", () => OpenShowExceptions());
@@ -64,7 +64,7 @@ namespace time.track
             AddMenu("Scales", () => OpenScales());
             AddMenu("VacationsConfiguration", () => OpenVacationsConfiguration());
             AddMenu("ShowSchedules", () => OpenShowSchedules());
-            AddScreens21eMenu();
+            AddReasonsScreensMenu();
             AddWorkPlanScreensMenu();
             AddMenu("EmployeesDataAssignment", () => OpenEmployeesDataAssignment());
         }

@@ -15,8 +15,8 @@ namespace time.track
         public TypeExtraHourBLL typeExtraHourBLL => typeExtraHours ?? (typeExtraHours = new TypeExtraHourBLL(logic));
         public ParametersBLL parametersBLL => parameters ?? (parameters = new ParametersBLL(logic));
 
-        /// <summary>Adds the menu entries of these screens (called by AddScreens22Menu).</summary>
-        private void AddScreens22cMenu()
+        /// <summary>Adds the menu entries of these screens (called by AddIntegrationScreensMenu).</summary>
+        private void AddTypeExtraHourMenu()
         {
             AddMenu("TypeExtraHour", () => OpenTypeExtraHour());
         }

@@ -83,8 +83,8 @@ namespace time.track
             AddMenu("TaskManagementUnits", () => OpenTaskManagementUnits());
             AddMenu("Departments", () => OpenDepartments());
             AddMenu("CostCenters", () => OpenCostCenters());
-            AddScreens21Menu();
-            AddScreens22Menu();
+            AddAdministrationScreensMenu();
+            AddIntegrationScreensMenu();
             panelMenu.Controls.Add(simpleButtonUndo);
             Controls.Add(panelControlMain);
             Controls.Add(panelMenu);
