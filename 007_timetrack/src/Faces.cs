@@ -79,9 +79,7 @@ namespace time.track
 
         public ArrayList BuildFacesList(string idUser, DataTable dtFaces, DeviceConnection.TimeTrackDevicesType timeTrackDevicesType)
         {
-            var ret = new ArrayList();
-
-            return ret;
+            return new ArrayList();
         }
 
 
@@ -92,14 +90,12 @@ namespace time.track
 
         public int UpdateFaceToDB(string idFingerPrints)
         {
-            var ret = 0;
-            return ret;
+            return 0;
         }
 
         public int DelAllEmployeeFace(string idEmployee)
         {
-            var ret = 0;
-            return ret;
+            return 0;
         }
 
         public static bool IsEmptyTemplate(byte[] template)

@@ -48,9 +48,7 @@ namespace time.track
 
         public ArrayList BuildPalmsList(string idEmployee, DataTable dtPalms)
         {
-            var ret = new ArrayList();
-
-            return ret;
+            return new ArrayList();
         }
 
         public string AddPalmToDB()
@@ -60,14 +58,12 @@ namespace time.track
 
         public int UpdateFaceToDB(string idPalm)
         {
-            var ret = 0;
-            return ret;
+            return 0;
         }
 
         public int DeleteAllEmployeePalm(string idEmployee)
         {
-            var ret = 0;
-            return ret;
+            return 0;
         }
 
         public static bool IsEmptyTemplate(byte[] template)

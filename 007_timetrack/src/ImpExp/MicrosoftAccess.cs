@@ -271,9 +271,7 @@ namespace time.track.ImpExp
 
         private Hashtable GetSavedModules()
         {
-            Hashtable columnsShow = new Hashtable();
-
-            return columnsShow;
+            return new Hashtable();
         }
 
         /// <summary>
