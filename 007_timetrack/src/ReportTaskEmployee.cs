@@ -267,8 +267,7 @@ namespace time.track
                 // Shown when boxes are checked but none of them is a typed node.
                 fwm.LabelInformation = main.AppResources.GetResource("WINFORMUI_REPORTEMPLOYEE_COSTCENTERNOTSELECTION");
                 fwm.LabelQueryOption = "";
-                // new DialogResult() is DialogResult.None.
-                fwm.DialogResult = new DialogResult();
+                fwm.DialogResult = DialogResult.None;
                 fwm.ShowDialog();
                 return null;
             }

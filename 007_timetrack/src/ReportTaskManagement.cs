@@ -277,7 +277,7 @@ namespace time.track
                 FormAlertMessage fwm = new FormAlertMessage();
                 fwm.LabelInformation = main.AppResources.GetResource("WINFORMUI_REPORTEMPLOYEE_COSTCENTERNOTSELECTION");
                 fwm.LabelQueryOption = "";
-                fwm.DialogResult = new DialogResult();
+                fwm.DialogResult = DialogResult.None;
                 fwm.ShowDialog();
                 return null;
             }
