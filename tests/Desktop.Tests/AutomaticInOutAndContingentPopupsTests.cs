@@ -17,7 +17,7 @@ namespace Desktop.Tests
     /// licence (DesktopSession): two employees chosen, the popup filled and saved, the rows the screen's
     /// OK writes read back from the database for both.
     /// </summary>
-    public class EmployeesDataAssignmentRound3Tests
+    public class AutomaticInOutAndContingentPopupsTests
     {
         private static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

@@ -18,7 +18,7 @@ namespace Desktop.Tests
     /// The client SAP screens (Dralaria, Pelbevo) and the task and schedule reports brought in by
     /// round 3 of issue 22, behind the licence (DesktopSession), each through its own handlers.
     /// </summary>
-    public class SapReportsRound3Tests
+    public class ClientSapScreensAndTaskReportTests
     {
         private static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

@@ -16,7 +16,7 @@ namespace Desktop.Tests
     /// The integration, report, designer and workflow screens (issue 22) behind the licence
     /// (DesktopSession), each through its own handlers on the main window.
     /// </summary>
-    public class ScreensJobs11to23Tests
+    public class IntegrationAuditAndDesignerScreensTests
     {
         internal static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

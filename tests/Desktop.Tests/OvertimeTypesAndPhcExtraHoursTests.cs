@@ -16,7 +16,7 @@ namespace Desktop.Tests
     /// The overtime-type table, the PHC overtime screen and the Access import (issue 22, round 3)
     /// behind the licence (DesktopSession), each through its own handlers on the main window.
     /// </summary>
-    public class IntegrationsRound3Tests
+    public class OvertimeTypesAndPhcExtraHoursTests
     {
         private static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

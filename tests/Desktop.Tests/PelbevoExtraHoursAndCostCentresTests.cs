@@ -17,7 +17,7 @@ namespace Desktop.Tests
     /// The older client SAP screens brought in by round 4 of issue 22 (Pelbevo extra hours and cost centres), behind
     /// the licence (DesktopSession), each through its own handlers, against the HR stand-in's SAP service.
     /// </summary>
-    public class SapRound4Tests
+    public class PelbevoExtraHoursAndCostCentresTests
     {
         private static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

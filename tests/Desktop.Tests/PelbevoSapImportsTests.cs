@@ -15,7 +15,7 @@ namespace Desktop.Tests
     /// The Pelbevo imports of issue 22 (round 5): the customer's SAP absence types and work schedules, read from the HR
     /// stand-in's SAP service and stored as reasons and schedules, behind the licence (DesktopSession), through the screens' handlers.
     /// </summary>
-    public class SapImportsRound5Tests
+    public class PelbevoSapImportsTests
     {
         private static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

@@ -13,7 +13,7 @@ namespace Desktop.Tests
     /// The desktop's jobs 4 to 10 behind its licence (DesktopSession): each screen opened from the main
     /// window, driven through its own handlers, the results read back from the database.
     /// </summary>
-    public class ScreensJobs4to10Tests
+    public class RolesExceptionsTerminalsAndSchedulesTests
     {
         private static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

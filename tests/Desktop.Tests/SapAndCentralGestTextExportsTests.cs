@@ -9,7 +9,7 @@ using DevExpress.XtraTreeList;
 using time.track;
 using track.domain.Entities;
 using Xunit;
-using static Desktop.Tests.ScreensJobs11to23Tests;
+using static Desktop.Tests.IntegrationAuditAndDesignerScreensTests;
 
 namespace Desktop.Tests
 {
@@ -18,7 +18,7 @@ namespace Desktop.Tests
     /// the CentralGest text export (a tab of ImportExport), behind the licence (DesktopSession), each
     /// through its own handlers: two employees listed and written to the file, no employee refused.
     /// </summary>
-    public class SapChangesRound5Tests
+    public class SapAndCentralGestTextExportsTests
     {
         private static global::track.composition.Logic Logic => Parametro.appLogic.Logic;
 

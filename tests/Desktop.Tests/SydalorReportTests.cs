@@ -15,7 +15,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>The report screens of round 5 behind the licence (DesktopSession), each through its own handlers on the main window.</summary>
-    public class ReportsRound5Tests
+    public class SydalorReportTests
     {
         private static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

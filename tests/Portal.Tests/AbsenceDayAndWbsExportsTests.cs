@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.ExportsRound3Tests;
+using static Portal.Tests.VacationAbsenceAndPunchExportsTests;
 
 namespace Portal.Tests
 {
@@ -12,12 +12,12 @@ namespace Portal.Tests
     /// licence and behind the export module (the tests' helper pages): a period and two employees chosen, the file
     /// downloaded with the rows the code computes for them; one test per distinct file writer, grouped by the data they export.
     /// </summary>
-    public class ExportsRound5Tests : IClassFixture<PortalSite>
+    public class AbsenceDayAndWbsExportsTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public ExportsRound5Tests(PortalSite site)
+        public AbsenceDayAndWbsExportsTests(PortalSite site)
         {
             _site = site;
         }
@@ -90,7 +90,7 @@ namespace Portal.Tests
             // export fills the first sheet from row 5 with a row per absence of the chosen employees.
             var numbers = aircLines.Select(l => int.Parse(l.Substring(0, 6)).ToString()).ToArray();
             var months = new[] { "janeiro", "fevereiro", "março", "abril", "maio", "junho", "julho", "agosto", "setembro", "outubro", "novembro", "dezembro" };
-            var template = ImportsRound4Tests.Workbook(
+            var template = FileImportsTests.Workbook(
                 ("Importar", new[] { new object[] { "TOConline" }, new object[] { "" }, new object[] { "" }, new object[] { "Colaborador", "Item", "Valor", "Unidade", "Ano", "Mês", "Ano ref.", "Mês ref." } }),
                 ("items", new[] { new object[] { "STR - Strike Day", "h" }, new object[] { "PAY - Payroll Leave", "d" } }),
                 ("employees", numbers.Select(n => new object[] { n + " - Colaborador " + n }).ToArray()),
@@ -98,7 +98,7 @@ namespace Portal.Tests
                 ("months", months.Select(m => new object[] { m }).ToArray()));
             var toc = browser.Get("/ImportExport/IntegrationTOConlineExport.aspx");
             Assert.Contains("Please select the destination file.", EmployeesTimeTests.Alerts(browser.Submit(toc, "ASPxButtonExport", new Dictionary<string, string>())));
-            toc = ImportsRound4Tests.Upload(browser, toc, "ASPxButtonHideConsult", "UploadControl", "toconline.xlsx", template);
+            toc = FileImportsTests.Upload(browser, toc, "ASPxButtonHideConsult", "UploadControl", "toconline.xlsx", template);
             Assert.Contains("Process import completed", EmployeesTimeTests.Alerts(browser.Submit(toc, "ButtonImport", new Dictionary<string, string>())));
             Assert.NotEqual("", Option(browser.Get("/AbsencesVacations/FormNewAbsences.aspx"), "ASPxComboBoxMotivo", "Payroll Leave"));
             Assert.Contains("You must select at least one employee.", EmployeesTimeTests.Alerts(browser.Submit(toc, "ASPxButtonConsult", month)));
@@ -150,7 +150,7 @@ namespace Portal.Tests
             var types = browser.Get("/Configurations/TypeExtraHourDetails.aspx");
             var index = Regex.Match(types.Html, "EDIT\\|(\\d+)&#39;\\); return false;\">Edit</a>(?:(?!</tr>).)*?<td>Default</td>").Groups[1].Value;
             var editing = browser.PostBack(types, "ASPxGridView1", "EDIT|" + index, new Dictionary<string, string>());
-            var updated = browser.PostBack(editing, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound2Tests.EditRow(editing, ("Code", "HE1"), ("Factor", "1.5")));
+            var updated = browser.PostBack(editing, "ASPxGridView1", "UPDATE", TypesCommandsMailAndAlertsTests.EditRow(editing, ("Code", "HE1"), ("Factor", "1.5")));
             Assert.Contains("Data saved successfully", EmployeesTimeTests.Alerts(browser.Submit(updated, "ASPxButtonSave", new Dictionary<string, string>())));
             browser = _site.Licensed("UsersLimit=50&ModuleExportation=true"); // the types are loaded at sign-in
             browser.Submit(browser.Get("/Attendance/EmployeeWorkResumeNew.aspx"), "ASPxButtonRecalcData", period, Tree + "$sel", ids);
@@ -210,13 +210,13 @@ namespace Portal.Tests
             var period = new Dictionary<string, string> { { "ASPxDateEditStartDate", day.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", day.ToString("yyyy-MM-dd") } };
             var tasks = new[] { TreeNode(page, "Cabling"), TreeNode(page, "Testing") };
             Assert.Contains("Upload the WBS file before exporting.", EmployeesTimeTests.Alerts(browser.Submit(page, "ASPxButtonConsult", period, Tree + "$sel", tasks)));
-            var wbs = ImportsRound4Tests.Workbook(
+            var wbs = FileImportsTests.Workbook(
                 new object[] { "Project" },
                 new object[] { "WBS Number", "Task name / Title", "Time log (min)" },
                 new object[] { "81", "Cabling", 0 },
                 new object[] { "82", "Testing", 0 },
                 new object[] { "83", "Painting", 0 });
-            var consulted = ImportsRound4Tests.Upload(browser, page, "ASPxButtonConsult", "UploadControl", "wbs.xlsx", wbs, period);
+            var consulted = FileImportsTests.Upload(browser, page, "ASPxButtonConsult", "UploadControl", "wbs.xlsx", wbs, period);
             Assert.Contains("The file preview is ready.", EmployeesTimeTests.Alerts(consulted));
             Assert.Contains("Select at least one task.", EmployeesTimeTests.Alerts(browser.Submit(consulted, "ButtonExport", period)));
             var chosen = browser.Submit(consulted, "ASPxButtonConsult", period, Tree + "$sel", tasks);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.ExportsRound3Tests;
+using static Portal.Tests.VacationAbsenceAndPunchExportsTests;
 
 namespace Portal.Tests
 {
@@ -12,12 +12,12 @@ namespace Portal.Tests
     /// licence and behind the export module (the tests' helper pages): a period and two of three employees chosen, the
     /// file downloaded with the rows the code computes; one test per distinct file writer, grouped by the data they export.
     /// </summary>
-    public class ExportsRound5bTests : IClassFixture<PortalSite>
+    public class AbsenceMovementAndTaskExportsTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public ExportsRound5bTests(PortalSite site)
+        public AbsenceMovementAndTaskExportsTests(PortalSite site)
         {
             _site = site;
         }
@@ -139,7 +139,7 @@ namespace Portal.Tests
                 { "ASPxComboBoxCostCenter", Option(task, "ASPxComboBoxCostCenter", "Default") }
             });
             Func<string, string, string> line = (number, name) => number + name.PadRight(80) + new string(' ', 172);
-            var loaded = ImportsRound4Tests.Upload(browser, browser.Get("/ImportExport/SAPImportEmployees.aspx"), "ButtonUploadDocument", "FileUploadDocument", "employees.txt",
+            var loaded = FileImportsTests.Upload(browser, browser.Get("/ImportExport/SAPImportEmployees.aspx"), "ButtonUploadDocument", "FileUploadDocument", "employees.txt",
                 line("00009511", "Abel Soldador") + "\r\n" + line("00009512", "Beatriz Soldadora") + "\r\n" + line("00009513", "Carlos Fora") + "\r\n");
             Assert.Contains("Synchronized 3 ", string.Join("|", EmployeesTimeTests.Alerts(browser.Submit(loaded, "ButtonImport", new Dictionary<string, string>()))));
             var tree = browser.Get("/Employees/ExpenseDetails.aspx");

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 
 namespace Portal.Tests
 {
@@ -9,13 +9,13 @@ namespace Portal.Tests
     /// Daily access schedules, the change-history and data-change reports, an employee's salaries and the report of days
     /// without schedule (issue 45), over HTTP through stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
-    public class AccessHistorySalaryRound7Tests : IClassFixture<PortalSite>
+    public class AccessSchedulesHistoryAndSalaryTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private const string Salary = "ASPxGridViewEmployeeSalary";
         private readonly PortalSite _site;
 
-        public AccessHistorySalaryRound7Tests(PortalSite site)
+        public AccessSchedulesHistoryAndSalaryTests(PortalSite site)
         {
             _site = site;
         }
@@ -29,11 +29,11 @@ namespace Portal.Tests
             foreach (var name in new[] { "Morning slot", "Night slot" })
             {
                 var page = browser.PostBack(browser.Get(url), "ASPxGridView1", "NEW", new Dictionary<string, string>());
-                browser.PostBack(page, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(page,
+                browser.PostBack(page, "ASPxGridView1", "UPDATE", AccessSportAndAuditReportsTests.EditRow(page,
                     ("Name", name), ("Code", name.Substring(0, 2)), ("Active", "on"), ("Start", "2026-01-01 08:00"), ("Stop", "2026-01-01 12:00")));
             }
             var edit = browser.PostBack(browser.Get(url), "ASPxGridView1", "EDIT|0", new Dictionary<string, string>());
-            browser.PostBack(edit, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(edit, ("Name", "Early slot")));
+            browser.PostBack(edit, "ASPxGridView1", "UPDATE", AccessSportAndAuditReportsTests.EditRow(edit, ("Name", "Early slot")));
             var left = Rows(browser.PostBack(browser.Get(url), "ASPxGridView1", "DELETE|1", new Dictionary<string, string>()));
             Assert.Matches("(?s)>Early slot<.*08:00.*12:00", left);
             Assert.DoesNotContain("Night slot", left);
@@ -53,12 +53,12 @@ namespace Portal.Tests
             Assert.Contains("Leader saved successfully.", EmployeesTimeTests.Alerts(browser.Submit(browser.Get("/Employees/PanelLeaders.aspx"), "ButtonSave",
                 new Dictionary<string, string> { { "ASPxComboBoxEditLeader", ids[1] }, { "ASPxSpinEditLeaders", "1" } }, "ASPxListBoxTypeOfLevel", new[] { "0" })));
             var today = DateTime.Today.ToString("yyyy-MM-dd");
-            Assert.Contains("Hist Boss", SettingsDevicesReportsRound3Tests.ReportText(browser.Submit(browser.Get("/Employees/ReportEmployeeChangeHistory.aspx"), "ASPxButtonReport",
+            Assert.Contains("Hist Boss", AccessSportAndAuditReportsTests.ReportText(browser.Submit(browser.Get("/Employees/ReportEmployeeChangeHistory.aspx"), "ASPxButtonReport",
                 new Dictionary<string, string> { { "ASPxDateEditStartDate", today }, { "ASPxDateEditEndDate", today } }, Tree + "$sel", new[] { ids[0] })));
 
             browser.Get("/Tests/AddDataChange.aspx?employee=" + ids[0] + "&name=Address&old=Rua%20A&value=Rua%20B");
             var approve = browser.Get("/Employees/ApproveEmployeesDataChanged.aspx");
-            browser.Submit(approve, EmployeesTimeRound2Tests.RowOf(approve, "Address", "ButtonAprovar"), new Dictionary<string, string>());
+            browser.Submit(approve, ApprovalPagesTests.RowOf(approve, "Address", "ButtonAprovar"), new Dictionary<string, string>());
             Assert.Matches("Rua B.*" + DateTime.Today.ToString("dd/MM/yyyy"), Rows(browser.Get("/Employees/ReportEmployeesDataChangedHistoric.aspx")));
         }
 
@@ -86,11 +86,11 @@ namespace Portal.Tests
             var browser = _site.SignIn("admin", "admin");
             var id = EmployeesTimeTests.AddEmployees(browser, "Vera Free")[0];
             var day = DateTime.Today.AddDays(-1);
-            ExportsRound3Tests.AddMovement(browser, id, day, "10:00");
-            ExportsRound3Tests.AddMovement(browser, id, day, "15:00", ExportsRound3Tests.ExitWork);
-            browser.Submit(browser.Get("/Attendance/EmployeeWorkResumeNew.aspx"), "ASPxButtonRecalcData", ExportsRound3Tests.Range(day, day), Tree + "$sel", new[] { id });
-            var report = SettingsDevicesReportsRound3Tests.ReportText(browser.Submit(browser.Get("/Reports/ReportEmployeeDayResumeWithoutSchedule.aspx"), "ASPxButtonReport",
-                ExportsRound3Tests.Range(day, day), Tree + "$sel", new[] { id }));
+            VacationAbsenceAndPunchExportsTests.AddMovement(browser, id, day, "10:00");
+            VacationAbsenceAndPunchExportsTests.AddMovement(browser, id, day, "15:00", VacationAbsenceAndPunchExportsTests.ExitWork);
+            browser.Submit(browser.Get("/Attendance/EmployeeWorkResumeNew.aspx"), "ASPxButtonRecalcData", VacationAbsenceAndPunchExportsTests.Range(day, day), Tree + "$sel", new[] { id });
+            var report = AccessSportAndAuditReportsTests.ReportText(browser.Submit(browser.Get("/Reports/ReportEmployeeDayResumeWithoutSchedule.aspx"), "ASPxButtonReport",
+                VacationAbsenceAndPunchExportsTests.Range(day, day), Tree + "$sel", new[] { id }));
             Assert.Contains("10:00 15:00 00:00 05:00", report);
         }
     }

@@ -11,11 +11,11 @@ namespace Portal.Tests
     /// Round 3 of the settings, devices, access, sport and report pages (issue 18) over HTTP through stubs/PortalHost,
     /// signed in as the administrator behind the licence (the tests' helper pages).
     /// </summary>
-    public class SettingsDevicesReportsRound3Tests : IClassFixture<PortalSite>
+    public class AccessSportAndAuditReportsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public SettingsDevicesReportsRound3Tests(PortalSite site)
+        public AccessSportAndAuditReportsTests(PortalSite site)
         {
             _site = site;
         }

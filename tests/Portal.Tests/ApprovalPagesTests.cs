@@ -11,12 +11,12 @@ namespace Portal.Tests
     /// The portal's approval pages of the people-and-time group over HTTP through stubs/PortalHost, signed in as the
     /// administrator behind the licence; the approval rules are the session's parameters (tests' helper page).
     /// </summary>
-    public class EmployeesTimeRound2Tests : IClassFixture<PortalSite>
+    public class ApprovalPagesTests : IClassFixture<PortalSite>
     {
         private const string Employees = "SelectionTree$ddNodes$TreeDeps$sel";
         private readonly PortalSite _site;
 
-        public EmployeesTimeRound2Tests(PortalSite site)
+        public ApprovalPagesTests(PortalSite site)
         {
             _site = site;
         }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 
 namespace Portal.Tests
 {
@@ -9,11 +9,11 @@ namespace Portal.Tests
     /// Round 10, a control with a server change handler posts back when a browser changes it, over HTTP through
     /// stubs/PortalHost, signed in as the administrator behind the licence (issue 63).
     /// </summary>
-    public class BrowserAutoPostBackRound10Tests : IClassFixture<PortalSite>
+    public class BrowserAutoPostBackTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserAutoPostBackRound10Tests(PortalSite site)
+        public BrowserAutoPostBackTests(PortalSite site)
         {
             _site = site;
         }

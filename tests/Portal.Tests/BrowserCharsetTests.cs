@@ -6,11 +6,11 @@ namespace Portal.Tests
 {
     /// <summary>The portal's pages name their encoding (web.config's responseEncoding) in their Content-Type, as IIS does,
     /// so a browser reads their UTF-8 after a postback too; over HTTP through stubs/PortalHost.</summary>
-    public class BrowserCharsetRound9Tests : IClassFixture<PortalSite>
+    public class BrowserCharsetTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserCharsetRound9Tests(PortalSite site)
+        public BrowserCharsetTests(PortalSite site)
         {
             _site = site;
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 using static Portal.Tests.EmployeesTimeTests;
 
 namespace Portal.Tests
@@ -11,11 +11,11 @@ namespace Portal.Tests
     /// Round 10, the grid columns that the page code fills with a list, over HTTP through stubs/PortalHost, signed in as the
     /// administrator behind the licence (issue 61).
     /// </summary>
-    public class BrowserComboColumnsRound10Tests : IClassFixture<PortalSite>
+    public class BrowserComboColumnsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserComboColumnsRound10Tests(PortalSite site)
+        public BrowserComboColumnsTests(PortalSite site)
         {
             _site = site;
         }

@@ -10,11 +10,11 @@ namespace Portal.Tests
     /// (the tests' helper pages): a row's delete button runs the list's CustomButtonClick, which deletes the row through the
     /// grid's client object as the grid's own Delete does.
     /// </summary>
-    public class BrowserCustomButtonsRound9Tests : IClassFixture<PortalSite>
+    public class BrowserCustomButtonsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserCustomButtonsRound9Tests(PortalSite site)
+        public BrowserCustomButtonsTests(PortalSite site)
         {
             _site = site;
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 using static Portal.Tests.EmployeesTimeTests;
 
 namespace Portal.Tests
@@ -12,12 +12,12 @@ namespace Portal.Tests
     /// Round 9, the task movements' date boxes over HTTP through stubs/PortalHost, signed in as the administrator behind the
     /// licence and the task management module (issue 57).
     /// </summary>
-    public class BrowserDateTimeRound9Tests : IClassFixture<PortalSite>
+    public class BrowserDateTimeTests : IClassFixture<PortalSite>
     {
         private const string Grants = "UsersLimit=50&ModuleTaskManagement=true";
         private readonly PortalSite _site;
 
-        public BrowserDateTimeRound9Tests(PortalSite site)
+        public BrowserDateTimeTests(PortalSite site)
         {
             _site = site;
         }

@@ -7,11 +7,11 @@ namespace Portal.Tests
     /// Round 11, a combo its code disables renders disabled, over HTTP through stubs/PortalHost, signed in as the
     /// administrator behind the licence (issue 69).
     /// </summary>
-    public class BrowserDisabledColourRound11Tests : IClassFixture<PortalSite>
+    public class BrowserDisabledComboTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserDisabledColourRound11Tests(PortalSite site)
+        public BrowserDisabledComboTests(PortalSite site)
         {
             _site = site;
         }
@@ -25,7 +25,7 @@ namespace Portal.Tests
             var page = browser.Get("/AbsencesVacations/ReportVacationsOverall.aspx");
             Assert.NotNull(Page.Attribute(page.Tag("ASPxComboBoxPeriodOption"), "disabled"));
             var report = browser.Submit(page, "ASPxButtonReport", new Dictionary<string, string>(), "SelectionTree$ddNodes$TreeDeps$sel", new[] { id });
-            Assert.Contains("Overall Ana", SettingsDevicesReportsRound3Tests.ReportText(report));
+            Assert.Contains("Overall Ana", AccessSportAndAuditReportsTests.ReportText(report));
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 using static Portal.Tests.EmployeesTimeTests;
 
 namespace Portal.Tests
@@ -13,11 +13,11 @@ namespace Portal.Tests
     /// (the tests' helper pages): what the page hands its grid's client script (the message after a row action, the row's
     /// key for its edit button, the planning's and the contingents' callbacks).
     /// </summary>
-    public class BrowserGridsRound8Tests : IClassFixture<PortalSite>
+    public class BrowserGridsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserGridsRound8Tests(PortalSite site)
+        public BrowserGridsTests(PortalSite site)
         {
             _site = site;
         }

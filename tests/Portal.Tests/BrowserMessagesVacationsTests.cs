@@ -11,11 +11,11 @@ namespace Portal.Tests
     /// What a browser needs of the pages (issues 51 and 52): SweetAlert2 for the code's messages, HolidayList's edit, the Vacations
     /// calendar's client functions; over HTTP through stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
-    public class BrowserMessagesVacationsRound8Tests : IClassFixture<PortalSite>
+    public class BrowserMessagesVacationsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserMessagesVacationsRound8Tests(PortalSite site)
+        public BrowserMessagesVacationsTests(PortalSite site)
         {
             _site = site;
         }
@@ -39,10 +39,10 @@ namespace Portal.Tests
         {
             var browser = _site.SignIn("admin", "admin");
             var page = browser.PostBack(browser.Get("/Configurations/HolidayList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
-            page = browser.PostBack(page, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(page, ("Name", "Harvest Day"), ("Day", "3"), ("Month", "9"), ("Fixed", "on")));
-            var edit = browser.PostBack(page, "ASPxGridView1", "EDIT|" + StoredFlagsRound5Tests.RowIndex(page, "ASPxGridView1", "Harvest Day"), new Dictionary<string, string>());
+            page = browser.PostBack(page, "ASPxGridView1", "UPDATE", AccessSportAndAuditReportsTests.EditRow(page, ("Name", "Harvest Day"), ("Day", "3"), ("Month", "9"), ("Fixed", "on")));
+            var edit = browser.PostBack(page, "ASPxGridView1", "EDIT|" + ReopenedDetailsPagesTests.RowIndex(page, "ASPxGridView1", "Harvest Day"), new Dictionary<string, string>());
             Assert.Equal(HttpStatusCode.OK, edit.Status);
-            browser.PostBack(edit, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(edit, ("Name", "Reaping Day")));
+            browser.PostBack(edit, "ASPxGridView1", "UPDATE", AccessSportAndAuditReportsTests.EditRow(edit, ("Name", "Reaping Day")));
             var list = _site.SignIn("admin", "admin").Get("/Configurations/HolidayList.aspx").Html;
             Assert.Contains("Reaping Day", list);
             Assert.DoesNotContain("Harvest Day", list);

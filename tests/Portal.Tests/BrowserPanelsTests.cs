@@ -11,12 +11,12 @@ namespace Portal.Tests
     /// The panel functions the code-behind's startup scripts call, and Monthly scales' captioned buttons, over HTTP through
     /// stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
-    public class BrowserPanelsRound8Tests : IClassFixture<PortalSite>
+    public class BrowserPanelsTests : IClassFixture<PortalSite>
     {
         private const string Grants = "UsersLimit=50&ModuleTaskManagement=true";
         private readonly PortalSite _site;
 
-        public BrowserPanelsRound8Tests(PortalSite site)
+        public BrowserPanelsTests(PortalSite site)
         {
             _site = site;
         }

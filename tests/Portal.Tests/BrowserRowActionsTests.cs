@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Portal.Tests.EmployeesTimeTests;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 
 namespace Portal.Tests
 {
@@ -11,12 +11,12 @@ namespace Portal.Tests
     /// Round 10, the rows' action buttons over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// (the tests' helper pages): a row's Approve runs the grid's CustomButtonClick, which sends the page's callback for the row.
     /// </summary>
-    public class BrowserRowActionsRound10Tests : IClassFixture<PortalSite>
+    public class BrowserRowActionsTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps$sel";
         private readonly PortalSite _site;
 
-        public BrowserRowActionsRound10Tests(PortalSite site)
+        public BrowserRowActionsTests(PortalSite site)
         {
             _site = site;
         }
@@ -34,7 +34,7 @@ namespace Portal.Tests
             browser.Submit(browser.Get("/Employees/PanelParameters.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxCheckBoxusePackageHours", "on" } });
             Assign(browser, 7, ids);
             browser.Submit(browser.Get("/Employees/PanelPackageHours.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxCheckBoxDifferentPackageHoursConfigurations", "on" } });
-            EmployeesTimeRound5Tests.AddMovements(browser, ids[0], day, ("08:00", "Entry work"), ("20:00", "Exit work"));
+            ExceptionsSwapsAndWorkSummariesTests.AddMovements(browser, ids[0], day, ("08:00", "Entry work"), ("20:00", "Exit work"));
             browser.Submit(browser.Get("/Attendance/EmployeeWorkResumeNew.aspx"), "ASPxButtonRecalcData", new Dictionary<string, string> { { "ASPxDateEdit1", day }, { "ASPxDateEdit2", day } }, Tree, ids);
 
             var page = browser.Get("/Attendance/PackageHoursApprove.aspx");

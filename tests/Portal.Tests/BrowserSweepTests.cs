@@ -10,11 +10,11 @@ namespace Portal.Tests
     /// the licence (the tests' helper pages): the lists whose code sets cpEditRedirectUrl open their details from the row's
     /// button, and the pages define the client functions their code calls by name.
     /// </summary>
-    public class BrowserSweepRound8Tests : IClassFixture<PortalSite>
+    public class BrowserSweepTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserSweepRound8Tests(PortalSite site)
+        public BrowserSweepTests(PortalSite site)
         {
             _site = site;
         }

@@ -9,11 +9,11 @@ namespace Portal.Tests
     /// Round 11, the temperature dashboard's list and filter, over HTTP through stubs/PortalHost, signed in as the
     /// administrator behind the licence (issue 68).
     /// </summary>
-    public class BrowserTemperatureDashboardRound11Tests : IClassFixture<PortalSite>
+    public class BrowserTemperatureDashboardTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserTemperatureDashboardRound11Tests(PortalSite site)
+        public BrowserTemperatureDashboardTests(PortalSite site)
         {
             _site = site;
         }

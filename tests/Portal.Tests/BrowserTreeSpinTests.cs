@@ -12,12 +12,12 @@ namespace Portal.Tests
     /// Round 10 of what a browser posts, over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// (the tests' helper pages): the selection tree's recursive selection and the spin edit's number box.
     /// </summary>
-    public class BrowserTreeSpinRound10Tests : IClassFixture<PortalSite>
+    public class BrowserTreeSpinTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public BrowserTreeSpinRound10Tests(PortalSite site)
+        public BrowserTreeSpinTests(PortalSite site)
         {
             _site = site;
         }
@@ -30,7 +30,7 @@ namespace Portal.Tests
             var browser = _site.Licensed("UsersLimit=50");
             var ids = AddEmployees(browser, "Rui Ramo", "Sara Ramo");
             var page = browser.Get("/Reports/EmployeeDayResume.aspx");
-            browser.Submit(page, "ASPxButtonReport", new Dictionary<string, string> { { "ddNodes", "All" } }, Tree + "$sel", new[] { ExportsRound3Tests.TreeNode(page, "All") });
+            browser.Submit(page, "ASPxButtonReport", new Dictionary<string, string> { { "ddNodes", "All" } }, Tree + "$sel", new[] { VacationAbsenceAndPunchExportsTests.TreeNode(page, "All") });
             var ticked = Regex.Matches(browser.Get("/Reports/EmployeeDayResume.aspx").Html, "\\$sel\" value=\"([^\"]*)\" checked").Cast<Match>().Select(m => m.Groups[1].Value);
             Assert.Subset(new HashSet<string>(ticked), new HashSet<string>(ids));
         }
@@ -48,7 +48,7 @@ namespace Portal.Tests
             Assert.Equal("any", Page.Attribute(page.Tag("ASPxSpinEditRequestedValue"), "step"));
             Assert.Contains("Despesa gravada com sucesso!", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string>
             {
-                { "ASPxSpinEditRequestedValue", "42.7" }, { "ASPxComboBoxExpenseTypes", ExportsRound3Tests.Option(page, "ASPxComboBoxExpenseTypes", "Tolls") }, { Tree + "$focus", ids[0] }
+                { "ASPxSpinEditRequestedValue", "42.7" }, { "ASPxComboBoxExpenseTypes", VacationAbsenceAndPunchExportsTests.Option(page, "ASPxComboBoxExpenseTypes", "Tolls") }, { Tree + "$focus", ids[0] }
             })));
 
             var today = DateTime.Today.ToString("yyyy-MM-dd");

@@ -8,11 +8,11 @@ namespace Portal.Tests
     /// Round 8 of the pages' client script over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// and its modules (the tests' helper pages): the selection tree's client object and the SAP imports' file box.
     /// </summary>
-    public class BrowserTreeUploadsRound8Tests : IClassFixture<PortalSite>
+    public class BrowserTreeUploadsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public BrowserTreeUploadsRound8Tests(PortalSite site)
+        public BrowserTreeUploadsTests(PortalSite site)
         {
             _site = site;
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 using static Portal.Tests.EmployeesTimeTests;
 
 namespace Portal.Tests
@@ -11,11 +11,11 @@ namespace Portal.Tests
     /// The captioned Save of a details page and a row's own button of a panel, over HTTP through stubs/PortalHost, signed in
     /// as the administrator behind the licence.
     /// </summary>
-    public class ButtonsDashboardsRound7Tests : IClassFixture<PortalSite>
+    public class CaptionedSaveAndRowButtonTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public ButtonsDashboardsRound7Tests(PortalSite site)
+        public CaptionedSaveAndRowButtonTests(PortalSite site)
         {
             _site = site;
         }
@@ -25,18 +25,18 @@ namespace Portal.Tests
         [Fact]
         public void AuthenticationPathDetails_TheCaptionedSaveKeepsARowAndItsPairTerminal()
         {
-            var (browser, gate) = SettingsDevicesReportsRound4Tests.AddDevice(_site, _site.SignIn("admin", "admin"), "Path Gate", "91");
-            var (_, pair) = SettingsDevicesReportsRound4Tests.AddDevice(_site, browser, "Pair Gate", "92");
+            var (browser, gate) = DeviceAccessZoneTemperatureReportsTests.AddDevice(_site, _site.SignIn("admin", "admin"), "Path Gate", "91");
+            var (_, pair) = DeviceAccessZoneTemperatureReportsTests.AddDevice(_site, browser, "Pair Gate", "92");
             browser = _site.SignIn("admin", "admin");
             var page = browser.PostBack(browser.Get("/Devices/AuthenticationPathDetails.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
-            page = browser.PostBack(page, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(page,
+            page = browser.PostBack(page, "ASPxGridView1", "UPDATE", AccessSportAndAuditReportsTests.EditRow(page,
                 ("IdDevices", gate), ("DeviceType", "0"), ("IdDevicesGranted", gate), ("IdDevicesDenied", gate), ("DevicesPair", pair)));
             Assert.Contains("Device successfully added", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string>
             {
                 { "ASPxTextBoxName", "Paired path" }, { "ASPxComboBoxMovementsRules", Option(page, "ASPxComboBoxMovementsRules", "Sequencial") }
             })));
             var list = browser.Get("/Devices/AuthenticationPathList.aspx");
-            var id = StoredFlagsRound5Tests.ShownKeys(list)[StoredFlagsRound5Tests.RowIndex(list, "ASPxGridView1", "Paired path")];
+            var id = ReopenedDetailsPagesTests.ShownKeys(list)[ReopenedDetailsPagesTests.RowIndex(list, "ASPxGridView1", "Paired path")];
             Assert.Contains("<td>Pair Gate</td>", Rows(browser.Get("/Devices/AuthenticationPathDetails.aspx?id=" + id)));
         }
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.ExportsRound3Tests;
+using static Portal.Tests.VacationAbsenceAndPunchExportsTests;
 
 namespace Portal.Tests
 {
@@ -10,12 +10,12 @@ namespace Portal.Tests
     /// Round 7 of the grids and exports over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// and its modules (the tests' helper pages): grids whose markup defines no columns, and CentralGest's file.
     /// </summary>
-    public class GridsExportsRound7Tests : IClassFixture<PortalSite>
+    public class ColumnlessGridsAndCentralGestTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public GridsExportsRound7Tests(PortalSite site)
+        public ColumnlessGridsAndCentralGestTests(PortalSite site)
         {
             _site = site;
         }
@@ -25,9 +25,9 @@ namespace Portal.Tests
         public void SapImportDepartments_PreviewListsTheFilesRows()
         {
             var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
-            var loaded = ImportsRound4Tests.Upload(browser, browser.Get("/ImportExport/SAPImportDepartments.aspx"), "ButtonUploadDocument", "FileUploadDocument", "departments.txt",
+            var loaded = FileImportsTests.Upload(browser, browser.Get("/ImportExport/SAPImportDepartments.aspx"), "ButtonUploadDocument", "FileUploadDocument", "departments.txt",
                 "SAP971  00000000Sap Preview One     \r\nSAP972  SAP971  Sap Preview Two     \r\n");
-            var rows = EmployeesTimeRound4Tests.Rows(loaded);
+            var rows = SequencesScalesAndSummariesTests.Rows(loaded);
             Assert.Matches(">SAP971</td><td[^>]*>00000000</td><td[^>]*>Sap Preview One</td>", rows);
             Assert.Matches(">SAP972</td><td[^>]*>SAP971</td><td[^>]*>Sap Preview Two</td>", rows);
         }
@@ -65,11 +65,11 @@ namespace Portal.Tests
             var period = Range(day, day);
             period["SelectionTree$ddNodes"] = "Rita Rebite";
             var consulted = browser.Submit(browser.Get("/TaskManagement/ReportTaskManagementHoursOfEmployeesBySectors.aspx"), "ASPxButtonReport", period, Tree + "$sel", new[] { id });
-            Assert.Matches(">Riveting</td><td[^>]*>Assembly</td>(?:<td[^>]*>[^<]*</td>){2}<td[^>]*>Rita Rebite</td>(?:<td[^>]*>[^<]*</td>){3}<td[^>]*>180</td>", EmployeesTimeRound4Tests.Rows(consulted));
+            Assert.Matches(">Riveting</td><td[^>]*>Assembly</td>(?:<td[^>]*>[^<]*</td>){2}<td[^>]*>Rita Rebite</td>(?:<td[^>]*>[^<]*</td>){3}<td[^>]*>180</td>", SequencesScalesAndSummariesTests.Rows(consulted));
             var fields = consulted.Fields();
             fields[consulted.NameOf("ImageButtonXLS") + ".x"] = "1";
             fields[consulted.NameOf("ImageButtonXLS") + ".y"] = "1";
-            var sheet = XlsxRows(browser, EmployeesTimeRound4Tests.PostForm(browser, consulted, fields));
+            var sheet = XlsxRows(browser, SequencesScalesAndSummariesTests.PostForm(browser, consulted, fields));
             Assert.Matches("\\|Task\\|Sector\\|[^|]*\\|Number\\|Employee\\|(?:[^|]*\\|){3}Total minutes\\|", string.Join("|", sheet[1]));
             Assert.Matches("\\|Riveting\\|Assembly\\|[^|]*\\|[^|]*\\|Rita Rebite\\|(?:[^|]*\\|){3}180\\|", string.Join("|", sheet[2]));
         }

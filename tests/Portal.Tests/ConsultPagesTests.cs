@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Portal.Tests.EmployeesTimeTests;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 
 namespace Portal.Tests
 {
@@ -14,12 +14,12 @@ namespace Portal.Tests
     /// movements, the day's statistics, truck stations), over HTTP through stubs/PortalHost, signed in as the administrator
     /// behind the licence.
     /// </summary>
-    public class ConsultPagesRound5Tests : IClassFixture<PortalSite>
+    public class ConsultPagesTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps$sel";
         private readonly PortalSite _site;
 
-        public ConsultPagesRound5Tests(PortalSite site)
+        public ConsultPagesTests(PortalSite site)
         {
             _site = site;
         }

@@ -13,12 +13,12 @@ namespace Portal.Tests
     /// The data assignment page's panels (each assigns one thing to the employees chosen in its grid) over HTTP
     /// through stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
-    public class EmployeesTimeRound3Tests : IClassFixture<PortalSite>
+    public class DataAssignmentPanelsTests : IClassFixture<PortalSite>
     {
         private const string Root = "623e6c22-5f51-469d-851e-818b95d5bf33"; // the company's root department (first run)
         private readonly PortalSite _site;
 
-        public EmployeesTimeRound3Tests(PortalSite site)
+        public DataAssignmentPanelsTests(PortalSite site)
         {
             _site = site;
         }

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
-using static Portal.Tests.EmployeesTimeRound5Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
+using static Portal.Tests.ExceptionsSwapsAndWorkSummariesTests;
 using static Portal.Tests.EmployeesTimeTests;
-using static Portal.Tests.RolesAutomaticInOutRound6Tests;
+using static Portal.Tests.RolesAutomaticInOutTests;
 
 namespace Portal.Tests
 {
@@ -12,11 +12,11 @@ namespace Portal.Tests
     /// The hour-bank day resume report and a schedule swap asked by an employee who sees her own data only, over HTTP
     /// through stubs/PortalHost, signed in behind the licence.
     /// </summary>
-    public class DayResumeTeleworkSwapRound7Tests : IClassFixture<PortalSite>
+    public class DayResumeAndScheduleSwapTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public DayResumeTeleworkSwapRound7Tests(PortalSite site)
+        public DayResumeAndScheduleSwapTests(PortalSite site)
         {
             _site = site;
         }

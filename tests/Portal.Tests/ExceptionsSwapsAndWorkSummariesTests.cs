@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Portal.Tests.EmployeesTimeTests;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 
 namespace Portal.Tests
 {
@@ -12,11 +12,11 @@ namespace Portal.Tests
     /// The exceptions' edit panel, the schedule swap requests' status filter, the month and day work summaries and the
     /// automatic schedules, over HTTP through stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
-    public class EmployeesTimeRound5Tests : IClassFixture<PortalSite>
+    public class ExceptionsSwapsAndWorkSummariesTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public EmployeesTimeRound5Tests(PortalSite site)
+        public ExceptionsSwapsAndWorkSummariesTests(PortalSite site)
         {
             _site = site;
         }

@@ -12,11 +12,11 @@ namespace Portal.Tests
     /// Round 4 of the import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
     /// licence and behind the export module (the tests' helper pages): the imports that start from an uploaded file.
     /// </summary>
-    public class ImportsRound4Tests : IClassFixture<PortalSite>
+    public class FileImportsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public ImportsRound4Tests(PortalSite site)
+        public FileImportsTests(PortalSite site)
         {
             _site = site;
         }

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Portal.Tests.EmployeesTimeTests;
-using static Portal.Tests.ExportsRound3Tests;
-using static Portal.Tests.ImportsRound4Tests;
+using static Portal.Tests.VacationAbsenceAndPunchExportsTests;
+using static Portal.Tests.FileImportsTests;
 
 namespace Portal.Tests
 {
@@ -13,12 +13,12 @@ namespace Portal.Tests
     /// Gerhup's absences file, the Minimal import's grid and the Excel (LC) import's update, over HTTP through
     /// stubs/PortalHost, signed in as the administrator behind the licence and the export module.
     /// </summary>
-    public class GerhupGiafExcelLCRound7Tests : IClassFixture<PortalSite>
+    public class GerhupMinimalAndExcelLcTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public GerhupGiafExcelLCRound7Tests(PortalSite site)
+        public GerhupMinimalAndExcelLcTests(PortalSite site)
         {
             _site = site;
         }
@@ -56,7 +56,7 @@ namespace Portal.Tests
             var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             var consulted = Upload(browser, browser.Get("/ImportExport/Minimal.aspx"), "ASPxButtonConsult", "UploadControl", "minimal.csv",
                 "Efectv;rhEmployee;Nome;Data;TipoHor\r\n;Number;;Admissao;\r\n8991;R8991;Joana Grelha;2024-01-15;T1\r\n");
-            Assert.Matches("(?s)>8991<.*>R8991<.*>Joana Grelha<.*>2024-01-15<.*>T1<", EmployeesTimeRound4Tests.Rows(consulted));
+            Assert.Matches("(?s)>8991<.*>R8991<.*>Joana Grelha<.*>2024-01-15<.*>T1<", SequencesScalesAndSummariesTests.Rows(consulted));
         }
 
         /// <summary>Excel (LC): a second file of the same number, imported with "update employees", renames the employee.</summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 using static Portal.Tests.EmployeesTimeTests;
 
 namespace Portal.Tests
@@ -12,12 +12,12 @@ namespace Portal.Tests
     /// Holidays in the recalculation, the tracking of approvals made in the approvals panel, the overtime consult's extra hours
     /// and the proof of life's statuses, over HTTP through stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
-    public class HolidaysTrackingProofOfLifeRound7Tests : IClassFixture<PortalSite>
+    public class HolidaysTrackingProofOfLifeTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps$sel";
         private readonly PortalSite _site;
 
-        public HolidaysTrackingProofOfLifeRound7Tests(PortalSite site)
+        public HolidaysTrackingProofOfLifeTests(PortalSite site)
         {
             _site = site;
         }
@@ -31,7 +31,7 @@ namespace Portal.Tests
             var id = EmployeeOnAPlan(browser, "Hol Rita");
             var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 9);
             var list = browser.PostBack(browser.Get("/Configurations/HolidayList.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
-            browser.PostBack(list, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(list, ("Name", "Hol"), ("Day", "9"),
+            browser.PostBack(list, "ASPxGridView1", "UPDATE", AccessSportAndAuditReportsTests.EditRow(list, ("Name", "Hol"), ("Day", "9"),
                 ("Month", day.Month.ToString()), ("Year", "2000"), ("Fixed", "True"), ("HolidayCity", "34e64f4f-07a3-4723-a660-27a1eef32f0d")));
             var period = new Dictionary<string, string> { { "ASPxDateEdit1", day.ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", day.ToString("yyyy-MM-dd") } };
             browser.Submit(browser.Get("/Attendance/EmployeeWorkResumeNew.aspx"), "ASPxButtonRecalcData", period, Tree, new[] { id });
@@ -103,7 +103,7 @@ namespace Portal.Tests
             var byStatus = browser.Get("/Employees/ProofOfLifeReportEmployees.aspx");
             foreach (var (status, option, shown, hidden) in new[] { ("0", "1", "Pol Rui", "Pol Rita"), ("1", "2", "Pol Rita", "Pol Rui") })
             {
-                var report = SettingsDevicesReportsRound3Tests.ReportText(browser.Submit(byStatus, "ASPxButtonReport", new Dictionary<string, string>(period) { { "ASPxRadioButtonList", status } }));
+                var report = AccessSportAndAuditReportsTests.ReportText(browser.Submit(byStatus, "ASPxButtonReport", new Dictionary<string, string>(period) { { "ASPxRadioButtonList", status } }));
                 Assert.Contains(shown, report);
                 Assert.DoesNotContain(hidden, report);
                 var source = browser.Get("/Employees/ProofOfLifeDashboardSource.aspx?startDate=" + DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") + "&endDate="
@@ -112,7 +112,7 @@ namespace Portal.Tests
                 Assert.DoesNotContain("\"Name\": \"" + hidden + "\"", source);
             }
             Assert.Matches("Department Total Suspensas Regulares (Company )?2 1 1",
-                SettingsDevicesReportsRound3Tests.ReportText(browser.Submit(browser.Get("/Employees/ProofOfLifeReportStatistics.aspx"), "ASPxButtonReport", period)));
+                AccessSportAndAuditReportsTests.ReportText(browser.Submit(browser.Get("/Employees/ProofOfLifeReportStatistics.aspx"), "ASPxButtonReport", period)));
         }
     }
 }

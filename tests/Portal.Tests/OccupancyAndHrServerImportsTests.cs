@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.SettingsDevicesReportsRound3Tests;
+using static Portal.Tests.AccessSportAndAuditReportsTests;
 
 namespace Portal.Tests
 {
@@ -12,11 +12,11 @@ namespace Portal.Tests
     /// tests' helper pages): the people-counting reports, an employee's access group in the employee editor, and the
     /// CezanneHR and Eticadata employee imports from their servers' stand-ins (stubs/HrServers).
     /// </summary>
-    public class OccupancyRound5Tests : IClassFixture<PortalSite>
+    public class OccupancyAndHrServerImportsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public OccupancyRound5Tests(PortalSite site)
+        public OccupancyAndHrServerImportsTests(PortalSite site)
         {
             _site = site;
         }

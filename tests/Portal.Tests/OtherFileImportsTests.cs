@@ -5,7 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.ImportsRound4Tests;
+using static Portal.Tests.FileImportsTests;
 
 namespace Portal.Tests
 {
@@ -13,12 +13,12 @@ namespace Portal.Tests
     /// Round 5 of the import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
     /// licence and behind the export module (the tests' helper pages): the remaining imports that start from an uploaded file.
     /// </summary>
-    public class ImportsRound5Tests : IClassFixture<PortalSite>
+    public class OtherFileImportsTests : IClassFixture<PortalSite>
     {
         private const string Grants = "UsersLimit=50&ModuleExportation=true";
         private readonly PortalSite _site;
 
-        public ImportsRound5Tests(PortalSite site)
+        public OtherFileImportsTests(PortalSite site)
         {
             _site = site;
         }

@@ -11,12 +11,12 @@ namespace Portal.Tests
     /// again is saved a second time as the page's edit, over HTTP through stubs/PortalHost, signed in as the administrator
     /// behind the licence (the tests' helper pages).
     /// </summary>
-    public class StoredFlagsRound5Tests : IClassFixture<PortalSite>
+    public class ReopenedDetailsPagesTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public StoredFlagsRound5Tests(PortalSite site)
+        public ReopenedDetailsPagesTests(PortalSite site)
         {
             _site = site;
         }
@@ -52,7 +52,7 @@ namespace Portal.Tests
             var page = browser.Get("/MaterialRequest/MaterialRequestDetails.aspx");
             var fields = new Dictionary<string, string>
             {
-                { "ASPxTextBoxQuantity", "1" }, { "ASPxComboBoxMaterialRequestOptions", EmployeesTimeRound4Tests.Option(page, "ASPxComboBoxMaterialRequestOptions", "Helmet") },
+                { "ASPxTextBoxQuantity", "1" }, { "ASPxComboBoxMaterialRequestOptions", SequencesScalesAndSummariesTests.Option(page, "ASPxComboBoxMaterialRequestOptions", "Helmet") },
                 { "ASPxMemoDescription", "White helmet" }, { Tree + "$focus", ids[0] }
             };
             Assert.Contains("Order created successfully", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonSave", fields)));
@@ -63,7 +63,7 @@ namespace Portal.Tests
             fields["ASPxMemoDescription"] = "Yellow helmet";
             var saved = browser.Submit(browser.Get("/MaterialRequest/MaterialRequestDetails.aspx?idMaterialRequest=" + id), "ButtonSave", fields);
             Assert.Equal(new[] { "Request updated successfully" }, EmployeesTimeTests.Alerts(saved));
-            var list = EmployeesTimeRound4Tests.Rows(browser.Submit(browser.Get("/MaterialRequest/MaterialRequestList.aspx"), "ASPxButtonConsult", consult, Tree + "$sel", ids));
+            var list = SequencesScalesAndSummariesTests.Rows(browser.Submit(browser.Get("/MaterialRequest/MaterialRequestList.aspx"), "ASPxButtonConsult", consult, Tree + "$sel", ids));
             Assert.Contains("Yellow helmet", list);
             Assert.DoesNotContain("White helmet", list);
         }
@@ -78,10 +78,10 @@ namespace Portal.Tests
             browser.PostBack(options, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", "on" }, { "ASPxGridView1$E3", "Jacket" } });
             var page = browser.Get("/MaterialRequest/MaterialRequestDetails.aspx");
             page = browser.Submit(page, "ASPxButtonAddMessage", new Dictionary<string, string> { { "ASPxTexTBoxMessage", "Size L please" } });
-            Assert.Contains(">Size L please<", EmployeesTimeRound4Tests.Rows(page, "ASPxGridViewMaterialRequestMessages"));
-            var saved = ImportsRound4Tests.Upload(browser, page, "ButtonSave", "UploadControl", "size-chart.txt", "L: 52", new Dictionary<string, string>
+            Assert.Contains(">Size L please<", SequencesScalesAndSummariesTests.Rows(page, "ASPxGridViewMaterialRequestMessages"));
+            var saved = FileImportsTests.Upload(browser, page, "ButtonSave", "UploadControl", "size-chart.txt", "L: 52", new Dictionary<string, string>
             {
-                { "ASPxTextBoxQuantity", "1" }, { "ASPxComboBoxMaterialRequestOptions", EmployeesTimeRound4Tests.Option(page, "ASPxComboBoxMaterialRequestOptions", "Jacket") },
+                { "ASPxTextBoxQuantity", "1" }, { "ASPxComboBoxMaterialRequestOptions", SequencesScalesAndSummariesTests.Option(page, "ASPxComboBoxMaterialRequestOptions", "Jacket") },
                 { "ASPxMemoDescription", "Rain jacket" }, { "ASPxTexTBoxMessage", "" }, { Tree + "$focus", ids[0] }
             });
             Assert.Contains("Order created successfully", EmployeesTimeTests.Alerts(saved));
@@ -89,8 +89,8 @@ namespace Portal.Tests
             var today = DateTime.Today.ToString("yyyy-MM-dd");
             var id = ShownKeys(browser.Submit(browser.Get("/MaterialRequest/MaterialRequestList.aspx"), "ASPxButtonConsult", new Dictionary<string, string> { { "ASPxDateEdit1", today }, { "ASPxDateEdit2", today } }, Tree + "$sel", ids)).Single();
             var opened = browser.Get("/MaterialRequest/MaterialRequestDetails.aspx?idMaterialRequest=" + id);
-            Assert.Contains(">Size L please<", EmployeesTimeRound4Tests.Rows(opened, "ASPxGridViewMaterialRequestMessages"));
-            Assert.Contains(">size-chart.txt<", EmployeesTimeRound4Tests.Rows(opened, "ASPxGridViewMaterialRequestFiles"));
+            Assert.Contains(">Size L please<", SequencesScalesAndSummariesTests.Rows(opened, "ASPxGridViewMaterialRequestMessages"));
+            Assert.Contains(">size-chart.txt<", SequencesScalesAndSummariesTests.Rows(opened, "ASPxGridViewMaterialRequestFiles"));
         }
 
         /// <summary>An expense saved with an attachment, opened again from the list, its attachment deleted and the expense
@@ -103,9 +103,9 @@ namespace Portal.Tests
             var types = browser.PostBack(browser.Get("/Employees/ExpenseTypes.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
             browser.PostBack(types, "ASPxGridView1", "UPDATE", new Dictionary<string, string> { { "ASPxGridView1$E2", "Parking" } });
             var page = browser.Get("/Employees/ExpenseDetails.aspx");
-            var saved = ImportsRound4Tests.Upload(browser, page, "ButtonSave", "UploadControl", "ticket.txt", "parking ticket", new Dictionary<string, string>
+            var saved = FileImportsTests.Upload(browser, page, "ButtonSave", "UploadControl", "ticket.txt", "parking ticket", new Dictionary<string, string>
             {
-                { "ASPxSpinEditRequestedValue", "4.5" }, { "ASPxComboBoxExpenseTypes", EmployeesTimeRound4Tests.Option(page, "ASPxComboBoxExpenseTypes", "Parking") },
+                { "ASPxSpinEditRequestedValue", "4.5" }, { "ASPxComboBoxExpenseTypes", SequencesScalesAndSummariesTests.Option(page, "ASPxComboBoxExpenseTypes", "Parking") },
                 { "ASPxMemoDescription", "Airport parking" }, { Tree + "$focus", ids[0] }
             });
             Assert.Contains("Despesa gravada com sucesso!", EmployeesTimeTests.Alerts(saved));
@@ -114,12 +114,12 @@ namespace Portal.Tests
             var list = browser.Submit(browser.Get("/Employees/ExpenseList.aspx"), "ASPxButtonConsult", new Dictionary<string, string> { { "ASPxDateEditStartDate", today }, { "ASPxDateEditEndDate", today } }, Tree + "$sel", ids);
             var details = browser.PostBack(list, Regex.Match(list.Html, "name=\"[^\"]*\\$(R0C\\d+\\$ImageButtonEdit)\"").Groups[1].Value, "", new Dictionary<string, string>());
             Assert.Contains("ExpenseDetails.aspx?id=", details.Url.ToString());
-            Assert.Contains(">ticket.txt<", EmployeesTimeRound4Tests.Rows(details, "ASPxGridViewExpenseAttachments"));
+            Assert.Contains(">ticket.txt<", SequencesScalesAndSummariesTests.Rows(details, "ASPxGridViewExpenseAttachments"));
             var deleted = browser.PostBack(details, Regex.Match(details.Html, "name=\"[^\"]*\\$(R0C\\d+\\$ImageButtonDelete)\"").Groups[1].Value, "", new Dictionary<string, string>());
-            Assert.DoesNotContain(">ticket.txt<", EmployeesTimeRound4Tests.Rows(deleted, "ASPxGridViewExpenseAttachments"));
+            Assert.DoesNotContain(">ticket.txt<", SequencesScalesAndSummariesTests.Rows(deleted, "ASPxGridViewExpenseAttachments"));
             Assert.Contains("Despesa gravada com sucesso!", EmployeesTimeTests.Alerts(browser.Submit(deleted, "ButtonSave", new Dictionary<string, string> { { Tree + "$focus", ids[0] } })));
 
-            Assert.DoesNotContain(">ticket.txt<", EmployeesTimeRound4Tests.Rows(browser.Get(details.Url.PathAndQuery), "ASPxGridViewExpenseAttachments"));
+            Assert.DoesNotContain(">ticket.txt<", SequencesScalesAndSummariesTests.Rows(browser.Get(details.Url.PathAndQuery), "ASPxGridViewExpenseAttachments"));
         }
 
         /// <summary>An authentication path saved with two device rows, opened again from the list, one row deleted and the path
@@ -129,26 +129,26 @@ namespace Portal.Tests
         {
             var browser = _site.SignIn("admin", "admin");
             var devices = new[] { "Gate East", "Gate West" };
-            var ids = devices.Select((name, i) => SettingsDevicesReportsRound4Tests.AddDevice(_site, browser, name, "8" + i).Device).ToList();
+            var ids = devices.Select((name, i) => DeviceAccessZoneTemperatureReportsTests.AddDevice(_site, browser, name, "8" + i).Device).ToList();
             browser = _site.SignIn("admin", "admin");
             var page = browser.Get("/Devices/AuthenticationPathDetails.aspx");
             foreach (var device in ids)
             {
                 page = browser.PostBack(page, "ASPxGridView1", "NEW", new Dictionary<string, string>());
-                page = browser.PostBack(page, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(page,
+                page = browser.PostBack(page, "ASPxGridView1", "UPDATE", AccessSportAndAuditReportsTests.EditRow(page,
                     ("IdDevices", device), ("DeviceType", "1"), ("IdDevicesGranted", device), ("IdDevicesDenied", device)));
             }
-            var fields = new Dictionary<string, string> { { "ASPxTextBoxName", "Gate path" }, { "ASPxComboBoxMovementsRules", EmployeesTimeRound4Tests.Option(page, "ASPxComboBoxMovementsRules", "Sequencial") } };
+            var fields = new Dictionary<string, string> { { "ASPxTextBoxName", "Gate path" }, { "ASPxComboBoxMovementsRules", SequencesScalesAndSummariesTests.Option(page, "ASPxComboBoxMovementsRules", "Sequencial") } };
             Assert.Contains("Device successfully added", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonAdd", fields)));
 
             var list = browser.Get("/Devices/AuthenticationPathList.aspx");
             var id = ShownKeys(list)[RowIndex(list, "ASPxGridView1", "Gate path")];
             var details = browser.Get("/Devices/AuthenticationPathDetails.aspx?id=" + id);
-            var first = Regex.Match(EmployeesTimeRound4Tests.Rows(details), devices[0] + "|" + devices[1]).Value;
+            var first = Regex.Match(SequencesScalesAndSummariesTests.Rows(details), devices[0] + "|" + devices[1]).Value;
             var deleted = browser.PostBack(details, "ASPxGridView1", "DELETE|0", new Dictionary<string, string>());
             Assert.Contains("Successfully modified device", EmployeesTimeTests.Alerts(browser.Submit(deleted, "ButtonAdd", fields)));
 
-            var rows = EmployeesTimeRound4Tests.Rows(browser.Get("/Devices/AuthenticationPathDetails.aspx?id=" + id));
+            var rows = SequencesScalesAndSummariesTests.Rows(browser.Get("/Devices/AuthenticationPathDetails.aspx?id=" + id));
             Assert.DoesNotContain(first, rows);
             Assert.Contains(devices.Single(d => d != first), rows);
         }
@@ -161,21 +161,21 @@ namespace Portal.Tests
             var browser = _site.Licensed("UsersLimit=50");
             var ids = EmployeesTimeTests.AddEmployees(browser, "Vasco Aviso", "Nuno Aviso");
             var page = browser.Get("/Warnings/WarningDetails.aspx");
-            page = ImportsRound4Tests.Upload(browser, page, "ButtonSave", "ASPxUploadDocument", "evacuation.txt", "exit by the north door");
+            page = FileImportsTests.Upload(browser, page, "ButtonSave", "ASPxUploadDocument", "evacuation.txt", "exit by the north door");
             page = browser.PostBack(page, "ASPxGridView1", "NEW", new Dictionary<string, string>());
             page = browser.PostBack(page, "ASPxGridView1", "UPDATE", new Dictionary<string, string>());
-            Assert.Contains(">evacuation.txt<", EmployeesTimeRound4Tests.Rows(page));
+            Assert.Contains(">evacuation.txt<", SequencesScalesAndSummariesTests.Rows(page));
             var fields = new Dictionary<string, string> { { "ASPxTextBoxTitle", "Evacuation drill" }, { "ASPxMemo1", "Friday" }, { "ASPxDateEditDatePublish", DateTime.Today.ToString("yyyy-MM-dd") } };
             Assert.Contains("Notice will come into force on the day " + DateTime.Today.ToString("yyyy-MM-dd") + "!", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonAddNewWarning", fields, Tree + "$sel", ids)));
 
             var list = browser.Get("/Warnings/WarningList.aspx");
             var id = ShownKeys(list, "ASPxGridViewWarnings")[RowIndex(list, "ASPxGridViewWarnings", "Evacuation drill")];
             var details = browser.Get("/Warnings/WarningDetails.aspx?idWarning=" + id);
-            Assert.Contains(">evacuation.txt<", EmployeesTimeRound4Tests.Rows(details));
+            Assert.Contains(">evacuation.txt<", SequencesScalesAndSummariesTests.Rows(details));
             var deleted = browser.PostBack(details, "ASPxGridView1", "DELETE|0", new Dictionary<string, string>());
             Assert.Contains("Data updated successfully", EmployeesTimeTests.Alerts(browser.Submit(deleted, "ButtonAddNewWarning", fields, Tree + "$sel", ids)));
 
-            Assert.DoesNotContain(">evacuation.txt<", EmployeesTimeRound4Tests.Rows(browser.Get("/Warnings/WarningDetails.aspx?idWarning=" + id)));
+            Assert.DoesNotContain(">evacuation.txt<", SequencesScalesAndSummariesTests.Rows(browser.Get("/Warnings/WarningDetails.aspx?idWarning=" + id)));
         }
 
         /// <summary>The page's grid's shown row keys (the hidden selshown field), in row order.</summary>
@@ -188,7 +188,7 @@ namespace Portal.Tests
         /// <summary>The index of the grid's row that shows <paramref name="text"/> (rows before it, less the header row).</summary>
         internal static int RowIndex(Page page, string grid, string text)
         {
-            var rows = EmployeesTimeRound4Tests.Rows(page, grid);
+            var rows = SequencesScalesAndSummariesTests.Rows(page, grid);
             return Regex.Matches(rows.Substring(0, rows.IndexOf(">" + text + "<", StringComparison.Ordinal)), "<tr\\b").Count - 2;
         }
     }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 using static Portal.Tests.EmployeesTimeTests;
 
 namespace Portal.Tests
@@ -11,12 +11,12 @@ namespace Portal.Tests
     /// the employee editor's grid) and the parameters panel's night window, over HTTP through stubs/PortalHost, signed in as the
     /// administrator behind the licence.
     /// </summary>
-    public class RolesAutomaticInOutRound6Tests : IClassFixture<PortalSite>
+    public class RolesAutomaticInOutTests : IClassFixture<PortalSite>
     {
         private const string AutoGrid = "ASPxGridViewEmployeeAutomaticInOut";
         private readonly PortalSite _site;
 
-        public RolesAutomaticInOutRound6Tests(PortalSite site)
+        public RolesAutomaticInOutTests(PortalSite site)
         {
             _site = site;
         }

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.SettingsDevicesReportsRound3Tests;
+using static Portal.Tests.AccessSportAndAuditReportsTests;
 
 namespace Portal.Tests
 {
@@ -11,11 +11,11 @@ namespace Portal.Tests
     /// The settings pages on the rows a new database is seeded with (016_DataLayer/Database/data.sql), issue 18, over HTTP through
     /// stubs/PortalHost, signed in as the administrator behind the licence (the tests' helper pages).
     /// </summary>
-    public class SettingsSeedRound5Tests : IClassFixture<PortalSite>
+    public class SeededSettingsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public SettingsSeedRound5Tests(PortalSite site)
+        public SeededSettingsTests(PortalSite site)
         {
             _site = site;
         }

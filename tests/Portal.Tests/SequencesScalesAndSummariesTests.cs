@@ -14,11 +14,11 @@ namespace Portal.Tests
     /// Schedule sequences, the data assignment panels with their own path, service scales and the exceptions and
     /// overtime summaries, over HTTP through stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
-    public class EmployeesTimeRound4Tests : IClassFixture<PortalSite>
+    public class SequencesScalesAndSummariesTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public EmployeesTimeRound4Tests(PortalSite site)
+        public SequencesScalesAndSummariesTests(PortalSite site)
         {
             _site = site;
         }

@@ -12,12 +12,12 @@ namespace Portal.Tests
     /// Round 2 of the task management / canteen / export pages over HTTP through stubs/PortalHost, signed in as the
     /// administrator behind the licence and behind each page's module (the tests' helper pages).
     /// </summary>
-    public class TasksCanteenExportsRound2Tests : IClassFixture<PortalSite>
+    public class TaskMovementsCanteenAndPhcTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public TasksCanteenExportsRound2Tests(PortalSite site)
+        public TaskMovementsCanteenAndPhcTests(PortalSite site)
         {
             _site = site;
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.EmployeesTimeRound4Tests;
+using static Portal.Tests.SequencesScalesAndSummariesTests;
 using static Portal.Tests.EmployeesTimeTests;
 
 namespace Portal.Tests
@@ -13,7 +13,7 @@ namespace Portal.Tests
     /// task management module: the task trees, the machines list, the sectors' pages and the task reports, on sectors Line A and
     /// Line B, tasks T41 (both sectors) and T42 (Line B) and three sector movements stored through the movements panel.
     /// </summary>
-    public class TaskManagementRound7Tests : IClassFixture<PortalSite>
+    public class TaskTreesMachinesAndSectorsTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private static readonly object SetUpLock = new object();
@@ -21,7 +21,7 @@ namespace Portal.Tests
         private static string _day;
         private readonly PortalSite _site;
 
-        public TaskManagementRound7Tests(PortalSite site)
+        public TaskTreesMachinesAndSectorsTests(PortalSite site)
         {
             _site = site;
         }
@@ -32,7 +32,7 @@ namespace Portal.Tests
         {
             var browser = SetUp();
             var page = browser.Get("/TaskManagement/TaskManagementSectors.aspx");
-            var rows = Rows(browser.Submit(page, "ASPxButtonConsult", new Dictionary<string, string>(), Tree + "$sel", new[] { ExportsRound3Tests.TreeNode(page, "T41") }));
+            var rows = Rows(browser.Submit(page, "ASPxButtonConsult", new Dictionary<string, string>(), Tree + "$sel", new[] { VacationAbsenceAndPunchExportsTests.TreeNode(page, "T41") }));
             Assert.Matches(">T41</td><td[^>]*>Line A</td>", rows);
             Assert.Matches(">T41</td><td[^>]*>Line B</td>", rows);
             Assert.DoesNotContain("T42", rows);
@@ -62,7 +62,7 @@ namespace Portal.Tests
             Assert.Contains("Machine added successfully", string.Join("|", Alerts(browser.Submit(browser.Get("/TaskManagement/MachinesDetails.aspx"), "ButtonSave",
                 new Dictionary<string, string> { { "ASPxTextBoxName", "Saw" }, { "ASPxTextBoxCode", "M9" }, { "ASPxSpinEditPrice", "12.5" }, { "ASPxCheckBoxActive", "on" } }))));
             var list = browser.Get("/TaskManagement/MachinesList.aspx");
-            var url = "/TaskManagement/MachinesDetails.aspx?idMachines=" + StoredFlagsRound5Tests.ShownKeys(list)[StoredFlagsRound5Tests.RowIndex(list, "ASPxGridView1", "Saw")];
+            var url = "/TaskManagement/MachinesDetails.aspx?idMachines=" + ReopenedDetailsPagesTests.ShownKeys(list)[ReopenedDetailsPagesTests.RowIndex(list, "ASPxGridView1", "Saw")];
             var details = browser.Get(url);
             Assert.Equal("12.5", Page.Attribute(details.Tag("ASPxSpinEditPrice"), "value"));
             browser.Submit(details, "ButtonSave", new Dictionary<string, string>());
@@ -97,7 +97,7 @@ namespace Portal.Tests
 
             var sheet = browser.Get("/TaskManagement/ReportTaskManagementDaySheet.aspx");
             var report = ReportText(browser.Submit(sheet, "ASPxButtonReport", new Dictionary<string, string> { { "ASPxDateEditStartDate", _day }, { "SelectionTree$ddNodes", "T41, T42" } },
-                Tree + "$sel", new[] { ExportsRound3Tests.TreeNode(sheet, "T41"), ExportsRound3Tests.TreeNode(sheet, "T42") }));
+                Tree + "$sel", new[] { VacationAbsenceAndPunchExportsTests.TreeNode(sheet, "T41"), VacationAbsenceAndPunchExportsTests.TreeNode(sheet, "T42") }));
             Assert.Matches("T41[^|]*\\|[^|]*\\|*Line A\\|[^|]*\\|03:00", report);
             Assert.Matches("T41[^|]*\\|[^|]*\\|*Line B\\|[^|]*\\|04:00", report);
             Assert.Matches("T42[^|]*\\|[^|]*\\|*Line B\\|[^|]*\\|01:30", report);
@@ -111,7 +111,7 @@ namespace Portal.Tests
             var browser = SetUp();
             var page = browser.Get("/TaskManagement/ReportTaskManagementHoursPerTaskPerSectors.aspx");
             var values = new Dictionary<string, string> { { "ASPxDateEdit1", _day }, { "ASPxDateEdit2", _day }, { "SelectionTree$ddNodes", "T41, T42" } };
-            var nodes = new[] { ExportsRound3Tests.TreeNode(page, "T41"), ExportsRound3Tests.TreeNode(page, "T42") };
+            var nodes = new[] { VacationAbsenceAndPunchExportsTests.TreeNode(page, "T41"), VacationAbsenceAndPunchExportsTests.TreeNode(page, "T42") };
             var again = browser.Submit(browser.Submit(page, "ASPxButtonReport", values, Tree + "$sel", nodes), "ASPxButtonReport", values, Tree + "$sel", nodes);
             var grid = Rows(again);
             Assert.Contains(">Task</th><th>Sector</th><th>Number</th><th>Employee</th>", grid);
@@ -129,7 +129,7 @@ namespace Portal.Tests
             var edit = browser.PostBack(browser.Get("/TaskManagement/TaskManagementSectorsValidationEdit.aspx?id=" + id), "ASPxCheckBoxShowAll", "",
                 new Dictionary<string, string> { { "ASPxCheckBoxShowAll", "on" }, { "ASPxCheckBoxShowApproved", "on" } });
             edit = browser.PostBack(edit, "gridExceptionList", "EDIT|0", new Dictionary<string, string>());
-            edit = browser.PostBack(edit, "gridExceptionList", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(edit, ("observations", "checked by lead")));
+            edit = browser.PostBack(edit, "gridExceptionList", "UPDATE", AccessSportAndAuditReportsTests.EditRow(edit, ("observations", "checked by lead")));
             Assert.Matches(">09:00</td>(<td[^>]*>[^<]*</td>){4}<td[^>]*>checked by lead</td>", edit.Html);
         }
 

@@ -10,12 +10,12 @@ namespace Portal.Tests
     /// Round 4 of the task management pages over HTTP through stubs/PortalHost, signed in as the administrator behind
     /// the licence and the task management module (the tests' helper pages).
     /// </summary>
-    public class TasksRound4Tests : IClassFixture<PortalSite>
+    public class TaskValidationAndSheetTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public TasksRound4Tests(PortalSite site)
+        public TaskValidationAndSheetTests(PortalSite site)
         {
             _site = site;
         }

@@ -12,12 +12,12 @@ namespace Portal.Tests
     /// Round 3 of the task management / export / dashboard pages over HTTP through stubs/PortalHost, signed in as the
     /// administrator behind the licence and behind each page's module (the tests' helper pages).
     /// </summary>
-    public class TasksExportsRound3Tests : IClassFixture<PortalSite>
+    public class TasksExportsDashboardsTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public TasksExportsRound3Tests(PortalSite site)
+        public TasksExportsDashboardsTests(PortalSite site)
         {
             _site = site;
         }

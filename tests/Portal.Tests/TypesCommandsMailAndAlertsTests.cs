@@ -11,11 +11,11 @@ namespace Portal.Tests
     /// Round 2 of the settings, devices, communication and report pages (issue 18) over HTTP through stubs/PortalHost,
     /// signed in as the administrator behind the licence (the tests' helper pages).
     /// </summary>
-    public class SettingsDevicesReportsRound2Tests : IClassFixture<PortalSite>
+    public class TypesCommandsMailAndAlertsTests : IClassFixture<PortalSite>
     {
         private readonly PortalSite _site;
 
-        public SettingsDevicesReportsRound2Tests(PortalSite site)
+        public TypesCommandsMailAndAlertsTests(PortalSite site)
         {
             _site = site;
         }
@@ -75,7 +75,7 @@ namespace Portal.Tests
             page = browser.PostBack(page, "ASPxComboBoxCountry", "", new Dictionary<string, string> { { "ASPxComboBoxCountry", Option(page, "ASPxComboBoxCountry", "Spain") } });
             var saved = browser.Submit(page, "ASPxButtonSave", new Dictionary<string, string>());
             Assert.Contains("Data saved successfully", Alerts(saved));
-            browser.PostBack(saved, "ASPxGridView1", "DELETE|" + StoredFlagsRound5Tests.RowIndex(saved, "ASPxGridView1", "Day"), new Dictionary<string, string>());
+            browser.PostBack(saved, "ASPxGridView1", "DELETE|" + ReopenedDetailsPagesTests.RowIndex(saved, "ASPxGridView1", "Day"), new Dictionary<string, string>());
 
             var signedIn = _site.SignIn("admin", "admin");
             var list = signedIn.Get("/Configurations/TypeExtraHourDetails.aspx");

@@ -12,12 +12,12 @@ namespace Portal.Tests
     /// Round 3 of the import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
     /// licence and behind the export module (the tests' helper pages): one test per distinct file writer.
     /// </summary>
-    public class ExportsRound3Tests : IClassFixture<PortalSite>
+    public class VacationAbsenceAndPunchExportsTests : IClassFixture<PortalSite>
     {
         private const string Tree = "SelectionTree$ddNodes$TreeDeps";
         private readonly PortalSite _site;
 
-        public ExportsRound3Tests(PortalSite site)
+        public VacationAbsenceAndPunchExportsTests(PortalSite site)
         {
             _site = site;
         }
