@@ -15,8 +15,8 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// The client SAP screens (Dralaria, Pelbevo) and the task and schedule reports brought in by
-    /// round 3 of issue 22, behind the licence (DesktopSession), each through its own handlers.
+    /// The client SAP screens (Dralaria, Pelbevo) and the task and schedule reports,
+    /// behind the licence (DesktopSession), each through its own handlers.
     /// </summary>
     public class ClientSapScreensAndTaskReportTests
     {

@@ -14,7 +14,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// The desktop's jobs behind its licence (DesktopSession): the login, an auxiliary table (skills),
+    /// The desktop behind its licence (DesktopSession): the login, an auxiliary table (skills),
     /// the department tree and the cost-centre tree, each through the screen's own handlers on the
     /// main window, the results read back from the database.
     /// </summary>

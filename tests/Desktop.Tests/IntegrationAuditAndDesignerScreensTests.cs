@@ -13,7 +13,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// The integration, report, designer and workflow screens (issue 22) behind the licence
+    /// The integration, report, designer and workflow screens behind the licence
     /// (DesktopSession), each through its own handlers on the main window.
     /// </summary>
     public class IntegrationAuditAndDesignerScreensTests

@@ -13,7 +13,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// The overtime-type table, the PHC overtime screen and the Access import (issue 22, round 3)
+    /// The overtime-type table, the PHC overtime screen and the Access import
     /// behind the licence (DesktopSession), each through its own handlers on the main window.
     /// </summary>
     public class OvertimeTypesAndPhcExtraHoursTests

@@ -14,7 +14,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// The older client SAP screens brought in by round 4 of issue 22 (Pelbevo extra hours and cost centres), behind
+    /// The older client SAP screens (Pelbevo extra hours and cost centres), behind
     /// the licence (DesktopSession), each through its own handlers, against the HR stand-in's SAP service.
     /// </summary>
     public class PelbevoExtraHoursAndCostCentresTests

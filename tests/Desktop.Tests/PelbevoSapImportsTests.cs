@@ -12,7 +12,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// The Pelbevo imports of issue 22 (round 5): the customer's SAP absence types and work schedules, read from the HR
+    /// The Pelbevo imports: the customer's SAP absence types and work schedules, read from the HR
     /// stand-in's SAP service and stored as reasons and schedules, behind the licence (DesktopSession), through the screens' handlers.
     /// </summary>
     public class PelbevoSapImportsTests

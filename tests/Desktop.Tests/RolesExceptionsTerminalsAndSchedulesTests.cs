@@ -10,7 +10,8 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// The desktop's jobs 4 to 10 behind its licence (DesktopSession): each screen opened from the main
+    /// The desktop's roles, exceptions, terminal records, vacation settings and schedules screens behind its
+    /// licence (DesktopSession): each screen opened from the main
     /// window, driven through its own handlers, the results read back from the database.
     /// </summary>
     public class RolesExceptionsTerminalsAndSchedulesTests

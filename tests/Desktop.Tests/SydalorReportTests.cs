@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Desktop.Tests
 {
-    /// <summary>The report screens of round 5 behind the licence (DesktopSession), each through its own handlers on the main window.</summary>
+    /// <summary>The report screens behind the licence (DesktopSession), each through its own handlers on the main window.</summary>
     public class SydalorReportTests
     {
         private static T Field<T>(object owner, string name) =>

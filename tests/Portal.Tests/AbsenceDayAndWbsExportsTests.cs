@@ -8,7 +8,7 @@ using static Portal.Tests.VacationAbsenceAndPunchExportsTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 5 of the import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
+    /// The import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
     /// licence and behind the export module (the tests' helper pages): a period and two employees chosen, the file
     /// downloaded with the rows the code computes for them; one test per distinct file writer, grouped by the data they export.
     /// </summary>

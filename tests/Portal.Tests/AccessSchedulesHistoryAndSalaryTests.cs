@@ -7,7 +7,7 @@ namespace Portal.Tests
 {
     /// <summary>
     /// Daily access schedules, the change-history and data-change reports, an employee's salaries and the report of days
-    /// without schedule (issue 45), over HTTP through stubs/PortalHost, signed in as the administrator behind the licence.
+    /// without schedule, over HTTP through stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
     public class AccessSchedulesHistoryAndSalaryTests : IClassFixture<PortalSite>
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 3 of the settings, devices, access, sport and report pages (issue 18) over HTTP through stubs/PortalHost,
+    /// The settings, devices, access, sport and report pages over HTTP through stubs/PortalHost,
     /// signed in as the administrator behind the licence (the tests' helper pages).
     /// </summary>
     public class AccessSportAndAuditReportsTests : IClassFixture<PortalSite>

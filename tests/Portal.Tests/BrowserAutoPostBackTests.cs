@@ -6,8 +6,8 @@ using static Portal.Tests.SequencesScalesAndSummariesTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 10, a control with a server change handler posts back when a browser changes it, over HTTP through
-    /// stubs/PortalHost, signed in as the administrator behind the licence (issue 63).
+    /// A control with a server change handler posts back when a browser changes it, over HTTP through
+    /// stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
     public class BrowserAutoPostBackTests : IClassFixture<PortalSite>
     {

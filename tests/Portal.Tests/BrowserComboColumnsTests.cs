@@ -8,8 +8,8 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 10, the grid columns that the page code fills with a list, over HTTP through stubs/PortalHost, signed in as the
-    /// administrator behind the licence (issue 61).
+    /// The grid columns that the page code fills with a list, over HTTP through stubs/PortalHost, signed in as the
+    /// administrator behind the licence.
     /// </summary>
     public class BrowserComboColumnsTests : IClassFixture<PortalSite>
     {

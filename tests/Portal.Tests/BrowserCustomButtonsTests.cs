@@ -6,7 +6,7 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 9, the rows' custom buttons over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
+    /// The rows' custom buttons over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// (the tests' helper pages): a row's delete button runs the list's CustomButtonClick, which deletes the row through the
     /// grid's client object as the grid's own Delete does.
     /// </summary>

@@ -9,8 +9,8 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 9, the task movements' date boxes over HTTP through stubs/PortalHost, signed in as the administrator behind the
-    /// licence and the task management module (issue 57).
+    /// The task movements' date boxes over HTTP through stubs/PortalHost, signed in as the administrator behind the
+    /// licence and the task management module.
     /// </summary>
     public class BrowserDateTimeTests : IClassFixture<PortalSite>
     {

@@ -4,8 +4,8 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 11, a combo its code disables renders disabled, over HTTP through stubs/PortalHost, signed in as the
-    /// administrator behind the licence (issue 69).
+    /// A combo its code disables renders disabled, over HTTP through stubs/PortalHost, signed in as the
+    /// administrator behind the licence.
     /// </summary>
     public class BrowserDisabledComboTests : IClassFixture<PortalSite>
     {

@@ -9,7 +9,7 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 8, the grids' client side over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
+    /// The grids' client side over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// (the tests' helper pages): what the page hands its grid's client script (the message after a row action, the row's
     /// key for its edit button, the planning's and the contingents' callbacks).
     /// </summary>

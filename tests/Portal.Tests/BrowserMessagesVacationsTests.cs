@@ -8,7 +8,7 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// What a browser needs of the pages (issues 51 and 52): SweetAlert2 for the code's messages, HolidayList's edit, the Vacations
+    /// What a browser needs of the pages: SweetAlert2 for the code's messages, HolidayList's edit, the Vacations
     /// calendar's client functions; over HTTP through stubs/PortalHost, signed in as the administrator behind the licence.
     /// </summary>
     public class BrowserMessagesVacationsTests : IClassFixture<PortalSite>

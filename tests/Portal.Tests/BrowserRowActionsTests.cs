@@ -8,7 +8,7 @@ using static Portal.Tests.SequencesScalesAndSummariesTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 10, the rows' action buttons over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
+    /// The rows' action buttons over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// (the tests' helper pages): a row's Approve runs the grid's CustomButtonClick, which sends the page's callback for the row.
     /// </summary>
     public class BrowserRowActionsTests : IClassFixture<PortalSite>

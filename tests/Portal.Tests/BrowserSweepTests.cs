@@ -6,7 +6,7 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 8, a sweep of the web root in a browser, over HTTP through stubs/PortalHost, signed in as the administrator behind
+    /// A sweep of the web root in a browser, over HTTP through stubs/PortalHost, signed in as the administrator behind
     /// the licence (the tests' helper pages): the lists whose code sets cpEditRedirectUrl open their details from the row's
     /// button, and the pages define the client functions their code calls by name.
     /// </summary>

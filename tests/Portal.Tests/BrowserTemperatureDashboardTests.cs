@@ -6,8 +6,8 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 11, the temperature dashboard's list and filter, over HTTP through stubs/PortalHost, signed in as the
-    /// administrator behind the licence (issue 68).
+    /// The temperature dashboard's list and filter, over HTTP through stubs/PortalHost, signed in as the
+    /// administrator behind the licence.
     /// </summary>
     public class BrowserTemperatureDashboardTests : IClassFixture<PortalSite>
     {

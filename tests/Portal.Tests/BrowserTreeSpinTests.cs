@@ -9,7 +9,7 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 10 of what a browser posts, over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
+    /// What a browser posts, over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// (the tests' helper pages): the selection tree's recursive selection and the spin edit's number box.
     /// </summary>
     public class BrowserTreeSpinTests : IClassFixture<PortalSite>

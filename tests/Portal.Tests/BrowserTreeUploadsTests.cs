@@ -5,7 +5,7 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 8 of the pages' client script over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
+    /// The pages' client script over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// and its modules (the tests' helper pages): the selection tree's client object and the SAP imports' file box.
     /// </summary>
     public class BrowserTreeUploadsTests : IClassFixture<PortalSite>

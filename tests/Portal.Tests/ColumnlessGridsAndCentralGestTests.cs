@@ -7,7 +7,7 @@ using static Portal.Tests.VacationAbsenceAndPunchExportsTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 7 of the grids and exports over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
+    /// The grids and exports over HTTP through stubs/PortalHost, signed in as the administrator behind the licence
     /// and its modules (the tests' helper pages): grids whose markup defines no columns, and CentralGest's file.
     /// </summary>
     public class ColumnlessGridsAndCentralGestTests : IClassFixture<PortalSite>

@@ -9,7 +9,7 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 4 of the import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
+    /// The import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
     /// licence and behind the export module (the tests' helper pages): the imports that start from an uploaded file.
     /// </summary>
     public class FileImportsTests : IClassFixture<PortalSite>

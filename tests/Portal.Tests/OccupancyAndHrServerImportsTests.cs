@@ -8,7 +8,7 @@ using static Portal.Tests.AccessSportAndAuditReportsTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 5 (issues 18 and 19) over HTTP through stubs/PortalHost, signed in as the administrator behind the licence (the
+    /// Over HTTP through stubs/PortalHost, signed in as the administrator behind the licence (the
     /// tests' helper pages): the people-counting reports, an employee's access group in the employee editor, and the
     /// CezanneHR and Eticadata employee imports from their servers' stand-ins (stubs/HrServers).
     /// </summary>

@@ -10,7 +10,7 @@ using static Portal.Tests.FileImportsTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 5 of the import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
+    /// The import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
     /// licence and behind the export module (the tests' helper pages): the remaining imports that start from an uploaded file.
     /// </summary>
     public class OtherFileImportsTests : IClassFixture<PortalSite>
@@ -218,7 +218,7 @@ namespace Portal.Tests
             Assert.Contains(">01/01/2001 14:00:00</td>", Breaks(morning));
             Assert.Contains(">01/01/2001 01:00:00</td>", Breaks(morning));
 
-            // Two SAP employees and two SAP departments (the pages of round 4).
+            // Two SAP employees and two SAP departments (the pages FileImportsTests drives).
             Func<string, string, string> employee = (number, name) => number + name.PadRight(80) + new string(' ', 172);
             var loaded = Upload(browser, browser.Get("/ImportExport/SAPImportEmployees.aspx"), "ButtonUploadDocument", "FileUploadDocument", "employees.txt",
                 employee("00009501", "Gil Sapplan") + "\r\n" + employee("00009502", "Hugo Sapplan") + "\r\n");

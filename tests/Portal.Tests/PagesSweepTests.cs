@@ -9,7 +9,7 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Faults found by opening every page of 009 as the administrator behind the licence (issues 17-19), over HTTP through
+    /// Faults found by opening every page of 009 as the administrator behind the licence, over HTTP through
     /// stubs/PortalHost.
     /// </summary>
     public class PagesSweepTests : IClassFixture<PortalSite>

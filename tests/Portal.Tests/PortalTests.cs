@@ -8,7 +8,7 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// The portal's first jobs over HTTP through stubs/PortalHost: the first run, the login page's licence
+    /// The portal's entry pages over HTTP through stubs/PortalHost: the first run, the login page's licence
     /// refusal, and, behind the licence (the tests' sign-in helper page), the dashboard, the password change
     /// and the logout. One site and database for the class; the first run is done once, by whichever test needs it first.
     /// </summary>

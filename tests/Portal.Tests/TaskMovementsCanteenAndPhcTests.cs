@@ -9,7 +9,7 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 2 of the task management / canteen / export pages over HTTP through stubs/PortalHost, signed in as the
+    /// The task management / canteen / export pages over HTTP through stubs/PortalHost, signed in as the
     /// administrator behind the licence and behind each page's module (the tests' helper pages).
     /// </summary>
     public class TaskMovementsCanteenAndPhcTests : IClassFixture<PortalSite>

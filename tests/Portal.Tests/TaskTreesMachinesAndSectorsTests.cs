@@ -9,7 +9,7 @@ using static Portal.Tests.EmployeesTimeTests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Task management round 7 over HTTP through stubs/PortalHost, signed in as the administrator behind the licence and the
+    /// Task management over HTTP through stubs/PortalHost, signed in as the administrator behind the licence and the
     /// task management module: the task trees, the machines list, the sectors' pages and the task reports, on sectors Line A and
     /// Line B, tasks T41 (both sectors) and T42 (Line B) and three sector movements stored through the movements panel.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 4 of the task management pages over HTTP through stubs/PortalHost, signed in as the administrator behind
+    /// The task management pages over HTTP through stubs/PortalHost, signed in as the administrator behind
     /// the licence and the task management module (the tests' helper pages).
     /// </summary>
     public class TaskValidationAndSheetTests : IClassFixture<PortalSite>

@@ -9,7 +9,7 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Round 3 of the import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
+    /// The import/export pages over HTTP through stubs/PortalHost, signed in as the administrator behind the
     /// licence and behind the export module (the tests' helper pages): one test per distinct file writer.
     /// </summary>
     public class VacationAbsenceAndPunchExportsTests : IClassFixture<PortalSite>
