@@ -822,10 +822,10 @@ public sealed class Translator
                 }
             case IIfCall iif:
                 {
-                    string a = Scalar(iif.ThenExpression, scope, out var at);
-                    string b2 = Scalar(iif.ElseExpression, scope, out var bt);
-                    type = SqlType.Higher(at, bt);
-                    return $"CASE WHEN {Predicate(iif.Predicate, scope)} THEN {a} ELSE {b2} END";
+                    string whenTrue = Scalar(iif.ThenExpression, scope, out var trueType);
+                    string whenFalse = Scalar(iif.ElseExpression, scope, out var falseType);
+                    type = SqlType.Higher(trueType, falseType);
+                    return $"CASE WHEN {Predicate(iif.Predicate, scope)} THEN {whenTrue} ELSE {whenFalse} END";
                 }
             case CoalesceExpression co:
                 {
