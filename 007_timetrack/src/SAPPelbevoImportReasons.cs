@@ -228,7 +228,7 @@ namespace time.track {
         private void simpleButtonClose_Click(object sender, EventArgs e) {
             try
             {
-            main.Method();
+            main.closePaginaPrincipal();
             }
             catch (Exception ex)
             {
