@@ -527,7 +527,7 @@ public partial class Configuration : BasePageExtended
     protected ASPxSpinEdit ASPxSpinEditTimeInSecondsToRefreshCountPeopleDashboard;
 
     // Left out of the build (README): this legacy version's Page_Load, FillPage, ButtonSave_Click and
-    // ASPxButtonTestSendEmail_Click, written for another framework; Configuration.2, .4 and .5 hold the
+    // ASPxButtonTestSendEmail_Click, written for another framework; Configuration.PageLoad, .Save and .Events hold the
     // fuller Page_Load, ButtonSave_Click and ASPxButtonTestSendEmail_Click that are built.
 #if CONFIGURATION_LEGACY
     /// <summary>
