@@ -28,7 +28,7 @@ public partial class AlertDetails : BasePageExtended
                 AddViewPageAudit("Alerts", "");
 
                 // Only the presence of the key decides between create and edit, even if its value
-                // is not a valid Guid. Lines 231, 476 and 1231 use the same test.
+                // is not a valid Guid. ButtonAdd_Click and LoadScreen use the same test.
                 var isNewItem = Request.QueryString["idAlerts"] == null;
 
                 // Creating needs the create function and editing needs the update function. Either
@@ -126,7 +126,7 @@ public partial class AlertDetails : BasePageExtended
             // LoadScreen must run before the fields below are filled. It rebuilds the properties
             // list that the selections below index into. It also clears Repeat and OneTimeMonth,
             // so those must be set afterwards. It copies the type text into the name only while
-            // the name is empty, and line 118 then overwrites that with the stored name. For an
+            // the name is empty, and the next line then overwrites that with the stored name. For an
             // existing alert it does not fill templates, because the query string holds idAlerts.
             LoadScreen();
             ASPxTextBoxName.Text = alertDto.Name;
@@ -587,7 +587,7 @@ public partial class AlertDetails : BasePageExtended
         string properties = "";
         // Baseline for LastProcess on every employee link made by this save: today at 04:00:00.
         // The alert-type branches below move it, and the final value is used only when new links
-        // are added (lines 652 and 669).
+        // are added (the two EmployeeAlertDto adds below).
         var date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 4, 0, 0);
         if (alertDto.IdAlertType == AppIdentifiers.idAlertsTypeApprovedRejectedInfo
             || alertDto.IdAlertType == AppIdentifiers.idAlertsTypeEmployeesVacationsFaults
@@ -641,7 +641,7 @@ public partial class AlertDetails : BasePageExtended
             )
         {
             // Threshold types start tomorrow at 04:00, and their spin value is stored as a plain
-            // integer string such as "5". Line 236 reads it back with Convert.ToInt32, so it must
+            // integer string such as "5". BindDetails reads it back with Convert.ToInt32, so it must
             // stay a bare number.
             date = date.AddDays(1);
             properties = Convert.ToInt32(ASPxSpinProperties.Value).ToString();
@@ -1073,7 +1073,7 @@ public partial class AlertDetails : BasePageExtended
         else if(idAlertsType == AppIdentifiers.idAlertsTypeHomeYears)
         {
             ASPxCheckBoxSendEmployees.Checked = true;
-            // The fixed 10 years here matches only the HomeYears spin default (line 1451).
+            // The fixed 10 years here matches only the HomeYears spin default (in LoadScreen).
             ASPxTextBoxSubjectEmployee.Text = "Parabéns pelos seus 10 anos de serviço";
             ASPxMemoBodyEmployee.Text = "Exmo./Exma. %employeeName%,"
                 + "\n\nVimos por este meio expressar o nosso reconhecimento e apreço pelos seus 10 anos de serviço.";

@@ -302,8 +302,8 @@ namespace time.track.portal
                     };
 
                     TimeTrackLogic.Logic.CrudService.Add(profileMonthScheduleDto);
-                    // Caches the new link so that later days of the same month find it at line
-                    // 244. Without this, a second month plan would be created for each day.
+                    // Caches the new link so that later days of the same month find it in the lookup
+                    // above. Without this, a second month plan would be created for each day.
                     pmsList.Add(profileMonthScheduleDto);
 
                     // A newly created month plan counts as one changed day, since it receives
