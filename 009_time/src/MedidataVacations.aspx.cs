@@ -144,14 +144,14 @@ public partial class MedidataVacations : BasePageExtended
         var nodes = SelectionTree.GetSelectedNodesReport();
         foreach (EmployeeReportDto n in nodes)
         {
-            doSomething(n.IdEmployees.ToString());
+            LoadEmployeeData(n.IdEmployees.ToString());
         }
     }
 
     /// <summary>
     /// Adds one row per vacation of this employee that falls in the selected range.
     /// </summary>
-    private void doSomething(string idEmployee)
+    private void LoadEmployeeData(string idEmployee)
     {
         // Counter starts at 0 for each employee, so idColumn is only unique within one employee's
         // rows.

@@ -154,11 +154,11 @@ public partial class MinimalExportMovements : BasePageExtended
         var nodes = SelectionTree.GetSelectedNodesReport();
         foreach (EmployeeReportDto n in nodes)
         {
-            doSomething(n.IdEmployees.ToString());
+            LoadEmployeeData(n.IdEmployees.ToString());
         }
     }
 
-    private void doSomething(string idEmployee)
+    private void LoadEmployeeData(string idEmployee)
     {
         // Start at 00:00:00 and end at 23:59:59 cover whole calendar days.
         DateTime initialDate = new DateTime(ASPxDateEdit1.Date.Year, ASPxDateEdit1.Date.Month, ASPxDateEdit1.Date.Day, 0, 0, 0);

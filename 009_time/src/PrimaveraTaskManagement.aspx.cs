@@ -127,7 +127,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
         ASPxGridView1.DataBind();
     }
 
-    private void doSomething(string idEmployee)
+    private void LoadEmployeeData(string idEmployee)
     {
         try
         {
@@ -171,7 +171,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
         var nodes = SelectionTree.GetSelectedNodesReport();
         foreach (EmployeeReportDto n in nodes)
         {
-            doSomething(n.IdEmployees.ToString());
+            LoadEmployeeData(n.IdEmployees.ToString());
         }
     }
 

@@ -144,10 +144,10 @@ namespace time.track_portal.ImportExport
             var data = this.SelectionTree.GetSelectedNodesReport();
             foreach (var employee in data)
             {
-                this.doSomething(employee.IdEmployees.ToString());
+                this.LoadEmployeeData(employee.IdEmployees.ToString());
             }
         }
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Guid.Parse throws if the id string is not a valid GUID. Nothing in this method
             // catches that.

@@ -124,11 +124,11 @@ namespace time.track_portal.ImportExport
             var employees = this.SelectionTree.GetSelectedNodesReport();
             foreach (var employee in employees)
             {
-                this.doSomething(employee.IdEmployees.ToString());
+                this.LoadEmployeeData(employee.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             var idEmp = Guid.Parse(idEmployee);
             var oEmployees = new List<Guid>() { idEmp };

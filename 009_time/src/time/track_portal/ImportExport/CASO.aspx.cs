@@ -126,7 +126,7 @@ namespace time.track_portal.ImportExport
             List<global::track.application.Dtos.Aggregates.EmployeeReportDto> list = SelectionTree.GetSelectedNodesReport();
             foreach (var emp in list)
             {
-                doSomething(emp.IdEmployees.ToString());
+                LoadEmployeeData(emp.IdEmployees.ToString());
             }
 
             // Clone copies only the schema, so tableL is empty and this loop adds no rows;
@@ -140,7 +140,7 @@ namespace time.track_portal.ImportExport
 
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The counter restarts at zero for every employee, so idColumn values repeat across
             // employees and are unique only within one employee's rows.

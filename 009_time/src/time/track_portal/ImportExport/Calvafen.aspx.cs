@@ -124,10 +124,10 @@ namespace time.track_portal.ImportExport
             // Each selected employee adds their rows in turn, so the rows are grouped by employee
             // in selection order.
             foreach (EmployeeReportDto emp in SelectionTree.GetSelectedNodesReport())
-                doSomething(emp.IdEmployees.ToString());
+                LoadEmployeeData(emp.IdEmployees.ToString());
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The range covers whole days, from midnight of the start date to 23:59:59 of the end
             // date, so movements on the end date are included.

@@ -105,11 +105,11 @@ namespace time.track_portal.ImportExport
             List<EmployeeReportDto> list = SelectionTree.GetSelectedNodesReport();
             foreach (var emp in list)
             {
-                doSomething(emp.IdEmployees.ToString());
+                LoadEmployeeData(emp.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             //indicar nestes parametros quais os tipos de exportação a ser extraída
             bool isAbsence = ASPxRadioButtonList1.SelectedIndex == 0 || ASPxRadioButtonList1.SelectedIndex == 2,

@@ -151,10 +151,10 @@ namespace time.track_portal.ImportExport
             List<EmployeeReportDto> list = SelectionTree.GetSelectedNodesReport();
 
             foreach (var item in list)
-                doSomething(item.IdEmployees.ToString());
+                LoadEmployeeData(item.IdEmployees.ToString());
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             //Data início
             var dateStart = new DateTime(ASPxDateEdit1.Date.Year, ASPxDateEdit1.Date.Month, ASPxDateEdit1.Date.Day, 0, 0, 0);

@@ -119,11 +119,11 @@ namespace time.track_portal.ImportExport
             foreach (var item in SelectionTree.GetSelectedNodesReport())
             {
                 var idEmployee = item.IdEmployees;
-                doSomething(idEmployee.ToString());
+                LoadEmployeeData(idEmployee.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Guid.Parse throws on text that is not a GUID. This input comes from the selected
             // node ids.

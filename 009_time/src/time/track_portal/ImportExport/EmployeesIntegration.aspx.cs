@@ -70,7 +70,7 @@ namespace time.track_portal.ImportExport
             ConfigureGridResources(ASPxGridView1);
             ASPxLabel3.Text = Resources.Localization.Resx.ExportType + ":";
             // The three items must stay in this order, with values "0" = all, "1" = extra hours
-            // and "2" = absences. doSomething and BuildConfFile1 compare against these values.
+            // and "2" = absences. LoadEmployeeData and BuildConfFile1 compare against these values.
             ASPxRadioButtonList1.Items[0].Text = Resources.Localization.Resx.AllM;
             ASPxRadioButtonList1.Items[1].Text = Resources.Localization.Resx.ExtraHours;
             ASPxRadioButtonList1.Items[2].Text = Resources.Localization.Resx.Absences;
@@ -153,11 +153,11 @@ namespace time.track_portal.ImportExport
             // selection order.
             foreach (var e in employees)
             {
-                doSomething(e.IdEmployees.ToString());
+                LoadEmployeeData(e.IdEmployees.ToString());
             }            
         }
 
-        private void doSomething(string idEmployee) 
+        private void LoadEmployeeData(string idEmployee) 
         {
             Guid idEmp = Guid.Parse(idEmployee); 
             List<Guid> listEmployeesIds = new List<Guid> { idEmp };

@@ -140,11 +140,11 @@ namespace time.track_portal.ImportExport
 
             foreach (var emp in selectedEmployeesReport)
             {
-                doSomething(emp.IdEmployees.ToString());
+                LoadEmployeeData(emp.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The id comes from Guid.ToString, so Guid.Parse here gets the value back. Employees
             // missing from the cached table are skipped silently.

@@ -153,11 +153,11 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto emp in selectedEmployees)
             {
-                doSomething(emp.IdEmployees.ToString());
+                LoadEmployeeData(emp.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The selection tree supplies the id as a Guid string. An employee missing from the
             // cached employee list produces no rows.

@@ -117,11 +117,11 @@ namespace time.track_portal.ImportExport
         {
             foreach (var item in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(item.IdEmployees.ToString());
+                LoadEmployeeData(item.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             Guid idEmployees = Guid.Parse(idEmployee);
             List<Guid> idEmployeeList = new List<Guid>() { idEmployees };

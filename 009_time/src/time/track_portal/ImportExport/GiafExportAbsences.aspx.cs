@@ -137,14 +137,14 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto employeeReportDto in listEmployeeReport)
             {
-                doSomething(employeeReportDto.IdEmployees.ToString());
+                LoadEmployeeData(employeeReportDto.IdEmployees.ToString());
             }
         }
 
         /// <summary>
         /// Appends one employee's absences and extra hours for the chosen range to the grid table.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             GIAF objGIAF = new GIAF(TimeTrackLogic.Logic);
 

@@ -150,10 +150,10 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto reportObj in this.SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(reportObj.IdEmployees.ToString());
+                LoadEmployeeData(reportObj.IdEmployees.ToString());
             }
         }
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Employees missing from the cached employee list are skipped silently.
             Guid id = Guid.Parse(idEmployee);

@@ -173,11 +173,11 @@ namespace time.track_portal.ImportExport
             var nodes = SelectionTree.GetSelectedNodesReport();
             foreach (var val in nodes)
             {
-                doSomething(val.IdEmployees.ToString());
+                LoadEmployeeData(val.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             var employeeId = Guid.Parse(idEmployee);
 

@@ -174,10 +174,10 @@ namespace time.track_portal.ImportExport
             List<EmployeeReportDto> employees = this.SelectionTree.GetSelectedNodesReport();
 
             foreach (EmployeeReportDto e in employees)
-                doSomething(e.IdEmployees.ToString());
+                LoadEmployeeData(e.IdEmployees.ToString());
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The counter restarts for every employee, so idColumn values repeat across employees.
             // They are unique only within one employee's hours followed by absences.

@@ -80,7 +80,7 @@ namespace time.track_portal.ImportExport
 
         /// <summary>
         /// Creates two tables with the same seven columns. _finalresult9 collects every exported
-        /// row, and _finalresultForm6 is bound to the grid after a lookup. The doSomething and
+        /// row, and _finalresultForm6 is bound to the grid after a lookup. The LoadEmployeeData and
         /// export code look columns up by these names, so renaming one means changing those lookups
         /// too.
         /// </summary>
@@ -164,7 +164,7 @@ namespace time.track_portal.ImportExport
             {
                 string TheIdEmployee = NodeDto.IdEmployees.ToString();
 
-                doSomething(TheIdEmployee);
+                LoadEmployeeData(TheIdEmployee);
 
 
             }
@@ -178,7 +178,7 @@ namespace time.track_portal.ImportExport
         /// Adds one export row for each merged vacation period of a single employee. The start date
         /// passed in is cut to midnight, while the end date goes through exactly as picked.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The counter starts again for each employee, so idColumn numbers periods inside one
             // employee and is not unique across the table.

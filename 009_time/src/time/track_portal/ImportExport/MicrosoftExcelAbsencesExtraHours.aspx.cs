@@ -159,7 +159,7 @@ namespace time.track_portal.ImportExport
             List<EmployeeReportDto> employees = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto e in employees)
             {
-                doSomething(e.IdEmployees.ToString());
+                LoadEmployeeData(e.IdEmployees.ToString());
             }
         }
         /// <summary>
@@ -167,7 +167,7 @@ namespace time.track_portal.ImportExport
         /// following the radio choice: "0" for both, "1" for extra hours, "2" for absences. An id
         /// with no matching employee adds nothing.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             Guid employeeId = Guid.Parse(idEmployee);
             List<Guid> employeeIds = new List<Guid> { employeeId };

@@ -88,7 +88,7 @@ namespace time.track_portal.ImportExport
 		}
 
 		/// <summary>
-		/// The column names here are the keys used by doSomething when filling rows and by
+		/// The column names here are the keys used by LoadEmployeeData when filling rows and by
 		/// BuildConfFile1 when writing the file. Renaming a column means changing all three places.
 		/// </summary>
 		private void BuildFinalTable()
@@ -147,7 +147,7 @@ namespace time.track_portal.ImportExport
 		{
 			foreach (EmployeeReportDto employee in this.SelectionTree.GetSelectedNodesReport())
 			{
-				doSomething(employee.IdEmployees.ToString());
+				LoadEmployeeData(employee.IdEmployees.ToString());
 			} 
 		}
 		/// <summary>
@@ -156,7 +156,7 @@ namespace time.track_portal.ImportExport
 		/// AuxiliarTables.Employees adds nothing. Each section has its own try/catch, so a failure
 		/// in extra hours still lets absences be added.
 		/// </summary>
-		private void doSomething(string idEmployee)
+		private void LoadEmployeeData(string idEmployee)
 		{
 			
 			Guid id = Guid.Parse(idEmployee);

@@ -111,10 +111,10 @@ namespace time.track_portal.ImportExport
             List<EmployeeReportDto> list = SelectionTree.GetSelectedNodesReport();
 
             foreach (var item in list)
-                doSomething(item.IdEmployees.ToString());
+                LoadEmployeeData(item.IdEmployees.ToString());
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Radio index 0 includes all three kinds; 1 selects clock entries and exits only, 2
             // the await rows only, 3 absences only.

@@ -85,7 +85,7 @@ namespace time.track_portal.ImportExport
             //Filters
             this.ASPxLabel3.Text = Localization.Resx.ExportType + ":";
             // Items are addressed by position. Their values "0" to "3" mean all, extra hours,
-            // absences and vacations. doSomething and BuildConfFile1 both rely on that mapping.
+            // absences and vacations. LoadEmployeeData and BuildConfFile1 both rely on that mapping.
             this.ASPxRadioButtonList1.Items[0].Text = Localization.Resx.AllM;
             this.ASPxRadioButtonList1.Items[1].Text = Localization.Resx.ExtraHours;
             this.ASPxRadioButtonList1.Items[2].Text = Localization.Resx.Absences;
@@ -201,7 +201,7 @@ namespace time.track_portal.ImportExport
             // selection order.
             foreach (EmployeeReportDto item in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(item.IdEmployees.ToString());
+                LoadEmployeeData(item.IdEmployees.ToString());
             }
         }
 
@@ -210,7 +210,7 @@ namespace time.track_portal.ImportExport
         /// vacations has its own try/catch, so a failure in one is logged and the other two still
         /// run. An employee missing from AuxiliarTables.Employees produces no rows.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             //Format parameter to GUID
             var employeeId = Guid.Parse(idEmployee);

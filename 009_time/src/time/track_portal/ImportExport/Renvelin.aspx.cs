@@ -118,11 +118,11 @@ namespace time.track_portal.ImportExport
 
             foreach (EmployeeReportDto numero in e)
             {
-                doSomething(numero.IdEmployees.ToString());
+                LoadEmployeeData(numero.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The range covers whole days: from 00:00:00 on the first date to 23:59:59 on the
             // second.

@@ -162,7 +162,7 @@ namespace time.track_portal.ImportExport
             foreach (global::track.application.Dtos.Aggregates.EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {
                 string solution = node.IdEmployees.ToString();
-                doSomething(solution);
+                LoadEmployeeData(solution);
             }
         }
 
@@ -171,7 +171,7 @@ namespace time.track_portal.ImportExport
         /// means extra hours, type "2" means absences and type "3" means vacations. Each block has
         /// its own try, so a failure in one block is logged and the others still run.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             Guid idEmp = Guid.Parse(idEmployee);
             var ids = new List<Guid>() { idEmp };

@@ -159,11 +159,11 @@ namespace time.track_portal.ImportExport
             // selection order.
             foreach (EmployeeReportDto node in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(node.IdEmployees.ToString());
+                LoadEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             Guid idemp = Guid.Parse(idEmployee);
             List<Guid> xx = new List<Guid> {idemp};

@@ -143,10 +143,10 @@ namespace time.track_portal.ImportExport
         {
             foreach (EmployeeReportDto aux in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(aux.IdEmployees.ToString());
+                LoadEmployeeData(aux.IdEmployees.ToString());
             }
         }
-        void doSomething(string idEmployee)
+        void LoadEmployeeData(string idEmployee)
         {
             Guid idEmp = Guid.Parse(idEmployee);
             List<Guid> employees = new List<Guid> { idEmp };

@@ -107,11 +107,11 @@ namespace time.track_portal.ImportExport
             {
                 var idEmployee = node.IdEmployees.ToString();
 
-                doSomething(idEmployee);
+                LoadEmployeeData(idEmployee);
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The end date is moved to 23:59:59 of the chosen day so absences on the last day are
             // included, e.g. 31/03 00:00 becomes 31/03 23:59:59.

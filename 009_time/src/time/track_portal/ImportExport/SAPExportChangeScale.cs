@@ -73,7 +73,7 @@ namespace time.track_portal.ImportExport
 
         protected void ButtonImport_Click(object sender, EventArgs e)
         {
-            // This page has no date range; a new empty list is stored first so doSomething can
+            // This page has no date range; a new empty list is stored first so LoadEmployeeData can
             // append to it directly.
             SAPExportChangeScaleList = new List<SapChangeScale>();
 
@@ -89,11 +89,11 @@ namespace time.track_portal.ImportExport
             {
                 var idEmployee = node.IdEmployees.ToString();
 
-                doSomething(idEmployee);
+                LoadEmployeeData(idEmployee);
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             var listChangeScales = sap.getChangeScale(idEmployee);
             if (listChangeScales != null && listChangeScales.Count > 0)

@@ -85,7 +85,7 @@ namespace time.track_portal.ImportExport
             }
 
             // The existing session list is emptied in place instead of being replaced; on the
-            // first consult it is null and doSomething creates it.
+            // first consult it is null and LoadEmployeeData creates it.
             if (SapChangeScheduleList != null)
             {
                 SapChangeScheduleList.Clear();
@@ -103,11 +103,11 @@ namespace time.track_portal.ImportExport
             {
                 var idEmployee = node.IdEmployees.ToString();
 
-                doSomething(idEmployee);
+                LoadEmployeeData(idEmployee);
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Unlike the other exports, the end date is passed as picked, with no end-of-day
             // adjustment.

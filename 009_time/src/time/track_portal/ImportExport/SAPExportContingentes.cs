@@ -92,11 +92,11 @@ namespace time.track_portal.ImportExport
             {
                 var idEmployee = node.IdEmployees.ToString();
 
-                doSomething(idEmployee);
+                LoadEmployeeData(idEmployee);
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Only the year matters, e.g. any date in 2024 gives the same quotas; the end date
             // picker plays no part.

@@ -138,11 +138,11 @@ namespace time.track_portal.ImportExport
             var seleccionados = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto item in seleccionados)
             {
-                doSomething(item.IdEmployees.ToString());
+                LoadEmployeeData(item.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The end date is widened to the last second of the chosen day, so a chosen end day of
             // the 10th becomes the 10th at 23:59:59. With no radio item selected, 0 is passed.

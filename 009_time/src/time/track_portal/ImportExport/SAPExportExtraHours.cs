@@ -101,11 +101,11 @@ namespace time.track_portal.ImportExport
             {
                 var idEmployee = node.IdEmployees.ToString();
 
-                doSomething(idEmployee);
+                LoadEmployeeData(idEmployee);
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The start is cut to midnight, so a time part left in the picker cannot drop rows
             // from the first day.

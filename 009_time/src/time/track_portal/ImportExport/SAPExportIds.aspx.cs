@@ -90,11 +90,11 @@ namespace time.track_portal.ImportExport
             // creating the file then shows the no-data alert.
             foreach (var node in nodesSelected)
             {
-                doSomething(node.IdEmployees.ToString());
+                LoadEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             var result = sap.getIDs(idEmployee);
 

@@ -104,11 +104,11 @@ namespace time.track_portal.ImportExport
 
             foreach (var node in nodesSelected)
             {
-                doSomething(node.IdEmployees.ToString());
+                LoadEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The range is widened to whole days, from 00:00:00 on the start day to 23:59:59 on
             // the end day. For example, 1 to 3 March covers 1 March 00:00:00 through 3 March

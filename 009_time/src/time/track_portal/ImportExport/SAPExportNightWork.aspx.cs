@@ -104,11 +104,11 @@ namespace time.track_portal.ImportExport
 
             foreach (var node in nodesSelected)
             {
-                doSomething(node.IdEmployees.ToString());
+                LoadEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Unlike the other exports, the editor dates are passed as they are, without widening
             // to whole days. Any time part they hold is kept in the range.

@@ -104,11 +104,11 @@ namespace time.track_portal.ImportExport
 
             foreach (var node in nodesSelected)
             {
-                doSomething(node.IdEmployees.ToString());
+                LoadEmployeeData(node.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // The end is the last second of the end day. For example, an end date of 3 March gives
             // 4 March 00:00:00 minus one second, which is 3 March 23:59:59.

@@ -125,10 +125,10 @@ namespace time.track_portal.ImportExport
             var selectedNodesRep = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto node in selectedNodesRep)
             {
-                doSomething(node.IdEmployees.ToString());
+                LoadEmployeeData(node.IdEmployees.ToString());
             }
         }
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Ids come from the selection tree's Guid values, so Parse expects a valid Guid
             // string.

@@ -170,11 +170,11 @@ namespace time.track_portal.ImportExport
             var seleccionados = SelectionTree.GetSelectedNodesReport();
             foreach (EmployeeReportDto item in seleccionados)
             {
-                doSomething(item.IdEmployees.ToString());
+                LoadEmployeeData(item.IdEmployees.ToString());
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Converter string para Guid para o acesso ao TimeTrack
 

@@ -160,13 +160,13 @@ namespace time.track_portal.ImportExport
             foreach (var emp in SelectionTree.GetSelectedNodesReport())
             {
 
-                doSomething(emp.IdEmployees.ToString());
+                LoadEmployeeData(emp.IdEmployees.ToString());
 
             }
 
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Each id comes from the selection tree as a Guid string. An employee missing from
             // AuxiliarTables.Employees is skipped and adds no rows.

@@ -87,7 +87,7 @@ namespace time.track_portal.ImportExport
             }
 
             // The table is rebuilt on every consult, dropping rows from earlier queries; column
-            // order must match the Rows.Add call in doSomething.
+            // order must match the Rows.Add call in LoadEmployeeData.
             TalentiaApiExportMovementsList = new DataTable();
             TalentiaApiExportMovementsList.Columns.Add("idMovimentsEntry");
             TalentiaApiExportMovementsList.Columns.Add("idMovimentsExit");
@@ -100,7 +100,7 @@ namespace time.track_portal.ImportExport
 
             foreach (var me in something)
             {
-                doSomething(me.IdEmployees.ToString());
+                LoadEmployeeData(me.IdEmployees.ToString());
             }
 
             ASPxGridView1.DataSource = TalentiaApiExportMovementsList;
@@ -112,7 +112,7 @@ namespace time.track_portal.ImportExport
         /// work-resume day that contains them, falling back to the calendar date, so a shift
         /// crossing midnight stays one pair.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             Guid idemp = Guid.Parse(idEmployee);
             List<Guid> idEmployees = new List<Guid>

@@ -148,7 +148,7 @@ namespace time.track_portal.ImportExport
 
             foreach (var employeeId in employeeIds)
             {
-                doSomething(employeeId.IdEmployees.ToString());
+                LoadEmployeeData(employeeId.IdEmployees.ToString());
             }
 
             // ordenar por ordem de  numFunc
@@ -161,7 +161,7 @@ namespace time.track_portal.ImportExport
         /// <summary>
         /// Employees missing from the auxiliary employee list are skipped entirely.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             Guid empId = Guid.Parse(idEmployee);
             var myid = new List<Guid> { empId };

@@ -115,7 +115,7 @@ namespace time.track_portal.ImportExport
             PageHeaderLabel.Text = "Wintouch";
             
             ASPxLabel3.Text = Localization.Resx.ExportType + ":";
-            // The radio item order must match the values tested in doSomething: 0 is all, 1 is
+            // The radio item order must match the values tested in LoadEmployeeData: 0 is all, 1 is
             // extra hours, 2 is absences and 3 is vacations.
             ASPxRadioButtonList1.Items[0].Text = Localization.Resx.AllM;
             ASPxRadioButtonList1.Items[1].Text = Localization.Resx.ExtraHours;
@@ -217,18 +217,18 @@ namespace time.track_portal.ImportExport
             // order: extra hours, then absences, then vacations per employee.
             foreach (var item in SelectionTree.GetSelectedNodesReport())
             {
-                doSomething(item.IdEmployees.ToString());
+                LoadEmployeeData(item.IdEmployees.ToString());
             }
         }
 
-        #region doSomething 
+        #region LoadEmployeeData 
 
         /// <summary>
         /// This fills both tables for one employee across the three sections. Each section has its
         /// own try/catch, so a failure in one is logged and the others still run. Guid.Parse sits
         /// outside those blocks, so a malformed id stops the whole consult.
         /// </summary>
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             Guid idEmp = Guid.Parse(idEmployee);
             List<Guid> empIds = new List<Guid> { idEmp };

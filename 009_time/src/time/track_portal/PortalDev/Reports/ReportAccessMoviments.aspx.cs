@@ -62,7 +62,7 @@ namespace time.track_portal.PortalDev.Reports
             }
 
             // This query is used only for its table schema. The rows are cleared and an extraInfo
-            // column is added, and doSomething later appends rows to that shape.
+            // column is added, and LoadEmployeeData later appends rows to that shape.
             result2 = TimeTrackLogic.DbMethods.GetAccessMovimentsFrominterval(AppIdentifiers.idEmployee.ToString(), ASPxDateEdit1.Date, ASPxDateEdit2.Date);
             try
             {
@@ -102,7 +102,7 @@ namespace time.track_portal.PortalDev.Reports
                 if (result2 != null) result2.Rows.Clear();
                 if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
                 {
-                    doSomething(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
+                    LoadEmployeeData(TimeTrackLogic.Logic.EmployeeDetails.Employee.IdEmployees.ToString());
                 }
                 else
                 {
@@ -118,7 +118,7 @@ namespace time.track_portal.PortalDev.Reports
                     // Each employee is queried on its own and the rows are appended to the shared
                     // result2 table.
                     foreach (Guid empId in empList)
-                        doSomething(empId.ToString());
+                        LoadEmployeeData(empId.ToString());
                 }
             }
             catch (Exception ex)
@@ -127,7 +127,7 @@ namespace time.track_portal.PortalDev.Reports
             }
         }
 
-        private void doSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             try
             {
