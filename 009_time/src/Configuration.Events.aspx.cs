@@ -240,7 +240,7 @@ public partial class Configuration : BasePageExtended
         {
             // The test uses the saved SMTP parameters, not any unsaved values on the page.
             // Settings must be saved before testing them.
-            var sua = new SmtpConfig
+            var smtpConfig = new SmtpConfig
             {
                 Server = TimeTrackLogic.Logic.Parameters.ParametersDto.SmtpServer,
                 Port = TimeTrackLogic.Logic.Parameters.ParametersDto.SmtpPort,
@@ -256,7 +256,7 @@ public partial class Configuration : BasePageExtended
             };
 
 
-            if (EmailService.SendEmail(sua, Resx.SendingTest, Resx.EmailSentToTestSmtpSettings, ASPxTextBoxEmailTest.Text))
+            if (EmailService.SendEmail(smtpConfig, Resx.SendingTest, Resx.EmailSentToTestSmtpSettings, ASPxTextBoxEmailTest.Text))
             {
                 ShowAlertBox(Resx.EmailSuccessfullySent, "Success");
             }
@@ -422,29 +422,29 @@ public partial class Configuration : BasePageExtended
         }
 
         // Busca o segundo ListBox
-        var listBoxFifth = (ASPxListBox)ASPxDropDownEditDaysToUsePackageHoursNegative.FindControl("listBoxDaysToUsePackageHoursNegative");
+        var daysToUsePackageHoursNegative = (ASPxListBox)ASPxDropDownEditDaysToUsePackageHoursNegative.FindControl("listBoxDaysToUsePackageHoursNegative");
 
-        if (listBoxFifth != null)
+        if (daysToUsePackageHoursNegative != null)
         {
-            listBoxFifth.Items.Clear(); // Garante que não haja itens duplicados
-            listBoxFifth.DataSource = WeekDayDto.GetDataWithHoliday();
-            listBoxFifth.DataBind();
+            daysToUsePackageHoursNegative.Items.Clear(); // Garante que não haja itens duplicados
+            daysToUsePackageHoursNegative.DataSource = WeekDayDto.GetDataWithHoliday();
+            daysToUsePackageHoursNegative.DataBind();
 
             // Marca todos os itens como selecionados
-            listBoxFifth.SelectAll();
+            daysToUsePackageHoursNegative.SelectAll();
         }
 
         // Busca o terceiro ListBox
-        var listBoxThird = (ASPxListBox)ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.FindControl("listBoxHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours");
+        var hourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours = (ASPxListBox)ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.FindControl("listBoxHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours");
 
-        if (listBoxThird != null)
+        if (hourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours != null)
         {
-            listBoxThird.Items.Clear(); // Garante que não haja itens duplicados
-            listBoxThird.DataSource = WeekDayDto.GetDataWithHoliday();
-            listBoxThird.DataBind();
+            hourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.Items.Clear(); // Garante que não haja itens duplicados
+            hourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.DataSource = WeekDayDto.GetDataWithHoliday();
+            hourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.DataBind();
 
             // Marca todos os itens como selecionados
-            listBoxThird.SelectAll();
+            hourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.SelectAll();
         }
 
         // Atualiza o texto do campo com todos os valores

@@ -498,16 +498,16 @@ public partial class Configuration : BasePageExtended
     /// </summary>
     protected void ASPxGridViewVacationsnhancementRule_RowInserting(object sender, DevExpress.Web.Data.ASPxDataInsertingEventArgs e)
     {
-        var vacationsnhancementRule = new VacationEnhancementRuleDto();
+        var vacationEnhancementRule = new VacationEnhancementRuleDto();
         // MaxAbsences is read as a decimal, so fractional absence counts are accepted. The number
         // of days to add is a whole number.
-        vacationsnhancementRule.MaxAbsences = (int)Convert.ToDecimal(e.NewValues["MaxAbsences"].ToString());
-        vacationsnhancementRule.NumberDaysToAdd = Convert.ToInt32(e.NewValues["NumberDaysToAdd"].ToString());
-        vacationsnhancementRule.IsActive = Convert.ToBoolean(e.NewValues["IsActive"].ToString());
+        vacationEnhancementRule.MaxAbsences = (int)Convert.ToDecimal(e.NewValues["MaxAbsences"].ToString());
+        vacationEnhancementRule.NumberDaysToAdd = Convert.ToInt32(e.NewValues["NumberDaysToAdd"].ToString());
+        vacationEnhancementRule.IsActive = Convert.ToBoolean(e.NewValues["IsActive"].ToString());
 
-        CrudService.Add<VacationEnhancementRuleDto>(vacationsnhancementRule);
+        CrudService.Add<VacationEnhancementRuleDto>(vacationEnhancementRule);
 
-        VacationEnhancementRuleList.Add(vacationsnhancementRule);
+        VacationEnhancementRuleList.Add(vacationEnhancementRule);
 
         e.Cancel = true;
         ASPxGridViewVacationsnhancementRule.CancelEdit();

@@ -525,11 +525,11 @@ public partial class EmployeeDetails : BasePageExtended
         if (container != null)
         {
             int rowIndex = container.VisibleIndex;
-            var container2 = container.Grid;
+            var grid = container.Grid;
             // A new row has no key yet, so its list box stays empty.
-            if (container.Grid.GetRowValues(rowIndex, container2.KeyFieldName) != null)
+            if (container.Grid.GetRowValues(rowIndex, grid.KeyFieldName) != null)
             {
-                Guid rowKey = Guid.Parse(container.Grid.GetRowValues(rowIndex, container2.KeyFieldName).ToString());
+                Guid rowKey = Guid.Parse(container.Grid.GetRowValues(rowIndex, grid.KeyFieldName).ToString());
                 AiEmployeeParameterDto item = EmployeeAggregate.AiEmployeeParameterList.FirstOrDefault(x => x.Id == rowKey);
                 if (item != null)
                 {

@@ -1074,7 +1074,7 @@ namespace time.track_portal.ImportExport
                 }
                 try
                 {
-                    DataTable ax = (DataTable)ASPxGridView1.DataSource;
+                    DataTable gridTable = (DataTable)ASPxGridView1.DataSource;
                     string diskFilename = Path.Combine(TimeTrackLogic.DownloadsPath, filename);
 
                     FileHelper.EnsureDirectoryExists(diskFilename);
@@ -1097,9 +1097,9 @@ namespace time.track_portal.ImportExport
                     ShowAlertBox(Localization.Resx.FileCreatedSuccess, "Success");
                     // This disposes the table bound to the grid, which on postback is
                     // _finalresultForm.
-                    if (ax != null)
+                    if (gridTable != null)
                     {
-                        ax.Dispose();
+                        gridTable.Dispose();
                     }
                 }
                 catch (Exception ex2)
