@@ -164,7 +164,7 @@ namespace time.track_portal.ImportExport
             var myComboBoxResult = SelectionTree.GetSelectedNodesReport();
 
             foreach (EmployeeReportDto dto in myComboBoxResult)
-                DoSomething(dto.IdEmployees.ToString());
+                LoadEmployeeData(dto.IdEmployees.ToString());
         }
 
         /// <summary>
@@ -172,7 +172,7 @@ namespace time.track_portal.ImportExport
         /// values, while _finalresultForm5 keeps the formatted date strings shown in the grid and
         /// exported.
         /// </summary>
-        private void DoSomething(string idEmployee)
+        private void LoadEmployeeData(string idEmployee)
         {
             // Guid.Parse throws a FormatException if the id is not a valid GUID.
             var idEmployeeGuid = Guid.Parse(idEmployee);
