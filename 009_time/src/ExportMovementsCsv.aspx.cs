@@ -118,10 +118,10 @@ public partial class ExportMovementsCsv : BasePageExtended
             return;
         }
 
-        BuildConfFile1();
+        BuildConfFile();
     }
 
-    private void BuildConfFile1()
+    private void BuildConfFile()
     {
         try
         {
@@ -154,7 +154,7 @@ public partial class ExportMovementsCsv : BasePageExtended
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(nameof(BuildConfFile1), ex);
+                AppLog.Log.Error(nameof(BuildConfFile), ex);
                 ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error");
             }
 

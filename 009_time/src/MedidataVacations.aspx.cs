@@ -103,7 +103,7 @@ public partial class MedidataVacations : BasePageExtended
     }
 
     /// <summary>
-    /// Column names are the contract with BuildConfFile1, which reads numFunc, beginDate, endDate,
+    /// Column names are the contract with BuildConfFile, which reads numFunc, beginDate, endDate,
     /// nDays and year by name. Renaming one here breaks the file writer.
     /// </summary>
     private void BuildFinalTable()
@@ -238,10 +238,10 @@ public partial class MedidataVacations : BasePageExtended
             ShowAlertBox(track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error", "");//The table has no data
             return;
         }
-        BuildConfFile1();
+        BuildConfFile();
     }
 
-    private void BuildConfFile1()
+    private void BuildConfFile()
     {
         try
         {
@@ -293,7 +293,7 @@ public partial class MedidataVacations : BasePageExtended
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error", "");//"Error creating file."
             }
             // Runs after the inner try/catch, so the writer is closed whether or not writing a row

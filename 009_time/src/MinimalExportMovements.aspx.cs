@@ -50,7 +50,7 @@ public partial class MinimalExportMovements : BasePageExtended
     protected ASPxButton ButtonCreate;
 
     /// <summary>
-    /// Distinct device codes from the last Consult are kept in session. BuildConfFile1 writes one
+    /// Distinct device codes from the last Consult are kept in session. BuildConfFile writes one
     /// file per code.
     /// </summary>
     public ArrayList listDevices
@@ -215,10 +215,10 @@ public partial class MinimalExportMovements : BasePageExtended
             ShowAlertBox(track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error", "");//The table has no data
             return;
         }
-        BuildConfFile1();
+        BuildConfFile();
     }
 
-    private void BuildConfFile1()
+    private void BuildConfFile()
     {
         try
         {
@@ -267,7 +267,7 @@ public partial class MinimalExportMovements : BasePageExtended
                         }
                         catch (Exception ex)
                         {
-                            AppLog.Log.Error("BuildConfFile1", ex);
+                            AppLog.Log.Error("BuildConfFile", ex);
                             ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile, "error", ""); // "Error creating file."
                         }
 
@@ -293,7 +293,7 @@ public partial class MinimalExportMovements : BasePageExtended
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error", "");//"Error creating file."
             }
         }

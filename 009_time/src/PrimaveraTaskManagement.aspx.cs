@@ -97,7 +97,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
     }
 
     /// <summary>
-    /// Column order here matches the field order BuildConfFile1 writes: number;date;movType;code.
+    /// Column order here matches the field order BuildConfFile writes: number;date;movType;code.
     /// </summary>
     private void BuildFinalTable()
     {
@@ -183,10 +183,10 @@ public partial class PrimaveraTaskManagement : BasePageExtended
             return;
         }
 
-        BuildConfFile1();
+        BuildConfFile();
     }
 
-    private void BuildConfFile1()
+    private void BuildConfFile()
     {
         try
         {
@@ -219,7 +219,7 @@ public partial class PrimaveraTaskManagement : BasePageExtended
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error", "");//"Error creating file."
             }
             // Runs after the inner try/catch, so the writer is closed whether or not a write

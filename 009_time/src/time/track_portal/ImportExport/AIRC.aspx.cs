@@ -330,10 +330,10 @@ namespace time.track_portal.ImportExport
                 this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error");
                 return;
             }
-            this.BuildConfFile1();
+            this.BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -399,7 +399,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex);
+                    AppLog.Log.Error("BuildConfFile", ex);
                     this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error");
                 }
 
@@ -410,7 +410,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 this.ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error");
             }
         }
@@ -426,7 +426,7 @@ namespace time.track_portal.ImportExport
             DateTime MyDate;
 
             // Convert.ToDateTime throws on a string it cannot parse. That exception reaches the
-            // catch in BuildConfFile1, which logs it and shows the error box.
+            // catch in BuildConfFile, which logs it and shows the error box.
             MyDate = Convert.ToDateTime(Date.ToString());
 
             string DataDia = MyDate.Day.ToString();

@@ -66,7 +66,7 @@ namespace time.track_portal.ImportExport
         }
 
         /// <summary>
-        /// Defines the nine export columns in file order. BuildConfFile1 writes them by name and
+        /// Defines the nine export columns in file order. BuildConfFile writes them by name and
         /// quotes only HrMinIni, so renaming or adding a column means changing the format string as
         /// well.
         /// </summary>
@@ -305,10 +305,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            this.BuildConfFile1();
+            this.BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -382,7 +382,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex);
+                    AppLog.Log.Error("BuildConfFile", ex);
                     ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error");
                 }
                 finally
@@ -397,7 +397,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error");
             }
         }

@@ -241,10 +241,10 @@ namespace time.track_portal.ImportExport
                 ShowAlertBox(Resx.TheTableHasNoData, "Error", "");
                 return;
             }
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -300,7 +300,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    global::track.infrastructure.logging.AppLog.Log.Error("BuildConfFile1", ex);
+                    global::track.infrastructure.logging.AppLog.Log.Error("BuildConfFile", ex);
                     ShowAlertBox(Resx.ErrorCreatingFile, "Error", "");
                 }
 
@@ -311,7 +311,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                global::track.infrastructure.logging.AppLog.Log.Error("BuildConfFile1", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(Resx.ErrorCreatingFile, "Error", "");
             }
         }

@@ -207,10 +207,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -267,13 +267,13 @@ namespace time.track_portal.ImportExport
                         }
                         catch (Exception ex)
                         {
-                            AppLog.Log.Error("BuildConfFile1", ex);
+                            AppLog.Log.Error("BuildConfFile", ex);
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex);
+                    AppLog.Log.Error("BuildConfFile", ex);
                 }
 
                 FileInfo fileInfo = new FileInfo(url);

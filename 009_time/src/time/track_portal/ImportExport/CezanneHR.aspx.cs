@@ -291,10 +291,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            this.BuildConfFile1();
+            this.BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {

@@ -445,11 +445,11 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
 
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -556,7 +556,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex);
+                    AppLog.Log.Error("BuildConfFile", ex);
                     ShowAlertBox(Resx.ErrorCreatingFile);
                 }
                 // The writer is closed after the inner catch, so it is closed whether or not
@@ -567,7 +567,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(Resx.ErrorCreatingFile);
             }
         }

@@ -70,7 +70,7 @@ namespace time.track_portal.ImportExport
             ConfigureGridResources(ASPxGridView1);
             ASPxLabel3.Text = Resources.Localization.Resx.ExportType + ":";
             // The three items must stay in this order, with values "0" = all, "1" = extra hours
-            // and "2" = absences. LoadEmployeeData and BuildConfFile1 compare against these values.
+            // and "2" = absences. LoadEmployeeData and BuildConfFile compare against these values.
             ASPxRadioButtonList1.Items[0].Text = Resources.Localization.Resx.AllM;
             ASPxRadioButtonList1.Items[1].Text = Resources.Localization.Resx.ExtraHours;
             ASPxRadioButtonList1.Items[2].Text = Resources.Localization.Resx.Absences;
@@ -383,10 +383,10 @@ namespace time.track_portal.ImportExport
                 ShowAlertBox(Resources.Localization.Resx.TheTableHasNoData, "Error", ""); 
                 return;
             }
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -467,7 +467,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception Ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", Ex);
+                    AppLog.Log.Error("BuildConfFile", Ex);
                     ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
                 }
 
@@ -478,7 +478,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception Ex)
             {
-                AppLog.Log.Error("BuildConfFile1", Ex);
+                AppLog.Log.Error("BuildConfFile", Ex);
                 ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
             }
         }

@@ -400,10 +400,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -475,7 +475,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error(nameof(BuildConfFile1), ex);
+                    AppLog.Log.Error(nameof(BuildConfFile), ex);
                     ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error");
                 }
                 // Closing the writer flushes the buffered lines to disk. It runs whether or not
@@ -484,7 +484,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(nameof(BuildConfFile1), ex);
+                AppLog.Log.Error(nameof(BuildConfFile), ex);
                 ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error");
             }
         }

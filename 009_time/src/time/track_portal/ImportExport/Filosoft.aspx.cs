@@ -514,10 +514,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             if (_finalresult19 != null && _finalresult19.Rows.Count > 0)
             {

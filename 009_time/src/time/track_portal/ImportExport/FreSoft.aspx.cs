@@ -430,10 +430,10 @@ namespace time.track_portal.ImportExport
                 ShowAlertBox(Resources.Localization.Resx.TheTableHasNoData, "Error", "");
                 return;
             }
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             if ((_finalresult19 != null) && (_finalresult19.Rows.Count > 0))
             {

@@ -266,13 +266,13 @@ namespace time.track_portal.ImportExport
             }
             else
             {
-                BuildConfFile1();
+                BuildConfFile();
             }
         }
         #endregion
 
         #region Functions
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {

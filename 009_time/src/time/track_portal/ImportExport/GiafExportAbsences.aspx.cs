@@ -178,10 +178,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
             else
-                BuildConfFile1();
+                BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -206,7 +206,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(nameof(BuildConfFile1), ex);
+                AppLog.Log.Error(nameof(BuildConfFile), ex);
                 ShowAlertBox(Resx.ErrorCreatingFile, "Error");
             }
         }

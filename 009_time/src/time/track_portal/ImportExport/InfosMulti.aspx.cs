@@ -179,11 +179,11 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
 
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -280,7 +280,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex);
+                    AppLog.Log.Error("BuildConfFile", ex);
                     ShowAlertBox(Resx.ErrorCreatingFile, "Error");
                 }
                 // This runs both after success and after a caught write error, so the file handle
@@ -289,7 +289,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception exx)
             {
-                AppLog.Log.Error("BuildConfFile1", exx);
+                AppLog.Log.Error("BuildConfFile", exx);
                 ShowAlertBox(Resx.ErrorCreatingFile, "Error");
             }
         }

@@ -404,9 +404,9 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            this.BuildConfFile1();
+            this.BuildConfFile();
         }
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -484,7 +484,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception exLines)
                 {
-                    AppLog.Log.Error("BuildConfFile1", exLines);
+                    AppLog.Log.Error("BuildConfFile", exLines);
                     ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error");
                 }
 
@@ -494,7 +494,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception exFile)
             {
-                AppLog.Log.Error("BuildConfFile1", exFile);
+                AppLog.Log.Error("BuildConfFile", exFile);
                 ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error");
             }
         }

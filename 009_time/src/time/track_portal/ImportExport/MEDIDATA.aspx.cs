@@ -163,7 +163,7 @@ namespace time.track_portal.ImportExport
             if (_finalresultForm7.Rows.Count == 0)
                 ShowAlertBox(Resources.Localization.Resx.NoDataToDisplayCheckIfHaveCodesParameterized, "Info");
 
-            // The grid shows the Form7 table, and BuildConfFile1 writes the file from the grid's
+            // The grid shows the Form7 table, and BuildConfFile writes the file from the grid's
             // data source. That makes the formatted string date the one that reaches the file.
             this.ASPxGridView1.DataSource = this._finalresultForm7;
             this.ASPxGridView1.DataBind();
@@ -349,10 +349,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -422,7 +422,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex);
+                    AppLog.Log.Error("BuildConfFile", ex);
                     ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error");
                 }
 
@@ -432,7 +432,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error");
             }
         }

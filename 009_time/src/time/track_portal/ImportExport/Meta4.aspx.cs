@@ -46,7 +46,7 @@ namespace time.track_portal.ImportExport
             else
             {
                 // On postbacks the grid gets _finalresult9 back as its data source.
-                // ButtonCreate_Click and BuildConfFile1 read rows from this table and from the
+                // ButtonCreate_Click and BuildConfFile read rows from this table and from the
                 // grid's DataSource, so the export needs this rebinding.
                 if (_finalresult9 != null)
                 {
@@ -304,13 +304,13 @@ namespace time.track_portal.ImportExport
             }
             else
             {
-                BuildConfFile1();
+                BuildConfFile();
             }
 
         }
 
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
 
             try
@@ -394,7 +394,7 @@ namespace time.track_portal.ImportExport
                 catch (Exception ex1)
                 {
 
-                    AppLog.Log.Error("BuildConfFile1", ex1);
+                    AppLog.Log.Error("BuildConfFile", ex1);
                     ShowAlertBox(Resx.ErrorCreatingFile, "Error");
                 }
 
@@ -407,7 +407,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(Resx.ErrorCreatingFile, "Error");
             }
         }

@@ -89,7 +89,7 @@ namespace time.track_portal.ImportExport
 
 		/// <summary>
 		/// The column names here are the keys used by LoadEmployeeData when filling rows and by
-		/// BuildConfFile1 when writing the file. Renaming a column means changing all three places.
+		/// BuildConfFile when writing the file. Renaming a column means changing all three places.
 		/// </summary>
 		private void BuildFinalTable()
 		{
@@ -314,10 +314,10 @@ namespace time.track_portal.ImportExport
 				ShowAlertBox(AppDictionary.TheTableHasNoData, "Error", "");
                 return;
 			}
-			BuildConfFile1();
+			BuildConfFile();
 		}
 
-		private void BuildConfFile1()
+		private void BuildConfFile()
 		{
 			try
 			{
@@ -447,7 +447,7 @@ namespace time.track_portal.ImportExport
 				}
 				catch (Exception ex)
 				{
-					AppLog.Log.Error("BuildConfFile1", ex);
+					AppLog.Log.Error("BuildConfFile", ex);
 
 					ShowAlertBox(AppDictionary.ErrorCreatingFile, "Error", "");
 				}
@@ -460,7 +460,7 @@ namespace time.track_portal.ImportExport
 			}
 			catch(Exception ex)
 			{
-				AppLog.Log.Error("BuildConfFile1", ex);
+				AppLog.Log.Error("BuildConfFile", ex);
 				ShowAlertBox(AppDictionary.ErrorCreatingFile, "Error", "");
 			}
 		}

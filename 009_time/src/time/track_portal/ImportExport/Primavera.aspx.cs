@@ -65,7 +65,7 @@ namespace time.track_portal.ImportExport
 
                 //Load data
                 LoadInitialData();
-                // Only built on the first load. BuildConfFile1 creates its own instance before it
+                // Only built on the first load. BuildConfFile creates its own instance before it
                 // generates the file.
                 primavera = new global::track.application.Logic.ImportExport.Primavera();
             }
@@ -85,7 +85,7 @@ namespace time.track_portal.ImportExport
             //Filters
             this.ASPxLabel3.Text = Localization.Resx.ExportType + ":";
             // Items are addressed by position. Their values "0" to "3" mean all, extra hours,
-            // absences and vacations. LoadEmployeeData and BuildConfFile1 both rely on that mapping.
+            // absences and vacations. LoadEmployeeData and BuildConfFile both rely on that mapping.
             this.ASPxRadioButtonList1.Items[0].Text = Localization.Resx.AllM;
             this.ASPxRadioButtonList1.Items[1].Text = Localization.Resx.ExtraHours;
             this.ASPxRadioButtonList1.Items[2].Text = Localization.Resx.Absences;
@@ -926,14 +926,14 @@ namespace time.track_portal.ImportExport
                 return;
             }
             // The file is built from the rows already previewed. The data is not read again.
-            BuildConfFile1();
+            BuildConfFile();
         }
 
         /// <summary>
-        /// BuildConfFile1 event handler
+        /// BuildConfFile event handler
         /// </summary>
         /// <returns>NA</returns>
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -1010,7 +1010,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex1)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex1);
+                    AppLog.Log.Error("BuildConfFile", ex1);
                     ShowAlertBox(Localization.Resx.ErrorCreatingFile, "Error");
                 }
                 finally
@@ -1024,7 +1024,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex2)
             {
-                AppLog.Log.Error("BuildConfFile1", ex2);
+                AppLog.Log.Error("BuildConfFile", ex2);
                 ShowAlertBox(Localization.Resx.ErrorCreatingFile, "Error");
             }
         }

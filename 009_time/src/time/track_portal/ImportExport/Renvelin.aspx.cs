@@ -157,10 +157,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -225,7 +225,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception e)
             {
-                AppLog.Log.Error("BuildConfFile1", e);
+                AppLog.Log.Error("BuildConfFile", e);
                 throw;
             }
         }

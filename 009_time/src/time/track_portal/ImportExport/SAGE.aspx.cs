@@ -691,10 +691,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
             // Write the fixed-width file and offer it for download.
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -798,7 +798,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (System.Exception ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex);
+                    AppLog.Log.Error("BuildConfFile", ex);
                     ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile);
                 }
 
@@ -811,7 +811,7 @@ namespace time.track_portal.ImportExport
             }
             catch (System.Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile);
             }
         }

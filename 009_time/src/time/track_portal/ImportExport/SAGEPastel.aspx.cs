@@ -715,10 +715,10 @@ namespace time.track_portal.ImportExport
                 ShowAlertBox(Resources.Localization.Resx.TheTableHasNoData, "Error", "");
                 return;
             }
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -812,7 +812,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception e)
                 {
-                    AppLog.Log.Error("BuildConfFile1", e);
+                    AppLog.Log.Error("BuildConfFile", e);
 
                     // Mostrar mensagem
                     ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
@@ -825,7 +825,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception e)
             {
-                AppLog.Log.Error("BuildConfFile1", e);
+                AppLog.Log.Error("BuildConfFile", e);
 
                 // Mostrar mensagem
                 ShowAlertBox(Resources.Localization.Resx.ErrorCreatingFile, "Error", "");

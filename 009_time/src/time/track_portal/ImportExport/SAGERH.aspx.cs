@@ -562,10 +562,10 @@ namespace time.track_portal.ImportExport
                 ShowAlertBox(Resx.TheTableHasNoData, "Error", "");
                 return;
             }
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        void BuildConfFile1()
+        void BuildConfFile()
         {
             try
             {
@@ -673,7 +673,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception exc)
                 {
-                    global::track.infrastructure.logging.AppLog.Log.Error("BuildConfFile1", exc);
+                    global::track.infrastructure.logging.AppLog.Log.Error("BuildConfFile", exc);
                     ShowAlertBox(Resx.ErrorCreatingFile, "Error", "");
                 }
 
@@ -683,7 +683,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                global::track.infrastructure.logging.AppLog.Log.Error("BuildConfFile1", ex);
+                global::track.infrastructure.logging.AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(Resx.ErrorCreatingFile, "Error", "");
             }
         }

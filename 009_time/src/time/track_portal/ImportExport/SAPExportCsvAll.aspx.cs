@@ -182,10 +182,10 @@ namespace time.track_portal.ImportExport
                     "Error");
                 return;
             }
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {

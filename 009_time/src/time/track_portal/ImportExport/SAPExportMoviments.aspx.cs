@@ -146,11 +146,11 @@ namespace time.track_portal.ImportExport
             }
             else
             {
-                BuildConfFile1();
+                BuildConfFile();
             }
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {

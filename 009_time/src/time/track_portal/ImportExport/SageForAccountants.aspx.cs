@@ -343,9 +343,9 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             string text;
             string number;
@@ -422,7 +422,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex);
+                    AppLog.Log.Error("BuildConfFile", ex);
                     ShowAlertBox(Resx.ErrorCreatingFile, "Error");
                 }
                 // The inner catch swallows write errors, so this close is still reached after a
@@ -432,7 +432,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(Resx.ErrorCreatingFile, "Error");
             }
         }

@@ -306,10 +306,10 @@ namespace time.track_portal.ImportExport
                     "Error");
                 return;
             }
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -417,7 +417,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception exc)
                 {
-                    AppLog.Log.Error("BuildConfFile1", exc);
+                    AppLog.Log.Error("BuildConfFile", exc);
                     ShowAlertBox(
                          Resources.Localization.Resx.ErrorCreatingFile,
                          "Error");
@@ -431,7 +431,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception exc)
             {
-                AppLog.Log.Error("BuildConfFile1", exc);
+                AppLog.Log.Error("BuildConfFile", exc);
                 ShowAlertBox(
                      Resources.Localization.Resx.ErrorCreatingFile,
                      "Error");
@@ -447,7 +447,7 @@ namespace time.track_portal.ImportExport
         private string DateBuilder(string Date)
         {
             // Convert.ToDateTime throws on text it cannot parse, and that exception reaches the
-            // inner catch of BuildConfFile1.
+            // inner catch of BuildConfFile.
             DateTime dataAux = Convert.ToDateTime(Date.ToString());
 
             string Day = dataAux.Day.ToString();

@@ -475,12 +475,12 @@ namespace time.track_portal.ImportExport
                 ShowAlertBox(global::track.resources.Resources.Localization.Resx.TheTableHasNoData, "Error", "");
                 return;
             }
-            BuildConfFile1();
+            BuildConfFile();
         }
 
         #region File Creation
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -542,7 +542,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex);
+                    AppLog.Log.Error("BuildConfFile", ex);
                     ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
                 }
 
@@ -552,7 +552,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("BuildConfFile1", ex);
+                AppLog.Log.Error("BuildConfFile", ex);
                 ShowAlertBox(global::track.resources.Resources.Localization.Resx.ErrorCreatingFile, "Error", "");
             }
         }

@@ -371,10 +371,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -466,7 +466,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex)
                 {
-                    AppLog.Log.Error($"BuildConfFile1", ex);
+                    AppLog.Log.Error($"BuildConfFile", ex);
                     ShowAlertBox(Resx.ErrorCreatingFile, "Error");
                 }
                 // The writer is closed after both success and a handled error inside the inner
@@ -478,7 +478,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error($"BuildConfFile1", ex);
+                AppLog.Log.Error($"BuildConfFile", ex);
                 ShowAlertBox(Resx.ErrorCreatingFile, "Error");
             }
         }

@@ -307,10 +307,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -389,7 +389,7 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception j)
                 {
-                    AppLog.Log.Error("BuildConfFile1", j);
+                    AppLog.Log.Error("BuildConfFile", j);
                     ShowAlertBox(Resx.ErrorCreatingFile, "Error");
                 }
 
@@ -397,7 +397,7 @@ namespace time.track_portal.ImportExport
             }
             catch (Exception e)
             {
-                AppLog.Log.Error("BuildConfFile1", e);
+                AppLog.Log.Error("BuildConfFile", e);
                 ShowAlertBox(Resx.ErrorCreatingFile, "Error");
             }
         }

@@ -1051,10 +1051,10 @@ namespace time.track_portal.ImportExport
                 return;
             }
 
-            BuildConfFile1();
+            BuildConfFile();
         }
 
-        private void BuildConfFile1()
+        private void BuildConfFile()
         {
             try
             {
@@ -1104,13 +1104,13 @@ namespace time.track_portal.ImportExport
                 }
                 catch (Exception ex2)
                 {
-                    AppLog.Log.Error("BuildConfFile1", ex2);
+                    AppLog.Log.Error("BuildConfFile", ex2);
                     ShowAlertBox(Localization.Resx.ErrorCreatingFile, "Error");
                 }
             }
             catch (Exception ex3)
             {
-                AppLog.Log.Error("BuildConfFile1", ex3);
+                AppLog.Log.Error("BuildConfFile", ex3);
                 ShowAlertBox(Localization.Resx.ErrorCreatingFile, "Error");
             }
         }
