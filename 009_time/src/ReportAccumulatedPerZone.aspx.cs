@@ -12,6 +12,7 @@ using track.infrastructure.logging;
 using track.infrastructure.reporting.XtraReports;
 using track.resources;
 using Resources = track.resources.Resources;
+using track.domain.Constants;
 
 
 public partial class ReportAccumulatedPerZone : BasePageExtended
@@ -78,7 +79,7 @@ public partial class ReportAccumulatedPerZone : BasePageExtended
 		DataRow dtrowAll = dtZones.NewRow();
 		// The "All" entry uses Guid.Empty as its value and is inserted at index 0, so it is listed
 		// first. It is filtered out again when the zones are collected.
-		dtrowAll["idZones"] = "00000000-0000-0000-0000-000000000000";
+		dtrowAll["idZones"] = AppConstants.EMPTY_ID;
 		dtrowAll["name"] = Resources.Localization.Resx.AllM;
 		dtZones.Rows.InsertAt(dtrowAll, 0);
 	}

@@ -13,6 +13,7 @@ using track.resources.Resources.Localization;
 using track.infrastructure.logging;
 using track.application.Reporting;
 using track.domain.Helpers;
+using track.domain.Constants;
 
 public partial class ReportMovementsByZone : BasePageExtended
 {
@@ -83,7 +84,7 @@ public partial class ReportMovementsByZone : BasePageExtended
     {
         dtZones = TimeTrackLogic.DbMethods.GetZones("",true);
         DataRow rTodososOS = dtZones.NewRow();
-        rTodososOS["idZones"] = "00000000-0000-0000-0000-000000000000";
+        rTodososOS["idZones"] = AppConstants.EMPTY_ID;
         rTodososOS["name"] = Resx.AllM;
         dtZones.Rows.InsertAt(rTodososOS, 0);
         

@@ -129,7 +129,7 @@ public partial class ReportTaskManagementHoursPerSectors : BasePageExtended
 
         // The empty Guid marks the "all" entry. It parses as a Guid, so if it is selected it is
         // sent to the query along with any real sector ids.
-        row["idSectors"] = "00000000-0000-0000-0000-000000000000";
+        row["idSectors"] = AppConstants.EMPTY_ID;
         row["name"] = track.resources.Resources.Localization.Resx.AllM;
         _dtSectors.Rows.InsertAt(row, 0);
         for (int i = 0; i < auxSectors.Rows.Count; i++)

@@ -128,7 +128,7 @@ public partial class ReportTaskManagementMachineHoursBySector : BasePageExtended
 
         // Columns are addressed by SearchMachineResult ordinals, so this depends on those matching
         // the column order of getAllMachinesEnabled. The empty Guid stands for "all".
-        row[(int)SearchMachineResult.idMachines] = "00000000-0000-0000-0000-000000000000";
+        row[(int)SearchMachineResult.idMachines] = AppConstants.EMPTY_ID;
         row[(int)SearchMachineResult.name] = track.resources.Resources.Localization.Resx.AllM;
         _dtMachines.Rows.InsertAt(row, 0);
         for (int i = 0; i < auxMachines.Rows.Count; i++)

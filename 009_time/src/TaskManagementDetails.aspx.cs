@@ -14,6 +14,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using track.domain.Entities;
+using track.domain.Constants;
 
 public class TaskManagement_TaskManagementDetails : BasePageExtended
 {
@@ -225,7 +226,7 @@ public class TaskManagement_TaskManagementDetails : BasePageExtended
 
             //Load Units
             if (dtTask.Rows[0]["idTaskManagementUnits"].ToString() != "" &&
-                dtTask.Rows[0]["idTaskManagementUnits"].ToString() != "00000000-0000-0000-0000-000000000000")
+                dtTask.Rows[0]["idTaskManagementUnits"].ToString() != AppConstants.EMPTY_ID)
             {
                 ASPxComboBoxUnit.Value = dtTask.Rows[0]["idTaskManagementUnits"].ToString();
             }

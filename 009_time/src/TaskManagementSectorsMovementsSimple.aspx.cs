@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 using track.domain;
 using track.domain.Entities;
 using track.infrastructure.logging;
+using track.domain.Constants;
 
 public partial class TaskManagement_TaskManagementSectorsMovementsSimple : BasePageExtended
 {
@@ -95,7 +96,7 @@ public partial class TaskManagement_TaskManagementSectorsMovementsSimple : BaseP
         string strBoardsCost = "";
         for (int i = 0; i < _dtSectors.Rows.Count; i++)
         {
-            if (_dtSectors.Rows[i]["idSectors"].ToString() != "00000000-0000-0000-0000-000000000000")
+            if (_dtSectors.Rows[i]["idSectors"].ToString() != AppConstants.EMPTY_ID)
             {
                 strBoardsCost += strBoardsCost == "" ? (_dtSectors.Rows[i]["name"].ToString()) : (";" + _dtSectors.Rows[i]["name"].ToString());
             }

@@ -8,6 +8,7 @@ using track.domain.Entities;
 using track.infrastructure.logging;
 using track.resources.Resources;
 using Resources = track.resources.Resources;
+using track.domain.Constants;
 
 public partial class TaskManagement_TaskManagementSectorsMovements : BasePageExtended
 {
@@ -107,7 +108,7 @@ public partial class TaskManagement_TaskManagementSectorsMovements : BasePageExt
         string edit = "";
         for (int i = 0; i < _dtSectors.Rows.Count; i++)
         {
-            if (_dtSectors.Rows[i]["idSectors"].ToString() != "00000000-0000-0000-0000-000000000000")
+            if (_dtSectors.Rows[i]["idSectors"].ToString() != AppConstants.EMPTY_ID)
                 edit += edit == "" ? _dtSectors.Rows[i]["name"].ToString() : ";" + _dtSectors.Rows[i]["name"].ToString();
         }
         ASPxDropDownEdit1.Text = edit;
