@@ -6,7 +6,7 @@ using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
-using static Portal.Tests.SequencesScalesAndSummariesTests;
+using static Portal.Tests.EmployeesTimeRound4Tests;
 using static Portal.Tests.EmployeesTimeTests;
 
 namespace Portal.Tests

@@ -220,7 +220,7 @@ namespace Portal.Tests
             Assert.Contains("Successfully saved vacations", Alerts(browser.Submit(shown, "ButtonSave", new Dictionary<string, string> { { field, string.Join(",", days) } })));
 
             var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, marked[0] + 1).ToString("yyyy-MM-dd");
-            SequencesScalesAndSummariesTests.Assign(browser, 22, new[] { id });
+            EmployeesTimeRound4Tests.Assign(browser, 22, new[] { id });
             Assert.Contains("Successfully added", Alerts(browser.Submit(browser.Get("/Employees/PanelVacationsNotAllowed.aspx"), "ButtonSave",
                 new Dictionary<string, string> { { "ASPxDateEditStartDate", day }, { "ASPxDateEditEndDate", day } })));
 
@@ -296,7 +296,7 @@ namespace Portal.Tests
             var browser = _site.Licensed("ModuleScales=true&ModuleScalesServices=true");
             Assert.Contains("Added successfully", Alerts(browser.Submit(browser.Get("/ServiceScales/ScaleServiceDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Early service" } })));
             var list = browser.Get("/ServiceScales/ScaleServiceList.aspx");
-            var details = browser.Get("/ServiceScales/ScaleServiceDetails.aspx?idService=" + ReopenedDetailsPagesTests.ShownKeys(list)[ReopenedDetailsPagesTests.RowIndex(list, "ASPxGridView1", "Early service")]);
+            var details = browser.Get("/ServiceScales/ScaleServiceDetails.aspx?idService=" + StoredFlagsRound5Tests.ShownKeys(list)[StoredFlagsRound5Tests.RowIndex(list, "ASPxGridView1", "Early service")]);
             Assert.Contains("Added successfully", Alerts(browser.Submit(details, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Late service" } })));
 
             var grid = Grid(browser.Get("/ServiceScales/ScaleServiceList.aspx"));

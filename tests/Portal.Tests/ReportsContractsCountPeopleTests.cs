@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Portal.Tests.EmployeesTimeTests;
-using static Portal.Tests.VacationAbsenceAndPunchExportsTests;
+using static Portal.Tests.ExportsRound3Tests;
 
 namespace Portal.Tests
 {
@@ -57,9 +57,9 @@ namespace Portal.Tests
         {
             var browser = _site.SignIn("admin", "admin");
             var page = browser.PostBack(browser.Get("/AuxiliaryTables/Contracts.aspx"), "ASPxGridView1", "NEW", new Dictionary<string, string>());
-            page = browser.PostBack(page, "ASPxGridView1", "UPDATE", AccessSportAndAuditReportsTests.EditRow(page, ("Name", "Fixed term")));
+            page = browser.PostBack(page, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(page, ("Name", "Fixed term")));
             page = browser.PostBack(page, "ASPxGridView1", "EDIT|0", new Dictionary<string, string>());
-            page = browser.PostBack(page, "ASPxGridView1", "UPDATE", AccessSportAndAuditReportsTests.EditRow(page, ("Name", "Open ended")));
+            page = browser.PostBack(page, "ASPxGridView1", "UPDATE", SettingsDevicesReportsRound3Tests.EditRow(page, ("Name", "Open ended")));
             Assert.Contains(">Open ended</td>", Rows(page));
             Assert.DoesNotContain(">Open ended</td>", Rows(browser.PostBack(page, "ASPxGridView1", "DELETE|0", new Dictionary<string, string>())));
         }
