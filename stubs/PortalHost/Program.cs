@@ -1,7 +1,7 @@
 // Stand-in for IIS (Debian's xsp4 crashes at start): a small console host that serves an ASP.NET
 // WebForms web root under Mono. ApplicationHost creates the web application's AppDomain; the host
 // object in it listens with HttpListener and hands each request to HttpRuntime through ListenerWorkerRequest.
-// Usage: PortalHost.exe <port> [web root, default 009_time]
+// Usage: PortalHost.exe <port> [web root, default time]
 using System;
 using System.IO;
 using System.Net;
@@ -20,7 +20,7 @@ namespace PortalHost
                 Console.Error.WriteLine("usage: PortalHost.exe <port> [web root]");
                 return 2;
             }
-            var root = Path.GetFullPath(args.Length > 1 ? args[1] : "009_time");
+            var root = Path.GetFullPath(args.Length > 1 ? args[1] : "time");
             // The web application's AppDomain loads its types from the web root's bin/: the host goes there too.
             var self = typeof(Program).Assembly.Location;
             var copy = Path.Combine(root, "bin", Path.GetFileName(self));

@@ -12,7 +12,7 @@ namespace Data.Tests
     /// <summary>
     /// The database jobs on the SQL Server stand-in that .ci/run starts (127.0.0.1, port
     /// SQLSERVER_PORT or 1433), each test on a new database of its own, with the scripts of
-    /// 016_DataLayer\Database beside the test assembly as beside each program.
+    /// DataLayer\Database beside the test assembly as beside each program.
     /// </summary>
     public class DatabaseTests
     {

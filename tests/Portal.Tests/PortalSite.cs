@@ -12,7 +12,7 @@ using System.Threading;
 namespace Portal.Tests
 {
     /// <summary>
-    /// A copy of 009_time's web root (markup, web.config, Content, bin from the build) with the tests' sign-in
+    /// A copy of time's web root (markup, web.config, Content, bin from the build) with the tests' sign-in
     /// helper page added, served by stubs/PortalHost on a free port, on a new database of the SQL Server
     /// stand-in (127.0.0.1, port SQLSERVER_PORT or 1433). The licence server is the one LICENCE_API_URL names.
     /// </summary>
@@ -31,7 +31,7 @@ namespace Portal.Tests
             var repo = FindRepo();
             _dir = Path.Combine(Path.GetTempPath(), "portal-tests-" + Guid.NewGuid().ToString("N"));
             Root = Path.Combine(_dir, "web");
-            CopyWebRoot(Path.Combine(repo, "009_time"), Root);
+            CopyWebRoot(Path.Combine(repo, "time"), Root);
             CopyDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebRoot"), Root);
 
             var port = FreePort();
@@ -115,7 +115,7 @@ namespace Portal.Tests
             return dir?.FullName ?? throw new DirectoryNotFoundException("Program.sln not found above the test assembly");
         }
 
-        /// <summary>The web root is 009_time less its sources and build leftovers (src, obj) and any settings of a local run.</summary>
+        /// <summary>The web root is time less its sources and build leftovers (src, obj) and any settings of a local run.</summary>
         private static void CopyWebRoot(string from, string to)
         {
             Directory.CreateDirectory(to);

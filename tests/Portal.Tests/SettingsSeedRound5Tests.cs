@@ -8,7 +8,7 @@ using static Portal.Tests.SettingsDevicesReportsRound3Tests;
 namespace Portal.Tests
 {
     /// <summary>
-    /// The settings pages on the rows a new database is seeded with (016_DataLayer/Database/data.sql), over HTTP through
+    /// The settings pages on the rows a new database is seeded with (DataLayer/Database/data.sql), over HTTP through
     /// stubs/PortalHost, signed in as the administrator behind the licence (the tests' helper pages).
     /// </summary>
     public class SettingsSeedRound5Tests : IClassFixture<PortalSite>
