@@ -729,6 +729,13 @@ namespace Portal.Tests
             var rows = Rows(browser.Submit(report, "ASPxButtonReport", period, "SelectionTree$ddNodes$TreeDeps$sel", employees));
             Assert.Contains(rows, r => Regex.IsMatch(r, "\\d+ Warn Eva (Company )?Fire rules"));
             Assert.Contains(rows, r => Regex.IsMatch(r, "\\d+ Warn Ivo (Company )?Fire rules"));
+
+            // Eva, who sees her own data only (no tree), gets her own row and not Ivo's.
+            var eva = RolesAutomaticInOutRound6Tests.SignInOwnDataUser(_site, browser, employees[0], "wreva", "d2dd8554-9b82-59f9-91a4-a3b946b1bdf3"); // the report's function
+            var own = eva.Get("/News/ReportWarningsDocumentsEmployees.aspx");
+            rows = Rows(eva.Submit(own, "ASPxButtonReport", new Dictionary<string, string> { { "ASPxDateEdit1", today }, { "ASPxDateEdit2", today }, { "listBox", Option(own, "listBox", "Read the fire rules") } }));
+            Assert.Contains(rows, r => Regex.IsMatch(r, "\\d+ Warn Eva (Company )?Fire rules"));
+            Assert.DoesNotContain(rows, r => r.Contains("Warn Ivo"));
         }
 
         /// <summary>The text of the document viewer's report, tags dropped, spaces collapsed.</summary>

@@ -136,7 +136,7 @@ public partial class ReportWarningsDocumentsEmployees : BasePageExtended
             // are fully included.
             WarningDocumentEmployeeReportViewModelList = TimeTrackLogic.Logic.ReportRepository.GetWarningsDocumentsEmployeesByWarnings(
                 idWarnings,
-                SelectionTree.GetSelectedEmployees(),
+                TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool ? TimeTrackLogic.Logic.EmployeeDetails.IdEmployeeList : SelectionTree.GetSelectedEmployees(),
                 ASPxDateEdit1.Date.Date,
                 AppConstants.GetEndDay(ASPxDateEdit2.Date)
             );
