@@ -19,7 +19,7 @@ public partial class ReportAccumulatedPerZone : BasePageExtended
 {
 	private void Page_Load(object sender, EventArgs e)
 	{
-		if (!ValidateUserAccess(AppIdentifiers.idFunctionstimetrackPortalReportsAccumulatedPerWeek)) { return; }
+		if (!ValidateUserAccess(AppIdentifiers.idFunctionstimetrackPortalReportAccumulatedPerZone)) { return; }
 
 		// This runs on every request, so the texts always come from the current localization
 		// resources.

@@ -36,9 +36,8 @@ public class ReportDeviceMoviments : BasePageExtended
 
     void Page_Load(object sender, EventArgs e)
     {
-        // Access is checked against the accumulated-per-week report function, not a devices
-        // function, so whoever may see that report may open this page.
-        if (!ValidateUserAccess(AppIdentifiers.idFunctionstimetrackPortalReportsAccumulatedPerWeek))
+        // Access is checked against the device movements report function.
+        if (!ValidateUserAccess(AppIdentifiers.idFunctionstimetrackPortalReportsDevicesMovements))
             return;
 
         loadLanguageResources();

@@ -25,7 +25,7 @@ public partial class ReportMovementsByZone : BasePageExtended
     /// </summary>
     private void Page_Load(object sender, System.EventArgs e)
     {
-        if (!ValidateUserAccess(AppIdentifiers.idFunctionstimetrackPortalReportsAccumulatedPerWeek))
+        if (!ValidateUserAccess(AppIdentifiers.idFunctionstimetrackPortalReportsMovementsByZone))
             return;
 
         loadLanguageResources();

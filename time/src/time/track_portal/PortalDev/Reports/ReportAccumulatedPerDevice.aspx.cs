@@ -18,7 +18,7 @@ namespace time.track_portal.PortalDev.Reports
     {
         private void Page_Load(object sender, System.EventArgs e)
         {
-            if (!ValidateUserAccess(AppIdentifiers.idFunctionstimetrackPortalReportsAccumulatedPerWeek))
+            if (!ValidateUserAccess(AppIdentifiers.idFunctionstimetrackPortalReportsAccumulatedPerDevice))
                 return;
 
             loadLanguageResources();
