@@ -250,7 +250,7 @@ public partial class Common_DashboardAccess : BasePageExtended
         {
             var doc = TimeTrackLogic.Logic.CrudService.Get<WarningDocumentEmployeeDto>(guid);
 
-            if (doc == null)
+            if (doc == null || doc.IdEmployees != TimeTrackLogic.Logic.EmployeeDetails.IdEmployee)
             {
                 return;
             }
@@ -273,7 +273,7 @@ public partial class Common_DashboardAccess : BasePageExtended
         {
             var reg = TimeTrackLogic.Logic.CrudService.Get<EmployeeWarningDto>(guid);
 
-            if (reg != null)
+            if (reg != null && reg.IdEmployees == TimeTrackLogic.Logic.EmployeeDetails.IdEmployee)
             {
                 reg.Readed = true;
                 reg.DateReaded = DateTime.Now;

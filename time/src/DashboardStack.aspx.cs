@@ -342,7 +342,7 @@ public class Common_DashboardStack : BasePageExtended
             if (type == 0 || type == 1) //type : 0- "download",  1- "readed" 
             {
                 WarningDocumentEmployeeDto warningDocumentEmployee = TimeTrackLogic.TimeTrackLogic.Logic.CrudService.Get<WarningDocumentEmployeeDto>(idEmployeeWarningDocument);
-                if (warningDocumentEmployee != null)
+                if (warningDocumentEmployee != null && warningDocumentEmployee.IdEmployees == TimeTrackLogic.TimeTrackLogic.Logic.EmployeeDetails.IdEmployee)
                 {
                     switch (type)
                     {
@@ -363,7 +363,7 @@ public class Common_DashboardStack : BasePageExtended
             else if (type == 2) //type : "warning"
             {
                 EmployeeWarningDto employeeWarning = TimeTrackLogic.TimeTrackLogic.Logic.CrudService.Get<EmployeeWarningDto>(idEmployeeWarningDocument);
-                if (employeeWarning != null)
+                if (employeeWarning != null && employeeWarning.IdEmployees == TimeTrackLogic.TimeTrackLogic.Logic.EmployeeDetails.IdEmployee)
                 {
                     employeeWarning.Readed = true;
                     employeeWarning.DateReaded = DateTime.Now;

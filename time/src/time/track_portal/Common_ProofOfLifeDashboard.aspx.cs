@@ -9,6 +9,7 @@ using DataLayer;
 using System.Net.Mail;
 using track.infrastructure.notifications;
 using track.domain;
+using track.domain.Entities;
 using track.resources.Resources.Localization;
 using Resources = track.resources.Resources;
 
@@ -134,7 +135,8 @@ namespace time.track_portal
         /// </summary>
         public void UpdateDocumentoRead(string id, int type)
         {
-            if (!String.IsNullOrEmpty(id))
+            Guid idDocumentEmployee;
+            if (!String.IsNullOrEmpty(id) && Guid.TryParse(id, out idDocumentEmployee) && TimeTrackLogic.Logic.CrudService.Get<WarningDocumentEmployeeDto>(idDocumentEmployee)?.IdEmployees == TimeTrackLogic.Logic.EmployeeDetails.IdEmployee)
                 if (type == 0)
                     TimeTrackLogic.DbMethods.UpdateWarningsDocumentsEmployeesDownload(id);
                 else if (type == 1)
