@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Portal.Tests
@@ -109,6 +112,68 @@ namespace Portal.Tests
             var after = browser.Get("/Common/LogOut.aspx");
             Assert.Equal("/Common/FormLogin.aspx", after.Url.AbsolutePath);
             Assert.Equal("/Common/FormLogin.aspx", browser.Get("/Common/DashboardStack.aspx").Url.AbsolutePath);
+        }
+
+        /// <summary>Two notices published to two employees, one with a document: through the dashboards' page methods an employee
+        /// marks read her own notice and document, and the other employee's ids mark nothing of his.</summary>
+        [Fact]
+        public void DashboardNotices_AnEmployeeMarksReadHerOwnNoticeAndDocument_NotAnotherEmployees()
+        {
+            var admin = _site.Licensed("UsersLimit=50");
+            var ids = EmployeesTimeTests.AddEmployees(admin, "Notice Rita", "Notice Tiago");
+            var logins = new[] { "nrita", "ntiago" };
+            for (var i = 0; i < 2; i++)
+            {
+                var user = admin.Get("/Users/UserDetails.aspx");
+                Assert.Contains("User added successfully", EmployeesTimeTests.Alerts(admin.Submit(user, "ButtonSave", new Dictionary<string, string>
+                {
+                    { "ASPxComboBoxRoles", ExportsRound3Tests.Option(user, "ASPxComboBoxRoles", "Employee") }, { "ASPxTextBox", logins[i] }, { "ASPxTextBoxP", "Pass-w0rd!X" },
+                    { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", ids[i] }
+                })));
+            }
+            var today = DateTime.Today.ToString("yyyy-MM-dd");
+            var page = admin.Get("/Warnings/WarningDetails.aspx");
+            Assert.Contains("Notice will come into force on the day " + today + "!", EmployeesTimeTests.Alerts(admin.Submit(page, "ButtonAddNewWarning",
+                new Dictionary<string, string> { { "ASPxTextBoxTitle", "Gate notice" }, { "ASPxMemo1", "Gate closed" }, { "ASPxDateEditDatePublish", today } }, "SelectionTree$ddNodes$TreeDeps$sel", ids)));
+            page = ImportsRound4Tests.Upload(admin, admin.Get("/Warnings/WarningDetails.aspx"), "ButtonSave", "ASPxUploadDocument", "gate.txt", "the east gate");
+            page = admin.PostBack(page, "ASPxGridView1", "NEW", new Dictionary<string, string>());
+            page = admin.PostBack(page, "ASPxGridView1", "UPDATE", new Dictionary<string, string>());
+            Assert.Contains("Notice will come into force on the day " + today + "!", EmployeesTimeTests.Alerts(admin.Submit(page, "ButtonAddNewWarning",
+                new Dictionary<string, string> { { "ASPxTextBoxTitle", "Gate document" }, { "ASPxMemo1", "Gate rules" }, { "ASPxDateEditDatePublish", today } }, "SelectionTree$ddNodes$TreeDeps$sel", ids)));
+
+            var rita = _site.SignIn(logins[0], "Pass-w0rd!X");
+            var tiago = _site.SignIn(logins[1], "Pass-w0rd!X");
+            var his = Notices(tiago);
+            Assert.Equal("false|false", his[0] + "|" + his[2]);
+            foreach (var url in new[] { "/Common/DashboardStack.aspx/WarningReadedClicked", "/Common/DashboardAccess.aspx/WarningReadedClicked" })
+                Assert.Equal("{\"d\":\"" + his[1] + "\"}", PostJson(rita, url, "{\"id\":\"" + his[1] + "\"}"));
+            foreach (var url in new[] { "/Common/DashboardStack.aspx/DocReadedClicked", "/Common/DashboardAccess.aspx/DocReadedClicked", "/Employees/ProofOfLifeDashboard.aspx/DocReadedClicked" })
+                Assert.Equal("{\"d\":\"" + his[3] + "\"}", PostJson(rita, url, "{\"id\":\"" + his[3] + "\"}"));
+            var hers = Notices(rita);
+            PostJson(rita, "/Common/DashboardStack.aspx/WarningReadedClicked", "{\"id\":\"" + hers[1] + "\"}");
+            PostJson(rita, "/Common/DashboardStack.aspx/DocReadedClicked", "{\"id\":\"" + hers[3] + "\"}");
+
+            Assert.Equal(new[] { "false", his[1], "false", his[3] }, Notices(tiago));
+            Assert.Equal(new[] { "true", hers[1], "true", hers[3] }, Notices(rita));
+        }
+
+        /// <summary>The signed-in employee's dashboard notices (DashboardStack's GetDashboardData, the alerts widget shown):
+        /// the notice's read flag and read id, its document's read flag and link id.</summary>
+        private string[] Notices(Browser browser)
+        {
+            Assert.Equal("ok", browser.Get("/Tests/Parameters.aspx?PortalShowWidgetAlerts=true").Html.Trim());
+            var data = PostJson(browser, "/Common/DashboardStack.aspx/GetDashboardData", "{\"selectedDateResumeMonth\":\"" + DateTime.Today.ToString("yyyy-MM-dd") +
+                "\",\"selectedYearVacation\":\"\",\"selectedWeekWeeklyReport\":\"\",\"selectedYearWeeklyReport\":\"\",\"selectedDatePerformanceIndicators\":\"\",\"selectedYearPerformanceChart\":\"\"}");
+            var notice = Regex.Match(data, "\"IsRead\":(true|false),[^{}]*\"Title\":\"Gate notice\",\"WarningReadConfirmId\":\"([^\"]+)\"");
+            var document = Regex.Match(data, "\"DocumentEmployeeId\":\"([^\"]+)\"[^{}]*\"IsRead\":(true|false)[^{}]*}\\],[^\\[]*\"Title\":\"Gate document\"");
+            Assert.True(notice.Success && document.Success, data);
+            return new[] { notice.Groups[1].Value, notice.Groups[2].Value, document.Groups[2].Value, document.Groups[1].Value };
+        }
+
+        private string PostJson(Browser browser, string url, string json)
+        {
+            using (var client = new HttpClient(new HttpClientHandler { CookieContainer = browser.Cookies }))
+                return client.PostAsync(new Uri(_site.BaseUri, url), new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
         }
 
         private static HttpStatusCode Status(Browser signedIn)
