@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Xunit;
 using static Portal.Tests.EmployeesTimeRound4Tests;
 using static Portal.Tests.EmployeesTimeRound5Tests;
@@ -46,16 +47,35 @@ namespace Portal.Tests
         }
 
         /// <summary>An employee who sees her own data only asks to swap a day's schedule with a colleague of her department, chosen
-        /// in the page's second tree.</summary>
+        /// in the page's second tree; in the requests list she cannot approve it at the superior's level (no button, a post of
+        /// the command left pending).</summary>
         [Fact]
         public void SchedulesChangesBetweenEmployees_AnOwnDataEmployeeAsksASwapWithAColleague()
         {
             var admin = _site.SignIn("admin", "admin");
             var ids = new[] { EmployeeOnAPlan(admin, "Swap Ana"), EmployeeOnAPlan(admin, "Swap Rui") };
-            var ana = SignInOwnDataUser(_site, admin, ids[0], "sana", "212bdc93-21d7-5e2e-8d73-ac786b26ba63"); // the swaps page's function
+            var ana = SignInOwnDataUser(_site, admin, ids[0], "sana", "212bdc93-21d7-5e2e-8d73-ac786b26ba63", // the swaps page's function
+                "224a6139-3836-57c8-a400-6945b1e2adac"); // the requests list's
             var day = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 5).ToString("yyyy-MM-dd");
             Assert.Contains("Change was successful", Alerts(ana.Submit(ana.Get("/Schedules/SchedulesChangesBetweenEmployees.aspx"), "ButtonChange",
                 new Dictionary<string, string> { { "ASPxDateEdit", day }, { "SelectionTree2$ddNodes$TreeDeps$focus", ids[1] } })));
+
+            // The superior's approval posted by her (the button's name as the administrator's list gives it) leaves it pending there.
+            var period = new Dictionary<string, string> { { "ASPxDateEdit1", day }, { "ASPxDateEdit2", day } };
+            var listed = admin.Submit(admin.Get("/Schedules/SchedulesChangesRequestsList.aspx"), "ASPxButtonConsult", period, "SelectionTree$ddNodes$TreeDeps$sel", ids);
+            var approve = Regex.Match(Rows(listed), "name=\"([^\"]*\\$R0C\\d+\\$ButtonAprovarSuperior)\"").Groups[1].Value;
+            Assert.NotEqual("", approve);
+            Assert.Contains("ImagePendingSuperior", Rows(listed));
+            var own = ana.Submit(ana.Get("/Schedules/SchedulesChangesRequestsList.aspx"), "ASPxButtonConsult", period);
+            Assert.Contains(">Swap Ana</td>", Rows(own));
+            var fields = own.Fields();
+            fields[approve + ".x"] = "1";
+            fields[approve + ".y"] = "1";
+            var posted = PostForm(ana, own, fields);
+            var again = Rows(admin.Submit(admin.Get("/Schedules/SchedulesChangesRequestsList.aspx"), "ASPxButtonConsult", period, "SelectionTree$ddNodes$TreeDeps$sel", ids));
+            Assert.Contains("ImagePendingSuperior", again);
+            Assert.DoesNotContain("ImageApprovedSuperior", again);
+            Assert.DoesNotContain("ButtonAprovarSuperior", Rows(posted));
         }
     }
 }

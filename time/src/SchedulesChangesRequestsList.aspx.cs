@@ -186,9 +186,9 @@ public partial class SchedulesChangesRequestsList : BasePageExtended
                 {
                     approved2Superior.Visible = true;
 
-                    buttonApprovalSuperior.Visible = true;
+                    buttonApprovalSuperior.Visible = !TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool;
 
-                    buttonDisapprovalSuperior.Visible = true;
+                    buttonDisapprovalSuperior.Visible = !TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool;
                 }
                 else if (fieldValue2 == 1)
                 {
@@ -273,6 +273,11 @@ public partial class SchedulesChangesRequestsList : BasePageExtended
 
     protected void ImageButtonDisapproveSuperior_Command(object sender, System.Web.UI.WebControls.CommandEventArgs e)
     {
+        if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+        {
+            return;
+        }
+
         var id = e.CommandArgument.ToString();
 
         var dto = TimeTrackLogic.Logic.CrudService.Get<ScheduleChangeRequestDto>(Guid.Parse(id));
@@ -291,6 +296,11 @@ public partial class SchedulesChangesRequestsList : BasePageExtended
 
     protected void ButtonRecusarSuperior_Command(object sender, System.Web.UI.WebControls.CommandEventArgs e)
     {
+        if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+        {
+            return;
+        }
+
         var id = e.CommandArgument.ToString();
 
         var dto = TimeTrackLogic.Logic.CrudService.Get<ScheduleChangeRequestDto>(Guid.Parse(id));
@@ -309,6 +319,11 @@ public partial class SchedulesChangesRequestsList : BasePageExtended
 
     protected void ButtonAprovarSuperior_Command(object sender, System.Web.UI.WebControls.CommandEventArgs e)
     {
+        if (TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool)
+        {
+            return;
+        }
+
         var id = e.CommandArgument.ToString();
 
         var dto = TimeTrackLogic.Logic.CrudService.Get<ScheduleChangeRequestDto>(Guid.Parse(id));
