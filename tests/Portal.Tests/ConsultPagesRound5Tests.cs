@@ -102,6 +102,12 @@ namespace Portal.Tests
             foreach (var (name, time, direction) in new[] { ("Move One", "09:00", "Entry"), ("Move Two", "17:40", "Exit") })
                 Assert.Matches(first.ToString("dd/MM/yyyy") + " " + time + ":00</td>(?:(?!</tr>).)*>" + direction + "</td>(?:(?!</tr>).)*>" + name + "</td>(?:(?!</tr>).)*>Move Gate</td>", listed);
             Assert.Equal(2, Regex.Matches(listed, "<tr>").Count - 1);
+
+            // A user who sees her own data only (no tree shown to her) gets her own swipes, not another's.
+            var own = RolesAutomaticInOutRound6Tests.SignInOwnDataUser(_site, browser, ids[0], "omove");
+            var mine = Rows(own.Submit(own.Get("/Employees/AccessMovements.aspx"), "ASPxButtonConsult", day));
+            Assert.Contains(">Move One</td>", mine);
+            Assert.DoesNotContain(">Move Two</td>", mine);
         }
 
         /// <summary>Today's absence of one employee for an own reason and of the other for a system reason ("Early exit"): the day's

@@ -212,7 +212,7 @@ public partial class AccessMovements : BasePageExtended
         }
 
         //get selected employee
-        var employees = SelectionTree.GetSelectedEmployees();
+        var employees = TimeTrackLogic.Logic.EmployeeDetails.Role.OnlyIsDataBool ? TimeTrackLogic.Logic.EmployeeDetails.IdEmployeeList : SelectionTree.GetSelectedEmployees();
 
         if (employees.Count == 0)
         {
