@@ -278,6 +278,18 @@ namespace Portal.Tests
             }, "SelectionTree$ddNodes$TreeDeps$sel", ids);
             foreach (var name in new[] { "Chg One", "Chg Two" })
                 Assert.Matches(name + "</td>(?:<td[^>]*>[^<]*</td>){2}<td[^>]*>" + first.AddDays(4).ToString("dd/MM/yyyy"), Rows(list));
+
+            // A user who sees her own data only (no tree shown to her) gets her own change and plan in the reports, not another's.
+            var own = RolesAutomaticInOutRound6Tests.SignInOwnDataUser(_site, browser, ids[0], "ochg");
+            foreach (var (url, value) in new[] { ("/Schedules/ReportEmployeesChanges.aspx", "|Day Chg One|Night Chg|"), ("/Schedules/ReportEmployeesScales.aspx", "|Plan Chg One|") })
+            {
+                var report = ReportText(own.Submit(own.Get(url), "ASPxButtonReport", new Dictionary<string, string>
+                {
+                    { "ASPxDateEditStartDate", first.ToString("yyyy-MM-dd") }, { "ASPxDateEditEndDate", first.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") }
+                }));
+                Assert.Contains(value, report);
+                Assert.DoesNotContain("Chg Two", report);
+            }
         }
 
         [Fact]

@@ -85,8 +85,8 @@ public partial class ReportEmployeesChanges : BasePageExtended
             return;
         }
 
-        // Always reads the tree, even for users limited to their own data whose tree is hidden.
-        List<Guid> idEmployeeList = SelectionTree.GetSelectedEmployees();
+        // Users limited to their own data, whose tree is hidden, get their own employee; others the tree's.
+        List<Guid> idEmployeeList = Logic.EmployeeDetails.Role.OnlyIsDataBool ? Logic.EmployeeDetails.IdEmployeeList : SelectionTree.GetSelectedEmployees();
 
         if (idEmployeeList.Count == 0)
         {
