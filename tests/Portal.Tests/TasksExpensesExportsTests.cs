@@ -161,6 +161,14 @@ namespace Portal.Tests
             var both = Post(browser, browser.Get("/Canteen/CanteenPlatesList.aspx"), "ASPxButtonConsult", new Dictionary<string, string>(), Tree + "$sel", new[] { soup, main });
             Assert.Contains("Roast cod", both);
 
+            // A plate opened from the list and saved with its name changed keeps its type.
+            var plates = browser.Get("/Canteen/CanteenPlatesList.aspx");
+            var index = Regex.Match(Regex.Match(plates.Html, "<tr>(?:(?!</tr>).)*>Roast cod<", RegexOptions.Singleline).Value, "buttonID: &quot;editButton&quot;, visibleIndex: (\\d+)");
+            var key = Regex.Matches(Regex.Match(plates.Html, "var keys = \\[([^\\]]*)\\]").Groups[1].Value, "\"([^\"]*)\"")[int.Parse(index.Groups[1].Value)].Groups[1].Value;
+            Assert.Contains("Prato editado com sucesso!", Alerts(browser.Submit(browser.Get("/Canteen/CanteenPlatesCreateEdit.aspx?id=" + key), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Roast cod with potatoes" } })));
+            var mains = Post(browser, browser.Get("/Canteen/CanteenPlatesList.aspx"), "ASPxButtonConsult", new Dictionary<string, string>(), Tree + "$sel", new[] { main });
+            Assert.Contains("Roast cod with potatoes", mains);
+
             // Menus: the week-before rule needs its weekday; two menus saved are listed.
             page = browser.Get("/Canteen/CanteenMenuCreateEdit.aspx");
             Assert.Contains("Tem de escolher um dia da semana!", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Lunch" }, { "ASPxCheckBoxReservationsNeedToBeInWeekBefore", "on" } })));

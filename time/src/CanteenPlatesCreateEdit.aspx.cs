@@ -100,6 +100,7 @@ public partial class CanteenPlatesCreateEdit : BasePageExtended
 
             // Bind details
             this.ASPxTextBoxName.Text = dtCanteenPlatesCreateEdit.Rows[0]["name"].ToString();
+            this.SelectionTree.SetFocusedNode(Guid.Parse(dtCanteenPlatesCreateEdit.Rows[0]["idCanteenPlatesType"].ToString()));
         }
     }
 
