@@ -313,7 +313,7 @@ namespace Data
 
         /// <summary>
         /// The employees the user may see with what an employee export carries: department name,
-        /// first card, QR code, user name and the latest aptitude exam.
+        /// first card, QR code, user name and AD user name, the latest aptitude exam and this year's vacation days.
         /// </summary>
         public DataTable GetAllEmployeesToExport(string idUser, bool decrypt)
         {
@@ -321,14 +321,18 @@ namespace Data
                 (SELECT TOP 1 r.number FROM EmployeesRfidCards er, RfidCards r WHERE er.deletedAt IS NULL AND r.deletedAt IS NULL AND er.idRfidCards = r.idRfidCards AND er.idEmployees = e.idEmployees) AS card,
                 (SELECT TOP 1 q.imageName FROM EmployeesQRCode q WHERE q.deletedAt IS NULL AND q.idEmployees = e.idEmployees) AS qrcode,
                 (SELECT TOP 1 u.username FROM Users u WHERE u.deletedAt IS NULL AND u.idEmployees = e.idEmployees) AS username,
+                (SELECT TOP 1 u.usernameAD FROM Users u WHERE u.deletedAt IS NULL AND u.idEmployees = e.idEmployees) AS usernameAD,
                 (SELECT TOP 1 ae.exameDate FROM AptitudeExamsEmployee ae WHERE ae.deletedAt IS NULL AND ae.idEmployee = e.idEmployees ORDER BY ae.exameDate DESC) AS exameDate,
-                (SELECT TOP 1 ae.expirationDate FROM AptitudeExamsEmployee ae WHERE ae.deletedAt IS NULL AND ae.idEmployee = e.idEmployees ORDER BY ae.exameDate DESC) AS expirationDate
+                (SELECT TOP 1 ae.expirationDate FROM AptitudeExamsEmployee ae WHERE ae.deletedAt IS NULL AND ae.idEmployee = e.idEmployees ORDER BY ae.exameDate DESC) AS expirationDate,
+                (SELECT TOP 1 a.name FROM AptitudeExamsEmployee ae, AptitudeExams a WHERE ae.deletedAt IS NULL AND a.idAptitudeExams = ae.idAptitudeExam AND ae.idEmployee = e.idEmployees ORDER BY ae.exameDate DESC) AS aptitudeExam,
+                (SELECT TOP 1 v.Total FROM VacationsResume v WHERE v.deletedAt IS NULL AND v.idEmployee = e.idEmployees AND v.year = @year) AS vacationsTotal,
+                (SELECT TOP 1 v.older FROM VacationsResume v WHERE v.deletedAt IS NULL AND v.idEmployee = e.idEmployees AND v.year = @year) AS vacationsOlder
                 FROM Employees e LEFT JOIN Department d ON d.idDepartment = e.idDepartment
                 WHERE e.deletedAt IS NULL AND e.typeOfApproval IN (0, 3, 4) AND e.idEmployees <> @idSystemEmployee";
             sql = AddUserPermissions(sql, idUser);
             if (sql == null)
                 return null;
-            DataTable dt = GetTable(sql + " ORDER BY e.number", Param("@idSystemEmployee", AppIdentifiers.idEmployee.ToString()));
+            DataTable dt = GetTable(sql + " ORDER BY e.number", Param("@idSystemEmployee", AppIdentifiers.idEmployee.ToString()), Param("@year", DateTime.Now.Year));
             return decrypt ? Decrypt(dt) : dt;
         }
 

@@ -44,7 +44,7 @@ namespace Portal.Tests
 
         /// <summary>Employees from Excel: an import before any file is refused; a workbook of the template's columns (a header
         /// row, then two employees with number and name) uploaded, consulted, its rows ticked and imported with "add
-        /// employees" becomes two employees in the tree.</summary>
+        /// employees" becomes two employees in the tree; "export current" then makes a file of them.</summary>
         [Fact]
         public void EmployeesExcel_RefusesAnImportWithoutAFile_AndAddsTheTickedRowsAsEmployees()
         {
@@ -63,6 +63,9 @@ namespace Portal.Tests
             var tree = browser.Get("/Employees/ExpenseDetails.aspx").Html;
             Assert.Contains("Helena Excel", tree);
             Assert.Contains("Igor Excel", tree);
+
+            // "export current" makes a file of them
+            Assert.Matches("window.open\\('[^']*\\.xlsx'", browser.Submit(browser.Get("/ImportExport/IntegrationExcel.aspx"), "ASPxButtonExportCurrentExcel", new Dictionary<string, string>()).Html);
         }
 
         /// <summary>TOConline: an import before any file is refused; its sheet (a header row, then number and name) uploaded,
