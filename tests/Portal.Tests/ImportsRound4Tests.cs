@@ -44,7 +44,8 @@ namespace Portal.Tests
 
         /// <summary>Employees from Excel: an import before any file is refused; a workbook of the template's columns (a header
         /// row, then two employees with number and name) uploaded, consulted, its rows ticked and imported with "add
-        /// employees" becomes two employees in the tree; "export current" then makes a file of them.</summary>
+        /// employees" becomes two employees in the tree; "export current" then makes a file, and a file giving the first
+        /// one's gender, imported with "update employees", sets it (female, then male).</summary>
         [Fact]
         public void EmployeesExcel_RefusesAnImportWithoutAFile_AndAddsTheTickedRowsAsEmployees()
         {
@@ -64,8 +65,20 @@ namespace Portal.Tests
             Assert.Contains("Helena Excel", tree);
             Assert.Contains("Igor Excel", tree);
 
-            // "export current" makes a file of them
+            // "export current" makes a file of them; a file giving Helena gender 1, then 0, imported with "update
+            // employees" sets each in turn
             Assert.Matches("window.open\\('[^']*\\.xlsx'", browser.Submit(browser.Get("/ImportExport/IntegrationExcel.aspx"), "ASPxButtonExportCurrentExcel", new Dictionary<string, string>()).Html);
+            var helena = Regex.Match(tree, "\"id\":\"([^\"]*)\",\"fatherid\":\"[^\"]*\",\"name\":\"Helena Excel\"").Groups[1].Value;
+            foreach (var gender in new[] { 1, 0 })
+            {
+                var update = Upload(browser, browser.Get("/ImportExport/IntegrationExcel.aspx"), "ASPxButtonConsult", "UploadControl", "employees-gender" + gender + ".xlsx",
+                    Workbook(header, new object[] { 8801, "Helena Excel", "", "", gender }));
+                var rows = Regex.Matches(update.Html, "name=\"[^\"]*ASPxGridView1\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+                Assert.Contains("Process import completed", EmployeesTimeTests.Alerts(browser.Submit(update, "ButtonImport",
+                    new Dictionary<string, string> { { "ASPxCheckBoxUpdateEmployees", "on" } }, "ASPxGridView1$sel", rows)));
+                var details = browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + helena);
+                Assert.Equal(gender.ToString(), details.Fields()[details.NameOf("ASPxRadioButtonListGender")]);
+            }
         }
 
         /// <summary>TOConline: an import before any file is refused; its sheet (a header row, then number and name) uploaded,

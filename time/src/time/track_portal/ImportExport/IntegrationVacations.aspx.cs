@@ -164,7 +164,7 @@ namespace time.track_portal.ImportExport
                                 DateTime dateBirth = now.AddYears(-1);
                                 DateTime entry = now;
                                 DateTime exitDate = new DateTime(2100, 12, 31);
-                                int gender = 0;
+                                int gender = -1;
                                 int maritalStatus = -1;
                                 string department = AppIdentifiers.idDepartment.ToString();
                                 string identityCard = "";
@@ -534,7 +534,7 @@ namespace time.track_portal.ImportExport
                                                 entry = Convert.ToDateTime(dtEmp.Rows[0]["joinDate"]);
                                             }
                                         }
-                                        if (gender == 0)
+                                        if (gender == -1)
                                         {
                                             gender = Convert.ToInt32(dtEmp.Rows[0]["gender"]);
                                         }
@@ -935,7 +935,7 @@ namespace time.track_portal.ImportExport
                                         //insert
                                         AppLog.Log.Debug("Number does not exists, insert employee");                                                                               
 
-                                        string newEmpId = TimeTrackLogic.DbMethods.AddOrUpdateEmployee(number, name, gender, 0, dateBirth, department, fiscalNumber, identityCard, expirationDate, AppIdentifiers.idCity.ToString(), passport, AppIdentifiers.idCountry.ToString(),
+                                        string newEmpId = TimeTrackLogic.DbMethods.AddOrUpdateEmployee(number, name, gender == -1 ? 0 : gender, 0, dateBirth, department, fiscalNumber, identityCard, expirationDate, AppIdentifiers.idCity.ToString(), passport, AppIdentifiers.idCountry.ToString(),
                                         entry, nationality, address, postalCode, companyMobilePhone, city, AppIdentifiers.idCountry.ToString(), phone, mobilePhone, email, companyPhone, companyEmail, "", "", "", "", "", "", "", enable, "", "-1", true,
                                         AppIdentifiers.idProfile.ToString(), socialSecurity, AppIdentifiers.idAcademicDegree.ToString(), "", deviceName, 0, "", rhNumber, "", 0, maritalStatus == -1 ? 0 : maritalStatus, "", nib, 0, 0, 0, "", 0, "0", 0, "", "", "",
                                         workCity, TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreHolidays, datePublicServiceEntry, professionalSituation, numberProfessionalSituation, TimeTrackLogic.Logic.Parameters.ParametersDto.IgnoreExtraHours,
