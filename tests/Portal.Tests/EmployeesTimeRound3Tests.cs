@@ -138,8 +138,8 @@ namespace Portal.Tests
 
             const string position = "{\"latitude\":\"38.7\",\"longitude\":\"-9.1\",\"checkedValue\":\"true\",\"workCodeIndex\":\"0\",\"justification\":\"\",\"isTelework\":\"false\"}";
             // The second is refused because the first is stored (the check reads the employee's stored movements around now).
-            Assert.Equal("{\"d\":\"SuccessAddMoviment\"}", PostJson(browser, "/Attendance/PanelMakeMovement.aspx/EntryWork", position));
-            Assert.Equal("{\"d\":\"Already have a movement within the grace period.\"}", PostJson(browser, "/Attendance/PanelMakeMovement.aspx/BreakExit", position));
+            Assert.Equal("{\"d\":\"SuccessAddMoviment\"}", browser.PostJson("/Attendance/PanelMakeMovement.aspx/EntryWork", position));
+            Assert.Equal("{\"d\":\"Already have a movement within the grace period.\"}", browser.PostJson("/Attendance/PanelMakeMovement.aspx/BreakExit", position));
         }
 
         [Fact]
@@ -396,12 +396,6 @@ namespace Portal.Tests
             return browser.Submit(page, "ButtonApply", new Dictionary<string, string> { { "ASPxComboBoxAction", action.ToString() } }, "ASPxGridView1$sel", chosen);
         }
 
-        /// <summary>A page method called as the page's script calls it (JSON posted to Page.aspx/Method, the browser's cookies); the answer.</summary>
-        private string PostJson(Browser browser, string url, string json)
-        {
-            using (var client = new HttpClient(new HttpClientHandler { CookieContainer = browser.Cookies }))
-                return client.PostAsync(new Uri(_site.BaseUri, url), new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-        }
 
         /// <summary>The value of the option whose text is <paramref name="text"/> in the select with this ID.</summary>
         private static string Option(Page page, string id, string text)

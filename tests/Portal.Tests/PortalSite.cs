@@ -236,6 +236,12 @@ namespace Portal.Tests
             return Follow(_client.GetAsync(new Uri(_base, url)).Result);
         }
 
+        /// <summary>A page method called as the page's script calls it (JSON posted to Page.aspx/Method, with the session's cookies); the answer.</summary>
+        public string PostJson(string url, string json)
+        {
+            return _client.PostAsync(new Uri(_base, url), new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+        }
+
         /// <summary>Posts the page's form back as a click on the button whose ID is <paramref name="button"/>, with fields set by control ID.</summary>
         public Page Submit(Page page, string button, IDictionary<string, string> values)
         {

@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Collections.Generic;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -146,12 +144,12 @@ namespace Portal.Tests
             var his = Notices(tiago);
             Assert.Equal("false|false", his[0] + "|" + his[2]);
             foreach (var url in new[] { "/Common/DashboardStack.aspx/WarningReadedClicked", "/Common/DashboardAccess.aspx/WarningReadedClicked" })
-                Assert.Equal("{\"d\":\"" + his[1] + "\"}", PostJson(rita, url, "{\"id\":\"" + his[1] + "\"}"));
+                Assert.Equal("{\"d\":\"" + his[1] + "\"}", rita.PostJson(url, "{\"id\":\"" + his[1] + "\"}"));
             foreach (var url in new[] { "/Common/DashboardStack.aspx/DocReadedClicked", "/Common/DashboardAccess.aspx/DocReadedClicked", "/Employees/ProofOfLifeDashboard.aspx/DocReadedClicked" })
-                Assert.Equal("{\"d\":\"" + his[3] + "\"}", PostJson(rita, url, "{\"id\":\"" + his[3] + "\"}"));
+                Assert.Equal("{\"d\":\"" + his[3] + "\"}", rita.PostJson(url, "{\"id\":\"" + his[3] + "\"}"));
             var hers = Notices(rita);
-            PostJson(rita, "/Common/DashboardStack.aspx/WarningReadedClicked", "{\"id\":\"" + hers[1] + "\"}");
-            PostJson(rita, "/Common/DashboardStack.aspx/DocReadedClicked", "{\"id\":\"" + hers[3] + "\"}");
+            rita.PostJson("/Common/DashboardStack.aspx/WarningReadedClicked", "{\"id\":\"" + hers[1] + "\"}");
+            rita.PostJson("/Common/DashboardStack.aspx/DocReadedClicked", "{\"id\":\"" + hers[3] + "\"}");
 
             Assert.Equal(new[] { "false", his[1], "false", his[3] }, Notices(tiago));
             Assert.Equal(new[] { "true", hers[1], "true", hers[3] }, Notices(rita));
@@ -162,18 +160,12 @@ namespace Portal.Tests
         private string[] Notices(Browser browser)
         {
             Assert.Equal("ok", browser.Get("/Tests/Parameters.aspx?PortalShowWidgetAlerts=true").Html.Trim());
-            var data = PostJson(browser, "/Common/DashboardStack.aspx/GetDashboardData", "{\"selectedDateResumeMonth\":\"" + DateTime.Today.ToString("yyyy-MM-dd") +
+            var data = browser.PostJson("/Common/DashboardStack.aspx/GetDashboardData", "{\"selectedDateResumeMonth\":\"" + DateTime.Today.ToString("yyyy-MM-dd") +
                 "\",\"selectedYearVacation\":\"\",\"selectedWeekWeeklyReport\":\"\",\"selectedYearWeeklyReport\":\"\",\"selectedDatePerformanceIndicators\":\"\",\"selectedYearPerformanceChart\":\"\"}");
             var notice = Regex.Match(data, "\"IsRead\":(true|false),[^{}]*\"Title\":\"Gate notice\",\"WarningReadConfirmId\":\"([^\"]+)\"");
             var document = Regex.Match(data, "\"DocumentEmployeeId\":\"([^\"]+)\"[^{}]*\"IsRead\":(true|false)[^{}]*}\\],[^\\[]*\"Title\":\"Gate document\"");
             Assert.True(notice.Success && document.Success, data);
             return new[] { notice.Groups[1].Value, notice.Groups[2].Value, document.Groups[2].Value, document.Groups[1].Value };
-        }
-
-        private string PostJson(Browser browser, string url, string json)
-        {
-            using (var client = new HttpClient(new HttpClientHandler { CookieContainer = browser.Cookies }))
-                return client.PostAsync(new Uri(_site.BaseUri, url), new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
         }
 
         private static HttpStatusCode Status(Browser signedIn)

@@ -316,26 +316,20 @@ namespace Portal.Tests
         {
             var browser = _site.SignIn("admin", "admin");
             var partner = browser.Get("/Tests/AddEmployees.aspx?names=Chat%20Partner").Html.Trim();
-            Assert.Equal("{\"d\":false}", PostJson(browser, "/Chat/ChatService.aspx/SendMessage", "{\"conversationId\":\"\",\"messageText\":\"lost\",\"attachmentIds\":null}"));
+            Assert.Equal("{\"d\":false}", browser.PostJson("/Chat/ChatService.aspx/SendMessage", "{\"conversationId\":\"\",\"messageText\":\"lost\",\"attachmentIds\":null}"));
 
-            var opened = PostJson(browser, "/Chat/ChatService.aspx/FindOrCreatePrivateConversation", "{\"employeeId\":\"" + partner + "\"}");
+            var opened = browser.PostJson("/Chat/ChatService.aspx/FindOrCreatePrivateConversation", "{\"employeeId\":\"" + partner + "\"}");
             var conversation = Regex.Match(opened, "\\{\"d\":\"([0-9a-f-]{36})\"\\}").Groups[1].Value;
             Assert.NotEmpty(conversation);
             foreach (var text in new[] { "Hello there", "See you at 9" })
-                Assert.Equal("{\"d\":true}", PostJson(browser, "/Chat/ChatService.aspx/SendMessage", "{\"conversationId\":\"" + conversation + "\",\"messageText\":\"" + text + "\",\"attachmentIds\":[]}"));
+                Assert.Equal("{\"d\":true}", browser.PostJson("/Chat/ChatService.aspx/SendMessage", "{\"conversationId\":\"" + conversation + "\",\"messageText\":\"" + text + "\",\"attachmentIds\":[]}"));
 
-            var messages = PostJson(browser, "/Chat/ChatService.aspx/GetConversationMessages", "{\"conversationId\":\"" + conversation + "\",\"offset\":0,\"pageSize\":50}");
+            var messages = browser.PostJson("/Chat/ChatService.aspx/GetConversationMessages", "{\"conversationId\":\"" + conversation + "\",\"offset\":0,\"pageSize\":50}");
             Assert.Matches("\"SenderName\":\"Administrator\",\"Content\":\"Hello there\".*\"SenderName\":\"Administrator\",\"Content\":\"See you at 9\"", messages);
-            Assert.Equal(opened, PostJson(browser, "/Chat/ChatService.aspx/FindOrCreatePrivateConversation", "{\"employeeId\":\"" + partner + "\"}"));
-            Assert.Contains("\"Name\":\"Chat Partner\",\"Content\":\"See you at 9\"", PostJson(browser, "/Chat/ChatService.aspx/GetUserConversations", "{}"));
+            Assert.Equal(opened, browser.PostJson("/Chat/ChatService.aspx/FindOrCreatePrivateConversation", "{\"employeeId\":\"" + partner + "\"}"));
+            Assert.Contains("\"Name\":\"Chat Partner\",\"Content\":\"See you at 9\"", browser.PostJson("/Chat/ChatService.aspx/GetUserConversations", "{}"));
         }
 
-        /// <summary>A page method called as the page's script calls it (JSON posted to Page.aspx/Method, with the browser's cookies); the answer.</summary>
-        private string PostJson(Browser browser, string url, string json)
-        {
-            using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { CookieContainer = browser.Cookies }))
-                return client.PostAsync(new Uri(_site.BaseUri, url), new System.Net.Http.StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-        }
 
         /// <summary>The value of the selection check box of the grid row showing <paramref name="text"/> (the row's key).</summary>
         internal static string GridRowKey(Page page, string text)
