@@ -100,6 +100,20 @@ namespace Desktop.Tests
                     Assert.Equal(employees[1].Name, sheet.Cell(5, 4).GetString());
                     Assert.True(sheet.Cell(6, 3).IsEmpty());
                 }
+
+                // Each day shows that day's own schedule: Ana works a later one on the second day.
+                var late = new ScheduleDto
+                {
+                    Name = "Late " + tag,
+                    EntryHour = global::track.domain.Constants.AppConstants.GetMinimunDate().AddHours(13),
+                    ExitHour = global::track.domain.Constants.AppConstants.GetMinimunDate().AddHours(21)
+                };
+                serviceFactory.ScheduleService.SaveSchedule(late);
+                serviceFactory.WorkPlanService.ChangeDay(employees[0].Id, day.AddDays(1), late.Id, "");
+                Click(screen, "simpleButtonSearch");
+                rows = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToList();
+                Assert.Equal(new object[] { schedule.Name, late.Name, schedule.Name, schedule.Name }, rows.Select(r => r["WorkSchedule"]));
+                Assert.Equal(day.AddDays(1).AddHours(13), rows[1]["ScheduleEntry"]);
                 main.closePaginaPrincipal();
             });
         }

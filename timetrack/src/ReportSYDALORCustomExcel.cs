@@ -377,7 +377,7 @@ namespace time.track
                         row["Name"] = employeeName;
                         row["CardNumber"] = employeeCard;
                         row["Date"] = date;
-                        var schedule = item.WorkSchedulesDaily.FirstOrDefault(s => searchStart.Day <= date.Day && date.Day <= searchStop.Day);
+                        var schedule = item.WorkSchedulesDaily.FirstOrDefault(s => s.Date == date.Date);
                         row["WorkSchedule"] = schedule?.Name;
                         if (schedule != null) {
                             // The schedule's Start and Stop text is appended to the date and

@@ -77,7 +77,7 @@ namespace time.track
 
     /// <summary>
     /// An employee's schedule of each day of a period that it works (the work plan 004's Core computes):
-    /// its name, entry and exit hours and its expected break in minutes (as Core counts a day's break).
+    /// the day, its name, entry and exit hours and its expected break in minutes (as Core counts a day's break).
     /// </summary>
     public class ScheduleAppService : IScheduleAppService
     {
@@ -93,6 +93,7 @@ namespace time.track
                     core.GetExpectedBreakTimeFromSchedule(d.Value, day);
                     return new EmployeeDailyScheduleDto
                     {
+                        Date = d.Key,
                         Name = d.Value.Name,
                         Start = d.Value.EntryHour.ToString("HH:mm"),
                         Stop = d.Value.ExitHour.ToString("HH:mm"),

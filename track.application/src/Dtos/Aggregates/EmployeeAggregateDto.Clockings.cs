@@ -30,9 +30,11 @@ public class EmployeeZoneValidationDto
     public string? Sigla { get; set; }
 }
 
-/// <summary>An employee's schedule of a day: its name, entry and exit hours ("HH:mm") and its break in minutes.</summary>
+/// <summary>An employee's schedule of a day: the day, its name, entry and exit hours ("HH:mm") and its break in minutes.</summary>
 public class EmployeeDailyScheduleDto
 {
+    public DateTime Date { get; set; }
+
     public string? Name { get; set; }
 
     public string? Start { get; set; }
