@@ -114,6 +114,21 @@ namespace Desktop.Tests
                 rows = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToList();
                 Assert.Equal(new object[] { schedule.Name, late.Name, schedule.Name, schedule.Name }, rows.Select(r => r["WorkSchedule"]));
                 Assert.Equal(day.AddDays(1).AddHours(13), rows[1]["ScheduleEntry"]);
+
+                // A night schedule (22:00 to 06:00) ends the next morning: 8 hours, not minus 16.
+                var night = new ScheduleDto
+                {
+                    Name = "Night " + tag,
+                    EntryHour = global::track.domain.Constants.AppConstants.GetMinimunDate().AddHours(22),
+                    ExitHour = global::track.domain.Constants.AppConstants.GetMinimunDate().AddHours(30)
+                };
+                serviceFactory.ScheduleService.SaveSchedule(night);
+                serviceFactory.WorkPlanService.ChangeDay(employees[1].Id, day.AddDays(1), night.Id, "");
+                Click(screen, "simpleButtonSearch");
+                rows = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToList();
+                Assert.Equal(night.Name, rows[3]["WorkSchedule"]);
+                Assert.Equal(day.AddDays(2).AddHours(6), rows[3]["ScheduleExit"]);
+                Assert.Equal("08:00:00", rows[3]["ScheduleHours"]);
                 main.closePaginaPrincipal();
             });
         }

@@ -385,13 +385,15 @@ namespace time.track
                             // FormatException, which the per-employee catch handles.
                             var entry = DateTime.Parse(date.ToString("yyyy-MM-dd") + ' ' + schedule.Start);
                             var exit = DateTime.Parse(date.ToString("yyyy-MM-dd") + ' ' + schedule.Stop);
+                            if (exit < entry)
+                                exit = exit.AddDays(1);
                             row["ScheduleEntry"] = entry;
                             row["ScheduleExit"] = exit;
                             row["ScheduleBreak"] = schedule.CanExceed;
                             // Planned hours are the exit-to-entry gap minus CanExceed minutes. For
                             // 09:00 to 18:00 with 60 minutes that is 540 - 60 = 480 minutes, 8
-                            // hours. A stop time earlier than the start gives a negative span.
-                            row["ScheduleHours"] = TimeSpan.FromMinutes(exit.ToMinutes() - entry.ToMinutes()) - TimeSpan.FromMinutes(schedule.CanExceed);
+                            // hours. A stop time earlier than the start ends the next day.
+                            row["ScheduleHours"] = exit - entry - TimeSpan.FromMinutes(schedule.CanExceed);
                         }
                         else {
                             // DateTime columns take DBNull rather than "", which they cannot
