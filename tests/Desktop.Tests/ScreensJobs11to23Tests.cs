@@ -415,6 +415,16 @@ namespace Desktop.Tests
                 var rows = ((System.Collections.IEnumerable)Field<GridControl>(screen, "gridControl1").DataSource).Cast<object>()
                     .Select(r => string.Join("|", new[] { "EmployeeNumber", "BeginHour", "EndHour", "CodeAccess", "TimeCode", "JustificationName" }.Select(p => r.GetType().GetProperty(p).GetValue(r))));
                 Assert.Equal(employees.Select(e => e.RhEmployeeNumber + "|14:00|17:00|F02|TR|Training").OrderBy(l => l), rows.OrderBy(l => l));
+
+                // One employee checked alone (her department not): only her row.
+                department.Checked = false;
+                department.Nodes[1].Checked = false;
+                screen.GetType().GetMethod("popupContainerEdit2_Closed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, null });
+                Click(screen, "simpleButton1");
+                var numbers = ((System.Collections.IEnumerable)Field<GridControl>(screen, "gridControl1").DataSource).Cast<object>()
+                    .Select(r => r.GetType().GetProperty("EmployeeNumber").GetValue(r));
+                Guid alone = ((NodeData)department.Nodes[0].Tag).Id;
+                Assert.Equal(new[] { employees.Single(x => x.IdEmployees == alone).RhEmployeeNumber }, numbers.Select(n => n.ToString()));
                 main.closePaginaPrincipal();
             });
         }

@@ -359,12 +359,14 @@ namespace time.track
         #endregion Export
         #region Form Events
         /// <summary>
-        /// Builds listEmployees from the first checked department's id, followed by every checked
+        /// Selects the checked employees of every department, partly checked ones included. Builds
+        /// listEmployees from the first checked department's id, followed by every checked
         /// employee id in the tree, comma-separated. A department D with employees A and B checked
-        /// gives "D,A,B". With no checked department the previous value is kept.
+        /// gives "D,A,B". With no checked department the previous listEmployees is kept.
         /// </summary>
         private void popupContainerEdit2_Closed(object sender, ClosedEventArgs e)
         {
+            _selectedEmployees = new ArrayList(treeList1.Nodes.SelectMany(x => GetAllCheckedEmployeeIds(x)).ToList());
             if (treeList1.Nodes.Any(x => x.Checked == true))
             {
                 // This is never null, because the Any check above found a checked root node.
@@ -383,7 +385,6 @@ namespace time.track
                         var dataEmployee = treeList1.GetDataRecordByNode(node) as NodeData;
                         listEmployees += (",") + dataEmployee.Id.ToString();
                     }
-                    _selectedEmployees = new ArrayList(listEmployees.Split(',').Skip(1).Select(Guid.Parse).ToList());
                 }
             }
         }
