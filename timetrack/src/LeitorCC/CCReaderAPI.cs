@@ -54,7 +54,7 @@ namespace LeitorCC
                 if (address.getCountryCode() != null)
                     citizen.AddressCountryCode = address.getCountryCode();
                 if (address.getCountryCountry() != null)
-                    citizen.AddressCountryCode = address.getCountryCountry();
+                    citizen.AddressCountry = address.getCountryCountry();
                 if (address.getMunicipalityCode() != null)
                     citizen.AddressMunicipalityCode = address.getMunicipalityCode();
                 if (address.getMunicipalityMunicipality() != null)
