@@ -85,6 +85,30 @@ namespace Desktop.Tests
         }
 
         [Fact]
+        public void Nationalities_holidays_and_movement_reasons_tables_open_and_show_the_rows_of_their_list()
+        {
+            FormMain main = DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                var nationalities = new AuxiliarTableNationalities();
+                main.OpenForm(nationalities, null, false);
+                nationalities.bindingList.Add(new NationalityDto { Name = "Portuguese" });
+                Assert.Equal("Portuguese", Field<GridControl>(nationalities, "gridControl1").Rows[0].Cells[0].Value);
+
+                var reasons = new AuxiliarTableMovimentsReasons();
+                main.OpenForm(reasons, null, false);
+                reasons.bindingList.Add(new MovimentReasonDto { Name = "Lunch" });
+                Assert.Equal("Lunch", Field<GridControl>(reasons, "gridControl1").Rows[0].Cells[0].Value);
+
+                var holidays = new AuxiliarTableHolidays();
+                main.OpenForm(holidays, null, false);
+                holidays.bindingList.Add(new HolidayDto { Name = "New Year", Day = 1, Month = 1, Fixed = true });
+                Assert.Equal(1, Field<GridControl>(holidays, "gridControl1").Rows.Count);
+                main.closePaginaPrincipal();
+            });
+        }
+
+        [Fact]
         public void Task_management_unit_deleted_after_reopening_leaves_the_other_listed_when_opened_again()
         {
             FormMain main = DesktopSession.OpenMain();
