@@ -156,6 +156,14 @@ namespace Desktop.Tests
                 TreeListNode salesNode = tree.FindNodeByFieldValue("id", sales.Id);
                 tree.FocusedNode = salesNode;
 
+                // Cancel on a stored department keeps it; on a row appended and not saved, removes the row.
+                Call(screen, "CancelEdit_Click", null, EventArgs.Empty);
+                Assert.Same(salesNode, tree.FocusedNode);
+                Call(screen, "labelAddDep_Click", null, EventArgs.Empty);
+                Call(screen, "CancelEdit_Click", null, EventArgs.Empty);
+                Assert.Empty(salesNode.Nodes);
+                tree.FocusedNode = salesNode;
+
                 // The add label appends an empty row under the focused department; Save stores what was typed.
                 Call(screen, "labelAddDep_Click", null, EventArgs.Empty);
                 TreeListNode added = tree.FocusedNode;

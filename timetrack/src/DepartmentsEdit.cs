@@ -638,7 +638,8 @@ namespace time.track
             }
             treeList1.CloseEditor();
             //procura o elemento que tinha sido escolhido antes.
-            FocusNodeById((Guid)treeList1.FocusedNode.Tag, treeList1.Nodes[0]);
+            if (treeList1.FocusedNode?[treeListColumnID] is Guid id)
+                FocusNodeById(id, treeList1.Nodes[0]);
             newItem = false;
         }
 
