@@ -164,7 +164,7 @@ namespace Desktop.Tests
                 Assert.False(Field<SimpleButton>(screen, "simpleButtonExport").Enabled);
 
                 var tree = Field<TreeList>(screen, "treeList1");
-                var department = tree.Nodes.First(n => ((NodeData)tree.GetDataRecordByNode(n)).Name == "CGTX");
+                var department = tree.Nodes.First(n => ((NodeData)n.Tag).Name == "CGTX");
                 department.Checked = true;
                 foreach (var node in department.Nodes)
                 {

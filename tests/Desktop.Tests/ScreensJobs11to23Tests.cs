@@ -321,7 +321,7 @@ namespace Desktop.Tests
                 Field<DateEdit>(screen, "dateEditStart").DateTime = day;
                 Field<DateEdit>(screen, "dateEditStop").DateTime = day;
                 var tree = Field<TreeList>(screen, "treeList1");
-                var department = tree.Nodes.First(n => ((NodeData)tree.GetDataRecordByNode(n)).Name == "CGST");
+                var department = tree.Nodes.First(n => ((NodeData)n.Tag).Name == "CGST");
                 department.Checked = true;
                 foreach (var node in department.Nodes)
                 {
@@ -369,7 +369,7 @@ namespace Desktop.Tests
                 var check = screen.GetType().GetMethod("CheckNode", BindingFlags.Instance | BindingFlags.NonPublic);
                 foreach (var employee in new[] { first[0], second[1] })
                 {
-                    check.Invoke(screen, new object[] { tree.GetNodeList().First(n => (tree.GetDataRecordByNode(n) as NodeData)?.Id == employee.IdEmployees) });
+                    check.Invoke(screen, new object[] { tree.GetNodeList().First(n => (n.Tag as NodeData)?.Id == employee.IdEmployees) });
                 }
                 screen.GetType().GetMethod("popupContainerEdit1_Closed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, null });
                 Click(screen, "simpleButtonRefresh");
@@ -403,7 +403,7 @@ namespace Desktop.Tests
                 Field<DateEdit>(screen, "dateEditStart").DateTime = day;
                 Field<DateEdit>(screen, "dateEditStop").DateTime = day;
                 var tree = Field<TreeList>(screen, "treeList1");
-                var department = tree.Nodes.First(n => ((NodeData)tree.GetDataRecordByNode(n)).Name == "CZHR");
+                var department = tree.Nodes.First(n => ((NodeData)n.Tag).Name == "CZHR");
                 department.Checked = true;
                 foreach (var node in department.Nodes)
                 {

@@ -161,7 +161,7 @@ namespace time.track
 
         private void treeList1_GetStateImage(object sender, DevExpress.XtraTreeList.GetStateImageEventArgs e)
         {
-            var data = treeList1.GetDataRecordByNode(e.Node) as NodeData;
+            var data = e.Node.Tag as NodeData;
             if (data == null) return;
             // Index 0 of imageCollection1 is the department icon and 1 is the employee icon.
             e.NodeImageIndex = data.Type == "department" ? 0 : 1;
@@ -202,7 +202,7 @@ namespace time.track
         {
             if (node == null) return;
 
-            var data = treeList1.GetDataRecordByNode(node) as NodeData;
+            var data = node.Tag as NodeData;
             if (data == null) return;
 
             bool isChecked = !node.Checked;
@@ -316,7 +316,7 @@ namespace time.track
 
             foreach (var node in listEmployees)
             {
-                var data = treeList1.GetDataRecordByNode(node) as NodeData;
+                var data = node.Tag as NodeData;
                 if (data?.Type == "employee")
                 {
                     if (idsEmployeesSet.Contains(data.Id))

@@ -168,7 +168,7 @@ namespace time.track
 
         private void treeList1_GetStateImage(object sender, DevExpress.XtraTreeList.GetStateImageEventArgs e)
         {
-            var data = treeList1.GetDataRecordByNode(e.Node) as NodeData;
+            var data = e.Node.Tag as NodeData;
             if (data == null) return;
             // Index 0 of imageCollection1 is the department icon and 1 is the employee icon.
             e.NodeImageIndex = data.Type == "department" ? 0 : 1;
@@ -209,7 +209,7 @@ namespace time.track
         {
             if (node == null) return;
 
-            var data = treeList1.GetDataRecordByNode(node) as NodeData;
+            var data = node.Tag as NodeData;
             if (data == null) return;
 
             bool isChecked = !node.Checked;
@@ -315,7 +315,7 @@ namespace time.track
 
             foreach (var node in listEmployees)
             {
-                var data = treeList1.GetDataRecordByNode(node) as NodeData;
+                var data = node.Tag as NodeData;
                 if (data.Type != null && data.Type == "employee")
                 {
                     ids.Add(data.Id);
@@ -371,7 +371,7 @@ namespace time.track
             {
                 // This is never null, because the Any check above found a checked root node.
                 var root = treeList1.GetNodeList().FirstOrDefault(x => x.Checked == true && x.ParentNode == null);
-                var data = treeList1.GetDataRecordByNode(root) as NodeData;
+                var data = root.Tag as NodeData;
                 if (data.Type == "department")
                 {
                     listEmployees = data.Id.ToString();
@@ -382,7 +382,7 @@ namespace time.track
 
                     foreach (var node in nodes)
                     {
-                        var dataEmployee = treeList1.GetDataRecordByNode(node) as NodeData;
+                        var dataEmployee = node.Tag as NodeData;
                         listEmployees += (",") + dataEmployee.Id.ToString();
                     }
                 }

@@ -177,8 +177,8 @@ namespace DevExpress.XtraTreeList
         /// <summary>The node's indent in pixels (its level times the tree indent).</summary>
         public int GetNodeIndent(TreeListNode node) => node == null ? 0 : node.Level * Indent;
 
-        /// <summary>The row a node stands for (a DataRowView for a DataTable); for an appended node, the tag it was given.</summary>
-        public object GetDataRecordByNode(TreeListNode node) => node?.DataRecord ?? node?.Tag;
+        /// <summary>The row a node stands for (a DataRowView for a DataTable); for an appended (unbound) node, its cell values in column order, as DevExpress gives them (not its Tag).</summary>
+        public object GetDataRecordByNode(TreeListNode node) => node == null ? null : node.DataRecord ?? Columns.Select(c => node.GetValue(c)).ToArray();
 
         public TreeListHitInfo CalcHitInfo(Point point)
         {
