@@ -37,5 +37,23 @@ namespace Portal.Tests
             Assert.Contains("\"cpAlertMessage\":\"Cost centers successfully changed\"", deleted.Html);
             Assert.DoesNotContain(">Gone centre<", browser.Get("/AuxiliaryTables/CostCenterList.aspx").Html);
         }
+
+        /// <summary>Daily plans: the delete button's post (DELETE|visibleIndex) deletes a plan that has no breaks, which nothing uses.</summary>
+        [Fact]
+        public void ScheduleList_DeleteButton_DeletesADailyPlanWithoutBreaks()
+        {
+            var browser = _site.Licensed("UsersLimit=50");
+            Assert.Contains("Daily plan successfully added", Alerts(browser.Submit(browser.Get("/Schedules/ScheduleDetails.aspx"), "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxTextBoxName", "Gone plan" }, { "ASPxTimeEditEntryHour", "09:00" }, { "ASPxTimeEditExitHour", "18:00" }, { "ASPxTimeEditWorkHours", "08:00" }, { "ASPxCheckBoxAtive", "on" }
+            })));
+            var list = browser.Get("/Schedules/ScheduleList.aspx");
+            var row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>Gone plan<", RegexOptions.Singleline).Value;
+            var index = Regex.Match(row, "buttonID: &quot;deleteButton&quot;, visibleIndex: (\\d+)");
+            Assert.True(index.Success, row);
+            var deleted = browser.PostBack(list, "ASPxGridView1", "DELETE|" + index.Groups[1].Value, new Dictionary<string, string>());
+            Assert.DoesNotContain("\"cpAlertMessage\":", deleted.Html);
+            Assert.DoesNotContain(">Gone plan<", browser.Get("/Schedules/ScheduleList.aspx").Html);
+        }
     }
 }

@@ -83,10 +83,12 @@ public partial class ScheduleList : BasePageExtended
 
         try
         {
-            // Breaks are deleted first; if the plan delete then fails, its breaks are already gone
-            // and the "in use" message is shown.
-            if (TimeTrackLogic.Logic.CrudService.DeleteByColumn<BreakDto>(idSchedules, "idSchedules") && TimeTrackLogic.Logic.CrudService.Delete<ScheduleDto>(idSchedules))
+            // The plan is deleted first and its breaks only once it is gone, so a plan that cannot be
+            // deleted keeps them; a plan without breaks is deleted as well.
+            if (TimeTrackLogic.Logic.CrudService.Delete<ScheduleDto>(idSchedules))
             {
+                TimeTrackLogic.Logic.CrudService.DeleteByColumn<BreakDto>(idSchedules, "idSchedules");
+
                 //Sync Scheduled break static data
                 TimeTrackLogic.Logic.AuxiliarTables.Schedules.RemoveAll(x => x.IdSchedules == idSchedules);
 
