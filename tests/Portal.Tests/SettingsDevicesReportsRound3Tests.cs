@@ -35,6 +35,13 @@ namespace Portal.Tests
             var list = _site.SignIn("admin", "admin").Get("/AuxiliaryTables/CostCenterList.aspx");
             Assert.Contains("Porto plant", list.Html);
             Assert.Contains("Lisbon office", list.Html);
+
+            // Renaming Lisbon office to Porto plant is refused, and the session's cost centre keeps its name.
+            var keys = Regex.Matches(Regex.Match(list.Html, "var keys = \\[([^\\]]*)\\]").Groups[1].Value, "\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value);
+            var lisbon = keys.Single(id => browser.Get("/AuxiliaryTables/CostCenterDetails.aspx?idCostCenter=" + id).Html.Contains("value=\"Lisbon office\""));
+            refused = browser.Submit(browser.Get("/AuxiliaryTables/CostCenterDetails.aspx?idCostCenter=" + lisbon), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Porto plant" } });
+            Assert.Contains("The name for this cost center already exists.", Alerts(refused));
+            Assert.Contains("value=\"Lisbon office\"", browser.Get("/AuxiliaryTables/CostCenterDetails.aspx?idCostCenter=" + lisbon).Html);
         }
 
         /// <summary>Sport classes behind the sport module: a class needs a name and an enabled access zone; two classes on
