@@ -1667,9 +1667,12 @@ public partial class Configuration : BasePageExtended
         configuration.LoginSend = this.ASPxTextBoxLoginSend.Text.Trim();
         configuration.PasswordSend = this.ASPxTextBoxPassword.Text.Trim();
 
-        // The boolean from SaveOrUpdate picks the message. It reaches the client as the
-        // cpMessageSave JS property on the button.
-        if(this.Service<IConfigurationService>().SaveOrUpdate(configuration))
+        // A test mail goes to the test address through these mail fields (nothing is saved); whether
+        // it was sent picks the message. It reaches the client as the cpMessageSave JS property on the button.
+        if(track.infrastructure.notifications.EmailService.SendEmail(new track.infrastructure.notifications.SmtpConfig { Server = configuration.SendServerEmails, Port = configuration.PortSend,
+            Ssl = configuration.SslSend, Relay = configuration.UseSmtp, UseCredentials = configuration.SendCredentials, Login = configuration.LoginSend, Password = configuration.PasswordSend,
+            Email = configuration.EmailSend, Timeout = configuration.TimeSend, SendInHtml = configuration.EmailsHtml },
+            track.resources.Resources.Localization.Resx.SendingTest, track.resources.Resources.Localization.Resx.EmailSentToTestSmtpSettings, this.ASPxTextBoxEmailTest.Text.Trim()))
             this.ASPxButtonTestSendEmail.JSProperties.Add("cpMessageSave", Common.Resources.Configuration.Configuration.EmailSetingsAreCorrect);
         else
             this.ASPxButtonTestSendEmail.JSProperties.Add("cpMessageSave", Common.Resources.Configuration.Configuration.EmailSetingsAreWrong);
