@@ -1295,6 +1295,7 @@ public partial class Configuration : BasePageExtended
 
         #region mobile
 
+        configuration.ShowBallonOnBlankSpaces = (bool)this.ASPxCheckBoxShowBallon.Value;
         configuration.NeedToBeInZoneForMovimentsBeAccepted = (bool)this.ASPxCheckBoxNeedToBeInZoneForMovimentsBeAccepted.Value;
         configuration.UseLocalTime = (bool)this.ASPxCheckBoxUseLocalTime.Value;
         configuration.ShowDetailedInformationInOutMobileMovements = (bool)this.ASPxCheckBoxshowDetailedInformationInOutMobileMovements.Value;
