@@ -68,6 +68,10 @@ namespace Data.Tests
 
             logic.Core.RecalcData(employee, Day, true);
 
+            // The day's lunch break runs from its entry, 13:00, to its exit, 14:00.
+            var lunch = logic.Core.GetScheduleFromDate(employee, Day).BreaksList.Single();
+            Assert.Equal(Day.AddHours(13), lunch.EntryHourDate);
+            Assert.Equal(TimeSpan.FromHours(1), lunch.TsInterval);
             // The clockings, in order: entry, exit for the break, entry after the break, exit.
             var types = logic.MovementRepository.GetList(new System.Collections.Generic.List<Guid> { employee }, Day, Day.AddDays(1)).Select(x => x.MovimentType);
             Assert.Equal(new[] { AppIdentifiers.idMovimentsTypeEntryWork, AppIdentifiers.idMovimentsTypeExitForBreak, AppIdentifiers.idMovimentsTypeEntryAfterBreak,

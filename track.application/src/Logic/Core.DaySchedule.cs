@@ -467,11 +467,8 @@ namespace track.application.Logic
                 scheduleBreaks = _logic.AuxiliarTables.Breaks.Where(x => x.IdSchedules == schedule.IdSchedules).ToList() ?? new List<BreakDto>();
                 foreach (var itemBreak in scheduleBreaks)
                 {
-                    // EntryHourDate is resolved from ExitHour and ExitHourDate from EntryHour, so
-                    // the window offsets and TsInterval below are measured from these swapped
-                    // anchors.
-                    itemBreak.EntryHourDate = DomainLogicHelper.CorrectDate(itemBreak.ExitHour, schedule.StartOfDay, schedule.EndOfDay);
-                    itemBreak.ExitHourDate = DomainLogicHelper.CorrectDate(itemBreak.EntryHour, schedule.StartOfDay, schedule.EndOfDay);
+                    itemBreak.EntryHourDate = DomainLogicHelper.CorrectDate(itemBreak.EntryHour, schedule.StartOfDay, schedule.EndOfDay);
+                    itemBreak.ExitHourDate = DomainLogicHelper.CorrectDate(itemBreak.ExitHour, schedule.StartOfDay, schedule.EndOfDay);
                     itemBreak.StartEntryHourDate = itemBreak.EntryHourDate.Add(-itemBreak.StartEntryHour.TimeOfDay);
                     itemBreak.StopEntryHourDate = itemBreak.EntryHourDate.Add(itemBreak.StopEntryHour.TimeOfDay);
                     itemBreak.StartExitHourDate = itemBreak.ExitHourDate.Add(-itemBreak.StartExitHour.TimeOfDay);
