@@ -228,17 +228,18 @@ namespace Data
 
 
         /// <summary>
-        /// Update WorkFunctions assigned to employee
+        /// Update one WorkFunctions assigned to employee, the one that is idOldWorkFunctions now
         /// </summary>
         /// /// <param name="idWorkFunctions">id WorkFunctions</param>
         /// /// <param name="idEmployees">idEmployee</param>
+        /// /// <param name="idOldWorkFunctions">id WorkFunctions the assignment has now</param>
         /// <returns>
         ///   0 - OK
         /// </returns>   
-        public int UpdateEmpWorkFunctions(string idWorkFunctions, string idEmployees)
+        public int UpdateEmpWorkFunctions(string idWorkFunctions, string idEmployees, string idOldWorkFunctions)
         {
             string SQL_UPDATE = string.Format(SQL_UPDATE_EmpWorkFunctions, EscapeSql(idWorkFunctions), EscapeSql(idEmployees),
-                Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false));
+                Conversions.DateTimeNowToString("yyyy-MM-dd HH:mm:ss", false), EscapeSql(idOldWorkFunctions));
 
             ExecuteScalar(SQL_UPDATE, false, false, false);
             return 0;
@@ -328,7 +329,7 @@ namespace Data
         private static readonly string SQL_CHECKifNameExistWhenUpdated = " SELECT name, description, idWorkFunctions FROM WorkFunctions WHERE deletedAt IS NULL AND name='{0}' AND idWorkFunctions != '{1}'  ";
 
         private static readonly string SQL_ADD_EmpWorkFunctions = " INSERT INTO [EmpWorkFunctions] (idEmpWorkFunctions, [idEmployees],[idWorkFunctions], createdAt) VALUES ('{0}','{1}','{2}', '{3}')";
-        private static readonly string SQL_UPDATE_EmpWorkFunctions = "UPDATE [EmpWorkFunctions] SET [idWorkFunctions]= '{0}', updatedAt = '{2}' WHERE idEmployees='{1}'";
+        private static readonly string SQL_UPDATE_EmpWorkFunctions = "UPDATE [EmpWorkFunctions] SET [idWorkFunctions]= '{0}', updatedAt = '{2}' WHERE idEmployees='{1}' AND [idWorkFunctions]='{3}'";
     }
 
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Linq;
 using Data;
 using track.composition;
@@ -165,6 +166,24 @@ namespace Data.Tests
 
             string queued = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(logic.QueryCustom<TableRow>("SELECT query AS name FROM SyncToServer").Single().Name));
             Assert.Contains("'Almoco ate 12$00'", queued);
+        }
+
+        [Fact]
+        public void Changing_one_of_an_employees_work_functions_keeps_the_others()
+        {
+            string connectionString = NewConnectionString();
+            CreateLogic(connectionString);
+            var workFunctions = new WorkFunctions(connectionString);
+            foreach (string name in new[] { "Driver", "Welder", "Painter" })
+                Assert.Equal(0, workFunctions.AddWorkFunctions(name, ""));
+            var ids = workFunctions.GetAllWorkFunctions().Rows.Cast<DataRow>().ToDictionary(r => (string)r["name"], r => r["idWorkFunctions"].ToString());
+            string employee = Guid.NewGuid().ToString();
+            workFunctions.AddEmpWorkFunctions(employee, ids["Driver"]);
+            workFunctions.AddEmpWorkFunctions(employee, ids["Welder"]);
+
+            workFunctions.UpdateEmpWorkFunctions(ids["Painter"], employee, ids["Welder"]);
+
+            Assert.Equal(new[] { ids["Driver"], ids["Painter"] }.OrderBy(x => x), workFunctions.GetEmployeeWorkFunctions(employee).OrderBy(x => x));
         }
 
         private class TableRow
