@@ -64,7 +64,9 @@ namespace Portal.Tests
             var row = Regex.Match(list.Html, "<tr[^>]*>(?:(?!</tr>).)*Rui Costa.*?</tr>", RegexOptions.Singleline).Value;
             var enable = Regex.Match(row, "CUSTOM\\|processOnServerCustomButtonEnable\\|\\d+").Value;
             Assert.Contains("Employee successfully activated", Alerts(browser.PostBack(list, "ASPxGridView1", enable, new Dictionary<string, string>())));
-            Assert.Contains("Rui Costa", Grid(browser.Get("/Employees/EmployeeList.aspx")));
+            var active = Grid(browser.Get("/Employees/EmployeeList.aspx"));
+            // His row reads Yes in the Enable column.
+            Assert.Contains("<td>Yes</td>", Regex.Match(active, "<tr[^>]*>(?:(?!</tr>).)*Rui Costa.*?</tr>", RegexOptions.Singleline).Value);
             Assert.DoesNotContain("Rui Costa", Grid(ListInactive(browser)));
 
             // The same number again is refused.

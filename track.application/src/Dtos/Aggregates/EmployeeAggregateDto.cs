@@ -148,10 +148,7 @@ public partial class EmployeeAggregateDto
     public String IdentityTicketDecrypt => Employee.IdentityTicketDecrypt;
     public String IdentityTicketDateDisplay => Employee.IdentityTicketDateDecrypt.ToShortDateString();
     public String PassportNumberDecrypt => Employee.PassportNumberDecrypt;
-    /// <summary>
-    /// Uses the Resx.Year resource as the affirmative text for an enabled employee.
-    /// </summary>
-    public String EnableDisplay => Employee!.Enable ? Resx.Year : Resx.No;
+    public String EnableDisplay => Employee!.Enable ? Resx.Yes : Resx.No;
     public String PasswordAvailability => !String.IsNullOrEmpty(Employee.Password) ? Resx.Available : Resx.Unavailable;
     /// <summary>
     /// Always unavailable, whatever the employee's data.
