@@ -120,6 +120,42 @@ namespace Data.Tests
         }
 
         [Fact]
+        public void On_a_day_without_plan_the_night_day_off_type_takes_the_night_hours_and_the_day_hours_go_on_to_the_other_types()
+        {
+            // Employee 1's plan day runs from 06:00 to 06:00 and she works on past midnight into the 5th, which has no plan;
+            // employee 2 has no plan at all. The clockings come typed.
+            var (logic, employees, schedule) = EmployeesOnThePlan(1, 2);
+            var repository = logic.GenericRepository;
+            repository.ExecuteCustom("UPDATE Schedules SET hourToChangeDay = @Six WHERE idSchedules = @Id", new { Six = Time(6), Id = schedule });
+            repository.ExecuteCustom("DELETE FROM EmployeeProfile WHERE idEmployee = @Employee", new { Employee = employees[1] });
+            foreach (var (employee, date, type) in new[] { (employees[0], Day.AddHours(9), AppIdentifiers.idMovimentsTypeEntryWork),
+                (employees[0], Day.AddHours(13), AppIdentifiers.idMovimentsTypeExitForBreak), (employees[0], Day.AddHours(14), AppIdentifiers.idMovimentsTypeEntryAfterBreak),
+                (employees[0], Day.AddHours(26), AppIdentifiers.idMovimentsTypeExitWork),
+                (employees[1], Day.AddHours(18), AppIdentifiers.idMovimentsTypeEntryWork), (employees[1], Day.AddHours(23), AppIdentifiers.idMovimentsTypeExitWork) })
+                repository.ExecuteCustom(@"INSERT INTO Moviments (idMoviments, idEmployee, date, day, month, year, movimentType, device, isTimeMoviment,
+                        approved, approvedBySuperior, ignored, createdAt)
+                    VALUES (NEWID(), @Employee, @Date, @DayOfMonth, @Month, @Year, @Type, @Device, 1, 1, 1, 0, @Now)",
+                    new { Employee = employee, Date = date, DayOfMonth = date.Day, Month = date.Month, Year = date.Year, Type = type, Device = AppIdentifiers.idDevices, Now = DateTime.Now });
+            foreach (var (name, value) in new[] { ("ClassifyExtraHoursByCalendarDay", "True"), ("initHourNightShift", "0001-01-01 22:00:00"), ("endHourNightShift", "0001-01-01 01:00:00") })
+                repository.ExecuteCustom("UPDATE [Parameters] SET value = @Value WHERE name = @Name", new { Name = name, Value = value });
+            // Of the two day-off types only the night one is in use; the default type takes what no other type does.
+            repository.ExecuteCustom("UPDATE TypeExtraHours SET factor = 1.5 WHERE idTypeExtraHours IN (@Night, @Default)",
+                new { Night = AppIdentifiers.idTypeExtraHoursOnDayOffNight, Default = AppIdentifiers.idTypeExtraHoursDefault });
+            logic.LoadParameters("", false);
+
+            logic.Core.RecalcData(employees.ToList(), Day, false);
+
+            decimal Hours(Guid employee, Guid type) => logic.CrudService.GetByFilters<ExtraHourDto>(new[] { CrudFilter.Equal("IdEmployees", employee) })
+                .Where(x => x.IdTypeExtraHours == type).Sum(x => x.Quantity);
+            // Employee 1: 18:00-24:00 on her plan day; on the 5th, 00:00-01:00 is night and 01:00-02:00 day on a day off.
+            Assert.Equal(1, Hours(employees[0], AppIdentifiers.idTypeExtraHoursOnDayOffNight));
+            Assert.Equal(7, Hours(employees[0], AppIdentifiers.idTypeExtraHoursDefault));
+            // Employee 2: 18:00-23:00, of it 22:00-23:00 night.
+            Assert.Equal(1, Hours(employees[1], AppIdentifiers.idTypeExtraHoursOnDayOffNight));
+            Assert.Equal(4, Hours(employees[1], AppIdentifiers.idTypeExtraHoursDefault));
+        }
+
+        [Fact]
         public void Before_a_recalculation_the_system_absences_of_the_period_go_and_the_commented_or_other_ones_stay()
         {
             var logic = DatabaseTests.CreateLogic(DatabaseTests.NewConnectionString());

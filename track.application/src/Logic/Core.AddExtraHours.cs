@@ -129,18 +129,22 @@ namespace track.application.Logic
                     if (dayOffNightExtraHour != null && nightExtraHours > decimal.Zero)
                     {
                         AddExtraHoursDto(idEmployees, date, date, nightExtraHours, dayOffNightExtraHour.IdTypeExtraHours, dayOffNightExtraHour.IdTypeExtraHoursByCountry);
-                        nightExtraHours = 0;
+                        nightHours = nightExtraHours = 0;
                     }
 
                     // The total is rebuilt from the day and night split. Night hours already
-                    // recorded were set to zero just above, so they are not counted twice.
+                    // recorded were set to zero just above (nightHours too, for the night
+                    // rules below), so they are not counted twice.
                     totalExtraHours = dayExtraHours + nightExtraHours;
                     if (onDayOffExtraHour != null && totalExtraHours > decimal.Zero)
                     {
                         AddExtraHoursDto(idEmployees, date, date, totalExtraHours, onDayOffExtraHour.IdTypeExtraHours, onDayOffExtraHour.IdTypeExtraHoursByCountry);
                     }
 
-                    return;
+                    // Without the plain day-off type, the hours left go on to the rules below as
+                    // on an ordinary day.
+                    if (onDayOffExtraHour != null || totalExtraHours <= decimal.Zero)
+                        return;
                 }
             }
 

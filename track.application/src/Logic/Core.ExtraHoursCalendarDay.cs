@@ -45,8 +45,9 @@ namespace track.application.Logic
 			TypeExtraHourDto typeExtraHourSecondExtraHourNight = typeExtraHoursList.FirstOrDefault(x => x.IdTypeExtraHours == AppIdentifiers.idTypeExtraHoursSecondExtraHourNight);
 			TypeExtraHourDto typeExtraHourOnDayOffNight = typeExtraHoursList.FirstOrDefault(x => x.IdTypeExtraHours == AppIdentifiers.idTypeExtraHoursOnDayOffNight);
 
-			// When the employee has no schedule and either day-off type is configured, every hour
-			// of the slice goes to the day-off types and no later rule runs.
+			// When the employee has no schedule and either day-off type is configured, the hours
+			// of the slice go to the day-off types; without the plain one, the day hours go on to
+			// the later rules as on an ordinary day.
 			if ((typeExtraHourOnDayOff != null || typeExtraHourOnDayOffNight != null) && !employeeHasSchedule)
 			{
 				// Night hours go to the night day-off type first. Zeroing them means only day
@@ -65,7 +66,8 @@ namespace track.application.Logic
 					AddExtraHoursDto(idEmployees, processDate, processDate, numbExtraHours, typeExtraHourOnDayOff.IdTypeExtraHours, typeExtraHourOnDayOff.IdTypeExtraHoursByCountry);
 				}
 
-				return;
+				if (typeExtraHourOnDayOff != null || numbExtraHours <= 0)
+					return;
 			}
 
 			if (isHoliday)
@@ -131,8 +133,8 @@ namespace track.application.Logic
 				return;
 
 			// The split is recomputed on the reduced total because earlier stages may already have
-			// consumed part of the hours.
-			var nightSplit = SplitExtraHoursDayAndNight(numbExtraHours, movements, schedule, employeeParameters);
+			// consumed part of the hours. Hours the night day-off type left above are day hours.
+			var nightSplit = !employeeHasSchedule && typeExtraHourOnDayOffNight != null ? (dayHours: numbExtraHours, nightHours: 0m) : SplitExtraHoursDayAndNight(numbExtraHours, movements, schedule, employeeParameters);
 			extraHoursDay = nightSplit.dayHours;
 			extraHoursNight = nightSplit.nightHours;
 			ApplyNightExtraHourTypes(idEmployees, processDate, ref extraHoursDay, ref extraHoursNight, typeExtraHourNight, typeExtraHourFirstExtraHourNight, typeExtraHourSecondExtraHourNight);
