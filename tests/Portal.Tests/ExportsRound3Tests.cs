@@ -42,6 +42,24 @@ namespace Portal.Tests
             Assert.Contains(lines, l => Regex.IsMatch(l, "^\\d{8}" + date + "131500$"));
         }
 
+        /// <summary>SAP night work: a line per day with night hours (HR number, yyyyMMdd, code, hours padded to 10); a stretch begun
+        /// before the morning end of the night counts up to its exit when that comes first.</summary>
+        [Fact]
+        public void SapNightWork_CountsAnEarlyMorningStretchUpToItsExit()
+        {
+            var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
+            Assert.Equal("ok", browser.Get("/Tests/Parameters.aspx?ExtraHourNightShift=2000-01-01 22:00:00&ExtraHourNightShiftEnd=2000-01-01 07:00:00").Html.Trim());
+            var id = AddEmployees(browser, "Vera Noite")[0];
+            var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            AddMovement(browser, id, day, "05:00");
+            AddMovement(browser, id, day, "06:00", ExitWork);
+
+            var consulted = browser.Submit(browser.Get("/ImportExport/SAPExportNightWork.aspx"), "ButtonImport", Range(day, day), Tree + "$sel", new[] { id });
+            var lines = CreatedFile(browser, browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>()));
+            // 05:00-06:00 lies inside the night that ends at 07:00.
+            Assert.Matches("^\\d*" + day.ToString("yyyyMMdd") + "\\w*0000001[.,]00$", Assert.Single(lines));
+        }
+
         /// <summary>The vacation exports over the chosen employees' booked vacation days, one test per writer: Meta4 (a
         /// tab-separated line per period, days in a row joined, record type 44, FA for this year's days; an empty table
         /// refused), SAP's contingents (a line per vacation year), SiRHus (a line per day) and the vacations CSV (a line per day; no employee refused).</summary>

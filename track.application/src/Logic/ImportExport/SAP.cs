@@ -784,15 +784,16 @@ namespace track.application.Logic.ImportExport
                                 }
                                 // This handles an entry made in the morning part of the previous
                                 // night window, with an exit that did not fall after this window's
-                                // opening. The span from the entry to that morning end is added.
-                                // For example, an entry at 05:00 with a morning end of 07:00 adds
-                                // 2 hours, even if the exit is later.
+                                // opening. The span from the entry to the exit or that morning end,
+                                // whichever is earlier, is added. For example, an entry at 05:00
+                                // with a morning end of 07:00 adds 2 hours for an exit at 08:00 and
+                                // 1 hour for an exit at 06:00.
                                 if (wasSameDayMov)
                                 {
                                     var prevLimitEnd = nightlimitEnd.AddDays(-1);
                                     if (lastEntryDt < prevLimitEnd)
                                     {
-                                        totalNightHours += prevLimitEnd - lastEntryDt;
+                                        totalNightHours += (movementDt < prevLimitEnd ? movementDt : prevLimitEnd) - lastEntryDt;
                                     }
                                     wasSameDayMov = false;
                                 }
