@@ -43,9 +43,9 @@ namespace Portal.Tests
         }
 
         /// <summary>SAP night work: a line per day with night hours (HR number, yyyyMMdd, code, hours padded to 10); a stretch begun
-        /// before the morning end of the night counts up to its exit when that comes first.</summary>
+        /// before the morning end of the night counts up to its exit when that comes first; a total just short of an hour rounds up to it.</summary>
         [Fact]
-        public void SapNightWork_CountsAnEarlyMorningStretchUpToItsExit()
+        public void SapNightWork_CountsAnEarlyMorningStretchUpToItsExit_AndRoundsATotalJustShortOfAnHourUpToIt()
         {
             var browser = _site.Licensed("UsersLimit=50&ModuleExportation=true");
             Assert.Equal("ok", browser.Get("/Tests/Parameters.aspx?ExtraHourNightShift=2000-01-01 22:00:00&ExtraHourNightShiftEnd=2000-01-01 07:00:00").Html.Trim());
@@ -53,11 +53,15 @@ namespace Portal.Tests
             var day = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             AddMovement(browser, id, day, "05:00");
             AddMovement(browser, id, day, "06:00", ExitWork);
+            AddMovement(browser, id, day.AddDays(1), "22:00");
+            AddMovement(browser, id, day.AddDays(1), "23:57", ExitWork);
 
-            var consulted = browser.Submit(browser.Get("/ImportExport/SAPExportNightWork.aspx"), "ButtonImport", Range(day, day), Tree + "$sel", new[] { id });
+            var consulted = browser.Submit(browser.Get("/ImportExport/SAPExportNightWork.aspx"), "ButtonImport", Range(day, day.AddDays(1)), Tree + "$sel", new[] { id });
             var lines = CreatedFile(browser, browser.Submit(consulted, "ButtonCreate", new Dictionary<string, string>()));
-            // 05:00-06:00 lies inside the night that ends at 07:00.
-            Assert.Matches("^\\d*" + day.ToString("yyyyMMdd") + "\\w*0000001[.,]00$", Assert.Single(lines));
+            // 05:00-06:00 lies inside the night that ends at 07:00; 1h57 the next night rounds up to 2 hours.
+            Assert.Equal(2, lines.Length);
+            Assert.Matches("^\\d*" + day.ToString("yyyyMMdd") + "\\w*0000001[.,]00$", lines[0]);
+            Assert.Matches("^\\d*" + day.AddDays(1).ToString("yyyyMMdd") + "\\w*0000002[.,]00$", lines[1]);
         }
 
         /// <summary>The vacation exports over the chosen employees' booked vacation days, one test per writer: Meta4 (a

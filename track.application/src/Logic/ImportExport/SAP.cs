@@ -801,9 +801,9 @@ namespace track.application.Logic.ImportExport
                         }
                     }
 
-                    // When the minutes part of the total is above 55, one hour is added to the
-                    // total. For example, 1h56m becomes 2h56m.
-                    if (totalNightHours.Minutes > 55) totalNightHours += new TimeSpan(1, 0, 0);
+                    // When the minutes part of the total is above 55, the total is rounded up to
+                    // the next full hour. For example, 1h56m becomes 2h.
+                    if (totalNightHours.Minutes > 55) totalNightHours = TimeSpan.FromHours(Math.Ceiling(totalNightHours.TotalHours));
                     // A day produces a row only when the hours part is at least one. A total of
                     // 0h50m produces no row.
                     if (totalNightHours.Hours > 0)
