@@ -186,6 +186,26 @@ namespace Data.Tests
             Assert.Equal(new[] { ids["Driver"], ids["Painter"] }.OrderBy(x => x), workFunctions.GetEmployeeWorkFunctions(employee).OrderBy(x => x));
         }
 
+        [Fact]
+        public void The_characterized_extra_hours_of_a_day_put_two_records_of_one_type_together_in_its_column()
+        {
+            var logic = CreateLogic(NewConnectionString());
+            Guid employee = Guid.NewGuid();
+            var day = new DateTime(2024, 3, 4);
+            logic.GenericRepository.ExecuteCustom("INSERT INTO Employees (idEmployees, number, name, enable, createdAt) VALUES (@Id, 5, 'Ana Silva', 1, @Now)", new { Id = employee, Now = DateTime.Now });
+            logic.GenericRepository.ExecuteCustom("INSERT INTO WorkResume (idWorkResume, idEmployee, date, ExtraHoursAproved) VALUES (NEWID(), @Employee, @Day, 1)", new { Employee = employee, Day = day });
+            // The day's default extra hours in two records, as the calendar-day classification writes a shift past midnight.
+            foreach (var hours in new[] { 1.5m, 0.5m })
+                logic.GenericRepository.ExecuteCustom(@"INSERT INTO ExtraHours (idExtraHours, idEmployees, idTypeExtraHours, date, dateOfProccess, Quantity, EffectiveQuantity)
+                    VALUES (NEWID(), @Employee, @Type, @Day, @Day, @Hours, @Hours)", new { Employee = employee, Type = AppIdentifiers.idTypeExtraHoursDefault, Day = day, Hours = hours });
+            logic.LoadParameters("", false);
+
+            var row = track.application.Reporting.PortalReportsQueries.ConsultCharacterizedExtraHours(logic, new[] { employee }, day, day, false).GridRows.Single();
+
+            Assert.Equal(2m, decimal.Parse(row.Type1, System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(2m, decimal.Parse(row.TotalExtraHours, System.Globalization.CultureInfo.InvariantCulture));
+        }
+
         private class TableRow
         {
             public string Name { get; set; }

@@ -1058,8 +1058,8 @@ namespace track.application.Reporting
                         totalExtraHours += quantity;
                     }
 
-                    // When two records of the same type fall on one day, the slot ends up holding
-                    // only the last quantity. The total, however, still counts both.
+                    // When two records of the same type fall on one day, the slot holds their
+                    // sum, as the total does.
                     AssignCharacterizedTypeSlot(types, extraHourDay.IdTypeExtraHours, quantityStr);
                 }
 
@@ -1105,7 +1105,8 @@ namespace track.application.Reporting
         }
 
         /// <summary>
-        /// Maps extra-hour type GUIDs to report columns type1..type19.
+        /// Maps extra-hour type GUIDs to report columns type1..type19, adding the quantity to what
+        /// the column already holds.
         /// </summary>
         private static void AssignCharacterizedTypeSlot(string[] types, Guid idType, string quantity)
         {
@@ -1137,7 +1138,7 @@ namespace track.application.Reporting
 
             if (slot >= 0)
             {
-                types[slot] = quantity;
+                types[slot] = (decimal.Parse(types[slot], System.Globalization.CultureInfo.InvariantCulture) + decimal.Parse(quantity, System.Globalization.CultureInfo.InvariantCulture)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
