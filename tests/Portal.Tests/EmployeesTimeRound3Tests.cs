@@ -159,6 +159,15 @@ namespace Portal.Tests
             Assert.Contains("Package hours saved successfully.", Alerts(browser.Submit(browser.Get("/Employees/PanelPackageHours.aspx"), "ButtonSave",
                 new Dictionary<string, string> { { "ASPxCheckBoxDifferentPackageHoursConfigurations", "on" } })));
 
+            // The three distribution modes are exclusive: the value just typed stays and the other modes go to 0.
+            var panel = browser.Get("/Employees/PanelPackageHours.aspx");
+            panel = browser.PostBack(panel, "ASPxCheckBoxDifferentPackageHoursConfigurations", "", new Dictionary<string, string> { { "ASPxCheckBoxDifferentPackageHoursConfigurations", "on" } });
+            panel = browser.PostBack(panel, "ASPxSpinEditHourPackageFirstToPackageHours", "", new Dictionary<string, string> { { "ASPxSpinEditHourPackageFirstToPackageHours", "30" } });
+            panel = browser.PostBack(panel, "ASPxSpinEditHoursPackagePercent", "", new Dictionary<string, string> { { "ASPxSpinEditHoursPackagePercent", "50" } });
+            Assert.Equal(("50", "0"), (panel.Fields()[panel.NameOf("ASPxSpinEditHoursPackagePercent")], panel.Fields()[panel.NameOf("ASPxSpinEditHourPackageFirstToPackageHours")]));
+            panel = browser.PostBack(panel, "ASPxSpinEditHourPackageFirstToPackageHours", "", new Dictionary<string, string> { { "ASPxSpinEditHourPackageFirstToPackageHours", "20" } });
+            Assert.Equal(("0", "20"), (panel.Fields()[panel.NameOf("ASPxSpinEditHoursPackagePercent")], panel.Fields()[panel.NameOf("ASPxSpinEditHourPackageFirstToPackageHours")]));
+
             // 08:00 to 20:00 on a 09:00-18:00 (8 h) day: 4 extra hours each.
             foreach (var id in ids)
             {

@@ -368,25 +368,22 @@ namespace time.track_portal.EmployeesDataAssignment
 
         protected void ASPxSpinEditHoursPackagePercent_ValueChanged(object sender, EventArgs e)
         {
-            // This handler belongs to the percent field, but the test reads the
-            // first-to-package-hours field. While that field is positive, the percent just typed
-            // is reset to 0 along with first-to-extra-hours.
-            if (Convert.ToInt32(ASPxSpinEditHourPackageFirstToPackageHours.Value) > 0)
+            // Whenever the percent is positive, the other two modes are reset to 0.
+            if (Convert.ToInt32(ASPxSpinEditHoursPackagePercent.Value) > 0)
             {
                 ASPxSpinEditHourPackageFirstToExtraHours.Value = 0;
-                ASPxSpinEditHoursPackagePercent.Value = 0;
+                ASPxSpinEditHourPackageFirstToPackageHours.Value = 0;
             }
         }
 
         protected void ASPxSpinEditHourPackageFirstToPackageHours_ValueChanged(object sender, EventArgs e)
         {
-            // This handler belongs to the first-to-package-hours field, but the test reads the
-            // percent field. While the percent is positive, the value just typed is reset to 0
-            // along with first-to-extra-hours.
-            if (Convert.ToInt32(ASPxSpinEditHoursPackagePercent.Value) > 0)
+            // Whenever the first-to-package-hours value is positive, the other two modes are reset
+            // to 0.
+            if (Convert.ToInt32(ASPxSpinEditHourPackageFirstToPackageHours.Value) > 0)
             {
                 ASPxSpinEditHourPackageFirstToExtraHours.Value = 0;
-                ASPxSpinEditHourPackageFirstToPackageHours.Value = 0;
+                ASPxSpinEditHoursPackagePercent.Value = 0;
             }
         }
     }
