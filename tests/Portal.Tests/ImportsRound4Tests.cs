@@ -82,7 +82,9 @@ namespace Portal.Tests
         }
 
         /// <summary>TOConline: an import before any file is refused; its sheet (a header row, then number and name) uploaded,
-        /// consulted, its rows ticked and imported with "add employees" becomes two employees in the tree.</summary>
+        /// consulted, its rows ticked and imported with "add employees" becomes two employees in the tree; the page's template,
+        /// a row filled under its headers and imported, stores each value as its header names it, and the same row giving
+        /// male (0), imported with "update employees", changes the employee to male.</summary>
         [Fact]
         public void TOConlineImport_RefusesAnImportWithoutAFile_AndAddsTheTickedRowsAsEmployees()
         {
@@ -99,6 +101,22 @@ namespace Portal.Tests
             var tree = browser.Get("/Employees/ExpenseDetails.aspx").Html;
             Assert.Contains(">Olivia Toc<", tree);
             Assert.Contains(">Pedro Toc<", tree);
+
+            var headers = ExportsRound3Tests.XlsxRows(browser, browser.Submit(browser.Get("/ImportExport/IntegrationTOConlineImport.aspx"), "ASPxButtonExportTemplate", new Dictionary<string, string>()))[1];
+            var values = new Dictionary<string, object> { { "Number", 8833 }, { "Name", "Rita Toc" }, { "Date birth", "1990-05-12" }, { "Social security", "SS8833" }, { "Fiscal number", "FN8833" } };
+            foreach (var (gender, check) in new[] { (1, "ASPxCheckBoxAddEmployee"), (0, "ASPxCheckBoxUpdateEmployees") })
+            {
+                values["Gender"] = gender;
+                var filled = Upload(browser, browser.Get("/ImportExport/IntegrationTOConlineImport.aspx"), "ASPxButtonConsult", "UploadControl", "template" + gender + ".xlsx",
+                    Workbook(headers, headers.Select(h => values.TryGetValue(h, out var v) ? v : "").ToArray()));
+                var rows = Regex.Matches(filled.Html, "name=\"[^\"]*ASPxGridView1\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+                Assert.Contains("Process import completed", EmployeesTimeTests.Alerts(browser.Submit(filled, "ButtonImport", new Dictionary<string, string> { { check, "on" } }, "ASPxGridView1$sel", rows)));
+                var rita = Regex.Match(browser.Get("/Employees/ExpenseDetails.aspx").Html, "\"id\":\"([^\"]*)\",\"fatherid\":\"[^\"]*\",\"name\":\"Rita Toc\"").Groups[1].Value;
+                var details = browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + rita);
+                var fields = details.Fields();
+                Assert.Equal(new[] { "SS8833", "FN8833", gender.ToString() }, new[] { "ASPxTextBoxSocialSecurity", "ASPxTextBoxFiscalNumber", "ASPxRadioButtonListGender" }.Select(f => fields[details.NameOf(f)]));
+                Assert.StartsWith("1990-05-12", fields[details.NameOf("ASPxDateEditDateBirth")]);
+            }
         }
 
         /// <summary>Vacations from Excel: an import before any file is refused; a workbook of "number, day, 1" rows for two

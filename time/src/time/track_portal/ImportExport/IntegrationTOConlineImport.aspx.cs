@@ -143,7 +143,7 @@ namespace time.track_portal.ImportExport
                             string name = row[1].ToString();
                             DateTime dateBirth = todayDate.AddYears(-1);
                             DateTime joinDate = todayDate;
-                            int gender = 0;
+                            int gender = -1;
                             string idDepartment = AppIdentifiers.idDepartment.ToString();
                             string fiscalNumber = "";
                             string socialSecurity = "";
@@ -254,7 +254,7 @@ namespace time.track_portal.ImportExport
 
                             // Procurar se o numero já existe
 
-                            DataTable employeeInfo = TimeTrackLogic.DbMethods.GetEmployeeFromNumber(number);
+                            DataTable employeeInfo = TimeTrackLogic.DbMethods.GetEmployeeFromNumber(number, true);
                             if (employeeInfo != null && employeeInfo.Rows.Count > 0)
                             {
                                 // Já existe
@@ -279,7 +279,7 @@ namespace time.track_portal.ImportExport
 
                                     if (dateBirth == todayDate.AddYears(-1) && employeeInfo.Rows[0]["dateBirth"].ToString() != "") dateBirth = Convert.ToDateTime(employeeInfo.Rows[0]["dateBirth"]);
                                     if (joinDate == todayDate && employeeInfo.Rows[0]["joinDate"].ToString() != "") joinDate = Convert.ToDateTime(employeeInfo.Rows[0]["joinDate"]);
-                                    if (gender == 0) gender = Convert.ToInt32(employeeInfo.Rows[0]["gender"]);
+                                    if (gender == -1) gender = Convert.ToInt32(employeeInfo.Rows[0]["gender"]);
                                     int deficiency = 0;
                                     try
                                     {
@@ -443,7 +443,7 @@ namespace time.track_portal.ImportExport
                                     }
 
                                     AppLog.Log.Debug("Number does not exists, insert employee");
-                                    TimeTrackLogic.DbMethods.AddOrUpdateEmployee(number, name, gender, 0, dateBirth, idDepartment,
+                                    TimeTrackLogic.DbMethods.AddOrUpdateEmployee(number, name, gender == -1 ? 0 : gender, 0, dateBirth, idDepartment,
                                       fiscalNumber,
                                       identityNumber,
                                       DateTime.Now,
@@ -544,15 +544,17 @@ namespace time.track_portal.ImportExport
                 // Criar as colunas de acordo com o ficheiro TOConline
                 dt.Columns.Add(Resources.Localization.Resx.Number, typeof(int));
                 dt.Columns.Add(Resources.Localization.Resx.Name, typeof(string));
-                dt.Columns.Add(Resources.Localization.Resx.DateBirth, typeof(DateTime));
+                dt.Columns.Add(Resources.Localization.Resx.SocialSecurity, typeof(string));
+                dt.Columns.Add(Resources.Localization.Resx.FiscalNumber, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.AdmissionDate, typeof(DateTime));
+                dt.Columns.Add("Login", typeof(string));
+                dt.Columns.Add("Password", typeof(string));
+                dt.Columns.Add(Resources.Localization.Resx.CompanyName, typeof(string));
+                dt.Columns.Add(Resources.Localization.Resx.DateBirth, typeof(DateTime));
+                dt.Columns.Add(Resources.Localization.Resx.IdentityCard, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.Gender, typeof(int));
                 dt.Columns.Add(Resources.Localization.Resx.MaritalStatus, typeof(int));
-                dt.Columns.Add(Resources.Localization.Resx.Department, typeof(string));
-                dt.Columns.Add(Resources.Localization.Resx.IdentityCard, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.ExpirationDate, typeof(string));
-                dt.Columns.Add(Resources.Localization.Resx.FiscalNumber, typeof(string));
-                dt.Columns.Add(Resources.Localization.Resx.SocialSecurity, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.Passport, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.ErpCode, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.NIB, typeof(string));
@@ -560,9 +562,9 @@ namespace time.track_portal.ImportExport
                 dt.Columns.Add(Resources.Localization.Resx.PostalCode, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.City, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.Nationality, typeof(string));
+                dt.Columns.Add(Resources.Localization.Resx.Email, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.Phone, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.MobilePhone, typeof(string));
-                dt.Columns.Add(Resources.Localization.Resx.Email, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.CompanyPhone, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.CompanyMobilePhone, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.CompanyEmail, typeof(string));
@@ -574,12 +576,10 @@ namespace time.track_portal.ImportExport
                 dt.Columns.Add(Resources.Localization.Resx.Card, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.CityOfWork, typeof(string));
                 dt.Columns.Add("QRCode", typeof(string));
-                dt.Columns.Add("Login", typeof(string));
-                dt.Columns.Add("Password", typeof(string));
-                dt.Columns.Add(Resources.Localization.Resx.CompanyName, typeof(string));
-                dt.Columns.Add(Resources.Localization.Resx.TypeOfInsurance, typeof(string));
+                dt.Columns.Add(Resources.Localization.Resx.Department, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.InsuranceCompany, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.PolicyNo, typeof(string));
+                dt.Columns.Add(Resources.Localization.Resx.TypeOfInsurance, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.InsuranceStartDate, typeof(string));
                 dt.Columns.Add(Resources.Localization.Resx.InsuranceEndDate, typeof(string));
                 dt.Columns.Add("Ficha/Exame de aptidão", typeof(string));
