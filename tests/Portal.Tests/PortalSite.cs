@@ -236,10 +236,13 @@ namespace Portal.Tests
             return Follow(_client.GetAsync(new Uri(_base, url)).Result);
         }
 
-        /// <summary>A page method called as the page's script calls it (JSON posted to Page.aspx/Method, with the session's cookies); the answer.</summary>
-        public string PostJson(string url, string json)
+        /// <summary>A page method called as the page's script calls it (JSON posted to Page.aspx/Method, with the session's cookies
+        /// and, where given, the calling page's address as the browser's Referer); the answer.</summary>
+        public string PostJson(string url, string json, Page from = null)
         {
-            return _client.PostAsync(new Uri(_base, url), new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            var request = new HttpRequestMessage(HttpMethod.Post, new Uri(_base, url)) { Content = new StringContent(json, System.Text.Encoding.UTF8, "application/json") };
+            request.Headers.Referrer = from?.Url;
+            return _client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
         }
 
         /// <summary>Posts the page's form back as a click on the button whose ID is <paramref name="button"/>, with fields set by control ID.</summary>

@@ -282,11 +282,50 @@ namespace Portal.Tests
             var refused = browser.Submit(browser.Get("/Zones/ZoneDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "" } });
             Assert.Contains("Please fill out the field of assignment name.", Alerts(refused));
 
-            foreach (var name in new[] { "North yard", "South yard" })
-                Assert.Contains("Zones added successfully.", Alerts(browser.Submit(browser.Get("/Zones/ZoneDetails.aspx"), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", name } })));
+            // Each new zone gets a circle drawn on its map (the page method its script calls) before it is saved.
+            foreach (var (name, lat) in new[] { ("North yard", "41.15"), ("South yard", "37.02") })
+            {
+                var page = browser.Get("/Zones/ZoneDetails.aspx");
+                browser.PostJson("/Zones/ZoneDetails.aspx/AddPolygons", "{\"coords\":null,\"latLong\":{\"lat\":" + lat + ",\"lng\":-8.6},\"radius\":100}", page);
+                Assert.Contains("Zones added successfully.", Alerts(browser.Submit(page, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", name } })));
+            }
             var list = browser.Get("/Zones/ZoneList.aspx");
             Assert.Contains("North yard", list.Html);
             Assert.Contains("South yard", list.Html);
+
+            // North's page open, South's opened in another tab, then North saved: North keeps its own circle.
+            using (var db = new System.Data.SqlClient.SqlConnection("Data Source=" + _site.SqlServer + ";Initial Catalog=" + _site.DatabaseName + ";User ID=sa;Password=x"))
+            {
+                db.Open();
+                List<string> Read(string sql, string value)
+                {
+                    var command = new System.Data.SqlClient.SqlCommand(sql, db);
+                    command.Parameters.AddWithValue("@v", value);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        var values = new List<string>();
+                        while (reader.Read())
+                            values.Add(reader[0].ToString());
+                        return values;
+                    }
+                }
+                var north = Read("SELECT idZones FROM Zones WHERE Name = @v", "North yard").Single();
+                var south = Read("SELECT idZones FROM Zones WHERE Name = @v", "South yard").Single();
+                Assert.Equal(new[] { "41.15, -8.6" }, Read("SELECT Coordinates FROM ZonesGeofences WHERE deletedAt IS NULL AND idZones = @v", north));
+                var northPage = browser.Get("/Zones/ZoneDetails.aspx?idZones=" + north);
+                browser.Get("/Zones/ZoneDetails.aspx?idZones=" + south);
+                Assert.Contains("Zones updated successfully.", Alerts(browser.Submit(northPage, "ButtonSave", new Dictionary<string, string>())));
+                Assert.Equal(new[] { "41.15, -8.6" }, Read("SELECT Coordinates FROM ZonesGeofences WHERE deletedAt IS NULL AND idZones = @v", north));
+                Assert.Equal(new[] { "37.02, -8.6" }, Read("SELECT Coordinates FROM ZonesGeofences WHERE deletedAt IS NULL AND idZones = @v", south));
+                // Editing a zone in its tab, with the other zone's page opened since: North's circle replaced.
+                northPage = browser.Get("/Zones/ZoneDetails.aspx?idZones=" + north);
+                browser.Get("/Zones/ZoneDetails.aspx?idZones=" + south);
+                browser.PostJson("/Zones/ZoneDetails.aspx/AddPolygons", "{\"coords\":null,\"latLong\":{\"lat\":40.5,\"lng\":-8.6},\"radius\":100}", northPage);
+                browser.PostJson("/Zones/ZoneDetails.aspx/DeletePolygons", "{\"coords\":{\"lat\":41.15,\"lng\":-8.6},\"radius\":100}", northPage);
+                Assert.Contains("Zones updated successfully.", Alerts(browser.Submit(northPage, "ButtonSave", new Dictionary<string, string>())));
+                Assert.Equal(new[] { "40.5, -8.6" }, Read("SELECT Coordinates FROM ZonesGeofences WHERE deletedAt IS NULL AND idZones = @v", north));
+                Assert.Equal(new[] { "37.02, -8.6" }, Read("SELECT Coordinates FROM ZonesGeofences WHERE deletedAt IS NULL AND idZones = @v", south));
+            }
         }
 
         /// <summary>The details pages whose one required field is the name: empty refused with the page's message, two saved, both listed.</summary>

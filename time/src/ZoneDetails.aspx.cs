@@ -32,10 +32,11 @@ public partial class ZoneDetails : BasePageExtended
     /// </summary>
     public List<Polygons> ZonePolygons
     {
-        // Session-backed so the static web methods can edit the same list between postbacks; it is
-        // reset to empty on every first load of the page.
-        get => GetSessionValue<List<Polygons>>("ZonePolygons");
-        set => SetSessionValue("ZonePolygons", value);
+        // Session-backed so the static web methods can edit the same list between postbacks; one list
+        // per zone (the idZones of the request, none when inserting), reset to empty on every first
+        // load of that zone's page.
+        get => GetSessionValue<List<Polygons>>("ZonePolygons" + Request.QueryString["idZones"]);
+        set => SetSessionValue("ZonePolygons" + Request.QueryString["idZones"], value);
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -364,9 +365,10 @@ public partial class ZoneDetails : BasePageExtended
     {
         try
         {
-            // Expects Page_Load to have put a list in session; any missing value or malformed
-            // payload ends in the catch and returns an empty string.
-            List<Polygons> polylist = (List<Polygons>)System.Web.HttpContext.Current.Session["ZonePolygons"];
+            // Expects Page_Load to have put a list in session, the one of the zone whose page makes the
+            // call (the idZones of the calling page's address); any missing value or malformed payload
+            // ends in the catch and returns an empty string.
+            List<Polygons> polylist = (List<Polygons>)System.Web.HttpContext.Current.Session["ZonePolygons" + System.Web.HttpUtility.ParseQueryString(System.Web.HttpContext.Current.Request.UrlReferrer?.Query ?? "")["idZones"]];
             // Every shape gets a new Guid here, so drawn shapes never reuse ids loaded from the
             // database.
             polylist.Add(new Polygons
@@ -418,7 +420,8 @@ public partial class ZoneDetails : BasePageExtended
     [WebMethod]
     public static string DeletePolygons(object coords, object radius)
     {
-        List<Polygons> polylist = (List<Polygons>)System.Web.HttpContext.Current.Session["ZonePolygons"];
+        // The list of the zone whose page makes the call, as in AddPolygons.
+        List<Polygons> polylist = (List<Polygons>)System.Web.HttpContext.Current.Session["ZonePolygons" + System.Web.HttpUtility.ParseQueryString(System.Web.HttpContext.Current.Request.UrlReferrer?.Query ?? "")["idZones"]];
 
         // A non-empty radius marks a circle, matched by a substring test on its first coordinate;
         // if nothing matches, Remove(null) leaves the list unchanged.
