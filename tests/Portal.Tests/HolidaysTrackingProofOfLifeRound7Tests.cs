@@ -68,6 +68,32 @@ namespace Portal.Tests
             const string row = ">absences</td>(?:<td[^>]*>[^<]*</td>){{2}}<td[^>]*>{0}</td>(?:<td[^>]*>[^<]*</td>){{2}}<td[^>]*>{1}</td>";
             Assert.Matches(new Regex(string.Format(row, "true", "(false)?"), RegexOptions.IgnoreCase), rows);
             Assert.Matches(new Regex(string.Format(row, "[^<]*", "true"), RegexOptions.IgnoreCase), rows);
+
+            // Approval by levels, a supervisor without the admin-approval right (a user of the Admin role, the box unticked) first of
+            // two leaders over the employee: his approval of her absence in the panel still waits for the second level's.
+            var ids = new[] { EmployeeOnAPlan(browser, "Lvl Rita") }.Concat(AddEmployees(browser, "Lvl Sup", "Lvl Boss")).ToArray();
+            foreach (var (leader, level) in new[] { (ids[1], "1"), (ids[2], "2") })
+            {
+                Assert.Contains("showPanelLeaders();", Assign(browser, 4, new[] { ids[0] }).Html);
+                Assert.Contains("Leader saved successfully.", Alerts(browser.Submit(browser.Get("/Employees/PanelLeaders.aspx"), "ButtonSave",
+                    new Dictionary<string, string> { { "ASPxComboBoxEditLeader", leader }, { "ASPxSpinEditLeaders", level } }, "ASPxListBoxTypeOfLevel", new[] { "0" })));
+            }
+            Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?UsersLimit=50").Html.Trim());
+            var user = browser.Get("/Users/UserDetails.aspx");
+            Assert.Contains("User added successfully", Alerts(browser.Submit(user, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxRoles", Option(user, "ASPxComboBoxRoles", "Admin") }, { "ASPxTextBox", "lvlsup" }, { "ASPxTextBoxP", "Pass-w0rd!X" },
+                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", ids[1] }
+            }, "SelectionTree1$ddNodes$TreeDeps$sel", Regex.Matches(user.Html, "SelectionTree1\\$ddNodes\\$TreeDeps\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value))));
+            var third = new Dictionary<string, string> { { "ASPxDateEdit1", first.AddDays(3).ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", first.AddDays(3).ToString("yyyy-MM-dd") }, { Tree, ids[0] } };
+            Assert.Contains("The employees absence has been added.", Alerts(browser.Submit(browser.Get("/AbsencesVacations/FormNewAbsences.aspx"), "ButtonNew", third)));
+            var supervisor = _site.SignIn("lvlsup", "Pass-w0rd!X");
+            Assert.Equal("ok", supervisor.Get("/Tests/Parameters.aspx?ApprovalAbsencesRequired=true&ApprovalByLevels=true&ApprovalByLevelsAbsences=true").Html.Trim());
+            Assert.Contains("showPanelApprovals();", supervisor.PostBack(supervisor.Submit(supervisor.Get("/Attendance/EmployeesTreatment.aspx"), "ASPxButtonRecalc", third),
+                "LinkButtonApprovalsPanel", "", new Dictionary<string, string>()).Html);
+            var pending = supervisor.Get("/AbsencesVacations/PanelApprovalList.aspx");
+            Assert.Contains("require another approval", string.Join("|", Alerts(supervisor.Submit(pending, "ASPxButtonApproveSelectedAbsences", new Dictionary<string, string>(),
+                "ASPxGridViewAbsences$sel", new[] { Regex.Match(Rows(pending, "ASPxGridViewAbsences"), "\\$sel\" value=\"([^\"]+)\"").Groups[1].Value }))));
         }
 
         /// <summary>A day clocked 09:00-21:00 on a 09:00-18:00 plan of 8 hours: the overtime consult's "Extra hours" column shows 04:00.</summary>

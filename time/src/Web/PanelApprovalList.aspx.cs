@@ -400,9 +400,9 @@ namespace Web
                             {
                                 // Absence approval follows the same multi-level rules as
                                 // movements: -2 from the register skips the save and the count.
-                                AprovedOrNot = Logic.Core.CheckApprovedOrNot("absences", AbsenceWithReasonDto.Absence.IdAbsences, Logic.EmployeeDetails.Employee.IdEmployees, AbsenceWithReasonDto.Absence.IdAbsences, Logic.EmployeeDetails.User.AutomaticApproval, false, true);
+                                AprovedOrNot = Logic.Core.CheckApprovedOrNot("absences", AbsenceWithReasonDto.Absence.IdAbsences, Logic.EmployeeDetails.Employee.IdEmployees, AbsenceWithReasonDto.Absence.IdEmployees, Logic.EmployeeDetails.User.AutomaticApproval, false, true);
 
-                                if (Logic.Core.AddOrUpdateApprovals("absences", AbsenceWithReasonDto.Absence.IdAbsences, Logic.EmployeeDetails.Employee.IdEmployees, AbsenceWithReasonDto.Absence.IdAbsences, AprovedOrNot, true) == -2)
+                                if (Logic.Core.AddOrUpdateApprovals("absences", AbsenceWithReasonDto.Absence.IdAbsences, Logic.EmployeeDetails.Employee.IdEmployees, AbsenceWithReasonDto.Absence.IdEmployees, AprovedOrNot, true) == -2)
                                 {
                                     sendAlertApproved = true;
                                     continue;
