@@ -73,6 +73,22 @@ namespace Portal.Tests
             page = browser.Get("/Employees/EmployeeDetails.aspx");
             var again = browser.Submit(page, "ButtonSave", new Dictionary<string, string> { { "ASPxSpinEditNumber", "7101" }, { "ASPxTextBoxName", "Twin" }, { "SelectionTree$ddNodes$TreeDeps$focus", Root } });
             Assert.Contains("Employee number already exists", Alerts(again));
+
+            // A user of the Admin role without the admin-approval right, deactivations needing an approval: activating her is no
+            // deactivation waiting for one, she is activated and nothing awaits approval.
+            var own = AddEmployees(browser, "Act Sup")[0];
+            var user = browser.Get("/Users/UserDetails.aspx");
+            Assert.Contains("User added successfully", Alerts(browser.Submit(user, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxRoles", Option(user, "ASPxComboBoxRoles", "Admin") }, { "ASPxTextBox", "actsup" }, { "ASPxTextBoxP", "Pass-w0rd!X" },
+                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", own }
+            }, "SelectionTree1$ddNodes$TreeDeps$sel", Regex.Matches(user.Html, "SelectionTree1\\$ddNodes\\$TreeDeps\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value))));
+            var supervisor = _site.SignIn("actsup", "Pass-w0rd!X");
+            Assert.Equal("ok", supervisor.Get("/Tests/Parameters.aspx?ApprovalDeleteEmployeesRequired=true&RequiredNumberOfApprovals=true&NumberOfApprovals=1").Html.Trim());
+            list = ListInactive(supervisor);
+            row = Regex.Match(list.Html, "<tr[^>]*>(?:(?!</tr>).)*Eva Lopes.*?</tr>", RegexOptions.Singleline).Value;
+            Assert.Contains("Employee successfully activated", Alerts(supervisor.PostBack(list, "ASPxGridView1", Regex.Match(row, "CUSTOM\\|processOnServerCustomButtonEnable\\|\\d+").Value, new Dictionary<string, string>())));
+            Assert.DoesNotContain("Eva Lopes", supervisor.Get("/Employees/ApproveEmployees.aspx").Html);
         }
 
         [Fact]

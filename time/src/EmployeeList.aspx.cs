@@ -219,7 +219,8 @@ public partial class EmployeeList : BasePageExtended
         // An id that is not in EmployeeDetails.EmployeeList is ignored without any message.
         if (dto != null)
         {
-            if (CheckApproval(idEmployees))
+            // Only a deactivation waits for the deleteEmployee approval; an activation is applied at once.
+            if (value || CheckApproval(idEmployees))
             {
                 dto.Employee.Enable = value;
                 TimeTrackLogic.Logic.CrudService.Update(dto.Employee);
