@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using time.track;
@@ -267,6 +268,28 @@ namespace Desktop.Tests
                 Logic.Parameters.AllDevices = null;
                 Environment.SetEnvironmentVariable("DEVICES_STANDIN_DIR", null);
                 System.IO.Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void Terminal_clocking_record_marshals_to_native_memory_as_five_integers_and_the_time_block()
+        {
+            var record = new DeviceLogsSynchronize.CLOCKINGRECORD { personID = 9501, stat = 1, workType = 2, time = new byte[20] };
+            record.time[0] = 26;
+            Assert.Equal(40, Marshal.SizeOf(typeof(DeviceLogsSynchronize.CLOCKINGRECORD)));
+            IntPtr native = Marshal.AllocHGlobal(40);
+            try
+            {
+                Marshal.StructureToPtr(record, native, false);
+                Assert.Equal(9501, Marshal.ReadInt32(native, 4));
+                Assert.Equal(2, Marshal.ReadInt32(native, 16));
+                Assert.Equal(26, Marshal.ReadByte(native, 20));
+                var back = (DeviceLogsSynchronize.CLOCKINGRECORD)Marshal.PtrToStructure(native, typeof(DeviceLogsSynchronize.CLOCKINGRECORD));
+                Assert.Equal(9501, back.personID);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(native);
             }
         }
 
