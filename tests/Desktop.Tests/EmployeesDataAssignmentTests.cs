@@ -299,5 +299,26 @@ namespace Desktop.Tests
                 Retire(employees);
             });
         }
+
+        [Fact]
+        public void Department_focused_in_the_tree_is_redrawn_and_Enter_lists_only_its_employees()
+        {
+            DesktopSession.OpenMain();
+            DesktopSession.Run(() =>
+            {
+                EmployeeDto[] employees = ScreensJobs11to23Tests.TwoEmployees(DesktopSession.Main, "EDA department", 990);
+                EmployeesDataAssignment screen = DesktopSession.Main.OpenEmployeesDataAssignment(3);
+                var tree = Field<DevExpress.XtraTreeList.TreeList>(screen, "treeListDepartment");
+                var department = tree.GetNodeList().Single(n => employees[0].IdDepartment.Equals(n.GetValue(0)));
+
+                tree.FocusedNode = department;
+                // Redrawing the node asks its state image with the department focused.
+                tree.RefreshNode(department);
+                screen.GetType().GetMethod("treeListDepartment_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { tree, new KeyEventArgs(Keys.Return) });
+                var listed = Field<System.Data.DataTable>(screen, "allFrom").Rows.Cast<System.Data.DataRow>().Select(r => (Guid)r["IdEmployee"]);
+                Assert.Equal(employees.Select(e => e.IdEmployees).OrderBy(id => id), listed.OrderBy(id => id));
+                Retire(employees);
+            });
+        }
     }
 }

@@ -130,15 +130,14 @@ namespace time.track
         }
 
         /// <summary>
-        /// Every node gets state image 3 while the focused node's column 0 is a positive int, and
-        /// no image otherwise. The choice depends only on the focused node, so all nodes share one
-        /// image at a time.
+        /// Every node gets state image 3 while the focused node is a department (its column 0 holds
+        /// the department Guid), and no image otherwise. The choice depends only on the focused node,
+        /// so all nodes share one image at a time.
         /// </summary>
         private void treeListDepartment_GetStateImage(object sender, GetStateImageEventArgs e)
         {
             if (treeListDepartment.FocusedNode != null &&
-                treeListDepartment.FocusedNode.GetValue(0) != null
-                && (int)treeListDepartment.FocusedNode.GetValue(0) > 0)
+                treeListDepartment.FocusedNode.GetValue(0) is Guid)
             {
                 e.NodeImageIndex = 3;
             }
