@@ -131,6 +131,12 @@ namespace Desktop.Tests
                 RefusedWithoutEmployees(screen);
                 Assert.Equal(employees.Select(e => e.RhEmployeeNumber + closed.ToString("yyyyMMdd") + "XS50000001.50").OrderBy(l => l),
                     ListAndExport(screen, employees, "6_TrabalhoSuplementar.txt"));
+
+                // The screen made through its string constructor has no main window: it opens with an empty tree.
+                using (var bare = new SAPExtraHours("SAP"))
+                {
+                    Assert.Empty(Field<TreeList>(bare, "treeList1").Nodes);
+                }
                 main.closePaginaPrincipal();
             });
         }
@@ -142,6 +148,7 @@ namespace Desktop.Tests
             DesktopSession.Run(() =>
             {
                 var employees = TwoEmployees(main, "CGTX", 980);
+                TwoEmployees(main, "CGTX2", 985);
                 Guid reason = Guid.NewGuid();
                 Logic.GenericRepository.ExecuteCustom("INSERT INTO Reasons (idReasons, name, code, isExported) VALUES (@Id, 'Family', 'T07', 1)", new { Id = reason });
                 var day = DateTime.Today.AddDays(-6);
@@ -165,6 +172,14 @@ namespace Desktop.Tests
 
                 var tree = Field<TreeList>(screen, "treeList1");
                 var department = tree.Nodes.First(n => ((NodeData)n.Tag).Name == "CGTX");
+                // Checking a department checks only that one; unchecking one leaves the other checked.
+                var other = tree.Nodes.First(n => ((NodeData)n.Tag).Name == "CGTX2");
+                var check = screen.GetType().GetMethod("CheckNode", BindingFlags.Instance | BindingFlags.NonPublic);
+                check.Invoke(screen, new object[] { other });
+                Assert.Equal(new[] { other }, tree.Nodes.Where(n => n.Checked));
+                check.Invoke(screen, new object[] { department });
+                check.Invoke(screen, new object[] { other });
+                Assert.Equal(new[] { department }, tree.Nodes.Where(n => n.Checked));
                 department.Checked = true;
                 foreach (var node in department.Nodes)
                 {
