@@ -45,6 +45,33 @@ namespace Service.Tests
             }
         }
 
+        /// <summary>A terminal that deletes its log after each import keeps it when a batch before the last one fails to be stored
+        /// (here the 150 punches' first batch, refused by a unique index as a timeout would fail it), so those punches are read again.</summary>
+        [Fact]
+        public void A_failed_batch_before_the_last_keeps_the_terminals_log()
+        {
+            DateTime day = DateTime.Today.AddDays(-1);
+            string terminals = Path.Combine(Path.GetTempPath(), "svc-terminals-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(terminals, "10.0.0.8"));
+            string punches = Path.Combine(terminals, "10.0.0.8", "punches.txt");
+            File.WriteAllLines(punches, new[] { $"7|{day.AddMinutes(10):yyyy-MM-dd HH:mm:ss}|4" }
+                .Concat(Enumerable.Range(0, 150).Select(i => $"7|{day.AddMinutes(i):yyyy-MM-dd HH:mm:ss}")));
+            Environment.SetEnvironmentVariable("DEVICES_STANDIN_DIR", terminals);
+
+            using (var service = new ServiceTry())
+            {
+                service.Execute(@"INSERT INTO Devices (idDevices, name, Enable, Ethernet, ipAddress, Port, number, type, IsTimeDevice, DeleteMovimentsAfterImport)
+                    VALUES (NEWID(), 'Entrance', 1, 1, '10.0.0.8', 4370, 1, @Type, 1, 1)", new { Type = AppIdentifiers.idDevicesTypeZKBio });
+                service.Execute("CREATE UNIQUE INDEX IX_OnePunchASecond ON MovimentsFromDevice (idDevices, dwEnrollNumber, dwDate)");
+                service.AddDueService(AppIdentifiers.idCloudServiceTypeImportMoviments, "A import", numberDaysBack: 3);
+                service.Start();
+
+                service.Tick();
+
+                Assert.Equal(151, File.ReadAllLines(punches).Length);
+            }
+        }
+
         /// <summary>An entry rule at 08:30 and an exit rule at 17:30 on every day give yesterday's entry at 08:30 and exit at 17:30, with
         /// UseLocalTime on (README's service try); off, the time engine stamps these live movements with the time they are added.</summary>
         [Fact]

@@ -624,6 +624,7 @@ namespace time.track
 
                         string itens = "SET DATEFORMAT ymd ";
                         int cont = 0;
+                        bool batchFailed = false;
                         foreach (DataRow row in resultRows)
                         {
                             // Repeats the filter in code; the Select above compares against a
@@ -658,7 +659,8 @@ namespace time.track
                                 // every batch.
                                 if (cont >= 100)
                                 {
-                                    DbMethods.ExecuteQueries(itens, true);
+                                    if (DbMethods.ExecuteQueries(itens, true) < 0)
+                                        batchFailed = true;
                                     cont = 0;
                                     itens = "SET DATEFORMAT ymd ";
                                 }
@@ -668,8 +670,8 @@ namespace time.track
 
                         // The final flush may hold only the SET DATEFORMAT prefix when the row
                         // count is a multiple of 100 or nothing was new; the device log is cleared
-                        // only when this last batch returns a non-negative result.
-                        if (DbMethods.ExecuteQueries(itens, true) >= 0)
+                        // only when this last batch and every earlier one return a non-negative result.
+                        if (DbMethods.ExecuteQueries(itens, true) >= 0 && !batchFailed)
                         {
                             if (device.DeleteMovimentsAfterImport)
                             {
