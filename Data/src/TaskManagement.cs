@@ -1179,7 +1179,7 @@ namespace Data
             }
 
             string sql = string.Format(@"SET DATEFORMAT ymd 
-            SELECT tm.code as taskCode, tm.name as task, s.name as sector, s.number as sectorNumber, 0 as employeeNumber, '' as employee, '' as machine, '' as machineCode, tms.done, ISNULL((SELECT SUM(ISNULL(DATEDIFF(minute, startDate, endDate), 0)) FROM TaskManagementEmployeesOrMachinesMovements tmm WHERE tmm.idTaskManagement = tms.idTaskManagement AND tmm.idSectors = tms.idSectors), 0) as totalMinutes, '' as total, 0 as cost, 0 as numberOfTasks, tms.idSectors
+            SELECT tm.code as taskCode, tm.name as task, s.name as sector, s.number as sectorNumber, 0 as employeeNumber, '' as employee, '' as machine, '' as machineCode, tms.done, ISNULL((SELECT SUM(ISNULL(DATEDIFF(minute, startDate, endDate), 0)) FROM TaskManagementEmployeesOrMachinesMovements tmm WHERE tmm.idTaskManagement = tms.idTaskManagement AND tmm.idSectors = tms.idSectors AND tmm.startDate BETWEEN '{2}' AND '{3}'), 0) as totalMinutes, '' as total, 0 as cost, 0 as numberOfTasks, tms.idSectors
             FROM TaskManagementSectors tms, TaskManagement tm, Sectors s
             WHERE tms.deletedAt IS NULL AND tm.deletedAt IS NULL AND s.deletedAt IS NULL
             AND tms.idTaskManagement = tm.idTaskManagement AND tms.idSectors = s.idSectors {0} {1}

@@ -206,6 +206,18 @@ namespace Data.Tests
             Assert.Equal(2m, decimal.Parse(row.TotalExtraHours, System.Globalization.CultureInfo.InvariantCulture));
         }
 
+        [Fact]
+        public void A_row_whose_number_column_holds_text_is_not_mapped_to_an_employee_with_its_number_missing()
+        {
+            var table = new DataTable();
+            table.Columns.Add("name");
+            table.Columns.Add("number");
+            table.Rows.Add("Ana Silva", "abc");
+
+            Assert.ThrowsAny<Exception>(() => track.infrastructure.data.Helpers.DataRowMapper.MapDataRowToObject<EmployeeDto>(table.Rows[0]));
+            Assert.ThrowsAny<Exception>(() => track.infrastructure.data.Helpers.DataRowMapper.MapDataTableToList<EmployeeDto>(table));
+        }
+
         private class TableRow
         {
             public string Name { get; set; }

@@ -94,6 +94,12 @@ namespace Portal.Tests
             Assert.Matches(">T41</td><td[^>]*>Line A</td><td[^>]*>180</td>", grid);
             Assert.Matches(">T41</td><td[^>]*>Line B</td><td[^>]*>240</td>", grid);
             Assert.Matches(">T42</td><td[^>]*>Line B</td><td[^>]*>90</td>", grid);
+            // The day after: the movements of the day before are not counted.
+            var next = DateTime.Parse(_day).AddDays(1).ToString("yyyy-MM-dd");
+            var nextGrid = Rows(browser.Submit(browser.Get("/TaskManagement/ReportTaskManagementHoursPerSectors.aspx"), "ASPxButtonReport", new Dictionary<string, string> { { "ASPxDateEdit1", next }, { "ASPxDateEdit2", next } },
+                "listBox", new[] { Option(sectors, "listBox", "Line A"), Option(sectors, "listBox", "Line B") }));
+            Assert.Matches(">T41</td><td[^>]*>Line A</td><td[^>]*>0</td>", nextGrid);
+            Assert.Matches(">T42</td><td[^>]*>Line B</td><td[^>]*>0</td>", nextGrid);
 
             var sheet = browser.Get("/TaskManagement/ReportTaskManagementDaySheet.aspx");
             var report = ReportText(browser.Submit(sheet, "ASPxButtonReport", new Dictionary<string, string> { { "ASPxDateEditStartDate", _day }, { "SelectionTree$ddNodes", "T41, T42" } },

@@ -48,8 +48,7 @@ namespace track.infrastructure.data.Helpers
         };
 
         /// <summary>
-        /// Any exception stops mapping silently and returns the object with only the properties set
-        /// so far.
+        /// Any exception stops mapping and is thrown on, so no half-filled object is returned.
         /// </summary>
         public static T MapDataRowToObject<T>(DataRow row, bool decrypt = false) where T : new()
         {
@@ -113,6 +112,7 @@ namespace track.infrastructure.data.Helpers
             }
             catch (Exception)
             {
+                throw;
             }
 
             return obj;
@@ -120,7 +120,7 @@ namespace track.infrastructure.data.Helpers
 
         /// <summary>
         /// Returns an empty list for a null table. Rows are mapped in order, and an exception stops
-        /// the loop, keeping the rows already added.
+        /// the loop and is thrown on, so no partial list is returned.
         /// </summary>
         public static List<T> MapDataTableToList<T>(DataTable table, bool decrypt = false) where T : new()
         {
@@ -134,6 +134,7 @@ namespace track.infrastructure.data.Helpers
             }
             catch (Exception)
             {
+                throw;
             }
 
             return list;
