@@ -108,6 +108,26 @@ namespace Portal.Tests
             Assert.Equal(2, minLines.Length);
             Assert.Contains(minLines, l => Regex.IsMatch(l, "^\\d+;" + date + ";07:45:00;X;[^;]*;" + date + "07:45:00;PD;" + date + "$"));
             Assert.Contains(minLines, l => Regex.IsMatch(l, "^\\d+;" + date + ";09:20:00;X;[^;]*;" + date + "09:20:00;PD;" + date + "$"));
+            // Movements on two terminals: a file per terminal, each opened in its own window.
+            var next = day.AddDays(1);
+            using (var db = new System.Data.SqlClient.SqlConnection("Data Source=" + _site.SqlServer + ";Initial Catalog=" + _site.DatabaseName + ";User ID=sa;Password=x"))
+            {
+                db.Open();
+                foreach (var (code, time) in new[] { ("MIN1", "08:10"), ("MIN2", "17:05") })
+                {
+                    var device = Guid.NewGuid().ToString();
+                    var insert = new System.Data.SqlClient.SqlCommand("INSERT INTO Devices (idDevices, name, code, Enable, IsTimeDevice) VALUES (@id, @code, @code, 1, 1)", db);
+                    insert.Parameters.AddWithValue("@id", device);
+                    insert.Parameters.AddWithValue("@code", code);
+                    insert.ExecuteNonQuery();
+                    Assert.Equal("ok", browser.Get("/Tests/TerminalMovements.aspx?employee=" + ids[0] + "&device=" + device + "&date=" + next.ToString("yyyy-MM-dd") + "T" + time + "&type=entry").Html.Trim());
+                }
+            }
+            var created = browser.Submit(browser.Submit(minimal, "ButtonImport", Range(next, next), Tree + "$sel", new[] { ids[0] }), "ButtonCreate", new Dictionary<string, string>());
+            var files = Regex.Matches(created.Html, "window.open\\('([^']*)'").Cast<Match>().Select(m => browser.Get(new Uri(m.Groups[1].Value).PathAndQuery).Html).ToArray();
+            Assert.Equal(2, files.Length);
+            Assert.Contains(files, f => f.Contains(";08:10:00;X;MIN1;"));
+            Assert.Contains(files, f => f.Contains(";17:05:00;X;MIN2;"));
 
             var ges = browser.Get("/ImportExport/GesAutarquia.aspx");
             var gesPeriod = new Dictionary<string, string> { { "ASPxDateEditStartDate", date }, { "ASPxDateEditEndDate", date } };

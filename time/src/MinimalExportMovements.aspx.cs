@@ -276,10 +276,9 @@ public partial class MinimalExportMovements : BasePageExtended
                         if (fi.Exists)
                         {
                             string script = TimeTrackLogic.DownloadsUrl + fi.Name;
-                            // Every file uses the same type and key "OpenWindow". ScriptManager
-                            // registers a given type/key pair only once per response, so only the
-                            // first file's window is opened.
-                            ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow", "window.open('" + script + "','_blank');", true);
+                            // ScriptManager registers a given type/key pair only once per response, so
+                            // each file's window takes a key of its own.
+                            ScriptManager.RegisterStartupScript(this, this.GetType(), "OpenWindow" + fi.Name, "window.open('" + script + "','_blank');", true);
                         }
                         if (sw != null)
                         {
