@@ -265,8 +265,8 @@ namespace Portal.Tests
             var hr = (Environment.GetEnvironmentVariable("HR_STANDIN_URL") ?? "http://127.0.0.1:5091/").TrimEnd('/') + "/unikpeople/";
             using (var client = new HttpClient())
             {
-                var staff = "[{\"codigo_entidade\":\"E1\",\"num_funcionario\":\"9301\",\"nome\":\"Katia Vaz\",\"ativo\":true,\"data_admissao\":\"2020-01-01T00:00:00\"},"
-                    + "{\"codigo_entidade\":\"E1\",\"num_funcionario\":\"9302\",\"nome\":\"Luis Braga\",\"ativo\":true,\"data_admissao\":\"2020-01-01T00:00:00\"},"
+                var staff = "[{\"codigo_entidade\":\"E1\",\"num_funcionario\":\"9301\",\"nome\":\"Katia Vaz\",\"sexo\":\"F\",\"ativo\":true,\"data_admissao\":\"2020-01-01T00:00:00\"},"
+                    + "{\"codigo_entidade\":\"E1\",\"num_funcionario\":\"9302\",\"nome\":\"Luis Braga\",\"sexo\":\"M\",\"ativo\":true,\"data_admissao\":\"2020-01-01T00:00:00\"},"
                     + "{\"codigo_entidade\":\"E2\",\"num_funcionario\":\"9303\",\"nome\":\"Other Entity\",\"ativo\":true}]";
                 Assert.True(client.PutAsync(hr + "_staff", new StringContent(staff)).Result.IsSuccessStatusCode);
             }
@@ -287,6 +287,12 @@ namespace Portal.Tests
             var tree = browser.Get("/Employees/ExpenseDetails.aspx");
             Assert.NotEqual("", TreeNode(tree, "Katia Vaz"));
             Assert.NotEqual("", TreeNode(tree, "Luis Braga"));
+            // Their gender as the employee's page lists it: 0 male, 1 female.
+            foreach (var (name, gender) in new[] { ("Luis Braga", "0"), ("Katia Vaz", "1") })
+            {
+                var details = browser.Get("/Employees/EmployeeDetails.aspx?idEmployee=" + TreeNode(tree, name));
+                Assert.Equal(gender, details.Fields()[details.NameOf("ASPxRadioButtonListGender")]);
+            }
         }
 
         [Fact]

@@ -67,8 +67,9 @@ namespace time.track_portal.ImportExport
 
         protected void ButtonConsult_Click(object sender, EventArgs e)
         {
-            // Blocks until the API call finishes; exceptions from it are not caught here.
-            GetEmployeesFromApiAsync().GetAwaiter().GetResult();
+            // Runs the API call on a pool thread and blocks until it finishes, so its awaits do not
+            // resume on the blocked request context; exceptions from it are not caught here.
+            Task.Run(() => GetEmployeesFromApiAsync()).GetAwaiter().GetResult();
 
             ASPxGridView1.DataSource = UnikpeopleEmployeeList;
             ASPxGridView1.DataBind();
@@ -204,15 +205,16 @@ namespace time.track_portal.ImportExport
         }
 
         /// <summary>
-        /// Returns 1 for male, 2 for female and 0 for empty or unknown; "m" and "f" must match
-        /// exactly, the full words may appear anywhere in the text.
+        /// Returns 0 for male and 1 for female, as the employee's gender list stores them; empty or
+        /// unknown gives 0. "m" and "f" must match exactly, the full words may appear anywhere in
+        /// the text.
         /// </summary>
         private static int ParseGender(string sexo)
         {
             if (string.IsNullOrEmpty(sexo)) return 0;
             string s = sexo.ToLowerInvariant();
-            if (s.Contains("masculino") || s == "m") return 1;
-            if (s.Contains("feminino") || s == "f") return 2;
+            if (s.Contains("masculino") || s == "m") return 0;
+            if (s.Contains("feminino") || s == "f") return 1;
             return 0;
         }
 
