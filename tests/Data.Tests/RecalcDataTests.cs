@@ -156,6 +156,36 @@ namespace Data.Tests
         }
 
         [Fact]
+        public void The_day_information_gives_the_plans_early_check_in_the_type_a_swapped_schedule_gives_it()
+        {
+            // The plan's entry window opens half an hour before its 09:00 entry.
+            var (logic, _, schedule) = EmployeesOnThePlan(1);
+            logic.GenericRepository.ExecuteCustom("UPDATE Schedules SET startEntryHour = @Half WHERE idSchedules = @Id", new { Half = Time(0, 30), Id = schedule });
+
+            var day = logic.Core.LoadDayInformation(Day);
+
+            var operations = day.CoreSchedules.Cast<track.application.Logic.CoreSchedules>().Single().Operations.Cast<track.application.Logic.CoreOperations>();
+            Assert.Equal(0, operations.Single(o => o.OperationTime == Day.AddHours(8.5)).OperationType);
+        }
+
+        [Fact]
+        public void The_automatic_schedules_of_a_day_take_no_vacation_of_another_employee_in_the_list_given()
+        {
+            // Employee 1's automatic scales allow only Sundays (a Monday is a rest day), the plan's schedule their base;
+            // the list given holds employee 2's vacation on that Monday.
+            var (logic, employees, schedule) = EmployeesOnThePlan(1, 2);
+            var allowed = new System.Collections.Generic.List<AiEmployeeAllowedScheduleDto> { new AiEmployeeAllowedScheduleDto { Id = Guid.NewGuid(), IdEmployee = employees[0], IdSchedule = schedule, IsBaseSchedule = true, StartDate = Day.AddDays(-10) } };
+            var parameters = new System.Collections.Generic.List<AiEmployeeParameterDto> { new AiEmployeeParameterDto { Id = Guid.NewGuid(), IdEmployee = employees[0], AllowedDays = "1", StartDate = Day.AddDays(-10) } };
+            var vacations = new System.Collections.Generic.List<VacationDto> { new VacationDto { IdVacations = Guid.NewGuid(), IdEmployees = employees[1], IdLicenseTypes = 7, IdMovementReason = 2, StartDate = Day, EndDate = Day, DateOfProccess = Day } };
+
+            logic.Core.GetSchedulesDictionary(employees[0], Day, Day.AddDays(1).AddSeconds(-1), employeeVacations: vacations,
+                aiEmployeeAllowedSchedule: allowed, aiEmployeeParameter: parameters, recalcAi: true);
+
+            // The Monday is saved as the rest day it is, not as a vacation day on the base schedule.
+            Assert.Equal(AppIdentifiers.idSchedules, logic.CrudService.GetByFilters<AiScheduleDto>(new[] { CrudFilter.Equal("IdEmployee", employees[0]) }).Single().IdSchedule);
+        }
+
+        [Fact]
         public void Before_a_recalculation_the_system_absences_of_the_period_go_and_the_commented_or_other_ones_stay()
         {
             var logic = DatabaseTests.CreateLogic(DatabaseTests.NewConnectionString());

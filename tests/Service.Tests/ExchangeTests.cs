@@ -188,6 +188,30 @@ namespace Service.Tests
         }
     
         [Fact]
+        public void A_SAP_employees_file_line_without_a_birth_date_keeps_the_known_employees_stored_one()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "svc-sapin-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            using (var service = new ServiceTry())
+            {
+                Guid employee = AddEmployee(service, 7, "Ana Silva");
+                var stored = service.Logic.CrudService.Get<track.domain.Entities.EmployeeDto>(employee);
+                stored.DateBirthDecrypt = new DateTime(1980, 5, 17);
+                service.Logic.CrudService.Update(stored);
+                // The fixed-width line: begin date, no end date, number 7, the name, and blanks elsewhere (no birth date at 183).
+                var line = new StringBuilder(new string(' ', 888));
+                line.Remove(0, 8).Insert(0, "20200101").Remove(16, 8).Insert(16, "7       ").Remove(24, 9).Insert(24, "Ana Silva");
+                File.WriteAllText(Path.Combine(folder, "colaboradores.txt"), line + "\r\n", Encoding.GetEncoding("iso-8859-1"));
+                service.Start((25, folder));
+
+                service.Tick();
+
+                Assert.False(File.Exists(Path.Combine(folder, "colaboradores.txt")));
+                Assert.Equal(new DateTime(1980, 5, 17), service.Logic.CrudService.Get<track.domain.Entities.EmployeeDto>(employee).DateBirthDecrypt);
+            }
+        }
+
+        [Fact]
         public void An_approved_address_change_is_sent_to_the_SAP_HR_web_service_and_cleared()
         {
             Give("sap", new JArray(new JObject { ["pernr"] = "7" }));

@@ -252,7 +252,7 @@ namespace track.application.Logic
                                     // previous day.
                                     DateTime startEntry = new DateTime(entry.Year, entry.Month, entry.Day, entry.Hour, entry.Minute, entry.Second)
                                         .AddHours(-startEntryHour.Hour).AddMinutes(-startEntryHour.Minute).AddSeconds(-startEntryHour.Second);
-                                    var checIn = new CoreOperations(startEntry, 3, idCoreSchedulesCount);
+                                    var checIn = new CoreOperations(startEntry, 0, idCoreSchedulesCount);
                                     operations.Add(checIn);
 
                                     var stopEntryHour = dto.StopEntryHour;

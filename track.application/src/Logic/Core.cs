@@ -107,8 +107,8 @@ namespace track.application.Logic
                 // passed in by the caller may cover several employees.
                 var orderedParams = aiEmployeeParameter.Where(p => p.IdEmployee == idEmployees).OrderBy(p => p.StartDate).ToList();
                 var allowed = aiEmployeeAllowedSchedule.Where(a => a.IdEmployee == idEmployees).ToList();
-                // Only vacation entries (license type 7, IdMovementReason 2)
-                var vacations = employeeVacations?.Where(v => v.IdLicenseTypes == 7 && v.IdMovementReason == 2).ToList() ?? new List<VacationDto>();
+                // Only this employee's vacation entries (license type 7, IdMovementReason 2)
+                var vacations = employeeVacations?.Where(v => v.IdEmployees == idEmployees && v.IdLicenseTypes == 7 && v.IdMovementReason == 2).ToList() ?? new List<VacationDto>();
 
                 // Without any parameter row the AI logic is skipped entirely and the normal
                 // schedules stay in place.

@@ -164,10 +164,13 @@ namespace track.application.Logic.ImportExport
 				catch
 				{
 				}
+				bool dateBirthRead = false;
 				try
 				{
-					// A missing or unparsable birth date falls back to thirty years before today.
+					// A missing or unparsable birth date falls back to thirty years before today
+					// for a new employee; an update keeps the stored one.
 					dateBirth = DateTime.ParseExact(dtResult.Rows[i]["dateBirth"].ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
+					dateBirthRead = true;
 				}
 				catch
 				{
@@ -265,6 +268,10 @@ namespace track.application.Logic.ImportExport
 							if (!beginDateRead && employee.JoinDateDecrypt != default(DateTime))
 							{
 								joinDate = employee.JoinDateDecrypt;
+							}
+							if (!dateBirthRead && employee.DateBirthDecrypt != default(DateTime))
+							{
+								dateBirth = employee.DateBirthDecrypt;
 							}
 							if (gender == 0)
 							{
