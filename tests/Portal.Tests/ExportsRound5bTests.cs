@@ -110,7 +110,7 @@ namespace Portal.Tests
             Assert.Contains(minLines, l => Regex.IsMatch(l, "^\\d+;" + date + ";09:20:00;X;[^;]*;" + date + "09:20:00;PD;" + date + "$"));
             // Movements on two terminals: a file per terminal, each opened in its own window.
             var next = day.AddDays(1);
-            using (var db = new System.Data.SqlClient.SqlConnection("Data Source=" + _site.SqlServer + ";Initial Catalog=" + _site.DatabaseName + ";User ID=sa;Password=x"))
+            using (var db = new System.Data.SqlClient.SqlConnection(_site.ConnectionString))
             {
                 db.Open();
                 foreach (var (code, time) in new[] { ("MIN1", "08:10"), ("MIN2", "17:05") })

@@ -59,6 +59,9 @@ namespace Portal.Tests
 
         public string SqlServer => "127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433");
 
+        /// <summary>The test database as the first run sets it up (for a step no page offers).</summary>
+        public string ConnectionString => "Data Source=" + SqlServer + ";Initial Catalog=" + DatabaseName + ";User ID=sa;Password=x";
+
         /// <summary>The first run, once for all tests: a new visitor opens /, the portal sends him to FormDatabase, which he fills in.</summary>
         public FirstRunResult EnsureFirstRun()
         {

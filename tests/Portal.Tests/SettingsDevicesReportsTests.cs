@@ -294,7 +294,7 @@ namespace Portal.Tests
             Assert.Contains("South yard", list.Html);
 
             // North's page open, South's opened in another tab, then North saved: North keeps its own circle.
-            using (var db = new System.Data.SqlClient.SqlConnection("Data Source=" + _site.SqlServer + ";Initial Catalog=" + _site.DatabaseName + ";User ID=sa;Password=x"))
+            using (var db = new System.Data.SqlClient.SqlConnection(_site.ConnectionString))
             {
                 db.Open();
                 List<string> Read(string sql, string value)
