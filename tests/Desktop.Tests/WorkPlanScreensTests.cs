@@ -98,6 +98,12 @@ namespace Desktop.Tests
 
                 Dictionary<DateTime, string> plan = MonthPlan(main, employees[1]);
                 Assert.Equal(late.Name, plan[DateTime.Today]);
+
+                // An absence over several days is reported with its own start and end.
+                var absence = new AbsenceDto { IdAbsences = Guid.NewGuid(), IdEmployees = employees[0].Id, StartDate = DateTime.Today, EndDate = DateTime.Today.AddDays(3) };
+                Logic.CrudService.Add(absence);
+                Assert.True(ChangeWorkPlane.GetEmployeeAbcence(employees[0].Id.ToString(), DateTime.Today.AddDays(1), out _, out _, out _, out DateTime start, out DateTime end, out _));
+                Assert.Equal(new[] { absence.StartDate, absence.EndDate }, new[] { start, end });
             });
         }
 

@@ -376,7 +376,7 @@ namespace time.track
                 comm = aux.Comment;
                 idAbsence = aux.IdAbsence.ToString();
                 startDate = aux.StartDateJustificationMotive;
-                endDate = aux.StartDateJustificationMotive;
+                endDate = aux.EndDateJustificationMotive;
                 approved = aux.Approved;
                 return true;
             }

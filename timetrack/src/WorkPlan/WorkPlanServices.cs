@@ -199,6 +199,7 @@ namespace time.track
         public Guid IdJustificationMotive { get; set; }
         public string Comment { get; set; }
         public DateTime StartDateJustificationMotive { get; set; }
+        public DateTime EndDateJustificationMotive { get; set; }
         public bool Approved { get; set; }
 
         /// <summary>{ date, idEmployee, ... }: the employee's absences (not deleted) covering the date.</summary>
@@ -211,7 +212,7 @@ namespace time.track
             }
             return Parametro.appLogic.Logic.CrudService.GetByColumn<AbsenceDto>(idEmployee, "IdEmployees")
                 .Where(a => a.DeletedAt == null && a.StartDate.Date <= date.Date && a.EndDate.Date >= date.Date)
-                .Select(a => (object)new AbcenceEmployeeStruct { IdAbsence = a.IdAbsences, IdJustificationMotive = a.Reason, Comment = a.Comments, StartDateJustificationMotive = a.StartDate, Approved = a.Approved })
+                .Select(a => (object)new AbcenceEmployeeStruct { IdAbsence = a.IdAbsences, IdJustificationMotive = a.Reason, Comment = a.Comments, StartDateJustificationMotive = a.StartDate, EndDateJustificationMotive = a.EndDate, Approved = a.Approved })
                 .ToList();
         }
     }
