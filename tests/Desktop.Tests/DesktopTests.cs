@@ -183,14 +183,31 @@ namespace Desktop.Tests
                 main.departmentRefresh(tree);
                 TreeListNode moving = tree.FindNodeByFieldValue("id", stored.Id);
                 TreeListNode target = tree.FindNodeByFieldValue("id", support.Id);
-                var data = new DataObject();
-                data.SetData(typeof(TreeListNode), moving);
-                data.SetData(typeof(DragDepartment), new DragDepartment(tree, target));
+                // The drag carries what MouseDown gives it (the pressed node); the drop lands on Support's row.
+                Func<TreeListNode, DragEventArgs> dropOnTarget = dragged =>
+                {
+                    System.Drawing.Rectangle row = ((TreeView)tree).Nodes.Cast<TreeNode>().Single(n => n.Tag == target).Bounds;
+                    System.Drawing.Point drop = tree.PointToScreen(new System.Drawing.Point(row.X + row.Width / 2, row.Y + row.Height / 2));
+                    return new DragEventArgs(new DataObject(new DragDepartment(tree, dragged)), 0, drop.X, drop.Y, DragDropEffects.All, DragDropEffects.Move);
+                };
                 DesktopSession.AnswerNextDialogs(DialogResult.Yes);
-                Call(screen, "treeList1_DragDrop", tree, new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.Move));
+                Call(screen, "treeList1_DragDrop", tree, dropOnTarget(moving));
 
                 Assert.Equal(support.Id, Logic.CrudService.Get<DepartmentDto>(stored.Id).IdFather);
                 Assert.Same(target, moving.ParentNode);
+
+                // A top-level department dropped on Support moves there too.
+                TreeListNode top = tree.FindNodeByFieldValue("id", sales.Id);
+                DesktopSession.AnswerNextDialogs(DialogResult.Yes);
+                Call(screen, "treeList1_DragDrop", tree, dropOnTarget(top));
+                Assert.Equal(support.Id, Logic.CrudService.Get<DepartmentDto>(sales.Id).IdFather);
+                Assert.Same(target, top.ParentNode);
+
+                // A drag leaving the tree leaves its rows and columns as they are.
+                int nodes = tree.GetNodeList().Count, columns = tree.Columns.Count;
+                Call(tree, "OnDragLeave", EventArgs.Empty);
+                Assert.Equal(nodes, tree.GetNodeList().Count);
+                Assert.Equal(columns, tree.Columns.Count);
             });
         }
 

@@ -96,7 +96,6 @@ namespace time.track
             this.treeList1.DragOver += this.treeList1_DragOver;
             this.treeList1.DragEnter += this.treeList1_DragEnter;
             this.treeList1.DragDrop += this.treeList1_DragDrop;
-            this.treeList1.DragLeave += (s, e) => this.treeList1_DragLeave(s, null);
             this.treeList1.DoubleClick += this.treeList1_DoubleClick;
             contextMenu.Items.Add(Resources.Department + " +", null, this.AddRootNode_Click);
             contextMenu.Items.Add(Resources.Department, null, this.EditDepartment_Click);

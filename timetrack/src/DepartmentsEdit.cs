@@ -213,9 +213,9 @@ namespace time.track
         {
             try
             {
-                // Focuses the node carried as a TreeListNode, if any; exceptions are swallowed so
-                // unrelated drag data cannot break the tree.
-                treeList1.FocusedNode = (TreeListNode)e.Data.GetData(typeof(TreeListNode));
+                // Focuses the dragged node the DragDepartment payload carries; exceptions are
+                // swallowed so unrelated drag data cannot break the tree.
+                treeList1.FocusedNode = GetDragNode(e.Data);
             }
             catch 
             {
@@ -224,11 +224,12 @@ namespace time.track
 
         private void treeList1_DragDrop(object sender, DragEventArgs e)
         {
-            // The node being moved comes from the TreeListNode payload and the new parent from the
-            // DragDepartment payload; a drop without the first does nothing.
-            TreeListNode selectedNode = (TreeListNode)e.Data.GetData(typeof(TreeListNode));
-            if (selectedNode == null) { return; }
-            DragDepartment obj = (DragDepartment)e.Data.GetData(typeof(DragDepartment));
+            // The node being moved comes from the DragDepartment payload and the new parent is the
+            // node under the drop point; a drop without the first, off the nodes, or on the moved
+            // node or one below it does nothing.
+            TreeListNode selectedNode = GetDragNode(e.Data);
+            TreeListNode targetNode = treeList1.CalcHitInfo(treeList1.PointToClient(new System.Drawing.Point(e.X, e.Y))).Node;
+            if (selectedNode == null || targetNode == null || targetNode == selectedNode || targetNode.HasAsParent(selectedNode)) { return; }
 
 
             // Nothing is stored or moved unless the user answers Yes.
@@ -242,7 +243,7 @@ namespace time.track
                DepartmentDto department = main.CommandDispatcher.Dispatch<Guid, DepartmentDto>(
                             main.CatalogResources.Departments.GetById,
                             (Guid)selectedNode[treeListColumnID]);
-               department.IdFather = (Guid)obj.Node[treeListColumnID];
+               department.IdFather = (Guid)targetNode[treeListColumnID];
                
                main.CommandDispatcher.Dispatch<DepartmentDto, DepartmentDto>(
                main.CatalogResources.Departments.Save, department);
@@ -252,8 +253,8 @@ namespace time.track
                // tree as it was. Begin/EndUpdate keeps the node from being drawn detached between
                // Remove and Add.
                treeList1.BeginUpdate();
-               selectedNode.ParentNode.Nodes.Remove(selectedNode);
-               obj.Node.Nodes.Add(selectedNode);
+               (selectedNode.ParentNode?.Nodes ?? treeList1.Nodes).Remove(selectedNode);
+               targetNode.Nodes.Add(selectedNode);
                treeList1.EndUpdate();
 
                main.Cursor = Cursors.Default;

@@ -63,6 +63,8 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public TreeListNode RootNode { get { var n = this; while (n.ParentNode != null) n = n.ParentNode; return n; } }
         public int Level => ParentNode == null ? 0 : ParentNode.Level + 1;
+        /// <summary>Whether the node lies below the given node, at any level.</summary>
+        public bool HasAsParent(TreeListNode parentNode) { for (var n = ParentNode; n != null; n = n.ParentNode) if (n == parentNode) return true; return false; }
         public bool HasChildren => Nodes.Count > 0;
         public TreeListNode FirstNode => Nodes.FirstNode;
 
