@@ -103,7 +103,26 @@ namespace Desktop.Tests
                 DesktopSession.AnswerNextDialog(DialogResult.OK);
                 Click(none, "simpleButtonOk");
 
-                EmployeesDataAssignment screen = Open(3, employees);
+                EmployeesDataAssignment screen = Open(3);
+                // Both rows selected at once move together, to the chosen list and back.
+                Action<string, string> moveBoth = (grid, button) =>
+                {
+                    var control = Field<GridControl>(screen, grid);
+                    control.MultiSelect = true;
+                    control.ClearSelection();
+                    foreach (EmployeeDto employee in employees)
+                    {
+                        control.Rows[((GridView)control.MainView).LocateByValue("IdEmployee", employee.IdEmployees)].Selected = true;
+                    }
+                    Click(screen, button);
+                };
+                Func<string, Guid[]> listed = table => Field<System.Data.DataTable>(screen, table).Rows.Cast<System.Data.DataRow>().Select(r => (Guid)r["IdEmployee"]).ToArray();
+                moveBoth("gridControlFrom", "simpleButtonAdd");
+                Assert.Equal(employees.Select(e => e.IdEmployees).OrderBy(id => id), listed("selectedFrom").OrderBy(id => id));
+                moveBoth("gridControlTo", "simpleButtonRemove");
+                Assert.Empty(listed("selectedFrom"));
+                Assert.All(employees, e => Assert.Contains(e.IdEmployees, listed("allFrom")));
+                moveBoth("gridControlFrom", "simpleButtonAdd");
                 bool stayedOpen = false;
                 Assign(screen, popup =>
                 {

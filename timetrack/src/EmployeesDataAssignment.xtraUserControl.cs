@@ -179,11 +179,11 @@ namespace time.track
 
 
 
-            foreach (int i in arr)
+            // The rows are read before any leaves allFrom, as a removal shifts the later row handles.
+            foreach (DataRow drSelectedFrom in arr.Select(i => gridViewFrom.GetDataRow(i)).ToList())
             {
                 // testar se já existe ou não em selectedFrom
                 bool exist = false;
-                DataRow drSelectedFrom = gridViewFrom.GetDataRow(i);
                 foreach (DataRow dr in selectedFrom.Rows)
                 {
                     // Rows match on IdEmployee or IdDepartment text. The Columns.Contains test
@@ -237,10 +237,10 @@ namespace time.track
                 DevExpress.XtraEditors.XtraMessageBox.Show(LanguageResource.MustSelectItem, LanguageResource.Warning, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            foreach (int i in arr)
+            // The rows are read before any leaves selectedFrom, as a removal shifts the later row handles.
+            foreach (DataRow drSelectedTo in arr.Select(i => gridViewTo.GetDataRow(i)).ToList())
             {
                 bool exist = false;
-                DataRow drSelectedTo = gridViewTo.GetDataRow(i);
                 foreach (DataRow dr in allFrom.Rows)
                 {
                     // The column test uses selectedFrom's schema for both tables. loadData builds
