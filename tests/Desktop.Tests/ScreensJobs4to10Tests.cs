@@ -88,6 +88,11 @@ namespace Desktop.Tests
                 var now = Logic.CrudService.GetAll<RoleDto>().Where(r => r.DeletedAt == null).ToList();
                 Assert.Equal("second", now.Single(r => r.Name == "Auditors").Description);
                 Assert.All(others, o => Assert.Equal(o.Value, now.Where(r => r.IdRoles == o.Key).Select(r => r.Name + "|" + r.Description).Single()));
+
+                // A copy of the role, cleaned without saving, leaves the listed role with its own id.
+                Field<SimpleButton>(screen, "simpleButtonCopy").PerformClick();
+                Field<SimpleButton>(screen, "simpleButtonClean").PerformClick();
+                Assert.Equal(stored.IdRoles, ((RoleDto)roles.GetFocusedRow()).Id);
             });
         }
 

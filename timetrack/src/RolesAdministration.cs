@@ -13,6 +13,7 @@ namespace time.track
     using DevExpress.XtraGrid.Views.Grid;
     using DevExpress.XtraLayout;
     using global::track.domain.Entities;
+    using global::track.domain.Helpers;
     using time.track.Properties;
 
     [ToolboxItem(false)]
@@ -146,7 +147,8 @@ namespace time.track
                 return;
             }
 
-            var roleCopy = (RoleDto)this.gridView1.GetFocusedRow();
+            // A copy of the grid's role, so that clearing its Id leaves the listed role as stored.
+            var roleCopy = ((RoleDto)this.gridView1.GetFocusedRow()).DeepClone();
             var functionsCopy = this.functionList;
             // The clean handler replaces role and nulls functionList, so both are captured before
             // it runs and restored after it.
