@@ -783,7 +783,7 @@ namespace time.track.Others
             // Errors during preselection are swallowed, so a failure leaves the tree unchecked.
             try
             {
-                if (popupContainerEdit.Tag != null)
+                if (popupContainerEdit?.Tag != null)
                 {
                     var hEmployees = popupContainerEdit.Tag as Hashtable;
                     foreach (DictionaryEntry element in hEmployees)
