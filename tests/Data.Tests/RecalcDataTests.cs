@@ -65,6 +65,12 @@ namespace Data.Tests
             // Clockings are classified as entries and exits by the system (the setting's page does this update).
             repository.ExecuteCustom("UPDATE [Parameters] SET value = 'True' WHERE name = @Name", new { Name = "AutomaticAnalyseMovs" });
             logic.LoadParameters("", false);
+            // The extra hours of the month count towards her monthly contingent; the 5th was closed 3 hours short.
+            Guid contingent = Guid.NewGuid();
+            repository.ExecuteCustom("INSERT INTO Contingent (idContingent, name, calcValues, period) VALUES (@Id, 'Hours bank', 4, 1)", new { Id = contingent });
+            repository.ExecuteCustom(@"INSERT INTO EmployeesContingent (idEmployeesContingent, idContingent, idEmployees, CalcValues, Period, startDate, EndDate)
+                VALUES (NEWID(), @Contingent, @Employee, 4, 1, @Start, @End)", new { Contingent = contingent, Employee = employee, Start = new DateTime(2024, 3, 1), End = new DateTime(2024, 12, 31) });
+            Assert.True(logic.CrudService.Add(new WorkResumeDto { IdWorkResume = Guid.NewGuid(), IdEmployee = employee, Date = Day.AddDays(1), ExtraHoursTimeSpan = TimeSpan.FromHours(-3) }));
 
             logic.Core.RecalcData(employee, Day, true);
 
@@ -88,6 +94,8 @@ namespace Data.Tests
             Assert.Equal(Day.AddHours(18), extra.ExtraStart);
             Assert.Equal(Day.AddHours(19), extra.ExtraEnd);
             Assert.Equal(TimeSpan.FromHours(1), extra.ExtraHours.TimeOfDay);
+            // The month's balance in hours: the 4th's extra hour less the 5th's 3 hours.
+            Assert.Equal(-2f, logic.CrudService.GetByFilters<EmployeeContingentValueDto>(new[] { CrudFilter.Equal("IdEmployees", employee) }).Single().BalanceHours);
         }
 
         [Fact]

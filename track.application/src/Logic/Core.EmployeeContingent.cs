@@ -379,9 +379,8 @@ namespace track.application.Logic
                                     }
                                 }
                             }
-                            // Sums are kept in minutes and converted to hours. Negative totals are
-                            // not divided and stay in minutes.
-                            if (balance > 0)
+                            // Sums are kept in minutes and converted to hours.
+                            if (balance != 0)
                                 balance = balance / 60;
                         }
                         else if (valueType == 3) //Extra Hours Weekdays, Holidays
@@ -413,7 +412,7 @@ namespace track.application.Logic
                                     }
                                 }
                             }
-                            if (balance > 0)
+                            if (balance != 0)
                                 balance = balance / 60;
                         }
                         else if (valueType == 4) //Extra Hours
@@ -435,7 +434,7 @@ namespace track.application.Logic
                                     balance += Convert.ToSingle(resume.ExtraHoursTimeSpan.TotalMinutes);
                                 }
                             }
-                            if (balance > 0)
+                            if (balance != 0)
                                 balance = balance / 60;
                         }
                         else if (valueType == 5)
