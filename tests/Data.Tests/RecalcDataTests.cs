@@ -125,6 +125,15 @@ namespace Data.Tests
                 Assert.True(resumes[1].Late);
                 Assert.Equal(TimeSpan.FromMinutes(30), resumes[1].LateTime.TimeOfDay);
             }
+
+            // Typed by the punch's In/Out (no automatic analysis, fixed hours off), an In at 18:15 in the exit window
+            // 17:30-18:30, after employee 8's 18:00 exit in that window, is kept as an extra-hours entry.
+            logic.GenericRepository.ExecuteCustom("UPDATE Schedules SET startExitHour = @Half, stopExitHour = @Half", new { Half = Time(0, 30) });
+            logic.GenericRepository.ExecuteCustom("UPDATE [Parameters] SET value = 'False' WHERE name = @Name", new { Name = "AutomaticAnalyseMovs" });
+            logic.LoadParameters("", false);
+            Assert.True(logic.Core.NewMoviment(terminal.ToString(), 0, Day.AddHours(18.25), 8, (int)track.domain.Global.ClockingType.In, true, "", false, -1));
+            Assert.Equal(AppIdentifiers.idMovimentsTypeEntryExtraHours, logic.MovementRepository.GetList(new System.Collections.Generic.List<Guid> { employees[1] }, Day, Day.AddDays(1))
+                .OrderBy(x => x.Date).Last().MovimentType);
         }
 
         [Fact]

@@ -995,11 +995,11 @@ namespace track.application.Logic
                             else if (movementType == AppIdentifiers.idMovimentsTypeExitWork || movementType == AppIdentifiers.idMovimentsTypeExitForBreak || movementType == AppIdentifiers.idMovimentsTypeExitExtraHours)
                             {
                                 // When the previous exit and this In both lie inside the exit
-                                // window, fixed hours keep the In as outside-schedule time. With
-                                // the setting off, the In is logged and the method returns false.
+                                // window, the In is kept as outside-schedule time. With fixed
+                                // hours it is logged and the method returns false.
                                 if (schedule.StartExitHourDate <= dateOfLastMovement && dateOfLastMovement <= schedule.StopExitHourDate)
                                 {
-                                    if (_logic.Parameters.ParametersDto.ScheduleEntryAndExitHourFixed)
+                                    if (!_logic.Parameters.ParametersDto.ScheduleEntryAndExitHourFixed)
                                     {
                                         if (update)
                                         {
