@@ -57,7 +57,7 @@ namespace SupremaServer
         const String ACCESS_TZ_NAME = "AccessTZ";
 
         public event LogEventHandler OnLogEvent;
-        private Dictionary<System.Timers.Timer, int> _timerHandles = new Dictionary<System.Timers.Timer, int>();
+        private Dictionary<System.Timers.Timer, (int handle, int door)> _timerHandles = new Dictionary<System.Timers.Timer, (int handle, int door)>();
 
         /// <summary>
         /// Supremo configs
@@ -1175,11 +1175,11 @@ namespace SupremaServer
                 // less returns true without touching the door.
                 System.Timers.Timer delayTime = new System.Timers.Timer(delay * 1000);
                 delayTime.Elapsed += new ElapsedEventHandler(delayTime_Elapsed);
-                // Each timer keeps the handle it relocks, so overlapping unlocks on different
-                // devices each relock their own door.
+                // Each timer keeps the handle and door it relocks, so overlapping unlocks on
+                // different devices each relock their own door.
                 try
                 {
-                    int result = BSSDK.BS_DoorControl(handle, 2, true);
+                    int result = BSSDK.BS_DoorControl(handle, doorNumber, true);
                     if (result != BSSDK.BS_SUCCESS)
                     {
                         LogMessage("Error BS_RelayControlEx or BS_ReadNextLog: " + result.ToString());
@@ -1188,7 +1188,7 @@ namespace SupremaServer
 
                     lock (_timerHandles)
                     {
-                        _timerHandles[delayTime] = handle;
+                        _timerHandles[delayTime] = (handle, doorNumber);
                     }
                     delayTime.Start();
                     return true;
@@ -1209,7 +1209,7 @@ namespace SupremaServer
 
             delayTime.Stop();
 
-            int timerHandle = -1;
+            (int handle, int door) timerHandle = (-1, 0);
             lock (_timerHandles)
             {
                 if (_timerHandles.TryGetValue(delayTime, out timerHandle))
@@ -1218,14 +1218,14 @@ namespace SupremaServer
                 }
                 else
                 {
-                    timerHandle = -1;
+                    timerHandle = (-1, 0);
                 }
             }
 
             // A value of -1 means no relock is pending for this timer.
-            if (timerHandle != -1)
+            if (timerHandle.handle != -1)
             {
-                int result = BSSDK.BS_DoorControl(timerHandle, 2, false);
+                int result = BSSDK.BS_DoorControl(timerHandle.handle, timerHandle.door, false);
                 if (result != BSSDK.BS_SUCCESS)
                 {
                     LogMessage("Error BS_RelayControlEx or BS_ReadNextLog: " + result.ToString());

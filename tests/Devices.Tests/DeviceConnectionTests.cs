@@ -146,11 +146,12 @@ namespace Devices.Tests
             server.startService();
 
             Assert.True(server.UnlockDoor("10.0.0.10", 1, 0));
-            Assert.True(server.UnlockDoor("10.0.0.11", 1, 0));
+            Assert.True(server.UnlockDoor("10.0.0.11", 1, 1));
             System.Threading.Thread.Sleep(2500);
 
-            Assert.Contains(File.ReadAllLines(Path.Combine(first, "events.txt")), l => l.Contains("|lock|"));
-            Assert.Contains(File.ReadAllLines(Path.Combine(second, "events.txt")), l => l.Contains("|lock|"));
+            // Each terminal opens and then locks again the door asked for.
+            Assert.Equal(new[] { "unlock|0", "lock|0" }, File.ReadAllLines(Path.Combine(first, "events.txt")).Select(l => string.Join("|", l.Split('|').Skip(1).Take(2))));
+            Assert.Equal(new[] { "unlock|1", "lock|1" }, File.ReadAllLines(Path.Combine(second, "events.txt")).Select(l => string.Join("|", l.Split('|').Skip(1).Take(2))));
         }
     }
 }
