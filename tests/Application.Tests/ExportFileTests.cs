@@ -77,6 +77,21 @@ namespace Application.Tests
         }
 
         [Fact]
+        public void Primavera_style_text_is_refused_when_a_row_has_no_date_instead_of_coming_back_short()
+        {
+            var table = new System.Data.DataTable();
+            foreach (var column in new[] { "HorasFaltas", "Funcionario", "Data", "Codigo", "Duracao", "Horas", "Subs.Alimentacao", "Subs.Turno", "ExcluiEstatisticas", "ExcluiProcessamento" })
+                table.Columns.Add(column);
+            table.Rows.Add("F", "42", new DateTime(2024, 3, 5).ToString(), "F12", "7,5", "1", "0", "0", "0", "0");
+
+            // F, the number in 10, ddMMyyyy, the code, the hours in 6, then the flags.
+            Assert.Equal("F" + "        42" + "05032024" + "F12" + "  7.50" + "10000" + NL, Encoding.UTF8.GetString(WintouchPortalExport.BuildExportFileBytes(table)));
+
+            table.Rows.Add("F", "43", "", "F12", "7,5", "1", "0", "0", "0", "0");
+            Assert.Throws<FormatException>(() => WintouchPortalExport.BuildExportFileBytes(table));
+        }
+
+        [Fact]
         public void Semicolon_file_starts_with_a_byte_order_mark()
         {
             var culture = Thread.CurrentThread.CurrentCulture;

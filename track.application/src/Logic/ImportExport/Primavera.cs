@@ -19,8 +19,8 @@ namespace track.application.Logic.ImportExport
 
         /// <summary>
         /// Writes one line per DataTable row by concatenating columns with no separators, so each
-        /// column must already hold its fixed width. Exceptions are logged and not thrown, and can
-        /// leave the file partly written and not closed.
+        /// column must already hold its fixed width. Exceptions are logged and thrown on to the
+        /// caller, and can leave the file partly written and not closed.
         /// </summary>
         public void generateFile(DataTable dtResult, string path, string mealAllowance = "", bool statistics = true)
         {
@@ -89,6 +89,7 @@ namespace track.application.Logic.ImportExport
             catch (Exception e)
             {
                 AppLog.Log.Error("", e);
+                throw;
             }
         }
 
