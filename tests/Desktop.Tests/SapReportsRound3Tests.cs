@@ -202,8 +202,17 @@ namespace Desktop.Tests
                 Assert.Equal(before, Newtonsoft.Json.Linq.JArray.Parse(received.DownloadString(HrStandIn + "sap/_received")).Count);
 
                 Field<TextEdit>(screen, "textEditFilePath").Text = NewFolder();
+                // No login: the web service refuses it, an error is shown and the rows stay to be sent again.
+                Field<TextEdit>(screen, "textEditLogin").Text = "";
                 DesktopSession.AnswerNextDialog(DialogResult.OK);
                 Click(screen, "simpleButtonExport");
+                Assert.Equal(before, Newtonsoft.Json.Linq.JArray.Parse(received.DownloadString(HrStandIn + "sap/_received")).Count);
+                Assert.Equal(2, rows.Count);
+
+                Field<TextEdit>(screen, "textEditLogin").Text = "pelbevo";
+                DesktopSession.AnswerNextDialog(DialogResult.OK);
+                Click(screen, "simpleButtonExport");
+                Assert.Empty(rows);
                 var sent = Newtonsoft.Json.Linq.JArray.Parse(received.DownloadString(HrStandIn + "sap/_received")).Skip(before)
                     .Select(item => string.Join("|", new[] { "function", "Pernr", "Subty", "Beguz", "Enduz", "Stdaz", "Begda", "Endda" }.Select(f => (string)item[f])))
                     .OrderBy(l => l);

@@ -694,7 +694,7 @@ namespace track.application.Logic.ImportExport
             return absences;
         }
 
-        public void ExportToWS(string url, string login, string password, List<SapViewModel.SapAbsencePelbevo> dataList)
+        public bool ExportToWS(string url, string login, string password, List<SapViewModel.SapAbsencePelbevo> dataList)
         {
             try
             {
@@ -714,7 +714,8 @@ namespace track.application.Logic.ImportExport
                 foreach (var absence in dataList)
                 {
                     // Values are placed into the XML text as they are. A value holding '<' or '&'
-                    // makes LoadXml throw; the catch below logs it and nothing is sent.
+                    // makes LoadXml throw; the catch below logs it, nothing is sent and false is
+                    // returned.
                     sb.Append($@"
                             <item>
                                <Pernr>{absence.RhEmployeeNumber}</Pernr>
@@ -762,10 +763,13 @@ namespace track.application.Logic.ImportExport
                         AppLog.Log.Debug("SAP Pelbevo response: " + soapResult);
                     }
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 AppLog.Log.Error("SAP Pelbevo error: " + ex.Message, ex);
+                ErrorMessage = ex.Message;
+                return false;
             }
         }
     }

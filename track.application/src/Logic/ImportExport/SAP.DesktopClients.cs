@@ -228,15 +228,14 @@ namespace track.application.Logic.ImportExport
                 .SelectMany(e => getAbsencesAOPelbevo(e.IdEmployees.ToString(), startDate.Date, endDate.Date.AddDays(1).AddSeconds(-1))).ToList();
         }
 
-        /// <summary>Sends the absences to the web service (ExportToWS) with the login given; refused when there is no web service address.</summary>
+        /// <summary>Sends the absences to the web service (ExportToWS) with the login given; refused when there is no web service address or the sending fails.</summary>
         public bool ExportAbsencePelbevo(List<SapViewModel.SapAbsencePelbevo> absences, string folderPath, string percodedoc, string username, string password)
         {
             if (!CanSend(absences?.Count ?? 0))
             {
                 return false;
             }
-            ExportToWS(GetUrl(), username, password, absences);
-            return true;
+            return ExportToWS(GetUrl(), username, password, absences);
         }
 
         /// <summary>
