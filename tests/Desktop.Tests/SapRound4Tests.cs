@@ -111,6 +111,27 @@ namespace Desktop.Tests
                 {
                     Application.DoEvents();
                 }
+
+                // The web service out of reach: the export tells the user it failed, not that it succeeded.
+                SetParameter("integration_sap.url", "http://127.0.0.1:1/sap/");
+                string shown = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (dialog == null) return;
+                    timer.Dispose();
+                    shown = (string)dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    dialog.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                Click(screen, "simpleButtonExport");
+                for (var until = DateTime.Now.AddSeconds(20); shown == null && DateTime.Now < until; System.Threading.Thread.Sleep(100))
+                {
+                    Application.DoEvents();
+                }
+                Assert.StartsWith(global::track.resources.Language.msgErro, shown);
+
                 main.closePaginaPrincipal();
             });
         }

@@ -328,8 +328,8 @@ namespace time.track {
             }
         }
         /// <summary>
-        /// Receives the de-duplicated list as object and casts it back. Failures are only logged;
-        /// the user gets a message only when the export call completes.
+        /// Receives the de-duplicated list as object and casts it back. The user gets a message
+        /// when the export call completes and, with the error, when it fails.
         /// </summary>
         private async Task MainExecute(object arg)
         {
@@ -344,6 +344,7 @@ namespace time.track {
             catch (Exception ex)
             {
                 Log.Error(ex, "Ocorreu um erro durante o método MainExecute em SAPPelbevoExportExtraHours.");
+                TrackMessageBox.ShowAlert(Language.GetString("msgErro") + "\n\n" + ex.Message);
             }
         }
 

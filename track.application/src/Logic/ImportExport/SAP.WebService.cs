@@ -196,7 +196,7 @@ namespace track.application.Logic.ImportExport
 
                 XmlDocument soapEnvelopeXml = new XmlDocument();
                 // The items are joined in as raw text, so a value that breaks the markup makes
-                // LoadXml throw before anything is sent; the catch below only logs it.
+                // LoadXml throw before anything is sent; the catch below logs it and passes it on.
                 soapEnvelopeXml.LoadXml(@"
                 <soapenv:Envelope xmlns:soapenv=""http://schemas.xmlsoap.org/soap/envelope/"" xmlns:urn=""urn:sap-com:document:sap:soap:functions:mc-style"">
                    <soapenv:Header/>
@@ -231,9 +231,10 @@ namespace track.application.Logic.ImportExport
             }
             catch (Exception ex)
             {
-                // Network, HTTP and XML errors all end here. The caller gets no sign the export
-                // failed.
+                // Network, HTTP and XML errors all end here. They are logged and passed on, so the
+                // caller knows the export failed.
                 AppLog.Log.Error("SAP Pelbevo error: " + ex.Message, ex);
+                throw;
             }
         }
 
