@@ -132,10 +132,13 @@ namespace Desktop.Tests
                 Assert.Equal(employees.Select(e => e.RhEmployeeNumber + closed.ToString("yyyyMMdd") + "XS50000001.50").OrderBy(l => l),
                     ListAndExport(screen, employees, "6_TrabalhoSuplementar.txt"));
 
-                // The screen made through its string constructor has no main window: it opens with an empty tree.
+                // The screen made through its string constructor has no main window: it opens with an empty tree, and Close closes it.
                 using (var bare = new SAPExtraHours("SAP"))
                 {
                     Assert.Empty(Field<TreeList>(bare, "treeList1").Nodes);
+                    main.OpenForm(bare, null, false);
+                    Click(bare, "simpleButtonClose");
+                    Assert.Null(main.CurrentScreen);
                 }
                 main.closePaginaPrincipal();
             });

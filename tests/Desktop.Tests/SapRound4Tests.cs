@@ -132,6 +132,11 @@ namespace Desktop.Tests
                 }
                 Assert.StartsWith(global::track.resources.Language.msgErro, shown);
 
+                // Made through its string constructor (no main window), the screen still closes.
+                var bare = new SAPPelbevoExportExtraHours("SAP");
+                main.OpenForm(bare, null, false);
+                Click(bare, "simpleButtonClose");
+                Assert.Null(main.CurrentScreen);
                 main.closePaginaPrincipal();
             });
         }

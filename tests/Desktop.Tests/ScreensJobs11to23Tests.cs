@@ -97,6 +97,12 @@ namespace Desktop.Tests
                 string[] lines = File.ReadAllLines(Path.Combine(folder, "3_ausencias.txt"));
                 Assert.Equal(employees.Select(e => e.RhEmployeeNumber + day.ToString("yyyyMMdd") + "0900" + day.ToString("yyyyMMdd") + "1100M01").OrderBy(l => l),
                     lines.OrderBy(l => l));
+
+                // Made through its string constructor (no main window), the screen opens and Close closes it.
+                var bare = new SAPAbsences("SAP");
+                main.OpenForm(bare, null, false);
+                Click(bare, "simpleButtonClose");
+                Assert.Null(main.CurrentScreen);
                 main.closePaginaPrincipal();
             });
         }

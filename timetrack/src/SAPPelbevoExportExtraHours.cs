@@ -451,12 +451,13 @@ namespace time.track {
         }
 
         /// <summary>
-        /// Closing is left to the host form; any failure is only logged.
+        /// Closing is left to the host form, the main window when the screen was built without
+        /// one; any failure is only logged.
         /// </summary>
         private void simpleButtonClose_Click(object sender, EventArgs e) {
             try
             {
-                main.closePaginaPrincipal();
+                (main ?? FormMain.Instance).closePaginaPrincipal();
             }
             catch (Exception ex)
             {
