@@ -439,8 +439,7 @@ namespace time.track {
                         .GetType("track.application.Model.SessionCache")
                         .GetField("_validUentities", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
                         .SetValue(this,
-                        sgmApi.data.GetType().GetProperty("Post_ListaAutorizacoesUnidadeOrganizacional").GetValue(
-                            sgmApi.data.GetType().GetProperty("Post_ListaAutorizacoesUnidadeOrganizacional").GetValue(sgmApi.data)) != null
+                        sgmApi.data.GetType().GetProperty("Post_ListaAutorizacoesUnidadeOrganizacional").GetValue(sgmApi.data)
                         );
 
                     // The only path that reports success.
