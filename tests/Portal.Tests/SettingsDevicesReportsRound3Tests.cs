@@ -42,6 +42,13 @@ namespace Portal.Tests
             refused = browser.Submit(browser.Get("/AuxiliaryTables/CostCenterDetails.aspx?idCostCenter=" + lisbon), "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Porto plant" } });
             Assert.Contains("The name for this cost center already exists.", Alerts(refused));
             Assert.Contains("value=\"Lisbon office\"", browser.Get("/AuxiliaryTables/CostCenterDetails.aspx?idCostCenter=" + lisbon).Html);
+
+            // Lisbon office's page open while another tab of the session deletes it from the list: its save is refused.
+            var open = browser.Get("/AuxiliaryTables/CostCenterDetails.aspx?idCostCenter=" + lisbon);
+            var shown = browser.Get("/AuxiliaryTables/CostCenterList.aspx");
+            var index = Regex.Matches(Regex.Match(shown.Html, "var keys = \\[([^\\]]*)\\]").Groups[1].Value, "\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList().IndexOf(lisbon);
+            browser.PostBack(shown, "ASPxGridView1", "DELETE|" + index, new Dictionary<string, string>());
+            Assert.Contains("The ID is not valid.", Alerts(browser.Submit(open, "ButtonSave", new Dictionary<string, string> { { "ASPxTextBoxName", "Lisbon office" } })));
         }
 
         /// <summary>Sport classes behind the sport module: a class needs a name and an enabled access zone; two classes on

@@ -130,10 +130,16 @@ public partial class AuxiliaryTables_CostCenterDetails : BasePageExtended
             return;
         }
 
-        // In edit mode the id is parsed again without TryParse, and an id missing from the list
-        // leaves costCenterDto null.
+        // In edit mode the id is parsed again without TryParse; an id no longer in the list (the
+        // cost center deleted meanwhile, e.g. from the list in another tab) is refused as Page_Load
+        // refuses a malformed one.
         CostCenterDto costCenterDto = registandoNovo ? new CostCenterDto() :
            TimeTrackLogic.Logic.EmployeeDetails.CostCenterList.FirstOrDefault(x => x.IdCostCenter == System.Guid.Parse(Request.QueryString["idCostCenter"].ToString()));
+        if (costCenterDto == null)
+        {
+            ShowAlertBox(Resources.Localization.Resx.TheIdIsNotValid, "Warning", "CostCenterList.aspx");
+            return;
+        }
 
         var arvore = SelectionTree.GetFocusedNode();
         var original = new { costCenterDto.Name, costCenterDto.Description, costCenterDto.Code, costCenterDto.IdParent };
