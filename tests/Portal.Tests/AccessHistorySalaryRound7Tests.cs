@@ -79,6 +79,19 @@ namespace Portal.Tests
             Assert.DoesNotContain("1200", Rows(browser.Get(url), Salary));
         }
 
+        /// <summary>An extra-hour row of the employee's own added in the employee editor is listed for that employee when the
+        /// editor is opened again in another session.</summary>
+        [Fact]
+        public void EmployeeTypeExtraHour_Added_IsListedForTheEmployeeWhenOpenedAgain()
+        {
+            const string grid = "ASPxGridViewEmployeeTypeExtraHour";
+            var url = "/Employees/EmployeeDetails.aspx?idEmployee=" + EmployeesTimeTests.AddEmployees(_site.SignIn("admin", "admin"), "Extra Ana")[0];
+            var browser = _site.SignIn("admin", "admin");
+            var page = browser.PostBack(browser.Get(url), grid, "NEW", new Dictionary<string, string>());
+            browser.PostBack(page, grid, "UPDATE", new Dictionary<string, string> { { grid + "$E2", "HN7" }, { grid + "$E3", "Night shift extra" }, { grid + "$E5", "2" } });
+            Assert.Matches("HN7.*Night shift extra", Rows(_site.SignIn("admin", "admin").Get(url), grid));
+        }
+
         /// <summary>An employee without a plan clocked 10:00-15:00: the report of days without schedule shows the day's 05:00.</summary>
         [Fact]
         public void DayResumeWithoutSchedule_ShowsTheDaysFiveHours()

@@ -158,6 +158,7 @@ public partial class EmployeeDetails : BasePageExtended
             var item = new EmployeeTypeExtraHourDto();
             if (item != null)
             {
+                item.IdEmployees = EmployeeAggregate.Employee.IdEmployees;
                 item.Factor = (decimal)e.NewValues["Factor"];
                 item.Code = Convert.ToString(e.NewValues["Code"]);
                 item.Description = e.NewValues["Description"].ToString();
