@@ -153,8 +153,8 @@ namespace Portal.Tests
             Assert.Contains(devices.Single(d => d != first), rows);
         }
 
-        /// <summary>A notice published to two employees with a document, opened again from the list, its document deleted and the
-        /// notice saved: opened once more, the document is gone.</summary>
+        /// <summary>A notice published to two employees with a document, opened again from the list (another notice opened in another
+        /// tab meanwhile), its document deleted and the notice saved: opened once more, the document is gone.</summary>
         [Fact]
         public void WarningDetails_ADocumentDeletedOnASavedNotice_IsGone()
         {
@@ -168,10 +168,15 @@ namespace Portal.Tests
             var fields = new Dictionary<string, string> { { "ASPxTextBoxTitle", "Evacuation drill" }, { "ASPxMemo1", "Friday" }, { "ASPxDateEditDatePublish", DateTime.Today.ToString("yyyy-MM-dd") } };
             Assert.Contains("Notice will come into force on the day " + DateTime.Today.ToString("yyyy-MM-dd") + "!", EmployeesTimeTests.Alerts(browser.Submit(page, "ButtonAddNewWarning", fields, Tree + "$sel", ids)));
 
+            var other = new Dictionary<string, string>(fields) { ["ASPxTextBoxTitle"] = "Lunch break" };
+            Assert.Contains("Notice will come into force on the day " + DateTime.Today.ToString("yyyy-MM-dd") + "!", EmployeesTimeTests.Alerts(browser.Submit(browser.Get("/Warnings/WarningDetails.aspx"), "ButtonAddNewWarning", other, Tree + "$sel", ids)));
+
             var list = browser.Get("/Warnings/WarningList.aspx");
             var id = ShownKeys(list, "ASPxGridViewWarnings")[RowIndex(list, "ASPxGridViewWarnings", "Evacuation drill")];
             var details = browser.Get("/Warnings/WarningDetails.aspx?idWarning=" + id);
             Assert.Contains(">evacuation.txt<", EmployeesTimeRound4Tests.Rows(details));
+            // The other notice opened in another tab of the session meanwhile: this page keeps its own document list.
+            browser.Get("/Warnings/WarningDetails.aspx?idWarning=" + ShownKeys(list, "ASPxGridViewWarnings")[RowIndex(list, "ASPxGridViewWarnings", "Lunch break")]);
             var deleted = browser.PostBack(details, "ASPxGridView1", "DELETE|0", new Dictionary<string, string>());
             Assert.Contains("Data updated successfully", EmployeesTimeTests.Alerts(browser.Submit(deleted, "ButtonAddNewWarning", fields, Tree + "$sel", ids)));
 

@@ -35,14 +35,15 @@ using track.domain.Helpers;
         {
             // These lists live in session state, not view state, so they last across postbacks and
             // callbacks. Page_Load replaces them only on the first GET (InitData, then BindDetails
-            // for an edit). Two tabs open on this page in one session share them.
-            get { return GetSessionValue<List<WarningDocumentDto>>(nameof(WarningDocumentDtoList)); }
-            set { SetSessionValue(nameof(WarningDocumentDtoList), value); }
+            // for an edit). Each announcement has its own lists (the idWarning of the request, none
+            // when creating), so tabs open on different announcements in one session keep theirs.
+            get { return GetSessionValue<List<WarningDocumentDto>>(nameof(WarningDocumentDtoList) + Request.QueryString["idWarning"]); }
+            set { SetSessionValue(nameof(WarningDocumentDtoList) + Request.QueryString["idWarning"], value); }
         }
         public List<EmployeeWarningDto> EmployeeWarningDtoList
         {
-            get { return GetSessionValue<List<EmployeeWarningDto>>(nameof(EmployeeWarningDtoList)); }
-            set { SetSessionValue(nameof(EmployeeWarningDtoList), value); }
+            get { return GetSessionValue<List<EmployeeWarningDto>>(nameof(EmployeeWarningDtoList) + Request.QueryString["idWarning"]); }
+            set { SetSessionValue(nameof(EmployeeWarningDtoList) + Request.QueryString["idWarning"], value); }
         }
         public string WarningDocumentFileName
         {
