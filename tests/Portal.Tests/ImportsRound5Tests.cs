@@ -83,12 +83,13 @@ namespace Portal.Tests
 
         /// <summary>TSR: each import before its consult is refused; the daily plans' XML becomes schedules (one with a break,
         /// one across midnight), listed by the schedules page; the work plans' XML puts those schedules on the days it names
-        /// in each employee's monthly plan, the other days taking the default schedule.</summary>
+        /// in each employee's monthly plan, the other days taking the default schedule; an employee with no plan gets a plan
+        /// of his own, named by his number.</summary>
         [Fact]
         public void Tsr_RefusesImportsBeforeAConsult_AndImportsDailyAndWorkPlans()
         {
             var browser = _site.Licensed(Grants);
-            var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Tsr One"), EmployeesTimeTests.EmployeeOnAPlan(browser, "Tsr Two") };
+            var ids = new[] { EmployeesTimeTests.EmployeeOnAPlan(browser, "Tsr One"), EmployeesTimeTests.AddEmployees(browser, "Tsr Two")[0] };
             var numbers = ids.Select(id => Number(browser, id)).ToArray();
 
             var page = browser.Get("/ImportExport/TSRImport.aspx");
@@ -125,7 +126,7 @@ namespace Portal.Tests
             Assert.Equal(new[] { "Tsr Manha", "Tsr Noite" }, one.Take(2));
             Assert.All(one.Skip(2), d => Assert.Equal(one[2], d));
             Assert.NotEqual("Day Tsr One", one[2]);
-            var two = PlanDays("Plan Tsr Two");
+            var two = PlanDays(numbers[1]);
             Assert.Equal("Tsr Noite", two[0]);
             Assert.Equal(one[2], two[1]);
         }

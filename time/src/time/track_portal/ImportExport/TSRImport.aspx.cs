@@ -534,9 +534,9 @@ namespace time.track_portal.ImportExport
 
                     }
 
-                    // An employee found with no current profile carries "-1" here, so this branch
-                    // runs only when the current profile equals AppIdentifiers.idProfile.
-                    if (idProfile == AppIdentifiers.idProfile.ToString()) // doesn't have profile 
+                    // An employee found with no current profile ("-1") or on the shared default
+                    // AppIdentifiers.idProfile gets a profile of his own.
+                    if (idProfile == AppIdentifiers.idProfile.ToString() || idProfile == "-1") // doesn't have profile 
                     {
                         // insert a profile
                         idProfile = TimeTrackLogic.Logic.Core.AddProfileDto(employee.ToString(), "TSR Import", "", "", true, true).IdProfile.ToString();
