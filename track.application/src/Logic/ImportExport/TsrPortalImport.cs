@@ -382,10 +382,10 @@ namespace track.application.Logic.ImportExport
 
                 string profileID = profileDto == null ? "-1" : profileDto.IdProfile.ToString();
 
-                // Only employees whose current profile is the default one get a new profile named
-                // after their employee number. The month rosters written below are then tied to
-                // that profile and not to the shared default one.
-                if (string.Equals(profileID, defProfile, StringComparison.OrdinalIgnoreCase))
+                // Employees whose current profile is the default one, or who have none ("-1"), get
+                // a new profile named after their employee number. The month rosters written below
+                // are then tied to that profile and not to the shared default one.
+                if (string.Equals(profileID, defProfile, StringComparison.OrdinalIgnoreCase) || profileID == "-1")
                 {
                     // Criar perfil custom
                     profileID = logic.Core.AddProfileDto(empNum.ToString(CultureInfo.InvariantCulture), "TSR Import", "", "", true, true).IdProfile.ToString();
