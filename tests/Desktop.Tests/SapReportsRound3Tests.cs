@@ -352,8 +352,13 @@ namespace Desktop.Tests
 
                 var received = new System.Net.WebClient();
                 int before = Newtonsoft.Json.Linq.JArray.Parse(received.DownloadString(HrStandIn + "sap/_received")).Count;
-                Field<TextEdit>(screen, "textEditLogin").Text = "pelbevo";
                 Field<TextEdit>(screen, "textEditFilePath").Text = NewFolder();
+                // No login: the web service refuses it, an error is shown and the rows stay to be sent again.
+                Field<TextEdit>(screen, "textEditLogin").Text = "";
+                DesktopSession.AnswerNextDialog(DialogResult.OK);
+                Click(screen, "simpleButtonExport");
+                Assert.Equal(2, ((DataTable)Field<GridControl>(screen, "gridControl1").DataSource).Rows.Cast<DataRow>().Count(r => r.RowState != DataRowState.Deleted));
+                Field<TextEdit>(screen, "textEditLogin").Text = "pelbevo";
                 DesktopSession.AnswerNextDialog(DialogResult.OK);
                 Click(screen, "simpleButtonExport");
                 var sent = Newtonsoft.Json.Linq.JArray.Parse(received.DownloadString(HrStandIn + "sap/_received")).Skip(before)

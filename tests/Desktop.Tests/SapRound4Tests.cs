@@ -196,6 +196,13 @@ namespace Desktop.Tests
                 Assert.Equal(before, Received().Count);
 
                 Field<TextEdit>(screen, "textEditFilePath").Text = System.IO.Path.GetTempPath();
+                // No login: the web service refuses it, an error is shown and the rows stay to be sent again.
+                string login = Field<TextEdit>(screen, "textEditLogin").Text;
+                Field<TextEdit>(screen, "textEditLogin").Text = "";
+                DesktopSession.AnswerNextDialog(DialogResult.OK);
+                Click(screen, "simpleButtonExport");
+                Assert.Equal(3, ((System.Data.DataTable)Field<GridControl>(screen, "gridControl1").DataSource).Rows.Cast<System.Data.DataRow>().Count(r => r.RowState != System.Data.DataRowState.Deleted));
+                Field<TextEdit>(screen, "textEditLogin").Text = login;
                 DesktopSession.AnswerNextDialog(DialogResult.OK);
                 Click(screen, "simpleButtonExport");
                 var sent = Received().Skip(before)

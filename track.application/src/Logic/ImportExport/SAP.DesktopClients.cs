@@ -261,7 +261,7 @@ namespace track.application.Logic.ImportExport
             return table;
         }
 
-        /// <summary>Sends the allocation periods to the web service (ExportToWSAllocation); refused when there is no web service address.</summary>
+        /// <summary>Sends the allocation periods to the web service (ExportToWSAllocation); refused when there is no web service address or the sending fails.</summary>
         public bool ExportAbsenceAllocationPelbevo(DataTable rows, string folderPath, string username, string password)
         {
             var live = rows.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted).ToList();
@@ -278,8 +278,7 @@ namespace track.application.Logic.ImportExport
             {
                 data.Rows.Add(row["Code"], Convert.ToDateTime(row["Entry Date"]).ToString("yyyy-MM-dd"), Convert.ToDateTime(row["End Date"]).ToString("yyyy-MM-dd"), row["Hours"]);
             }
-            ExportToWSAllocation(GetUrl(), username, password, data);
-            return true;
+            return ExportToWSAllocation(GetUrl(), username, password, data);
         }
 
         private bool CanSend(int rows)

@@ -67,7 +67,8 @@ namespace track.application.Logic.ImportExport
         /// <summary>
         /// Sends the rows (Code, Date, Company, Cost Center, Percentage) to the web service
         /// (ExportToWSCostCenterAllocation), the row's date as start and end; refused when there is no
-        /// row or no web service address. The rows get an empty error_txt (none failed).
+        /// row or no web service address, or the sending fails. The rows get an empty error_txt
+        /// (none failed).
         /// </summary>
         public bool ExportCostCenterAllocationsPelbevo(DataTable rows, string folderPath, string username, string password)
         {
@@ -90,8 +91,7 @@ namespace track.application.Logic.ImportExport
                 string date = Convert.ToDateTime(row["Date"]).ToString("yyyy-MM-dd");
                 data.Rows.Add(row["Code"], date, date, row["Company"], row["Cost Center"], row["Percentage"]);
             }
-            ExportToWSCostCenterAllocation(GetUrl(), username, password, data);
-            return true;
+            return ExportToWSCostCenterAllocation(GetUrl(), username, password, data);
         }
     }
 }

@@ -368,7 +368,7 @@ namespace track.application.Logic.ImportExport
         /// <param name="login"></param>
         /// <param name="password"></param>
         /// <param name="dataTable"></param>
-        public void ExportToWSCostCenterAllocation(string url, string login, string password, DataTable dataTable)
+        public bool ExportToWSCostCenterAllocation(string url, string login, string password, DataTable dataTable)
         {   
             try
             {
@@ -436,12 +436,15 @@ namespace track.application.Logic.ImportExport
                         AppLog.Log.Debug("SAP Pelbevo response: " + soapResult);
                     }
                 }
+                return true;
             }
             catch (Exception ex)
             {
-                // Network, HTTP and XML errors all end here. The caller gets no sign the export
-                // failed.
+                // Network, HTTP and XML errors all end here. They are logged and the caller gets
+                // false with the error.
                 AppLog.Log.Error("SAP Pelbevo error: " + ex.Message, ex);
+                ErrorMessage = ex.Message;
+                return false;
             }
         }
 
@@ -820,7 +823,7 @@ namespace track.application.Logic.ImportExport
         /// <param name="url"></param>
         /// <param name="login"></param>
         /// <param name="password"></param>
-        public void ExportToWSAllocation(string url, string login, string password, DataTable dataTable)
+        public bool ExportToWSAllocation(string url, string login, string password, DataTable dataTable)
         {
             try
             {
@@ -888,12 +891,15 @@ namespace track.application.Logic.ImportExport
                         AppLog.Log.Debug("SAP Pelbevo response: " + soapResult);
                     }
                 }
+                return true;
             }
             catch (Exception ex)
             {
-                // Network, HTTP and XML errors all end here. The caller gets no sign the export
-                // failed.
+                // Network, HTTP and XML errors all end here. They are logged and the caller gets
+                // false with the error.
                 AppLog.Log.Error("SAP Pelbevo error: " + ex.Message, ex);
+                ErrorMessage = ex.Message;
+                return false;
             }
         }
 
