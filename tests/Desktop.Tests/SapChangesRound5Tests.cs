@@ -98,6 +98,12 @@ namespace Desktop.Tests
                 RefusedWithoutEmployees(screen);
                 string date8 = day.ToString("yyyyMMdd");
                 Assert.Equal(employees.Select(e => e.RhEmployeeNumber + date8 + date8 + "H14").OrderBy(l => l), ListAndExport(screen, employees, "2_Subst.txt"));
+
+                // Made through its string constructor (no main window), the screen opens and Close closes it.
+                var bare = new SAPChangeSchedule("SAP");
+                main.OpenForm(bare, null, false);
+                Click(bare, "simpleButtonClose");
+                Assert.Null(main.CurrentScreen);
                 main.closePaginaPrincipal();
             });
         }

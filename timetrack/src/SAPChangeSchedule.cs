@@ -340,7 +340,8 @@ namespace time.track
 
         private void simpleButtonClose_Click(object sender, EventArgs e)
         {
-            main.RemovePopout();
+            // Built without a host form (the string constructor), the main window closes the screen.
+            (main ?? FormMain.Instance).RemovePopout();
         }
 
         private void simpleButtonChooseLocation_Click(object sender, EventArgs e)
