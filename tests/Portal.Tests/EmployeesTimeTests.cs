@@ -77,12 +77,7 @@ namespace Portal.Tests
             // A user of the Admin role without the admin-approval right, deactivations needing an approval: activating her is no
             // deactivation waiting for one, she is activated and nothing awaits approval.
             var own = AddEmployees(browser, "Act Sup")[0];
-            var user = browser.Get("/Users/UserDetails.aspx");
-            Assert.Contains("User added successfully", Alerts(browser.Submit(user, "ButtonSave", new Dictionary<string, string>
-            {
-                { "ASPxComboBoxRoles", Option(user, "ASPxComboBoxRoles", "Admin") }, { "ASPxTextBox", "actsup" }, { "ASPxTextBoxP", "Pass-w0rd!X" },
-                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", own }
-            }, "SelectionTree1$ddNodes$TreeDeps$sel", Regex.Matches(user.Html, "SelectionTree1\\$ddNodes\\$TreeDeps\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value))));
+            AddUser(browser, "Admin", "actsup", own);
             var supervisor = _site.SignIn("actsup", "Pass-w0rd!X");
             Assert.Equal("ok", supervisor.Get("/Tests/Parameters.aspx?ApprovalDeleteEmployeesRequired=true&RequiredNumberOfApprovals=true&NumberOfApprovals=1").Html.Trim());
             list = ListInactive(supervisor);
@@ -375,6 +370,17 @@ namespace Portal.Tests
         {
             var select = Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
             return Regex.Match(select, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
+        }
+
+        /// <summary>A user of the role with the login (password Pass-w0rd!X), for the employee, given every department.</summary>
+        internal static void AddUser(Browser admin, string role, string login, string employee)
+        {
+            var page = admin.Get("/Users/UserDetails.aspx");
+            Assert.Contains("User added successfully", Alerts(admin.Submit(page, "ButtonSave", new Dictionary<string, string>
+            {
+                { "ASPxComboBoxRoles", Option(page, "ASPxComboBoxRoles", role) }, { "ASPxTextBox", login }, { "ASPxTextBoxP", "Pass-w0rd!X" },
+                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", employee }
+            }, "SelectionTree1$ddNodes$TreeDeps$sel", Regex.Matches(page.Html, "SelectionTree1\\$ddNodes\\$TreeDeps\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value))));
         }
 
         /// <summary>Enabled employees in the root department, through the tests' helper page; their ids.</summary>

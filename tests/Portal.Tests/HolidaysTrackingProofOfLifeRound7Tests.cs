@@ -79,12 +79,7 @@ namespace Portal.Tests
                     new Dictionary<string, string> { { "ASPxComboBoxEditLeader", leader }, { "ASPxSpinEditLeaders", level } }, "ASPxListBoxTypeOfLevel", new[] { "0" })));
             }
             Assert.Equal("ok", browser.Get("/Tests/Licence.aspx?UsersLimit=50").Html.Trim());
-            var user = browser.Get("/Users/UserDetails.aspx");
-            Assert.Contains("User added successfully", Alerts(browser.Submit(user, "ButtonSave", new Dictionary<string, string>
-            {
-                { "ASPxComboBoxRoles", Option(user, "ASPxComboBoxRoles", "Admin") }, { "ASPxTextBox", "lvlsup" }, { "ASPxTextBoxP", "Pass-w0rd!X" },
-                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", ids[1] }
-            }, "SelectionTree1$ddNodes$TreeDeps$sel", Regex.Matches(user.Html, "SelectionTree1\\$ddNodes\\$TreeDeps\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value))));
+            EmployeesTimeTests.AddUser(browser, "Admin", "lvlsup", ids[1]);
             var third = new Dictionary<string, string> { { "ASPxDateEdit1", first.AddDays(3).ToString("yyyy-MM-dd") }, { "ASPxDateEdit2", first.AddDays(3).ToString("yyyy-MM-dd") }, { Tree, ids[0] } };
             Assert.Contains("The employees absence has been added.", Alerts(browser.Submit(browser.Get("/AbsencesVacations/FormNewAbsences.aspx"), "ButtonNew", third)));
             var supervisor = _site.SignIn("lvlsup", "Pass-w0rd!X");

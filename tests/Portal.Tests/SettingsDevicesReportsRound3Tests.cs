@@ -128,12 +128,7 @@ namespace Portal.Tests
             // A role with the departments' read function only, and a user of it given every department.
             Assert.Contains("Permissions added successfully.", Alerts(admin.Submit(admin.Get("/Users/ProfileDetails.aspx"), "ButtonAdd",
                 new Dictionary<string, string> { { "TextBoxName", "Departments reader" } }, "ASPxTreeView1", new[] { "c4d7229e-396d-5693-a536-6fdbe1eb354b" })));
-            var page = admin.Get("/Users/UserDetails.aspx");
-            Assert.Contains("User added successfully", Alerts(admin.Submit(page, "ButtonSave", new Dictionary<string, string>
-            {
-                { "ASPxComboBoxRoles", Option(page, "ASPxComboBoxRoles", "Departments reader") }, { "ASPxTextBox", "dreader" }, { "ASPxTextBoxP", "Pass-w0rd!X" },
-                { "ASPxTextBoxRP", "Pass-w0rd!X" }, { "SelectionTree$ddNodes$TreeDeps$focus", employee }
-            }, "SelectionTree1$ddNodes$TreeDeps$sel", Regex.Matches(page.Html, "SelectionTree1\\$ddNodes\\$TreeDeps\\$sel\" value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value))));
+            EmployeesTimeTests.AddUser(admin, "Departments reader", "dreader", employee);
 
             var reader = _site.SignIn("dreader", "Pass-w0rd!X");
             var list = reader.Get("/Configurations/DepartmentList.aspx");
